@@ -1,0 +1,11 @@
+using MineSched.Util.Localization;
+
+namespace MineSched.Logic.Development
+{
+    [NonLocalised]
+    public enum ChunkSizing
+    {
+        UseProfileSize,
+        LongAsPossible
+    }
+}

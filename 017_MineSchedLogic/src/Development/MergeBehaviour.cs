@@ -1,0 +1,12 @@
+using MineSched.Util.Localization;
+
+namespace MineSched.Logic.Development
+{
+    [NonLocalised]
+    public enum MergeBehaviour
+    {
+        UseExistingParameters,
+        UseNewParameters,
+        MergeParameters
+    }
+}

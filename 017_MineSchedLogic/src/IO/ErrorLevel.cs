@@ -1,0 +1,7 @@
+using MineSched.Util;
+using MineSched.Util.Localization;
+
+namespace MineSched.Logic.IO
+{
+    public enum ErrorLevel { Error, Warning, Info }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.ComponentModel;
+using System.Resources;
+using MineSched.Logic.Properties;
+using MineSched.Logic.Scheduling;
+using MineSched.Logic.Spreadsheet;
+using MineSched.Model;
+using MineSched.Model.AdvancedSettings;
+using MineSched.Util;
+using MineSched.Util.MineSchedTasks;
+using MineSched.Util.Scripting;
+using SpreadsheetGear;
+
+namespace MineSched.Logic.IO.ExcelWorkbook {
+  /// <summary>
+  /// Writes advanced-settings sheets for one scenario into a workbook, with no progress feedback;
+  /// disposing it disposes the worker.
+  /// </summary>
+  public class WorkbookV6Exporter : IDisposable {
+    private WorkbookImportExport worker;
+    #region Constructors
+    /// <summary>
+    /// The worker's working directory is taken from the scenario view.
+    /// </summary>
+    public WorkbookV6Exporter(IScheduleImportExportProvider scenarioView, IWorkbookSet workbookSet, IWorkbook workbook, PrepareParametersOptions options = null) {
+      this.worker = new WorkbookImportExport(scenarioView, new NoProgressFeedback(), workbookSet, workbook, scenarioView.WorkingDirectory, options);
+    }
+
+		/// <summary>
+		/// Same as the other constructor, but uses the given working directory instead of the
+		/// scenario's.
+		/// </summary>
+		public WorkbookV6Exporter(IScheduleImportExportProvider scenarioView, IWorkbookSet workbookSet, IWorkbook workbook, string newWorkingDirectory, PrepareParametersOptions options = null) {
+			this.worker = new WorkbookImportExport(scenarioView, new NoProgressFeedback(), workbookSet, workbook, newWorkingDirectory, options);
+		}
+		#endregion
+
+		#region Export
+
+    /// <summary>
+    /// Each category maps to exactly one sheet writer, and the version suffix in the writer name is
+    /// fixed per category; a new category needs a case here or it throws.
+    /// </summary>
+    public void ExportSheetForAdvancedSettings(Category category) {
+      switch (category) {
+        case Category.Location:
+          worker.WriteWorksheet_ms_location_7_1(worker.ScheduleDefinition, worker._Workbook);
+          return;
+        case Category.CutOff:
+          worker.WriteWorksheet_ms_cutoff_6_0(worker.ScheduleDefinition, worker._Workbook);
+          return;
+        case Category.Production:
+          worker.WriteWorksheet_ms_production_rates_6_1(worker.ScheduleDefinition, worker._Workbook);
+          return;
+        case Category.Development:
+          worker.WriteWorksheet_ms_development_rates_7_0(worker.ScheduleDefinition, worker._Workbook);
+          return;
+        case Category.Process:
+          worker.WriteWorksheet_ms_process_rates_6_1(worker.ScheduleDefinition, worker._Workbook);
+          return;
+        case Category.Materials:
+          worker.WriteWorksheet_ms_material_movement_6_1(worker.ScheduleDefinition, worker._Workbook);
+          return;
+        case Category.Resources:
+          worker.WriteWorksheet_ms_resource_capacities_6_0(worker.ScheduleDefinition, worker._Workbook);
+          return;
+				
+				case Category.Spatial:
+					worker.WriteWorksheet_ms_spatial_relationships_6_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.Adjacency:
+					worker.WriteWorksheet_ms_polygon_precedences_6_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.Tracking:
+					worker.WriteWorksheet_ms_tracking_7_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.Animation:
+					worker.WriteWorksheet_ms_activity_animation_6_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.ProductionParameters:
+					worker.WriteWorksheet_ms_production_parameters_6_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.GroupLocation:
+					worker.WriteWorksheet_ms_group_location_constraints_7_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.RoadTaskActivity:
+					worker.WriteWorksheet_ms_development_precedences_7_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.RoadTaskResource:
+					worker.WriteWorksheet_ms_development_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.DrawpointActivity:
+					worker.WriteWorksheet_ms_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+				case Category.DrawpointResource:
+					worker.WriteWorksheet_ms_surface_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
+					return;
+			}
+			// Reached only for a category with no case above, since every case returns.
+			throw new NotImplementedException("Cannot export sheet data for unknown category: " + category);
+    }
+
+    #endregion
+
+    #region IDisposable Members
+
+    public void Dispose() {
+      this.worker.Dispose();
+    }
+
+    #endregion
+  }
+}

@@ -1,0 +1,11 @@
+namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
+{
+    public enum GEMSTinNameMappingType
+    {
+        Undefined,
+        Period,
+        Location,
+        Group,
+        Elevation
+    }
+}

@@ -1,0 +1,9 @@
+using MineSched.Results.Types.LocationTypes;
+
+namespace MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkInPeriod
+{
+    public interface ILocationInPeriod : IPlaceOfWorkInPeriod
+    {
+        Location Location { get; }
+    }
+}

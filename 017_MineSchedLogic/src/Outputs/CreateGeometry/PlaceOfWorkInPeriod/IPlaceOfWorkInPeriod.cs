@@ -1,0 +1,9 @@
+using MineSched.Results.Types;
+
+namespace MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkInPeriod
+{
+    public interface IPlaceOfWorkInPeriod
+    {
+        Period Period { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using MineSched.Util.Localization;
+
+namespace MineSched.Logic.PrepareModel
+{
+    [NonLocalised]
+    public enum DevelopmentPrepareModelBehaviour
+    {
+        AlwaysPrepareHeadings,
+        OnlyPrepareInvalidatedHeadings
+    }
+}

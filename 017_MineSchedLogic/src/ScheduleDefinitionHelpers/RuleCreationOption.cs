@@ -1,0 +1,11 @@
+using MineSched.Util.Localization;
+
+namespace MineSched.Logic.ScheduleDefinitionHelpers
+{
+    [NonLocalised]
+    public enum RuleCreationOption
+    {
+        AddToList,
+        DontAddToList
+    }
+}

@@ -1,0 +1,7 @@
+using MineSched.Model;
+
+namespace MineSched.Logic.ScheduleSetup.Filtering {
+    public interface ILocationFilter : IScheduleItemFilter {
+        bool AcceptItem(LocationDefinition locationDefinition);
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+using MineSched.Model;
+using MineSched.Util.Expressions;
+using MineSched.Parameters;
+using MineSched.SchedulePublishing;
+using MineSched.Util;
+using MineSched.Util.Script;
+using MineSched.Model.ScheduleModel;
+using MineSched.Util.Collections;
+using MineSched.Util.Exceptions;
+using MineSched.Exceptions;
+using MineSched.Logic.Properties;
+using MineSched.Logic.Interrogators;
+using MineSched.Util.Geometry;
+using MineSched.Util.BlockModel.WriteBlockModelDataHelpers;
+
+
+namespace MineSched.Logic
+{
+    /// <summary>
+    /// Event data for schedule-run listeners; all three values are plain settable properties with
+    /// no validation, so Period and Location may be left at 0 and null.
+    /// </summary>
+    public class SchedulingRunningEventArgs : EventArgs
+    {
+        public SchedulingRunningEventType Type { get; set; }
+        public int Period { get; set; }
+        public string Location { get; set; }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using DevExpress.Xpo;
+using ModelingUI.Geometry;
+using MineSched.Util.IO;
+using MineSched.Util.Geometry.FileIO;
+using BlockModel;
+using SharedGeometryModelWrapper;
+using ModelingCore;
+using ModelingGeometry;
+using Block.Model.Reader;
+using Block.Model.Geometry;
+
+namespace MineSched.Model.GeoData
+{
+  [Serializable]
+  public class BlockModelReference : SimpleModelReference
+  {
+    public BlockModelReference(ScheduleDefinition schedule)
+      : base(schedule)
+    {
+    }
+
+    public override object Clone()
+    {
+      var clone = new BlockModelReference(Schedule);
+      clone.AssignFrom(this);
+      return clone;
+    }
+
+    public override void AssignFrom(GeologicalModelReference other)
+    {
+      base.AssignFrom(other);
+
+      BlockModelReference otherBMR = other as BlockModelReference;
+      // The file reference is assigned directly, not cloned, so both objects share it.
+      File = otherBMR.File;
+    }
+  }
+}

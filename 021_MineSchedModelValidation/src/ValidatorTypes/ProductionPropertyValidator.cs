@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MineSched.Exceptions;
+using MineSched.Logic.Parameters;
+using MineSched.Logic.ScheduleDefinitionHelpers;
+using MineSched.Model.Activities;
+
+namespace MineSched.Model.Validation.ValidatorTypes
+{
+    public class ProductionPropertyValidator : Validator<ProductionPropertyRule, ProductionPropertyValidator>
+    {
+        /// <summary>
+        /// This is an iterator, so nothing is checked until the caller enumerates the problems, and
+        /// the results reflect the schedule at that time.
+        /// </summary>
+        public override IEnumerable<Problem> Validate(ProductionPropertyRule rule)
+        {
+            var problemContext = GetProblemContext(rule);
+
+            // Only mining, fill and stockpile holders are checked. A holder of more than one kind
+            // appears once, and the query is lazy, so it is evaluated as the loop runs.
+            var locations = Schedule.IMaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)
+                                                                      || MaterialMovementHelper.IsFillLocation(holder)
+                                                                      || MaterialMovementHelper.IsStockpile(holder));
+
+            var materialClassNames = new List<string>();
+
+            foreach (var location in locations)
+            {
+                IList<string> invalidFilters;
+                IList<string> invalidPropertyNames;
+                IList<ParametersManager.ParameterFlag> invalidFlags;
+
+                // When the parameter lookup fails, every missing property, filter and flag is
+                // reported, and the material class check is skipped for this location.
+                if (!Schedule.ParametersManager.GetUserDefinedParameter(location.Name, rule.Property, rule.Value,
+                    out invalidFilters, out invalidPropertyNames, out invalidFlags))
+                {
+                    foreach (var p in invalidPropertyNames)
+                        yield return Problems.PropertyValueDoesNotOccurOnHolder(problemContext, p, location.Name, rule.Value);
+
+                    foreach (var x in invalidFilters)
+                        yield return Problems.FilterDoesNotOccurOnHolder(problemContext, x, location.Name, rule.Property);
+
+                    foreach (var f in invalidFlags)
+                        yield return Problems.FlagDoesNotOccurOnHolder(problemContext, f.ToString(), location.Name);
+
+                    continue;
+                }
+
+                // The filter is built from the rule's value, the same value that was just checked
+                // as a parameter for this location.
+                var itemFilter = new ItemFilter(rule.Value);
+
+                var invalidMaterialClasses = GetInvalidMaterialClassReturnedByFilter(itemFilter);
+
+                if(invalidMaterialClasses.Count == 0) yield break;
+
+                // Random activities are left out, so only active non-random activities count for
+                // this report.
+                var activities = Schedule.IActivities.Where(a => a.Active && a.Type != ActivityType.Random).ToArray();
+                           
+                    
+                // While any qualifying activity is active, the problem lists those activities
+                // rather than the invalid classes the filter admits.
+                if (activities.Length > 0)
+                {
+                    var formattedString = new FormattedString(() => ValidatorResources.ACTIVE_ACTIVITIES_ERROR, 
+                        new object[] { rule.Property,rule.LocationsWildcard, rule.Value, string.Join(", ", activities.Select(a => a.Name)) }); 
+
+                    yield return new Problem(EventType.Logic, new ScheduleContext(), problemContext.Rule, formattedString);     
+                }
+                else
+                {
+                    var formattedString = new FormattedString(() => ValidatorResources.PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES, 
+                        new object[] { rule.Property, rule.LocationsWildcard, rule.Value, string.Join(", ", invalidMaterialClasses) });
+                    
+                    yield return new Problem(EventType.Logic, new ScheduleContext() { Summary = "Rule <" + $"Rule: {problemContext.Rule}" + "> resolves to invalid Material Type Rule"}, 
+                        problemContext.Rule, formattedString);    
+                }
+                
+            }
+
+        }
+
+        /// <summary>
+        /// One context, keyed by the rule's location wildcard, is shared by every problem raised
+        /// for this rule.
+        /// </summary>
+        private static ProblemContext GetProblemContext(ProductionPropertyRule rule)
+        {
+            var formattedString = new FormattedString(
+                expression: () => ValidatorResources.PRODUCTION_PARAMETER_SUMMARY,
+                values: new object[] { rule.Property, rule.LocationsWildcard, rule.Value });
+            var scheduleContext = new ScheduleContext
+            {
+                ProductionLocations = { rule.LocationsWildcard.ToString() },
+            };
+
+            return new ProblemContext(scheduleContext, rule, formattedString);
+        }
+
+        /// <summary>
+        /// Gets the invalid material class names of the schedule that the filter accepts.
+        /// </summary>
+        private IList<string> GetInvalidMaterialClassReturnedByFilter(ItemFilter itemFilter)
+        {
+            IList<string> invalidMaterialClasses = new List<string>();
+            // A snapshot is taken of the schedule's invalid class names, and each one the filter
+            // accepts is returned in that order. If none are accepted, the list is empty.
+            var materialClassNames = Schedule.GetInvalidMaterialClassNames().ToArray();
+            foreach (string materialClassName in materialClassNames)
+            {
+                if (itemFilter.AcceptItem(materialClassName))
+                {
+                    invalidMaterialClasses.Add(materialClassName);
+                }
+            }
+            return invalidMaterialClasses;
+        }
+    }
+}

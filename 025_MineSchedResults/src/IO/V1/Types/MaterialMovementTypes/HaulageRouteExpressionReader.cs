@@ -1,0 +1,24 @@
+using System.IO;
+using System.IO.Compression;
+using MineSched.Common.Exceptions;
+using MineSched.Maths;
+using MineSched.Maths.IO;
+using MineSched.Util.Maths;
+using MineSched.Results.Types.MaterialMovementTypes;
+
+namespace MineSched.Results.IO.V1.Types.MaterialMovementTypes
+{
+    /// <summary>
+    /// Restores a haulage route expression.
+    /// </summary>
+    internal class HaulageRouteExpressionReader
+    {
+        /// <summary>
+        /// The expression is held as a string that may be null.
+        /// </summary>
+        public void Read(HaulageRouteExpression item, BinaryReader dataReader, ValueReader reader)
+        {
+            item.Expression = dataReader.ReadStringWithNullFlag();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using MineSched.Exceptions;
+using MineSched.Logic.ComparisonUtilities;
+using MineSched.Model;
+using MineSched.UI.Displays;
+using MineSched.UI.XtraCharts;
+using MineSched.Util.Localization;
+using MineSched.WinForms.Controls;
+using System;
+using System.Linq.Expressions;
+
+namespace MineSched.UI.DX.Editors
+{
+    /// <summary>
+    /// Starts with NeedsUpdate false; a handler sets it to true to ask for an update.
+    /// </summary>
+    public class CheckNeedsUpdatingEventArgs : EventArgs
+    {
+        private Boolean _NeedsUpdate = false;
+        public Boolean NeedsUpdate
+        {
+            get { return _NeedsUpdate; }
+            set { _NeedsUpdate = value; }
+        }
+    }
+
+    /// <summary>
+    /// DataSource starts null; a handler may set any object to supply it.
+    /// </summary>
+    public class UpdateDataSourceEventArgs : EventArgs
+    {
+        private Object _DataSource;
+        public Object DataSource
+        {
+            get { return _DataSource; }
+            set { _DataSource = value; }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+
+using MineSched.Model;
+using MineSched.WinForms.TimeSlider;
+
+namespace MineSched.UI {
+    public static class TimePeriodHelper {
+        /// <summary>
+        /// Periods are laid end to end. Each one starts where the previous one's End falls, so defs
+        /// order decides the timeline. An empty defs gives an empty array.
+        /// </summary>
+        public static TimePeriodDefinition[] MakeDefinitions( DateTime start, SchedulingPeriodDefinition[] defs ) {
+            var result = new TimePeriodDefinition[defs.Length];
+            for(int i = 0; i < defs.Length; i++) {
+                result[i] = MakeDefinition(start, defs[i]);
+                start = result[i].End;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Maps a scheduling time unit to a slider unit. Any unlisted TimeUnit falls back to Day.
+        /// Example: Month with TimeUnitCount 3 and PeriodCount 4 gives four 3-month steps from
+        /// start.
+        /// </summary>
+        private static TimePeriodDefinition MakeDefinition( DateTime start, SchedulingPeriodDefinition src ) {
+            Duration.UnitType unit;
+            switch(src.TimeUnit) {
+                case SchedulingPeriodDefinition.TimeUnitType.Year:
+                    unit = Duration.UnitType.Year;
+                    break;
+                case SchedulingPeriodDefinition.TimeUnitType.Month:
+                    unit = Duration.UnitType.Month;
+                    break;
+                case SchedulingPeriodDefinition.TimeUnitType.Day:
+                    unit = Duration.UnitType.Day;
+                    break;
+                case SchedulingPeriodDefinition.TimeUnitType.Week:
+                    unit = Duration.UnitType.Week;
+                    break;
+                case SchedulingPeriodDefinition.TimeUnitType.Hour:
+                    unit = Duration.UnitType.Hour;
+                    break;
+                default:
+                    unit = Duration.UnitType.Day;
+                    break;
+            }
+            return new TimePeriodDefinition(start, new Duration(unit, src.TimeUnitCount), src.PeriodCount);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace MineSched.Util.Shared.Geometry
+{
+    /// <summary>
+    /// The values are fixed numbers, so they can be stored or compared by value; 5 for Polygon must
+    /// not be renumbered.
+    /// </summary>
+    public enum GemsPolylineVariant
+    {
+        Generic = 0,
+        Polygon = 5,
+    }
+
+    /// <summary>
+    /// Excavation starts at 1, so the default value 0 is not a member of this enum.
+    /// </summary>
+    public enum GemsSolidVariant
+    {
+        Excavation = 1,
+        Surface = 2,
+    }
+}

@@ -1,0 +1,7 @@
+namespace MineSched.Util.Shared.Geometry.SharedMem
+{
+    public interface IBlock
+    {
+        int ID { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+namespace MineSched.Util.Shared.Geometry.SharedMem
+{
+    [StructLayout(LayoutKind.Sequential, Pack = 8)]
+    public struct SharedMemBlockInfo
+    {
+        public uint MemBlockSize;
+        public uint MemBlockID;
+    }
+}
