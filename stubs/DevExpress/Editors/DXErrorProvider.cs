@@ -1,0 +1,417 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraEditors.DXErrorProvider): error infos that
+// data objects fill in, an error provider that shows them beside bound controls, and a validation
+// provider that runs rules on editors. Built on System.Windows.Forms.ErrorProvider.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors.DXErrorProvider
+{
+    public enum ErrorType
+    {
+        Default,
+        Information,
+        Warning,
+        Critical,
+        None
+    }
+
+    /// <summary>The error a data object reports for itself or one of its properties.</summary>
+    public class ErrorInfo
+    {
+        public ErrorInfo()
+        {
+            ErrorText = string.Empty;
+            ErrorType = ErrorType.None;
+        }
+
+        public ErrorInfo(string errorText, ErrorType errorType)
+        {
+            ErrorText = errorText;
+            ErrorType = errorType;
+        }
+
+        public string ErrorText { get; set; }
+
+        public ErrorType ErrorType { get; set; }
+
+        /// <summary>True when the info holds an error to show.</summary>
+        internal bool HasError
+        {
+            get { return ErrorType != ErrorType.None && !string.IsNullOrEmpty(ErrorText); }
+        }
+    }
+
+    /// <summary>Implemented by data objects that report their own errors to error providers and grids.</summary>
+    public interface IDXDataErrorInfo
+    {
+        void GetPropertyError(string propertyName, ErrorInfo info);
+
+        void GetError(ErrorInfo info);
+    }
+
+    public enum ValidationMode
+    {
+        Manual,
+        Auto,
+        AutoHideImmediately
+    }
+
+    /// <summary>Shows errors beside controls: set by hand, or read from the IDXDataErrorInfo of the
+    /// current item of a bound data source.</summary>
+    public class DXErrorProvider : ErrorProvider
+    {
+        private readonly Dictionary<Control, ErrorType> errorTypes = new Dictionary<Control, ErrorType>();
+        private readonly Dictionary<ErrorType, Icon> icons = new Dictionary<ErrorType, Icon>();
+        private object dataSource;
+        private string dataMember = string.Empty;
+        private BindingManagerBase manager;
+
+        public DXErrorProvider()
+        {
+            BlinkStyle = ErrorBlinkStyle.NeverBlink;
+        }
+
+        public DXErrorProvider(IContainer container) : base(container)
+        {
+            BlinkStyle = ErrorBlinkStyle.NeverBlink;
+        }
+
+        public DXErrorProvider(ContainerControl parentControl) : base(parentControl)
+        {
+            BlinkStyle = ErrorBlinkStyle.NeverBlink;
+        }
+
+        public new ContainerControl ContainerControl
+        {
+            get { return base.ContainerControl; }
+            set
+            {
+                base.ContainerControl = value;
+                Rebind();
+            }
+        }
+
+        public new object DataSource
+        {
+            get { return dataSource; }
+            set { BindToDataAndErrors(value, dataMember); }
+        }
+
+        public new string DataMember
+        {
+            get { return dataMember; }
+            set { BindToDataAndErrors(dataSource, value); }
+        }
+
+        public new void BindToDataAndErrors(object newDataSource, string newDataMember)
+        {
+            dataSource = newDataSource;
+            dataMember = newDataMember ?? string.Empty;
+            Rebind();
+        }
+
+        public bool HasErrors
+        {
+            get { return errorTypes.Count > 0; }
+        }
+
+        public new void SetError(Control control, string errorText)
+        {
+            SetError(control, errorText, ErrorType.Default);
+        }
+
+        public void SetError(Control control, string errorText, ErrorType errorType)
+        {
+            if (control == null)
+                return;
+            if (string.IsNullOrEmpty(errorText) || errorType == ErrorType.None)
+            {
+                errorTypes.Remove(control);
+                base.SetError(control, string.Empty);
+                return;
+            }
+            errorTypes[control] = errorType;
+            ShowIcon(errorType);
+            base.SetError(control, errorText);
+        }
+
+        public void SetErrorType(Control control, ErrorType errorType)
+        {
+            SetError(control, GetError(control), errorType);
+        }
+
+        public ErrorType GetErrorType(Control control)
+        {
+            ErrorType type;
+            return control != null && errorTypes.TryGetValue(control, out type) ? type : ErrorType.None;
+        }
+
+        public IList<Control> GetControlsWithError()
+        {
+            return errorTypes.Keys.ToList();
+        }
+
+        public IList<Control> GetControlsWithError(ErrorType errorType)
+        {
+            return errorTypes.Where(e => e.Value == errorType).Select(e => e.Key).ToList();
+        }
+
+        public new void Clear()
+        {
+            ClearErrors();
+        }
+
+        public void ClearErrors()
+        {
+            errorTypes.Clear();
+            base.Clear();
+        }
+
+        /// <summary>Reads the errors of the current item again.</summary>
+        public void RefreshControls()
+        {
+            UpdateBoundErrors();
+        }
+
+        private void ShowIcon(ErrorType errorType)
+        {
+            Icon icon;
+            if (!icons.TryGetValue(errorType, out icon))
+            {
+                switch (errorType)
+                {
+                    case ErrorType.Information: icon = SystemIcons.Information; break;
+                    case ErrorType.Warning: icon = SystemIcons.Warning; break;
+                    default: icon = SystemIcons.Error; break;
+                }
+                icon = new Icon(icon, 16, 16);
+                icons[errorType] = icon;
+            }
+            // One provider shows one icon: the most severe type set last wins.
+            if (!errorTypes.Values.Any(t => Severity(t) > Severity(errorType)))
+                Icon = icon;
+        }
+
+        private static int Severity(ErrorType errorType)
+        {
+            return errorType == ErrorType.Information ? 1 : errorType == ErrorType.Warning ? 2 : 3;
+        }
+
+        private void Rebind()
+        {
+            if (manager != null)
+            {
+                manager.CurrentChanged -= OnBoundDataChanged;
+                manager.CurrentItemChanged -= OnBoundDataChanged;
+                manager.BindingComplete -= OnBindingComplete;
+                manager = null;
+            }
+            ClearBoundErrors();
+            ContainerControl container = ContainerControl;
+            if (dataSource == null || container == null)
+                return;
+            manager = container.BindingContext[dataSource, dataMember];
+            manager.CurrentChanged += OnBoundDataChanged;
+            manager.CurrentItemChanged += OnBoundDataChanged;
+            manager.BindingComplete += OnBindingComplete;
+            UpdateBoundErrors();
+        }
+
+        private void OnBoundDataChanged(object sender, EventArgs e)
+        {
+            UpdateBoundErrors();
+        }
+
+        private void OnBindingComplete(object sender, BindingCompleteEventArgs e)
+        {
+            UpdateBoundErrors();
+        }
+
+        private void ClearBoundErrors()
+        {
+            if (manager == null)
+                return;
+            foreach (Binding binding in manager.Bindings)
+                if (binding.Control != null)
+                    SetError(binding.Control, string.Empty);
+        }
+
+        private void UpdateBoundErrors()
+        {
+            if (manager == null)
+                return;
+            IDXDataErrorInfo item = null;
+            if (manager.Count > 0 && manager.Position >= 0)
+                item = manager.Current as IDXDataErrorInfo;
+            foreach (Binding binding in manager.Bindings)
+            {
+                if (binding.Control == null)
+                    continue;
+                var info = new ErrorInfo();
+                if (item != null)
+                    item.GetPropertyError(binding.BindingMemberInfo.BindingField, info);
+                SetError(binding.Control, info.ErrorText, info.ErrorType);
+            }
+        }
+    }
+
+    /// <summary>A check that the validation provider runs on an editor's value.</summary>
+    public abstract class ValidationRuleBase
+    {
+        protected ValidationRuleBase()
+        {
+            ErrorType = ErrorType.Default;
+            ErrorText = string.Empty;
+        }
+
+        public string ErrorText { get; set; }
+
+        public ErrorType ErrorType { get; set; }
+
+        public abstract bool Validate(Control control, object value);
+    }
+
+    public abstract class ValidationRule : ValidationRuleBase
+    {
+    }
+
+    /// <summary>Runs validation rules set on controls and shows the failures with an error provider.</summary>
+    public class DXValidationProvider : Component, ISupportInitialize
+    {
+        private readonly Dictionary<Control, ValidationRuleBase> rules = new Dictionary<Control, ValidationRuleBase>();
+        private readonly DXErrorProvider errorProvider = new DXErrorProvider();
+        private ValidationMode validationMode = ValidationMode.Auto;
+
+        public DXValidationProvider()
+        {
+        }
+
+        public DXValidationProvider(IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
+        public ValidationMode ValidationMode
+        {
+            get { return validationMode; }
+            set { validationMode = value; }
+        }
+
+        public void SetValidationRule(Control control, ValidationRuleBase rule)
+        {
+            if (control == null)
+                return;
+            bool known = rules.ContainsKey(control);
+            if (rule == null)
+            {
+                if (known)
+                {
+                    rules.Remove(control);
+                    Unhook(control);
+                    errorProvider.SetError(control, string.Empty);
+                }
+                return;
+            }
+            rules[control] = rule;
+            if (!known)
+                Hook(control);
+        }
+
+        public ValidationRuleBase GetValidationRule(Control control)
+        {
+            ValidationRuleBase rule;
+            return control != null && rules.TryGetValue(control, out rule) ? rule : null;
+        }
+
+        /// <summary>Validates every control with a rule; true when all pass.</summary>
+        public bool Validate()
+        {
+            bool valid = true;
+            foreach (Control control in rules.Keys.ToList())
+                valid &= Validate(control);
+            return valid;
+        }
+
+        public bool Validate(Control control)
+        {
+            ValidationRuleBase rule = GetValidationRule(control);
+            if (rule == null)
+                return true;
+            bool valid = rule.Validate(control, GetValue(control));
+            errorProvider.SetError(control, valid ? string.Empty : rule.ErrorText, rule.ErrorType);
+            return valid;
+        }
+
+        public IList<Control> GetInvalidControls()
+        {
+            return errorProvider.GetControlsWithError();
+        }
+
+        public void RemoveControlError(Control control)
+        {
+            errorProvider.SetError(control, string.Empty);
+        }
+
+        private static object GetValue(Control control)
+        {
+            var edit = control as BaseEdit;
+            return edit != null ? edit.EditValue : control.Text;
+        }
+
+        private void Hook(Control control)
+        {
+            control.Validating += OnControlValidating;
+            var edit = control as BaseEdit;
+            if (edit != null)
+                edit.EditValueChanged += OnControlValueChanged;
+            else
+                control.TextChanged += OnControlValueChanged;
+        }
+
+        private void Unhook(Control control)
+        {
+            control.Validating -= OnControlValidating;
+            var edit = control as BaseEdit;
+            if (edit != null)
+                edit.EditValueChanged -= OnControlValueChanged;
+            else
+                control.TextChanged -= OnControlValueChanged;
+        }
+
+        private void OnControlValidating(object sender, CancelEventArgs e)
+        {
+            if (validationMode != ValidationMode.Manual)
+                Validate((Control)sender);
+        }
+
+        private void OnControlValueChanged(object sender, EventArgs e)
+        {
+            if (validationMode == ValidationMode.AutoHideImmediately)
+                errorProvider.SetError((Control)sender, string.Empty);
+        }
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (Control control in rules.Keys)
+                    Unhook(control);
+                rules.Clear();
+                errorProvider.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
