@@ -48,7 +48,7 @@ namespace MineSched.Maths
         /// </summary>
         /// <param name="direction">The vector.</param>
         /// <returns>The vertical rise over the horizontal run, or 0 if either is 0.</returns>
-        public static double GetGradientFraction(Vector3 direction)
+        public static double GetGradientFraction(this Vector3 direction)
         {
             var xyLength = direction.LengthXY;
             if (xyLength > 0 && Math.Abs(direction.Z) > 0)
@@ -64,7 +64,7 @@ namespace MineSched.Maths
         /// </summary>
         /// <param name="direction">The vector.</param>
         /// <returns>The gradient fraction as a percentage.</returns>
-        public static double GetGradientPercent(Vector3 direction)
+        public static double GetGradientPercent(this Vector3 direction)
         {
             return GetGradientFraction(direction) * 100;
         }
@@ -171,7 +171,7 @@ namespace MineSched.Maths
         /// closed; a closing point matching the first within the tolerance is skipped. The unit
         /// square gives 1, with either winding.
         /// </summary>
-        public static double PolygonalAreaXY(params Vector3[] polygon)
+        public static double PolygonalAreaXY(this Vector3[] polygon)
         {
             var areaXY = 0.0;
             if (polygon != null && polygon.Length > 0)
