@@ -219,7 +219,7 @@ namespace MineSched.Maths
             }
         }
 
-        internal void SplitIfNeeded(int level)
+        internal void SplitIfNeeded(int level = 0)
         {
             // Don't split if it's too small.
             bool shallSplit = this.Bounds.XExtent > 2.0 ||
