@@ -1,6 +1,5 @@
 using MineSched.Maths;
 using MineSched.Util.IO;
-using MineSched.Util.Logging;
 
 namespace MineSched.Engine.Model
 {

@@ -205,7 +205,8 @@ namespace MineSched.Reflection
             Interim,
             Alpha,
             Beta,
-            General
+            General,
+            Internal
         }
         #endregion
 
@@ -228,6 +229,9 @@ namespace MineSched.Reflection
 
                 case "beta":
                     return ReleaseTypes.Beta;
+
+                case "internal":
+                    return ReleaseTypes.Internal;
 
                 default:
                     return ReleaseTypes.Interim;
