@@ -1,4 +1,3 @@
-using SharedUtilities;
 
 namespace Zalsalor.Libraries.SharedLicencing
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Zalsalor.Libraries.SharedUtilities;
 
 namespace Zalsalor.Libraries.SharedLicencing
 {

@@ -49,7 +49,7 @@ namespace MineSched.Util.Shared.Licensing
             var version = Assembly.GetEntryAssembly().GetName().Version;
             _versionMajor = version.Major;
             _versionMinor = version.Minor;
-            Provider.Initialize(ProductLongName, DateTime.Now, VersionMajor, VersionMinor, ReleaseType.Release);
+            Provider.Initialize(ProductLongName, DateTime.Now, VersionMajor, VersionMinor, ReleaseType.Normal);
         }
 
         ~LicensingManager()
