@@ -53,7 +53,7 @@ namespace MineSched.Logic
 
             // An unnamed workspace or one that is not a line workspace marks the helper invalid;
             // MapString then writes nothing, but construction still succeeds.
-            this._valid = !string.IsNullOrEmpty(ws.Name) && ws.Type == SharedGeometryModelWrapper.Gems.WorkspaceType.Line;
+            this._valid = !string.IsNullOrEmpty(ws.Name) && ws.Type == SharedGeometryModelWrapper.Gems.WorkspaceType.TYPE_POLYLINE;
             // Stored as user data on each mapped string so polygon subtypes are written as
             // polygons rather than polylines.
             this._workspaceTypeUserData = SharedGeometryModelWrapper.Gems.WorkspaceHelper.IsPolygonSubtype(ws.Subtype) ? "Polygon" : "Polyline";

@@ -7,7 +7,7 @@ namespace SharedGeometryModelWrapper
     /// Owns one native point through _ptr. Dispose frees it at most once, because the pointer is
     /// cleared after release.
     /// </summary>
-    public class PointHelper : IDisposable
+    public partial class PointHelper : IDisposable
     {
         internal unsafe SADM.PointHelper* _ptr;
 
@@ -49,6 +49,10 @@ namespace SharedGeometryModelWrapper
         /// </summary>
         public System.Windows.Media.Media3D.Point3D Point
         {
+            get
+            {
+                unsafe { return NativeMethods.GetPoint(this._ptr); }
+            }
             set 
             {
                 unsafe {NativeMethods.SetPoint(this._ptr, value.X, value.Y, value.Z); } ;

@@ -6,7 +6,7 @@ namespace SharedGeometryModelWrapper
     /// Owns one native triangle through _ptr. The pointer is cleared after release, so it is freed
     /// at most once.
     /// </summary>
-    public class TriangleHelper : IDisposable
+    public partial class TriangleHelper : IDisposable
     {
         internal unsafe SADM.TriangleHelper* _ptr;
 

@@ -205,7 +205,7 @@ namespace MineSched.Logic.Development
                 }
 
                 // Every heading's changes are saved together in one write.
-                reader.SaveChanges(GeometryDataType.GEMS);
+                reader.SaveChanges(GeometryDataType.StringType);
             }
         }
     }

@@ -120,24 +120,24 @@ namespace MineSched.UI.GEMS
 
 			switch (workspaceType)
 			{
-				case WorkspaceType.Point:
+				case WorkspaceType.TYPE_POINT:
 					bitmap = Properties.Resources.GEMS_Point;
 					break;
-				case WorkspaceType.Polyline:
+				case WorkspaceType.TYPE_POLYLINE:
 					bitmap = workspaceSubtype.IsPolygonWorkspaceType() ? Properties.Resources.GEMS_Polygon : Properties.Resources.GEMS_Polyline;
 					break;
-				case WorkspaceType.Vrml:
+				case WorkspaceType.TYPE_TIN:
 					bitmap = Properties.Resources.GEMS_Tin;
 					break;
-				case WorkspaceType.BLK3D:
-				case WorkspaceType.BLOCKMODEL:
-				case WorkspaceType.Magmine_BM:
+				case WorkspaceType.TYPE_BLOCKMODEL_V54:
+				case WorkspaceType.TYPE_BLOCKMODEL:
+				case WorkspaceType.TYPE_BLOCKS:
 					bitmap = Properties.Resources.GEMS_BlockModel;
 					break;
-				case WorkspaceType.PointArea:
+				case WorkspaceType.TYPE_POINTAREA:
 					bitmap = Properties.Resources.GEMS_Pointarea;
 					break;
-				case WorkspaceType.Tunnel:
+				case WorkspaceType.TYPE_TUNNEL:
 					bitmap = Properties.Resources.GEMS_Tunnel;
 					break;
 			}

@@ -99,7 +99,7 @@ namespace MineSched.UI.GEMS
 
     static string GetConfigurationKey(WorkspaceType workspaceType)
     {
-      return workspaceType == WorkspaceType.TriangulationEditor ?
+      return workspaceType == WorkspaceType.TYPE_TIN ?
       GemsVisibleHeaderColumnsTriangulation : GemsVisibleHeaderColumnsPolyline;
     }
 

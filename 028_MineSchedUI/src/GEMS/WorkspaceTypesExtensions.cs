@@ -19,9 +19,9 @@ namespace MineSched.UI.GEMS
 		{
 			switch (workspaceType)
 			{
-				case WorkspaceType.Point:
+				case WorkspaceType.TYPE_POINT:
 					return (workspaceTypes & WorkspaceTypes.Point) == WorkspaceTypes.Point;
-				case WorkspaceType.Polyline:
+				case WorkspaceType.TYPE_POLYLINE:
 					// Polyline workspaces with a polygon subtype count only under the Polygon
 					// flag, not Polyline; a null subtype is treated as a plain polyline.
 					if (workspaceSubtype.HasValue && workspaceSubtype.Value.IsPolygonWorkspaceType())
@@ -30,16 +30,16 @@ namespace MineSched.UI.GEMS
 					}
 
 					return (workspaceTypes & WorkspaceTypes.Polyline) == WorkspaceTypes.Polyline;
-				case WorkspaceType.Vrml:
+				case WorkspaceType.TYPE_TIN:
 					return (workspaceTypes & WorkspaceTypes.Tin) == WorkspaceTypes.Tin;
 				// Three workspace types share the single BlockModel flag.
-				case WorkspaceType.BLK3D:
-				case WorkspaceType.BLOCKMODEL:
-				case WorkspaceType.Magmine_BM:
+				case WorkspaceType.TYPE_BLOCKMODEL_V54:
+				case WorkspaceType.TYPE_BLOCKMODEL:
+				case WorkspaceType.TYPE_BLOCKS:
 					return (workspaceTypes & WorkspaceTypes.BlockModel) == WorkspaceTypes.BlockModel;
-				case WorkspaceType.PointArea:
+				case WorkspaceType.TYPE_POINTAREA:
 					return (workspaceTypes & WorkspaceTypes.PointArea) == WorkspaceTypes.PointArea;
-				case WorkspaceType.Tunnel:
+				case WorkspaceType.TYPE_TUNNEL:
 					return (workspaceTypes & WorkspaceTypes.Tunnel) == WorkspaceTypes.Tunnel;
 			}
 			// Workspace types without a matching flag are never contained in any filter.

@@ -84,7 +84,7 @@ namespace MineSched.Util.GEMS
             // the database type.
             GeometryModelManager.Initialize(); //Make sure that the shared unmanaged mitt is loaded            
             var pathConnection = new Connection(databasePath);
-            return pathConnection.GetDatabaseType() == DatabaseType.MICROSOFT_ACCESS_MDB;
+            return pathConnection.GetDatabaseType() == DatabaseType.DATABASETYPE_ACCESS;
         }
 
         //This is the top level function to call to kick off the Driver checks and throws an error if the setup is incompatable

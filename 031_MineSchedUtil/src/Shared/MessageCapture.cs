@@ -3,7 +3,6 @@ namespace MineSched.Util.Shared
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Shared.Utilities;
     using SharedUtilitiesManaged;
 
     /// <summary>

@@ -4,10 +4,10 @@ namespace MineSched.Util.Shared
     using System.Collections.Generic;
     using System.Globalization;
     using System.IO;
-    using global::Shared.Utilities;
+    using Minesched.Tcl;
     using SharedUtilitiesManaged;
 
-    class MineSchedSharedUtilitiesWrapper : ManagedUtilitiesWrapper
+    class MineSchedSharedUtilitiesWrapper : SharedUtilitiesWrapper
     {
         static MineSchedSharedUtilitiesWrapper _instance;
 

@@ -11,7 +11,7 @@ namespace SharedGeometryModelWrapper.Gems
     /// definitions are fetched through WorkspaceHelper on first access and then cached.
     /// </summary>
     [DebuggerDisplay("{_url}")]
-    public class Workspace : IDisposable
+    public partial class Workspace : IDisposable
     {
         private string _name;
         private string _url;

@@ -59,7 +59,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry
 			meshGenerator.Generate();
 
 			// The dataset is only complete once Generate has returned.
-			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.Annotation);
+			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.StringType);
 		}
 	}
 }

@@ -55,7 +55,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry
 			meshGenerator.Generate();
 
 			// Saved as simple geometry, unlike bench plans, which are saved as annotation.
-			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.Simple);
+			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.SurfaceType);
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace MineSched.Util.Shared.Geometry
             // least one triobject. Otherwise segments are written, so an empty data set goes out
             // as segments.
             var geometryType = selectedTypeInfo.IsDataTypeSupported(GeometrySourceTypes.GeometryDataType.Triangulation) && dataSet.Triobjects.Any() ?
-                GeometryDataType.Triangulation : GeometryDataType.Segment;
+                GeometryDataType.SurfaceType : GeometryDataType.StringType;
 
             var destinationUri = selectedTypeInfo.FormatPluginURI(location);
 

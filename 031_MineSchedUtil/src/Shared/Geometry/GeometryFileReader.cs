@@ -232,7 +232,7 @@ namespace MineSched.Util.Shared.Geometry
         /// <param name="geometryDataType">
         /// The geometry Data Type.
         /// </param>
-        public void SaveChanges(GeometryDataType geometryDataType)
+        public void SaveChanges(SharedGeometryModelWrapper.GeometryDataType geometryDataType)
         {
             // "location" is the file name without folder or extension, e.g. "pit/stage2.dtm" gives
             // "stage2"; the date uses the current culture's month abbreviation because no culture

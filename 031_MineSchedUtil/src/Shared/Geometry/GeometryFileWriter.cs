@@ -235,7 +235,7 @@ namespace MineSched.Util.Shared.Geometry
             var ret = _dataSetHelper.SaveDataSet(
                 workspaceUrl,
                 saveParameters,
-                GeometryDataType.GemsWorkspace);
+                SharedGeometryModelWrapper.GeometryDataType.SurfaceType);
             return ret;
         }
     }

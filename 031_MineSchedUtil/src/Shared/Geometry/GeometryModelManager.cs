@@ -1,7 +1,6 @@
 namespace MineSched.Util.Shared.Geometry
 {
     using System.Globalization;
-    using Shared.Utilities;
     using SharedGeometryModelWrapper;
     using Model = Util.Shared.Geometry.GeometryModelWrapper;
 

@@ -6,7 +6,6 @@ namespace MineSched.Util.Shared.Licensing
     using System.Linq;
     using System.Reflection;
     using Zalsalor.Libraries.SharedLicencing;
-    using Shared.Utilities;
     using static System.FormattableString;
 
     /// <summary>

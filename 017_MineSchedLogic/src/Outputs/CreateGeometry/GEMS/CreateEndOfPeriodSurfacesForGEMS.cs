@@ -118,7 +118,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 					}
 					gemsTin.SetTag(scenario.DefaultSettings.GraphicalOutputGEMSTagValue);
 				}
-				dataset.Save(targetWorkspace, GeometryDataType.Triangulation);
+				dataset.Save(targetWorkspace, GeometryDataType.SurfaceType);
 			}
 		}
 

@@ -115,7 +115,7 @@ namespace MineSched.UI.Production.Results.Detail
                 return;
             }
             var gemsGeometrySource = CurrentScenario.ScheduleDefinition.DevelopmentSetup.Design.GeometrySource as GemsGeometrySource;
-            if(gemsGeometrySource != null && gemsGeometrySource.WorkspaceType != SharedGeometryModelWrapper.Gems.WorkspaceType.Tunnels)
+            if(gemsGeometrySource != null && gemsGeometrySource.WorkspaceType != SharedGeometryModelWrapper.Gems.WorkspaceType.TYPE_TUNNEL)
             {
                 gemsGeometrySource = null;
             }

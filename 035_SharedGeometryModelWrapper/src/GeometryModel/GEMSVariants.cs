@@ -1,0 +1,42 @@
+namespace MineSched.Shared.Native.GeometryModel
+{
+    /// <summary>
+    /// The VARIANT numbers of GEMS polyline records.
+    /// </summary>
+    public enum GEMSPolylineVariant
+    {
+        Generic = 0,
+        StatusLine = 1,
+        TieLine = 2,
+        ThreeDRing = 3,
+        CadPitFeature = 4,
+        Polygon = 5,
+        DrillholeTrace = 6,
+        Tunnel = 7,
+        RouteSegment = 8,
+        GenericDratatoString = 9
+    }
+
+    /// <summary>
+    /// The VARIANT numbers of GEMS TIN records.
+    /// </summary>
+    public enum GEMSTinVariant
+    {
+        Geology = 0,
+        Excavation = 1,
+        Surface = 2
+    }
+
+    /// <summary>
+    /// The VARIANTEX numbers of GEMS TIN records.
+    /// </summary>
+    public enum GEMSTinVariantEx
+    {
+        GeologySolid = 0,
+        ExcavationSolid = 1,
+        ExcavationSurface = 2,
+        SeamSolid = 3,
+        SeamSurface = 4,
+        TopographicSurface = 5
+    }
+}

@@ -1,0 +1,229 @@
+// Stand-in for the CAD system's data set manager, its file plugins and its GEMS database. Files of
+// any format are kept in the stand-in's own text format (GeometryFile.cs). A GEMS project file
+// (.gpr) stands for a database that is a folder: the folder named after the project in the folder
+// of the appSettings key "GemsDatabaseFolder", or else "<project>.gemsdb" beside the project file.
+// It holds workspaces/<name>.ws (a workspace definition and its records) and
+// profiles/<group>/<name>.geo (tunnel profiles). Workspace URLs read "gsidb:<project file>#<name>".
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace SADM
+{
+    public static class DataSets
+    {
+        private static readonly Dictionary<string, GeometryDataSet> _dataSets = new Dictionary<string, GeometryDataSet>(StringComparer.OrdinalIgnoreCase);
+
+        public static GeometryDataSet Get(string name, bool create)
+        {
+            lock (_dataSets)
+            {
+                GeometryDataSet dataSet;
+                if (!_dataSets.TryGetValue(name, out dataSet) && create)
+                {
+                    dataSet = new GeometryDataSet { Name = name };
+                    _dataSets.Add(name, dataSet);
+                }
+                return dataSet;
+            }
+        }
+
+        public static void Remove(GeometryDataSet dataSet)
+        {
+            lock (_dataSets)
+            {
+                if (dataSet != null && _dataSets.ContainsKey(dataSet.Name) && _dataSets[dataSet.Name] == dataSet)
+                {
+                    _dataSets.Remove(dataSet.Name);
+                }
+            }
+        }
+
+        public static void Cleanup()
+        {
+            lock (_dataSets)
+            {
+                _dataSets.Clear();
+            }
+        }
+    }
+
+    public static class GeometryStore
+    {
+        private static readonly Regex PluginPrefix = new Regex(@"^[A-Za-z][A-Za-z0-9_]+:");
+
+        /// <summary>
+        /// Replaces the data set's contents with what <paramref name="url"/> holds, keeping only the
+        /// strings and triobjects named (or keyed, in a GEMS header) by <paramref name="filter"/>
+        /// when it has any names.
+        /// </summary>
+        public static void Load(GeometryDataSet dataSet, string url, string profileGroup, IEnumerable<string> filter)
+        {
+            var loaded = new GeometryDataSet();
+            if (profileGroup != null)
+            {
+                foreach (var name in filter ?? Enumerable.Empty<string>())
+                {
+                    GeometryFile.Read(GemsDatabase.ProfileFile(GemsDatabase.ProjectOf(url), profileGroup, name), loaded);
+                }
+                filter = null;
+            }
+            else if (GemsDatabase.IsWorkspaceUrl(url))
+            {
+                GeometryFile.Read(GemsDatabase.WorkspaceFile(url), loaded);
+            }
+            else
+            {
+                GeometryFile.Read(FilePath(url), loaded);
+            }
+
+            var names = filter == null ? new HashSet<string>() : new HashSet<string>(filter, StringComparer.OrdinalIgnoreCase);
+            dataSet.Clear();
+            dataSet.Strings.AddRange(loaded.Strings.Where(s => names.Count == 0 || names.Contains(s.Name) || s.Segments.Any(g => HasKey(g.Tags, names))));
+            dataSet.Triobjects.AddRange(loaded.Triobjects.Where(t => names.Count == 0 || names.Contains(t.Name) || t.Trisolations.Any(s => HasKey(s.Tags, names))));
+        }
+
+        /// <summary>
+        /// Writes the data set to a file, or into a GEMS workspace, where it replaces the records
+        /// of the same names and keeps the others.
+        /// </summary>
+        public static void Save(GeometryDataSet dataSet, string url)
+        {
+            if (!GemsDatabase.IsWorkspaceUrl(url))
+            {
+                GeometryFile.Write(FilePath(url), dataSet);
+                return;
+            }
+
+            var path = GemsDatabase.WorkspaceFile(url);
+            var records = new GeometryDataSet();
+            var workspace = GeometryFile.Read(path, records);
+            records.Strings.RemoveAll(s => dataSet.Strings.Any(d => d.Name == s.Name));
+            records.Strings.AddRange(dataSet.Strings);
+            records.Triobjects.RemoveAll(t => dataSet.Triobjects.Any(d => d.Name == t.Name));
+            records.Triobjects.AddRange(dataSet.Triobjects);
+            GeometryFile.Write(path, records, workspace);
+        }
+
+        /// <summary>
+        /// The file a plugin URL names, e.g. "dratato2dtm:pit.dtm" gives "pit.dtm".
+        /// </summary>
+        public static string FilePath(string url)
+        {
+            return PluginPrefix.Replace(url, string.Empty);
+        }
+
+        private static bool HasKey(TagData tags, HashSet<string> keys)
+        {
+            return tags.Tables.Any(t => t.Rows.Any(r => r.Length > 0 && keys.Contains(Convert.ToString(r[0], System.Globalization.CultureInfo.InvariantCulture))));
+        }
+    }
+
+    public static class GemsDatabase
+    {
+        public const string UrlPrefix = "gsidb:";
+
+        public static bool IsWorkspaceUrl(string url)
+        {
+            return url != null && url.StartsWith(UrlPrefix, StringComparison.OrdinalIgnoreCase) && url.Contains("#");
+        }
+
+        public static string Url(string projectFile, string workspaceName)
+        {
+            return UrlPrefix + projectFile + "#" + workspaceName;
+        }
+
+        /// <summary>
+        /// The project file of a workspace URL (or the project file itself).
+        /// </summary>
+        public static string ProjectOf(string url)
+        {
+            var project = url.StartsWith(UrlPrefix, StringComparison.OrdinalIgnoreCase) ? url.Substring(UrlPrefix.Length) : url;
+            var hash = project.LastIndexOf('#');
+            return hash < 0 ? project : project.Substring(0, hash);
+        }
+
+        public static string WorkspaceName(string url)
+        {
+            var hash = url.LastIndexOf('#');
+            return hash < 0 ? string.Empty : url.Substring(hash + 1);
+        }
+
+        public static string DatabaseFolder(string projectFile)
+        {
+            var folder = ConfigurationManager.AppSettings["GemsDatabaseFolder"];
+            if (!string.IsNullOrEmpty(folder))
+            {
+                return Path.Combine(folder, Path.GetFileNameWithoutExtension(projectFile));
+            }
+            return Path.ChangeExtension(Path.GetFullPath(projectFile), ".gemsdb");
+        }
+
+        public static string WorkspaceFile(string url)
+        {
+            return Path.Combine(DatabaseFolder(ProjectOf(url)), "workspaces", WorkspaceName(url) + ".ws");
+        }
+
+        public static string ProfileFile(string projectFile, string group, string name)
+        {
+            return Path.Combine(DatabaseFolder(projectFile), "profiles", group, name + ".geo");
+        }
+
+        /// <summary>
+        /// The definition of the workspace at <paramref name="url"/>, or null when there is none.
+        /// </summary>
+        public static WorkspaceDefinition Workspace(string url)
+        {
+            if (!IsWorkspaceUrl(url) || !File.Exists(WorkspaceFile(url)))
+            {
+                return null;
+            }
+            return GeometryFile.Read(WorkspaceFile(url), new GeometryDataSet());
+        }
+
+        public static IEnumerable<string> WorkspaceNames(string projectFile)
+        {
+            var folder = Path.Combine(DatabaseFolder(projectFile), "workspaces");
+            return Directory.Exists(folder)
+                ? Directory.GetFiles(folder, "*.ws").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.OrdinalIgnoreCase).ToList()
+                : new List<string>();
+        }
+
+        public static IEnumerable<string> ProfileGroups(string projectFile)
+        {
+            var folder = Path.Combine(DatabaseFolder(projectFile), "profiles");
+            return Directory.Exists(folder)
+                ? Directory.GetDirectories(folder).Select(Path.GetFileName).OrderBy(n => n, StringComparer.OrdinalIgnoreCase).ToList()
+                : new List<string>();
+        }
+
+        public static IEnumerable<string> ProfileNames(string projectFile, string group)
+        {
+            var folder = Path.Combine(DatabaseFolder(projectFile), "profiles", group);
+            return Directory.Exists(folder)
+                ? Directory.GetFiles(folder, "*.geo").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.OrdinalIgnoreCase).ToList()
+                : new List<string>();
+        }
+
+        /// <summary>
+        /// A checksum of the workspace's (or file's) contents; 0 when there is nothing to read.
+        /// </summary>
+        public static uint Checksum(string url)
+        {
+            var path = IsWorkspaceUrl(url) ? WorkspaceFile(url) : GeometryStore.FilePath(url);
+            if (!File.Exists(path))
+            {
+                return 0;
+            }
+            uint sum = 2166136261;
+            foreach (var b in File.ReadAllBytes(path))
+            {
+                sum = (sum ^ b) * 16777619;
+            }
+            return sum;
+        }
+    }
+}
