@@ -24,7 +24,7 @@ namespace MineSched.WinForms
 					var attributes = new ImageAttributes();
 					attributes.SetColorMatrix(newColourMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
-					using (var graphics = Graphics.FromImage(result))
+					using (var graphics = System.Drawing.Graphics.FromImage(result))
 					{
 						if (imageColour != null)
 							graphics.DrawImage(imageColour, new Rectangle(0, 0, imageColour.Width, imageColour.Height), 0, 0, imageColour.Width, imageColour.Height, GraphicsUnit.Pixel, attributes);
