@@ -27,22 +27,22 @@ namespace MineSched.UI {
             Duration.UnitType unit;
             switch(src.TimeUnit) {
                 case SchedulingPeriodDefinition.TimeUnitType.Year:
-                    unit = Duration.UnitType.Year;
+                    unit = Duration.UnitType.Years;
                     break;
                 case SchedulingPeriodDefinition.TimeUnitType.Month:
-                    unit = Duration.UnitType.Month;
+                    unit = Duration.UnitType.Months;
                     break;
                 case SchedulingPeriodDefinition.TimeUnitType.Day:
-                    unit = Duration.UnitType.Day;
+                    unit = Duration.UnitType.Days;
                     break;
                 case SchedulingPeriodDefinition.TimeUnitType.Week:
-                    unit = Duration.UnitType.Week;
+                    unit = Duration.UnitType.Weeks;
                     break;
                 case SchedulingPeriodDefinition.TimeUnitType.Hour:
-                    unit = Duration.UnitType.Hour;
+                    unit = Duration.UnitType.Hours;
                     break;
                 default:
-                    unit = Duration.UnitType.Day;
+                    unit = Duration.UnitType.Days;
                     break;
             }
             return new TimePeriodDefinition(start, new Duration(unit, src.TimeUnitCount), src.PeriodCount);

@@ -219,7 +219,7 @@ namespace MineSched.UI.Visualisation
       // Durations are whole seconds in an int, so fractions are truncated. A period longer than
       // int.MaxValue seconds, about 68 years, cannot be represented.
       timeSlider.DataSource = Periods.Select(p =>
-        new TimePeriodDefinition(p.StartDate, new Duration(Duration.UnitType.Second, (int)(p.EndDate - p.StartDate).TotalSeconds), 1)
+        new TimePeriodDefinition(p.StartDate, new Duration(Duration.UnitType.Seconds, (int)(p.EndDate - p.StartDate).TotalSeconds), 1)
       ).ToArray();
     }
 
