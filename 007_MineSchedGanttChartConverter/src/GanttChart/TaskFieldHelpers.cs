@@ -1,13 +1,6 @@
 using System.Collections.Generic;
 using MineSched.GanttChartConverter.GanttChartConverterImpl;
 using MineSched.GanttChartConverter.GanttChartConverterImpl.Exceptions;
-using MineSched.GanttChartConverter.Logging;
-using MineSched.Reflection.Attributes;
-using MineSched.Reflection.Collections;
-using MineSched.Reflection.Fields;
-using MineSched.Reflection.Fields.Attributes;
-using MineSched.Reflection.Members;
-using MineSched.Reflection.Properties.Attributes;
 
 namespace MineSched.GanttChartConverter.GanttChart
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MineSched.GanttChartConverter.Extensions;
 using MineSched.GanttChartConverter.GanttChart;
 using MineSched.GanttChartConverter.GanttChartConverterImpl.Exceptions;
 using MineSched.GanttChartConverter.Schedule;

@@ -2,11 +2,9 @@ using System.Linq;
 using MineSched.GanttChartConverter.Schedule;
 using MineSched.GanttChartConverter.ResultsImpl.Utilities;
 using MineSched.Results.Tables;
-using MineSched.Results.Types.SchedulableTypes;
 using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.Results.Exceptions;
 using MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes;
 
 namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes

@@ -10,9 +10,7 @@ namespace MineSched.PublishResults.CustomReports
     using MineSched.Results;
     using MineSched.Util.IO;
     using MineSched.Expression;
-    using MineSched.PublishResults.Graphics;
 
-    using MineSched.Core;
 
     /// <summary>
     /// Writes one report as CSV rows: header lines first, then a vertical layout with one row per

@@ -1,7 +1,4 @@
-using MineSched.Expression.Expressions;
-using MineSched.Expression.Variables;
 using MineSched.PublishResults.CustomReports.Aggregators;
-using MineSched.Results.QueryExtensions;
 using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes;
 using System.Linq;

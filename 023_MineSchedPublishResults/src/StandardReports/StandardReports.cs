@@ -1,9 +1,7 @@
 using System;
-using MineSched.Results.Extensions;
 using MineSched.Results.Tables;
 using MineSched.Results.Types;
 using MineSched.Results.Types.ActivityTypes;
-using MineSched.Results.Types.EquipmentTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.MaterialTypes;

@@ -1,7 +1,5 @@
 using System;
-using MineSched.GanttChartConverter.Converter;
 using MineSched.GanttChartConverter.GanttChart;
-using MineSched.GanttChartConverter.Logging;
 
 namespace MineSched.GanttChartConverter.GanttChartConverterImpl.Exceptions
 {

@@ -1,7 +1,5 @@
 using System;
 using MineSched.GanttChartConverter.GanttChart;
-using MineSched.GanttChartConverter.Logging;
-using MineSched.GanttChartConverter.Converter;
 
 namespace MineSched.GanttChartConverter.GanttChartConverterImpl.Exceptions
 {

@@ -6,8 +6,6 @@ using MineSched.Results.Types.LocationTypes;
 using MineSched.GanttChartConverter.ResultsImpl.Utilities;
 using MineSched.GanttChartConverter.Schedule;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
-using MineSched.Results.Types.LocationTypes.IncrementedItems;
-using MineSched.Results.Dependency;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.MaterialMovementTypes;
 

@@ -5,7 +5,6 @@ using MineSched.Util.MineSchedTasks;
 using MineSched.PublishResults.Other;
 using MineSched.Results.Tables;
 using MineSched.Util.IO;
-using MineSched.Util.DB;
 
 namespace MineSched.PublishResults.StandardReports.CSV {
 	/// <summary>

@@ -1,22 +1,9 @@
 using System.IO;
-using MineSched.Results.Types.DestinationTypes;
-using MineSched.Results.Types.EnvironmentTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Results.Types.MiningMethodTypes;
-using MineSched.Results.Types.QualityObjectiveFunctionTypes;
-using MineSched.Results.Types.QualityTypes;
-using MineSched.Results.Types.RevenueDetailTypes;
-using MineSched.Results.Types.RevenuePolicyTypes;
-using MineSched.Results.Types.SolutionTypes;
-using MineSched.Results.Types.Sqlite;
-using MineSched.Results.Types.TimePeriodTypes;
-using MineSched.Results.Types.TreeTypes;
-using MineSched.Results.Types.TreeArchetypeTypes;
 using MineSched.Results.Types.SpatialTypes;
-using MineSched.Results.Types.Parameters;
-using MineSched.Results.Types.ProblemGenerator;
 using MineSched.Results.Tables.Implementation;
 
 namespace MineSched.Results.IO.V1

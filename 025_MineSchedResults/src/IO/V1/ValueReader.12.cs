@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MineSched.Results.Types.SpatialTypes;
 using System.IO;
-using MineSched.Util.Core;
 using MineSched.Results.Types.MiningMethodTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.LocationTypes;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection.Emit;
-using MineSched.Util.Core;
 using MineSched.Results.IO.V1.Types.TargetTypes;
 using MineSched.Results.Types.TargetTypes;
 using MineSched.Results.IO.V1.Types.MaterialTypes;

@@ -1,28 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
-using MineSched.Maths.Geometries;
 using MineSched.Results.Tables.Implementation;
 using MineSched.Results.Tables.Reading;
 using MineSched.Results.Types;
 using MineSched.Results.Types.ActivityTypes;
-using MineSched.Results.Types.AllocationTypes;
-using MineSched.Results.Types.Events;
-using MineSched.Results.Types.IntersectionTypes;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.Results.Types.Measures;
-using MineSched.Results.Types.Measures.Blending;
-using MineSched.Results.Types.Measures.Quality;
-using MineSched.Results.Types.Measures.Tonnages;
 using MineSched.Results.Types.MiningMethodTypes;
-using MineSched.Results.Types.Names;
 using MineSched.Results.Types.PrecedenceTypes;
-using MineSched.Results.Types.Production;
-using MineSched.Results.Types.QualityTypes;
-using MineSched.Results.Types.Quantities;
 using MineSched.Results.Types.ResourceTypes;
-using MineSched.Results.Types.TransportTypes;
-using MineSched.Util.Core;
-using MineSched.Util.Core.Sane;
 
 namespace MineSched.Results.IO.V1
 {

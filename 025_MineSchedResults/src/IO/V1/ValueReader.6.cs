@@ -1,6 +1,4 @@
 using MineSched.Results.IO.V1.Impl;
-using MineSched.Results.IO.V1.Tables;
-using MineSched.Results.IO.V1.Tables.Implementation;
 using MineSched.Results.IO.V1.Types;
 using MineSched.Results.IO.V1.Types.ActivityTypes;
 using MineSched.Results.IO.V1.Types.ActivityTypes.AncillaryActivityTypes;
@@ -8,10 +6,6 @@ using MineSched.Results.IO.V1.Types.ActivityTypes.MiningActivityTypes;
 using MineSched.Results.IO.V1.Types.LocationTypes;
 using MineSched.Results.IO.V1.Types.MaterialTypes;
 using MineSched.Results.IO.V1.Types.ResourceTypes;
-using MineSched.Results.IO.V1.Types.UnitsMeasure;
-using MineSched.Results.RuntimeData;
-using MineSched.Results.RuntimeData.LocationLevelData;
-using MineSched.Results.RuntimeData.ProductionLevelData;
 using MineSched.Results.Tables;
 using MineSched.Results.Tables.Implementation;
 using MineSched.Results.Types;
@@ -21,7 +15,6 @@ using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Results.Types.ResourceTypes;
-using MineSched.Results.Types.UnitsMeasure;
 using System.IO;
 using System.Linq;
 

@@ -7,7 +7,6 @@ using MineSched.Results.Types.MiningMethodTypes;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using MineSched.Util.ExtensionMethods.Generic;
 
 namespace MineSched.Results.IO.V1 {
 	partial class ValueReader {

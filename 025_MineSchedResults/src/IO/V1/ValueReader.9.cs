@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using MineSched.Abstractions.Scheduling;
-using MineSched.Results.Info;
-using MineSched.Results.Utils;
 
 namespace MineSched.Results.IO.V1
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using MineSched.Exceptions;
-using MineSched.Results.Exceptions.Exceptions;
-using MineSched.Results.Types.Shared;
 using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
 using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;

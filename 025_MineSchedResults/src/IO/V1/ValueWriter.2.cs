@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using MineSched.Exceptions;
-using MineSched.Util.Core;
 
 namespace MineSched.Results.IO.V1
 {

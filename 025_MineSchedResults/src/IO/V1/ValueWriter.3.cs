@@ -2,9 +2,7 @@ namespace MineSched.Results.IO.V1 {
 using System;
 using System.IO;
 using MineSched.Results;
-using MineSched.Results.ProxyClasses;
 using MineSched.Results.IO.V1.Types;
-using MineSched.Results.Staging;
 using MineSched.Util;
 
 internal partial class ValueWriter {

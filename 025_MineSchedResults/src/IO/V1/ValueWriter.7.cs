@@ -1,7 +1,4 @@
-using MineSched.Meta;
 using MineSched.Results.Helpers.Material;
-using MineSched.Results.Helpers.Range;
-using MineSched.Results.IO.V1.Writer;
 using MineSched.Results.Tables.Implementation;
 using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes;

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using MineSched.ActivityScheduling;
-using MineSched.Common.Exceptions;
 using MineSched.Maths;
-using MineSched.Maths.IO;
-using MineSched.MineralResources.Schedule.FitnessFunctions;
-using MineSched.Util.Maths;
 using MineSched.Results.Tables.Implementation;
 
 namespace MineSched.Results.IO.V1.Impl

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using MineSched.Maths;
-using MineSched.Maths.IO;
-using MineSched.Util.Maths;
 using MineSched.Results.Tables.Implementation;
 
 namespace MineSched.Results.IO.V1.Impl

@@ -5,17 +5,12 @@ using MineSched.Results.Types.MaterialTypes;
 using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;
 using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
-using MineSched.Units;
-using MineSched.Results.Helpers.Material.TimeSeries;
 using MineSched.Results.Tables.Implementation;
-using MineSched.Results.Helpers.Handling.Identifier;
 using MineSched.Results.Types.MiningMethodTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using System.Collections.Generic;
 using MineSched.Results.IO.V1.Materials;
 using MineSched.Results.Types.GeologicalModelTypes;
-using MineSched.Results.IO.V1.Units;
-using MineSched.Results.Helpers.Analysis;
 
 using System;
 using System.IO;

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.IO;
-using MineSched.Results.Browsing;
-using MineSched.Results.Helpers.Activity;
-using MineSched.Results.Helpers.DependencyInjection;
 using MineSched.Results.Helpers.Material;
-using MineSched.Results.Helpers.Period;
-using MineSched.Results.Helpers.Resource;
 using MineSched.Results.IO;
-using MineSched.Results.IO.Read.V1;
 using MineSched.Results.IO.V1;
 using MineSched.Results.Tables.Implementation;
 using MineSched.Results.Types.LocationTypes;
@@ -21,7 +15,6 @@ using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
 using MineSched.Results.Types.SpatialTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
-using MineSched.Results.Helpers.Type;
  namespace MineSched.Results.IO.V1.Impl{using ImplType = LocationTable;
 /// <summary>
 /// Fills a LocationTable from the stream. The twelve lists are read back to back with no tags or

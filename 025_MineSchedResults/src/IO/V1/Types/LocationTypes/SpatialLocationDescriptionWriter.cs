@@ -4,10 +4,8 @@ using System.Linq;
 using MineSched.Results.IO;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
-using MineSched.Results.Types.LocationTypes.ResourceTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.Results.Types.SockpileTypes;
 using MineSched.Results.Types.SpatialTypes;
 
 namespace MineSched.Results.IO.V1.Types.LocationTypes

@@ -1,9 +1,7 @@
 using MineSched.Results.IO;
 using MineSched.Results.Types.LocationTypes;
 
-using MineSched.Results.Types.LocationTypes.ResourceTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
-using MineSched.Results.Types.SockpileTypes;
 using MineSched.Results.Types.SpatialTypes;
 using MineSched.Util.IO;
 using System.Collections.Generic;

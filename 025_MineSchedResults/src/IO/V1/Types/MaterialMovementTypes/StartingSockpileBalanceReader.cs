@@ -1,4 +1,3 @@
-using MineSched.Util.Core;
 using System.IO;
 using MineSched.Results.Types.MaterialMovementTypes;
 

@@ -1,4 +1,3 @@
-using MineSched.Util.Core;
 using System.IO;
 using MineSched.Results.Tables.Implementation;
 using MineSched.Results.Types.MaterialTypes;

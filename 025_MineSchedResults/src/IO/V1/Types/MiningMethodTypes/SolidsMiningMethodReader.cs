@@ -1,4 +1,3 @@
-using MineSched.Util.Core;
 using MineSched.Results.Types.MiningMethodTypes;
 using System.IO;
 

@@ -1,4 +1,3 @@
-using MineSched.Util.Core;
 using MineSched.Results.Types.SpatialTypes;
 using System.IO;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using MineSched.Results.IO;
-using MineSched.Results.Types.MathTypes;
 using MineSched.Results.Types.SpatialTypes;
 
 namespace MineSched.Results.IO.V1.Types.SpatialTypes

@@ -1,9 +1,6 @@
 using System.IO;
 using System.IO.Compression;
-using MineSched.Common.Exceptions;
 using MineSched.Maths;
-using MineSched.Maths.IO;
-using MineSched.Util.Maths;
 using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;
 
 namespace MineSched.Results.IO.V1.Types.ActivityTypes.AncillaryActivityTypes

@@ -1,13 +1,7 @@
 using System.Diagnostics.Contracts;
 using System.IO;
-using MineSched.Results.Browsing;
-using MineSched.Results.Helpers.Activity;
-using MineSched.Results.Helpers.DependencyInjection;
 using MineSched.Results.Helpers.Material;
-using MineSched.Results.Helpers.Period;
-using MineSched.Results.Helpers.Resource;
 using MineSched.Results.IO;
-using MineSched.Results.IO.Read.V1;
 using MineSched.Results.IO.V1;
 using MineSched.Results.Tables.Implementation;
 using MineSched.Results.Types.LocationTypes;
@@ -20,7 +14,6 @@ using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
 using MineSched.Results.Types.SpatialTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
-using MineSched.Results.Helpers.Type;
  namespace MineSched.Results.IO.V1.Types.ActivityTypes.MiningActivityTypes{using ImplType = MiningBlockFraction;
 /// <summary>
 /// Fills a MiningBlockFraction. The file holds both a Block and a MiningBlock reference, read by

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using MineSched.Common.Exceptions;
 using MineSched.Maths;
-using MineSched.Maths.IO;
-using MineSched.Util.Maths;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 
 namespace MineSched.Results.IO.V1.Types.LocationTypes.SubsetTypes

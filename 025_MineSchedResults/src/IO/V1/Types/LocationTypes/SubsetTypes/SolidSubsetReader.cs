@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MineSched.Util.Core;
 using System.IO;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
