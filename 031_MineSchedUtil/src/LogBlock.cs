@@ -1,8 +1,8 @@
 namespace MineSched.Util
 {
     /// <summary>
-    /// Timed logging scope that raises the log indent while it is open; dispose it to restore the
-    /// indent.
+    /// Logging scope that writes its name and raises the log indent while it is open; dispose it to
+    /// restore the indent (and, with timing, to write how long it took).
     /// </summary>
     public class LogBlock : System.IDisposable
     {
@@ -20,6 +20,7 @@ namespace MineSched.Util
             {
                 case LogBlockType.Full:
                 default:
+                    MSLog.Message(name);
                     break;
             }
             MSLog.IncreaseIndent();
@@ -34,8 +35,11 @@ namespace MineSched.Util
             MSLog.DecreaseIndent();
             switch (type)
             {
+                case LogBlockType.WithoutTiming:
+                    break;
                 case LogBlockType.Full:
                 default:
+                    MSLog.Message(string.Format("{0} ({1:0} ms)", name, endTime - startTime));
                     break;
             }
         }

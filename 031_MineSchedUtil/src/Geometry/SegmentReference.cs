@@ -1,5 +1,3 @@
-using MineSched.Util.Shared.ViewEditing.InAppHelp;
-
 namespace MineSched.Util.Geometry
 {
     /// <summary>

@@ -397,7 +397,7 @@ namespace MineSched.Util.RuntimeResources
         }
 
         /// <summary>
-        /// Only DontLoadAutomatic changes behaviour; with it, cultures get empty containers and
+        /// Only NoAutomaticLoading changes behaviour; with it, cultures get empty containers and
         /// nothing is read from disk.
         /// </summary>
         public static RuntimeResourceManager Create(String temp, RuntimeResourceManagerOptions options)
@@ -405,7 +405,7 @@ namespace MineSched.Util.RuntimeResources
             // placeholder in case we need to add more options
             var retval = Create(temp);
 
-            if (options == RuntimeResourceManagerOptions.DontLoadAutomatic)
+            if (options == RuntimeResourceManagerOptions.NoAutomaticLoading)
             {
                 retval.AutomaticLoading = false;
             }

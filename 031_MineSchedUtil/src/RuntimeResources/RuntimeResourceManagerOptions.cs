@@ -1,5 +1,4 @@
 using MineSched.Util.Shared;
-using NDepend.Path;
 
 namespace MineSched.Util.RuntimeResources
 {

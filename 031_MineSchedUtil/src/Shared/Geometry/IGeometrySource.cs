@@ -1,8 +1,6 @@
 using MineSched.Util.Geometry;
-using MineSched.Util.Models.Shapefile;
 using MineSched.Util.Shared;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Shared.Io.Primitive.CfgXml.Primitive.Element;
 using System.ComponentModel;
 using System.Reactive.Linq;
 using System.Text;

@@ -51,6 +51,7 @@ namespace MineSched.Util.Shared.Geometry.GEMS
         Tunnel = GEMSPolylineVariant.Tunnel,
         RouteSegment = GEMSPolylineVariant.RouteSegment,
         GenericDratatoString = GEMSPolylineVariant.GenericDratatoString,
+        Default = Generic,
     }
 
 

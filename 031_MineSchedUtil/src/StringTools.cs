@@ -1,0 +1,67 @@
+using System;
+using System.Text;
+
+namespace MineSched.Util
+{
+    public static class StringTools
+    {
+        private static readonly char[] SwitchPrefixes = { '-', '/' };
+
+        /// <summary>
+        /// True when argument is the command-line switch name, written "-name", "--name" or
+        /// "/name" in any case.
+        /// </summary>
+        public static bool IsSwitch(string argument, string name)
+        {
+            string[] portion;
+            return IsSwitch(argument, name, false, out portion);
+        }
+
+        /// <summary>
+        /// As IsSwitch(argument, name); when allowPortion is set the switch may carry values after
+        /// a colon, e.g. "-newscenarioprompt:surface,underground", which come back in portion.
+        /// </summary>
+        public static bool IsSwitch(string argument, string name, bool allowPortion, out string[] portion)
+        {
+            portion = new string[0];
+            if (string.IsNullOrEmpty(argument) || argument.Length < 2 || Array.IndexOf(SwitchPrefixes, argument[0]) < 0)
+            {
+                return false;
+            }
+
+            string text = argument.Substring(argument.StartsWith("--") ? 2 : 1);
+            int colon = text.IndexOf(':');
+
+            if (colon >= 0 && allowPortion)
+            {
+                portion = text.Substring(colon + 1).Split(new[] { ',', ';', '|' }, StringSplitOptions.RemoveEmptyEntries);
+                text = text.Substring(0, colon);
+            }
+
+            return string.Equals(text, name, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Replaces every occurrence of oldValue in builder, comparing as comparison says.
+        /// </summary>
+        public static void Replace(StringBuilder builder, string oldValue, string newValue, StringComparison comparison)
+        {
+            if (string.IsNullOrEmpty(oldValue))
+            {
+                return;
+            }
+
+            newValue = newValue ?? string.Empty;
+            string text = builder.ToString();
+            int index = text.IndexOf(oldValue, comparison);
+
+            while (index >= 0)
+            {
+                builder.Remove(index, oldValue.Length);
+                builder.Insert(index, newValue);
+                text = builder.ToString();
+                index = text.IndexOf(oldValue, index + newValue.Length, comparison);
+            }
+        }
+    }
+}
