@@ -14,7 +14,7 @@ namespace MineSched.Util.Shared.Geometry
         {
             Dictionary<int, TriangleMesh> meshDict = new Dictionary<int, TriangleMesh>();
             if (!geometrySource.Exists()) return meshDict;
-            using (GeometryFileReader gfr = new GeometryFileReader(geometrySource, useWorker: true))
+            using (GeometryFileReader gfr = new GeometryFileReader(geometrySource, handleErrors: true))
             {
                 Dictionary<int, Triangle[]> dict = gfr.ReadToTriangles();
                 foreach (KeyValuePair<int, Triangle[]> kvp in dict)

@@ -83,11 +83,22 @@ namespace MineSched.Util.Shared.Geometry.GeometrySourceTypes
         {
         }
 
-        public GeometryFileTypeInfo(GeometrySourceType type, Expression<Func<string>> description, ProductType productType, GeometryDataType dataType, string extension, string pluginPrefix, bool isPreferredByProduct, bool supportsMetadata)
+        /// <summary>
+        /// useInternalParser tells whether MineSched reads the format itself rather than through
+        /// the product's plugin; checkSumImport whether an import is checked by a checksum of
+        /// the file.
+        /// </summary>
+        public GeometryFileTypeInfo(GeometrySourceType type, Expression<Func<string>> description, ProductType productType, GeometryDataType dataType, string extension, string pluginPrefix, bool isPreferredByProduct = false, bool supportsMetadata = true, bool useInternalParser = true, bool checkSumImport = false)
             : base(type, description, productType, dataType, pluginPrefix, isPreferredByProduct, supportsMetadata)
         {
             Extension = extension;
+            UseInternalParser = useInternalParser;
+            CheckSumImport = checkSumImport;
         }
+
+        public bool UseInternalParser { get; private set; }
+
+        public bool CheckSumImport { get; private set; }
 
         /// <summary>
         /// Makes sure that a format uses it's native extension, such as .dtm or .str.
