@@ -39,9 +39,9 @@ namespace Zalsalor.SharedComponents.Utilities.Logging
                     {
                         String arg = args[i];
                         if (String.Equals(arg, "-silent", StringComparison.OrdinalIgnoreCase)) SilentMode = true;
-                        // A bare "-keep=" adds nothing; patterns are upper-cased so they compare
-                        // against the upper-cased full paths built later.
-                        if (arg.StartsWith("-keep=", StringComparison.OrdinalIgnoreCase) && 6 < arg.Length) Exclusions.Add(arg.Substring(6).ToUpperInvariant());
+                        // A bare "-keep=" adds nothing. Patterns keep their case, since a file
+                        // system may tell case; the full paths they find are compared upper-cased.
+                        if (arg.StartsWith("-keep=", StringComparison.OrdinalIgnoreCase) && 6 < arg.Length) Exclusions.Add(arg.Substring(6));
                         if (String.Equals(arg, "-ignoreAttribute", StringComparison.OrdinalIgnoreCase)) IncludeNonArchived = true;
                     }
 

@@ -2,10 +2,12 @@
 
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Ionic.Zip;
@@ -105,7 +107,7 @@ namespace Zalsalor.SharedComponents.Utilities.Logging
             // upper-cased form of each candidate.
             List<string> exclusions = GetFilesToExclude();
             // Keyed by upper-cased path so a file matching both filters is added once; the values
-            // are unused.
+            // keep the path as found, which a case-sensitive file system needs.
             Dictionary<String, Object> dictionary = new Dictionary<String, Object>(StringComparer.OrdinalIgnoreCase);
             foreach (String pattern in InclusionFilters)
             {
@@ -117,11 +119,11 @@ namespace Zalsalor.SharedComponents.Utilities.Logging
                     if (FileAttributes.Archive == (attributes & FileAttributes.Archive) || (_options.IncludeNonArchived && FileAttributes.Normal == (attributes & FileAttributes.Normal)))
                     {
                         if (!exclusions.Contains(fileInfo.FullName.ToUpperInvariant()))                            
-                            dictionary[fileInfo.FullName.ToUpperInvariant()] = null;
+                            dictionary[fileInfo.FullName.ToUpperInvariant()] = fileInfo.FullName;
                     }
                 }
             }
-            return new List<string>(dictionary.Keys);
+            return dictionary.Values.Cast<string>().ToList();
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
@@ -173,7 +175,9 @@ namespace Zalsalor.SharedComponents.Utilities.Logging
                 ftpConnection.LicenseKey = "<license-key>";
 
                 ftpConnection.AutoLogin = true;
-                ftpConnection.ServerAddress = FtpServer;
+                // The settings name the server (and its port) that takes the logs.
+                ftpConnection.ServerAddress = ConfigurationManager.AppSettings["FtpServer"] ?? FtpServer;
+                ftpConnection.ServerPort = int.Parse(ConfigurationManager.AppSettings["FtpPort"] ?? "21", CultureInfo.InvariantCulture);
                 // A timeout of zero is passed through to the library unchanged.
                 ftpConnection.Timeout = 0;
 

@@ -46,7 +46,7 @@ namespace MineSched.Util.UsageLogging
                     directory = Path.GetFullPath(Path.DirectorySeparatorChar == '\\' ? directory : directory.Replace('\\', Path.DirectorySeparatorChar));
                     Directory.CreateDirectory(directory);
 
-                    LogFilename = Path.Combine(directory, string.Format(CultureInfo.InvariantCulture, "{0:yyyyMMdd_HHmmss}_{1}{2}",
+                    LogFilename = Path.Combine(directory, string.Format(CultureInfo.InvariantCulture, "{0:yyyyMMdd_HHmmss_fff}_{1}{2}",
                         DateTime.Now, System.Diagnostics.Process.GetCurrentProcess().Id, LogExtension));
                     writer = new StreamWriter(LogFilename, false) { AutoFlush = true };
 

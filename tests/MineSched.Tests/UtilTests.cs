@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Concurrent;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Ionic.Zip;
+using MineSched.Model;
+using MineSched.Util;
+using MineSched.Util.IO;
+using MineSched.Util.UsageLogging;
+using Xunit;
+
+namespace MineSched.Tests
+{
+    public class UtilTests
+    {
+        [Fact]
+        public void UsageLogOfAnEarlierSessionIsZippedAndUploadedKeepingTheCurrentOne()
+        {
+            string earlier = NewFolder(), folder = NewFolder();
+            using (var ftp = new LocalFtpServer(2121))
+            {
+                UsageLogging.StartLogging(earlier);
+                string earlierLog = UsageLogging.LogFilename;
+                UsageLogging.WriteFunctionStart("Open Scenario");
+                UsageLogging.WriteFunctionEnd("Open Scenario", -1);
+                UsageLogging.EndLogging();
+                File.Move(earlierLog, Path.Combine(folder, Path.GetFileName(earlierLog)));
+
+                // Starting a session hands the folder to the uploader beside the program.
+                UsageLogging.StartLogging(folder);
+                string currentLog = UsageLogging.LogFilename;
+                UsageLogging.WriteFunctionStart("Create schedule");
+                UsageLogging.EndLogging();
+
+                byte[] zip = ftp.WaitForUpload(TimeSpan.FromSeconds(60));
+                Assert.Equal("/pub/incoming/usageLogs", ftp.Folder);
+                using (var archive = ZipFile.Read(new MemoryStream(zip)))
+                {
+                    var entry = Assert.Single(archive.Entries);
+                    Assert.Equal(Path.GetFileName(earlierLog), entry.FileName);
+                    var text = new StreamReader(entry.OpenReader()).ReadToEnd();
+                    Assert.Contains("START\tOpen Scenario", text);
+                    Assert.Contains("END\tOpen Scenario\t-1", text);
+                }
+
+                WaitUntil(() => !Directory.GetFiles(folder, "*.zip").Any());
+                Assert.Equal(new[] { currentLog }, Directory.GetFiles(folder));
+                Assert.Contains("START\tCreate schedule", File.ReadAllText(currentLog));
+            }
+        }
+
+        [Fact]
+        public void PathsAreResolvedAndMadeRelativeToTheWorkingDirectory()
+        {
+            string working = Path.Combine(Path.GetTempPath(), "scenario", "run");
+
+            // Scenarios store Windows paths; they resolve on every system.
+            string absolute = FileTools.GetAbsolutePath(working, @"..\data\pit.str");
+            Assert.Equal(Path.Combine(Path.GetTempPath(), "scenario", "data", "pit.str"), absolute);
+            Assert.Equal(Path.Combine("..", "data", "pit.str"), FileTools.GetRelativePath(absolute, working));
+            Assert.Equal(working, FileTools.GetAbsolutePath(working, "."));
+
+            Assert.True(FileTools.IsChildPath(working, Path.Combine("results", "a.csv")));
+            Assert.False(FileTools.IsChildPath(working, @"..\a.csv"));
+            Assert.False(FileTools.IsChildPath(working, working));
+
+            string reason;
+            Assert.False(FileTools.IsValidAbsolutePath("results", out reason));
+            Assert.NotNull(reason);
+            Assert.True(FileTools.IsValidAbsolutePath(working));
+
+            Assert.Equal("pit_1_.str", FileTools.MakeSafeFilename("pit/1?.str"));
+            Assert.Equal("report.xls", FileTools.EnsureHasExtension("report.xls", "xls", "xlsx"));
+            Assert.Equal("report.csv", FileTools.EnsureHasExtension("report", "csv"));
+        }
+
+        [Fact]
+        public void SwitchesAreMatchedWithAnyPrefixAndCarryTheirValues()
+        {
+            string[] portion;
+
+            Assert.True(StringTools.IsSwitch("-Culture", "culture"));
+            Assert.True(StringTools.IsSwitch("/devel", "devel"));
+            Assert.False(StringTools.IsSwitch("culture", "culture"));
+            Assert.False(StringTools.IsSwitch("-cultures", "culture"));
+
+            Assert.True(StringTools.IsSwitch("-newscenarioprompt:surface,underground", "newscenarioprompt", true, out portion));
+            Assert.Equal(new[] { "surface", "underground" }, portion);
+            Assert.True(StringTools.IsSwitch("-newscenarioprompt", "newscenarioprompt", true, out portion));
+            Assert.Empty(portion);
+            Assert.False(StringTools.IsSwitch("-newscenarioprompt:surface", "newscenarioprompt", false, out portion));
+        }
+
+        [Fact]
+        public void ABatchOfChangesToAListIsReportedOnceAtTheEnd()
+        {
+            var list = new FixedBindingList<string> { "a" };
+            var changes = new System.Collections.Generic.List<ListChangedType>();
+            list.ListChanged += (s, e) => changes.Add(e.ListChangedType);
+
+            using (list.UpdateBlock(true))
+            {
+                list.AddRange(new[] { "b", "c" });
+                list.Remove(new[] { "a" });
+            }
+
+            Assert.Equal(ListChangedType.Reset, Assert.Single(changes));
+            Assert.Equal(new[] { "b", "c" }, list);
+            Assert.True(list.RaiseListChangedEvents);
+        }
+
+        private static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "minesched-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        private static void WaitUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// An FTP service on this machine for the uploader: it takes logins, folder changes and
+        /// passive STORs, and keeps the last file stored.
+        /// </summary>
+        private sealed class LocalFtpServer : IDisposable
+        {
+            private readonly TcpListener listener;
+            private readonly BlockingCollection<byte[]> uploads = new BlockingCollection<byte[]>();
+
+            public LocalFtpServer(int port)
+            {
+                listener = new TcpListener(IPAddress.Loopback, port);
+                listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            public string Folder { get; private set; }
+
+            public byte[] WaitForUpload(TimeSpan timeout)
+            {
+                byte[] file;
+                Assert.True(uploads.TryTake(out file, timeout), "nothing was uploaded");
+                return file;
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (var client = listener.AcceptTcpClient())
+                        using (var stream = client.GetStream())
+                        {
+                            var reader = new StreamReader(stream, Encoding.ASCII);
+                            var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true };
+                            TcpListener data = null;
+                            writer.WriteLine("220 ready");
+                            string line;
+                            while ((line = reader.ReadLine()) != null)
+                            {
+                                string verb = line.Split(' ')[0].ToUpperInvariant(), argument = line.Length > verb.Length ? line.Substring(verb.Length + 1) : "";
+                                if (verb == "USER") writer.WriteLine("331 password please");
+                                else if (verb == "PASS") writer.WriteLine("230 logged in");
+                                else if (verb == "TYPE") writer.WriteLine("200 type set");
+                                else if (verb == "CWD") { Folder = argument; writer.WriteLine("250 folder changed"); }
+                                else if (verb == "PASV")
+                                {
+                                    data = new TcpListener(IPAddress.Loopback, 0);
+                                    data.Start();
+                                    int port = ((IPEndPoint)data.LocalEndpoint).Port;
+                                    writer.WriteLine("227 passive (127,0,0,1,{0},{1})", port / 256, port % 256);
+                                }
+                                else if (verb == "STOR")
+                                {
+                                    writer.WriteLine("150 sending");
+                                    using (var connection = data.AcceptTcpClient())
+                                    using (var file = new MemoryStream())
+                                    {
+                                        connection.GetStream().CopyTo(file);
+                                        uploads.Add(file.ToArray());
+                                    }
+                                    data.Stop();
+                                    writer.WriteLine("226 stored");
+                                }
+                                else if (verb == "QUIT") { writer.WriteLine("221 bye"); break; }
+                                else writer.WriteLine("502 not here");
+                            }
+                        }
+                    }
+                }
+                catch (SocketException)
+                {
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }
+        }
+    }
+}
