@@ -265,6 +265,7 @@ namespace SpreadsheetGear
             NpoiWorkbook wb = xls ? (NpoiWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
             int maxRow = xls ? 65535 : WorkbookSet.RowLimit - 1, maxColumn = xls ? 255 : WorkbookSet.ColumnLimit - 1;
             var writer = new StyleWriter(wb);
+            var linked = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
             foreach (var sheet in book.Sheets)
             {
@@ -291,11 +292,8 @@ namespace SpreadsheetGear
                     ICell nc = rowAt(item.Item1).CreateCell(item.Item2);
                     nc.CellStyle = writer.Style(sheet.GetFormat(item.Item1, item.Item2));
                     object value = sheet.GetValue(item.Item1, item.Item2);
-                    if (cell.Formula != null)
-                    {
-                        try { nc.SetCellFormula(cell.Formula.Substring(1)); }
-                        catch (Exception) { nc.SetCellType(CellType.Blank); }
-                    }
+                    if (cell.Formula != null && !TrySetFormula(nc, cell.Formula.Substring(1), book, linked))
+                        nc.SetCellType(CellType.Blank);
                     WriteValue(nc, value);
                 }
 
@@ -327,6 +325,47 @@ namespace SpreadsheetGear
                 }
             }
             wb.Write(stream);
+        }
+
+        private static readonly System.Text.RegularExpressions.Regex ExternalBook =
+            new System.Text.RegularExpressions.Regex(@"'?\[([^\]]+)\]((?:[^'!]|'')+)'?!");
+
+        /// <summary>
+        /// Writes a formula; one naming another workbook ("[report.csv]report!$A$1") links that workbook first,
+        /// which the .xls format can hold. A formula the file can't hold is left out and its value kept.
+        /// </summary>
+        private static bool TrySetFormula(ICell cell, string formula, Workbook book, HashSet<string> linked)
+        {
+            try
+            {
+                cell.SetCellFormula(formula);
+                return true;
+            }
+            catch (Exception)
+            {
+                var hwb = cell.Sheet.Workbook as HSSFWorkbook;
+                var books = ExternalBook.Matches(formula).Cast<System.Text.RegularExpressions.Match>()
+                    .GroupBy(m => m.Groups[1].Value, StringComparer.OrdinalIgnoreCase).Where(g => !linked.Contains(g.Key)).ToList();
+                if (hwb == null || books.Count == 0) return false;
+                foreach (var g in books)
+                {
+                    var external = new HSSFWorkbook();
+                    var open = book.Set.FindWorkbook(g.Key);
+                    var sheetNames = open != null ? open.Sheets.Select(x => x.Name) : g.Select(m => m.Groups[2].Value.Replace("''", "'"));
+                    foreach (string sheetName in sheetNames.Distinct(StringComparer.OrdinalIgnoreCase)) external.CreateSheet(sheetName);
+                    hwb.LinkExternalWorkbook(g.Key, external);
+                    linked.Add(g.Key);
+                }
+                try
+                {
+                    cell.SetCellFormula(formula);
+                    return true;
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
         }
 
         private static void WriteValue(ICell cell, object value)

@@ -40,13 +40,26 @@ namespace SpreadsheetGear.Windows.Forms
         {
             var found = Parent == null ? null : Parent.Controls.OfType<WorkbookView>().FirstOrDefault(v => !v.IsDisposed);
             if (found == view) return;
-            if (view != null) view.RangeSelectionChanged -= View_RangeSelectionChanged;
+            if (view != null)
+            {
+                view.RangeSelectionChanged -= View_RangeSelectionChanged;
+                view.RangeChanged -= View_RangeChanged;
+            }
             view = found;
-            if (view != null) view.RangeSelectionChanged += View_RangeSelectionChanged;
+            if (view != null)
+            {
+                view.RangeSelectionChanged += View_RangeSelectionChanged;
+                view.RangeChanged += View_RangeChanged;
+            }
             ShowActiveCell();
         }
 
         private void View_RangeSelectionChanged(object sender, RangeSelectionChangedEventArgs e)
+        {
+            ShowActiveCell();
+        }
+
+        private void View_RangeChanged(object sender, RangeChangedEventArgs e)
         {
             ShowActiveCell();
         }

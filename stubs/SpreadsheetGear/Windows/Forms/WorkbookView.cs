@@ -24,7 +24,7 @@ namespace SpreadsheetGear.Windows.Forms
         private string displayReference = "";
         private Worksheet shownSheet;
         private Rect shownArea;
-        private int shownVersion = -1, shownStructure = -1, shownRows, shownColumns;
+        private int shownVersion = -1, shownStructure = -1, shownZoom, shownRows, shownColumns;
         private bool rebuilding;
 
         public WorkbookView()
@@ -301,7 +301,7 @@ namespace SpreadsheetGear.Windows.Forms
             Rect area;
             Resolve(out sheet, out area);
             if (sheet != shownSheet || !area.Equals(shownArea) || workbook.StructureVersion != shownStructure
-                || (sheet != null && sheet.Version != shownVersion))
+                || (sheet != null && (sheet.Version != shownVersion || sheet.Window.Zoom != shownZoom)))
             {
                 Rebuild();
             }
@@ -322,6 +322,7 @@ namespace SpreadsheetGear.Windows.Forms
                 shownArea = area;
                 shownStructure = workbook == null ? -1 : workbook.StructureVersion;
                 shownVersion = sheet == null ? -1 : sheet.Version;
+                shownZoom = sheet == null ? 100 : sheet.Window.Zoom;
                 if (grid.IsCurrentCellInEditMode && !sheetChanged) { grid.Invalidate(); return; }
 
                 RebuildTabs();
@@ -365,6 +366,7 @@ namespace SpreadsheetGear.Windows.Forms
                     row.HeaderCell.Value = (sheetRow + 1).ToString();
                     bool hidden = sheet.HiddenRows.Contains(sheetRow);
                     if (row.Visible == hidden) row.Visible = !hidden;
+                    if (row.Height != grid.RowTemplate.Height) row.Height = grid.RowTemplate.Height;
                     bool frozen = sheet.Window.FreezePanes && sheetRow < sheet.Window.SplitRows;
                     if (row.Frozen != frozen) row.Frozen = frozen;
                 }
@@ -509,7 +511,10 @@ namespace SpreadsheetGear.Windows.Forms
         {
             if (shownSheet == null) return;
             var range = new Range(shownSheet, GridToSheet(e.RowIndex, e.ColumnIndex, e.RowIndex, e.ColumnIndex));
-            ActiveCommandManager.Execute(new EnterCommand(range, Convert.ToString(e.Value)));
+            string text = Convert.ToString(e.Value);
+            // An edit that leaves the cell as it was changes nothing.
+            if (text == range.Formula) return;
+            ActiveCommandManager.Execute(new EnterCommand(range, text));
         }
 
         private void Grid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
