@@ -113,31 +113,30 @@ namespace SpreadsheetGear
             if (src.IsEntireColumns && target.IsEntireColumns)
             {
                 if (src.IsEntireRows && target.IsEntireRows) to.DefaultFormat = from.DefaultFormat.Clone();
-                for (int c = src.C1; c <= src.C2; c++)
-                {
-                    int dc = target.C1 + (c - src.C1);
-                    if (dc > target.C2) break;
-                    CellFormat f;
-                    if (from.ColumnFormats.TryGetValue(c, out f)) to.ColumnFormats[dc] = f.Clone();
-                    else to.ColumnFormats.Remove(dc);
-                    double width;
-                    if (from.ColumnWidths.TryGetValue(c, out width)) to.ColumnWidths[dc] = width; else to.ColumnWidths.Remove(dc);
-                    if (from.HiddenColumns.Contains(c)) to.HiddenColumns.Add(dc); else to.HiddenColumns.Remove(dc);
-                }
+                CopyLines(src.C1, src.C2, target.C1, target.C2, from.ColumnFormats, to.ColumnFormats, from.ColumnWidths, to.ColumnWidths, from.HiddenColumns, to.HiddenColumns);
             }
             if (src.IsEntireRows && target.IsEntireRows)
+                CopyLines(src.R1, src.R2, target.R1, target.R2, from.RowFormats, to.RowFormats, from.RowHeights, to.RowHeights, from.HiddenRows, to.HiddenRows);
+        }
+
+        private static void CopyLines(int start, int end, int targetStart, int targetEnd,
+            Dictionary<int, CellFormat> fromFormats, Dictionary<int, CellFormat> toFormats,
+            Dictionary<int, double> fromSizes, Dictionary<int, double> toSizes, HashSet<int> fromHidden, HashSet<int> toHidden)
+        {
+            int shift = targetStart - start;
+            var formats = fromFormats.ToDictionary(p => p.Key, p => p.Value.Clone());
+            var sizes = new Dictionary<int, double>(fromSizes);
+            var hidden = new HashSet<int>(fromHidden);
+            var lines = formats.Keys.Concat(sizes.Keys).Concat(hidden).Select(i => i + shift)
+                .Concat(toFormats.Keys).Concat(toSizes.Keys).Concat(toHidden)
+                .Where(i => i >= targetStart && i <= targetEnd && i - shift >= start && i - shift <= end).Distinct().ToList();
+            foreach (int line in lines)
             {
-                for (int r = src.R1; r <= src.R2; r++)
-                {
-                    int dr = target.R1 + (r - src.R1);
-                    if (dr > target.R2) break;
-                    CellFormat f;
-                    if (from.RowFormats.TryGetValue(r, out f)) to.RowFormats[dr] = f.Clone();
-                    else to.RowFormats.Remove(dr);
-                    double height;
-                    if (from.RowHeights.TryGetValue(r, out height)) to.RowHeights[dr] = height; else to.RowHeights.Remove(dr);
-                    if (from.HiddenRows.Contains(r)) to.HiddenRows.Add(dr); else to.HiddenRows.Remove(dr);
-                }
+                CellFormat format;
+                double size;
+                if (formats.TryGetValue(line - shift, out format)) toFormats[line] = format; else toFormats.Remove(line);
+                if (sizes.TryGetValue(line - shift, out size)) toSizes[line] = size; else toSizes.Remove(line);
+                if (hidden.Contains(line - shift)) toHidden.Add(line); else toHidden.Remove(line);
             }
         }
     }
