@@ -64,6 +64,9 @@ namespace SpreadsheetGear
 
         public void ReleaseLock() { Monitor.Exit(sync); }
 
+        /// <summary>Takes the lock only when it is free at once; views use it so as not to wait on work in progress.</summary>
+        internal bool TryGetLock() { return Monitor.TryEnter(sync); }
+
         internal string NextBookName()
         {
             string name;

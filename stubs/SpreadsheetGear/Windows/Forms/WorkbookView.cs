@@ -26,6 +26,7 @@ namespace SpreadsheetGear.Windows.Forms
         private Rect shownArea;
         private int shownVersion = -1, shownStructure = -1, shownZoom, shownRows, shownColumns;
         private bool rebuilding;
+        private readonly Dictionary<FontStyle, Font> styledFonts = new Dictionary<FontStyle, Font>();
 
         public WorkbookView()
         {
@@ -294,16 +295,24 @@ namespace SpreadsheetGear.Windows.Forms
                 wholeColumns ? shownArea.R2 : shownArea.R1 + r2, wholeRows ? shownArea.C2 : shownArea.C1 + c2);
         }
 
+        /// <summary>Repaints when the shown cells changed; while other work holds the workbook set's lock, it waits for the next tick.</summary>
         private void RefreshIfChanged()
         {
-            if (IsDisposed || workbook == null) return;
-            Worksheet sheet;
-            Rect area;
-            Resolve(out sheet, out area);
-            if (sheet != shownSheet || !area.Equals(shownArea) || workbook.StructureVersion != shownStructure
-                || (sheet != null && (sheet.Version != shownVersion || sheet.Window.Zoom != shownZoom)))
+            if (IsDisposed || workbook == null || !workbookSet.TryGetLock()) return;
+            try
             {
-                Rebuild();
+                Worksheet sheet;
+                Rect area;
+                Resolve(out sheet, out area);
+                if (sheet != shownSheet || !area.Equals(shownArea) || workbook.StructureVersion != shownStructure
+                    || (sheet != null && (sheet.Version != shownVersion || sheet.Window.Zoom != shownZoom)))
+                {
+                    Rebuild();
+                }
+            }
+            finally
+            {
+                workbookSet.ReleaseLock();
             }
         }
 
@@ -339,8 +348,14 @@ namespace SpreadsheetGear.Windows.Forms
                 columns = Math.Max(1, Math.Min(columns, 655));
 
                 float zoom = sheet.Window.Zoom / 100f;
-                var font = new Font(Font.FontFamily, 9f * zoom);
-                grid.DefaultCellStyle.Font = font;
+                var font = grid.DefaultCellStyle.Font;
+                if (font == null || Math.Abs(font.SizeInPoints - 9f * zoom) > 0.01f)
+                {
+                    font = new Font(Font.FontFamily, 9f * zoom);
+                    grid.DefaultCellStyle.Font = font;
+                    foreach (var styled in styledFonts.Values) styled.Dispose();
+                    styledFonts.Clear();
+                }
                 grid.RowTemplate.Height = (int)Math.Ceiling(font.GetHeight()) + 6;
 
                 if (grid.ColumnCount != columns)
@@ -401,22 +416,51 @@ namespace SpreadsheetGear.Windows.Forms
         private void Grid_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
         {
             if (shownSheet == null) return;
-            int r = shownArea.R1 + e.RowIndex, c = shownArea.C1 + e.ColumnIndex;
-            e.Value = FormatText.Display(shownSheet.GetValue(r, c), shownSheet.GetFormat(r, c));
+            if (!workbookSet.TryGetLock())
+            {
+                // Painted again once the work holding the lock is done.
+                shownVersion = -1;
+                return;
+            }
+            try
+            {
+                int r = shownArea.R1 + e.RowIndex, c = shownArea.C1 + e.ColumnIndex;
+                e.Value = FormatText.Display(shownSheet.GetValue(r, c), shownSheet.GetFormat(r, c));
+            }
+            finally
+            {
+                workbookSet.ReleaseLock();
+            }
         }
 
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (shownSheet == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
-            int r = shownArea.R1 + e.RowIndex, c = shownArea.C1 + e.ColumnIndex;
+            if (shownSheet == null || e.RowIndex < 0 || e.ColumnIndex < 0 || !workbookSet.TryGetLock()) return;
+            try
+            {
+                FormatCell(shownArea.R1 + e.RowIndex, shownArea.C1 + e.ColumnIndex, e.CellStyle);
+            }
+            finally
+            {
+                workbookSet.ReleaseLock();
+            }
+        }
+
+        private void FormatCell(int r, int c, DataGridViewCellStyle cellStyle)
+        {
             var format = shownSheet.GetFormat(r, c);
-            if (!format.Fill.IsEmpty) e.CellStyle.BackColor = format.Fill;
-            e.CellStyle.ForeColor = format.FontColor;
+            if (!format.Fill.IsEmpty) cellStyle.BackColor = format.Fill;
+            cellStyle.ForeColor = format.FontColor;
             var style = (format.Bold ? FontStyle.Bold : 0) | (format.Italic ? FontStyle.Italic : 0) | (format.Underline != UnderlineStyle.None ? FontStyle.Underline : 0);
-            if (style != FontStyle.Regular) e.CellStyle.Font = new Font(grid.DefaultCellStyle.Font, style);
+            if (style != FontStyle.Regular)
+            {
+                Font font;
+                if (!styledFonts.TryGetValue(style, out font)) styledFonts[style] = font = new Font(grid.DefaultCellStyle.Font, style);
+                cellStyle.Font = font;
+            }
             var value = shownSheet.GetValue(r, c);
             var align = format.Alignment == HAlign.General ? (value is double ? HAlign.Right : value is bool || value is CellError ? HAlign.Center : HAlign.Left) : format.Alignment;
-            e.CellStyle.Alignment = align == HAlign.Right ? DataGridViewContentAlignment.MiddleRight
+            cellStyle.Alignment = align == HAlign.Right ? DataGridViewContentAlignment.MiddleRight
                 : align == HAlign.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.MiddleLeft;
         }
 
@@ -577,17 +621,29 @@ namespace SpreadsheetGear.Windows.Forms
             }
         }
 
+        /// <summary>Whether protection keeps cells of the block from changing; it tells the user so.</summary>
+        private bool Protected(Worksheet sheet, Rect area, bool anyCell)
+        {
+            if (!sheet.ProtectContents || !(anyCell || sheet.FormatsIn(area).Any(f => f.Locked))) return false;
+            MessageBox.Show(this, "The cell or chart you are trying to change is protected and therefore read-only.", "Protected",
+                MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return true;
+        }
+
         private void Paste()
         {
             var selection = RangeSelection;
             if (!AllowEditCommands || selection == null) return;
-            ActiveCommandManager.Execute(ActiveCommandManager.CreateCommandPaste(selection));
+            var command = ActiveCommandManager.CreateCommandPaste(selection);
+            var onRange = command as CommandRange;
+            if (onRange != null && Protected(shownSheet, onRange.Area, false)) return;
+            ActiveCommandManager.Execute(command);
         }
 
         private void ClearSelection()
         {
-            var selection = RangeSelection;
-            if (!AllowEditCommands || selection == null) return;
+            var selection = (Range)RangeSelection;
+            if (!AllowEditCommands || selection == null || Protected(selection.Sheet, selection.First, false)) return;
             ActiveCommandManager.Execute(new ClearCommand(selection));
         }
 
@@ -595,7 +651,7 @@ namespace SpreadsheetGear.Windows.Forms
         private void InsertOrDelete(bool insert)
         {
             var selection = RangeSelection;
-            if (!AllowEditCommands || selection == null) return;
+            if (!AllowEditCommands || selection == null || Protected(shownSheet, shownArea, true)) return;
             var area = ((Range)selection).First;
             IRange target = selection;
             if (area.C1 == shownArea.C1 && area.C2 == shownArea.C2 && shownArea.IsEntireRows) target = selection.EntireRow;
