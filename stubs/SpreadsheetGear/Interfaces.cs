@@ -69,6 +69,7 @@ namespace SpreadsheetGear
         IWorksheetWindowInfo WindowInfo { get; }
         bool ProtectContents { get; set; }
         void Unprotect(string password);
+        void Select();
     }
 
     public interface IRange

@@ -85,6 +85,13 @@ namespace SpreadsheetGear
             Password = null;
         }
 
+        /// <summary>Makes this the workbook's active sheet.</summary>
+        public void Select()
+        {
+            Book.ActiveSheetIndex = Index;
+            Book.StructureVersion++;
+        }
+
         public void Delete()
         {
             int index = Index;
