@@ -57,26 +57,6 @@ namespace SpreadsheetGear
             return c;
         }
 
-        public bool IsDateFormat
-        {
-            get
-            {
-                if (NumberFormat == null || NumberFormat == General) return false;
-                // Quoted text and escaped characters don't count; d, m, y, h and s outside them make a date.
-                bool quoted = false;
-                for (int i = 0; i < NumberFormat.Length; i++)
-                {
-                    char ch = NumberFormat[i];
-                    if (ch == '"') quoted = !quoted;
-                    else if (quoted) continue;
-                    else if (ch == '\\' || ch == '_') i++;
-                    else if (ch == '[') { int end = NumberFormat.IndexOf(']', i); if (end > i) i = end; }
-                    else if ("dDmMyYhHsS".IndexOf(ch) >= 0) return true;
-                }
-                return false;
-            }
-        }
-
         public override bool Equals(object obj)
         {
             var o = obj as CellFormat;
@@ -131,8 +111,6 @@ namespace SpreadsheetGear
         {
             return new Cell { Value = Value, Formula = Formula, Format = Format == null ? null : Format.Clone() };
         }
-
-        public ValueType Type { get { return TypeOf(Value); } }
 
         public static ValueType TypeOf(object value)
         {

@@ -45,8 +45,9 @@ namespace SpreadsheetGear
             get
             {
                 var found = Resolve(Sheet, address);
-                if (found == null) return null;
-                if (found.Sheet != Sheet || (First.R1 == 0 && First.C1 == 0)) return found;
+                if (found == null || (First.R1 == 0 && First.C1 == 0)) return found;
+                // Only a plain address counts from this range; a sheet's address or a name stands where it is.
+                if (address.IndexOf('!') >= 0 || SplitAreas(address.Trim().TrimStart('=')).Any(p => A1.ParseArea(p) == null)) return found;
                 return new Range(Sheet, found.Areas.Select(a => Clip(a.Offset(First.R1, First.C1))).ToList());
             }
         }
@@ -54,7 +55,24 @@ namespace SpreadsheetGear
         /// <summary>Finds an address or a name on a sheet: "A1:B2", "A1,C3", "'Sheet 2'!A1", "[Book1]Sheet1!A1" or "list_1".</summary>
         internal static Range Resolve(Worksheet context, string address)
         {
-            if (string.IsNullOrWhiteSpace(address)) return null;
+            if (string.IsNullOrWhiteSpace(address) || resolveDepth > 16) return null;
+            resolveDepth++;
+            try
+            {
+                return ResolveParts(context, address);
+            }
+            finally
+            {
+                resolveDepth--;
+            }
+        }
+
+        /// <summary>How deep names referring to names go, so a name that comes back to itself ends.</summary>
+        [ThreadStatic]
+        private static int resolveDepth;
+
+        private static Range ResolveParts(Worksheet context, string address)
+        {
             address = address.Trim().TrimStart('=');
             var areas = new List<Rect>();
             Worksheet target = null;

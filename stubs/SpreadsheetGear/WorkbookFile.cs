@@ -214,12 +214,19 @@ namespace SpreadsheetGear
                 if (constraint.ExplicitListValues != null && constraint.ExplicitListValues.Length > 0)
                     rule.Formula1 = string.Join(",", constraint.ExplicitListValues);
                 else
-                    rule.Formula1 = string.IsNullOrEmpty(constraint.Formula1) ? "" : "=" + constraint.Formula1;
-                rule.Formula2 = string.IsNullOrEmpty(constraint.Formula2) ? "" : "=" + constraint.Formula2;
+                    rule.Formula1 = Bound(constraint.Formula1, constraint is DVConstraint ? ((DVConstraint)constraint).Value1 : null);
+                rule.Formula2 = Bound(constraint.Formula2, constraint is DVConstraint ? ((DVConstraint)constraint).Value2 : null);
                 foreach (var area in dv.Regions.CellRangeAddresses)
                     rule.Areas.Add(new Rect(area.FirstRow, area.FirstColumn, area.LastRow < 0 ? WorkbookSet.RowLimit - 1 : area.LastRow, area.LastColumn < 0 ? WorkbookSet.ColumnLimit - 1 : area.LastColumn));
                 if (rule.Areas.Count > 0) sheet.Validations.Add(rule);
             }
+        }
+
+        /// <summary>A validation bound as the rule keeps it: a formula with its '=', or a number (which .xls files hold apart).</summary>
+        private static string Bound(string formula, double? number)
+        {
+            if (!string.IsNullOrEmpty(formula)) return "=" + formula;
+            return number == null ? "" : number.Value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static ValidationType ToValidationType(int type)
@@ -267,9 +274,11 @@ namespace SpreadsheetGear
             var writer = new StyleWriter(wb);
             var linked = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
+            // Every sheet exists before any is filled, so references to later sheets resolve.
+            foreach (var sheet in book.Sheets) wb.CreateSheet(sheet.Name);
             foreach (var sheet in book.Sheets)
             {
-                NpoiSheet ns = wb.CreateSheet(sheet.Name);
+                NpoiSheet ns = wb.GetSheet(sheet.Name);
                 foreach (var pair in sheet.ColumnWidths.Where(p => p.Key <= maxColumn))
                     ns.SetColumnWidth(pair.Key, (int)Math.Round(Math.Min(255, pair.Value) * 256));
                 foreach (int c in sheet.HiddenColumns.Where(c => c <= maxColumn)) ns.SetColumnHidden(c, true);
@@ -399,7 +408,7 @@ namespace SpreadsheetGear
                             constraint = helper.CreateCustomConstraint(f1.TrimStart('='));
                             break;
                         case ValidationType.InputOnly:
-                            constraint = helper.CreateNumericConstraint(0, 0, null, null);
+                            constraint = ns is XSSFSheet ? new XSSFDataValidationConstraint(0, 0, null, null) : helper.CreateNumericConstraint(0, 0, null, null);
                             break;
                         default:
                             constraint = helper.CreateNumericConstraint((int)rule.Type, (int)rule.Operator, f1.TrimStart('='), f2);

@@ -147,8 +147,6 @@ namespace SpreadsheetGear
             cells.Remove(Key(row, column));
         }
 
-        internal int StoredCellCount { get { return cells.Count; } }
-
         /// <summary>The stored cells inside <paramref name="area"/>, row by row, as (row, column, cell).</summary>
         internal List<Tuple<int, int, Cell>> StoredCells(Rect area)
         {
