@@ -72,7 +72,7 @@ namespace MineSched.Maths
         /// <summary>
         /// Throws if low is greater than high; low equal to high always returns that value.
         /// </summary>
-        public static int Clamp(int number, int low, int high)
+        public static int Clamp(this int number, int low, int high)
         {
             if (low > high)
             {

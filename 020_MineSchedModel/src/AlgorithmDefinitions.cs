@@ -252,7 +252,11 @@ namespace MineSched.Model
     public enum LineDirection
     {
         Forwards,
-        Backwards
+        Backwards,
+        Forward = Forwards,
+        Reverse = Backwards,
+        Reversed = Backwards,
+        BtoA = Backwards
     }
     #endregion
 
@@ -299,6 +303,29 @@ namespace MineSched.Model
         Surface,
         Underground,
         SurfaceAndUnderground,
+        Quarry = Surface,
+        Open = Surface,
+        OpenPit = Surface,
+        Production = Surface,
+        Mine = Underground,
+        Development = Underground,
+        QuarryAndMine = SurfaceAndUnderground,
+        Combined = SurfaceAndUnderground,
+    }
+
+    public static class ScenarioConfigurationsExtensions
+    {
+        /// <summary>True for the configurations with underground locations and development.</summary>
+        public static bool HasUnderground(this ScenarioConfigurations configuration)
+        {
+            return configuration != ScenarioConfigurations.Surface;
+        }
+
+        /// <summary>True for the configurations with surface locations.</summary>
+        public static bool HasSurface(this ScenarioConfigurations configuration)
+        {
+            return configuration != ScenarioConfigurations.Underground;
+        }
     }
 
     #region UserDefinedParameterType
@@ -315,7 +342,10 @@ namespace MineSched.Model
     public enum ValueAggregation
     {
         Average,
-        Aggregate
+        Aggregate,
+        Weighted = Average,
+        Summary = Average,
+        Sum = Aggregate
     }
 
     public enum ValueWeighting

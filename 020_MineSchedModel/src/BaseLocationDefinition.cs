@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using Diagram;
 using MineSched.Util.Localization;
-using MineSched.Util.MultiThreaded;
 
 namespace MineSched.Model
 {

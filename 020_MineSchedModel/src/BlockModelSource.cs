@@ -7,8 +7,6 @@ using MineSched.Model.GeoData;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
-using MineSched.IO.Configuration;
-using MineSched.Model.Schedule;
 
 namespace MineSched.Model
 {
@@ -27,6 +25,10 @@ namespace MineSched.Model
             Datamine,
             Vulcan,
             Gems,
+            DratatoBlockModelSequence = FreeFormatDratato,
+            DataMine = Datamine,
+            VulcanBlockModel = Vulcan,
+            GEMS = Gems,
         }
 
         public enum DensityTypeEnum

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Diagram;
-using MineSched.Maths.Geology;
 using MineSched.Model.GeoData;
 
 namespace MineSched.Model

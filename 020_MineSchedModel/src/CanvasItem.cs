@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq.Expressions;
 using Diagram;
-using MineSched.Util.Interface;
-using MineSched.Production;
 
 namespace MineSched.Model {
   public abstract class CanvasItem : ICanvasItem, IHasImage {

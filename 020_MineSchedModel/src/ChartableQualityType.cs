@@ -58,6 +58,8 @@ namespace MineSched.Model
         /// Generates a bench report.
         /// </summary>
         Bench,
+        Standard = Summary,
+        BenchReport = Bench,
     }
 
     /// <summary>
@@ -94,6 +96,13 @@ namespace MineSched.Model
         /// note that opening stocks only can be queried if the stockpile
         /// has opening balances.
         /// </summary>
-        Balance
+        Balance,
+        /// <summary>
+        /// No movement: the column reports material without regard to where it moved.
+        /// </summary>
+        None,
+        Add = Added,
+        Received = Added,
+        Subtract = Removed
     }
 }

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Linq.Expressions;
-using DevExpress.Utils;
-using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using Diagram;
 using MineSched.Model.Development;
 using MineSched.Util.Localization;
-using MineSched.Util.MultiThreaded;
 
 namespace MineSched.Model
 {

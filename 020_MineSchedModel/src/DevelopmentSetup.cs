@@ -11,11 +11,8 @@ using System.Linq.Expressions;
 using MineSched.Expression;
 using MineSched.Model.Development;
 using MineSched.Util;
-using MineSched.Util.Core;
 using Diagram;
-using MineSched.Model.Development.Serialisation;
 using MineSched.Reflection;
-using MSExpression;
 
 #endregion
 

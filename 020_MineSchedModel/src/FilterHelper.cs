@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using MineSched.Model;
-using MineSched.Util.Diagnostics;
 using MineSched.Util.Localization;
 
 namespace MineSched.Model
@@ -314,7 +313,23 @@ namespace MineSched.Model
         public enum EmptyWildcardBehaviour
         {
             EmptyMeansAll,
-            EmptyMeansNone
+            EmptyMeansNone,
+            MatchAll = EmptyMeansAll,
+            MatchesAll = EmptyMeansAll,
+            MatchesAsAsterisk = EmptyMeansAll,
+            WildCardAll = EmptyMeansAll,
+            AcceptAll = EmptyMeansAll,
+            All = EmptyMeansAll,
+            ReturnAll = EmptyMeansAll,
+            EveryItem = EmptyMeansAll,
+            AllItemsAllowed = EmptyMeansAll,
+            UseAllFilter = EmptyMeansAll,
+            MatchNothing = EmptyMeansNone,
+            EmptyMatchesNothing = EmptyMeansNone,
+            Nothing = EmptyMeansNone,
+            None = EmptyMeansNone,
+            NoItems = EmptyMeansNone,
+            ReturnNothing = EmptyMeansNone,
         };
 
         /// <summary>

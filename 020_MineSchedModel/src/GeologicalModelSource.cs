@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using MineSched.Model.GeoData;
-using MineSched.Results.DataAnalysis;
 
 namespace MineSched.Model
 {

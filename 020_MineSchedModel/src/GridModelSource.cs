@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using MineSched.Util.Diagnostics;
 using MineSched.Model.GeoData;
-using MineSched.XmlSerialisation;
 using MineSched.Util;
 
 namespace MineSched.Model

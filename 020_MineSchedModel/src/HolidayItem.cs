@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using MineSched.Model;
-using MineSched.XmlSerialisation;
 using DevExpress.XtraEditors.DXErrorProvider;
 
 namespace MineSched.Model

@@ -3,17 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using DevExpress.Data;
 using MineSched.Model.Activities;
 using MineSched.Model.Constraints;
 using MineSched.Model.Development;
 using MineSched.Util;
 using MineSched.Util.Collections;
-using MineSched.Util.Files;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Xml;
-using MineSched.Util.Xml.BindingSupport;
 
 namespace MineSched.Model
 {

@@ -4,8 +4,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Util;
 using MineSched.Util.Collections;
 using MineSched.Util.Localization;
-using MineSched.Util.Xml;
-using MineSched.Util.Xml.BindingSupport;
 using System.Collections.Generic;
 
 namespace MineSched.Model

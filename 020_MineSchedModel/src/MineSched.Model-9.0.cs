@@ -6,33 +6,16 @@ using System.Linq;
 using System.Threading;
 using MineSched.Util.Collections;
 using MineSched.Util.IO;
-using MineSched.Util.Xml;
-using MineSched.Util.Remoting;
 using ICSharpCode.SharpZipLib.Zip;
-using MineSched.Model.ActivityTimes;
 using MineSched.Results;
 using MineSched.Results.Tables;
 using MineSched.Expression;
-using MineSched.Util.Extensions;
-using MineSched.Util.ChartThemes;
-using MineSched.Expression.Callbacks;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using MineSched.Util.Persistence;
-using MineSched.Util.RecycleBin;
-using MineSched.Util.UserMessaging;
-using MineSched.Util.XmlSerialization;
 using MineSched.Util;
-using MineSched.Util.IO.Zip;
-using MineSched.Model.Targets;
-using MineSched.Model.Targets.ReportRules;
-using MineSched.Model.Targets.GridSearchTargets;
 using MineSched.Model.IO;
 using MineSched.Model.Tasks;
 using MineSched.Model.Results;
-using MineSched.Model.Analysis;
-using MineSched.Model.Placeholders;
-using MineSched.Util.UsageLogging;
 
 namespace MineSched.Model
 {

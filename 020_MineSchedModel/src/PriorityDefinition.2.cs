@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using DevExpress.Data;
-using MineSched.Util.Configuration;
 using MineSched.Util.Localization;
 using MineSched.Util;
 using SCG = System.Collections.Generic;
-using MineSched.Util.Xml;
-using MineSched.Util.PropertyContainer;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Model.Properties;
 

@@ -5,9 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MineSched.Model.Destination;
 using MineSched.Model.Development;
-using MineSched.Model.Diagram;
 using MineSched.Model.Activities;
 using MineSched.Model.Haulage;
 using MineSched.Util;
@@ -298,6 +296,15 @@ namespace MineSched.Model
 			allTextParameterValues.UnionWith(GetProductionTextParameterValues(TextParameterName));
 
 			return allTextParameterValues;
+		}
+
+		/// <summary>
+		/// The user defined parameter of the given name, or null when there is none.
+		/// </summary>
+		public UserDefinedParameterDefinition FindUserDefinedParameter(string name)
+		{
+			INamedObject parameter;
+			return UserDefinedParametersLookup.TryGetValue(name, out parameter) ? parameter as UserDefinedParameterDefinition : null;
 		}
 
 		/// <summary>

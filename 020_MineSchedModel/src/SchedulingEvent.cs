@@ -4,14 +4,9 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using MineSched.Expression;
-using MineSched.Logging;
-using MineSched.Model.ExpressionFunctions;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Util;
-using MineSched.Util.Collections.Generic;
-using MineSched.Util.Extensions;
 using MineSched.Util.Localization;
-using MineSched.Util.Serialization;
 
 namespace MineSched.Model
 {

@@ -79,7 +79,9 @@ namespace MineSched.Model
         public enum DensityTypeEnum
         {
             DensityValue,
-            DensityDField
+            DensityDField,
+            UseThisDensity = DensityValue,
+            UseDensityFromPolygon = DensityDField
         }
 
         public StringPolygonModelSource(ScheduleDefinition schedule)

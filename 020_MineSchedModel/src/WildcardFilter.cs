@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 
 using MineSched.Reflection;
-using MineSched.Util.Core;
 
 namespace MineSched.Model
 {

@@ -80,7 +80,7 @@ namespace MineSched.Logic.Haulage
             }
         }
 
-        public static HaulagePathLine[] GenerateHaulagePathLines(HaulRoute haulRoute, HaulPathType haulPathType)
+        public static HaulagePathLine[] GenerateHaulagePathLines(this HaulRoute haulRoute, HaulPathType haulPathType)
         {
             HaulRouteVelocity[] fullHaulRouteVelocities = (haulPathType == HaulPathType.Full
                                                                ? haulRoute.FullVelocities

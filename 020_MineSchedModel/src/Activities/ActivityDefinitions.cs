@@ -11,7 +11,10 @@ namespace MineSched.Model.Activities
     {
         Polygon,
         Quantity,
-        Percentage
+        Percentage,
+        None = Polygon,
+        QuantityValue = Quantity,
+        QuantityPercentage = Percentage
     }
     #endregion
    
@@ -33,6 +36,12 @@ namespace MineSched.Model.Activities
         Blasting,
         Barricade,
         Backfill,
-        Custom
+        Custom,
+        /// <summary>
+        /// Not an activity's type: what a type that cannot be read stands for.
+        /// </summary>
+        Undefined,
+        Barricading = Barricade,
+        Backfilling = Backfill
     }
 }

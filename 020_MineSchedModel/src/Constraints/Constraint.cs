@@ -454,7 +454,7 @@ namespace MineSched.Model.Constraints
             // With either number set, only that surface is validated. Otherwise the reader
             // validates the file's surface without any identifiers. The reader is disposed when
             // the method returns.
-            using (var reader = new GeometryFileReader(GeometrySource, reuseFile: true))
+            using (var reader = new GeometryFileReader(GeometrySource, true))
                 return ObjectNumber != null || TrisolationNumber != null
                     ? reader.ValidateSurface(ObjectNumber, TrisolationNumber)
                     : reader.ValidateSurface();
@@ -910,7 +910,7 @@ namespace MineSched.Model.Constraints
 
         public override bool IsValidData()
         {
-            using (var reader = new GeometryFileReader(GeometrySource, reuseFile: false))
+            using (var reader = new GeometryFileReader(GeometrySource, false))
             {
                 // Empty or null range text parses to an empty range. An empty range is passed to
                 // the reader as null rather than as an empty list, so the reader does not restrict
@@ -1163,7 +1163,7 @@ namespace MineSched.Model.Constraints
 
         public override bool IsValidData()
         {
-            using (var reader = new GeometryFileReader(GeometrySource, reuseFile: true))
+            using (var reader = new GeometryFileReader(GeometrySource, true))
             {
                 var stringRange = DratatoRange.Parse(StringRange);
                 var segmentRange = DratatoRange.Parse(SegmentRange);

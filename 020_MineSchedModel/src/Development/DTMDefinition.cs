@@ -228,6 +228,16 @@ namespace MineSched.Model.Development
 			ObjectId = other.ObjectId;
 		}
 
+		/// <summary>
+		/// A copy of the same kind with no subscribers; GeometrySource is shared, as in AssignFrom.
+		/// </summary>
+		public object Clone()
+		{
+			var clone = (DTMDefinition)MemberwiseClone();
+			clone.PropertyChanged = null;
+			return clone;
+		}
+
 		public string Name
 		{
 			get { return DisplayName; }

@@ -4,7 +4,6 @@ namespace MineSched.Model.Development {
     using System.ComponentModel;
     using System.Linq;
     using Haulage;
-    using Importers;
     using Maths;
     using MineSched.Util;
     using Util.DynamicProperties;

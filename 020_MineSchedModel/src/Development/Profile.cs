@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using Common.Util;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Maths;
 using MineSched.Util;

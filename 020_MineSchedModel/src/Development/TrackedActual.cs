@@ -2,7 +2,6 @@ using System;
 using MineSched.Maths;
 using System.Linq;
 
-using MineSched.Util.Logging;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Util.Localization;
 

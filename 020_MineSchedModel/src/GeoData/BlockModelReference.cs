@@ -1,14 +1,6 @@
 using System;
-using DevExpress.Xpo;
-using ModelingUI.Geometry;
 using MineSched.Util.IO;
-using MineSched.Util.Geometry.FileIO;
-using BlockModel;
 using SharedGeometryModelWrapper;
-using ModelingCore;
-using ModelingGeometry;
-using Block.Model.Reader;
-using Block.Model.Geometry;
 
 namespace MineSched.Model.GeoData
 {

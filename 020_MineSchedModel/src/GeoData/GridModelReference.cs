@@ -3,17 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using MineSched.Util.IO;
-using DevExpress.Xpo;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Geometry.FileIO;
-using ModelingUI.MiningSpace;
 using SharedGeometryModelWrapper;
-using ModelingCore;
-using ModelingGeometry;
-using Grid.ManipulationUtilities;
-using Grid.Model;
-using Grid.Model.Schedule;
-using Grid.Model.Lynch;
 
 
 namespace MineSched.Model.GeoData

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using DevExpress.Xpo;
 using MineSched.Util.IO;
-using MineSched.Util.Geometry.FileIO;
 
 namespace MineSched.Model.GeoData
 {

@@ -61,7 +61,7 @@ namespace MineSched.Model.GraphicalOutput
             // 0.
             Shrinkage = 10;
             CreateSolids = true;
-            FileType = GeometrySourceType.GOCAD;
+            FileType = GeometrySourceType.DratatoDTMFile;
             Locations = FilterHelper.All;
             DecimalPlaces = 2;
             Qualities = FilterHelper.Nothing;
@@ -134,7 +134,7 @@ namespace MineSched.Model.GraphicalOutput
         {
             Active = false;
             FilenamePrefix = "results_by_elev";
-            FileType = GeometrySourceType.GOCAD;
+            FileType = GeometrySourceType.DratatoDTMFile;
             Shrinkage = 10;
             Locations = FilterHelper.All;
             DecimalPlaces = 2;
@@ -193,7 +193,7 @@ namespace MineSched.Model.GraphicalOutput
         {
             Active = false;
             FilenamePrefix = "results_eop";
-            FileType = GeometrySourceType.GOCAD;
+            FileType = GeometrySourceType.DratatoDTMFile;
             // Default surface grid of 25 by 25 in each direction.
             GridSpacingX = 25;
             GridSpacingY = 25;

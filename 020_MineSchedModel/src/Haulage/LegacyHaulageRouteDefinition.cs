@@ -1,5 +1,4 @@
 using System;
-using MineSched.Util.Reflection;
 
 namespace MineSched.Model.Haulage
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using MineSched.Util.Collections;
-using MineSched.Util.Diagnostics;
-using MineSched.Util.Strings;
 
 namespace MineSched.Model.IO
 {
@@ -212,7 +210,7 @@ namespace MineSched.Model.IO
         private bool IsUndergroundMiningLocation(IMaterialHolder holder)
         {
             LocationDefinition def = holder as LocationDefinition;
-            return def != null && def.LocationType == LocationDefinition.LocationTypeEnum.Mining &&
+            return def != null && def.LocationType == LocationDefinition.LocationTypes.Mining &&
                    def.Configuration == LocationDefinition.LocationConfiguration.Underground;
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlTypes;
 using System.IO;
 using System.IO.Compression;
-using MineSched.IO.Configuration;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
 using MineSched.IO.Zip;

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using ICSharpCode.SharpZipLib.Zip;
-using MineSched.IO.Configuration;
-using MineSched.Model.Expression;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;

@@ -7,11 +7,9 @@ using MineSched.Util.Localization;
 using System.ComponentModel;
 using System.Diagnostics;
 using MineSched.Model.Activities;
-using MineSched.Model.Transactions.Wildcards;
 using System.IO;
 using System.Windows.Input;
 using System.Drawing;
-using MineSched.Model.TaskEditing;
 using System.Globalization;
 
 namespace MineSched.Model.IO.XML

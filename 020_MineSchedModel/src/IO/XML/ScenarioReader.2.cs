@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using MineSched.Model.Filters;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util;
 using System.Globalization;
-using ELSARIX.MaterialGroup;
-using MineSched.Model.Charting.ChartDefinition;
+using static MineSched.Model.Charting.ChartDefinition;
 using MineSched.Model.Charting;
 using MineSched.Model.GraphicalOutput;
-using MineSched.Util.Shared.FileIO;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 
 namespace MineSched.Model.IO.XML
@@ -255,8 +252,8 @@ namespace MineSched.Model.IO.XML
                 // string file.
                 s.FileType = ReadGeometrySourceType(x.Element("filetype"),
                     s.CreateSolids
-                    ? GeometrySourceTypes.GeometrySourceType.DratatoDtmFile
-                    : GeometrySourceTypes.GeometrySourceType.DratatoAsciiStringFile);
+                    ? GeometrySourceType.DratatoDTMFile
+                    : GeometrySourceType.DratatoASCIIStringFile);
 
                 s.DrapeBlocksOnDTMs = ReadBool(x.Element("drapeblocks"), false);
                 // Locations are matched against material holders, while qualities come from the
@@ -318,9 +315,9 @@ namespace MineSched.Model.IO.XML
             switch (x.Value)
             {
                 case "arcinfo": return ProductType.ArcInfo;
-                case "autocad": return ProductType.AutoCAD;
+                case "autocad": return ProductType.AutoCad;
                 case "datamine": return ProductType.Datamine;
-                case "gems": return ProductType.Gems;
+                case "gems": return ProductType.GEMS;
                 case "mapinfo": return ProductType.MapInfo;
                 case "micromine": return ProductType.Micromine;
                 case "microstation": return ProductType.Microstation;
@@ -336,39 +333,39 @@ namespace MineSched.Model.IO.XML
         /// A missing element gives the caller's default. A present but unrecognised or empty value
         /// throws ArgumentException. The matched keys must be spelled exactly as written here.
         /// </summary>
-        private static GeometrySourceTypes.GeometrySourceType ReadGeometrySourceType(XElement x, GeometrySourceTypes.GeometrySourceType defaultIfMissing)
+        private static GeometrySourceType ReadGeometrySourceType(XElement x, GeometrySourceType defaultIfMissing)
         {
             if (x == null)
                 return defaultIfMissing;
 
             switch (x.Value)
             {
-                case "arcinfoshapefile": return GeometrySourceTypes.GeometrySourceType.ArcInfoShapeFile;
-                case "autocaddwgfile": return GeometrySourceTypes.GeometrySourceType.AutoCADDwgFile;
-                case "autocaddxffile": return GeometrySourceTypes.GeometrySourceType.AutoCADDxfFile;
-                case "dataminepolylineascfile": return GeometrySourceTypes.GeometrySourceType.DatamineAscFile;
-                case "dataminepolylinedatfile": return GeometrySourceTypes.GeometrySourceType.DatamineDatFile;
-                case "dataminepolylineddffile": return GeometrySourceTypes.GeometrySourceType.DatamineDdfFile;
-                case "dataminepolylinedmfile": return GeometrySourceTypes.GeometrySourceType.DatamineDmFile;
-                case "dataminewireframeascfile": return GeometrySourceTypes.GeometrySourceType.DatamineWireframeAscFile;
-                case "dataminewireframedatfile": return GeometrySourceTypes.GeometrySourceType.DatamineWireframeDatFile;
-                case "dataminewireframeddffile": return GeometrySourceTypes.GeometrySourceType.DatamineWireframeDdfFile;
-                case "dataminewireframedmfile": return GeometrySourceTypes.GeometrySourceType.DatamineWireframeDmFile;
-                case "gemsprojectfile": return GeometrySourceTypes.GeometrySourceType.GemsProjectFile;
-                case "mapinfotabfile": return GeometrySourceTypes.GeometrySourceType.MapInfoTabFile;
-                case "mapinfointerchangeformatfile": return GeometrySourceTypes.GeometrySourceType.MapInfoMifFile;
-                case "microminedatafile": return GeometrySourceTypes.GeometrySourceType.MicromineDataFile;
-                case "microminemmfile": return GeometrySourceTypes.GeometrySourceType.MicromineMmFile;
-                case "micromineoutlinefile": return GeometrySourceTypes.GeometrySourceType.MicromineOutlineFile;
-                case "microminestringfile": return GeometrySourceTypes.GeometrySourceType.MicromineStringFile;
-                case "microstationdesignfile": return GeometrySourceTypes.GeometrySourceType.MicrostationDgnDesignFile;
-                case "minexgeometryfile": return GeometrySourceTypes.GeometrySourceType.MinexGeometryFile;
-                case "minextriangulationfile": return GeometrySourceTypes.GeometrySourceType.MinexTriangulationFile;
-                case "surpacasciistringfile": return GeometrySourceTypes.GeometrySourceType.DratatoAsciiStringFile;
-                case "surpacbinarytringfile": return GeometrySourceTypes.GeometrySourceType.DratatoBinaryStringFile;
-                case "surpacdtmfile": return GeometrySourceTypes.GeometrySourceType.DratatoDtmFile;
-                case "vulcandesigndatabasefile": return GeometrySourceTypes.GeometrySourceType.VulcanDesignDatabaseFile;
-                case "vulcantriangulationfile": return GeometrySourceTypes.GeometrySourceType.VulcanTriangulationProject;
+                case "arcinfoshapefile": return GeometrySourceType.ArcInfoShapeFile;
+                case "autocaddwgfile": return GeometrySourceType.AutoCadDWGFile;
+                case "autocaddxffile": return GeometrySourceType.AutoCadDXFFile;
+                case "dataminepolylineascfile": return GeometrySourceType.DataminePolylineASCFile;
+                case "dataminepolylinedatfile": return GeometrySourceType.DataminePolylineDATFile;
+                case "dataminepolylineddffile": return GeometrySourceType.DataminePolylineDDFFile;
+                case "dataminepolylinedmfile": return GeometrySourceType.DataminePolylineDMFile;
+                case "dataminewireframeascfile": return GeometrySourceType.DatamineWireframeASCFile;
+                case "dataminewireframedatfile": return GeometrySourceType.DatamineWireframeDATFile;
+                case "dataminewireframeddffile": return GeometrySourceType.DatamineWireframeDDFFile;
+                case "dataminewireframedmfile": return GeometrySourceType.DatamineWireframeDMFile;
+                case "gemsprojectfile": return GeometrySourceType.GEMSProjectFile;
+                case "mapinfotabfile": return GeometrySourceType.MapInfoTabFile;
+                case "mapinfointerchangeformatfile": return GeometrySourceType.MapInfoInterchangeFormatFile;
+                case "microminedatafile": return GeometrySourceType.MicromineDataFile;
+                case "microminemmfile": return GeometrySourceType.MicromineMMFile;
+                case "micromineoutlinefile": return GeometrySourceType.MicromineOutlineFile;
+                case "microminestringfile": return GeometrySourceType.MicromineStringFile;
+                case "microstationdesignfile": return GeometrySourceType.MicrostationDesignFile;
+                case "minexgeometryfile": return GeometrySourceType.MinexGeometryFile;
+                case "minextriangulationfile": return GeometrySourceType.MinexTriangulationFile;
+                case "surpacasciistringfile": return GeometrySourceType.DratatoASCIIStringFile;
+                case "surpacbinarytringfile": return GeometrySourceType.DratatoBinaryStringFile;
+                case "surpacdtmfile": return GeometrySourceType.DratatoDTMFile;
+                case "vulcandesigndatabasefile": return GeometrySourceType.VulcanDesignDatabaseFile;
+                case "vulcantriangulationfile": return GeometrySourceType.VulcanTriangulationFile;
             }
 
             throw new ArgumentException("Unknown geometry source type");
@@ -610,7 +607,7 @@ namespace MineSched.Model.IO.XML
                 ReadOptionalEntity(x, s);
                 s.FilenamePrefix = (string)x.Element("prefix");
 
-                s.FileType = ReadGeometrySourceType(x.Element("filetype"), GeometrySourceTypes.GeometrySourceType.DratatoAsciiStringFile);
+                s.FileType = ReadGeometrySourceType(x.Element("filetype"), GeometrySourceType.DratatoASCIIStringFile);
 
                 s.Shrinkage = ReadDecimal(x.Element("shrinkage"), 10m);
                 s.Locations = ReadItemFilter(x.Element("locations"), _Scenario.ScheduleDefinition.MaterialHoldersLookup);
@@ -642,7 +639,7 @@ namespace MineSched.Model.IO.XML
             {
                 ReadOptionalEntity(x, s);
                 s.FilenamePrefix = (string)x.Element("prefix");
-                s.FileType = ReadGeometrySourceType(x.Element("filetype"), GeometrySourceTypes.GeometrySourceType.DratatoDtmFile);
+                s.FileType = ReadGeometrySourceType(x.Element("filetype"), GeometrySourceType.DratatoDTMFile);
                 s.GridSpacingX = ReadDecimal(x.Element("gridspacingx"), 25m);
                 s.GridSpacingY = ReadDecimal(x.Element("gridspacingy"), 25m);
             }

@@ -11,11 +11,8 @@ using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.Constraints;
 using MineSched.Model.Development;
-using MineSched.Model.Equipments;
-using MineSched.Model.Expressions;
 using MineSched.Model.Results;
 using MineSched.Util;
-using MineSched.Util.Core;
 using MineSched.Model.IO;
 
 namespace MineSched.Model.IO.XML

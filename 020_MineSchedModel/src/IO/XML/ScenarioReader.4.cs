@@ -5,17 +5,11 @@ using System.Linq;
 using System.Xml.Linq;
 
 using MineSched.Util;
-using MineSched.Model.Quantities;
-using MineSched.Model.Dates;
 using MineSched.Model.GeoData;
 using MineSched.Model.IO;
 using MineSched.Model.Results;
 using MineSched.Model.Results.Material;
-using MineSched.Model.IO.Spreadsheet;
 using MineSched.Maths;
-using MineSched.Model.IO.Results;
-using MineSched.Model.Results.Holders;
-using MineSched.Model.Results.Tasks;
 using MineSched.IO.Zip;
 using MineSched.Model.Activities;
 
@@ -282,7 +276,7 @@ namespace MineSched.Model.IO.XML
 				{
 					return (string)mcx;
 				});
-			inputGrid.SetMaterialClasses(mcs);
+			inputGrid.SetMaterialClasses(mcs, FileState.Get(_Scenario.WorkingDirectory, inputGrid.SeamSequenceFile));
 
 			// The grid reference must be fully built before it is wrapped, since GridModelSource
 			// is constructed from it.

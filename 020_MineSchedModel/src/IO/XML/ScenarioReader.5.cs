@@ -9,10 +9,7 @@ using MineSched.Util;
 using MineSched.Util.Shared;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Model.Activities;
-using MineSched.Model.Scenarios;
-using MineSched.Model.Locations;
 using System.Collections;
-using MineSched.Model.GeometrySource;
 
 namespace MineSched.Model.IO.XML
 {   
@@ -476,7 +473,7 @@ namespace MineSched.Model.IO.XML
         private IEnumerable<UserDefinedParameterDefinition> ReadDisplayedUserParameters(ScheduleDefinition schedule, XElement x)
         {
             // validate that the parameters exist...
-            foreach (var item in x.Elements(parameterEl))
+            foreach (var item in x.Elements("userparameter"))
             {
                 var id = (string)item;
                 var parameterDefinition = schedule.FindUserDefinedParameter(id);

@@ -12,9 +12,7 @@ using MineSched.Model.Activities;
 using MineSched.Model.Constraints;
 using MineSched.Expression;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Model.IO.Interop.MicrosoftProject;
 using System.Globalization;
-using MineSched.Model.Design.Data;
 
 namespace MineSched.Model.IO.XML {
     public partial class ScenarioReader : IPathResolver {
@@ -103,7 +101,7 @@ namespace MineSched.Model.IO.XML {
         /// </summary>
         private void ReadDevelopmentLocation(XElement x) {
             var col=ReadDevelopmentCollection(x);
-            var filter=this.ReadItemFilter<INamedObject>(x.Element("headingswildcard"),this._Scenario.ScheduleDefinition.MaterialHoldersLookup);
+            var filter=ReadItemFilter<INamedObject>(x.Element("headingswildcard"),this._Scenario.ScheduleDefinition.MaterialHoldersLookup);
             Heading[] headings = this._Scenario.ScheduleDefinition.DevelopmentSetup.Design.Headings.Where(filter.AcceptItem).ToArray();
             foreach (Heading h in headings)
             {

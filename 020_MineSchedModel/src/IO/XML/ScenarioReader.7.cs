@@ -6,13 +6,10 @@ using MineSched.Maths;
 using System.IO;
 using MineSched.Model.Constraints;
 using System.Diagnostics;
-using MineSched.Model.Smoothing;
 using MineSched.Model.Activities;
-using MineSched.Model.VariableHaulSpeeds;
 using MineSched.Model.Development;
 using System.Collections;
 using MineSched.Model.Haulage;
-using MineSched.Model.Scheduling;
 
 namespace MineSched.Model.IO.XML
 {
@@ -51,7 +48,7 @@ namespace MineSched.Model.IO.XML
 			var c = new DTMConstraint( (string)_Scenario.WorkingDirectory )
 						{
 							Above = ReadBool(x.Element("above"), true),
-							GeometrySource = ReadGeometrySourceElement<DTM.AdjDTM>(x.Element("geometrysource"), (string)_Scenario.WorkingDirectory,x.Element("filename"), this),
+							GeometrySource = ReadGeometrySourceElement(x.Element("geometrysource"), (string)_Scenario.WorkingDirectory, x.Element("filename"), this, ".dtm"),
 						};
 			
 			// ObjectNumber and TrisolationNumber stay at the constraint's defaults unless their
@@ -80,7 +77,7 @@ namespace MineSched.Model.IO.XML
 			return new ConstraintReference(new SolidConstraint((string)_Scenario.WorkingDirectory)
 				  {
 				  	Inside = ReadBool(x.Element("inside"), true),
-					GeometrySource = ReadGeometrySourceElement<Solid.Solid3>(x.Element("geometrysource"), (string)_Scenario.WorkingDirectory, x.Element("filename"), this),
+					GeometrySource = ReadGeometrySourceElement(x.Element("geometrysource"), (string)_Scenario.WorkingDirectory, x.Element("filename"), this, ".dtm"),
 					ObjectRange = (string)x.Element("objectrange"),
 					TrisolationRange = (string)x.Element("trisolationrange")
 				  }
@@ -92,7 +89,7 @@ namespace MineSched.Model.IO.XML
 			var c = new StringConstraint( (string)_Scenario.WorkingDirectory )
 						{
 							Inside = ReadBool(x.Element("inside"), true),
-							GeometrySource = ReadGeometrySourceElement<VulcanSDGIS.SDGIS.Strings>(x.Element("geometrysource"), (string)_Scenario.WorkingDirectory, x.Element("filename"), this),
+							GeometrySource = ReadGeometrySourceElement(x.Element("geometrysource"), (string)_Scenario.WorkingDirectory, x.Element("filename"), this, ".str"),
 							StringRange = (string)x.Element("stringrange"),
 							SegmentRange = (string)x.Element("segmentrange")
 						};

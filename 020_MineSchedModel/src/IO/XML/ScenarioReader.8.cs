@@ -4,23 +4,13 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Linq;
 
-using MineSched.Activities;
-using MineSched.Expressions;
 using MineSched.IO.Zip;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.Development;
-using MineSched.Model.Expressions;
 using MineSched.Model.Haulage;
-using MineSched.Reporting;
-using MineSched.Reporting.Content;
-using MineSched.Reporting.Content.Charts;
-using MineSched.Reporting.Content.Tables;
 using MineSched.Util;
-using MineSched.Util.Core;
-using MineSched.Util.Exceptions;
-using MineSched.Util.Gui.Reporting;
 
 namespace MineSched.Model.IO.XML
 {

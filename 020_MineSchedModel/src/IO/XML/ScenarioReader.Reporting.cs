@@ -27,8 +27,8 @@ namespace MineSched.Model.IO.XML
                 // A missing element yields a null prefix, not an empty string.
                 s.FilenamePrefix = (string)x.Element("prefix");
                 // Missing or unrecognised file types fall back to the defaults given here.
-                s.TriangulationFileType = ReadGeometrySourceType(x.Element("triangulationfiletype"), GeometrySourceType.PolylineTriangulationFile);
-                s.PolylineFileType = ReadGeometrySourceType(x.Element("polylinefiletype"), GeometrySourceType.EnvisionPolylineFile);
+                s.TriangulationFileType = ReadGeometrySourceType(x.Element("triangulationfiletype"), GeometrySourceType.DratatoDTMFile);
+                s.PolylineFileType = ReadGeometrySourceType(x.Element("polylinefiletype"), GeometrySourceType.DratatoASCIIStringFile);
                 s.CreateSolids = ReadBool(x.Element("createsolids"), false);
                 s.CreateWalls = ReadBool(x.Element("createwalls"), false);
                 s.CreateCentrelines = ReadBool(x.Element("createcentrelines"), false);

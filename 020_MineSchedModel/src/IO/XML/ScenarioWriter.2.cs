@@ -1,7 +1,6 @@
 using MineSched.Maths;
 using MineSched.Model.Activities;
 using MineSched.Model.Constraints;
-using MineSched.Util.Units;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO.Compression;
@@ -17,7 +16,7 @@ namespace MineSched.Model.IO.XML
         private object WriteLocationConfiguration(LocationDefinition location)
         {
             // Deal with deprecated Configuration property:
-            if (location.Configuration == LocationDefinition.ConfigurationEnum.Undefined)
+            if (location.Configuration == LocationDefinition.LocationConfiguration.Unknown)
             {
                 // Side effect on the model: when the older Configuration field is Undefined,
                 // TypeAndConfiguration is overwritten from the scenario before the switch reads

@@ -7,13 +7,8 @@ using System.Diagnostics;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 using ActivityLP = MineSched.Model.Activities.ActivityLocationProperties;
 using GraphicalOutput = MineSched.Model.GraphicalOutput;
-using GeometrySolid = MineSched.Util.Shared.Geometry.GeometrySolid;
-using NamingConventions = MineSched.Model.NamingConventions;
-using FileWriter = MineSched.Core.FileWriter;
 using MSS_SharedGeometryModels = MineSched.Util.Shared.Geometry;
-using MineSched.Core;
 using MineSched.Util;
-using MineSched.Model.Maths;
 
 namespace MineSched.Model.IO.XML {
     public partial class ScenarioWriter : IPathResolver {
@@ -305,16 +300,16 @@ namespace MineSched.Model.IO.XML {
         /// </summary>
         static object WriteProductType(ProductType product) {
             switch (product) {
-                case ProductType.ArcInfoShapeFile: return "arcinfo";
-                case ProductType.AutoCADDXFFile: return "autocad";
-                case ProductType.DataMinePolylineASCFile: return "datamine";
-                case ProductType.GEMSProjectFile: return "gems";
-                case ProductType.MapInfoTABFile: return "mapinfo";
-                case ProductType.MicromineDataFile: return "micromine";
-                case ProductType.MicrostationDesignFile: return "microstation";
-                case ProductType.MinExGeometryFile: return "minex";
-                case ProductType.DratatoASCIIStringFile: return "dratato";
-                case ProductType.VulcanDesignDatabaseFile: return "vulcan";
+                case ProductType.ArcInfo: return "arcinfo";
+                case ProductType.AutoCad: return "autocad";
+                case ProductType.Datamine: return "datamine";
+                case ProductType.GEMS: return "gems";
+                case ProductType.MapInfo: return "mapinfo";
+                case ProductType.Micromine: return "micromine";
+                case ProductType.Microstation: return "microstation";
+                case ProductType.Minex: return "minex";
+                case ProductType.Dratato: return "dratato";
+                case ProductType.Vulcan: return "vulcan";
             }
             return "dratato";
         }
@@ -327,16 +322,16 @@ namespace MineSched.Model.IO.XML {
         static object WriteGeometrySourceType(GeometrySourceType type) {
             switch (type) {
                 case GeometrySourceType.ArcInfoShapeFile: return "arcinfoshapefile";
-                case GeometrySourceType.AutoCADDWGFile: return "autocaddwgfile";
-                case GeometrySourceType.AutoCADDXFFile: return "autocaddxffile";
-                case GeometrySourceType.DataMinePolylineASCFile: return "dataminepolylineascfile";
-                case GeometrySourceType.DataMinePolylineDATFile: return "dataminepolylinedatfile";
-                case GeometrySourceType.DataMinePolylineDDFFile: return "dataminepolylineddffile";
-                case GeometrySourceType.DataMinePolylineDMFile: return "dataminepolylinedmfile";
-                case GeometrySourceType.DataMineWireframeAscFile: return "dataminewireframeascfile";
-                case GeometrySourceType.DataMineWireframeDatFile: return "dataminewireframedatfile";
-                case GeometrySourceType.DataMineWireframeDdfFile: return "dataminewireframeddffile";
-                case GeometrySourceType.DataMineWireframeDmFile: return "dataminewireframedmfile";
+                case GeometrySourceType.AutoCadDWGFile: return "autocaddwgfile";
+                case GeometrySourceType.AutoCadDXFFile: return "autocaddxffile";
+                case GeometrySourceType.DataminePolylineASCFile: return "dataminepolylineascfile";
+                case GeometrySourceType.DataminePolylineDATFile: return "dataminepolylinedatfile";
+                case GeometrySourceType.DataminePolylineDDFFile: return "dataminepolylineddffile";
+                case GeometrySourceType.DataminePolylineDMFile: return "dataminepolylinedmfile";
+                case GeometrySourceType.DatamineWireframeASCFile: return "dataminewireframeascfile";
+                case GeometrySourceType.DatamineWireframeDATFile: return "dataminewireframedatfile";
+                case GeometrySourceType.DatamineWireframeDDFFile: return "dataminewireframeddffile";
+                case GeometrySourceType.DatamineWireframeDMFile: return "dataminewireframedmfile";
                 case GeometrySourceType.GEMSProjectFile: return "gemsprojectfile";
                 case GeometrySourceType.MapInfoTabFile: return "mapinfotabfile";
                 case GeometrySourceType.MapInfoInterchangeFormatFile: return "mapinfointerchangeformatfile";
@@ -345,8 +340,8 @@ namespace MineSched.Model.IO.XML {
                 case GeometrySourceType.MicromineOutlineFile: return "micromineoutlinefile";
                 case GeometrySourceType.MicromineStringFile: return "microminestringfile";
                 case GeometrySourceType.MicrostationDesignFile: return "microstationdesignfile";
-                case GeometrySourceType.MinExGeometryFile: return "minexgeometryfile";
-                case GeometrySourceType.MinExTriangulationFile: return "minextriangulationfile";
+                case GeometrySourceType.MinexGeometryFile: return "minexgeometryfile";
+                case GeometrySourceType.MinexTriangulationFile: return "minextriangulationfile";
                 case GeometrySourceType.DratatoASCIIStringFile: return "surpacasciistringfile";
                 case GeometrySourceType.DratatoBinaryStringFile: return "surpacbinarytringfile";
                 case GeometrySourceType.DratatoDTMFile: return "surpacdtmfile";

@@ -8,9 +8,6 @@ using System.Xml.Linq;
 using System.Globalization;
 using MineSched.Model.Results;
 using MineSched.Model.Charting;
-using SGGoal = MineSched.Model.SpatialGoals.SGGoal;
-using SGExpression = MineSched.Model.SpatialGoals.SGExpression;
-using MineSched.Model.Expressions;
 using MineSched.Util;
 using MineSched.Util.IO;
 

@@ -1,7 +1,6 @@
 using MineSched.Maths;
 using MineSched.Model.Development;
 using MineSched.Model.GraphicalOutput;
-using MineSched.Model.ScheduleExpression;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared;
@@ -14,8 +13,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using MineSched.Model.Results;
-using MineSched.Util.Core;
-using MineSched.Util.Core.Xml;
 
 namespace MineSched.Model.IO.XML
 {

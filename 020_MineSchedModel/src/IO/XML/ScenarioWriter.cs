@@ -5,24 +5,8 @@ using System.Xml.Linq;
 using System;
 using System.Globalization;
 using MineSched.Model.Activities;
-using MineSched.Model.CalculationParameterGroups;
 using MineSched.Model.Development;
-using MineSched.Model.Enums;
-using MineSched.Model.Equipment;
-using MineSched.Model.Equipment.Assignments;
-using MineSched.Model.Equipment.Rules;
-using MineSched.Model.Export;
-using MineSched.Model.GantryView;
-using MineSched.Model.Geology;
-using MineSched.Model.IReports;
-using MineSched.Model.Logs;
-using MineSched.Model.Maths;
-using MineSched.Model.Options;
-using MineSched.Model.Rules;
-using MineSched.Model.Services;
-using MineSched.Model.Utilies.GanttBitmaps;
 using MineSched.Util;
-using MineSched.Util.Core;
 
 namespace MineSched.Model.IO.XML
 {

@@ -1,6 +1,5 @@
 using MineSched.Model;
 using MineSched.Model.GeoData;
-using MineSched.Util.GeoData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -186,6 +186,7 @@ namespace MineSched.Util.Shared.Geometry.GeometrySourceTypes
         Micromine,
         Microstation,
         Vulcan,
+        MineSched_Results,
     }
     #endregion
 }

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+
+namespace MineSched.Model.Results.Material
+{
+    /// <summary>
+    /// An amount of material: its mass, volume and length, and the quantity of each quality or
+    /// user defined parameter it carries (weighted values, e.g. mass x grade, so that they add up).
+    /// Mass, volume and length are NaN until set.
+    /// </summary>
+    [Serializable]
+    public class MaterialContainer
+    {
+        /// <summary>The quantity of one quality in a container.</summary>
+        [Serializable]
+        public class Quantity
+        {
+            public double Value { get; set; }
+        }
+
+        private readonly Dictionary<string, Quantity> quantities = new Dictionary<string, Quantity>(StringComparer.InvariantCultureIgnoreCase);
+
+        public MaterialContainer()
+        {
+            Mass = Volume = Length = double.NaN;
+        }
+
+        /// <summary>Copies the amounts and quantities of another container.</summary>
+        public MaterialContainer(MaterialContainer src)
+        {
+            Mass = src.Mass;
+            Volume = src.Volume;
+            Length = src.Length;
+            foreach (var pair in src.quantities)
+                quantities[pair.Key] = new Quantity { Value = pair.Value.Value };
+        }
+
+        public double Mass { get; set; }
+
+        public double Volume { get; set; }
+
+        public double Length { get; set; }
+
+        /// <summary>
+        /// The quantity of a quality, matched by name; null when the container has none of it.
+        /// </summary>
+        public Quantity this[INamedObject quality]
+        {
+            get
+            {
+                Quantity quantity;
+                return quantities.TryGetValue(quality.Name, out quantity) ? quantity : null;
+            }
+        }
+
+        /// <summary>The names of the qualities the container carries.</summary>
+        public IEnumerable<string> QuantityNames
+        {
+            get { return quantities.Keys; }
+        }
+
+        public void SetQuantity(INamedObject quality, double value)
+        {
+            quantities[quality.Name] = new Quantity { Value = value };
+        }
+
+        /// <summary>
+        /// Adds another container's amounts and quantities to this one's. A NaN (unset) amount
+        /// counts as nothing, so the sum is NaN only where both are unset.
+        /// </summary>
+        protected void AddFrom(MaterialContainer other)
+        {
+            Mass = Add(Mass, other.Mass);
+            Volume = Add(Volume, other.Volume);
+            Length = Add(Length, other.Length);
+            foreach (var pair in other.quantities)
+            {
+                Quantity quantity;
+                if (quantities.TryGetValue(pair.Key, out quantity))
+                    quantity.Value = Add(quantity.Value, pair.Value.Value);
+                else
+                    quantities[pair.Key] = new Quantity { Value = pair.Value.Value };
+            }
+        }
+
+        private static double Add(double a, double b)
+        {
+            if (double.IsNaN(a)) return b;
+            if (double.IsNaN(b)) return a;
+            return a + b;
+        }
+    }
+}
