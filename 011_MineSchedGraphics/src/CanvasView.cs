@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Security;
 using MineSched.Logic;
 using MineSched.Logic.Development;
-using MineSched.Logic.Util;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Logic.ScheduleSetup;

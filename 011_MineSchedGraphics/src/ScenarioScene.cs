@@ -7,7 +7,6 @@ using MineSched.Model.Development;
 using MineSched.Logic;
 using MineSched.Util;
 using System.ComponentModel;
-using MineSched.Model.Targets;
 using MineSched.Logic.Development;
 using MineSched.Maths;
 

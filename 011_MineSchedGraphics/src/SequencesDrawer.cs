@@ -10,7 +10,6 @@ using MineSched.Util;
 using MineSched.Maths;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Development;
-using MineSched.Model.Targets;
 
 namespace MineSched.Graphics
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using MineSched.Logic;
 using MineSched.Logic.Development;
-using MineSched.Logic.Util;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Graphics3D;

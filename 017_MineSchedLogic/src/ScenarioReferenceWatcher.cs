@@ -1,9 +1,7 @@
 using System;
 using MineSched.Model;
-using MineSched.Model.Helpers;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util;
-using MineSched.Model.Workflow;
 using MineSched.Model.AdvancedSettings;
 
 namespace MineSched.Logic

@@ -1,19 +1,11 @@
 using System;
 
 using MineSched.Model;
-using MineSched.Util.Expressions;
-using MineSched.Parameters;
-using MineSched.SchedulePublishing;
 using MineSched.Util;
-using MineSched.Util.Script;
-using MineSched.Model.ScheduleModel;
 using MineSched.Util.Collections;
-using MineSched.Util.Exceptions;
 using MineSched.Exceptions;
 using MineSched.Logic.Properties;
-using MineSched.Logic.Interrogators;
 using MineSched.Util.Geometry;
-using MineSched.Util.BlockModel.WriteBlockModelDataHelpers;
 
 
 namespace MineSched.Logic

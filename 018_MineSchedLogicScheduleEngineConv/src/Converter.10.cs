@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.Mining;
 using MineSched.Expression;
 using MineSched.Logic.ScheduleEngineConverter.Views;
 using MineSched.ScheduleEngine.Public.Scheduling;
 using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 using MineSched.Util;
-using MineSched.Util.Date;
 using MineSched.Logic.ScheduleEngineConverter.Exceptions;
-using MineSched.Logic.Scheduler.Control;
-using MineSched.Results.Times.Measures;
 using MineSched.Results.Types.MaterialTypes;
 
 namespace MineSched.Logic.ScheduleEngineConverter

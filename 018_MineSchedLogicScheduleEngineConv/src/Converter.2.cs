@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MineSched.Expression.Helpers;
 using MineSched.Logic.Development;
 using MineSched.Logic.Helpers;
 using MineSched.Logic.ScheduleEngineConverter.Views;
-using MineSched.Maths.Curves;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Model.Haulage;
-using MineSched.Results.Development.Set;
 using MineSched.Results.Helpers.Material;
 using MineSched.ScheduleEngine.Public.Scheduling;
 using MineSched.Util;

@@ -18,16 +18,11 @@ using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 using MineSched.Logic.Development;
 using MineSched.Logic.ScheduleEngineConverter.Views;
 using MineSched.Maths;
-using MineSched.Model.Constraints.ScheduleConstraints;
 
 using MaterialType = MineSched.Results.Types.MaterialTypes.MaterialClass;
 using MineSched.Expression;
 
 using static MineSched.Model.FilterHelper;
-using MineSched.PublishResults.Views.Filters;
-using MineSched.Model.Development.MaterialRequirements;
-using MineSched.PublishResults.WorkDefinition;
-using MineSched.Results.Spatial;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {

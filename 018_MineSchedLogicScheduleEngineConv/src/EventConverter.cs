@@ -7,7 +7,6 @@ using MineSched.Logic.ScheduleEngineConverter.Views;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Model.Development;
 using MineSched.Results.Helpers.Material;
-using MineSched.Model.Mining;
 using MineSched.Util;
 using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
-using MineSched.Model.Editor;
 using MineSched.Util;
 using MineSched.Util.MineSchedTasks;
 using MineSched.ScheduleEngine;

@@ -7,7 +7,6 @@ using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.Development;
 using MineSched.Model.Haulage;
-using MineSched.Model.StorageLocations;
 using MineSched.Model.Validation.ValidatorTypes;
 using MineSched.Logic.Haulage;
 using MineSched.Exceptions;

@@ -1,10 +1,6 @@
 using MineSched.Model.Activities;
 using MineSched.Model;
 using System.Windows.Forms;
-using MineSched.Model.Assets;
-using MineSched.Logic.ConsolidatedResults;
-using MineSched.UI.Charting.Results;
-using MineSched.Model.Joins;
 
 namespace MineSched.UI
 {

@@ -25,7 +25,6 @@ using MineSched.UI.Core;
 using MineSched.UI.Core.DX.Grids;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.DX.Spreadsheet;
 using MineSched.UI.HelpViewing;
 using MineSched.UI.Properties;
 using MineSched.UI.RunTimeCustomisation;

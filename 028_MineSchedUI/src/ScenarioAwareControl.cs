@@ -16,7 +16,6 @@ using MineSched.UI.DX;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.WinForms;
 using MineSched.WinForms.RunTimeCustomisation;
-using MineSched.Logic.ScenarioSelectionPath;
 
 namespace MineSched.UI
 {

@@ -9,7 +9,6 @@ using MineSched.Logic.Scheduling;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Charting;
-using MineSched.Model.Results.Scheduling;
 using MineSched.Model.Development;
 using MineSched.Model.Results.Material;
 using MineSched.Util.IO;

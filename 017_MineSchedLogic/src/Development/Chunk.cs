@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MineSched.Logic.Geology;
 using MineSched.Logic.Outputs;
 using MineSched.Maths;
 using MineSched.Model;

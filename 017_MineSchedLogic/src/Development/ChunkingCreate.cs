@@ -1,8 +1,6 @@
 using System;
-using MineSched.Logic.Geometry;
 using MineSched.Maths;
 using MineSched.Model.Development;
-using MineSched.Model.Geology;
 using MineSched.Util;
 
 namespace MineSched.Logic.Development

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
-using MineSched.Logic.Geometry;
 using MineSched.Maths;
 using MineSched.Model.Development;
 using MineSched.Util;

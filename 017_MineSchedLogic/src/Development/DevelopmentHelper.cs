@@ -1,7 +1,5 @@
 using MineSched.Expression;
-using MineSched.Expression.Compilation;
 using MineSched.Logic.IO;
-using MineSched.Logic.Multithreading;
 using MineSched.Logic.Properties;
 using MineSched.Maths;
 using MineSched.Model;

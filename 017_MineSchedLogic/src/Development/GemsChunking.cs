@@ -6,7 +6,6 @@ using MineSched.Expression;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Model.GraphicalOutput;
-using MineSched.Util.Net;
 using SharedGeometryModelWrapper;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GEMS;

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using MineSched.Logic.Expressions;
-using MineSched.Logic.Expressions.Scheduling;
 using MineSched.Logic.IO;
 using MineSched.Logic.Properties;
 using MineSched.Maths;
@@ -14,7 +12,6 @@ using MineSched.Util;
 using MineSched.Util.Geometry;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Threading;
 
 namespace MineSched.Logic.Development
 {

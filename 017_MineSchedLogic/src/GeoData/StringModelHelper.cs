@@ -16,7 +16,6 @@ namespace MineSched.Logic.GeoData
     using MineSched.Util;
     using MineSched.Util.Shared.Geometry;
     using MineSched.Util.Localization;
-    using MineSched.Model.Results.ModelAttribute;
     using MineSched.Model.Results.Material;
 
     /// <summary>

@@ -7,7 +7,6 @@ using MineSched.Maths.Intersections;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Model.Haulage;
-using MineSched.Model.Scenario;
 using MineSched.Util;
 using Plane = MineSched.Maths.Plane;
 

@@ -9,8 +9,6 @@ using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
-using MineSched.Util.UI.Status.StatusBar;
-using MineSched.Util.UsageLogging;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

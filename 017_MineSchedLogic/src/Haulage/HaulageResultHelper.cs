@@ -6,7 +6,6 @@ namespace MineSched.Logic.Haulage
 
     using MineSched.Util;
     using MineSched.Util.Geometry;
-    using MineSched.Util.Output.GraphicalOutput;
     using MineSched.Util.Shared.Geometry;
     using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 

@@ -7,7 +7,6 @@ namespace MineSched.Logic.Outputs
     using Logic.Scheduling;
     using Maths;
     using Model;
-    using Model.Charting;
     using Model.GraphicalOutput;
     using Model.Results.Material;
     using Results;
@@ -19,7 +18,6 @@ namespace MineSched.Logic.Outputs
     using System.Linq;
     using Util;
     using Util.IO;
-    using Util.MineSchedTasks;
     using Util.Scripting;
     using Util.Shared.Geometry;
     using Util.Shared.Geometry.GeometrySourceTypes;

@@ -10,7 +10,6 @@ using MineSched.Util.Shared.Geometry;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Development;
 using MineSched.Model.Development;
-using MineSched.Util.Core.Extentions;
 
 namespace MineSched.Logic.PrepareModel
 {

@@ -5,10 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using MineSched.EventLogging;
 using MineSched.Logic.Scheduling;
-using MineSched.MSTest.Util;
-using MineSched.MSTest.Util.Scripting;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Model.GeoData;
@@ -19,7 +16,6 @@ using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Shared.System;
 using MineSched.Logic.Development;
 using MineSched.Logic.Properties;
 

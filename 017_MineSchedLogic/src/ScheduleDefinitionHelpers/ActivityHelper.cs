@@ -6,7 +6,6 @@ using System.Linq;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.Properties;
-using MineSched.Reflection.FileIO;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.RuntimeResources;

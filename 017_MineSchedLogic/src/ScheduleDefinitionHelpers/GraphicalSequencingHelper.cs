@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using MineSched.Logic.DataPresentation;
-using MineSched.Logic.RecordingData;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Constraints;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using MineSched.Model;
 using MineSched.Util;
-using MineSched.Expression.TypeData;
 
 namespace MineSched.Logic.ScheduleDefinitionHelpers
 {

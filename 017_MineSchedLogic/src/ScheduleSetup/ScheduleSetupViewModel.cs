@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MineSched.Core.ScenarioManagement;
 using MineSched.Logic.Development;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Util;
 using System.Reactive.Linq;
-using MineSched.Util.MineSchedReactive;
 
 namespace MineSched.Logic.ScheduleSetup
 {

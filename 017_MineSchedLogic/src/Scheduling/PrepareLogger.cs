@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using MineSched.Model.Scheduling;
 using MineSched.Results.IO;
 using MineSched.Util.MineSchedTasks;
 

@@ -1,4 +1,3 @@
-using MineSched.Logic.ScheduleEngineConverter.Model;
 
 namespace MineSched.Logic.ScheduleEngineConverter.Views
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using MineSched.Common.Model.Locations;
 using MineSched.Exceptions;
 using MineSched.Model.Activities;
-using MineSched.Model.Materials;
-using MineSched.Util.Expressions;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {

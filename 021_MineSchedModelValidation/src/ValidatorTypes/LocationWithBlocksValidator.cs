@@ -10,7 +10,6 @@ using MineSched.Util;
 using MineSched.Expression;
 using MineSched.Exceptions;
 using MineSched.Logic;
-using MineSched.Model.Interfaces;
 using MineSched.Model;
 #endregion
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MineSched.Exceptions;
 using MineSched.Model.Development;
-using MineSched.Model.Validation.Helpers;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {

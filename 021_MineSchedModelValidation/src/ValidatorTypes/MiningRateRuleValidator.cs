@@ -6,7 +6,6 @@ using MineSched.Exceptions;
 using MineSched.Logic.Parameters;
 using MineSched.Maths;
 using MineSched.Model.Activities;
-using MineSched.Model.Validation.ValidatorProperties;
 using MineSched.Util;
 
 namespace MineSched.Model.Validation.ValidatorTypes

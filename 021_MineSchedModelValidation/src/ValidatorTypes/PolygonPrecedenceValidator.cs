@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MineSched.Exceptions;
-using MineSched.Model.Validation.Helpers;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {

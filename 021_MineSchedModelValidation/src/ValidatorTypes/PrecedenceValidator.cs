@@ -5,7 +5,6 @@ using System.Linq;
 using MineSched.Exceptions;
 using MineSched.Logic.Parameters;
 using MineSched.Logic.ScheduleDefinitionHelpers;
-using MineSched.Model.Validation.Helpers;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {

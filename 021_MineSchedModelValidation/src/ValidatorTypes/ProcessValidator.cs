@@ -3,7 +3,6 @@ using System.Linq;
 
 using MineSched.Exceptions;
 using MineSched.Logic.ScheduleDefinitionHelpers;
-using MineSched.Maths.Logic;
 using MineSched.Model;
 using MineSched.Util;
 

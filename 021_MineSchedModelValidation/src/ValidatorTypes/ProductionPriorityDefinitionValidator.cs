@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MineSched.Exceptions;
-using MineSched.Model.Validation.Helpers;
 using MineSched.Util;
 
 namespace MineSched.Model.Validation.ValidatorTypes

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using MineSched.Exceptions;
-using MineSched.Logic.PropertyIndex;
 using MineSched.Logic.ScheduleDefinitionHelpers;
-using MineSched.Maths.Expressions;
-using MineSched.Maths.Logic;
 using MineSched.Model;
 using MineSched.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MineSched.Exceptions;
-using MineSched.Logic.Material;
 using MineSched.Maths;
 using MineSched.Util;
 

@@ -17,12 +17,10 @@ using MineSched.UI.Production;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.UI.Properties;
 using MineSched.UI.Spreadsheet;
-using MineSched.UI.Spreadsheet.Utils;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
-using MineSched.Util.UsageLogging;
 
 namespace MineSched.UI.App
 {

@@ -6,7 +6,6 @@ using MineSched.Model;
 using Diagram;
 using System.Diagnostics.Contracts;
 using MineSched.UI.Production.ScheduleSetup;
-using MineSched.UI.WinPF;
 using MineSched.UI;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
@@ -19,14 +18,11 @@ using System.Windows.Forms;
 using MineSched.UI.Configuration;
 using MineSched.GanttChartConverter;
 using MineSched.UI.Dialogs;
-using MineSched.UI.SaveAndLoad;
 using MineSched.Model.Validation;
 using DevExpress.XtraEditors;
 using Diagram.Tools;
 using ICSharpCode.SharpZipLib.Zip;
 using Diagram.GDI;
-using MineSched.UI.Core.AppRegistry;
-using MineSched.Model.FootageSchedule;
 namespace MineSched.UI.Canvas2D
 {
 	/// <summary>

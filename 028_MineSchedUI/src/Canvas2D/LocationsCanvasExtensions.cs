@@ -1,6 +1,5 @@
 using MineSched.Model;
 using System.Linq;
-using MineSched.Model.Rules;
 
 namespace MineSched.UI.Canvas2D
 {

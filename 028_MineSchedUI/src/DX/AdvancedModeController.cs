@@ -6,7 +6,6 @@ using DevExpress.Utils;
 using DevExpress.XtraTab;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Model;
-using MineSched.UI.Util;
 using MineSched.Util;
 
 namespace MineSched.UI.DX

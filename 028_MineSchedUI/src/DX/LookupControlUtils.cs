@@ -8,7 +8,6 @@ using DevExpress.XtraEditors.Repository;
 using System.Globalization;
 using System.Resources;
 using MineSched.Util.Localization;
-using MineSched.Util.Convert.DXExtensions;
 using MineSched.Util.RuntimeResources;
 
 namespace MineSched.UI.DX

@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Mask;
 using MineSched.Model;
-using MineSched.UI.Export;
 using MineSched.UI.Properties;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;

@@ -1,14 +1,12 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using MineSched.GlobalTypes;
 using MineSched.Logic.Development;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Util.MineSchedTasks;
 using MineSched.WinForms;
 using System.Drawing;
-using MineSched.Logic.Development.DevHeadings;
 
 namespace MineSched.UI.Development
 {

@@ -10,7 +10,6 @@ namespace MineSched.UI.Development
 	using MineSched.Logic;
 	using MineSched.Logic.ScheduleDefinitionHelpers;
 	using MineSched.Logic.ScheduleSetup;
-	using MineSched.Logic.Scheduling.Results;
 	using MineSched.Model;
 	using MineSched.Model.Development;
 	using MineSched.UI.Development.Tools;

@@ -20,13 +20,10 @@ using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.SpecialOperations;
 using MineSched.Model.Validation;
 using MineSched.Graphics;
 using MineSched.Graphics3D;
-using MineSched.Geometry;
 using MineSched.Maths;
-using MineSched.Visualisation;
 using MineSched.WinForms;
 
 #endregion // Using Directives

@@ -16,7 +16,6 @@ using MineSched.UI.DX.Grids;
 using MineSched.UI.Printing;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.Util;
-using MineSched.UI.Util;
 
 namespace MineSched.UI.Development
 {

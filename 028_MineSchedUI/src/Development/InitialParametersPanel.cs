@@ -1,4 +1,3 @@
-using MineSched.UI.VisControl.Panel.Parameters;
 
 namespace MineSched.UI.Development
 {

@@ -25,7 +25,6 @@ using MineSched.Model.Development;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.SetupSchedule.Detail;
-using MineSched.UI.Visualisation.Core;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.DynamicProperties;

@@ -12,7 +12,6 @@ using MineSched.UI.DX.Grids;
 using MineSched.UI.Production;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.Maths;
-using MineSched.UI.Util;
 using MineSched.Util;
 
 namespace MineSched.UI.Development

@@ -11,7 +11,6 @@ using MineSched.Reflection;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Properties;
 using MineSched.UI.DX;
-using MineSched.UI.Development.Workbench;
 
 namespace MineSched.UI.Development
 {

@@ -19,7 +19,6 @@ using MineSched.Model.AdvancedSettings;
 using MineSched.Model.Development;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.Helper;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.Spreadsheet;
 using MineSched.Logic.ScheduleSetup;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
-using MineSched.Logic.ScenarioConstraints;
 using MineSched.Model;
 using MineSched.Util.Dratato;
 

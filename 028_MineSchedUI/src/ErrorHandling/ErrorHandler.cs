@@ -6,7 +6,6 @@ using MineSched.UI.DX;
 using DevExpress.XtraEditors;
 using MineSched.UI.Properties;
 using MineSched.UI.Utils;
-using MineSched.UI.Reporting.Email;
 
 namespace MineSched.UI.ErrorHandling
 {

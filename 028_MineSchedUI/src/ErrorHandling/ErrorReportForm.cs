@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using MineSched.UI.Core.DX;
 using DevExpress.XtraEditors;
 using MineSched.UI.DX;
-using MineSched.UI.Forms;
 using MineSched.UI.Properties;
 using System.ComponentModel;
 using DevExpress.XtraLayout;

@@ -1,9 +1,5 @@
 using System.Windows.Forms;
 using DevExpress.Utils.Design;
-using MineSched.UI.Util.Extensions;
-using MineSched.Util.Core.Logging;
-using MineSched.Util.Core.Collections.Concurrent;
-using MineSched.UI.WorkflowViewing;
 using MineSched.Model;
 using DevExpress.XtraEditors;
 

@@ -14,11 +14,8 @@ using MineSched.Model;
 using MineSched.Model.IO;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
-using MineSched.UI.SplashScreen;
 using MineSched.Util;
 using MineSched.Util.Core;
-using MineSched.Util.Core.Collections;
-using MineSched.Util.Core.IO;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
@@ -28,7 +25,6 @@ using System.Linq;
 using System.Collections.Generic;
 using MineSched.Maths;
 using MineSched.Logic.IO.ExcelWorkbook;
-using MineSched.Model.Graphics;
 #endregion
 
 namespace MineSched.UI.ImportExport

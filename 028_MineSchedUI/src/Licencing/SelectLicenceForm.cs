@@ -10,7 +10,6 @@ using DevExpress.XtraEditors.Controls;
 using Zalsalor.Libraries.SharedLicencing;
 using MineSched.UI.Core.Properties;
 using MineSched.UI.DX;
-using MineSched.UI.Licencing.MineSchedLicensingUtils;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Licensing;

@@ -1,5 +1,4 @@
 using System;
-using MineSched.Util.Xml;
 
 namespace MineSched.UI.Licencing
 {

@@ -7,9 +7,6 @@ using System.Xml.Linq;
 
 using MineSched.Util;
 using MineSched.Util.RuntimeResources;
-using MineSched.Util.RuntimeResources.Editing;
-using MineSched.UI.Core.Panels;
-using MineSched.UI.Core.Utilities;
 using MineSched.UI.Core;
 using MineSched.Graphics3D;
 using MineSched.WinForms.RunTimeCustomisation;

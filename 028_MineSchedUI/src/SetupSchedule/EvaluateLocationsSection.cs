@@ -1,4 +1,3 @@
-using MineSched.Core;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using MineSched.Core;
 using MineSched.Graphics3D;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup;
@@ -10,7 +9,6 @@ using MineSched.UI.DX;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Tools;
-using MineSched.UI.Visualisation.Data.Design;
 using System.ComponentModel;
 
 namespace MineSched.UI.SetupSchedule

@@ -7,12 +7,8 @@ using MineSched.Model;
 using MineSched.Model.Constraints;
 using MineSched.Model.Development;
 using MineSched.Model.DisplayOptions;
-using MineSched.Model.ScheduleEngine;
-using MineSched.Model.Visualisation;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Development.Tools;
-using MineSched.UI.Localization;
-using MineSched.UI.Production.Charts;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Tools;
 using MineSched.UI.Visualisation;
@@ -21,7 +17,6 @@ using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.UI.DX;
 using MineSched.Model.AdvancedSettings;
-using MineSched.UI.AdvancedSettingsUI;
 
 namespace MineSched.UI.SetupSchedule
 {

@@ -10,7 +10,6 @@ using MineSched.Model.AdvancedSettings;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
 using MineSched.Model.DisplayOptions;
-using MineSched.Model.LocationDefinition;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Development.Tools;

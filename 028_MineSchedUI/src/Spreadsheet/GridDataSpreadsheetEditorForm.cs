@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using MineSched.Logic;
-using MineSched.Logic.IO.ExcelGridData;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;

@@ -15,7 +15,6 @@ using DevExpress.XtraEditors.Repository;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using PSTaskDialog;
-using MineSched.UI.DX.Utils;
 using MineSched.UI.Core;
 using DevExpress.Utils;
 

@@ -16,7 +16,6 @@ using MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.UI.App;
-using MineSched.UI.Export;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;

@@ -9,15 +9,10 @@ using DevExpress.XtraTab;
 using MineSched.Logic.Spreadsheet;
 using MineSched.Model;
 using MineSched.UI.Core;
-using MineSched.UI.Core.Helpers;
-using MineSched.UI.Core.Util;
 using MineSched.UI.Properties;
-using MineSched.UI.Util;
 using MineSched.Util;
-using MineSched.Util.Exceptions;
 using MineSched.Util.Localization;
 using MineSched.WinForms;
-using MineSched.WinForms.Dialog;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
 

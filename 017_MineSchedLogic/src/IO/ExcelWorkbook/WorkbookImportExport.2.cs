@@ -4,7 +4,6 @@ using System.Text;
 using SG = SpreadsheetGear;
 using MineSched.Util;
 using MineSched.Model;
-using MineSched.Model.Selectors;
 using MineSched.Model.Results;
 using MineSched.Logic.Scheduling;
 using MineSched.Logic.Spreadsheet;

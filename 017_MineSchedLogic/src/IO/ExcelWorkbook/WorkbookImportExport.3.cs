@@ -11,7 +11,6 @@ namespace MineSched.Logic.IO.ExcelWorkbook
     using MineSched.Util;
     using MineSched.Util.Localization;
     using MineSched.Util.MineSchedTasks;
-    using MineSched.Util.MineSchedTasks.Arguments;
     using MineSched.Util.Shared.Geometry;
 
     using SpreadsheetGear;

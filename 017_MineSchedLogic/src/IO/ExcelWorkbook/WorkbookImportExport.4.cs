@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MineSched.Model;
-using MineSched.Results.FileJournal;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using MineSched.Model.GeoData;

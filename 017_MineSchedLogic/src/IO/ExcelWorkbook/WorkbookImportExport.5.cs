@@ -1,30 +1,17 @@
-using MineSched.Carve.Linking.Reconciliation;
 using MineSched.Exceptions;
-using MineSched.Logic.Hydraulic.Formula.PowerModel;
 using MineSched.Model;
 using MineSched.Model.Constraints;
 using MineSched.Model.Development;
-using MineSched.Model.Hydraulic.PowerStation;
-using MineSched.Model.Infrastructure;
 using MineSched.Util;
 using MineSched.Util.DynamicProperties;
-using MineSched.Util.Extensions;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
-using MineSched.Util.Spatial.Grid;
 
 using SpreadsheetGear;
-using MineSched.Model.Factories;
-using MineSched.Results.ResultsTypes.Schedule;
-using MineSched.Resources;
-using MineSched.Util.Rule;
-using MineSched.Util.Spatial;
-using MineSched.Util.Spatial.Polygons;
 using System;
 using System.Diagnostics;
 using System.Linq;
 using MineSched.Logic.Spreadsheet;
-using MineSched.Model.Locations;
 using MineSched.Model.AdvancedSettings;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using MineSched.Maths.Linear;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
 using MineSched.Util;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using MineSched.Logic.Components;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;

@@ -1,34 +1,12 @@
 using System;
-using MineSched.Logic.IO.ExcelWorkbook.V5;
-using MineSched.Logic.Maths.Optimiser.Environment;
-using MineSched.Logic.Maths.Optimiser.Flow;
-using MineSched.Logic.Maths.Optimiser.Metadata;
-using MineSched.Logic.Maths.Optimiser.Model;
-using MineSched.Logic.Maths.Optimiser.Resource;
-using MineSched.Logic.Maths.Optimiser.Result;
-using MineSched.Logic.Maths.Optimiser.Scheduling;
-using MineSched.Logic.Maths.Optimiser.Writer;
-using MineSched.Logic.Maths.Optimiser.Writer.Columns;
-using MineSched.Logic.Maths.Pdf.Model;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
-using MineSched.Model.Geometry;
-using MineSched.Model.Schedule;
-using MineSched.Model.Utilities;
 using MineSched.Util;
-using MineSched.Util.Reporting;
-using MineSched.Util.TimeSeries;
 using SpreadsheetGear;
 using SpreadsheetGear.Drawing.Printing;
 using Comment = MineSched.Model.Utilities.Comment;
 using CommentConstants = MineSched.Model.Utilities.CommentConstants;
-using MineSched.Util.Script;
 using SpreadsheetGear.Shapes;
-using MineSched.Logic.Model;
-using MineSched.Util.IO.Excel;
-using MineSched.Logic.Results.Model;
-using MineSched.Logic.PublishResults.Model;
-using MineSched.Logic.PublishResults;
 
 namespace MineSched.Logic.IO.ExcelWorkbook
 {

@@ -15,8 +15,6 @@ namespace MineSched.Logic.IO.Serializer {
 	using MineSched.Model.Constraints;
 	using MineSched.Model.Development;
 	using MineSched.Results.Helpers;
-	using MineSched.Results.Helpers.Graphs;
-	using MineSched.Results.Helpers.Graphs.Reductions;
 	using MineSched.Results.Helpers.Material;
 	using MineSched.Results.Tables;
 	using MineSched.Results.Types;
@@ -25,11 +23,9 @@ namespace MineSched.Logic.IO.Serializer {
 	using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;
 	using MineSched.Results.Types.LocationTypes;
 	using MineSched.Results.Types.LocationTypes.BlockTypes;
-	using MineSched.Results.Types.LocationTypes.ReclaimingLocationTypes;
 	using MineSched.Util;
 	using MineSched.Util.Shared.Geometry;
 	using MineSched.Util.Shared;
-	using MineSched.Results.Types.LocationTypes.WasteDumpLocationTypes;
 	using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
 	using MineSched.Results.Types.MaterialTypes;
 

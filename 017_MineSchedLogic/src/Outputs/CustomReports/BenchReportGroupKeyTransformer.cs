@@ -6,10 +6,8 @@ using MineSched.Reflection;
 using MineSched.Results;
 using MineSched.Results.Helpers;
 using MineSched.Results.Types;
-using MineSched.Results.Types.EquipmentTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.PublishResults.CustomReports.ScheduleFixData;
 using MineSched.Model;
 using BenchReportKey = System.Tuple<MineSched.Results.Types.Period, MineSched.Results.Types.LocationTypes.Location, string, double, MineSched.Results.Types.MaterialTypes.MaterialClass>;
 

@@ -9,7 +9,6 @@ using MineSched.Model;
 using MineSched.Util;
 using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;
 using MineSched.Results.Types;
-using MineSched.Results.Types.ActivityTypes.JobActivityTypes;
 using MineSched.Results.Helpers;
 
 namespace MineSched.Logic.Outputs.CustomReports

@@ -5,12 +5,8 @@ using System.Linq;
 using MineSched.Expression;
 using MineSched.Maths;
 using MineSched.Model;
-using MineSched.Results.Config;
 using MineSched.Results.Helpers;
 using MineSched.Results.Helpers.Material;
-using MineSched.Results.Reports;
-using MineSched.Results.Reports.MaterialColumnProviders;
-using MineSched.Results.Reports.ReportGeneration;
 using MineSched.Results.Tables;
 using MineSched.Results.Types;
 using MineSched.Results.Types.ActivityTypes;
@@ -21,10 +17,8 @@ using MineSched.PublishResults.CustomReports;
 using MineSched.PublishResults.CustomReports.Aggregators;
 using MineSched.Util;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Shared.IO;
 using DateRange = MineSched.Results.Types.ActivityTypes.ActivityDateRange;
 using MineSched.Results.Types.MiningMethodTypes;
-using MineSched.PublishResults.CustomReports.Aggregators.Values;
 
 namespace MineSched.Logic.Outputs.CustomReports
 {

@@ -21,7 +21,6 @@ using MineSched.Util.Collections;
 using MineSched.Util.Geometry;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Utility;
 using Polyline = MineSched.Util.Geometry.Polyline;
 
 namespace MineSched.Logic.Outputs.CustomReports

@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 
 using MineSched.Exceptions;
 
-using MineSched.Util.WeakEvent;
 
 namespace MineSched.Logic.Outputs.CustomReports
 {

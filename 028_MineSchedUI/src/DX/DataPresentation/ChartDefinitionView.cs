@@ -9,7 +9,6 @@ namespace MineSched.UI.DX.DataPresentation
     using System.Windows.Forms;
     using MineSched.Logic.DataPresentation;
     using MineSched.Maths;
-    using MineSched.UI.ScheduleExtensions;
     using MineSched.WinForms.RunTimeCustomisation;
     using System.Xml.Linq;
 

@@ -2,12 +2,8 @@
 
 using System.Windows.Forms;
 using MineSched.UI.DX.Editors;
-using MineSched.UI.DX.Properties;
 using DevExpress.XtraEditors.DXErrorProvider;
-using MineSched.UI.Common.Properties;
-using MineSched.UI.Common;
 using DevExpress.XtraEditors;
-using MineSched.Core;
 using MineSched.Exceptions;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;

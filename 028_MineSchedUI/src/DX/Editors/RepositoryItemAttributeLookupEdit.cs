@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 
 using MineSched.Util;
-using MineSched.UI.DX.Editors.CustomViewInfo;
 using DevExpress.XtraGrid;
 
 namespace MineSched.UI.DX.Editors

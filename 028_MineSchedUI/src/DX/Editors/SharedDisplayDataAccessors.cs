@@ -1,10 +1,6 @@
 using MineSched.Exceptions;
-using MineSched.Logic.ComparisonUtilities;
 using MineSched.Model;
-using MineSched.UI.Displays;
-using MineSched.UI.XtraCharts;
 using MineSched.Util.Localization;
-using MineSched.WinForms.Controls;
 using System;
 using System.Linq.Expressions;
 

@@ -13,14 +13,7 @@ using System.Drawing;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using MineSched.Model;
-using MineSched.Model.Links;
-using MineSched.Virtuals;
-using MineSched.Model.Links.EquipmentModel;
-using MineSched.Model.Scheduling;
 using MineSched.Util;
-using MineSched.Util.Extensions;
-using MineSched.UI.DX.Common;
-using MineSched.UI.Attributes;
 using MineSched.UI.Core.DX.Grids;
 
 namespace MineSched.UI.DX.Grids

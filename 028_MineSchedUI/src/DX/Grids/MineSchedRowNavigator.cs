@@ -10,7 +10,6 @@ namespace MineSched.UI.DX.Grids
     using DevExpress.XtraGrid.Views.Grid;
     using System.Diagnostics.CodeAnalysis;
     using MineSched.Util.Localization;
-    using MineSched.UI.Util;
 
     /// <summary>
     /// Extra key-handling for grid views.

@@ -10,7 +10,6 @@ namespace MineSched.UI.DX.Grids
     using DevExpress.XtraGrid.Views.Grid;
     using System.Diagnostics.CodeAnalysis;
     using MineSched.Util.Localization;
-    using MineSched.UI.Util;
 
     /// <summary>
     /// Restores the previous row selection of a grid view when disposed, if the focused row was part of it.

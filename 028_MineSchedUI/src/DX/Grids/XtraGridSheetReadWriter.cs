@@ -8,7 +8,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.Spreadsheet;
-using MineSched.UI.DX.Columns;
 using MineSched.Util.MineSchedTasks;
 using SpreadsheetGear;
 

@@ -5,7 +5,6 @@ using MineSched.Graphics3D;
 using MineSched.Logic.Development;
 using MineSched.Model.Development;
 using MineSched.Model.DisplayOptions;
-using MineSched.Model.History;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;

@@ -12,7 +12,6 @@ using MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.Orbit;
 using MineSched.UI.Properties;
-using MineSched.UI.Settings;
 using MineSched.Util.Localization;
 
 namespace MineSched.UI.Development.Sections {

@@ -24,10 +24,8 @@ namespace MineSched.UI.Production.DataSetup
     using MineSched.Logic.ScheduleDefinitionHelpers;
     using MineSched.Model;
     using MineSched.UI.DX;
-    using MineSched.UI.DX.CCF;
     using MineSched.UI.DX.DataPresentation;
     using MineSched.UI.DX.Grids;
-    using MineSched.UI.DX.UILogic.StandardComponents;
     using MineSched.UI.Licencing;
     using MineSched.UI.Production.DataSetup;
     using MineSched.Util;

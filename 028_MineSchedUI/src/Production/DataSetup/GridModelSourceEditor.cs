@@ -16,14 +16,11 @@ using MineSched.Logic.GeoData;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.GeoData;
-using MineSched.UI.Core.Services;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Editors;
 using MineSched.UI.Properties;
-using MineSched.UI.Services;
 using MineSched.Util;
 using MineSched.Util.Localization;
-using MineSched.Logic.GeoData.BaseWeatheringGridGeneration;
 
 namespace MineSched.UI.Production.DataSetup
 {

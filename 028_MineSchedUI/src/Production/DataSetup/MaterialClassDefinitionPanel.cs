@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using MineSched.Model.Lookups;
 using MineSched.Model.Validation;
 using MineSched.Util;
 using MineSched.UI.Core;
@@ -20,17 +19,10 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Repository;
 
-using MineSched.UI.Production.Commands;
-using MineSched.Model.ShareableResultsLookups;
 using MineSched.Model.Results.Material;
 using MineSched.Model.Results;
-using MineSched.Logic.Results;
-using MineSched.Model.Dashboards.Sections;
-using MineSched.Model.Dashboards.Sections.Results;
-using MineSched.Model.Dashboards;
 using MineSched.Logic.Scheduling;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.Core.Commands;
 using MineSched.Logic.GeoData;
 using MineSched.UI.Core.DX;
 using DevExpress.XtraBars.Ribbon;
@@ -38,12 +30,10 @@ using System.Xml.Linq;
 using DevExpress.XtraGrid.Views.Grid;
 using MineSched.Model;
 using MineSched.Model.GeoData;
-using MineSched.UI.Core.ResultsTableExport;
 
 using SpreadsheetGear;
 using DevExpress.XtraEditors.DXErrorProvider;
 using System.Linq.Expressions;
-using MineSched.Model.History;
 
 
 namespace MineSched.UI.Production.DataSetup

@@ -8,14 +8,10 @@ using MineSched.Logic;
 using MineSched.Logic.DataPresentation;
 using MineSched.Logic.GeoData;
 using MineSched.Logic.ScheduleDefinitionHelpers;
-using MineSched.Logic.ScheduleDefinitionHelpers.Impl;
 using MineSched.Model;
 using MineSched.Model.GeoData;
-using MineSched.UI.Core.Conversion;
 using MineSched.UI.DX;
-using MineSched.UI.DX.Controls;
 using MineSched.UI.Properties;
-using MineSched.WinForms.ScrollableGrid;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.MineSchedTasks;
 

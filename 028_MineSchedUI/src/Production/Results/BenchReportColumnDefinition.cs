@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors.Repository;
 using MineSched.Model;
-using MineSched.UI.DX.Repositories;
 
 namespace MineSched.UI.Production.Results
 {

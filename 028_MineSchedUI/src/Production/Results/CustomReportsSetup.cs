@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using MineSched.Model;
-using MineSched.UI.Core.Util;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.ImportExport;

@@ -23,7 +23,6 @@ using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared.Licensing;
-using MineSched.Util.UsageLogging;
 using System.Drawing;
 using DevExpress.Utils;
 

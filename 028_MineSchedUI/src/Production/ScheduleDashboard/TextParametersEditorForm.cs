@@ -8,10 +8,8 @@ using DevExpress.XtraGrid.Columns;
 using MineSched.Logic.DataPresentation;
 using MineSched.Model;
 using MineSched.UI.Core;
-using MineSched.UI.Core.Conversion;
 using MineSched.UI.Development;
 using MineSched.UI.DX;
-using MineSched.UI.DX.Controls;
 
 namespace MineSched.UI.Production.ScheduleDashboard
 {

@@ -20,17 +20,13 @@ using MineSched.Util.Shared.Licensing;
 
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
-using MineSched.Model.RateConversions;
 using MineSched.Model.CanvasSettings;
-using MineSched.Model.SchemaLayout;
 
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.UI.Spreadsheet;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 
-using MineSched.UI.Support;
-using MineSched.UI.ScheduleResults;
 using MineSched.UI.Canvas2D;
 
 using MineSched.UI.DX;

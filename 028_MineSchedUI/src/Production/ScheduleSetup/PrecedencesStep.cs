@@ -13,7 +13,6 @@ using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.Events;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Properties;
 using MineSched.Util;

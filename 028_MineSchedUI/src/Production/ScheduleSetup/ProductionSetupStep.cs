@@ -6,12 +6,10 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-using MineSched.UI.Storage;
 
 using Diagram;
 using Diagram.Tools;
 
-using MineSched.Properties;
 
 using MineSched.Logic;
 

@@ -14,7 +14,6 @@ using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.UI.Canvas2D;
 using MineSched.UI.DX;
-using MineSched.UI.Forms;
 using MineSched.UI.Properties;
 using DevExpress.Utils.Menu;
 using MineSched.Util.Localization;

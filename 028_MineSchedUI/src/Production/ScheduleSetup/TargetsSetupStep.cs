@@ -6,7 +6,6 @@ using MineSched.Model;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Canvas2D;
 using MineSched.UI.DX;
-using MineSched.Logic.Material;
 using System.Drawing;
 using MineSched.UI;
 using System.Linq;

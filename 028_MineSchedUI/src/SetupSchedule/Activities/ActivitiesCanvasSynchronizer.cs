@@ -5,7 +5,6 @@ using Diagram;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.Model.Activities;
 using System.Drawing;
-using MineSched.Model.Visitors;
 using MineSched.UI.Canvas2D;
 
 namespace MineSched.UI.SetupSchedule.Activities

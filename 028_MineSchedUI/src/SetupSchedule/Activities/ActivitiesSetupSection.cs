@@ -14,25 +14,17 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.UI.Canvas2D;
-using MineSched.UI.Canvas2D.Interactive;
 using MineSched.UI.DX;
 using MineSched.UI.Production.ScheduleSetup;
-using MineSched.UI.Viewport;
 using MineSched.Util.Localization;
-using MineSched.Util.Text;
 using MineSched.Graphics3D;
-using MineSched.Logic.HelperClasses;
-using MineSched.UI.Viewport.ViewBarItem;
-using MineSched.UI.ConstraintsMapping;
 using MineSched.Maths;
 using MineSched.Results3D.DirectX;
 using DevExpress.XtraVerticalGrid.Events;
 using System.Xml.Linq;
 using SharedGeometryModelWrapper;
-using MineSched.InSite.Interface;
 using MineSched.Exceptions;
 using MineSched.WinForms;
-using MineSched.UI.DX.DynamicForm;
 
 namespace MineSched.UI.SetupSchedule.Activities
 {

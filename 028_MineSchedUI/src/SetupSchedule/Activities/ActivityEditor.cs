@@ -10,17 +10,10 @@ using DevExpress.XtraEditors.Controls;
 using MineSched.Logic;
 using MineSched.Model;
 using MineSched.Model.Activities;
-using MineSched.Model.ConfigElements;
-using MineSched.Model.ValueTypes;
-using MineSched.Properties;
 using MineSched.UI.Core.DX.Editors;
-using MineSched.UI.DropdownControls;
 using MineSched.UI.DX;
-using MineSched.UI.DX.EditorFactories;
 using MineSched.UI.DX.Editors;
-using MineSched.UI.Production.ActivityList;
 using MineSched.UI.Production.ScheduleSetup.Detail;
-using MineSched.UI.ReportUtil;
 
 #endregion
 

@@ -4,8 +4,6 @@ using MineSched.Model.Activities;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using System.Diagnostics;
-using MineSched.Model.Resources;
-using MineSched.Model.Cycles;
 using System.Drawing;
 using MineSched.Exceptions;
 using Diagram;

@@ -3,7 +3,6 @@ using DevExpress.XtraGrid.Columns;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.AdvancedSettings;
-using MineSched.UI.Shared;
 
 namespace MineSched.UI.SetupSchedule.Activities
 {

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.Controls;
 using MineSched.Model;
 using MineSched.UI.DX.Editors;
 using DevExpress.XtraGrid.Views.Grid;
-using MineSched.UI.TypeHelper;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.Logic.ScheduleDefinitionHelpers;

@@ -10,7 +10,6 @@ using MineSched.Model.Development;
 using MineSched.UI.Development;
 using MineSched.Util;
 using MineSched.Util.Localization;
-using MineSched.UI.Visualisation.Canvases;
 using MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;

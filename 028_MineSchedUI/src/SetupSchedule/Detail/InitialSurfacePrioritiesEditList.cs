@@ -1,9 +1,7 @@
-using MineSched.Logic.Model;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.DX.Repositories;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.UI.Properties;
 using MineSched.Util;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraTab;
 using MineSched.GanttChartConverter.ResultsImpl;
 using MineSched.Logic.Development;
-using MineSched.Logic.ReportingCommon;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Maths;
 using MineSched.Model;

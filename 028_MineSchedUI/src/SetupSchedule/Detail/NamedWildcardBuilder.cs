@@ -17,7 +17,6 @@ using DevExpress.XtraEditors.Repository;
 
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.UI.CellConverters;
 using MineSched.UI.DX;
 using MineSched.Util.Localization;
 using MineSched.Reflection;

@@ -1,11 +1,8 @@
 using Diagram;
 using MineSched.Graphics;
-using MineSched.Graphics.Texture;
 using MineSched.Model;
 using MineSched.UI.Canvas2D;
-using MineSched.UI.Model;
 using MineSched.UI.Properties;
-using MineSched.UI.Util;
 using MineSched.Util;
 
 namespace MineSched.UI.SetupSchedule.Detail {

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTab;
 using MineSched.Logic.ScheduleSetup;
-using MineSched.Logic.SequencedCharts;
 using MineSched.Model;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Tools;

@@ -16,7 +16,6 @@ using MineSched.Logic;
 using MineSched.Logic.DataPresentation;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
-using MineSched.UI.Preferences;
 using MineSched.UI.Properties;
 using MineSched.UI.SetupSchedule.Tools;
 using MineSched.WinForms;

@@ -4,7 +4,6 @@ namespace MineSched.UI.SetupSchedule.Detail {
 
 	using DevExpress.XtraBars;
 
-	using MineSched.Logic.Production;
 
 	using MineSched.Model;
 	using MineSched.UI.DX;

@@ -1,15 +1,11 @@
 using DevExpress.XtraGrid.Views.Grid;
 using Diagram;
-using MineSched.Logic.Helpers.Sorting;
-using MineSched.Logic.Model;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
-using MineSched.UI.Core.Settings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.DX.Repositories;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.UI.Properties;
 using MineSched.Util;

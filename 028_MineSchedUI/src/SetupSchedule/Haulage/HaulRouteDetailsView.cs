@@ -5,11 +5,7 @@ using System.Windows.Forms;
 using MineSched.UI.Development;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;
-using MineSched.UI.DataViews;
-using MineSched.UI.Diagram;
-using MineSched.UI.Model;
 using MineSched.Util.Collections;
-using MineSched.Util.Model;
 
 namespace MineSched.UI.SetupSchedule.Haulage
 {

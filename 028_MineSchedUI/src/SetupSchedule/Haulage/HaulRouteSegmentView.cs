@@ -12,7 +12,6 @@ using MineSched.Model;
 using MineSched.Model.Haulage;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.DX.Grids.Interaction;
 using MineSched.UI.Properties;
 using MineSched.Util;
 using MineSched.Util.Localization;

@@ -1,12 +1,9 @@
 namespace MineSched.UI.SetupSchedule.Haulage
 {
-    using MineSched.Logic.Haulage.Excel;
     using MineSched.Logic.IO.ExcelWorkbook;
     using MineSched.Model.Haulage;
     using MineSched.UI.DX;
     using MineSched.UI.DX.Grids;
-    using MineSched.UI.DX.Grids.Columns;
-    using MineSched.UI.Infrastructure;
     using MineSched.UI.Properties;
     /// <summary>
     /// Grid editing controller for route velocities. Rows come from the velocity view and cannot be

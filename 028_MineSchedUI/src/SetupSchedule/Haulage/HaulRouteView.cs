@@ -11,7 +11,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using MineSched.Model.Haulage;
-using MineSched.UI.Presentation;
 using MineSched.UI.Properties;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;

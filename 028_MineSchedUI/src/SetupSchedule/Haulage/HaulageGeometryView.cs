@@ -14,7 +14,6 @@ using MineSched.UI.DX.Grids;
 using MineSched.UI.Properties;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.Util;
-using MineSched.Util.AbstractClasses;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.RuntimeResources;

@@ -11,7 +11,6 @@ using MineSched.UI.DX.Grids;
 using MineSched.UI.Dialogs;
 using System;
 using System.Collections.Generic;
-using MineSched.UI.Model;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;

@@ -5,15 +5,11 @@ using MineSched.Graphics3D;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
-using MineSched.Model.Globals;
-using MineSched.Model.Graphics3D;
 using MineSched.Model.Haulage;
-using MineSched.Overlays;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Development.Tools;
 using MineSched.Util.Localization;
-using MineSched.Util.Localization.Utils;
 using com = MineSched.Util.Localization.Localizer;
 
 namespace MineSched.UI.SetupSchedule.Haulage

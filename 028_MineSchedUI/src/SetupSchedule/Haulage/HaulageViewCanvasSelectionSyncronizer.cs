@@ -6,7 +6,6 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
     using DevExpress.XtraGrid.Views.Grid;
     using MineSched.Graphics;
-    using MineSched.Graphics.StandardShapes;
     using MineSched.Logic;
     using MineSched.Logic.Haulage;
     using MineSched.Model;

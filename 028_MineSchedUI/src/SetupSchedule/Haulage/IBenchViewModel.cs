@@ -5,7 +5,6 @@ using System.ComponentModel;
 using MineSched.Logic.Haulage;
 using MineSched.Model.Haulage;
 
-using MineSched.Util.CustomExtensionMethods;
 
 namespace MineSched.UI.SetupSchedule.Haulage
 {

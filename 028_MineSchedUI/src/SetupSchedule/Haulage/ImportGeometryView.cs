@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using MineSched.Logic;
-using MineSched.Model.Globals;
 using MineSched.Model.Haulage;
 using MineSched.UI.Core.Properties;
 using MineSched.WinForms.Animation;

@@ -6,9 +6,7 @@ using JetBrains.Annotations;
 using MineSched.Graphics3D;
 using MineSched.Model;
 using MineSched.Model.Haulage;
-using MineSched.UI.ViewModel;
 using MineSched.Util;
-using MineSched.Util.Extensions;
 using MineSched.Util.Localization;
 
 namespace MineSched.UI.SetupSchedule.Haulage

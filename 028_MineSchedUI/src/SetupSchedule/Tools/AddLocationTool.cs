@@ -10,7 +10,6 @@ using MineSched.Model.Constraints;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.DX;
 using MineSched.UI.GEMS;
-using MineSched.UI.Localization;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.Util;
@@ -19,7 +18,6 @@ using MineSched.Util.Shared.Geometry;
 using Devs = global::DevExpress.Utils;
 using MineSched.UI.Development;
 using System.Globalization;
-using MineSched.Util.Irap;
 
 namespace MineSched.UI.SetupSchedule.Tools
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Xml.Linq;
-using MineSched.WinForms.Types;
 using MineSched.Util.Localization;
 using DevExpress.XtraGrid.Views.Base;
 using MineSched.UI.Core.DX.Grids;

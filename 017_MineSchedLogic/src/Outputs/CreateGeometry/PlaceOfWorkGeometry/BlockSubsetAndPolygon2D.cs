@@ -1,15 +1,10 @@
 using Diagram;
-using MineSched.ExpressionParsing;
-using MineSched.Logic.Outputs.CreateGeometry.Persisters;
 using MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkInPeriod;
 using MineSched.Maths;
-using MineSched.ObjectQL;
 using MineSched.Results.Tables;
 using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
-using MineSched.Results.Types.LocationTypes.FillingRelationshipTypes;
-using MineSched.Results.Types.LocationTypes.FillingRelationshipTypes.MethodSpecificProperties;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using SharedGeometryModelWrapper.IbmApi;
 using SharedGeometryModelWrapper.IbmApi.InformationRequests;

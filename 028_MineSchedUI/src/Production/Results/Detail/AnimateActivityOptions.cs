@@ -58,7 +58,6 @@ using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Properties;
 using MineSched.UI.Spreadsheet;
-using MineSched.UI.Validation;
 using MineSched.Util;
 using System.Xml.Linq;
 using MineSched.Model;

@@ -10,8 +10,6 @@ using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using DevExpress.XtraGrid.Views.Base;
-using MineSched.Model.Extensions;
-using MineSched.UI.Production.ScheduleSetup.Shared;
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -15,7 +15,6 @@ namespace MineSched.UI.Production.Results.Detail
     using MineSched.UI;
     using MineSched.UI.DX.Editors;
     using MineSched.UI.Properties;
-    using MineSched.UI.Validation;
     using MineSched.Util.Localization;
     using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
     using DevExpress.XtraGrid.Columns;

@@ -8,14 +8,9 @@ using DevExpress.XtraEditors.Controls;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Editors;
 using MineSched.UI.GEMS;
-using MineSched.UI.GEMS.Actions;
-using MineSched.UI.GEMS.Actions.GemsTasks;
-using MineSched.UI.Production.Setups;
-using MineSched.Reflection.Sources;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.SystemTask;
 using MineSched.Model.GraphicalOutput;
 
 namespace MineSched.UI.Production.Results.Detail

@@ -11,7 +11,6 @@ namespace MineSched.UI.Production.Results.Detail
     using MineSched.UI.GEMS;
     using MineSched.UI.Properties;
     using MineSched.Util;
-    using MineSched.Util.Enum;
     using MineSched.Util.Localization;
     using MineSched.Util.Shared.Geometry;
 

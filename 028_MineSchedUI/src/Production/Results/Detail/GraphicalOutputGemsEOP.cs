@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using MineSched.Logic;
 using MineSched.Model.GraphicalOutput;
-using MineSched.UI.Core.Scenarios;
 using MineSched.UI.DX;
 using MineSched.UI.GEMS;
 using MineSched.Util;

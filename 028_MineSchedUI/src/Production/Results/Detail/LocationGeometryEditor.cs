@@ -13,7 +13,6 @@ using MineSched.UI.Properties;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
-using MineSched.WinForms.FilePicker;
 
 using FilePickerItem = MineSched.WinForms.FilePicker.FilePicker.Item;
 using System.Collections.Generic;

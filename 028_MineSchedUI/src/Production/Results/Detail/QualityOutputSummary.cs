@@ -20,8 +20,6 @@ using MineSched.UI.Properties;
 using MineSched.Util;
 using DevExpress.XtraTab;
 using MineSched.UI.Core;
-using MineSched.UI.Controls;
-using MineSched.UI.Results.Summary;
 
 namespace MineSched.UI.Production.Results.Detail
 {

@@ -14,7 +14,6 @@ using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.UI.Gantt;
-using MineSched.UI.Production.ScheduleDashboard.Customising;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.UI.Properties;

@@ -1,6 +1,5 @@
 using DevExpress.XtraGrid.Views.Layout;
 using MineSched.Logic.Scheduling;
-using MineSched.UI.Operations.Entity;
 using MineSched.Util.Localization;
 using System;
 using System.Data;

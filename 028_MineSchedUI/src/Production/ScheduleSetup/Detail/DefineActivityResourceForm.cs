@@ -5,7 +5,6 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 	using MineSched.UI.DX.Grids;
 	using MineSched.UI.DX;
 	using MineSched.UI.DX.Editors;
-	using MineSched.UI.Visualisation.Renderers.Graphics;
 	using DevExpress.Utils;
 	using DevExpress.XtraEditors;
 	using DevExpress.XtraGrid;

@@ -17,7 +17,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Model;
-using MineSched.UI.Core.Extensions;
 using MineSched.UI.Development;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;

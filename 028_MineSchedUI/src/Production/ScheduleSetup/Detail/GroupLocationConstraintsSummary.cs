@@ -15,12 +15,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
     using Model;
     using Model.Validation;
     using SetupSchedule.Detail;
-    using UI.Reports.Colours;
-    using UI.Reports.Filters;
-    using UI.Reports.Views.Combos;
     using Util;
-    using Util.Mathematical;
-    using Validation.LocationValidators;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;

@@ -17,7 +17,6 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
 using MineSched.Model.Constraints;
-using MineSched.UI.Automation.Helpers;
 using MineSched.UI.DX;
 using MineSched.UI.GEMS;
 using MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor;

@@ -10,12 +10,8 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using MineSched.Model;
-    using MineSched.Model.Design;
     using MineSched.Model.Validation;
     using MineSched.Reflection;
-    using MineSched.UI.DialogUtils;
-    using MineSched.UI.Editors;
-    using MineSched.UI.Util;
     using MineSched.Util;
 
     /// <include file='..\..\Help\HelpFile.xml' path='//member[@name="T:MineSched.UI.Production.ScheduleSetup.Detail.LocationEditor"]'/>

@@ -14,16 +14,13 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.UI.DX;
-using MineSched.UI.PropertiesEditor;
 using MineSched.UI.Production.ScheduleSetup;
-using MineSched.UI.Produciton.Locations;
 using MineSched.UI.Properties;
 using MineSched.UI.SetupSchedule.Activities;
 using MineSched.UI.Spreadsheet;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
-using MineSched.UI.Production.Locations;
 using MineSched.WinForms;
 
 namespace MineSched.UI.Production.ScheduleSetup.Detail

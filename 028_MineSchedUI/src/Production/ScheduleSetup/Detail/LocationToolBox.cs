@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using Microsoft.CSharp;
 using MineSched.Model;
 using MineSched.UI.Core;
-using MineSched.UI.CustomControls;
 using MineSched.Util.Localization;
 using MineSched.WinForms;
 using System;
@@ -17,7 +16,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using MineSched.Logic;
-using MineSched.UI.Core.Operations;
 using MineSched.Util;
 
 #endregion

@@ -8,7 +8,6 @@ using MineSched.Logic;
 using MineSched.Model;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.DX.Utilities;
 using MineSched.UI.Properties;
 using MineSched.Util;
 using MineSched.Util.Localization;

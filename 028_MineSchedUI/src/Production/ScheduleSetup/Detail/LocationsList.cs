@@ -12,7 +12,6 @@ using MineSched.UI.DX.Grids;
 using MineSched.UI.Properties;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.WinForms;
-using MineSched.Model.ScheduleData;
 
 namespace MineSched.UI.Production.ScheduleSetup.Detail
 {

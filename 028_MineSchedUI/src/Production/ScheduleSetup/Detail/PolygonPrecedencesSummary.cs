@@ -5,7 +5,6 @@ using DevExpress.XtraGrid.Views.Base;
 using MineSched.Model;
 using MineSched.UI.Spreadsheet;
 using MineSched.UI.DX.Grids;
-using MineSched.UI.Production.ScheduleSetup.Scenarios;
 using System.Xml.Linq;
 using MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;

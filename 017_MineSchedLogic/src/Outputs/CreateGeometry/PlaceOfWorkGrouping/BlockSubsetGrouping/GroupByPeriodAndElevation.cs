@@ -1,21 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MineSched.Logic.Outputs.CreateGeometry.Persisters;
 using MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkGrouping;
 using MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkInPeriod;
 using MineSched.Results.Tables;
 using MineSched.Results.Types;
-using MineSched.Results.Types.LocationTypes.FillingRelationshipTypes;
-using MineSched.Results.Types.LocationTypes.FillingRelationshipTypes.MethodSpecificProperties;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.LocationTypes;
-using MineSched.Results.Types.Scheduling;
-using MineSched.Results.Types.Scheduling.HaulPredicates;
-using MineSched.Results.Types.Scheduling.InPredicates;
-using MineSched.Results.Types.Scheduling.ProductionPredicates;
-using MineSched.Results.Types.Scheduling.SupportPredicates;
-using MineSched.Results.Types.Scheduling.WaitPredicates;
 using SharedGeometryModelWrapper.IbmApi.OperaterRequests;
 using SharedUtilities.Colors;
 

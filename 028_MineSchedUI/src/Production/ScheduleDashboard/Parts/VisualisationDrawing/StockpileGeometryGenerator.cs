@@ -5,7 +5,6 @@ using System.Linq;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Maths;
 using MineSched.Model;
-using MineSched.Model.StockpileAnimationOptions;
 using MineSched.Results.Helpers;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Tables;

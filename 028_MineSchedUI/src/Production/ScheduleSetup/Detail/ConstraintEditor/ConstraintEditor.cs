@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Columns;
 using MineSched.Model;
 using MineSched.Model.GeoData;
 using MineSched.UI.Visualisation;
-using MineSched.UI.Visualisation.Results;
 using MineSched.Graphics3D;
 
 namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor {
