@@ -6,7 +6,6 @@ namespace MineSched.Util.Shared.Licensing
     using System.Linq;
     using System.Reflection;
     using Zalsalor.Libraries.SharedLicencing;
-    using Shared.Utilities;
     using static System.FormattableString;
 
     /// <summary>
@@ -49,7 +48,7 @@ namespace MineSched.Util.Shared.Licensing
             var version = Assembly.GetEntryAssembly().GetName().Version;
             _versionMajor = version.Major;
             _versionMinor = version.Minor;
-            Provider.Initialize(ProductLongName, DateTime.Now, VersionMajor, VersionMinor, ReleaseType.Release);
+            Provider.Initialize(ProductLongName, DateTime.Now, VersionMajor, VersionMinor, ReleaseType.Normal);
         }
 
         ~LicensingManager()
