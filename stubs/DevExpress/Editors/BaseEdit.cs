@@ -1,15 +1,64 @@
-// Stand-in for the DevExpress WinForms suite (DevExpress.XtraEditors): the base of all editors.
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraEditors): the base of all editors. An editor holds
+// an EditValue, shows it as its repository item formats it, and raises its repository item's events (the
+// editor's EditValueChanged, KeyDown, ... are those of Properties, with the editor as sender).
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.Utils.Drawing;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Registrator;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
-    public class BaseEdit : Control
+    public class BaseEdit : BaseControl
     {
+        private static readonly ErrorProvider ErrorIcons = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+        private readonly RepositoryItem properties;
         private object editValue;
+        private object oldEditValue;
+        private string errorText = string.Empty;
+        private BaseEditViewInfo viewInfo;
+        private BaseEditPainter painter;
 
-        public event EventHandler EditValueChanged;
+        public BaseEdit()
+        {
+            properties = CreateRepositoryItem();
+            properties.SetOwnerEdit(this);
+            TabStop = true;
+            Size = new Size(100, 20);
+        }
+
+        /// <summary>The registered name of this editor; the repository item comes from the registry entry.</summary>
+        public virtual string EditorTypeName { get { return "BaseEdit"; } }
+
+        public RepositoryItem Properties { get { return properties; } }
+
+        protected virtual RepositoryItem CreateRepositoryItem()
+        {
+            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[EditorTypeName];
+            return info != null ? info.CreateRepositoryItem() : new RepositoryItem();
+        }
+
+        #region events of the repository item
+
+        public event EventHandler EditValueChanged { add { properties.EditValueChanged += value; } remove { properties.EditValueChanged -= value; } }
+
+        public event ChangingEventHandler EditValueChanging { add { properties.EditValueChanging += value; } remove { properties.EditValueChanging -= value; } }
+
+        public event ConvertEditValueEventHandler ParseEditValue { add { properties.ParseEditValue += value; } remove { properties.ParseEditValue -= value; } }
+
+        public event ConvertEditValueEventHandler FormatEditValue { add { properties.FormatEditValue += value; } remove { properties.FormatEditValue -= value; } }
+
+        public event CustomDisplayTextEventHandler CustomDisplayText { add { properties.CustomDisplayText += value; } remove { properties.CustomDisplayText -= value; } }
+
+        public event InvalidValueExceptionEventHandler InvalidValue;
+
+        #endregion
 
         public virtual object EditValue
         {
@@ -17,15 +66,287 @@ namespace DevExpress.XtraEditors
             set
             {
                 if (Equals(editValue, value))
+                {
+                    editValue = value;
                     return;
-                editValue = value;
+                }
+                var e = new ChangingEventArgs(editValue, value);
+                properties.RaiseEditValueChanging(e);
+                if (e.Cancel)
+                {
+                    OnEditValueRejected();
+                    return;
+                }
+                oldEditValue = editValue;
+                editValue = e.NewValue;
+                IsModified = true;
                 OnEditValueChanged();
             }
         }
 
+        public object OldEditValue { get { return oldEditValue; } }
+
+        public bool IsModified { get; set; }
+
+        public virtual bool IsEditorActive { get { return ContainsFocus; } }
+
+        public bool ReadOnly
+        {
+            get { return properties.ReadOnly; }
+            set { properties.ReadOnly = value; }
+        }
+
+        public override string Text
+        {
+            get { return properties.GetDisplayText(EditValue); }
+            set { EditValue = value; }
+        }
+
+        public string ErrorText
+        {
+            get { return errorText; }
+            set
+            {
+                errorText = value ?? string.Empty;
+                ErrorIcons.SetError(this, errorText);
+            }
+        }
+
+        public Image ErrorIcon { get; set; }
+
+        public IDXMenuManager MenuManager { get; set; }
+
+        public bool InplaceType { get; internal set; }
+
+        /// <summary>Shows the value anew after EditValue or a setting changed.</summary>
         protected virtual void OnEditValueChanged()
         {
-            EditValueChanged?.Invoke(this, EventArgs.Empty);
+            UpdateDisplay();
+            properties.RaiseEditValueChanged(EventArgs.Empty);
+        }
+
+        /// <summary>Called when EditValueChanging cancelled a change: the display goes back to the value.</summary>
+        protected virtual void OnEditValueRejected()
+        {
+            UpdateDisplay();
+        }
+
+        /// <summary>Brings the visible state (text, check, selection) in line with EditValue.</summary>
+        protected virtual void UpdateDisplay()
+        {
+            viewInfo = null;
+            Invalidate();
+        }
+
+        internal void OnPropertiesChangedCore()
+        {
+            OnPropertiesChanged();
+        }
+
+        protected virtual void OnPropertiesChanged()
+        {
+            viewInfo = null;
+            painter = null;
+            UpdateDisplay();
+        }
+
+        /// <summary>Turns the editor's current text into EditValue (typed text, then ParseEditValue).</summary>
+        protected virtual void ParseEditorValue()
+        {
+            if (!(editValue is string))
+                return;
+            ConvertEditValueEventArgs e = properties.DoParseEditValue(editValue);
+            object value = ExtractParsedValue(e);
+            if (!Equals(value, editValue))
+                EditValue = value;
+        }
+
+        protected virtual object ExtractParsedValue(ConvertEditValueEventArgs e)
+        {
+            return e.Value;
+        }
+
+        /// <summary>Parses and validates the value; false when a Validating handler cancelled it.</summary>
+        public virtual bool DoValidate()
+        {
+            ParseEditorValue();
+            var e = new CancelEventArgs();
+            properties.RaiseValidating(e);
+            if (e.Cancel)
+                return false;
+            OnValidated(EventArgs.Empty);
+            return true;
+        }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            ParseEditorValue();
+            properties.RaiseValidating(e);
+            base.OnValidating(e);
+        }
+
+        protected void RaiseInvalidValue(InvalidValueExceptionEventArgs e)
+        {
+            InvalidValue?.Invoke(this, e);
+        }
+
+        public virtual void Reset()
+        {
+            EditValue = null;
+        }
+
+        public void RefreshEditValue()
+        {
+            UpdateDisplay();
+        }
+
+        public virtual void SelectAll()
+        {
+        }
+
+        public virtual void SendKey(object message, KeyPressEventArgs e)
+        {
+            OnKeyPress(e);
+        }
+
+        public override Size CalcBestSize()
+        {
+            using (Graphics g = CreateGraphics())
+            {
+                Size text = TextRenderer.MeasureText(g, Text ?? string.Empty, Font);
+                return new Size(text.Width + 8 + 2 * BorderWidth, Math.Max(20, text.Height + 6));
+            }
+        }
+
+        #region painting through the view info and painter of the repository item
+
+        public BaseEditViewInfo GetViewInfo()
+        {
+            if (viewInfo == null)
+            {
+                viewInfo = properties.CreateViewInfo();
+                viewInfo.EditValue = EditValue;
+                viewInfo.Bounds = ClientRectangle;
+                using (Graphics g = CreateGraphics())
+                    viewInfo.CalcViewInfo(g);
+            }
+            viewInfo.MousePosition = PointToClient(MousePosition);
+            return viewInfo;
+        }
+
+        protected BaseEditPainter Painter
+        {
+            get { return painter ?? (painter = properties.CreatePainter()); }
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            viewInfo = null;
+            Invalidate();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            BaseEditViewInfo vi = GetViewInfo();
+            using (var cache = new GraphicsCache(e))
+                Painter.Draw(new ControlGraphicsInfoArgs(vi, cache, ClientRectangle));
+            DrawBorder(e.Graphics, ClientRectangle);
+        }
+
+        #endregion
+
+        #region events passed on to the repository item
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            properties.RaiseKeyDown(e);
+            if (!e.Handled && e.KeyCode == Keys.Enter && ValidateOnEnterKey)
+                DoValidate();
+        }
+
+        protected virtual bool ValidateOnEnterKey { get { return false; } }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            properties.RaiseKeyUp(e);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            properties.RaiseKeyPress(e);
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            properties.RaiseClick(e);
+        }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            properties.RaiseDoubleClick(e);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            properties.RaiseEnter(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            properties.RaiseLeave(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            properties.RaiseMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            properties.RaiseMouseUp(e);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            properties.RaiseMouseWheel(e);
+        }
+
+        /// <summary>Key and mouse events of a child control (the text box) raised as this editor's.</summary>
+        internal void ChildKeyDown(KeyEventArgs e) { OnKeyDown(e); }
+
+        internal void ChildKeyUp(KeyEventArgs e) { OnKeyUp(e); }
+
+        internal void ChildKeyPress(KeyPressEventArgs e) { OnKeyPress(e); }
+
+        internal void ChildMouseDown(MouseEventArgs e) { OnMouseDown(e); }
+
+        internal void ChildMouseUp(MouseEventArgs e) { OnMouseUp(e); }
+
+        internal void ChildClick(EventArgs e) { OnClick(e); }
+
+        internal void ChildDoubleClick(EventArgs e) { OnDoubleClick(e); }
+
+        internal void ChildMouseWheel(MouseEventArgs e) { OnMouseWheel(e); }
+
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                ErrorIcons.SetError(this, string.Empty);
+            base.Dispose(disposing);
         }
     }
 }

@@ -1,0 +1,437 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraEditors): forms, user controls, panels, group
+// boxes, split containers, scrollable controls and the message box, on their WinForms namesakes.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+    public enum FormBorderEffect { Default, None, Shadow, Glow }
+
+    public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+    public enum SplitPanelVisibility { Both, Panel1, Panel2 }
+
+    /// <summary>Applies an appearance's colours and font to the control that owns it.</summary>
+    internal static class AppearanceBinder
+    {
+        public static AppearanceObject Bind(Control control)
+        {
+            var appearance = new AppearanceObject();
+            appearance.Changed += (s, e) =>
+            {
+                if (appearance.Options.UseBackColor) control.BackColor = appearance.BackColor;
+                if (appearance.Options.UseForeColor) control.ForeColor = appearance.ForeColor;
+                if (appearance.Options.UseFont) control.Font = appearance.Font;
+            };
+            return appearance;
+        }
+    }
+
+    public class XtraForm : Form, ISupportLookAndFeel
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel;
+
+        public XtraForm()
+        {
+            appearance = AppearanceBinder.Bind(this);
+            lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+
+        public FormBorderEffect FormBorderEffect { get; set; }
+
+        public bool AllowFormSkin { get; set; }
+    }
+
+    public class XtraUserControl : UserControl, ISupportLookAndFeel
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel;
+
+        public XtraUserControl()
+        {
+            appearance = AppearanceBinder.Bind(this);
+            lookAndFeel = new UserLookAndFeel(this);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+    }
+
+    public static class XtraMessageBox
+    {
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text);
+        }
+
+        public static DialogResult Show(string text, string caption)
+        {
+            return MessageBox.Show(text, caption);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text)
+        {
+            return MessageBox.Show(owner, text);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption)
+        {
+            return MessageBox.Show(owner, text, caption);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(text, caption, buttons);
+        }
+
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons)
+        {
+            return MessageBox.Show(owner, text, caption, buttons);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(owner, text, caption, buttons, icon);
+        }
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton);
+        }
+    }
+
+    /// <summary>A panel with the suite's border styles and appearance.</summary>
+    public class PanelControl : Panel, ISupportInitialize, ISupportLookAndFeel
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel;
+        private BorderStyles borderStyle = BorderStyles.Default;
+
+        public PanelControl()
+        {
+            appearance = AppearanceBinder.Bind(this);
+            lookAndFeel = new UserLookAndFeel(this);
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+
+        public new BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set
+            {
+                borderStyle = value;
+                PerformLayout();
+                Invalidate();
+            }
+        }
+
+        public Image ContentImage { get; set; }
+
+        protected int BorderWidth
+        {
+            get { return borderStyle == BorderStyles.NoBorder ? 0 : borderStyle == BorderStyles.Default || borderStyle == BorderStyles.Style3D ? 2 : 1; }
+        }
+
+        public override Rectangle DisplayRectangle
+        {
+            get
+            {
+                Rectangle r = base.DisplayRectangle;
+                int b = BorderWidth;
+                return new Rectangle(r.X + b, r.Y + b + CaptionHeight, Math.Max(0, r.Width - 2 * b), Math.Max(0, r.Height - 2 * b - CaptionHeight));
+            }
+        }
+
+        /// <summary>Height taken at the top by a caption (group controls).</summary>
+        protected virtual int CaptionHeight { get { return 0; } }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (ContentImage != null)
+                e.Graphics.DrawImage(ContentImage, DisplayRectangle.Location);
+            Rectangle bounds = ClientRectangle;
+            switch (borderStyle)
+            {
+                case BorderStyles.NoBorder:
+                    break;
+                case BorderStyles.Default:
+                case BorderStyles.Style3D:
+                    ControlPaint.DrawBorder3D(e.Graphics, bounds, Border3DStyle.Etched);
+                    break;
+                default:
+                    ControlPaint.DrawBorder(e.Graphics, bounds, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+                    break;
+            }
+        }
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+    }
+
+    /// <summary>A panel with a caption bar at the top.</summary>
+    public class GroupControl : PanelControl
+    {
+        private bool showCaption = true;
+        private readonly AppearanceObject appearanceCaption = new AppearanceObject();
+
+        public GroupControl()
+        {
+            appearanceCaption.Changed += (s, e) => { PerformLayout(); Invalidate(); };
+        }
+
+        public bool ShowCaption
+        {
+            get { return showCaption; }
+            set
+            {
+                showCaption = value;
+                PerformLayout();
+                Invalidate();
+            }
+        }
+
+        public AppearanceObject AppearanceCaption { get { return appearanceCaption; } }
+
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                Invalidate();
+            }
+        }
+
+        protected override int CaptionHeight
+        {
+            get { return showCaption ? CaptionFont.Height + 6 : 0; }
+        }
+
+        private Font CaptionFont { get { return appearanceCaption.Options.UseFont ? appearanceCaption.Font : Font; } }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (!showCaption)
+                return;
+            var caption = new Rectangle(BorderWidth, BorderWidth, Width - 2 * BorderWidth, CaptionHeight);
+            e.Graphics.FillRectangle(SystemBrushes.ControlLight, caption);
+            TextRenderer.DrawText(e.Graphics, Text, CaptionFont, Rectangle.Inflate(caption, -4, 0),
+                appearanceCaption.Options.UseForeColor ? appearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+        }
+    }
+
+    public class XtraScrollableControl : ScrollableControl, ISupportLookAndFeel
+    {
+        private readonly AppearanceObject appearance;
+        private readonly UserLookAndFeel lookAndFeel;
+
+        public XtraScrollableControl()
+        {
+            appearance = AppearanceBinder.Bind(this);
+            lookAndFeel = new UserLookAndFeel(this);
+            AutoScroll = true;
+        }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+
+        public bool FireScrollEventOnMouseWheel { get; set; }
+    }
+
+    /// <summary>One side of a split container.</summary>
+    public class SplitGroupPanel : GroupControl
+    {
+        private int minSize = 10;
+
+        public SplitGroupPanel()
+        {
+            ShowCaption = false;
+            BorderStyle = BorderStyles.NoBorder;
+        }
+
+        public int MinSize
+        {
+            get { return minSize; }
+            set
+            {
+                minSize = value;
+                (Parent as SplitContainerControl)?.PerformLayout();
+            }
+        }
+    }
+
+    /// <summary>Two panels side by side (Horizontal) or one above the other, with a splitter between them
+    /// that the user drags. SplitterPosition is the size of the fixed panel (Panel1 unless Panel2 is fixed).</summary>
+    public class SplitContainerControl : ContainerControl, ISupportInitialize, ISupportLookAndFeel
+    {
+        private const int SplitterWidth = 5;
+        private readonly SplitGroupPanel panel1 = new SplitGroupPanel();
+        private readonly SplitGroupPanel panel2 = new SplitGroupPanel();
+        private readonly UserLookAndFeel lookAndFeel;
+        private bool horizontal = true;
+        private int splitterPosition = 100;
+        private SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
+        private SplitPanelVisibility panelVisibility = SplitPanelVisibility.Both;
+        private int dragOffset = -1;
+
+        public SplitContainerControl()
+        {
+            lookAndFeel = new UserLookAndFeel(this);
+            panel1.Name = "Panel1";
+            panel2.Name = "Panel2";
+            Controls.Add(panel1);
+            Controls.Add(panel2);
+            Size = new Size(400, 200);
+        }
+
+        public event EventHandler SplitterPositionChanged;
+
+        public SplitGroupPanel Panel1 { get { return panel1; } }
+
+        public SplitGroupPanel Panel2 { get { return panel2; } }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+
+        public bool Horizontal
+        {
+            get { return horizontal; }
+            set { horizontal = value; PerformLayout(); }
+        }
+
+        public int SplitterPosition
+        {
+            get { return splitterPosition; }
+            set
+            {
+                if (splitterPosition == value)
+                    return;
+                splitterPosition = value;
+                PerformLayout();
+                SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public SplitFixedPanel FixedPanel
+        {
+            get { return fixedPanel; }
+            set { fixedPanel = value; PerformLayout(); }
+        }
+
+        public SplitPanelVisibility PanelVisibility
+        {
+            get { return panelVisibility; }
+            set { panelVisibility = value; PerformLayout(); }
+        }
+
+        public bool IsSplitterFixed { get; set; }
+
+        public bool Collapsed
+        {
+            get { return panelVisibility != SplitPanelVisibility.Both; }
+            set { PanelVisibility = value ? (fixedPanel == SplitFixedPanel.Panel2 ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Panel2) : SplitPanelVisibility.Both; }
+        }
+
+        private int Extent { get { return horizontal ? ClientSize.Width : ClientSize.Height; } }
+
+        /// <summary>Size of Panel1 along the split direction, kept inside both panels' minimum sizes.</summary>
+        private int Panel1Extent
+        {
+            get
+            {
+                int size = fixedPanel == SplitFixedPanel.Panel2 ? Extent - SplitterWidth - splitterPosition : splitterPosition;
+                return Math.Max(panel1.MinSize, Math.Min(size, Extent - SplitterWidth - panel2.MinSize));
+            }
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            Rectangle r = ClientRectangle;
+            panel1.Visible = panelVisibility != SplitPanelVisibility.Panel2;
+            panel2.Visible = panelVisibility != SplitPanelVisibility.Panel1;
+            if (panelVisibility == SplitPanelVisibility.Panel1) { panel1.Bounds = r; return; }
+            if (panelVisibility == SplitPanelVisibility.Panel2) { panel2.Bounds = r; return; }
+            int first = Math.Max(0, Panel1Extent);
+            if (horizontal)
+            {
+                panel1.Bounds = new Rectangle(r.X, r.Y, first, r.Height);
+                panel2.Bounds = new Rectangle(r.X + first + SplitterWidth, r.Y, Math.Max(0, r.Width - first - SplitterWidth), r.Height);
+            }
+            else
+            {
+                panel1.Bounds = new Rectangle(r.X, r.Y, r.Width, first);
+                panel2.Bounds = new Rectangle(r.X, r.Y + first + SplitterWidth, r.Width, Math.Max(0, r.Height - first - SplitterWidth));
+            }
+        }
+
+        private bool OnSplitter(Point p)
+        {
+            if (panelVisibility != SplitPanelVisibility.Both || IsSplitterFixed)
+                return false;
+            int at = horizontal ? p.X : p.Y;
+            return at >= Panel1Extent && at < Panel1Extent + SplitterWidth;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left && OnSplitter(e.Location))
+                dragOffset = (horizontal ? e.X : e.Y) - Panel1Extent;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (dragOffset >= 0)
+            {
+                int first = (horizontal ? e.X : e.Y) - dragOffset;
+                SplitterPosition = fixedPanel == SplitFixedPanel.Panel2 ? Extent - SplitterWidth - first : first;
+            }
+            Cursor = dragOffset >= 0 || OnSplitter(e.Location) ? (horizontal ? Cursors.VSplit : Cursors.HSplit) : Cursors.Default;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            dragOffset = -1;
+        }
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { PerformLayout(); }
+    }
+}

@@ -1,0 +1,424 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraEditors.Repository): the settings and events of
+// an editor. A repository item is also the factory of in-place editors (grid cells): CreateEditor() makes the
+// registered editor for EditorTypeName with a copy of these settings, including the event handlers, and
+// GetDisplayText() formats a value the way the editor shows it.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Registrator;
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItem : Component, ISupportInitialize
+    {
+        private static readonly object EditValueChangedKey = new object();
+        private static readonly object EditValueChangingKey = new object();
+        private static readonly object ParseEditValueKey = new object();
+        private static readonly object FormatEditValueKey = new object();
+        private static readonly object CustomDisplayTextKey = new object();
+        private static readonly object ValidatingKey = new object();
+        private static readonly object ClickKey = new object();
+        private static readonly object DoubleClickKey = new object();
+        private static readonly object EnterKey = new object();
+        private static readonly object LeaveKey = new object();
+        private static readonly object KeyDownKey = new object();
+        private static readonly object KeyUpKey = new object();
+        private static readonly object KeyPressKey = new object();
+        private static readonly object MouseDownKey = new object();
+        private static readonly object MouseUpKey = new object();
+        private static readonly object MouseWheelKey = new object();
+        private static readonly object PropertiesChangedKey = new object();
+
+        private readonly AppearanceObject appearance = new AppearanceObject();
+        private readonly AppearanceObject appearanceDisabled = new AppearanceObject();
+        private readonly AppearanceObject appearanceFocused = new AppearanceObject();
+        private readonly AppearanceObject appearanceReadOnly = new AppearanceObject();
+        private readonly FormatInfo displayFormat = new FormatInfo();
+        private readonly FormatInfo editFormat = new FormatInfo();
+        private readonly UserLookAndFeel lookAndFeel;
+        private BaseEdit ownerEdit;
+        private bool readOnly;
+        private bool enabled = true;
+        private string nullText = string.Empty;
+        private int updateCount;
+        private int initCount;
+
+        public RepositoryItem()
+        {
+            lookAndFeel = new UserLookAndFeel(this);
+            AutoHeight = true;
+            AllowFocused = true;
+            AllowNullInput = DefaultBoolean.Default;
+            BorderStyle = BorderStyles.Default;
+            EditValueChangedFiringDelay = 0;
+            Name = string.Empty;
+            appearance.Changed += (s, e) => OnPropertiesChanged();
+            displayFormat.Changed += (s, e) => OnPropertiesChanged();
+        }
+
+        #region events (the editor's events of the same names are these)
+
+        public event EventHandler EditValueChanged { add { Events.AddHandler(EditValueChangedKey, value); } remove { Events.RemoveHandler(EditValueChangedKey, value); } }
+
+        public event ChangingEventHandler EditValueChanging { add { Events.AddHandler(EditValueChangingKey, value); } remove { Events.RemoveHandler(EditValueChangingKey, value); } }
+
+        public event ConvertEditValueEventHandler ParseEditValue { add { Events.AddHandler(ParseEditValueKey, value); } remove { Events.RemoveHandler(ParseEditValueKey, value); } }
+
+        public event ConvertEditValueEventHandler FormatEditValue { add { Events.AddHandler(FormatEditValueKey, value); } remove { Events.RemoveHandler(FormatEditValueKey, value); } }
+
+        public event CustomDisplayTextEventHandler CustomDisplayText { add { Events.AddHandler(CustomDisplayTextKey, value); } remove { Events.RemoveHandler(CustomDisplayTextKey, value); } }
+
+        public event CancelEventHandler Validating { add { Events.AddHandler(ValidatingKey, value); } remove { Events.RemoveHandler(ValidatingKey, value); } }
+
+        public event EventHandler Click { add { Events.AddHandler(ClickKey, value); } remove { Events.RemoveHandler(ClickKey, value); } }
+
+        public event EventHandler DoubleClick { add { Events.AddHandler(DoubleClickKey, value); } remove { Events.RemoveHandler(DoubleClickKey, value); } }
+
+        public event EventHandler Enter { add { Events.AddHandler(EnterKey, value); } remove { Events.RemoveHandler(EnterKey, value); } }
+
+        public event EventHandler Leave { add { Events.AddHandler(LeaveKey, value); } remove { Events.RemoveHandler(LeaveKey, value); } }
+
+        public event KeyEventHandler KeyDown { add { Events.AddHandler(KeyDownKey, value); } remove { Events.RemoveHandler(KeyDownKey, value); } }
+
+        public event KeyEventHandler KeyUp { add { Events.AddHandler(KeyUpKey, value); } remove { Events.RemoveHandler(KeyUpKey, value); } }
+
+        public event KeyPressEventHandler KeyPress { add { Events.AddHandler(KeyPressKey, value); } remove { Events.RemoveHandler(KeyPressKey, value); } }
+
+        public event MouseEventHandler MouseDown { add { Events.AddHandler(MouseDownKey, value); } remove { Events.RemoveHandler(MouseDownKey, value); } }
+
+        public event MouseEventHandler MouseUp { add { Events.AddHandler(MouseUpKey, value); } remove { Events.RemoveHandler(MouseUpKey, value); } }
+
+        public event MouseEventHandler MouseWheel { add { Events.AddHandler(MouseWheelKey, value); } remove { Events.RemoveHandler(MouseWheelKey, value); } }
+
+        public event EventHandler PropertiesChanged { add { Events.AddHandler(PropertiesChangedKey, value); } remove { Events.RemoveHandler(PropertiesChangedKey, value); } }
+
+        #endregion
+
+        public string Name { get; set; }
+
+        public object Tag { get; set; }
+
+        /// <summary>The registered name of the editor these settings belong to.</summary>
+        public virtual string EditorTypeName { get { return "BaseEdit"; } }
+
+        /// <summary>The editor that owns these settings; null for a standalone (grid column) item.</summary>
+        public BaseEdit OwnerEdit { get { return ownerEdit; } }
+
+        public AppearanceObject Appearance { get { return appearance; } }
+
+        public AppearanceObject AppearanceDisabled { get { return appearanceDisabled; } }
+
+        public AppearanceObject AppearanceFocused { get { return appearanceFocused; } }
+
+        public AppearanceObject AppearanceReadOnly { get { return appearanceReadOnly; } }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        public FormatInfo DisplayFormat { get { return displayFormat; } }
+
+        public FormatInfo EditFormat { get { return editFormat; } }
+
+        public bool AutoHeight { get; set; }
+
+        public bool AllowFocused { get; set; }
+
+        public virtual bool ReadOnly
+        {
+            get { return readOnly; }
+            set { readOnly = value; OnPropertiesChanged(); }
+        }
+
+        public bool Enabled
+        {
+            get { return enabled; }
+            set { enabled = value; OnPropertiesChanged(); }
+        }
+
+        public virtual DefaultBoolean AllowNullInput { get; set; }
+
+        public virtual string NullText
+        {
+            get { return nullText; }
+            set { nullText = value ?? string.Empty; OnPropertiesChanged(); }
+        }
+
+        public BorderStyles BorderStyle { get; set; }
+
+        public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+
+        public int EditValueChangedFiringDelay { get; set; }
+
+        public bool AllowMouseWheel { get; set; }
+
+        public ContextMenuStrip ContextMenuStrip { get; set; }
+
+        public bool IsLoading { get { return initCount > 0; } }
+
+        public bool IsLockUpdate { get { return updateCount > 0; } }
+
+        public void BeginUpdate()
+        {
+            updateCount++;
+        }
+
+        public void EndUpdate()
+        {
+            if (updateCount > 0 && --updateCount == 0)
+                OnPropertiesChanged();
+        }
+
+        public virtual void BeginInit()
+        {
+            initCount++;
+        }
+
+        public virtual void EndInit()
+        {
+            if (initCount > 0 && --initCount == 0)
+                OnPropertiesChanged();
+        }
+
+        void ISupportInitialize.BeginInit() { BeginInit(); }
+
+        void ISupportInitialize.EndInit() { EndInit(); }
+
+        /// <summary>Copies the settings and the event handlers of another item.</summary>
+        public virtual void Assign(RepositoryItem item)
+        {
+            if (item == null || item == this)
+                return;
+            BeginUpdate();
+            try
+            {
+                Name = item.Name;
+                Tag = item.Tag;
+                appearance.Assign(item.appearance);
+                appearanceDisabled.Assign(item.appearanceDisabled);
+                appearanceFocused.Assign(item.appearanceFocused);
+                appearanceReadOnly.Assign(item.appearanceReadOnly);
+                displayFormat.Assign(item.displayFormat);
+                editFormat.Assign(item.editFormat);
+                lookAndFeel.Assign(item.lookAndFeel);
+                AutoHeight = item.AutoHeight;
+                AllowFocused = item.AllowFocused;
+                readOnly = item.readOnly;
+                enabled = item.enabled;
+                AllowNullInput = item.AllowNullInput;
+                nullText = item.nullText;
+                BorderStyle = item.BorderStyle;
+                EditValueChangedFiringMode = item.EditValueChangedFiringMode;
+                EditValueChangedFiringDelay = item.EditValueChangedFiringDelay;
+                AllowMouseWheel = item.AllowMouseWheel;
+                ContextMenuStrip = item.ContextMenuStrip;
+                Events.AddHandlers(item.Events);
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        /// <summary>Makes the editor registered for EditorTypeName, holding a copy of these settings.</summary>
+        public virtual BaseEdit CreateEditor()
+        {
+            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[EditorTypeName];
+            BaseEdit editor = info != null ? info.CreateEditor() : new TextEdit();
+            editor.Properties.Assign(this);
+            return editor;
+        }
+
+        public virtual BaseEditViewInfo CreateViewInfo()
+        {
+            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[EditorTypeName];
+            return info != null ? info.CreateViewInfo(this) : new BaseEditViewInfo(this);
+        }
+
+        public virtual BaseEditPainter CreatePainter()
+        {
+            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[EditorTypeName];
+            return info != null && info.Painter != null ? info.Painter : new BaseEditPainter();
+        }
+
+        /// <summary>The text shown for a value (DisplayFormat, NullText, CustomDisplayText).</summary>
+        public virtual string GetDisplayText(object editValue)
+        {
+            return GetDisplayText(DisplayFormat, editValue);
+        }
+
+        public virtual string GetDisplayText(FormatInfo format, object editValue)
+        {
+            string text = IsNullValue(editValue) ? NullText : GetValueText(format ?? DisplayFormat, editValue);
+            return RaiseCustomDisplayText(editValue, text);
+        }
+
+        /// <summary>The text of a non-null value before CustomDisplayText.</summary>
+        protected virtual string GetValueText(FormatInfo format, object editValue)
+        {
+            return format.GetDisplayText(editValue);
+        }
+
+        protected internal virtual bool IsNullValue(object editValue)
+        {
+            return editValue == null || editValue is DBNull;
+        }
+
+        protected string RaiseCustomDisplayText(object editValue, string text)
+        {
+            var handler = (CustomDisplayTextEventHandler)Events[CustomDisplayTextKey];
+            if (handler == null)
+                return text;
+            var e = new CustomDisplayTextEventArgs(editValue, text);
+            handler(GetEventSender(), e);
+            return e.DisplayText;
+        }
+
+        /// <summary>Turns what was typed into an edit value (ParseEditValue may replace it).</summary>
+        protected internal virtual ConvertEditValueEventArgs DoParseEditValue(object val)
+        {
+            var e = new ConvertEditValueEventArgs(val);
+            RaiseParseEditValue(e);
+            return e;
+        }
+
+        protected internal virtual ConvertEditValueEventArgs DoFormatEditValue(object val)
+        {
+            var e = new ConvertEditValueEventArgs(val);
+            RaiseFormatEditValue(e);
+            return e;
+        }
+
+        protected internal virtual void RaiseParseEditValue(ConvertEditValueEventArgs e)
+        {
+            ((ConvertEditValueEventHandler)Events[ParseEditValueKey])?.Invoke(GetEventSender(), e);
+        }
+
+        protected internal virtual void RaiseFormatEditValue(ConvertEditValueEventArgs e)
+        {
+            ((ConvertEditValueEventHandler)Events[FormatEditValueKey])?.Invoke(GetEventSender(), e);
+        }
+
+        /// <summary>The sender of the events: the owning editor, else this item.</summary>
+        protected internal object GetEventSender()
+        {
+            return (object)ownerEdit ?? this;
+        }
+
+        internal void SetOwnerEdit(BaseEdit edit)
+        {
+            ownerEdit = edit;
+        }
+
+        protected internal virtual void RaiseEditValueChanged(EventArgs e)
+        {
+            ((EventHandler)Events[EditValueChangedKey])?.Invoke(GetEventSender(), e);
+        }
+
+        protected internal virtual void RaiseEditValueChanging(ChangingEventArgs e)
+        {
+            ((ChangingEventHandler)Events[EditValueChangingKey])?.Invoke(GetEventSender(), e);
+        }
+
+        protected internal virtual void RaiseValidating(CancelEventArgs e)
+        {
+            ((CancelEventHandler)Events[ValidatingKey])?.Invoke(GetEventSender(), e);
+        }
+
+        protected internal void RaiseClick(EventArgs e) { ((EventHandler)Events[ClickKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseDoubleClick(EventArgs e) { ((EventHandler)Events[DoubleClickKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseEnter(EventArgs e) { ((EventHandler)Events[EnterKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseLeave(EventArgs e) { ((EventHandler)Events[LeaveKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseKeyDown(KeyEventArgs e) { ((KeyEventHandler)Events[KeyDownKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseKeyUp(KeyEventArgs e) { ((KeyEventHandler)Events[KeyUpKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseKeyPress(KeyPressEventArgs e) { ((KeyPressEventHandler)Events[KeyPressKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseMouseDown(MouseEventArgs e) { ((MouseEventHandler)Events[MouseDownKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseMouseUp(MouseEventArgs e) { ((MouseEventHandler)Events[MouseUpKey])?.Invoke(GetEventSender(), e); }
+
+        protected internal void RaiseMouseWheel(MouseEventArgs e) { ((MouseEventHandler)Events[MouseWheelKey])?.Invoke(GetEventSender(), e); }
+
+        /// <summary>Tells the owner editor that a setting changed.</summary>
+        protected internal virtual void OnPropertiesChanged()
+        {
+            if (updateCount > 0 || initCount > 0)
+                return;
+            ((EventHandler)Events[PropertiesChangedKey])?.Invoke(this, EventArgs.Empty);
+            ownerEdit?.OnPropertiesChangedCore();
+        }
+
+        /// <summary>Gets the same kind of value back as a string typed for the given value's type.</summary>
+        internal static object ConvertToType(object value, Type type)
+        {
+            if (value == null || type == null || type.IsInstanceOfType(value))
+                return value;
+            Type target = Nullable.GetUnderlyingType(type) ?? type;
+            try
+            {
+                if (target.IsEnum)
+                    return Enum.Parse(target, value.ToString());
+                if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
+                    return Convert.ChangeType(value, target, System.Globalization.CultureInfo.CurrentCulture);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
+            {
+            }
+            return value;
+        }
+    }
+
+    /// <summary>A store of repository items shared by several controls.</summary>
+    public class PersistentRepository : Component
+    {
+        public PersistentRepository()
+        {
+            Items = new RepositoryItemCollection();
+        }
+
+        public PersistentRepository(IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
+        public RepositoryItemCollection Items { get; private set; }
+    }
+
+    public class RepositoryItemCollection : System.Collections.ObjectModel.Collection<RepositoryItem>
+    {
+        public RepositoryItem this[string name]
+        {
+            get
+            {
+                foreach (RepositoryItem item in this)
+                    if (item.Name == name)
+                        return item;
+                return null;
+            }
+        }
+
+        public void AddRange(RepositoryItem[] items)
+        {
+            foreach (RepositoryItem item in items)
+                Add(item);
+        }
+
+        public RepositoryItem Add(string editorTypeName)
+        {
+            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[editorTypeName];
+            RepositoryItem item = info != null ? info.CreateRepositoryItem() : new RepositoryItemTextEdit();
+            Add(item);
+            return item;
+        }
+    }
+}

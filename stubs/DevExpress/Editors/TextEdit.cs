@@ -1,0 +1,615 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraEditors): the text editor (a text box inside the
+// editor's border), the button editor (buttons beside the text) and the memo editor, with their repository items.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Mask;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>The text box an editor types into; its key and mouse events are the editor's.</summary>
+    public class TextBoxMaskBox : TextBox
+    {
+        public TextBoxMaskBox(TextEdit owner)
+        {
+            OwnerEdit = owner;
+            BorderStyle = System.Windows.Forms.BorderStyle.None;
+        }
+
+        public TextEdit OwnerEdit { get; private set; }
+
+        public object EditValue { get { return OwnerEdit.EditValue; } }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (!e.Handled)
+                OwnerEdit.ChildKeyDown(e);
+        }
+
+        protected override void OnKeyUp(KeyEventArgs e)
+        {
+            base.OnKeyUp(e);
+            OwnerEdit.ChildKeyUp(e);
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            OwnerEdit.ChildKeyPress(e);
+            if (!e.Handled)
+                OwnerEdit.CheckMaskedKey(e);
+            base.OnKeyPress(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            OwnerEdit.ChildMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            OwnerEdit.ChildMouseUp(e);
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            OwnerEdit.ChildClick(e);
+        }
+
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            OwnerEdit.ChildDoubleClick(e);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            OwnerEdit.ChildMouseWheel(e);
+        }
+    }
+
+    public class TextEdit : BaseEdit
+    {
+        private readonly TextBoxMaskBox maskBox;
+        private bool updatingText;
+
+        public TextEdit()
+        {
+            maskBox = new TextBoxMaskBox(this);
+            maskBox.TextChanged += OnMaskBoxTextChanged;
+            Controls.Add(maskBox);
+            UpdateDisplay();
+        }
+
+        public override string EditorTypeName { get { return "TextEdit"; } }
+
+        public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
+
+        public TextBoxMaskBox MaskBox { get { return maskBox; } }
+
+        public override string Text
+        {
+            get { return MaskBoxVisible && ContainsFocus ? maskBox.Text : base.Text; }
+            set { EditValue = value; }
+        }
+
+        public int SelectionStart { get { return maskBox.SelectionStart; } set { maskBox.SelectionStart = value; } }
+
+        public int SelectionLength { get { return maskBox.SelectionLength; } set { maskBox.SelectionLength = value; } }
+
+        public string SelectedText { get { return maskBox.SelectedText; } set { maskBox.SelectedText = value; } }
+
+        public void Select(int start, int length)
+        {
+            maskBox.Select(start, length);
+        }
+
+        public override void SelectAll()
+        {
+            maskBox.SelectAll();
+        }
+
+        public void DeselectAll()
+        {
+            maskBox.DeselectAll();
+        }
+
+        public void ScrollToCaret()
+        {
+            maskBox.ScrollToCaret();
+        }
+
+        public void Cut() { maskBox.Cut(); }
+
+        public void Copy() { maskBox.Copy(); }
+
+        public void Paste() { maskBox.Paste(); }
+
+        public void Undo() { maskBox.Undo(); }
+
+        /// <summary>The text box shows only with the Standard text style; otherwise the text is painted.</summary>
+        protected virtual bool MaskBoxVisible { get { return true; } }
+
+        protected override bool ValidateOnEnterKey { get { return Properties.ValidateOnEnterKey; } }
+
+        protected override void UpdateDisplay()
+        {
+            base.UpdateDisplay();
+            if (maskBox == null)
+                return;
+            RepositoryItemTextEdit props = Properties;
+            updatingText = true;
+            try
+            {
+                maskBox.ReadOnly = props.ReadOnly;
+                maskBox.MaxLength = props.MaxLength > 0 ? props.MaxLength : 32767;
+                maskBox.CharacterCasing = props.CharacterCasing;
+                if (props.PasswordChar != '\0')
+                    maskBox.PasswordChar = props.PasswordChar;
+                maskBox.UseSystemPasswordChar = props.UseSystemPasswordChar;
+                maskBox.Multiline = IsMultiline;
+                maskBox.Font = props.Appearance.Options.UseFont ? props.Appearance.Font : Font;
+                if (props.Appearance.Options.UseForeColor) maskBox.ForeColor = props.Appearance.ForeColor;
+                maskBox.BackColor = props.Appearance.Options.UseBackColor ? props.Appearance.BackColor : props.ReadOnly ? SystemColors.Control : SystemColors.Window;
+                HorzAlignment h = props.Appearance.TextOptions.HAlignment;
+                maskBox.TextAlign = h == HorzAlignment.Center ? HorizontalAlignment.Center : h == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
+                string text = ContainsFocus ? GetEditText() : base.Text;
+                if (maskBox.Text != text)
+                    maskBox.Text = text;
+            }
+            finally
+            {
+                updatingText = false;
+            }
+            LayoutMaskBox();
+        }
+
+        protected virtual bool IsMultiline { get { return false; } }
+
+        /// <summary>The text shown while editing: EditFormat, without NullText.</summary>
+        protected virtual string GetEditText()
+        {
+            object value = EditValue;
+            if (value == null || value is DBNull)
+                return string.Empty;
+            if (!Properties.EditFormat.IsEmpty)
+                return Properties.EditFormat.GetDisplayText(value);
+            if (value is string)
+                return (string)value;
+            return Properties.GetDisplayText(value);
+        }
+
+        protected void LayoutMaskBox()
+        {
+            if (maskBox == null || IsDisposed)
+                return;
+            BaseEditViewInfo vi = GetViewInfo();
+            Rectangle r = Rectangle.Inflate(vi.ContentRect, -1, 0);
+            int b = BorderWidth;
+            if (r.Left < b) r = Rectangle.FromLTRB(b, r.Top, r.Right, r.Bottom);
+            if (!IsMultiline)
+            {
+                int h = maskBox.PreferredHeight;
+                r = new Rectangle(r.X, r.Y + Math.Max(0, (r.Height - h) / 2), r.Width, Math.Min(h, r.Height));
+            }
+            maskBox.Bounds = r;
+            maskBox.Visible = MaskBoxVisible;
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            LayoutMaskBox();
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            LayoutMaskBox();
+        }
+
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            UpdateDisplay();
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            UpdateDisplay();
+            if (MaskBoxVisible)
+            {
+                maskBox.Focus();
+                maskBox.SelectAll();
+            }
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            BeginInvokeIfCreated(UpdateDisplay);
+        }
+
+        private void BeginInvokeIfCreated(Action action)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(action);
+            else
+                action();
+        }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            if (MaskBoxVisible && maskBox.CanFocus)
+                maskBox.Focus();
+        }
+
+        private void OnMaskBoxTextChanged(object sender, EventArgs e)
+        {
+            if (updatingText)
+                return;
+            updatingText = true;
+            try
+            {
+                EditValue = TextToEditValue(maskBox.Text);
+            }
+            finally
+            {
+                updatingText = false;
+            }
+        }
+
+        /// <summary>Typed text as an edit value: numbers for a numeric mask, else the type the value had.</summary>
+        protected virtual object TextToEditValue(string text)
+        {
+            object old = EditValue;
+            if (text.Length == 0 && old != null && !(old is string))
+                return null;
+            if (Properties.Mask.MaskType == MaskType.Numeric)
+            {
+                decimal number;
+                if (!decimal.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out number))
+                    return text.Length == 0 ? null : old;
+                return old != null && !(old is string) ? RepositoryItem.ConvertToType(number, old.GetType()) : number;
+            }
+            if (old != null && !(old is string))
+            {
+                object converted = RepositoryItem.ConvertToType(text, old.GetType());
+                if (converted != null && converted.GetType() == old.GetType())
+                    return converted;
+            }
+            return text;
+        }
+
+        /// <summary>Refuses a key that would make the text break the mask.</summary>
+        internal void CheckMaskedKey(KeyPressEventArgs e)
+        {
+            MaskProperties mask = Properties.Mask;
+            if (mask.MaskType == MaskType.None || char.IsControl(e.KeyChar))
+                return;
+            string text = maskBox.Text;
+            int start = maskBox.SelectionStart;
+            string next = text.Substring(0, start) + e.KeyChar + text.Substring(Math.Min(text.Length, start + maskBox.SelectionLength));
+            if (!mask.IsValid(next, false))
+            {
+                e.Handled = true;
+                if (mask.BeepOnError)
+                    System.Media.SystemSounds.Beep.Play();
+            }
+        }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            if (MaskBoxVisible && !Properties.Mask.IsValid(maskBox.Text, true))
+            {
+                e.Cancel = true;
+                return;
+            }
+            base.OnValidating(e);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (MaskBoxVisible)
+            {
+                // the text box shows the text; only background, buttons and border are painted
+                BaseEditViewInfo vi = GetViewInfo();
+                vi.SetDisplayText(string.Empty);
+            }
+            base.OnPaint(e);
+        }
+    }
+
+    public class ButtonEdit : TextEdit
+    {
+        public ButtonEdit()
+        {
+        }
+
+        public override string EditorTypeName { get { return "ButtonEdit"; } }
+
+        public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+
+        public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
+
+        public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
+
+        protected override bool MaskBoxVisible { get { return Properties.TextEditStyle == TextEditStyles.Standard; } }
+
+        protected override void UpdateDisplay()
+        {
+            base.UpdateDisplay();
+            if (MaskBox != null)
+                MaskBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
+        }
+
+        /// <summary>A button was pressed: raises ButtonPressed and ButtonClick.</summary>
+        protected virtual void OnPressButton(EditorButtonObjectInfoArgs e)
+        {
+            Properties.RaiseButtonPressed(new ButtonPressedEventArgs(e.Button));
+            Properties.RaiseButtonClick(new ButtonPressedEventArgs(e.Button));
+        }
+
+        public void PerformClick(EditorButton button)
+        {
+            if (button != null && button.Enabled && button.Visible)
+                OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            var vi = GetViewInfo() as ButtonEditViewInfo;
+            EditorButton button = vi?.ButtonAt(e.Location);
+            if (button != null && e.Button == MouseButtons.Left)
+            {
+                if (button.Enabled && !Properties.ReadOnly)
+                {
+                    Focus();
+                    OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
+                }
+                return;
+            }
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left && !MaskBoxVisible)
+                OnClickText();
+        }
+
+        /// <summary>A click on the text when there is no text box (popup editors open here).</summary>
+        protected virtual void OnClickText()
+        {
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            foreach (EditorButton button in Properties.Buttons)
+            {
+                if (button.Shortcut != null && button.Shortcut.IsExist && button.Shortcut.Key == e.KeyData && button.Enabled && button.Visible)
+                {
+                    OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
+                    e.Handled = true;
+                    return;
+                }
+            }
+            base.OnKeyDown(e);
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit()
+        {
+            Size = new Size(100, 96);
+        }
+
+        public override string EditorTypeName { get { return "MemoEdit"; } }
+
+        public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)base.Properties; } }
+
+        public string[] Lines
+        {
+            get { return MaskBox.Lines; }
+            set { EditValue = string.Join(Environment.NewLine, value ?? new string[0]); }
+        }
+
+        protected override bool IsMultiline { get { return true; } }
+
+        protected override void UpdateDisplay()
+        {
+            base.UpdateDisplay();
+            if (MaskBox == null)
+                return;
+            MaskBox.ScrollBars = Properties.ScrollBars;
+            MaskBox.WordWrap = Properties.WordWrap;
+            MaskBox.AcceptsReturn = Properties.AcceptsReturn;
+            MaskBox.AcceptsTab = Properties.AcceptsTab;
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemTextEdit : RepositoryItem
+    {
+        private readonly MaskProperties mask = new MaskProperties();
+
+        public RepositoryItemTextEdit()
+        {
+            ValidateOnEnterKey = false;
+            NullValuePrompt = string.Empty;
+            CharacterCasing = CharacterCasing.Normal;
+        }
+
+        public override string EditorTypeName { get { return "TextEdit"; } }
+
+        public MaskProperties Mask { get { return mask; } }
+
+        public int MaxLength { get; set; }
+
+        public bool ValidateOnEnterKey { get; set; }
+
+        public string NullValuePrompt { get; set; }
+
+        public bool NullValuePromptShowForEmptyValue { get; set; }
+
+        public CharacterCasing CharacterCasing { get; set; }
+
+        public char PasswordChar { get; set; }
+
+        public bool UseSystemPasswordChar { get; set; }
+
+        public bool HideSelection { get; set; }
+
+        public override void Assign(RepositoryItem item)
+        {
+            BeginUpdate();
+            try
+            {
+                base.Assign(item);
+                var source = item as RepositoryItemTextEdit;
+                if (source == null)
+                    return;
+                mask.Assign(source.mask);
+                MaxLength = source.MaxLength;
+                ValidateOnEnterKey = source.ValidateOnEnterKey;
+                NullValuePrompt = source.NullValuePrompt;
+                NullValuePromptShowForEmptyValue = source.NullValuePromptShowForEmptyValue;
+                CharacterCasing = source.CharacterCasing;
+                PasswordChar = source.PasswordChar;
+                UseSystemPasswordChar = source.UseSystemPasswordChar;
+                HideSelection = source.HideSelection;
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        protected override string GetValueText(FormatInfo format, object editValue)
+        {
+            if (PasswordChar != '\0' || UseSystemPasswordChar)
+                return new string(PasswordChar != '\0' ? PasswordChar : '*', format.GetDisplayText(editValue).Length);
+            return base.GetValueText(format, editValue);
+        }
+    }
+
+    public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+    {
+        private static readonly object ButtonClickKey = new object();
+        private static readonly object ButtonPressedKey = new object();
+        private readonly EditorButtonCollection buttons = new EditorButtonCollection();
+        private TextEditStyles textEditStyle = TextEditStyles.Standard;
+
+        public RepositoryItemButtonEdit()
+        {
+            buttons.CollectionChanged += OnButtons_CollectionChanged;
+            buttons.ButtonChanged += (s, e) => OnPropertiesChanged();
+            CreateDefaultButton();
+        }
+
+        public override string EditorTypeName { get { return "ButtonEdit"; } }
+
+        public event ButtonPressedEventHandler ButtonClick { add { Events.AddHandler(ButtonClickKey, value); } remove { Events.RemoveHandler(ButtonClickKey, value); } }
+
+        public event ButtonPressedEventHandler ButtonPressed { add { Events.AddHandler(ButtonPressedKey, value); } remove { Events.RemoveHandler(ButtonPressedKey, value); } }
+
+        public EditorButtonCollection Buttons { get { return buttons; } }
+
+        public virtual TextEditStyles TextEditStyle
+        {
+            get { return textEditStyle; }
+            set { textEditStyle = value; OnPropertiesChanged(); }
+        }
+
+        public bool ButtonsStyle { get; set; }
+
+        /// <summary>The button every new item starts with; designer code replaces it with its own list.</summary>
+        protected virtual void CreateDefaultButton()
+        {
+            var button = new EditorButton(DefaultButtonKind);
+            buttons.Add(button);
+            buttons.AutoDefault = button;
+        }
+
+        protected virtual ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.Ellipsis; } }
+
+        protected virtual void OnButtons_CollectionChanged(object sender, CollectionChangeEventArgs e)
+        {
+            OnPropertiesChanged();
+        }
+
+        protected internal virtual void RaiseButtonClick(ButtonPressedEventArgs e)
+        {
+            ((ButtonPressedEventHandler)Events[ButtonClickKey])?.Invoke(GetEventSender(), e);
+        }
+
+        protected internal virtual void RaiseButtonPressed(ButtonPressedEventArgs e)
+        {
+            ((ButtonPressedEventHandler)Events[ButtonPressedKey])?.Invoke(GetEventSender(), e);
+        }
+
+        public override void Assign(RepositoryItem item)
+        {
+            BeginUpdate();
+            try
+            {
+                base.Assign(item);
+                var source = item as RepositoryItemButtonEdit;
+                if (source == null)
+                    return;
+                buttons.Assign(source.buttons);
+                textEditStyle = source.textEditStyle;
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+    }
+
+    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
+    {
+        public RepositoryItemMemoEdit()
+        {
+            ScrollBars = ScrollBars.Vertical;
+            WordWrap = true;
+            AcceptsReturn = true;
+        }
+
+        public override string EditorTypeName { get { return "MemoEdit"; } }
+
+        public ScrollBars ScrollBars { get; set; }
+
+        public bool WordWrap { get; set; }
+
+        public bool AcceptsReturn { get; set; }
+
+        public bool AcceptsTab { get; set; }
+
+        public int LinesCount { get; set; }
+
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            var source = item as RepositoryItemMemoEdit;
+            if (source == null)
+                return;
+            ScrollBars = source.ScrollBars;
+            WordWrap = source.WordWrap;
+            AcceptsReturn = source.AcceptsReturn;
+            AcceptsTab = source.AcceptsTab;
+            LinesCount = source.LinesCount;
+        }
+    }
+}
