@@ -1,5 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text;
+using ICSharpCode.SharpZipLib.Zip;
+using MineSched.IO.Ply;
+using MineSched.IO.Zip;
 using MineSched.Maths;
 using Xunit;
 
@@ -7,6 +12,76 @@ namespace MineSched.Tests
 {
     public class MathsTests
     {
+        /// <summary>A 2 x 2 x 2 cube from the origin, wound inward (its signed volume is -8).</summary>
+        private static TriangleMesh InwardCube()
+        {
+            var mesh = new TriangleMesh();
+            for (var i = 0; i < 8; i++)
+            {
+                mesh.Add(new Vector3(2 * (i & 1), (i & 2), (i & 4) / 2));
+            }
+
+            foreach (var q in new[] { new[] { 0, 2, 3, 1 }, new[] { 4, 5, 7, 6 }, new[] { 0, 1, 5, 4 }, new[] { 2, 6, 7, 3 }, new[] { 0, 4, 6, 2 }, new[] { 1, 3, 7, 5 } })
+            {
+                mesh.Add(q[0], q[2], q[1]);
+                mesh.Add(q[0], q[3], q[2]);
+            }
+
+            return mesh;
+        }
+
+        [Fact]
+        public void PlyMeshWrittenAndReadBackFacesOutward()
+        {
+            var mesh = InwardCube();
+            Assert.Equal(-8.0, mesh.SignedVolume, 9);
+
+            var text = new StringWriter();
+            PlyFileFormat.WritePly(mesh, text);
+            var read = PlyFileFormat.ReadPly(new StringReader(text.ToString()));
+
+            Assert.Equal(mesh.Points, read.Points);
+            Assert.Equal(12, read.Triangles.Count);
+            Assert.Equal(8.0, read.SignedVolume, 9);
+        }
+
+        [Fact]
+        public void PlyBoxFacesAreReadAsTriangleFans()
+        {
+            var box = new Box(new Vector3(10, 20, 30), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1), 1, 2, 3);
+            var text = new StringWriter();
+            PlyFileFormat.WritePly(box, text);
+            var read = PlyFileFormat.ReadPly(new StringReader(text.ToString()));
+
+            Assert.Equal(12, read.Triangles.Count);
+            Assert.Equal(box.Volume, read.SignedVolume, 9);
+        }
+
+        [Fact]
+        public void ZipArchiveReaderAsksOnceForThePasswordOfEncryptedEntries()
+        {
+            var zip = new MemoryStream();
+            using (var output = new ZipOutputStream(zip) { IsStreamOwner = false, Password = "secret" })
+            {
+                foreach (var name in new[] { "scenario.xml", "results/period1.csv" })
+                {
+                    output.PutNextEntry(new ZipEntry(name));
+                    var bytes = Encoding.UTF8.GetBytes("content of " + name);
+                    output.Write(bytes, 0, bytes.Length);
+                }
+            }
+
+            zip.Position = 0;
+            var asked = 0;
+            using (var reader = new ZipArchiveReader(zip, () => { asked++; return "secret"; }))
+            {
+                Assert.Equal(1, asked);
+                Assert.Equal("content of scenario.xml", reader.ReadText("scenario.xml"));
+                Assert.Equal("content of results/period1.csv", reader.ReadText("results/period1.csv"));
+                Assert.Equal("", reader.ReadText("missing.xml"));
+            }
+        }
+
         [Fact]
         public void PlanAreaCountsOverlappingUpFacingTrianglesOnce()
         {
@@ -23,6 +98,36 @@ namespace MineSched.Tests
             mesh.Add(e, f, g);
 
             Assert.Equal(4.0, mesh.AreaXY(), 6);
+        }
+
+        [Fact]
+        public void SpatialTreeFindsTheLinesNearAPointAfterSplitting()
+        {
+            // Forty short east-west lines 10 apart going north: more than a leaf holds, so the
+            // tree splits as it loads them.
+            var bounds = Box.ThatEnclosesPoints(new[] { new Vector3(0, 0, 0), new Vector3(5, 400, 1) }, new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1));
+            ISpatialIndex<int> tree = new SpatialTree<int>(bounds, i => new[] { new Vector3(0, 10 * i, 0), new Vector3(5, 10 * i, 0) });
+            ((SpatialTree<int>)tree).AddRange(Enumerable.Range(0, 40));
+
+            var near = tree.GetItemsNear(new Vector3(2, 251, 0), 2);
+
+            Assert.Contains(25, near);
+            Assert.DoesNotContain(10, near);
+            Assert.DoesNotContain(39, near);
+        }
+
+        [Fact]
+        public void AzimuthsTurnClockwiseFromNorthAndAnglesAreInDegrees()
+        {
+            var north = Vector3.GetDirectionForAzimuth(0);
+            var east = Vector3.GetDirectionForAzimuth(90);
+            Assert.Equal(0, (north - new Vector3(0, 1, 0)).Length, 9);
+            Assert.Equal(0, (east - new Vector3(1, 0, 0)).Length, 9);
+            Assert.Equal(90, Vector3.AngleBetween(north, east), 9);
+            // A quarter turn about east lifts north to straight up.
+            Assert.Equal(0, (Vector3.Rotate(north, east, 90) - new Vector3(0, 0, 1)).Length, 9);
+            // A zero direction stays zero rather than becoming NaN.
+            Assert.Equal(0, new Vector3().Normalised().Length);
         }
     }
 }
