@@ -7,5 +7,7 @@ namespace MineSched.Maths
     public interface ISpatialIndex<T>
     {
         T[] GetItemsNear(Vector3 pos, double distance);
+
+        T[] GetItemsNear(Segment pos, double distance);
     }
 }
