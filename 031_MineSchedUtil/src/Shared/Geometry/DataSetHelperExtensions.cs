@@ -91,7 +91,7 @@ namespace MineSched.Util.Shared.Geometry
 
             if (!Path.HasExtension(destination.FinalAddress))
             {
-                if (defaultDataType == GeometryDataType.Triangulation)
+                if (defaultDataType == GeometryDataType.SurfaceType)
                 {
                     return destination.FinalAddress + ".dtm";
                 }
