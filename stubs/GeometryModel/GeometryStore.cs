@@ -105,7 +105,28 @@ namespace SADM
             records.Strings.AddRange(dataSet.Strings);
             records.Triobjects.RemoveAll(t => dataSet.Triobjects.Any(d => d.Name == t.Name));
             records.Triobjects.AddRange(dataSet.Triobjects);
+            if (workspace.HeaderTable != null)
+            {
+                AssignKeys(records, workspace.HeaderTable.Name);
+            }
             GeometryFile.Write(path, records, workspace);
+        }
+
+        /// <summary>
+        /// Gives each header row without a key the next INDEX_PK, as the database would.
+        /// </summary>
+        private static void AssignKeys(GeometryDataSet records, string headerTableName)
+        {
+            var tables = records.Strings.SelectMany(s => s.Segments.Select(g => g.Tags))
+                .Concat(records.Triobjects.SelectMany(t => t.Trisolations.Select(s => s.Tags)))
+                .Select(t => t.Find(headerTableName)).Where(t => t != null).ToList();
+            var keyColumns = tables.Select(t => t.AddColumn("INDEX_PK", TableDataColumnTypeT.Int32TypeT)).ToList();
+            var rows = tables.SelectMany((t, i) => t.Rows.Select(r => Tuple.Create(r, keyColumns[i]))).ToList();
+            var next = rows.Select(r => r.Item1[r.Item2] is int ? (int)r.Item1[r.Item2] : 0).DefaultIfEmpty(0).Max() + 1;
+            foreach (var row in rows.Where(r => !(r.Item1[r.Item2] is int) || (int)r.Item1[r.Item2] == 0))
+            {
+                row.Item1[row.Item2] = next++;
+            }
         }
 
         /// <summary>
@@ -116,9 +137,16 @@ namespace SADM
             return PluginPrefix.Replace(url, string.Empty);
         }
 
+        /// <summary>
+        /// True when a row of the entity's tables has one of the keys as its INDEX_PK.
+        /// </summary>
         private static bool HasKey(TagData tags, HashSet<string> keys)
         {
-            return tags.Tables.Any(t => t.Rows.Any(r => r.Length > 0 && keys.Contains(Convert.ToString(r[0], System.Globalization.CultureInfo.InvariantCulture))));
+            return tags.Tables.Any(t =>
+            {
+                var column = t.ColumnIndex("INDEX_PK");
+                return column >= 0 && t.Rows.Any(r => keys.Contains(Convert.ToString(r[column], System.Globalization.CultureInfo.InvariantCulture)));
+            });
         }
     }
 
@@ -154,6 +182,7 @@ namespace SADM
 
         public static string DatabaseFolder(string projectFile)
         {
+            projectFile = ProjectOf(projectFile);
             var folder = ConfigurationManager.AppSettings["GemsDatabaseFolder"];
             if (!string.IsNullOrEmpty(folder))
             {
@@ -182,6 +211,24 @@ namespace SADM
                 return null;
             }
             return GeometryFile.Read(WorkspaceFile(url), new GeometryDataSet());
+        }
+
+        /// <summary>
+        /// The header rows of every record of the workspace at <paramref name="url"/>.
+        /// </summary>
+        public static List<object[]> HeaderRows(string url, WorkspaceDefinition definition)
+        {
+            var records = new GeometryDataSet();
+            GeometryFile.Read(WorkspaceFile(url), records);
+            var tags = records.Strings.SelectMany(s => s.Segments.Select(g => g.Tags))
+                .Concat(records.Triobjects.SelectMany(t => t.Trisolations.Select(s => s.Tags)));
+            var rows = new List<object[]>();
+            foreach (var table in tags.Select(t => t.Find(definition.HeaderTable.Name)).Where(t => t != null))
+            {
+                var columns = definition.HeaderTable.Columns.Select(c => table.ColumnIndex(c.Name)).ToArray();
+                rows.AddRange(table.Rows.Select(r => columns.Select(i => i < 0 ? DBNull.Value : r[i]).ToArray()));
+            }
+            return rows;
         }
 
         public static IEnumerable<string> WorkspaceNames(string projectFile)

@@ -35,10 +35,23 @@ namespace SharedGeometryModelWrapper.Gems
             return header == null ? string.Empty : header.Name;
         }
 
+        /// <summary>
+        /// The header table of the workspace, with the header row of each of its records.
+        /// </summary>
         public static DataTable GetHeaderTable(string url)
         {
-            var header = Definition(url).HeaderTable;
-            return header == null ? new DataTable() : EmptyTable(header);
+            var definition = Definition(url);
+            if (definition.HeaderTable == null)
+            {
+                return new DataTable();
+            }
+            var table = EmptyTable(definition.HeaderTable);
+            foreach (var row in SADM.GemsDatabase.HeaderRows(url, definition))
+            {
+                table.Rows.Add(row);
+            }
+            table.AcceptChanges();
+            return table;
         }
 
         public static DataSet GetChildTableDefinitions(string url)
