@@ -7,6 +7,11 @@ namespace SharedGeometryModelWrapper
 {
     public unsafe partial class DataSetHelper
     {
+        ~DataSetHelper()
+        {
+            Dispose(false);
+        }
+
         internal SADM.GeometryDataSet Data
         {
             get { return SADM.Handles.Target<SADM.GeometryDataSet>(_ptr); }

@@ -9,6 +9,11 @@ namespace SharedGeometryModelWrapper
             _ptr = SADM.Handles.New<SADM.PointHelper>(point);
         }
 
+        ~PointHelper()
+        {
+            Dispose(false);
+        }
+
         internal unsafe SADM.GeometryPoint Data
         {
             get { return SADM.Handles.Target<SADM.GeometryPoint>(_ptr); }

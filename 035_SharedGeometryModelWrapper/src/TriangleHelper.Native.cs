@@ -10,6 +10,11 @@ namespace SharedGeometryModelWrapper
             _ptr = SADM.Handles.New<SADM.TriangleHelper>(triangle);
         }
 
+        ~TriangleHelper()
+        {
+            Dispose(false);
+        }
+
         internal unsafe SADM.Triangle Data
         {
             get { return SADM.Handles.Target<SADM.Triangle>(_ptr); }

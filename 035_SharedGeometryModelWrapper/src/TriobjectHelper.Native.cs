@@ -10,6 +10,11 @@ namespace SharedGeometryModelWrapper
             _ptr = SADM.Handles.New<SADM.TriobjectHelper>(triobject);
         }
 
+        ~TriobjectHelper()
+        {
+            Dispose(false);
+        }
+
         internal SADM.Triobject Data
         {
             get { return SADM.Handles.Target<SADM.Triobject>(_ptr); }
