@@ -39,7 +39,7 @@ namespace SADM
         public readonly TagData Tags = new TagData();
 
         /// <summary>
-        /// A segment is closed when it has at least three points and ends where it starts.
+        /// A segment is closed when its last point is its first, with at least two points between.
         /// </summary>
         public bool IsClosed
         {
