@@ -225,7 +225,29 @@ namespace SpreadsheetGear
             var other = range as Range;
             if (other == null) return this;
             if (other.Sheet != Sheet) throw new ArgumentException("Ranges on different worksheets cannot be joined.");
-            return new Range(Sheet, Areas.Concat(other.Areas).ToList());
+            // Blocks that meet along a whole side become one block, so a title and the data under it make one range.
+            var areas = new List<Rect>();
+            foreach (var area in Areas.Concat(other.Areas))
+            {
+                var next = area;
+                int i;
+                while ((i = areas.FindIndex(a => Joinable(a, next))) >= 0)
+                {
+                    var a = areas[i];
+                    areas.RemoveAt(i);
+                    next = new Rect(Math.Min(a.R1, next.R1), Math.Min(a.C1, next.C1), Math.Max(a.R2, next.R2), Math.Max(a.C2, next.C2));
+                }
+                areas.Add(next);
+            }
+            return new Range(Sheet, areas);
+        }
+
+        private static bool Joinable(Rect a, Rect b)
+        {
+            if (a.Contains(b) || b.Contains(a)) return true;
+            if (a.C1 == b.C1 && a.C2 == b.C2) return a.R2 + 1 >= b.R1 && b.R2 + 1 >= a.R1;
+            if (a.R1 == b.R1 && a.R2 == b.R2) return a.C2 + 1 >= b.C1 && b.C2 + 1 >= a.C1;
+            return false;
         }
 
         /// <summary>The cells of this range not in <paramref name="range"/>; null when none are left.</summary>

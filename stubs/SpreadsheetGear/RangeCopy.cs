@@ -10,7 +10,8 @@ namespace SpreadsheetGear
     {
         public static void Copy(Range source, Range destination, PasteType pasteType, bool skipBlanks, bool transpose)
         {
-            var src = source.First;
+            // Several blocks are copied as the block that holds them all.
+            var src = source.Areas.Aggregate((a, b) => new Rect(Math.Min(a.R1, b.R1), Math.Min(a.C1, b.C1), Math.Max(a.R2, b.R2), Math.Max(a.C2, b.C2)));
             var from = source.Sheet;
             var to = destination.Sheet;
             int rows = transpose ? src.Columns : src.Rows, columns = transpose ? src.Rows : src.Columns;

@@ -501,15 +501,16 @@ namespace SpreadsheetGear.Windows.Forms
                 e.Cancel = true;
                 return;
             }
-            // The editor starts on the formula (or the constant as typed), not on the shown text.
-            var range = new Range(shownSheet, GridToSheet(e.RowIndex, e.ColumnIndex, e.RowIndex, e.ColumnIndex));
-            grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = range.Formula;
         }
 
         private void Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             var box = e.Control as TextBox;
-            if (box == null || grid.CurrentCell == null) return;
+            if (box == null || grid.CurrentCell == null || shownSheet == null) return;
+            // The editor starts on the formula (or the constant as typed), not on the shown text.
+            var cell = GridToSheet(grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex);
+            box.Text = new Range(shownSheet, cell).Formula;
+            box.SelectAll();
             var rule = RuleAt(grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex);
             if (rule != null && rule.Type == ValidationType.List && rule.InCellDropdown)
             {
