@@ -89,6 +89,8 @@ namespace MineSched.Expression
             public override void Visit(Function function)
             {
                 ok = ok && MaterialExpression.HasFunction(function.Identifier.Name);
+                foreach (LogicalExpression argument in function.Expressions)
+                    argument.Accept(this);
             }
 
             public override void Visit(ValueExpression expression)

@@ -43,6 +43,7 @@ namespace MineSched.Tests
 
             Assert.Null(MaterialExpressionFactory.Create("CU * GOLD", table));
             Assert.Null(MaterialExpressionFactory.Create("round(CU)", table));
+            Assert.Null(MaterialExpressionFactory.Create("abs(GOLD)", table));
             Assert.Null(MaterialExpressionFactory.Create("CU ** 2", table));
             Assert.True(MaterialExpressionFactory.Create("CU * (MASS", table).HasErrors());
         }
