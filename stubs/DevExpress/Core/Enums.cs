@@ -56,3 +56,81 @@ namespace DevExpress.Data.Filtering
     /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
     public static class FilteringPlaceholder { }
 }
+
+namespace DevExpress.Utils.Controls
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class ControlsPlaceholder { }
+}
+
+namespace DevExpress.Utils.Design
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class DesignPlaceholder { }
+}
+
+namespace DevExpress.Utils.Localization.Internal
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class LocalizationPlaceholder { }
+}
+
+namespace DevExpress.Utils.Paint
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class PaintPlaceholder { }
+}
+
+namespace DevExpress.Utils.Popup
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class PopupPlaceholder { }
+}
+
+namespace DevExpress.Utils.Serializing
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class SerializingPlaceholder { }
+}
+
+namespace DevExpress.Utils.Text
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class TextPlaceholder { }
+}
+
+namespace DevExpress.XtraEditors.Base
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class BasePlaceholder { }
+}
+
+namespace DevExpress.XtraEditors.Container
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class ContainerPlaceholder { }
+}
+
+namespace DevExpress.XtraEditors.Filtering
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class FilteringPlaceholder { }
+}
+
+namespace DevExpress.XtraEditors.SpinEditControls
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class SpinEditControlsPlaceholder { }
+}
+
+namespace DevExpress.XtraSplashScreen
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class SplashScreenPlaceholder { }
+}
+
+namespace DevExpress.Printing
+{
+    /// <summary>Placeholder: the code imports this namespace but uses nothing from it.</summary>
+    public static class PrintingPlaceholder { }
+}

@@ -127,8 +127,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
 
-    public enum ScrollThumbStyle { Default, Regular }
-
     /// <summary>A button of a button edit.</summary>
     public class EditorButton
     {
@@ -147,8 +145,13 @@ namespace DevExpress.XtraEditors.Controls
             ToolTip = string.Empty;
         }
 
+        public EditorButton(ButtonPredefines kind, string caption) : this(kind)
+        {
+            Caption = caption ?? string.Empty;
+        }
+
         public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
-            ImageLocation imageLocation, Image image, KeyShortcut shortcut, SerializableAppearanceObject appearance,
+            ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance,
             string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency) : this(kind)
         {
             Caption = caption ?? string.Empty;

@@ -271,6 +271,12 @@ namespace DevExpress.XtraEditors.Repository
 
         public int PopupWidth { get; set; }
 
+        public int PopupFormWidth
+        {
+            get { return PopupWidth; }
+            set { PopupWidth = value; }
+        }
+
         public bool CaseSensitiveSearch { get; set; }
 
         /// <summary>The rows of the data source.</summary>

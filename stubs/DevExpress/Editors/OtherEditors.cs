@@ -641,6 +641,8 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
+    public enum ScrollThumbStyle { Default, ArrowDownRight }
+
     /// <summary>A range of a range track bar.</summary>
     public class TrackBarRange
     {

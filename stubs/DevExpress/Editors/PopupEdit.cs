@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Accessibility;
+using DevExpress.Utils;
 using DevExpress.Utils.Win;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
@@ -425,7 +426,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public bool ImmediatePopup { get; set; }
 
-        public Keys CloseUpKey { get; set; }
+        public KeyShortcut CloseUpKey { get; set; }
 
         public override void Assign(RepositoryItem item)
         {

@@ -430,6 +430,10 @@ namespace DevExpress.XtraEditors.Repository
 
         public override string EditorTypeName { get { return "TimeEdit"; } }
 
+        public KeyShortcut CloseUpKey { get; set; }
+
+        public PopupBorderStyles PopupBorderStyle { get; set; }
+
         protected override ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.Combo; } }
     }
 }
