@@ -15,7 +15,7 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
 {
-    public class BaseEdit : BaseControl
+    public class BaseEdit : BaseControl, ISupportInitialize
     {
         private static readonly ErrorProvider ErrorIcons = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
         private readonly RepositoryItem properties;
@@ -169,9 +169,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Parses and validates the value; false when a Validating handler cancelled it.</summary>
         public virtual bool DoValidate()
         {
-            ParseEditorValue();
             var e = new CancelEventArgs();
-            properties.RaiseValidating(e);
+            OnValidating(e);
             if (e.Cancel)
                 return false;
             OnValidated(EventArgs.Empty);
@@ -341,6 +340,16 @@ namespace DevExpress.XtraEditors
         internal void ChildMouseWheel(MouseEventArgs e) { OnMouseWheel(e); }
 
         #endregion
+
+        void ISupportInitialize.BeginInit()
+        {
+            properties.BeginInit();
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+            properties.EndInit();
+        }
 
         protected override void Dispose(bool disposing)
         {

@@ -69,6 +69,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         private object dataSource;
         private string dataMember = string.Empty;
         private BindingManagerBase manager;
+        private INotifyPropertyChanged watchedItem;
 
         public DXErrorProvider()
         {
@@ -203,14 +204,17 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 
         private void Rebind()
         {
+            ClearBoundErrors();
             if (manager != null)
             {
                 manager.CurrentChanged -= OnBoundDataChanged;
                 manager.CurrentItemChanged -= OnBoundDataChanged;
                 manager.BindingComplete -= OnBindingComplete;
+                if (manager is CurrencyManager)
+                    ((CurrencyManager)manager).ItemChanged -= OnItemChanged;
                 manager = null;
             }
-            ClearBoundErrors();
+            WatchCurrentItem();
             ContainerControl container = ContainerControl;
             if (dataSource == null || container == null)
                 return;
@@ -218,10 +222,17 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             manager.CurrentChanged += OnBoundDataChanged;
             manager.CurrentItemChanged += OnBoundDataChanged;
             manager.BindingComplete += OnBindingComplete;
+            if (manager is CurrencyManager)
+                ((CurrencyManager)manager).ItemChanged += OnItemChanged;
             UpdateBoundErrors();
         }
 
         private void OnBoundDataChanged(object sender, EventArgs e)
+        {
+            UpdateBoundErrors();
+        }
+
+        private void OnItemChanged(object sender, ItemChangedEventArgs e)
         {
             UpdateBoundErrors();
         }
@@ -240,8 +251,27 @@ namespace DevExpress.XtraEditors.DXErrorProvider
                     SetError(binding.Control, string.Empty);
         }
 
+        /// <summary>Follows the current item's own change notifications too.</summary>
+        private void WatchCurrentItem()
+        {
+            object current = manager != null && manager.Count > 0 && manager.Position >= 0 ? manager.Current : null;
+            if (current == watchedItem)
+                return;
+            if (watchedItem != null)
+                watchedItem.PropertyChanged -= OnWatchedItemChanged;
+            watchedItem = current as INotifyPropertyChanged;
+            if (watchedItem != null)
+                watchedItem.PropertyChanged += OnWatchedItemChanged;
+        }
+
+        private void OnWatchedItemChanged(object sender, PropertyChangedEventArgs e)
+        {
+            UpdateBoundErrors();
+        }
+
         private void UpdateBoundErrors()
         {
+            WatchCurrentItem();
             if (manager == null)
                 return;
             IDXDataErrorInfo item = null;

@@ -105,7 +105,12 @@ namespace DevExpress.XtraEditors.ViewInfo
             Rectangle content = ContentRect;
             if (props != null)
             {
-                int right = content.Right, left = content.Left;
+                // left buttons from the left edge, right buttons end at the right edge, each in collection order
+                int left = content.Left, rightWidth = 0;
+                foreach (EditorButton button in props.Buttons)
+                    if (button.Visible && !button.IsLeft)
+                        rightWidth += button.Width > 0 ? button.Width : ButtonWidth(g, button, content.Height);
+                int right = content.Right - rightWidth, x = right;
                 foreach (EditorButton button in props.Buttons)
                 {
                     if (!button.Visible)
@@ -113,7 +118,7 @@ namespace DevExpress.XtraEditors.ViewInfo
                     int width = button.Width > 0 ? button.Width : ButtonWidth(g, button, content.Height);
                     Rectangle r;
                     if (button.IsLeft) { r = new Rectangle(left, content.Top, width, content.Height); left += width; }
-                    else { right -= width; r = new Rectangle(right, content.Top, width, content.Height); }
+                    else { r = new Rectangle(x, content.Top, width, content.Height); x += width; }
                     ButtonRects.Add(new KeyValuePair { Button = button, Bounds = r });
                 }
                 content = new Rectangle(left, content.Top, Math.Max(0, right - left), content.Height);
