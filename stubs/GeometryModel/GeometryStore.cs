@@ -87,8 +87,9 @@ namespace SADM
         }
 
         /// <summary>
-        /// Writes the data set to a file, or into a GEMS workspace, where it replaces the records
-        /// of the same names and keeps the others.
+        /// Writes the data set to a file, or into a GEMS workspace. There, as in a database, a record
+        /// whose header row has the INDEX_PK of a stored record replaces it, the others are added
+        /// with new keys, and each record is named by its key.
         /// </summary>
         public static void Save(GeometryDataSet dataSet, string url)
         {
@@ -101,15 +102,62 @@ namespace SADM
             var path = GemsDatabase.WorkspaceFile(url);
             var records = new GeometryDataSet();
             var workspace = GeometryFile.Read(path, records);
-            records.Strings.RemoveAll(s => dataSet.Strings.Any(d => d.Name == s.Name));
-            records.Strings.AddRange(dataSet.Strings);
-            records.Triobjects.RemoveAll(t => dataSet.Triobjects.Any(d => d.Name == t.Name));
-            records.Triobjects.AddRange(dataSet.Triobjects);
-            if (workspace.HeaderTable != null)
+            var header = workspace.HeaderTable == null ? null : workspace.HeaderTable.Name;
+            foreach (var geometryString in dataSet.Strings)
             {
-                AssignKeys(records, workspace.HeaderTable.Name);
+                var key = Key(geometryString.Segments.Select(g => g.Tags), header);
+                var stored = key == 0 ? -1 : records.Strings.FindIndex(s => Key(s.Segments.Select(g => g.Tags), header) == key);
+                if (stored < 0)
+                {
+                    records.Strings.Add(geometryString);
+                }
+                else
+                {
+                    records.Strings[stored] = geometryString;
+                }
+            }
+            foreach (var triobject in dataSet.Triobjects)
+            {
+                var key = Key(triobject.Trisolations.Select(t => t.Tags), header);
+                var stored = key == 0 ? -1 : records.Triobjects.FindIndex(t => Key(t.Trisolations.Select(s => s.Tags), header) == key);
+                if (stored < 0)
+                {
+                    records.Triobjects.Add(triobject);
+                }
+                else
+                {
+                    records.Triobjects[stored] = triobject;
+                }
+            }
+            if (header != null)
+            {
+                AssignKeys(records, header);
+                foreach (var geometryString in records.Strings.Where(s => Key(s.Segments.Select(g => g.Tags), header) != 0))
+                {
+                    geometryString.Name = Key(geometryString.Segments.Select(g => g.Tags), header).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                }
+                foreach (var triobject in records.Triobjects.Where(t => Key(t.Trisolations.Select(s => s.Tags), header) != 0))
+                {
+                    triobject.Name = Key(triobject.Trisolations.Select(s => s.Tags), header).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                }
             }
             GeometryFile.Write(path, records, workspace);
+        }
+
+        /// <summary>
+        /// The INDEX_PK of the first header row among the tags, or 0 when there is none.
+        /// </summary>
+        private static int Key(IEnumerable<TagData> tags, string headerTableName)
+        {
+            foreach (var table in tags.Select(t => headerTableName == null ? null : t.Find(headerTableName)).Where(t => t != null))
+            {
+                var column = table.ColumnIndex("INDEX_PK");
+                if (column >= 0 && table.Rows.Count > 0 && table.Rows[0][column] is int)
+                {
+                    return (int)table.Rows[0][column];
+                }
+            }
+            return 0;
         }
 
         /// <summary>

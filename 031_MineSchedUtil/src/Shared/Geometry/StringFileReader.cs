@@ -160,7 +160,7 @@ namespace MineSched.Util.Shared.Geometry
                     }
 
                     var gemsSource = geometrySource as GemsGeometrySource;
-                    bool readHeaderInfo = gemsSource != null && gemsSource.WorkspaceType == WorkspaceType.TYPE_POLYLINE;
+                    bool readHeaderInfo = gemsSource != null && gemsSource.WorkspaceType == WorkspaceType.TYPE_TUNNEL;
                     int? gemsIndexPk = null;
                     // Header rows are read only for Gems workspaces, whose header table name comes
                     // from the workspace.
