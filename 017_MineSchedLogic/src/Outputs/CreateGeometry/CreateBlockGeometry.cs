@@ -54,7 +54,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry
 
 			meshGenerator.Generate();
 
-			// Saved as simple geometry, unlike bench plans, which are saved as annotation.
+			// Saved as surfaces, unlike bench plans, which are saved as strings.
 			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.SurfaceType);
 		}
 
