@@ -216,7 +216,7 @@ namespace MineSched.Model
         /// Records when the state was last written, so a stale state can be spotted by comparing
         /// snapshots.
         /// </summary>
-        Shared.Geometry.ModificationSnapshot WriteTimeStamp { get; }
+        MineSched.Util.Shared.Geometry.ModificationSnapshot WriteTimeStamp { get; }
     }
     #endregion
 

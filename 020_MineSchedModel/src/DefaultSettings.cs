@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MineSched.Model.GraphicalOutput;
-using MineSched.Util.Shared.Geometry;
+using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 
 namespace MineSched.Model
 {

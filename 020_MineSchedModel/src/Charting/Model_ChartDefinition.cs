@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using MineSched.Util;
+using Localization = MineSched.Util.Localization;
 
 namespace MineSched.Model.Charting
 {

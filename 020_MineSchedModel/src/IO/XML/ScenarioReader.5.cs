@@ -214,7 +214,7 @@ namespace MineSched.Model.IO.XML
             {
                 case "text": return UserDefinedParameterType.Text;
                 // Anything other than "text", including a missing value, is read as numeric.
-                default: return MineSched.Model.Scenarios.UserDefinedParameterType.Numeric;
+                default: return UserDefinedParameterType.Numeric;
             }
         }
 
@@ -226,9 +226,9 @@ namespace MineSched.Model.IO.XML
         {
             switch ((string)x)
             {
-                case "mass": return MineSched.Model.Scenarios.ValueWeighting.Mass;
-                case "volume": return MineSched.Model.Scenarios.ValueWeighting.Volume;
-                case "length": return MineSched.Model.Scenarios.ValueWeighting.Length;
+                case "mass": return ValueWeighting.Mass;
+                case "volume": return ValueWeighting.Volume;
+                case "length": return ValueWeighting.Length;
                 default:
                     Debug.Fail("Unknown weighting");
                     throw new System.IO.InvalidDataException("Unexpected data");
