@@ -80,8 +80,8 @@ namespace MineSched.Graphics
         /// </summary>
         public static MeshAppearanceOptions GetAppearance(this DTMDefinition dtm)
         {
-            if (dtm.ColourMode == DTMDefinition.DTMColourMode.ConstantColour) return new MeshAppearanceOptions(Color.FromArgb(dtm.Alpha, dtm.Colour1));
-            else if (dtm.ColourMode == DTMDefinition.DTMColourMode.VaryByHeight) return new MeshAppearanceOptions(dtm.Colour1, dtm.Colour2);
+            if (dtm.ColourMode == DTMDefinition.DTMColourMode.Solid) return new MeshAppearanceOptions(Color.FromArgb(dtm.Alpha, dtm.Colour1));
+            else if (dtm.ColourMode == DTMDefinition.DTMColourMode.VerticalGradient) return new MeshAppearanceOptions(dtm.Colour1, dtm.Colour2);
             else throw new NotImplementedException("Do not know how to handle dtm colour type " + dtm.ColourMode);
         }
 

@@ -84,7 +84,7 @@ namespace MineSched.Graphics
                 {
                     //The mesh should be cached anyway
                     TriangleMeshCache.Get(dtm);
-                    dtm.Status = DTMDefinition.DtmFileStatus.OK;
+                    dtm.Status = DTMDefinition.DtmFileStatus.Ok;
 
                     entity = this.View.CreateDTMEntity(dtm, this.EntityLayerName);
                     entity.Selectable = false;
@@ -93,7 +93,7 @@ namespace MineSched.Graphics
                 catch (Exception)
                 {
                     // Any failure marks the terrain as Error and adds no entity.
-                    dtm.Status = DTMDefinition.DtmFileStatus.Error;
+                    dtm.Status = DTMDefinition.DtmFileStatus.InvalidData;
                 }
             }
         }

@@ -36,11 +36,11 @@ namespace MineSched.Graphics
         /// </summary>
         protected override bool IsLabelDisplayEnabled
         {
-            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulageLineName]; }
+            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulLineNames]; }
         }
         protected override bool IsEntityDisplayEnabled
         {
-            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulageLine]; }
+            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulLines]; }
         }
 
         protected override IEnumerable<HaulLine> AllElements

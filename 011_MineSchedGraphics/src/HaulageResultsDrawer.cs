@@ -38,7 +38,7 @@ namespace MineSched.Graphics
 
         protected override bool IsEntityDisplayEnabled
         {
-            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulageResultLine]; }
+            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulageResults]; }
         }
 
         protected override IEnumerable<HaulageResultLine> AllElements

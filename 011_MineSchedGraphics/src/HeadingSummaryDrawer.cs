@@ -97,10 +97,10 @@ namespace MineSched.Graphics
                 bool any = false;
                 // Every option that DrawLabels can turn into text must appear here, or those
                 // labels are never generated.
-                if (options.HasDisplayedParameters && (options[DisplayOptions.Option.ShowParameters]) // Note: This is if ShowParameters label option is enabled
-                 || options[DisplayOptions.Option.ShowHeadingNamesOnDesign] 
-                 || options[DisplayOptions.Option.ShowMiningRateOnDesign]
-                 || options[DisplayOptions.Option.ShowMiningPriorityOnDesign]
+                if (options.HasDisplayedParameters && (options[DisplayOptions.Option.Parameters]) // Note: This is if ShowParameters label option is enabled
+                 || options[DisplayOptions.Option.HeadingNames] 
+                 || options[DisplayOptions.Option.LocationRates]
+                 || options[DisplayOptions.Option.LocationPriorities]
                 )
                     any = true;
                 return any;
@@ -132,7 +132,7 @@ namespace MineSched.Graphics
                 foreach (var miningRateRule in this.DevelopmentSetup.DevelopmentRateRules.Where(r => r.Active && r.Parameter == "MAX_RATE" && Smidgen.Within0005.Equals(0m, r.Length)))
                 {
                     // An empty wildcard matches no heading rather than every heading.
-                    foreach (var heading in this.DevelopmentSetup.Design.GetHeadingsByFilter(miningRateRule.LocationWildcard, FilterHelper.EmptyWildcardBehaviour.MatchNothing))
+                    foreach (var heading in this.DevelopmentSetup.Design.GetHeadingsByFilter(miningRateRule.LocationWildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone))
                     {
                         // When several rules match one heading, the last rule in list order wins.
                         this.startingRates[heading] = miningRateRule;
@@ -148,7 +148,7 @@ namespace MineSched.Graphics
                 this.startingPriorities = new Dictionary<Heading, PriorityDefinition>();
                 foreach (var priorityRule in this.DevelopmentSetup.DevelopmentInitialPriorityDefinitions.Where(p => p.Active))
                 {
-                    foreach (var heading in this.DevelopmentSetup.Design.GetHeadingsByFilter(priorityRule.LocationWildcard, FilterHelper.EmptyWildcardBehaviour.MatchNothing))
+                    foreach (var heading in this.DevelopmentSetup.Design.GetHeadingsByFilter(priorityRule.LocationWildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone))
                     {
                         // As with rates, a later matching priority rule overwrites an earlier one.
                         this.startingPriorities[heading] = priorityRule;
@@ -178,12 +178,12 @@ namespace MineSched.Graphics
                 {
                     var labelText = CanvasGraphicsHelper.GetInitialParameterLabelText(heading, this.Scenario.ScheduleDefinition);
                     MiningRateRule rule;
-                    if (this.startingRates.TryGetValue(heading, out rule) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ShowMiningRateOnDesign])
+                    if (this.startingRates.TryGetValue(heading, out rule) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.LocationRates])
                     {
                         labelText.Add(rule.Value);
                     }
                     PriorityDefinition rule2;
-                    if (this.startingPriorities.TryGetValue(heading, out rule2) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ShowMiningPriorityOnDesign])
+                    if (this.startingPriorities.TryGetValue(heading, out rule2) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.LocationPriorities])
                     {
                         // Invariant culture keeps the priority from picking up locale-specific
                         // formatting.

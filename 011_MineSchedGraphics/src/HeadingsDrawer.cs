@@ -37,7 +37,7 @@ namespace MineSched.Graphics
         {
             get
             {
-                return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Headings];
+                return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Centrelines];
             }
         }
 
@@ -201,7 +201,7 @@ namespace MineSched.Graphics
                 {
                     // A forward heading shows arrows pointing In; any other direction shows them
                     // pointing Out.
-                    entity.ArrowDirection = heading.Direction == LineDirection.Forward ? EntityArrowDirection.In : EntityArrowDirection.Out;
+                    entity.ArrowDirection = heading.Direction == LineDirection.Forwards ? EntityArrowDirection.In : EntityArrowDirection.Out;
                     entity.ShowArrows = EntityArrowStyle.ThreeDHead;
                 }
                 else

@@ -61,13 +61,13 @@ namespace MineSched.Graphics
 
         protected override bool IsEntityDisplayEnabled
         {
-            get { return this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ShowPlannedMiningLocations]; }
+            get { return this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Locations]; }
         }
 
         protected override bool IsLabelDisplayEnabled
         {
             // Names are shown only while the locations themselves are shown.
-            get { return this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ShowPlannedMiningLocations] && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ShowPlannedMiningLocationNames]; }
+            get { return this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Locations] && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.LocationNames]; }
         }
 
         public int EstimatedMeshCount

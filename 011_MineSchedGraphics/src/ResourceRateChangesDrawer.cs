@@ -36,12 +36,12 @@ namespace MineSched.Graphics
 
         protected override bool IsEntityDisplayEnabled
         {
-            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ResourceRateChanges]; }
+            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.RateChanges]; }
         }
 
         protected override bool IsLabelDisplayEnabled
         {
-            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.RateChanges] || DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ResourceRateChanges] || DevelopmentSetup.DisplayOptions[DisplayOptions.Option.PriorityChanges]; }
+            get { return DevelopmentSetup.DisplayOptions[DisplayOptions.Option.RateChanges] || DevelopmentSetup.DisplayOptions[DisplayOptions.Option.RateChanges] || DevelopmentSetup.DisplayOptions[DisplayOptions.Option.PriorityChanges]; }
         }
 
         protected override IEnumerable<MiningRateRule> AllElements

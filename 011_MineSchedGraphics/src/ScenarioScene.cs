@@ -248,7 +248,7 @@ namespace MineSched.Graphics
         {
             switch (e.Change)
             {
-                case DisplayOptionsChangedArgs.ChangeType.Display:
+                case DisplayOptionsChangedArgs.ChangeType.DisplayOption:
                     drawers.ForEach(m => m.OnDisplayOptionChanged(e.DisplayOption));
                     break;
 

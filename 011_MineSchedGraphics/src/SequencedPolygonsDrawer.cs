@@ -174,7 +174,7 @@ namespace MineSched.Graphics
 
         protected override bool IsEntityDisplayEnabled
         {
-            get { return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Graphical_Sequences]; }
+            get { return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.GraphicalSequenceObjects]; }
         }
 
         protected override bool IsLabelDisplayEnabled
@@ -182,7 +182,7 @@ namespace MineSched.Graphics
             get
             {
                 var displayOptions = DevelopmentSetup.DisplayOptions;
-                return displayOptions[DisplayOptions.Option.Graphical_Sequence_rank] || displayOptions[DisplayOptions.Option.Graphical_Sequence_string_number];
+                return displayOptions[DisplayOptions.Option.GraphicalSequenceNumbers] || displayOptions[DisplayOptions.Option.GraphicalSequenceStringNumbers];
             }
         }
 
@@ -193,8 +193,8 @@ namespace MineSched.Graphics
 
             // A rank of zero or less is not shown, so unsequenced objects show only their string
             // number, if that option is on.
-            var showIndex = DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Graphical_Sequence_rank] && sequencedObject.SequenceNumber > 0;
-            var showName = DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Graphical_Sequence_string_number];
+            var showIndex = DevelopmentSetup.DisplayOptions[DisplayOptions.Option.GraphicalSequenceNumbers] && sequencedObject.SequenceNumber > 0;
+            var showName = DevelopmentSetup.DisplayOptions[DisplayOptions.Option.GraphicalSequenceStringNumbers];
 
             if (showIndex)
             {

@@ -46,7 +46,7 @@ namespace MineSched.Graphics
 
 		protected override bool IsEntityDisplayEnabled
 		{
-			get { return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Startpoints]; }
+			get { return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.StartPoints]; }
 		}
 
 		protected override void BeforeDraw()

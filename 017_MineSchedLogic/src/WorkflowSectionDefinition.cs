@@ -27,7 +27,7 @@ namespace MineSched.Logic {
                 AllowedConfigurations = allowedConfigurations;
             else
                 AllowedConfigurations = new[] {
-                    ScenarioConfigurations.Development, ScenarioConfigurations.PreSchedule, ScenarioConfigurations.Scheduled
+                    ScenarioConfigurations.Underground, ScenarioConfigurations.PreSchedule, ScenarioConfigurations.Scheduled
                 };
             SectionUIType = type;
         }

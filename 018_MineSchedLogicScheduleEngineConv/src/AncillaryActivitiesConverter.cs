@@ -110,7 +110,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             return new ActivityLocationProperties()
             {
-                QuantityEntryMethod = ActivityLocationProperties.QuantityMethod.FixedQuantityEntry,
+                QuantityEntryMethod = ActivityLocationProperties.QuantityMethod.FixedNumeric,
                 QuantityMaterials = FilterHelper.All,
                 FixedNumericQuantity = 0,
             };
@@ -243,13 +243,13 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
             switch (scenarioActivityProperties.QuantityEntryMethod)
             {
-                case ActivityLocationProperties.QuantityMethod.FixedQuantityEntry:
+                case ActivityLocationProperties.QuantityMethod.FixedNumeric:
                     // fixed value for each polygon - so multiply by count.
                     double splitCountMult = (groups != null && groups.Length > 1) ? groups.Length : 1;
                     return Quantity.FromAggregate((double)scenarioActivityProperties.FixedNumericQuantity * splitCountMult, ActivityUnits);
                 case ActivityLocationProperties.QuantityMethod.RelativeExpression:
                     return GetLocationQuantityExpression(engineLocation, scenarioActivityProperties, groups);
-                case ActivityLocationProperties.QuantityMethod.CSVValue:
+                case ActivityLocationProperties.QuantityMethod.CSVFile:
                     return GetLocationQuantityCSV(engineLocation, scenarioActivity, scenarioActivityProperties, groups);
                 default:
                     throw new UnknownActivityQuantityException("Activity " + scenarioActivity.Name + " had an unknown quantity method.");

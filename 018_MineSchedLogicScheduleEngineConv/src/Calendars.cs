@@ -90,7 +90,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         private static void AddHolidayTimesIgnoreOverlaps(DateTime overallStart, DateTime overallEnd, TimeLine timeline, HolidayItem hol)
         {
-            if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Weeks)
+            if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Week)
             {
                 // For weekly holidays the iteration is aligned to the holiday weekday, so every
                 // weekly step lands on that weekday.
@@ -108,17 +108,17 @@ namespace MineSched.Logic.ScheduleEngineConverter
             {
 
                 DateTime holidayDate;
-                if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Years)
+                if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Year)
                 {
                     // Throws for 29 February in a non-leap year, and for monthly days past the
                     // month's end at line 111.
                     holidayDate = new DateTime(thisDay.Year, hol.DateForAnnualHoliday.Month, hol.DateForAnnualHoliday.Day);
                 }
-                else if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Months)
+                else if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Month)
                 {
                     holidayDate = new DateTime(thisDay.Year, thisDay.Month, hol.DayForMonthlyHoliday);
                 }
-                else if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Weeks)
+                else if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Week)
                 {
                     holidayDate = MoveForwardToDayOfWeek(thisDay, hol.DayForWeeklyHoliday);
                 }
@@ -252,16 +252,16 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         private static Func<DateTime, int, DateTime> GetAdderForFrequency(RepeatingDateDefinition work)
         {
-            if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Days)
+            if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Day)
                 return (date, qty) => date.AddDays(qty); 
             
-            if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Months)
+            if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Month)
                 return (date, qty) => date.AddMonths(qty); 
             
             if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Once)
                 return (date, qty) => DateTime.MaxValue; //so that only one day per repeating date definition
 
-            if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Years)
+            if (work.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Year)
                 return (date, qty) => date.AddYears(qty); 
 
             // Any other unit is treated as weeks.

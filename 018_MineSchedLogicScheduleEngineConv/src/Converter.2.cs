@@ -248,7 +248,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 				// Only start events on a whole location, not on an element inside it, count as a
 				// primary for a max-rate rule. Other event kinds are skipped and do not set
 				// hasMatchingPrimaries.
-				if (otherFilter.Type == SchedulingEventType.Start
+				if (otherFilter.Type == SchedulingEventType.ScheduleStart
 					&& otherFilter.LocationElementType == SchedulingEventElementEnum.None)
 				{
 					var name = otherFilter.LocationName;

@@ -143,7 +143,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 // The wildcard is matched against the schedule's material classes, and an empty
                 // remainder after the prefix, as in "BLOCK_FACTOR_", accepts all of them.
                 ItemFilter filter = FilterHelper.WildcardToFilter<INamedObject>(materialClasses,
-                    FilterHelper.EmptyWildcardBehaviour.AcceptAll, scenario.ScheduleDefinition.MaterialClassesLookup, false);
+                    FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, scenario.ScheduleDefinition.MaterialClassesLookup, false);
                 materials = GetMaterialClasses(filter);
                 return true;
             }
@@ -519,9 +519,9 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             // Only production locations take user parameters here. Other location types are
             // ignored.
-            if (locationDefinition.LocationType == LocationDefinition.LocationTypes.Production)
+            if (locationDefinition.LocationType == LocationDefinition.LocationTypes.Mining)
             {                
-                if (parameterDefinition.Type == UserDefinedParameterType.String)
+                if (parameterDefinition.Type == UserDefinedParameterType.Text)
                 {
                     string value = LocationHelper.GetLocationUserParameterValue(ScheduleDefinition, locationDefinition, parameterDefinition);
                     // A text value equal to the background text counts as unset and is not sent to
@@ -560,7 +560,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         private void SetupUserParameterValuesForHeading(Heading heading, UserDefinedParameterDefinition parameterDefinition)
         {            
-            if (parameterDefinition.Type == UserDefinedParameterType.String)
+            if (parameterDefinition.Type == UserDefinedParameterType.Text)
             {
                 // This cast assumes the stored value is a string or null, and it throws on any
                 // other type.

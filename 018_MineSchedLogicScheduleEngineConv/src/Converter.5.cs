@@ -48,7 +48,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         //Stockpiles
         private void SetStockpileStartingBalance(StockpileDefinition scenarioStockpile, StockpileSetup stockpileSetup)
         {
-            if (scenarioStockpile.UseStartingBalances != StockpileDefinition.StartingBalanceEnum.NoBalances)
+            if (scenarioStockpile.UseStartingBalances != StockpileDefinition.StartingBalanceEnum.None)
             {
                 // Every material class gets an empty entry first. That lets the CSV branch index
                 // balanceDictionary[m] directly, and lets classes with no values still reach the
@@ -62,7 +62,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
                 // When a pair repeats, the later row overwrites the earlier one. Rows with a blank
                 // class or quality, or an unknown name, are skipped without any message.
-                if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.SpecifyBalances)
+                if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.Table)
                 {
                     //We're allowed the same material class and quality twice so that the same value can be set in two (or more other qualities)
                     foreach (var q in scenarioStockpile.StartingBalances)
@@ -82,7 +82,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         }
                     }
                 }
-                else if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.FromCsv && !string.IsNullOrEmpty(scenarioStockpile.StartingBalancesCSV))
+                else if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.CSV && !string.IsNullOrEmpty(scenarioStockpile.StartingBalancesCSV))
                 {
                     // The CSV path is resolved against the scenario path, so relative paths follow
                     // the scenario file.
@@ -415,7 +415,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         weighting = Results.Types.MaterialTypes.WeightingType.Length;
                     else if (p.WeightBy == ValueWeighting.Volume)
                         weighting = Results.Types.MaterialTypes.WeightingType.Volume;
-                    else if (p.WeightBy == ValueWeighting.Tonnes)
+                    else if (p.WeightBy == ValueWeighting.Mass)
                         weighting = Results.Types.MaterialTypes.WeightingType.Mass;
                     else if (p.WeightBy == ValueWeighting.None)
                         weighting = Results.Types.MaterialTypes.WeightingType.None;
@@ -446,7 +446,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             {
                 Results.Types.MaterialTypes.Quality schQual;
 
-                if (q.ReportBy == ValueAggregation.Sum)
+                if (q.ReportBy == ValueAggregation.Aggregate)
                 {
                     schQual = ss.AddAggregateQuality(q.Name);
                 }
@@ -457,7 +457,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         weighting = Results.Types.MaterialTypes.WeightingType.Length;
                     else if (q.WeightBy == ValueWeighting.Volume)
                         weighting = Results.Types.MaterialTypes.WeightingType.Volume;
-                    else if (q.WeightBy == ValueWeighting.Tonnes)
+                    else if (q.WeightBy == ValueWeighting.Mass)
                         weighting = Results.Types.MaterialTypes.WeightingType.Mass;
                     else if (q.WeightBy == ValueWeighting.None)
                         weighting = Results.Types.MaterialTypes.WeightingType.None;

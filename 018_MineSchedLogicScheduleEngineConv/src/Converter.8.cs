@@ -245,7 +245,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             // An empty wildcard matches every heading here. A heading missing from headingLookup,
             // such as an excluded one, makes the indexer throw.
-            foreach(var pH in ScheduleDefinition.DevelopmentSetup.Design.GetHeadingsByFilter(locationWildcard, FilterHelper.EmptyWildcardBehaviour.AllItemsAllowed))
+            foreach(var pH in ScheduleDefinition.DevelopmentSetup.Design.GetHeadingsByFilter(locationWildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll))
             {
                 yield return new Tuple<Heading, MiningLocationSetup>(pH, headingLookup[pH]);
             }                
@@ -303,7 +303,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// </summary>
         public IEnumerable<FillLocationSetup> GetFillLocations(ItemFilter filter)
         {
-            foreach (var pL in ScheduleDefinition.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.FillSpot).Filter(filter))
+            foreach (var pL in ScheduleDefinition.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.Fill).Filter(filter))
             {
                 yield return fillLocationLookup[pL];
             }

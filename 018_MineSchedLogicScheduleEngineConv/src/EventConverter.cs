@@ -84,7 +84,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 // Cloned so the caller's event list is not changed.
                 EventList eventList = dateOrEvent.Clone();
 
-                eventList.Events.Add(new SchedulingEvent(SchedulingEventType.Quantity)
+                eventList.Events.Add(new SchedulingEvent(SchedulingEventType.QuantityReached)
                                          {
                                              QuantityUnit = "LENGTH",
                                              QuantityValue = length
@@ -114,11 +114,11 @@ namespace MineSched.Logic.ScheduleEngineConverter
             {
                 return When(e.Date);
             }
-            else if (e.Type == SchedulingEventType.Period)
+            else if (e.Type == SchedulingEventType.PeriodComplete)
             {
                 return When(scheduleView.GetPeriodEndDate(e.PeriodNumber));
             }
-            else if (e.Type == SchedulingEventType.FinishedLocation || e.Type == SchedulingEventType.ActivatedLocation)
+            else if (e.Type == SchedulingEventType.LocationComplete || e.Type == SchedulingEventType.LocationActivated)
             {
                 // An event whose location resolves to no mining or fill blocks is treated as
                 // already met at schedule start.
@@ -149,11 +149,11 @@ namespace MineSched.Logic.ScheduleEngineConverter
                     throw new InvalidOperationException();
                 }
 
-                if (e.Type == SchedulingEventType.FinishedLocation)
+                if (e.Type == SchedulingEventType.LocationComplete)
                 {
                     return subsetToUse.Finished;
                 }
-                else if (e.Type == SchedulingEventType.ActivatedLocation)
+                else if (e.Type == SchedulingEventType.LocationActivated)
                 {
                     return subsetToUse.Activated;
                 }
@@ -162,7 +162,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                     throw new InvalidOperationException();
                 }
             }
-            else if (e.Type == SchedulingEventType.Quantity)
+            else if (e.Type == SchedulingEventType.QuantityReached)
             {
                 if (!IsDateEventLocationActive(e, defaultLocation))
                 {
@@ -177,7 +177,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 Quantity q = Quantity.FromAggregate(Convert.ToDouble(quantityValue), measure);
                 return ss.WhenQuantityReached(task, q, materialView.AllMaterials);
             }
-            else if (e.Type == SchedulingEventType.QuantityFraction)
+            else if (e.Type == SchedulingEventType.QuantityPercentageComplete)
             {
                 if (!IsDateEventLocationActive(e, defaultLocation))
                 {
@@ -190,7 +190,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 double fraction = Convert.ToDouble(e.QuantityValue / (decimal)100);
                 return ss.WhenFractionReached(task, fraction, measure, materialView.AllMaterials);
             }
-            else if (e.Type == SchedulingEventType.StockpileMinimum)
+            else if (e.Type == SchedulingEventType.StockpileEmpty)
             {
                 // Only the first task of the first matching stockpile is used.
                 var taskList = taskView.GetTasksForStockpiles(new WildcardFilter(e.LocationName)).ToArray();
@@ -198,7 +198,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
                 return stockpileTask.WhenMinimumCapacityReached;
             }
-            else if (e.Type == SchedulingEventType.StockpileMaximum)
+            else if (e.Type == SchedulingEventType.StockpileFull)
             {
                 var taskList = taskView.GetTasksForStockpiles(new WildcardFilter(e.LocationName)).ToArray();
                 StockpileTask stockpileTask = (StockpileTask) taskList[0].Item2.ElementAt(0);

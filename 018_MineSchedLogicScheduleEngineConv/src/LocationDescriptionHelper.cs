@@ -20,7 +20,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             var locationDescription = new SpatialLocationDescription
             {ConsolidateBlocks = scenarioLocation.ConsolidateBlocksConsideringMiningDirection};
 
-            if (scenarioLocation.MiningMethod == LocationDefinition.MiningMethods.Polygon)
+            if (scenarioLocation.MiningMethod == LocationDefinition.MiningMethods.Polygons)
             {
                 locationDescription.MiningMethod = new PolygonMiningMethod()
                     {

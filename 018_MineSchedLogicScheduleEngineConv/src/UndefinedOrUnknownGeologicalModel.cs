@@ -18,7 +18,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         public UndefinedOrUnknownGeologicalModel(LocationDefinition location)
             : base(() => "Unknown or undefined geological model for location: {0}", location.Name)
         {
-            if (location.LocationType == LocationDefinition.LocationTypes.Mine)
+            if (location.LocationType == LocationDefinition.LocationTypes.Mining)
             {
                 if (!ErrorInfo.ProductionLocations.Contains(location.Name))
                     ErrorInfo.ProductionLocations.Add(location.Name);

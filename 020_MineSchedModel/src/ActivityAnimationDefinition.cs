@@ -28,7 +28,8 @@ namespace MineSched.Model
         {
             Add,
             Individual,
-            Remove
+            Remove,
+            AlwaysVisible,
         }
 
         public enum DisplayStyle
@@ -70,7 +71,9 @@ namespace MineSched.Model
             South,
             West,
             Up,
-            Down
+            Down,
+            Global_X_Axis,
+            Global_Z_Axis,
         }
         
         private Activity _Activity;

@@ -38,7 +38,11 @@ namespace MineSched.Model
         Location,
         Group,
         Elevation,
-        Material
+        Material,
+        Polygon,
+        Bench,
+        GeoSection,
+        MaterialClass,
     }
 
     #region HeadingShortenMethod
@@ -51,6 +55,18 @@ namespace MineSched.Model
     {
         None,
         Flush,
+        Centreline,
+        NoChange,
+        Linear,
+        AllowShortening,
+        DoNotShorten,
+        Simple,
+        DeadEnd,
+        Line,
+        Shortened,
+        Standard,
+        HeadingUsingRfg,
+        HeadingUsingUncut,
     }
     #endregion
 
@@ -252,11 +268,7 @@ namespace MineSched.Model
     public enum LineDirection
     {
         Forwards,
-        Backwards,
-        Forward = Forwards,
-        Reverse = Backwards,
-        Reversed = Backwards,
-        BtoA = Backwards
+        Backwards
     }
     #endregion
 
@@ -279,6 +291,12 @@ namespace MineSched.Model
         Polygon,
         Object,
         Group,
+        EventLocationAll,
+        EventLocationLevel,
+        EventLocationGroup,
+        EventLocationIndex,
+        Entity,
+        Undefined,
     }
     #endregion
 
@@ -296,6 +314,15 @@ namespace MineSched.Model
         StockpileFull,
         StockpileEmpty,
         PeriodComplete,
+        Remove,
+        None,
+        ActivityStart,
+        StartMining,
+        EndMining,
+        AutoActivateStockpileByProductSize,
+        AutoCompleteStockpileByProductSize,
+        Undefined,
+        AutoCompleteStockpileForAll,
     }
 
     public enum ScenarioConfigurations
@@ -303,14 +330,17 @@ namespace MineSched.Model
         Surface,
         Underground,
         SurfaceAndUnderground,
-        Quarry = Surface,
-        Open = Surface,
-        OpenPit = Surface,
-        Production = Surface,
-        Mine = Underground,
-        Development = Underground,
-        QuarryAndMine = SurfaceAndUnderground,
-        Combined = SurfaceAndUnderground,
+        OnePit,
+        PreSchedule,
+        Scheduled,
+        Scheduling,
+        Default,
+        Area,
+        Overall,
+        None,
+        FixedOperationalPlan,
+        Design,
+        SingleProcessor,
     }
 
     public static class ScenarioConfigurationsExtensions
@@ -332,7 +362,11 @@ namespace MineSched.Model
     public enum UserDefinedParameterType
     {
         Numeric,
-        Text
+        Text,
+        DEFAULT,
+        Formula,
+        Location,
+        Development,
     }
     #endregion
     
@@ -343,9 +377,12 @@ namespace MineSched.Model
     {
         Average,
         Aggregate,
-        Weighted = Average,
-        Summary = Average,
-        Sum = Aggregate
+        Last,
+        Name,
+        Material,
+        Added,
+        Insitu,
+        Tonnes,
     }
 
     public enum ValueWeighting
@@ -353,7 +390,11 @@ namespace MineSched.Model
         None,
         Volume,
         Mass,
-        Length
+        Length,
+        OpEx,
+        WeightingTypeLocked,
+        WeightingTypeRequiresIntegerWeighting,
+        WeightingTypeRequiresNoWeighting,
     }
 
 }

@@ -25,16 +25,22 @@ namespace MineSched.Model
             Datamine,
             Vulcan,
             Gems,
-            DratatoBlockModelSequence = FreeFormatDratato,
-            DataMine = Datamine,
-            VulcanBlockModel = Vulcan,
-            GEMS = Gems,
+            MineSeed,
+            FileBlockModel,
+            DATA,
         }
 
         public enum DensityTypeEnum
         {
             DensityValue,
-            DensityAttribute            
+            DensityAttribute,
+            Attribute,
+            ManualValue,
+            InModel,
+            Value,
+            Constant,
+            Simple,
+            Variable,            
         }
 
         private Format _ModelFormat;

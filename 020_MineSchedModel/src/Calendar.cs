@@ -61,7 +61,8 @@ namespace MineSched.Model
 
 		public enum CalendarType
 		{
-			Working, Holiday
+			Working, Holiday,
+			LegacyImported,
 		}
 
 		/// <summary>

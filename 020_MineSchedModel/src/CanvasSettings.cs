@@ -14,7 +14,8 @@ namespace MineSched.Model
         {
             Always,
             Selected,
-            Hide
+            Hide,
+            OverridesSystem,
         }
 
         public Double FocusX;

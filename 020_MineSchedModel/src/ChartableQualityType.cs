@@ -10,7 +10,9 @@ namespace MineSched.Model
     public enum ChartableQualityType
     {
         Activity,
-        Measure
+        Measure,
+        MaterialTypeLocationQuality,
+        Name,
     }
 
     [NonLocalised]
@@ -18,7 +20,8 @@ namespace MineSched.Model
     {
         Mass,
         Volume,
-        Length
+        Length,
+        OPEX,
     }
 
     /// <summary>
@@ -34,6 +37,8 @@ namespace MineSched.Model
         /// Report is ordered by period across columns.
         /// </summary>
         Column,
+        SeriesPeriodTotals,
+        VerticalChronologic,
     }
 
     /// <summary>
@@ -58,8 +63,11 @@ namespace MineSched.Model
         /// Generates a bench report.
         /// </summary>
         Bench,
-        Standard = Summary,
-        BenchReport = Bench,
+        SummaryColumn,
+        OccurrenceColumn,
+        QualityColumns,
+        Activities,
+        Table,
     }
 
     /// <summary>
@@ -101,8 +109,11 @@ namespace MineSched.Model
         /// No movement: the column reports material without regard to where it moved.
         /// </summary>
         None,
-        Add = Added,
-        Received = Added,
-        Subtract = Removed
+        Stockpiled,
+        Delta,
+        Output,
+        InventoryChange,
+        MaterialMovedQuattroLocation,
+        MaterialRemovedFromQuattroLocation,
     }
 }

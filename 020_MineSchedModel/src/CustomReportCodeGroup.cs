@@ -385,7 +385,7 @@ namespace MineSched.Model
                 // configuration.
                 locationName = CustomReportColumnDefinition.IndividualLocation;
             }
-            else if (configuration == ScenarioConfigurations.Open)
+            else if (configuration == ScenarioConfigurations.Surface)
             {
                 locationName = column.ProductionStockpileAndFillLocationFilter.ToString();
             }

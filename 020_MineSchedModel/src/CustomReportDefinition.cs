@@ -182,7 +182,7 @@ namespace MineSched.Model
 			{
 				// Only Standard and Bench reports show totals. The stored flag survives type
 				// changes.
-				return this.computeTotals && ((this.ReportType == CustomReportType.Standard) || (this.ReportType == CustomReportType.Bench));
+				return this.computeTotals && ((this.ReportType == CustomReportType.Summary) || (this.ReportType == CustomReportType.Bench));
 			}
 			set
 			{

@@ -14,7 +14,9 @@ namespace MineSched.Model
         {
             DisplayOption,
             StandardParameterOption,
-            OptionalParameters
+            OptionalParameters,
+            Names,
+            Tool_tips,
         }
 
         public DisplayOptionsChangedArgs(DisplayOptions.Option option)

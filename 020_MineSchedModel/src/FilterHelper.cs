@@ -314,22 +314,13 @@ namespace MineSched.Model
         {
             EmptyMeansAll,
             EmptyMeansNone,
-            MatchAll = EmptyMeansAll,
-            MatchesAll = EmptyMeansAll,
-            MatchesAsAsterisk = EmptyMeansAll,
-            WildCardAll = EmptyMeansAll,
-            AcceptAll = EmptyMeansAll,
-            All = EmptyMeansAll,
-            ReturnAll = EmptyMeansAll,
-            EveryItem = EmptyMeansAll,
-            AllItemsAllowed = EmptyMeansAll,
-            UseAllFilter = EmptyMeansAll,
-            MatchNothing = EmptyMeansNone,
-            EmptyMatchesNothing = EmptyMeansNone,
-            Nothing = EmptyMeansNone,
-            None = EmptyMeansNone,
-            NoItems = EmptyMeansNone,
-            ReturnNothing = EmptyMeansNone,
+            Null,
+            EmptyWildcard,
+            EmptyFilter,
+            UsePreviousWildcard,
+            AppearsEmpty,
+            Ignore,
+            Include,
         };
 
         /// <summary>
@@ -525,7 +516,8 @@ namespace MineSched.Model
         public enum FilterModifyBehaviour
         {
             Disassociate,
-            Remove
+            Remove,
+            DisassociateAll,
         }
         /// <summary>
         /// useful for changing block assignments - so that we can remove or deassociate/remove

@@ -150,7 +150,16 @@ namespace MineSched.Model
         {
             SeamSequence,
             ConstantDensity,
-            DensityGrid
+            DensityGrid,
+            ManualValue,
+            GridSuffix,
+            InModel,
+            Grid,
+            Value,
+            Variable,
+            Constant,
+            AlreadyInModel,
+            Calculated,
         }
     }
 }

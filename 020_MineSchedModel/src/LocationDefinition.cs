@@ -31,7 +31,18 @@ namespace MineSched.Model
 		public enum LocationTypes 
 		{ 
 			Mining,
-			Fill
+			Fill,
+			Setting,
+			Chain,
+			BlockModel,
+			FillBlockModel,
+			Development,
+			Path,
+			DevelopmentByActivity,
+			TemporaryStorage,
+			UG,
+			Material,
+			Location,
 		}
 
 		/// <summary>
@@ -48,7 +59,53 @@ namespace MineSched.Model
 			/// 3D models with extruded polygons/solids
 			/// </summary>
 			Solids,
-			SlopingFaces
+			SlopingFaces,
+			Boundary,
+			BoundaryWithHeight,
+			AutoGroup,
+			AutoGroup2,
+			AutoGroup3,
+			RecomputeAutoGroup,
+			RecomputeAutoGroup2,
+			Dipping,
+			Slicing,
+			Floor,
+			Path,
+			SolidETBS,
+			SeamRoof,
+			Line,
+			Mechanized,
+			ShrinkageStope,
+			PillarBench,
+			PillarStope,
+			CableBolted,
+			GroupChevron,
+			StringChevron,
+			Long,
+			CutGroup,
+			Cut,
+			Slice,
+			SlicingWide,
+			SlicingFlitch,
+			SlicingNarrow,
+			BenchStrings,
+			Stope,
+			Elements,
+			Level,
+			Highwall,
+			Flat,
+			Stockpile,
+			UndergroundLongwall,
+			UndergroundShortwall,
+			BoardPillar,
+			RoomAndPillar,
+			BenchContouring,
+			Gantry,
+			Longwall,
+			Cut_and_cover,
+			Top_Coal_Cave,
+			UG,
+			Sublevel,
 		}
 
 		/// <summary>
@@ -66,7 +123,39 @@ namespace MineSched.Model
 			Radial, 
 			Roaming,
 			DField,
-			Azimuth
+			Azimuth,
+			Faceslice,
+			SublevelSublift,
+			SublevelSuperlift,
+			FixedAngle,
+			GroupNorthAscending,
+			GroupNorthDescending,
+			GroupSouthAscending,
+			Curtain,
+			Ring,
+			Automatic,
+			Down,
+			Left,
+			Right,
+			Solid,
+			Wander,
+			Z,
+			Up,
+			Undefined,
+			Custom,
+			Fan,
+			Round,
+			Vertical,
+			East2West,
+			West2East,
+			North2South,
+			South2North,
+			Compute_deepest_less_than_elevation_1,
+			Compute_canditate_with_bigger_tonnes_than_elevation_less_than_1,
+			NEtoSWBackhoe,
+			NWtoSEBackhoe,
+			SEtoNWBackhoe,
+			Normal,
 		}
 
 		/// <summary>
@@ -76,7 +165,16 @@ namespace MineSched.Model
 		{ 
 			Top, 
 			Middle, 
-			Bottom
+			Bottom,
+			KeepHomogenous,
+			NoAdjustments,
+			Centre,
+			FromFloor,
+			FromCeiling,
+			FromMiddle,
+			Floor,
+			Index,
+			MultipleBottom,
 		}
 
 		public enum PartialConstraintType
@@ -95,7 +193,27 @@ namespace MineSched.Model
 			Constraint3,
 			Constraint4,
 			Constraint5,
-			Constraint6
+			Constraint6,
+			None,
+			Millions,
+			Mass,
+			Thousands,
+			Hundreds,
+			Tens,
+			Units,
+			Tenths,
+			Hundredths,
+			Thousandths,
+			NotApplicable,
+			Spatial,
+			External_Surface,
+			Forward_External_Surface,
+			Rear_External_Surface,
+			Internal_Surface,
+			Forward_Internal_Surface,
+			Rear_Internal_Surface,
+			Optimisation_Ring,
+			Pillar,
 		}
 
         /// <summary>
@@ -127,6 +245,16 @@ namespace MineSched.Model
 			/// tables.
 			/// </summary>
 			CSVFile,
+            String,
+            XY,
+            Design,
+            Shape,
+            IndexedString,
+            Time,
+            StringTargets,
+            UsingFile,
+            AbsoluteCoordinate,
+            DirectionsFile,
 		}
 
 		/// <summary>
@@ -135,7 +263,16 @@ namespace MineSched.Model
 		[NonLocalised]
 		public enum LocationConfiguration
 		{
-			Unknown, Surface, Underground
+			Unknown, Surface, Underground,
+			CollectionMembership,
+			Roamer,
+			Rectangle,
+			Both,
+			OreBin,
+			Location3D,
+			Horizontal,
+			HeadingConfiguration,
+			ExternallyCrushed,
 		}
 
 		/// <summary>
@@ -144,7 +281,10 @@ namespace MineSched.Model
 		[NonLocalised]
 		public enum LocationTypeAndConfig
 		{
-			Unknown, SurfaceMining, UndergroundMining, Fill
+			Unknown, SurfaceMining, UndergroundMining, Fill,
+			FullScenarioSurface,
+			FullScenarioUnderground,
+			StatioNareyPoint,
 		}
 
 		#endregion

@@ -17,10 +17,7 @@ namespace MineSched.Model
         public enum MSProjectInteractionMode
         {
             Open,
-            Connect,
-            CreateNew = Open,
-            CreateNewProject = Open,
-            UseOpenProject = Connect
+            Connect
         }
 
         /// <summary>
@@ -30,8 +27,7 @@ namespace MineSched.Model
         {
             MiningLocations,
             BenchPolygonSolids,
-            Activities = MiningLocations,
-            MiningBenches = BenchPolygonSolids
+            MiningBenchesWithSummary,
         }
 
         private readonly FixedBindingList<MSProjectOutputElement> elements = new FixedBindingList<MSProjectOutputElement>();

@@ -155,7 +155,7 @@ namespace MineSched.Model
             {
                 // Summary reporting with no weighting gets a warning shown on the WeightBy cell
                 // only.
-                if (ReportBy == ValueAggregation.Summary && WeightBy == ValueWeighting.None)
+                if (ReportBy == ValueAggregation.Average && WeightBy == ValueWeighting.None)
                 {
                     info.ErrorType = ErrorType.Warning;
                     info.ErrorText = Localizer.Format( () => Properties.Resources.InvalidGridRow_InvalidQualityWeighting );

@@ -447,7 +447,7 @@ namespace MineSched.Model
       // Both Dratato formats, the single model and the block model sequence, are counted together
       // under "Dratato".
       int blockModelCountDratatoFormat = ScheduleDefinition.GeologicalModels.OfType<BlockModelSource>()
-        .Count(b => b.ModelFormat == BlockModelSource.Format.Dratato || b.ModelFormat == BlockModelSource.Format.DratatoBlockModelSequence);
+        .Count(b => b.ModelFormat == BlockModelSource.Format.Dratato || b.ModelFormat == BlockModelSource.Format.FreeFormatDratato);
 
       sUsage.AddGeologyCount("Block Model", "Dratato", blockModelCountDratatoFormat);
 

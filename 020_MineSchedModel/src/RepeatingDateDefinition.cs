@@ -133,7 +133,11 @@ namespace MineSched.Model
 			Week,
 			Month,
 			Year,
-			Once
+			Once,
+			EveryWeeksOnDay,
+			EveryMonthsOnDay,
+			EveryYearsOnDay,
+			OnDay,
 		}
 
 		

@@ -22,7 +22,18 @@ namespace MineSched.Model
             ResourceNameAndLocation,
             File,
             Text,
-            Marker
+            Marker,
+            ModelFile,
+            ShovelDefault,
+            BoggerDefault,
+            TruckDefault,
+            Label,
+            FlowRate,
+            TimeAfterStartTime,
+            ExpressionFromFormula,
+            ProductionRate,
+            AbsoluteModelFilepath,
+            Error,
         }
         
         private ItemFilter _ResourceName;

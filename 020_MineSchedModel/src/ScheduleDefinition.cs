@@ -486,7 +486,7 @@ namespace MineSched.Model
 			{
 				if (resourcesWithActuals == null)
 				{
-					if (this.Scenario.Configuration == ScenarioConfigurations.Development)
+					if (this.Scenario.Configuration == ScenarioConfigurations.Underground)
 					{
 						resourcesWithActuals = CreateCombinedList<MiningResource>(MiningResources);
 					}

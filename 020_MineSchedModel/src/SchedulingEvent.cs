@@ -813,7 +813,8 @@ namespace MineSched.Model
 		{
 			Default = 0,
 			DatePrefix = 1,
-			RoundTrip = 2
+			RoundTrip = 2,
+			ScriptEvents,
 		}
 	}
 }

@@ -29,7 +29,8 @@ namespace MineSched.Model
             Days,
             Weeks,
             Months,
-            Years
+            Years,
+            Shift,
         }
 
         private int _PeriodCount;

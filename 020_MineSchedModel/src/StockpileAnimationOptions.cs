@@ -83,7 +83,8 @@ namespace MineSched.Model
         {
             Cone,
             FlatCone,
-            UserDTM
+            UserDTM,
+            CustomObject,
         }
 
         #endregion

@@ -80,7 +80,8 @@ namespace MineSched.Model
         {
             None,
             CSV,
-            Table
+            Table,
+            ExternalFile,
         }
 
 

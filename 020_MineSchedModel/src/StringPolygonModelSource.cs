@@ -80,8 +80,14 @@ namespace MineSched.Model
         {
             DensityValue,
             DensityDField,
-            UseThisDensity = DensityValue,
-            UseDensityFromPolygon = DensityDField
+            Enter,
+            AssignAttribute,
+            InModel,
+            ManualValue,
+            Attribute,
+            Value,
+            Dfield,
+            SGDensity,
         }
 
         public StringPolygonModelSource(ScheduleDefinition schedule)

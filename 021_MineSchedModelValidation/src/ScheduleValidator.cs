@@ -139,7 +139,7 @@ namespace MineSched.Model.Validation
             {
                 // Production and fill locations share one validator and are split only by
                 // LocationType; locations of any other type are not checked here.
-                foreach (var problem in Validator<LocationDefinition, LocationWithBlocksValidator>.Validate(Scenario, Schedule.Locations.Where(l => l.LocationType == LocationDefinition.LocationTypes.PRODUCTION)))
+                foreach (var problem in Validator<LocationDefinition, LocationWithBlocksValidator>.Validate(Scenario, Schedule.Locations.Where(l => l.LocationType == LocationDefinition.LocationTypes.Mining)))
                     yield return problem;
             }
 
@@ -163,7 +163,7 @@ namespace MineSched.Model.Validation
 
             if (validationElement.Contains(ValidationElement.FillLocations))
             {
-                foreach (var problem in Validator<LocationDefinition, LocationWithBlocksValidator>.Validate(Schedule.Scenario, Schedule.Locations.Where(l => l.LocationType == LocationDefinition.LocationTypes.FILL)))
+                foreach (var problem in Validator<LocationDefinition, LocationWithBlocksValidator>.Validate(Schedule.Scenario, Schedule.Locations.Where(l => l.LocationType == LocationDefinition.LocationTypes.Fill)))
                     yield return problem;
             }
 
@@ -230,13 +230,13 @@ namespace MineSched.Model.Validation
             {
                 // Working-time and blackout calendars are validated in separate sections;
                 // calendars of any other type are skipped.
-                foreach (var problem in Validator<Calendar, CalendarValidator>.Validate(Schedule.Scenario, Schedule.Calendars.Where(c => c.Type == Calendar.CalendarType.WORKING_TIME)))
+                foreach (var problem in Validator<Calendar, CalendarValidator>.Validate(Schedule.Scenario, Schedule.Calendars.Where(c => c.Type == Calendar.CalendarType.Working)))
                     yield return problem;
             }
 
             if (validationElement.Contains(ValidationElement.HolidayCalendars))
             {
-                foreach (var problem in Validator<Calendar, CalendarValidator>.Validate(Schedule.Scenario, Schedule.Calendars.Where(c => c.Type == Calendar.CalendarType.BLACKOUT)))
+                foreach (var problem in Validator<Calendar, CalendarValidator>.Validate(Schedule.Scenario, Schedule.Calendars.Where(c => c.Type == Calendar.CalendarType.Holiday)))
                     yield return problem;
             }
 

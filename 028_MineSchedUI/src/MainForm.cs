@@ -125,9 +125,9 @@ namespace MineSched.UI
                 #region Update various page configurations
 
                 // Assign Tag properties:
-                itemCheckConfigSurface.Tag = ScenarioConfigurations.Quarry;
-                itemCheckConfigUnderground.Tag = ScenarioConfigurations.Mine;
-                itemCheckConfigSurfaceAndUnderground.Tag = ScenarioConfigurations.QuarryAndMine;
+                itemCheckConfigSurface.Tag = ScenarioConfigurations.Surface;
+                itemCheckConfigUnderground.Tag = ScenarioConfigurations.Underground;
+                itemCheckConfigSurfaceAndUnderground.Tag = ScenarioConfigurations.SurfaceAndUnderground;
 
 
 
@@ -526,7 +526,7 @@ namespace MineSched.UI
     {
       try
       {
-        App.OpenScenarioFromDialog(ScenarioConfigurations.Quarry);
+        App.OpenScenarioFromDialog(ScenarioConfigurations.Surface);
       }
       finally
       {
@@ -1354,7 +1354,7 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.itemExit, true),
             new DevExpress.XtraBars.LinkPersistInfo(this.itemCloseScenario)});
         this.itemScenario.Name = "itemScenario";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemScenario, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemScenario, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemScenario.GetItemData += new System.EventHandler(this.ItemScenario_GetItemData);
         this.itemScenario.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ItemScenario_ItemClick);
         // 
@@ -1364,7 +1364,7 @@ namespace MineSched.UI
         this.itemNewScenario.Glyph = MineSched.UI.Properties.Resources.page_white_16;
         this.itemNewScenario.Id = 12;
         this.itemNewScenario.Name = "itemNewScenario";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemNewScenario, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemNewScenario, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemNewScenario.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
         this.itemNewScenario.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemNewScenario_ItemClick);
         // 
@@ -1375,7 +1375,7 @@ namespace MineSched.UI
         this.itemOpenScenario.Id = 2;
         this.itemOpenScenario.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O));
         this.itemOpenScenario.Name = "itemOpenScenario";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemOpenScenario, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemOpenScenario, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemOpenScenario.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
         this.itemOpenScenario.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemOpenScenario_ItemClick);
         // 
@@ -1385,7 +1385,7 @@ namespace MineSched.UI
         this.itemImportScenario.Id = 120;
         this.itemImportScenario.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.I));
         this.itemImportScenario.Name = "itemImportScenario";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemImportScenario, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemImportScenario, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemImportScenario.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemImportScenario_ItemClick);
         // 
         // itemSaveScenario
@@ -1396,7 +1396,7 @@ namespace MineSched.UI
         this.itemSaveScenario.Id = 3;
         this.itemSaveScenario.ItemShortcut = new DevExpress.XtraBars.BarShortcut((System.Windows.Forms.Keys)(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S));
         this.itemSaveScenario.Name = "itemSaveScenario";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemSaveScenario, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemSaveScenario, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemSaveScenario.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemSaveScenario_ItemClick);
         // 
         // itemSaveScenarioAs
@@ -1406,7 +1406,7 @@ namespace MineSched.UI
         this.itemSaveScenarioAs.GlyphDisabled = MineSched.UI.Properties.Resources.save_as_inactive_16;
         this.itemSaveScenarioAs.Id = 4;
         this.itemSaveScenarioAs.Name = "itemSaveScenarioAs";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemSaveScenarioAs, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemSaveScenarioAs, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemSaveScenarioAs.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemSaveScenarioAs_ItemClick);
         // 
         // menuConfiguration
@@ -1419,7 +1419,7 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.itemCheckConfigUnderground),
             new DevExpress.XtraBars.LinkPersistInfo(this.itemCheckConfigSurfaceAndUnderground)});
         this.menuConfiguration.Name = "menuConfiguration";
-        this.taskButtonInfo.SetScenarioConfiguration(this.menuConfiguration, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.menuConfiguration, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.menuConfiguration.GetItemData += new System.EventHandler(this.MenuConfiguration_GetItemData);
         // 
         // itemCheckConfigSurface
@@ -1427,7 +1427,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemCheckConfigSurface, "itemCheckConfigSurface");
         this.itemCheckConfigSurface.Id = 125;
         this.itemCheckConfigSurface.Name = "itemCheckConfigSurface";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemCheckConfigSurface, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemCheckConfigSurface, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemCheckConfigSurface.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemCheckConfigSurface_ItemClick);
         // 
         // itemCheckConfigUnderground
@@ -1435,7 +1435,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemCheckConfigUnderground, "itemCheckConfigUnderground");
         this.itemCheckConfigUnderground.Id = 126;
         this.itemCheckConfigUnderground.Name = "itemCheckConfigUnderground";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemCheckConfigUnderground, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemCheckConfigUnderground, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemCheckConfigUnderground.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemCheckConfigSurface_ItemClick);
         // 
         // itemCheckConfigSurfaceAndUnderground
@@ -1443,7 +1443,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemCheckConfigSurfaceAndUnderground, "itemCheckConfigSurfaceAndUnderground");
         this.itemCheckConfigSurfaceAndUnderground.Id = 127;
         this.itemCheckConfigSurfaceAndUnderground.Name = "itemCheckConfigSurfaceAndUnderground";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemCheckConfigSurfaceAndUnderground, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemCheckConfigSurfaceAndUnderground, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemCheckConfigSurfaceAndUnderground.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemCheckConfigSurface_ItemClick);
         // 
         // barButtonItemLicencing
@@ -1451,7 +1451,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.barButtonItemLicencing, "barButtonItemLicencing");
         this.barButtonItemLicencing.Id = 150;
         this.barButtonItemLicencing.Name = "barButtonItemLicencing";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItemLicencing, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItemLicencing, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barButtonItemLicencing.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarButtonItemLicencing_ItemClick);
         // 
         // barLinkContainerRecentScenarios
@@ -1459,7 +1459,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.barLinkContainerRecentScenarios, "barLinkContainerRecentScenarios");
         this.barLinkContainerRecentScenarios.Id = 45;
         this.barLinkContainerRecentScenarios.Name = "barLinkContainerRecentScenarios";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barLinkContainerRecentScenarios, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barLinkContainerRecentScenarios, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barLinkContainerRecentScenarios.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
         // 
         // itemExit
@@ -1468,7 +1468,7 @@ namespace MineSched.UI
         this.itemExit.Glyph = MineSched.UI.Properties.Resources.exit_16;
         this.itemExit.Id = 6;
         this.itemExit.Name = "itemExit";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemExit, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemExit, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemExit.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemExit_ItemClick);
         // 
         // itemCloseScenario
@@ -1476,7 +1476,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemCloseScenario, "itemCloseScenario");
         this.itemCloseScenario.Id = 5;
         this.itemCloseScenario.Name = "itemCloseScenario";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemCloseScenario, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemCloseScenario, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemCloseScenario.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
         this.itemCloseScenario.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemCloseScenario_ItemClick);
         // 
@@ -1490,7 +1490,7 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem2)});
         this.itemView.MergeType = DevExpress.XtraBars.BarMenuMerge.MergeItems;
         this.itemView.Name = "itemView";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemView, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemView, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barSubItem2
         // 
@@ -1504,38 +1504,38 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.checkItemOffice2003)});
         this.barSubItem2.MergeOrder = 100001;
         this.barSubItem2.Name = "barSubItem2";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItem2, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItem2, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barSubItem2.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
         // 
         // checkItemOffice2007Blue
         // 
         this.checkItemOffice2007Blue.Id = 101;
         this.checkItemOffice2007Blue.Name = "checkItemOffice2007Blue";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2007Blue, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2007Blue, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // checkItemOffice2007Black
         // 
         this.checkItemOffice2007Black.Id = 102;
         this.checkItemOffice2007Black.Name = "checkItemOffice2007Black";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2007Black, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2007Black, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // checkItemOffice2007Silver
         // 
         this.checkItemOffice2007Silver.Id = 103;
         this.checkItemOffice2007Silver.Name = "checkItemOffice2007Silver";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2007Silver, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2007Silver, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // checkItemXP
         // 
         this.checkItemXP.Id = 104;
         this.checkItemXP.Name = "checkItemXP";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemXP, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemXP, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // checkItemOffice2003
         // 
         this.checkItemOffice2003.Id = 105;
         this.checkItemOffice2003.Name = "checkItemOffice2003";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2003, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemOffice2003, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // itemDevelopment
         // 
@@ -1547,14 +1547,14 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.itemWriteSolids)});
         this.itemDevelopment.MergeType = DevExpress.XtraBars.BarMenuMerge.MergeItems;
         this.itemDevelopment.Name = "itemDevelopment";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemDevelopment, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemDevelopment, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // itemWriteSolids
         // 
         resources.ApplyResources(this.itemWriteSolids, "itemWriteSolids");
         this.itemWriteSolids.Id = 123;
         this.itemWriteSolids.Name = "itemWriteSolids";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemWriteSolids, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemWriteSolids, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemWriteSolids.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarButtonItem8_ItemClick);
         // 
         // barSubItemSpreadsheet
@@ -1583,7 +1583,7 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.checkSpreadsheetTracking),
             new DevExpress.XtraBars.LinkPersistInfo(this.itemShowWorkbook, true)});
         this.barSubItemSpreadsheet.Name = "barSubItemSpreadsheet";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItemSpreadsheet, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItemSpreadsheet, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barSubItemSpreadsheet.GetItemData += new System.EventHandler(this.BarSubItemAdvanced_GetItemData);
         // 
         // checkItemShowAdvancedEditing
@@ -1592,7 +1592,7 @@ namespace MineSched.UI
         this.checkItemShowAdvancedEditing.CloseSubMenuOnClick = false;
         this.checkItemShowAdvancedEditing.Id = 60;
         this.checkItemShowAdvancedEditing.Name = "checkItemShowAdvancedEditing";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemShowAdvancedEditing, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkItemShowAdvancedEditing, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkItemShowAdvancedEditing.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckItemShowAdvancedEditing_ItemClick);
         // 
         // barStaticItem1
@@ -1602,7 +1602,7 @@ namespace MineSched.UI
         this.barStaticItem1.Enabled = false;
         this.barStaticItem1.Id = 65;
         this.barStaticItem1.Name = "barStaticItem1";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barStaticItem1, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barStaticItem1, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barStaticItem1.TextAlignment = System.Drawing.StringAlignment.Near;
         // 
         // checkSpreadsheetLocations
@@ -1611,7 +1611,7 @@ namespace MineSched.UI
         this.checkSpreadsheetLocations.CloseSubMenuOnClick = false;
         this.checkSpreadsheetLocations.Id = 52;
         this.checkSpreadsheetLocations.Name = "checkSpreadsheetLocations";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetLocations, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetLocations, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetLocations.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetCutoffs
@@ -1620,7 +1620,7 @@ namespace MineSched.UI
         this.checkSpreadsheetCutoffs.CloseSubMenuOnClick = false;
         this.checkSpreadsheetCutoffs.Id = 67;
         this.checkSpreadsheetCutoffs.Name = "checkSpreadsheetCutoffs";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetCutoffs, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetCutoffs, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetCutoffs.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetMaterialMovement
@@ -1629,7 +1629,7 @@ namespace MineSched.UI
         this.checkSpreadsheetMaterialMovement.CloseSubMenuOnClick = false;
         this.checkSpreadsheetMaterialMovement.Id = 63;
         this.checkSpreadsheetMaterialMovement.Name = "checkSpreadsheetMaterialMovement";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetMaterialMovement, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetMaterialMovement, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetMaterialMovement.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetProcessRates
@@ -1638,7 +1638,7 @@ namespace MineSched.UI
         this.checkSpreadsheetProcessRates.CloseSubMenuOnClick = false;
         this.checkSpreadsheetProcessRates.Id = 100;
         this.checkSpreadsheetProcessRates.Name = "checkSpreadsheetProcessRates";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetProcessRates, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetProcessRates, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetProcessRates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetPrecedences
@@ -1647,7 +1647,7 @@ namespace MineSched.UI
         this.checkSpreadsheetPrecedences.CloseSubMenuOnClick = false;
         this.checkSpreadsheetPrecedences.Id = 130;
         this.checkSpreadsheetPrecedences.Name = "checkSpreadsheetPrecedences";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetPrecedences, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetPrecedences, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetPrecedences.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetAllPriorityDefinitions
@@ -1656,7 +1656,7 @@ namespace MineSched.UI
         this.checkSpreadsheetAllPriorityDefinitions.CloseSubMenuOnClick = false;
         this.checkSpreadsheetAllPriorityDefinitions.Id = 129;
         this.checkSpreadsheetAllPriorityDefinitions.Name = "checkSpreadsheetAllPriorityDefinitions";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetAllPriorityDefinitions, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetAllPriorityDefinitions, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetAllPriorityDefinitions.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetResourceCapacities
@@ -1665,7 +1665,7 @@ namespace MineSched.UI
         this.checkSpreadsheetResourceCapacities.CloseSubMenuOnClick = false;
         this.checkSpreadsheetResourceCapacities.Id = 54;
         this.checkSpreadsheetResourceCapacities.Name = "checkSpreadsheetResourceCapacities";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetResourceCapacities, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetResourceCapacities, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetResourceCapacities.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetDevelopmentRates
@@ -1674,7 +1674,7 @@ namespace MineSched.UI
         this.checkSpreadsheetDevelopmentRates.CloseSubMenuOnClick = false;
         this.checkSpreadsheetDevelopmentRates.Id = 119;
         this.checkSpreadsheetDevelopmentRates.Name = "checkSpreadsheetDevelopmentRates";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetDevelopmentRates, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetDevelopmentRates, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetDevelopmentRates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetProductionRates
@@ -1683,7 +1683,7 @@ namespace MineSched.UI
         this.checkSpreadsheetProductionRates.CloseSubMenuOnClick = false;
         this.checkSpreadsheetProductionRates.Id = 55;
         this.checkSpreadsheetProductionRates.Name = "checkSpreadsheetProductionRates";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetProductionRates, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetProductionRates, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetProductionRates.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetGroupConstraints
@@ -1692,7 +1692,7 @@ namespace MineSched.UI
         this.checkSpreadsheetGroupConstraints.CloseSubMenuOnClick = false;
         this.checkSpreadsheetGroupConstraints.Id = 121;
         this.checkSpreadsheetGroupConstraints.Name = "checkSpreadsheetGroupConstraints";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetGroupConstraints, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetGroupConstraints, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetGroupConstraints.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetSpatialRelationships
@@ -1701,7 +1701,7 @@ namespace MineSched.UI
         this.checkSpreadsheetSpatialRelationships.CloseSubMenuOnClick = false;
         this.checkSpreadsheetSpatialRelationships.Id = 56;
         this.checkSpreadsheetSpatialRelationships.Name = "checkSpreadsheetSpatialRelationships";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetSpatialRelationships, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetSpatialRelationships, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetSpatialRelationships.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetPolygonPrecedences
@@ -1710,7 +1710,7 @@ namespace MineSched.UI
         this.checkSpreadsheetPolygonPrecedences.CloseSubMenuOnClick = false;
         this.checkSpreadsheetPolygonPrecedences.Id = 57;
         this.checkSpreadsheetPolygonPrecedences.Name = "checkSpreadsheetPolygonPrecedences";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetPolygonPrecedences, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetPolygonPrecedences, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetPolygonPrecedences.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadSheetProductionParameters
@@ -1719,7 +1719,7 @@ namespace MineSched.UI
         this.checkSpreadSheetProductionParameters.CloseSubMenuOnClick = false;
         this.checkSpreadSheetProductionParameters.Id = 87;
         this.checkSpreadSheetProductionParameters.Name = "checkSpreadSheetProductionParameters";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadSheetProductionParameters, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadSheetProductionParameters, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadSheetProductionParameters.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetActivityAnimation
@@ -1728,7 +1728,7 @@ namespace MineSched.UI
         this.checkSpreadsheetActivityAnimation.CloseSubMenuOnClick = false;
         this.checkSpreadsheetActivityAnimation.Id = 58;
         this.checkSpreadsheetActivityAnimation.Name = "checkSpreadsheetActivityAnimation";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetActivityAnimation, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetActivityAnimation, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetActivityAnimation.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // checkSpreadsheetTracking
@@ -1737,7 +1737,7 @@ namespace MineSched.UI
         this.checkSpreadsheetTracking.CloseSubMenuOnClick = false;
         this.checkSpreadsheetTracking.Id = 118;
         this.checkSpreadsheetTracking.Name = "checkSpreadsheetTracking";
-        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetTracking, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.checkSpreadsheetTracking, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.checkSpreadsheetTracking.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.CheckSpreadsheetDrivenButton_ItemClick);
         // 
         // itemShowWorkbook
@@ -1745,7 +1745,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemShowWorkbook, "itemShowWorkbook");
         this.itemShowWorkbook.Id = 68;
         this.itemShowWorkbook.Name = "itemShowWorkbook";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemShowWorkbook, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemShowWorkbook, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemShowWorkbook.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemShowWorkbook_ItemClick);
         // 
         // barSubItemLocalisation
@@ -1762,14 +1762,14 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.itemSendTranslations),
             new DevExpress.XtraBars.LinkPersistInfo(this.barItemClearLanguageLocalisations, true)});
         this.barSubItemLocalisation.Name = "barSubItemLocalisation";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItemLocalisation, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItemLocalisation, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barItemShowTranslationEditor
         // 
         resources.ApplyResources(this.barItemShowTranslationEditor, "barItemShowTranslationEditor");
         this.barItemShowTranslationEditor.Id = 93;
         this.barItemShowTranslationEditor.Name = "barItemShowTranslationEditor";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barItemShowTranslationEditor, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barItemShowTranslationEditor, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barItemShowTranslationEditor.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarItemShowTranslationEditor_ItemClick);
         // 
         // barSubItemSetLanguage
@@ -1779,14 +1779,14 @@ namespace MineSched.UI
         this.barSubItemSetLanguage.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.defaultLanguageItem)});
         this.barSubItemSetLanguage.Name = "barSubItemSetLanguage";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItemSetLanguage, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItemSetLanguage, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // defaultLanguageItem
         // 
         resources.ApplyResources(this.defaultLanguageItem, "defaultLanguageItem");
         this.defaultLanguageItem.Id = 95;
         this.defaultLanguageItem.Name = "defaultLanguageItem";
-        this.taskButtonInfo.SetScenarioConfiguration(this.defaultLanguageItem, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.defaultLanguageItem, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.defaultLanguageItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.DefaultLanguageItem_ItemClick);
         // 
         // itemSaveTranslations
@@ -1794,7 +1794,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemSaveTranslations, "itemSaveTranslations");
         this.itemSaveTranslations.Id = 149;
         this.itemSaveTranslations.Name = "itemSaveTranslations";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemSaveTranslations, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemSaveTranslations, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemSaveTranslations.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ItemSaveTranslations_ItemClick);
         // 
         // itemSendTranslations
@@ -1802,7 +1802,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemSendTranslations, "itemSendTranslations");
         this.itemSendTranslations.Id = 92;
         this.itemSendTranslations.Name = "itemSendTranslations";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemSendTranslations, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemSendTranslations, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemSendTranslations.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ItemSendTranslations_ItemClick);
         // 
         // barItemClearLanguageLocalisations
@@ -1810,7 +1810,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.barItemClearLanguageLocalisations, "barItemClearLanguageLocalisations");
         this.barItemClearLanguageLocalisations.Id = 97;
         this.barItemClearLanguageLocalisations.Name = "barItemClearLanguageLocalisations";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barItemClearLanguageLocalisations, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barItemClearLanguageLocalisations, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.barItemClearLanguageLocalisations.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarItemClearLanguageLocalisations_ItemClick);
         // 
         // barSubItem1
@@ -1824,14 +1824,14 @@ namespace MineSched.UI
             new DevExpress.XtraBars.LinkPersistInfo(this.butAboutDialog)});
         this.barSubItem1.Name = "barSubItem1";
         this.barSubItem1.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionInMenu;
-        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItem1, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barSubItem1, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // itemContents
         // 
         resources.ApplyResources(this.itemContents, "itemContents");
         this.itemContents.Id = 48;
         this.itemContents.Name = "itemContents";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemContents, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemContents, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.itemContents.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.itemContents_ItemClick);
         // 
         // butAboutDialog
@@ -1840,7 +1840,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.butAboutDialog, "butAboutDialog");
         this.butAboutDialog.Id = 31;
         this.butAboutDialog.Name = "butAboutDialog";
-        this.taskButtonInfo.SetScenarioConfiguration(this.butAboutDialog, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.butAboutDialog, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         this.butAboutDialog.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarButtonItem2_ItemClick);
         // 
         // barDockControlTop
@@ -1886,7 +1886,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.barButtonItem1, "barButtonItem1");
         this.barButtonItem1.Id = 0;
         this.barButtonItem1.Name = "barButtonItem1";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem1, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem1, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // itemDevWindow
         // 
@@ -1894,14 +1894,14 @@ namespace MineSched.UI
         resources.ApplyResources(this.itemDevWindow, "itemDevWindow");
         this.itemDevWindow.Id = 44;
         this.itemDevWindow.Name = "itemDevWindow";
-        this.taskButtonInfo.SetScenarioConfiguration(this.itemDevWindow, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.itemDevWindow, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItem2
         // 
         resources.ApplyResources(this.barButtonItem2, "barButtonItem2");
         this.barButtonItem2.Id = 46;
         this.barButtonItem2.Name = "barButtonItem2";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem2, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem2, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItem5
         // 
@@ -1909,70 +1909,70 @@ namespace MineSched.UI
         this.barButtonItem5.Id = 80;
         this.barButtonItem5.MergeOrder = 10000;
         this.barButtonItem5.Name = "barButtonItem5";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem5, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem5, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItem3
         // 
         resources.ApplyResources(this.barButtonItem3, "barButtonItem3");
         this.barButtonItem3.Id = 88;
         this.barButtonItem3.Name = "barButtonItem3";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem3, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem3, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItem4
         // 
         resources.ApplyResources(this.barButtonItem4, "barButtonItem4");
         this.barButtonItem4.Id = 89;
         this.barButtonItem4.Name = "barButtonItem4";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem4, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem4, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItem6
         // 
         resources.ApplyResources(this.barButtonItem6, "barButtonItem6");
         this.barButtonItem6.Id = 90;
         this.barButtonItem6.Name = "barButtonItem6";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem6, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem6, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItem7
         // 
         resources.ApplyResources(this.barButtonItem7, "barButtonItem7");
         this.barButtonItem7.Id = 91;
         this.barButtonItem7.Name = "barButtonItem7";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem7, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItem7, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barLargeButtonItem1
         // 
         resources.ApplyResources(this.barLargeButtonItem1, "barLargeButtonItem1");
         this.barLargeButtonItem1.Id = 137;
         this.barLargeButtonItem1.Name = "barLargeButtonItem1";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem1, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem1, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barLargeButtonItem2
         // 
         resources.ApplyResources(this.barLargeButtonItem2, "barLargeButtonItem2");
         this.barLargeButtonItem2.Id = 138;
         this.barLargeButtonItem2.Name = "barLargeButtonItem2";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem2, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem2, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barLargeButtonItem3
         // 
         resources.ApplyResources(this.barLargeButtonItem3, "barLargeButtonItem3");
         this.barLargeButtonItem3.Id = 141;
         this.barLargeButtonItem3.Name = "barLargeButtonItem3";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem3, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem3, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barLargeButtonItem4
         // 
         resources.ApplyResources(this.barLargeButtonItem4, "barLargeButtonItem4");
         this.barLargeButtonItem4.Id = 142;
         this.barLargeButtonItem4.Name = "barLargeButtonItem4";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem4, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barLargeButtonItem4, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // barButtonItemOptions
         // 
         resources.ApplyResources(this.barButtonItemOptions, "barButtonItemOptions");
         this.barButtonItemOptions.Id = 151;
         this.barButtonItemOptions.Name = "barButtonItemOptions";
-        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItemOptions, MineSched.Model.ScenarioConfigurations.QuarryAndMine);
+        this.taskButtonInfo.SetScenarioConfiguration(this.barButtonItemOptions, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
         // 
         // repositoryItemPictureEdit1
         // 
@@ -1990,7 +1990,7 @@ namespace MineSched.UI
         resources.ApplyResources(this.butStepCalendars, "butStepCalendars");
         this.butStepCalendars.Id = 23;
         this.butStepCalendars.Name = "butStepCalendars";
-        this.taskButtonInfo.SetScenarioConfiguration(this.butStepCalendars, MineSched.Model.ScenarioConfigurations.Quarry);
+        this.taskButtonInfo.SetScenarioConfiguration(this.butStepCalendars, MineSched.Model.ScenarioConfigurations.Surface);
         this.taskButtonInfo.SetWorkflowStep(this.butStepCalendars, "Setup");
         this.taskButtonInfo.SetWorkflowTask(this.butStepCalendars, "Calendars");
         // 

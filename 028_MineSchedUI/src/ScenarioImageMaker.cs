@@ -163,7 +163,7 @@ namespace MineSched.UI
 
         internal static Image MakeMiningLocationImage(SchemaItemDefault settings, Color? color, LocationDefinition.LocationConfiguration configuration)
         {
-			if (configuration == LocationDefinition.LocationConfiguration.Pit)
+			if (configuration == LocationDefinition.LocationConfiguration.Surface)
 			{
 				return MakeDefaultImage(settings, miningLocation, miningLocation_colour_mask, color);
 			}

@@ -26,19 +26,19 @@ namespace MineSched.UI {
         private static TimePeriodDefinition MakeDefinition( DateTime start, SchedulingPeriodDefinition src ) {
             Duration.UnitType unit;
             switch(src.TimeUnit) {
-                case SchedulingPeriodDefinition.TimeUnitType.Year:
+                case SchedulingPeriodDefinition.TimeUnitType.Years:
                     unit = Duration.UnitType.Years;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Month:
+                case SchedulingPeriodDefinition.TimeUnitType.Months:
                     unit = Duration.UnitType.Months;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Day:
+                case SchedulingPeriodDefinition.TimeUnitType.Days:
                     unit = Duration.UnitType.Days;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Week:
+                case SchedulingPeriodDefinition.TimeUnitType.Weeks:
                     unit = Duration.UnitType.Weeks;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Hour:
+                case SchedulingPeriodDefinition.TimeUnitType.Hours:
                     unit = Duration.UnitType.Hours;
                     break;
                 default:

@@ -538,7 +538,7 @@ namespace MineSched.Logic.DataPresentation
             }
 
             // add UDP's to the zero output
-            foreach (var udp in schedule.UserDefinedParameters.Where(u => !string.IsNullOrEmpty(u.Name) && u.Type == UserDefinedParameterType.Number))
+            foreach (var udp in schedule.UserDefinedParameters.Where(u => !string.IsNullOrEmpty(u.Name) && u.Type == UserDefinedParameterType.Numeric))
             {
                 // Number-type user defined parameters pad with their background number rather than
                 // zero, so padded rows carry that default.

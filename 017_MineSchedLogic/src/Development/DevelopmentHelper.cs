@@ -1827,22 +1827,22 @@ namespace MineSched.Logic.Development
                                     name = name.Replace(' ', '_');
                                     bool numericKindOfType = false;
                                     bool stringKindOfType = false;
-                                    ValueWeighting weighting = ValueWeighting.LengthWeight;
+                                    ValueWeighting weighting = ValueWeighting.Length;
                                     // A reporting value outside these cases creates neither a
                                     // parameter nor a mapping for that D field.
                                     switch (reporting)
                                     {
                                         case "Volume Weight":
                                             numericKindOfType = true;
-                                            weighting = ValueWeighting.VolumeWeight;
+                                            weighting = ValueWeighting.Volume;
                                             break;
                                         case "Mass Weight":
                                             numericKindOfType = true;
-                                            weighting = ValueWeighting.MassWeight;
+                                            weighting = ValueWeighting.Mass;
                                             break;
                                         case "Length Weight":
                                             numericKindOfType = true;
-                                            weighting = ValueWeighting.LengthWeight;
+                                            weighting = ValueWeighting.Length;
                                             break;
                                         case "Text":
                                         case "Description":

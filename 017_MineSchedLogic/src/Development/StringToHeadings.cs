@@ -122,7 +122,7 @@ namespace MineSched.Logic.Development
                     var distAlongPred = legPrec.LengthAlong;
                     var others = legPrec.OtherHeadings;
 
-                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.MatchNothing, nameToHeadings, true);
+                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, nameToHeadings, true);
 
                     foreach (var other in FilterHelper.Filter(headings, otherFilter))
                     {
@@ -164,7 +164,7 @@ namespace MineSched.Logic.Development
                     var distAlongSucc = legPrec.LengthAlong;
                     var others = legPrec.OtherHeadings;
 
-                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.MatchNothing, nameToHeadings, true);
+                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, nameToHeadings, true);
 
                     if (otherFilter.AcceptItem(predecessor))
                     {

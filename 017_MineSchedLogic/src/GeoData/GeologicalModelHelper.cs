@@ -131,13 +131,13 @@ namespace MineSched.Logic.GeoData
                     double weightAdjust = 1;
                     switch (qualDef.ReportBy)        //Aggregate to Weight/Volume or Allof
                     {
-                        case ValueAggregation.Weighted:
+                        case ValueAggregation.Average:
                             switch (qualDef.WeightBy)        //Aggregate to Weight/Volume or Allof
                             {
                                 case ValueWeighting.Volume:
                                     weightAdjust = summary.Volume; 
                                     break;
-                                case ValueWeighting.Weight:
+                                case ValueWeighting.Mass:
                                     weightAdjust = summary.Mass;
                                     break;
                             }
@@ -246,14 +246,14 @@ namespace MineSched.Logic.GeoData
                     double aggregate;
                     switch (qualDef.ReportBy)        //Aggregate to Weight/Volume or Allof
                     {
-                        case ValueAggregation.Weighted:
+                        case ValueAggregation.Average:
                             switch (qualDef.WeightBy)        //Aggregate to Weight/Volume or Allof
                             {
                                 case ValueWeighting.Volume:
                                     // Volume weighting uses the adjusted volume.
                                     aggregate = (summary.Volume);
                                     break;
-                                case ValueWeighting.Weight:
+                                case ValueWeighting.Mass:
                                     aggregate = (summary.Mass);
                                     break;
                                 default:

@@ -97,13 +97,13 @@ namespace MineSched.Logic.Haulage
         {
             switch ((GemsHaulageResultsFieldMappingEnum) gemsFieldMapping.Key)
             {
-                case GemsHaulageResultsFieldMappingEnum.HaulRouteName:
+                case GemsHaulageResultsFieldMappingEnum.HaulRoute:
                     dataRow[gemsFieldMapping.ColumnName] = haulageResultLine.HaulRouteName;
                     break;
-                case GemsHaulageResultsFieldMappingEnum.PeriodName:
+                case GemsHaulageResultsFieldMappingEnum.PeriodNumber:
                     dataRow[gemsFieldMapping.ColumnName] = haulageResultLine.Period;
                     break;
-                case GemsHaulageResultsFieldMappingEnum.Source:
+                case GemsHaulageResultsFieldMappingEnum.SourceName:
                     dataRow[gemsFieldMapping.ColumnName] = haulageResultLine.Source;
                     break;
                 case GemsHaulageResultsFieldMappingEnum.SourceBlock:
@@ -112,7 +112,7 @@ namespace MineSched.Logic.Haulage
                 case GemsHaulageResultsFieldMappingEnum.SourceGroup:
                     dataRow[gemsFieldMapping.ColumnName] = haulageResultLine.SourceGroup;
                     break;
-                case GemsHaulageResultsFieldMappingEnum.Destination:
+                case GemsHaulageResultsFieldMappingEnum.DestinatioName:
                     dataRow[gemsFieldMapping.ColumnName] = haulageResultLine.Destination;
                     break;
                 case GemsHaulageResultsFieldMappingEnum.DestinationBlock:

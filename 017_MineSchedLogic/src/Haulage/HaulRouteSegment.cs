@@ -83,7 +83,7 @@ namespace MineSched.Logic.Haulage
       {
         // Only BtoA reverses the line; every other direction starts at the first point. An empty
         // point list gives default(Point3) instead of throwing.
-        if (Direction == LineDirection.BtoA) {
+        if (Direction == LineDirection.Backwards) {
           return HaulLine.Points.LastOrDefault();
         }
         return HaulLine.Points.FirstOrDefault();
@@ -94,7 +94,7 @@ namespace MineSched.Logic.Haulage
     {
       get
       {
-        if (Direction == LineDirection.BtoA) {
+        if (Direction == LineDirection.Backwards) {
           return HaulLine.Points.FirstOrDefault();
         }
         return HaulLine.Points.LastOrDefault();

@@ -18,7 +18,7 @@ namespace MineSched.Logic.Haulage
 
         public static IEnumerable<Point3> GetPointsInHaulPathDirection(this HaulRouteSegment haulRouteSegment)
         {
-            return (haulRouteSegment.Direction == LineDirection.Forward)
+            return (haulRouteSegment.Direction == LineDirection.Forwards)
                 ? haulRouteSegment.HaulLine.Points
                 : haulRouteSegment.HaulLine.Points.Reverse();
         }
@@ -103,7 +103,7 @@ namespace MineSched.Logic.Haulage
 
             // A tie between the two distances gives Reversed, because the comparison is strict.
             var connectsToStart = currentStartPoint.DistanceTo(startPoint) < currentEndPoint.DistanceTo(startPoint);
-            haulRouteSegment.Direction = (connectsToStart) ? LineDirection.Forward : LineDirection.Reversed;
+            haulRouteSegment.Direction = (connectsToStart) ? LineDirection.Forwards : LineDirection.Backwards;
         }
 
         public static void UpdateLineDirections(HaulRouteSegment segment1, HaulRouteSegment segment2)
@@ -115,9 +115,9 @@ namespace MineSched.Logic.Haulage
 
         public static void ReverseSegmentDirection(HaulRouteSegment segment)
         {
-            segment.Direction = (segment.Direction == LineDirection.Forward)
-                ? LineDirection.Reversed
-                : LineDirection.Forward;
+            segment.Direction = (segment.Direction == LineDirection.Forwards)
+                ? LineDirection.Backwards
+                : LineDirection.Forwards;
         }
 
 
@@ -136,20 +136,20 @@ namespace MineSched.Logic.Haulage
             switch (minDistanceIndex)
             {
                 case 0:
-                    directions[0] = LineDirection.Forward;
-                    directions[1] = LineDirection.Forward;
+                    directions[0] = LineDirection.Forwards;
+                    directions[1] = LineDirection.Forwards;
                     break;
                 case 1:
-                    directions[0] = LineDirection.Forward;
-                    directions[1] = LineDirection.Reversed;
+                    directions[0] = LineDirection.Forwards;
+                    directions[1] = LineDirection.Backwards;
                     break;
                 case 2:
-                    directions[0] = LineDirection.Reversed;
-                    directions[1] = LineDirection.Forward;
+                    directions[0] = LineDirection.Backwards;
+                    directions[1] = LineDirection.Forwards;
                     break;
                 case 3:
-                    directions[0] = LineDirection.Reversed;
-                    directions[1] = LineDirection.Reversed;
+                    directions[0] = LineDirection.Backwards;
+                    directions[1] = LineDirection.Backwards;
                     break;
                 default:
                     throw new InvalidOperationException($"Unable to process invalid index {minDistanceIndex}.");
@@ -187,7 +187,7 @@ namespace MineSched.Logic.Haulage
                 {
                     if (count == 1)
                     {
-                        haulRouteSegments[0].Direction = LineDirection.Forward;
+                        haulRouteSegments[0].Direction = LineDirection.Forwards;
                         haulRouteSegments[0].TotalLength = haulRouteSegments[0].Length;
                     }
                 }

@@ -70,7 +70,7 @@ namespace MineSched.Logic.Haulage
                 {
                     var routeTagMap = importedRoutes.SafeToDictionary(h => h.Name);
                     string routeTags = String.Join(" ", importedRoutes.Select(h => h.Name));
-                    rule.HaulageRouteWildcard = FilterHelper.WildcardToFilter(routeTags, FilterHelper.EmptyWildcardBehaviour.MatchesAll, routeTagMap, false);
+                    rule.HaulageRouteWildcard = FilterHelper.WildcardToFilter(routeTags, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, routeTagMap, false);
                 }
             }
 

@@ -516,7 +516,7 @@ namespace MineSched.Logic.Outputs
 
             // Find the activities that are not split.
             var activityNames = scenario.ScheduleDefinition.ActivitySetup.Activities
-                                        .Where(activity => !activity.SplittingEnabled && activity.Splitting == ActivitySplitting.None && activity.Type != ActivityType.Constant)
+                                        .Where(activity => !activity.SplittingEnabled && activity.Splitting == ActivitySplitting.Polygon && activity.Type != ActivityType.Constant)
                                         .Select(activity => activity.Name);
 
             // Okay. Now we need to find detailed reports.
@@ -689,7 +689,7 @@ namespace MineSched.Logic.Outputs
                     series.Type = SeriesDefinition.ChartType.Bar;
                     series.Axis = SeriesDefinition.ChartAxis.Left;
                     series.Materials = qtr.MaterialClassesWildcard;
-                    series.Movement = CustomReportMaterialMovement.Received;
+                    series.Movement = CustomReportMaterialMovement.Added;
                     // An empty destination wildcard appears empty, so such a series matches no
                     // location.
                     series.ProductionStockpileAndFillLocations = FilterHelper.WildcardToFilter(qtr.DestinationLocationName, FilterHelper.EmptyWildcardBehaviour.AppearsEmpty, schedule.MaterialHoldersLookup, true);
@@ -747,7 +747,7 @@ namespace MineSched.Logic.Outputs
 			foreach (ChartableQuality quality in GetChartableQualities(schedule, MakeFlags(schedule, QualitiesFlags.IncludeVolume | QualitiesFlags.IncludeLength)))
 			{
 				string qualityString = (string)quality;
-				AddLocationsToChart(schedule, schedule.Processes, chartDefinition.Series, qualityString, CustomReportMaterialMovement.Received);
+				AddLocationsToChart(schedule, schedule.Processes, chartDefinition.Series, qualityString, CustomReportMaterialMovement.Added);
 			}
 
 			return chartDefinition;
@@ -812,7 +812,7 @@ namespace MineSched.Logic.Outputs
 			foreach (ChartableQuality quality in GetChartableQualities(schedule, MakeFlags(schedule, QualitiesFlags.IncludeVolume)))
 			{
 				string qualityString = (string)quality;
-				AddLocationsToChart(schedule, schedule.Processes, report.Series, qualityString, CustomReportMaterialMovement.Received);
+				AddLocationsToChart(schedule, schedule.Processes, report.Series, qualityString, CustomReportMaterialMovement.Added);
 			}
 
 			return report;

@@ -355,7 +355,7 @@ namespace MineSched.Logic.PrepareModel
         {
             // The root element name separates mining locations from fill locations, so switching
             // the type always changes the snapshot.
-            return new XElement(location.LocationType == LocationDefinition.LocationTypes.MiningLocation ? "Location" : "FillLocation",
+            return new XElement(location.LocationType == LocationDefinition.LocationTypes.Mining ? "Location" : "FillLocation",
                                 new XElement("Name", location.Name),
                                 GetMiningMethodInfo(scheduleDef, location),
                                 GetLocationConstraintInfo(scheduleDef, location),
@@ -723,7 +723,7 @@ namespace MineSched.Logic.PrepareModel
         private static XElement GetMaterialCutoffInfo(ScheduleDefinition scheduleDef, LocationDefinition location, CutoffDefinition c)
         {
             // When no cutoff applies, CutoffDefinitions is still written, but empty.
-            if (location.LocationType == LocationDefinition.LocationTypes.MiningLocation &&
+            if (location.LocationType == LocationDefinition.LocationTypes.Mining &&
                 location.GeologicalSource is BlockModelSource &&
                 c.LocationsWildcard.AcceptItem(location))
             {

@@ -122,7 +122,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             else
             {
                 // Any source that is not file based is treated as GEMS.
-                return BlockModelSource.Format.GEMS;
+                return BlockModelSource.Format.Gems;
             }
         }
 
@@ -141,16 +141,16 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
                 case ".fbm":
                     return BlockModelSource.Format.FileBlockModel;
                 case ".bmf":
-                    return BlockModelSource.Format.VulcanBlockModel;
+                    return BlockModelSource.Format.Vulcan;
             }
-            return BlockModelSource.Format.DataMine;
+            return BlockModelSource.Format.Datamine;
         }
 
         public static bool BlockModelSupportsFloatMaterialAttribute(BlockModelSource model)
         {
             return model.ModelFormat == BlockModelSource.Format.FileBlockModel ||
-                   model.ModelFormat == BlockModelSource.Format.DataMine ||
-                   model.ModelFormat == BlockModelSource.Format.VulcanBlockModel;
+                   model.ModelFormat == BlockModelSource.Format.Datamine ||
+                   model.ModelFormat == BlockModelSource.Format.Vulcan;
         }
 
         /// <summary>
@@ -478,7 +478,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
                         // New qualities are mass weighted and reported as weighted values by
                         // default.
                         q.WeightBy = ValueWeighting.Mass;
-                        q.ReportBy = ValueAggregation.Weighted;
+                        q.ReportBy = ValueAggregation.Average;
                         q.ModelAttributes[geo] = attr.Name;
                         scheduleDef.MaterialQualityDefinitions.Add(q);
                     }
@@ -509,7 +509,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             if (geologicalModel == null) return false;
 
             var bm = geologicalModel as BlockModelSource;
-            return bm != null && bm.ModelFormat == BlockModelSource.Format.VulcanBlockModel;
+            return bm != null && bm.ModelFormat == BlockModelSource.Format.Vulcan;
         }
 
 

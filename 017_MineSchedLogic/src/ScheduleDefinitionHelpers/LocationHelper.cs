@@ -364,7 +364,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         {
             result[LocationSchedulingAttributes.Direction] = true;
             result[LocationSchedulingAttributes.DirectionNumber] = location.Direction == LocationDefinition.Directions.Custom;
-            result[LocationSchedulingAttributes.DirectionDField] = location.Direction == LocationDefinition.Directions.Dfield;
+            result[LocationSchedulingAttributes.DirectionDField] = location.Direction == LocationDefinition.Directions.DField;
             // Start-position settings apply only to Round, Fan and Vertical directions. Otherwise
             // they are all turned off.
             if (location.Direction == LocationDefinition.Directions.Round || location.Direction == LocationDefinition.Directions.Fan ||
@@ -623,7 +623,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             result[LocationSchedulingAttributes.Direction] = true;
 
             result[LocationSchedulingAttributes.DirectionNumber] = location.Direction == LocationDefinition.Directions.Custom;
-            result[LocationSchedulingAttributes.DirectionDField] = location.Direction == LocationDefinition.Directions.Dfield;
+            result[LocationSchedulingAttributes.DirectionDField] = location.Direction == LocationDefinition.Directions.DField;
             result[LocationSchedulingAttributes.BlockSizeZ] = location.MiningMethod == LocationDefinition.MiningMethods.Slice ||
                                                               location.MiningMethod == LocationDefinition.MiningMethods.Long ||
                                                               location.MiningMethod == LocationDefinition.MiningMethods.StringChevron ||
@@ -712,7 +712,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 
             foreach (var loc in scenario.ScheduleDefinition.Locations)
             {
-                if (loc.Configuration == LocationDefinition.LocationConfiguration.Undefined)
+                if (loc.Configuration == LocationDefinition.LocationConfiguration.Unknown)
                 {
                     // Undefined locations become underground when the scenario has any underground
                     // configuration, and surface otherwise.
@@ -776,7 +776,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         {
             // Syncing only happens for an underground mining location with no geometry yet and
             // exactly one solid constraint.
-            if (location.LocationType == LocationDefinition.LocationTypes.MiningLocation &&
+            if (location.LocationType == LocationDefinition.LocationTypes.Mining &&
                 location.Configuration == LocationDefinition.LocationConfiguration.Underground &&
                 location.GeometrySource == null &&
                 location.Constraints.Count == 1 &&

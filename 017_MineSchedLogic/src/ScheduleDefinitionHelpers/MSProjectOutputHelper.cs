@@ -61,10 +61,10 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 
             var msProjectSettings = scenario.MSProjectSettings;
             scriptBuilder.SetParameter("ProjectName", msProjectSettings.ProjectName);
-            scriptBuilder.SetParameter("CreateNewProject", msProjectSettings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.CreateNew ? "true" : "false");
+            scriptBuilder.SetParameter("CreateNewProject", msProjectSettings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.Open ? "true" : "false");
             // Only the Activities level of detail maps to "Location"; every other level is sent as
             // "Benches_Polygons_And_Solids".
-            scriptBuilder.SetParameter("LevelOfDetail", (msProjectSettings.LOD == MSProjectOutputSettings.LevelOfDetail.Activities ? "Location" : "Benches_Polygons_And_Solids"));
+            scriptBuilder.SetParameter("LevelOfDetail", (msProjectSettings.LOD == MSProjectOutputSettings.LevelOfDetail.MiningLocations ? "Location" : "Benches_Polygons_And_Solids"));
             scriptBuilder.SetParameter("UpdateCalendar", msProjectSettings.UpdateCalendar ? "true" : "false");
             scriptBuilder.SetParameter("ShowResources", msProjectSettings.ShowResources ? "true" : "false");
             scriptBuilder.SetParameter("ShowSummaryTasks", msProjectSettings.ShowSummaryTasks ? "true" : "false");

@@ -216,7 +216,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 			if (includeLength)
 				unitsList.Add(MineSched.Model.Properties.Resources.ProductionUnit_LENGTH);
 			// Quality codes are listed only when they aggregate by sum, after the fixed units.
-			unitsList.AddRange(schedule.MaterialQualityDefinitions.Where(q => q.ReportBy == ValueAggregation.Sum).Select(q => q.Code));
+			unitsList.AddRange(schedule.MaterialQualityDefinitions.Where(q => q.ReportBy == ValueAggregation.Aggregate).Select(q => q.Code));
 
 			return unitsList;
 		}

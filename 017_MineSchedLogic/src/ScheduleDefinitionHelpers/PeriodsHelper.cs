@@ -91,15 +91,15 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 		{
 			switch (timeUnitType)
 			{
-				case SchedulingPeriodDefinition.TimeUnitType.Day:
+				case SchedulingPeriodDefinition.TimeUnitType.Days:
 					return start.AddDays(count);
-				case SchedulingPeriodDefinition.TimeUnitType.Hour:
+				case SchedulingPeriodDefinition.TimeUnitType.Hours:
 					return start.AddHours(count);
-				case SchedulingPeriodDefinition.TimeUnitType.Month:
+				case SchedulingPeriodDefinition.TimeUnitType.Months:
 					return start.AddMonths(count);
-				case SchedulingPeriodDefinition.TimeUnitType.Week:
+				case SchedulingPeriodDefinition.TimeUnitType.Weeks:
 					return start.AddDays(7 * count);
-				case SchedulingPeriodDefinition.TimeUnitType.Year:
+				case SchedulingPeriodDefinition.TimeUnitType.Years:
 					return start.AddYears(count);
 				default:
 					return start;

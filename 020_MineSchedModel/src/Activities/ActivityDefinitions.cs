@@ -12,9 +12,8 @@ namespace MineSched.Model.Activities
         Polygon,
         Quantity,
         Percentage,
-        None = Polygon,
-        QuantityValue = Quantity,
-        QuantityPercentage = Percentage
+        BySplits,
+        Sequenced,
     }
     #endregion
    
@@ -41,7 +40,15 @@ namespace MineSched.Model.Activities
         /// Not an activity's type: what a type that cannot be read stands for.
         /// </summary>
         Undefined,
-        Barricading = Barricade,
-        Backfilling = Backfill
+        Hole,
+        Constant,
+        AssignStock,
+        ServiceType_Mining,
+        Stockpile,
+        Random,
+        Equipment,
+        Milestone,
+        Rework,
+        Setup,
     }
 }

@@ -388,7 +388,8 @@ namespace MineSched.Model.Activities
 			// The Mining Sequence
 			Mining,
 			// A custom sequence (from an expression)
-			User
+			User,
+			EngineSplits,
 		}
 
 		/// <summary>

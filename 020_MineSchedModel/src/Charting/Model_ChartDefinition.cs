@@ -92,7 +92,8 @@ namespace MineSched.Model.Charting
         public enum ChartStyle
         {
             Chart2D = 0,
-            Chart3D = 1
+            Chart3D = 1,
+            ThreeDimensional,
         }
 
         #endregion
@@ -300,7 +301,11 @@ namespace MineSched.Model.Charting
             FullStackedBar = 5,
             Area = 6,
             StackedArea = 7,
-            FullStackedArea = 8
+            FullStackedArea = 8,
+            Column,
+            MaterialClassesForMeasure,
+            MaterialClassesForQuality,
+            SteppedLines,
         }
 
         public enum ChartAxis

@@ -25,7 +25,18 @@ namespace MineSched.Model.Constraints
             Equal,
             NotEqual,
             GreaterOrEqual,
-            Greater
+            Greater,
+            LessThan,
+            EqualTo,
+            GreatorThan,
+            NotLessThan,
+            NotGreatorThan,
+            GreaterThanEqualTo,
+            NotEqualTo,
+            GreaterThan,
+            LessThanEqualTo,
+            LessThanOrEqualTo,
+            GreaterThanOrEqualTo,
         }
 
         #endregion
@@ -1053,7 +1064,13 @@ namespace MineSched.Model.Constraints
         {
             X,
             Y,
-            Z
+            Z,
+            XAxis,
+            YAxis,
+            ZAxis,
+            None,
+            Start,
+            End,
         }
 
         #endregion

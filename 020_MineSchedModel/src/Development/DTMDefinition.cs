@@ -56,7 +56,8 @@ namespace MineSched.Model.Development
 		{
 			Ok,
 			Missing,
-			InvalidData
+			InvalidData,
+			Loading,
 		}
 
 		public DTMDefinition()

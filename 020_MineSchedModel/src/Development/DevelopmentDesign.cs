@@ -284,7 +284,7 @@ namespace MineSched.Model.Development {
 
         public IEnumerable<Heading> GetHeadingsByFilter(ItemFilter itemFilter, FilterHelper.EmptyWildcardBehaviour behaviour) {
             var key = itemFilter.ToString();
-            if (behaviour == FilterHelper.EmptyWildcardBehaviour.MatchesAsAsterisk && string.IsNullOrEmpty(key)) {
+            if (behaviour == FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll && string.IsNullOrEmpty(key)) {
                 key = "*";
             }
 

@@ -7,6 +7,15 @@ namespace MineSched.Model.Development
 		/// <summary>
 		/// Shape is read from a string file instead of being built from dimensions.
 		/// </summary>
-		StringFile
+		StringFile,
+		Path,
+		MODEL,
+		TEMPLATE,
+		ASCIICADFile,
+		File,
+		Geometry,
+		Polygon,
+		Arch,
+		Rectangular,
 	}
 }

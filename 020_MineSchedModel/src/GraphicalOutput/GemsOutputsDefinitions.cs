@@ -17,7 +17,18 @@ namespace MineSched.Model.GraphicalOutput
         GroupName,
         Elevation,
         MiningOrFillDirection,
-        BenchHeight
+        BenchHeight,
+        Group,
+        Location,
+        PeriodEnd,
+        PeriodStart,
+        LimitY,
+        Orientation,
+        ProductionDirection,
+        Width,
+        StartDate,
+        Id,
+        CompletionDate,
     }
     #endregion
 
@@ -35,7 +46,19 @@ namespace MineSched.Model.GraphicalOutput
         GroupName,
         Elevation,
         MiningOrFillDirection,
-        BenchHeight
+        BenchHeight,
+        Group,
+        Location,
+        PeriodEnd,
+        PeriodStart,
+        BlockEastingLocal,
+        BlockNorthingLocal,
+        BlockOre,
+        BlockRock,
+        BlockRl,
+        BlockScheduledDate,
+        BlockDesignGrade,
+        BlockScheduledDateLocal,
     }
     #endregion
 
@@ -49,7 +72,8 @@ namespace MineSched.Model.GraphicalOutput
         Location,
         Period,
         Group,
-        Elevation
+        Elevation,
+        Undefined,
     }
     #endregion
 
@@ -62,6 +86,16 @@ namespace MineSched.Model.GraphicalOutput
         HeadingName,
         StartLength,
         EndLength,
+        Period,
+        StartTime,
+        EndTime,
+        Heading,
+        FrontActivationName,
+        BackActivationName,
+        Second,
+        EndDay,
+        PlannedStart,
+        PlannedEnd,
     }
     #endregion
 
@@ -74,7 +108,10 @@ namespace MineSched.Model.GraphicalOutput
         /// <summary>
         /// Generated uses a name produced automatically rather than a location or period.
         /// </summary>
-        Generated
+        Generated,
+        HeadingName,
+        TINName,
+        StartOrEndPeriodGeneratedName,
     }
     #endregion
 

@@ -9,7 +9,10 @@ namespace MineSched.Model.Haulage
         public enum Types
         {
             Ramp,
-            Bench
+            Bench,
+            LoadAndHaul,
+            Haulage,
+            Transfer,
         }
 
         public const string DefaultCollectionName = "Default";

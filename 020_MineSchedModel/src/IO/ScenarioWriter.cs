@@ -19,6 +19,8 @@ namespace MineSched.Model.IO
             Default = 0,
 
             AdjustRelativePaths = 1,
+            None,
+            MovePaths,
         }
 
         /// <summary>

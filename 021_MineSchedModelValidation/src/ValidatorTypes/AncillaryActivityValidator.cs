@@ -52,7 +52,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
 
                 // Entry methods other than Calculated and Fixed are not checked at all.
-                if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.Calculated)
+                if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.RelativeExpression)
                 {
                     // A null and an empty formula both count as not defined.
                     if (string.IsNullOrEmpty(activityLocationProperties.RelativeExpressionQuantity))
@@ -76,7 +76,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                         yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.ACTIVITY_EXPRESSION_INVALID, activityLocationProperties.RelativeExpressionQuantity);
                     }
                 }
-                else if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.Fixed)
+                else if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.FixedNumeric)
                 {
                     // Check if a fixed quantity is valid
                     if (activityLocationProperties.FixedNumericQuantity < 0)

@@ -18,7 +18,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
             {
                 summary = new FormattedString(() => ValidatorResources.HOLIDAY_CALENDAR_SUMMARY, calendar.Name);
             }
-            else if (calendar.Type == Calendar.CalendarType.WorkingTime)
+            else if (calendar.Type == Calendar.CalendarType.Working)
             {
                 summary = new FormattedString(() => ValidatorResources.WORKING_TIMES_CALENDAR_SUMMARY, calendar.Name);
             }
@@ -76,7 +76,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     }
                 }
 
-                if (calendar.Type == Calendar.CalendarType.WorkingTime)
+                if (calendar.Type == Calendar.CalendarType.Working)
                 {
                     foreach (var workingTime in calendar.WorkingCalendar.WorkingTimes)
                     {

@@ -34,7 +34,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             FormattedString warningSummary = null;
             ScheduleContext scheduleContext = new ScheduleContext();
-            if (locationDefinition.LocationType.Equals(LocationDefinition.LocationTypes.Production))
+            if (locationDefinition.LocationType.Equals(LocationDefinition.LocationTypes.Mining))
             {
                 warningSummary = new FormattedString(() => Model.Validation.ValidatorResources.PRODUCTION_LOCATION_SUMMARY, locationDefinition.Name);
                 scheduleContext.ProductionLocations.Add(locationDefinition.Name);
@@ -72,7 +72,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
                 
                 // validate the D-Field entered against a pre-determined list
-                if (parameter.Direction == LocationDefinition.Directions.D_Field)
+                if (parameter.Direction == LocationDefinition.Directions.DField)
                 {
                     List<string> validDFieldValues = new List<string>();
                     validDFieldValues.Add("d1");
@@ -107,7 +107,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
 
                 // Verify mining method for D field
-                if (parameter.Direction == LocationDefinition.Directions.D_Field && (parameter.MiningMethod == LocationDefinition.MiningMethods.Full || parameter.MiningMethod == LocationDefinition.MiningMethods.Elements))
+                if (parameter.Direction == LocationDefinition.Directions.DField && (parameter.MiningMethod == LocationDefinition.MiningMethods.Whole || parameter.MiningMethod == LocationDefinition.MiningMethods.Elements))
                 {    
                     // D-field mining direction is rejected for the Full and Elements methods. The
                     // D-field value check above can also fire, so one location may report two
@@ -179,7 +179,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
 
                 // Polygons - Check if the stringfile was defined and is valid
-                if (parameter.MiningMethod == LocationDefinition.MiningMethods.Polygons || parameter.MiningMethod == LocationDefinition.MiningMethods.StringPolygons)
+                if (parameter.MiningMethod == LocationDefinition.MiningMethods.Polygons || parameter.MiningMethod == LocationDefinition.MiningMethods.Polygons)
                 {
                     if (parameter.StringGeometrySource == null)
                     {
@@ -194,7 +194,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
 
                 // Check if the stringfile or the solids dtm file were defined and is valid for each scheduling method
-                if (parameter.MiningMethod == LocationDefinition.MiningMethods.Full)
+                if (parameter.MiningMethod == LocationDefinition.MiningMethods.Whole)
                 {
                     // For Full, a named string file that does not exist is only a warning. With no
                     // string file named, the location is looked up in the triangle mesh cache, and
@@ -218,7 +218,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 // Solids and StringSolids need both a solids file and a string file. Each is
                 // checked on its own, so both can be reported. The solids message uses
                 // FinalAddress while the string-file messages use AbsoluteAddress.
-                if (parameter.MiningMethod == LocationDefinition.MiningMethods.Solids || parameter.MiningMethod == LocationDefinition.MiningMethods.StringSolids)
+                if (parameter.MiningMethod == LocationDefinition.MiningMethods.Solids || parameter.MiningMethod == LocationDefinition.MiningMethods.Solids)
                 {
                     // SolidsGeometrySource
                     if (parameter.SolidsGeometrySource == null)
@@ -317,8 +317,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
             // give false.
             bool return_val =
                     parameter.MiningMethod == LocationDefinition.MiningMethods.Polygons
-                 || parameter.MiningMethod == LocationDefinition.MiningMethods.StringPolygons
-                 || parameter.MiningMethod == LocationDefinition.MiningMethods.StringSolids
+                 || parameter.MiningMethod == LocationDefinition.MiningMethods.Polygons
+                 || parameter.MiningMethod == LocationDefinition.MiningMethods.Solids
                  || parameter.MiningMethod == LocationDefinition.MiningMethods.Solids;
 
             return return_val;

@@ -67,7 +67,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             // A rule with no activity counts as mining; only a non-production activity takes the
             // activity-driven branch, which then relies on rule.Activity being set.
-            isMining = rule.Activity == null || rule.Activity.Type == ActivityType.Production;
+            isMining = rule.Activity == null || rule.Activity.Type == ActivityType.Mining;
 
             ProblemContext context = GetProblemContext(rule, isMining);
 
@@ -156,12 +156,12 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 {
                     // Qualities reported as weighted are rejected here, and in the next loop user
                     // parameters reported as sums are rejected.
-                    if (q.ReportBy == ValueAggregation.Weighted)
+                    if (q.ReportBy == ValueAggregation.Average)
                         yield return new Problem(context, Severity.Error, () => ValidatorResources.PRODFACT_ATTRIBUTES_AGGREGATE_QUALITIES_NOT_ALLOWED, q.Name);
                 }
                 foreach (UserDefinedParameterDefinition q in FilterHelper.Filter(Schedule.UserDefinedParameters, new WildcardFilter(rule.Value)))
                 {
-                    if (q.ReportBy == ValueAggregation.Sum)
+                    if (q.ReportBy == ValueAggregation.Aggregate)
                         yield return new Problem(context, Severity.Error, () => ValidatorResources.PRODFACT_ATTRIBUTES_AGGREGATE_USER_PARAMETERS_NOT_ALLOWED, q.Name);
                 }
             }

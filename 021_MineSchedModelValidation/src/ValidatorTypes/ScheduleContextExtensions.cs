@@ -69,7 +69,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         public static void AddLocation(this ScheduleContext scheduleContext, LocationDefinition location)
         {
             // A production location is treated as a fill location, a mining location as a production location
-            if (location.LocationType == LocationDefinition.LocationTypes.Production)
+            if (location.LocationType == LocationDefinition.LocationTypes.Mining)
                 scheduleContext.FillLocations.Add(location.Name);
             else if (location.LocationType == LocationDefinition.LocationTypes.Mining)
                 scheduleContext.ProductionLocations.Add(location.Name);

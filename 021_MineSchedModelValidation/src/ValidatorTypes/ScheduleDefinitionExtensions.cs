@@ -49,7 +49,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         public static IEnumerable<LocationDefinition> GetProductionLocations(this ScheduleDefinition schedule, ItemFilter filter)
         {
             return
-                schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.ProductionLocation)
+                schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.Mining)
                         .Filter(filter);
         }
 
@@ -76,7 +76,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
         public static IEnumerable<LocationDefinition> GetFillLocations(this ScheduleDefinition schedule, ItemFilter filter)
         {
-            return schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.FillLocation).Filter(filter);
+            return schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.Fill).Filter(filter);
         }
 
         public static IEnumerable<StockpileDefinition> GetStockpiles(this ScheduleDefinition schedule, ItemFilter filter)

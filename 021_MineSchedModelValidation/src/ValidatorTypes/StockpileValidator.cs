@@ -147,7 +147,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         /// </summary>
         private IEnumerable<Problem> CheckStartBalances(ProblemContext problemContext, StockpileDefinition stockpileDefinition)
         {
-            if (stockpileDefinition.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.Explicit)
+            if (stockpileDefinition.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.Table)
             {
                 foreach (Problem problem in CheckStartBalancesTable(problemContext, stockpileDefinition))
                 {
@@ -283,7 +283,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 // UserDefinedParameterDefinition.
                 UserDefinedParameterDefinition userDefinedParameter = (UserDefinedParameterDefinition)namedObject;
 
-                return userDefinedParameter.Type == UserDefinedParameterType.Number;
+                return userDefinedParameter.Type == UserDefinedParameterType.Numeric;
             }
             return false;
         }

@@ -160,8 +160,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 						}
 						break;
 
-					case SchedulingEventType.ActivateLocation:
-					case SchedulingEventType.CompleteLocation:
+					case SchedulingEventType.LocationActivated:
+					case SchedulingEventType.LocationComplete:
 						//Location check for stockpiles
 						if (!(hasDateOrEvent.LocationItemFilter is SpecificItemFilter))
 						{
@@ -539,7 +539,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 					// filter "ore", while "P:" and "Px" return null.
 					if (parameter.StartsWith(delimiter.ToString(CultureInfo.InvariantCulture)) && parameter.Length > 1)
 					{
-						var itemFilter = FilterHelper.WildcardToFilter(parameter.Remove(0, 1), FilterHelper.EmptyWildcardBehaviour.NoItems, lookUpDict, caseSensitiveComparisons);
+						var itemFilter = FilterHelper.WildcardToFilter(parameter.Remove(0, 1), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, lookUpDict, caseSensitiveComparisons);
 						return itemFilter;
 					}
 
@@ -547,7 +547,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 				}
 
 				// or else we assume its the wild card itself
-				return FilterHelper.WildcardToFilter(parameterName, FilterHelper.EmptyWildcardBehaviour.NoItems, lookUpDict, caseSensitiveComparisons);
+				return FilterHelper.WildcardToFilter(parameterName, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, lookUpDict, caseSensitiveComparisons);
 
 			}
 

@@ -946,11 +946,11 @@ namespace MineSched.UI.App
             }
             else if (surface)
             {
-                config = ScenarioConfigurations.Production;
+                config = ScenarioConfigurations.Surface;
             }
             else if (underground)
             {
-                config = ScenarioConfigurations.Development;
+                config = ScenarioConfigurations.Underground;
             }
             else
             {

@@ -71,9 +71,9 @@ namespace MineSched.UI.Canvas2D
         {
             get
             {
-                if (MaterialMovementOptionSystem == SettingValues.All || MaterialMovementOptionUser == SettingValues.All)
+                if (MaterialMovementOptionSystem == SettingValues.Always || MaterialMovementOptionUser == SettingValues.Always)
                 {
-                    return SettingValues.All;
+                    return SettingValues.Always;
                 }
                 else if (MaterialMovementOptionSystem == SettingValues.Selected || MaterialMovementOptionUser == SettingValues.Selected)
                 {
@@ -81,7 +81,7 @@ namespace MineSched.UI.Canvas2D
                 }
                 else
                 {
-                    return SettingValues.None;
+                    return SettingValues.Hide;
                 }
             }
         }
@@ -108,7 +108,7 @@ namespace MineSched.UI.Canvas2D
             MaterialMovementOptionUser = CurrentScenario.DefaultSettings.Canvas.ShowMaterialMovement;
             DefaultCollectionsOptionUser = CurrentScenario.DefaultSettings.Canvas.ShowDefaultCollections;
             // Always reset to All on init and never saved.
-            LocationPrecedences = SettingValues.All;
+            LocationPrecedences = SettingValues.Always;
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace MineSched.UI.Canvas2D
                 // Each item is checked when the user option equals the value its click handler
                 // assigns.
                 items.Add(new DXMenuCheckItem(Localizer.Format(() => Properties.Resources.Canvas2D_Menu_ShowallMaterialMovement),
-                        MaterialMovementOptionUser == SettingValues.None, null,new EventHandler(this.checkShowMaterialMovement_ItemClick))
+                        MaterialMovementOptionUser == SettingValues.Hide, null,new EventHandler(this.checkShowMaterialMovement_ItemClick))
                     { BeginGroup = true });
                 items.Add(new DXMenuCheckItem(Localizer.Format(() => Properties.Resources.Canvas2D_Menu_ShowallMaterialMovementForSelected),
                         MaterialMovementOptionUser == SettingValues.Selected, null, new EventHandler(this.checkShowMaterialMovementForSelected_ItemClick)));
@@ -137,7 +137,7 @@ namespace MineSched.UI.Canvas2D
             if (e.ShowDefaultCollectionsOption)
             {
                 items.Add(new DXMenuCheckItem(Localizer.Format(() => Properties.Resources.Canvas2D_Menu_ShowallDefaultCollections),
-                        DefaultCollectionsOptionUser == SettingValues.None, null, new EventHandler(this.checkShowDefaultCollections_ItemClick))
+                        DefaultCollectionsOptionUser == SettingValues.Hide, null, new EventHandler(this.checkShowDefaultCollections_ItemClick))
                     { BeginGroup = true });
             }
         }
@@ -148,7 +148,7 @@ namespace MineSched.UI.Canvas2D
         /// </summary>
         private void checkShowMaterialMovement_ItemClick(object sender, EventArgs e)
         {
-            MaterialMovementOptionUser = SettingValues.None;
+            MaterialMovementOptionUser = SettingValues.Hide;
             SyncDiagram(false);
         }
 
@@ -162,9 +162,9 @@ namespace MineSched.UI.Canvas2D
         {
             // The option toggles: All goes to None, and None or Selected go to All only when
             // canHide allows.
-            if (DefaultCollectionsOptionUser == SettingValues.All)
+            if (DefaultCollectionsOptionUser == SettingValues.Always)
             {
-                DefaultCollectionsOptionUser = SettingValues.None;
+                DefaultCollectionsOptionUser = SettingValues.Hide;
                 SyncDiagram(false);
             }
             else
@@ -176,7 +176,7 @@ namespace MineSched.UI.Canvas2D
                         !this.CurrentSchedule.MaterialMovementExists(MiningLocationsCollection.Default);
                 if (canHide)
                 {
-                    DefaultCollectionsOptionUser = SettingValues.All;
+                    DefaultCollectionsOptionUser = SettingValues.Always;
                     SyncDiagram(false);
                 }
                 else

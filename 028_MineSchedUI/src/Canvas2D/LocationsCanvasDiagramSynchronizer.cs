@@ -82,19 +82,19 @@ namespace MineSched.UI.Canvas2D
             bool flag = CurrentSchedule.MaterialMovementExists(DevelopmentDefinition.Default) || CurrentSchedule.MaterialMovementExists(MiningLocationsCollection.Default);
             if (flag)
             {
-                this.DefaultCollectionsOptionUser = CanvasSettings.SettingValues.On;
+                this.DefaultCollectionsOptionUser = CanvasSettings.SettingValues.Always;
             }
             // Collection images are built before nodes are bound, because the nodes read the
             // holder image.
             ScenarioImageMaker.CreateCollectionImages(CurrentScenario);
             UpdateMaterialHolderNodes();
 
-			if (DisplayedMaterialMovement != CanvasSettings.SettingValues.Off)
+			if (DisplayedMaterialMovement != CanvasSettings.SettingValues.Hide)
 			{
                 SyncLinks();
 			}
 
-            if (LocationPrecedences != CanvasSettings.SettingValues.Off)
+            if (LocationPrecedences != CanvasSettings.SettingValues.Hide)
             {
                 SyncPrecedences();
             }
@@ -196,7 +196,7 @@ namespace MineSched.UI.Canvas2D
             if (h is MiningLocationsCollection || h is DevelopmentDefinition)
             {
                 bool hasUg = CurrentScenario.Configuration.HasUnderground();
-                return hasUg && !(IsDefaultCollection(h) && DefaultCollectionsOptionUser != CanvasSettings.SettingValues.On);
+                return hasUg && !(IsDefaultCollection(h) && DefaultCollectionsOptionUser != CanvasSettings.SettingValues.Always);
             }
             else
             {

@@ -1276,8 +1276,8 @@ namespace MineSched.UI.Development
 			{
 				// Heading menu
 				CreateInfo(barCheckItemHeadingNames, Model.DisplayOptions.Option.Names, funcVisHeadings),
-				CreateInfo(barCheckItemDirection, Model.DisplayOptions.Option.Direction, funcVisHeadings),
-				CreateInfo(barCheckItemWalls, Model.DisplayOptions.Option.Walls, funcVisHeadings),
+				CreateInfo(barCheckItemDirection, Model.DisplayOptions.Option.Directions, funcVisHeadings),
+				CreateInfo(barCheckItemWalls, Model.DisplayOptions.Option.WallOutlines, funcVisHeadings),
 				CreateInfo(barCheckItemSolids, Model.DisplayOptions.Option.Solids, funcVisHeadings),
 				CreateInfo(barCheckItemStartPoints, Model.DisplayOptions.Option.StartPoints, funcVisHeadings),
 				CreateInfo(barCheckItemParameterChanges, Model.DisplayOptions.Option.ParameterChanges, funcVisHeadings),
@@ -1302,7 +1302,7 @@ namespace MineSched.UI.Development
 				// Haulage
 				CreateInfo(barCheckItemLineGeometry, Model.DisplayOptions.Option.LineGeometry, funcVisLines),
 				CreateInfo(barCheckItemLineNames, Model.DisplayOptions.Option.LineNames, funcVisLines),
-				CreateInfo(barCheckItemHaulageResults, Model.DisplayOptions.Option.HaulageResultLines, funcVisResultsLines),
+				CreateInfo(barCheckItemHaulageResults, Model.DisplayOptions.Option.HaulageResults, funcVisResultsLines),
 				// layer menu
 				CreateInfo(barCheckItemHeadings, Model.DisplayOptions.Option.LevelHeadings, funcVisUnderground),
 				CreateInfo(barCheckItemHideParameters, Model.DisplayOptions.Option.ParameterValues, funcVisParameters, (o, b) => o[Model.DisplayOptions.Option.ParameterValues] = !b, o => !o[Model.DisplayOptions.Option.ParameterValues]),

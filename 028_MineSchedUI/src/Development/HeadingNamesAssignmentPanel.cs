@@ -114,7 +114,7 @@ namespace MineSched.UI.Development
 
                 // Non-text parameters still get an empty map, so every parameter has an entry and
                 // lookups by parameter never miss.
-                if (udtParam.Type == UserDefinedParameterType.uText)
+                if (udtParam.Type == UserDefinedParameterType.Text)
                 {
                     foreach (var heading in CurrentDevelopment.Design.Headings)
                     {

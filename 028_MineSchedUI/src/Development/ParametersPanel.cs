@@ -848,7 +848,7 @@ namespace MineSched.UI.Development
                                 // the two loops must skip the same definitions or later columns
                                 // shift.
                                 string val = range[spreadsheetRow, col].Text;
-                                if (defn.Type == UserDefinedParameterType.Number)
+                                if (defn.Type == UserDefinedParameterType.Numeric)
                                 {
                                     decimal dec;
                                     if (decimal.TryParse(val, out dec))

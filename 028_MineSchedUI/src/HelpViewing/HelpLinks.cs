@@ -118,9 +118,9 @@ namespace MineSched.UI.HelpViewing
         /// </summary>
         private static IEnumerable<ScenarioConfigurations> GetConfigs(string boolSurface, string boolUg, string boolCombined)
         {
-            if (boolSurface != null && boolSurface.ToLower().StartsWith("y")) { yield return ScenarioConfigurations.SurfaceCoal; }
-            if (boolUg != null && boolUg.ToLower().StartsWith("y")) { yield return ScenarioConfigurations.UndergroundCoal; }
-            if (boolCombined != null && boolCombined.ToLower().StartsWith("y")) { yield return ScenarioConfigurations.CombinedSurfaceCoal; }
+            if (boolSurface != null && boolSurface.ToLower().StartsWith("y")) { yield return ScenarioConfigurations.Surface; }
+            if (boolUg != null && boolUg.ToLower().StartsWith("y")) { yield return ScenarioConfigurations.Underground; }
+            if (boolCombined != null && boolCombined.ToLower().StartsWith("y")) { yield return ScenarioConfigurations.SurfaceAndUnderground; }
         }
 
         /// <summary>

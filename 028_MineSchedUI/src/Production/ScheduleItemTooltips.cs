@@ -266,7 +266,7 @@ namespace MineSched.UI.Production
                 {
                     items.Add(EnumLocalizer.GetEnumDisplayValue(item.MiningMethod, "TooltipInfoMineBy", Properties.Resources.Culture, Properties.Resources.ResourceManager, RuntimeResourceManager.Default));
                 }
-                else if (item.LocationType == LocationDefinition.LocationTypes.Filling)
+                else if (item.LocationType == LocationDefinition.LocationTypes.Fill)
                 {
                     items.Add(EnumLocalizer.GetEnumDisplayValue(item.MiningMethod, "TooltipInfoFillBy", Properties.Resources.Culture, Properties.Resources.ResourceManager, RuntimeResourceManager.Default));
                 }
@@ -382,7 +382,7 @@ namespace MineSched.UI.Production
                     r.LocationWildcard.AcceptItem(item) &&
                     r.Parameter == "MAX_RATE" &&
                     r.Delay == 0 &&
-                    (string.IsNullOrEmpty(r.DateOrEvent.ToString()) || r.DateOrEvent.Any(p => p.Type == SchedulingEventType.SchedulingStart && p.Date == schedule.SchedulingStartDate)))
+                    (string.IsNullOrEmpty(r.DateOrEvent.ToString()) || r.DateOrEvent.Any(p => p.Type == SchedulingEventType.ScheduleStart && p.Date == schedule.SchedulingStartDate)))
                     .Select(r => new { Rate = r.Value, Resource = r.ResourceWildcard })
                     .ToList();
 
@@ -400,7 +400,7 @@ namespace MineSched.UI.Production
                 {
                     // Only capacity rules in force at scheduling start are considered, and the
                     // last matching one wins when several apply to the same resource.
-                    var capRule = schedule.ResourceCapacityRules.Where(r => r.Active && r.ResourcesWildcard.AcceptItem(resource) && r.Capacity.HasValue && r.Delay == 0 && (string.IsNullOrEmpty(r.DateOrEvent.ToString()) || r.DateOrEvent.Any(p => p.Type == SchedulingEventType.SchedulingStart && p.Date == schedule.SchedulingStartDate))).LastOrDefault();
+                    var capRule = schedule.ResourceCapacityRules.Where(r => r.Active && r.ResourcesWildcard.AcceptItem(resource) && r.Capacity.HasValue && r.Delay == 0 && (string.IsNullOrEmpty(r.DateOrEvent.ToString()) || r.DateOrEvent.Any(p => p.Type == SchedulingEventType.ScheduleStart && p.Date == schedule.SchedulingStartDate))).LastOrDefault();
 
                     // A resource with no applicable capacity rule adds nothing to the total or to
                     // the capacity lines.

@@ -130,7 +130,7 @@ namespace MineSched.UI.SetupSchedule
             if (holder != null)
             {
                 var location = holder as LocationDefinition;
-                if (location != null && location.LocationType == LocationDefinition.LocationTypes.Pit)
+                if (location != null && location.LocationType == LocationDefinition.LocationTypes.Mining)
                 {
                     // In single processor setups every pit is shown whatever its crushing
                     // configuration.
@@ -268,8 +268,8 @@ namespace MineSched.UI.SetupSchedule
             }
             // Movement options are hidden and all precedences shown, so the canvas shows only
             // ordering rules.
-            canvas.MaterialMovementOptionSystem = CanvasSettings.SettingValues.ShowNone;
-            canvas.LocationPrecedences = CanvasSettings.SettingValues.ShowAll;
+            canvas.MaterialMovementOptionSystem = CanvasSettings.SettingValues.Hide;
+            canvas.LocationPrecedences = CanvasSettings.SettingValues.Always;
  
             canvas.SyncDiagram(false);
         }

@@ -101,7 +101,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // the default TimeUnit of SchedulingPeriodDefinition.
                 if (unit.Equals("hours", StringComparison.CurrentCultureIgnoreCase)) period.TimeUnit = SchedulingPeriodDefinition.TimeUnitType.Hours;
                 if (unit.Equals("weeks", StringComparison.CurrentCultureIgnoreCase)) period.TimeUnit = SchedulingPeriodDefinition.TimeUnitType.Weeks;
-                if (unit.Equals("days", StringComparison.CurrentCultureIgnoreCase)) period.TimeUnit = SchedulingPeriodDefinition.TimeUnitType.Day;
+                if (unit.Equals("days", StringComparison.CurrentCultureIgnoreCase)) period.TimeUnit = SchedulingPeriodDefinition.TimeUnitType.Days;
                 if (unit.Equals("months", StringComparison.CurrentCultureIgnoreCase)) period.TimeUnit = SchedulingPeriodDefinition.TimeUnitType.Months;
                 if (unit.Equals("years", StringComparison.CurrentCultureIgnoreCase)) period.TimeUnit = SchedulingPeriodDefinition.TimeUnitType.Years;
 
@@ -121,7 +121,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
             switch (d.TimeUnit)
             {
-                case SchedulingPeriodDefinition.TimeUnitType.Day:
+                case SchedulingPeriodDefinition.TimeUnitType.Days:
                     values[1] = "days";
                     break;
                 case SchedulingPeriodDefinition.TimeUnitType.Weeks:

@@ -260,7 +260,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             while (range[row, 1].Text == "" && emptyGroups < 1)
             {
                 CustomReportCodeGroup group = new CustomReportCodeGroup();
-                group.GlobalProductionStockpileAndFillLocationFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(range[row, 2]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MaterialHoldersLookup, true);
+                group.GlobalProductionStockpileAndFillLocationFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(range[row, 2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialHoldersLookup, true);
                 group.LocationGrouping = GetCustomReportLocationGrouping(range[row, 3].Value);
 
                 // The column range runs through the row 8 + TitleLineCount rows below the group
@@ -269,11 +269,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 ReadColumns(schedule, range[row + 1, 2, row + 8 + report.TitleLineCount, range.ColumnCount - 1], delegate (ScheduleDefinition s, object[] values)
                 {
                     CustomReportColumnDefinition column = new CustomReportColumnDefinition();
-                    column.ProductionStockpileAndFillLocationFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[0]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MaterialHoldersLookup, true);
+                    column.ProductionStockpileAndFillLocationFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[0]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialHoldersLookup, true);
                     column.DevelopmentLocationFilter = FilterHelper.Nothing;
                     column.Code = (ChartableQuality)GetStringValue(values[1]);
-                    column.Materials = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MaterialClassesLookup, true);
-                    column.Resources = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MiningResourcesLookup, true);
+                    column.Materials = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
+                    column.Resources = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MiningResourcesLookup, true);
                     column.MaterialMovement = GetCustomReportMaterialMovement(values[4]);
                     column.TitleLines.Clear();
                     for (int t = 0; t < report.TitleLineCount; t++)

@@ -394,7 +394,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // The activity lookup may give null, which leaves the colour unset below.
                 anim.Activity = Logic.ScheduleDefinitionHelpers.ActivityHelper.GetActivityByName(schedule, GetStringValue(values[1]));
                 // An empty filter accepts every location.
-                anim.MiningLocationNames = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.AcceptAll, schedule.LocationsLookup, true);
+                anim.MiningLocationNames = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.LocationsLookup, true);
                 
                 // default to line so filters will not return it when mining.
                 string styleString = GetStringValue(values[3]).ToLower();
@@ -615,11 +615,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     }
                     else if (shape.Equals("flat_cone", StringComparison.CurrentCultureIgnoreCase))
                     {
-                        stock.AnimationOptions.Type = StockpileAnimationOptions.StockpileDisplayType.FlattenedCone;
+                        stock.AnimationOptions.Type = StockpileAnimationOptions.StockpileDisplayType.FlatCone;
                     }
                     else
                     {
-                        stock.AnimationOptions.Type = StockpileAnimationOptions.StockpileDisplayType.UseDTM;
+                        stock.AnimationOptions.Type = StockpileAnimationOptions.StockpileDisplayType.UserDTM;
                         stock.AnimationOptions.DTMFileName = this.GetFilenameValue(values[2]);
                     }
 
@@ -650,11 +650,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 values[2] = SetStringValue("Cone");
             }
-            else if (d.AnimationOptions.Type == StockpileAnimationOptions.StockpileDisplayType.FlattenedCone)
+            else if (d.AnimationOptions.Type == StockpileAnimationOptions.StockpileDisplayType.FlatCone)
             {
                 values[2] = SetStringValue("Flat_Cone");
             }
-            else if (d.AnimationOptions.Type == StockpileAnimationOptions.StockpileDisplayType.UseDTM)
+            else if (d.AnimationOptions.Type == StockpileAnimationOptions.StockpileDisplayType.UserDTM)
             {
                 values[2] = SetFilenameValue(d.AnimationOptions.DTMFileName);
             }
@@ -688,8 +688,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 ResourceAnimationDefinition anim = new ResourceAnimationDefinition();
 
                 anim.Active = this.GetBooleanValue(values[0], true);
-                anim.ResourceName = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.AcceptAll, schedule.MiningResourcesLookup, true);
-                anim.MiningLocationNames = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.AcceptAll, schedule.LocationsLookup, true);
+                anim.ResourceName = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MiningResourcesLookup, true);
+                anim.MiningLocationNames = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.LocationsLookup, true);
 
                 // display type values
                 string displayType = GetStringValue(values[3]).ToLower();

@@ -718,7 +718,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 		bool WriteUserDefinedParameters(ScheduleDefinition schedule, UserDefinedParameterDefinition r, object[] values)
 		{
 			// Only number parameters are written; others return false.
-			if (r.Type == UserDefinedParameterType.Number)
+			if (r.Type == UserDefinedParameterType.Numeric)
 			{
 				values[0] = SetBooleanValue(r.Active);
 				values[1] = SetStringValue(r.Code);

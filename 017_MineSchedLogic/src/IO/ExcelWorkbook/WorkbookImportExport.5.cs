@@ -382,7 +382,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             foreach (HeadingParameter p in schedule.DevelopmentSetup.Design.InitialParameters)
             {
                 // Only Number parameters with a non-null, non-empty value become rows.
-                var userParameters = p.StoredUserParameters.Where(up => p[up] != null && !string.IsNullOrEmpty(p[up].ToString()) && up.Type == UserDefinedParameterType.Number);
+                var userParameters = p.StoredUserParameters.Where(up => p[up] != null && !string.IsNullOrEmpty(p[up].ToString()) && up.Type == UserDefinedParameterType.Numeric);
                 productionPropertyRange = WriteRows(schedule, userParameters.Select(up => new ProductionPropertyRule()
                                                                                           {
                                                                                               LocationsWildcard = new SpecificItemFilter(p.Heading),
@@ -393,7 +393,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
             foreach (HeadingParameter p in schedule.DevelopmentSetup.Design.Parameters)
             {
-                var userParameters = p.StoredUserParameters.Where(up => p[up] != null && !string.IsNullOrEmpty(p[up].ToString()) && up.Type == UserDefinedParameterType.Number);
+                var userParameters = p.StoredUserParameters.Where(up => p[up] != null && !string.IsNullOrEmpty(p[up].ToString()) && up.Type == UserDefinedParameterType.Numeric);
                 productionPropertyRange = WriteRows(schedule, userParameters.Select(up =>
                 {
                     var rule = new ProductionPropertyRule();
@@ -413,7 +413,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 // A location parameter is written only if its text parses as a decimal under the
                 // current culture, so non-numeric text in a Number parameter is dropped.
-                var userParameters = l.UserParameters.StoredUserParameters.Where(up => l.UserParameters[up] != null && decimal.TryParse(l.UserParameters[up].ToString(), out number) && !string.IsNullOrEmpty(l.UserParameters[up].ToString()) && up.Type == UserDefinedParameterType.Number);
+                var userParameters = l.UserParameters.StoredUserParameters.Where(up => l.UserParameters[up] != null && decimal.TryParse(l.UserParameters[up].ToString(), out number) && !string.IsNullOrEmpty(l.UserParameters[up].ToString()) && up.Type == UserDefinedParameterType.Numeric);
                 productionPropertyRange = WriteRows(schedule, userParameters.Select(up => new ProductionPropertyRule()
                                                                                           {
                                                                                               LocationsWildcard = new SpecificItemFilter(l),

@@ -23,11 +23,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private bool writeStockpileBalanceRules(ScheduleDefinition schedule, StockpileDefinition s, object[] values, string stockpileBalancesCSV)
         {
             string startingBalances = null;
-            if (s.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.UseCSVString)
+            if (s.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.CSV)
             {
                 startingBalances = s.StartingBalancesCSV;
             }
-            else if (s.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.UseStockpileBalancesSheet)
+            else if (s.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.Table)
             {
                 // With no balances, the sheet option writes no rule, so an empty stockpile adds no
                 // row pointing at the sheet.
@@ -198,7 +198,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             // Parameters containing PRODFACT treat an empty resource cell as matching every
             // resource; any other parameter treats it as an empty filter.
-            FilterHelper.EmptyWildcardBehaviour emptyWildcardBehaviour = parameter.Contains("PRODFACT") ? FilterHelper.EmptyWildcardBehaviour.WildCardAll : FilterHelper.EmptyWildcardBehaviour.EmptyWildcard;
+            FilterHelper.EmptyWildcardBehaviour emptyWildcardBehaviour = parameter.Contains("PRODFACT") ? FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll : FilterHelper.EmptyWildcardBehaviour.EmptyWildcard;
             int offset = 0;
             var _sheetVersion = productionRatesSheetVersion;
 
@@ -212,7 +212,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             }
 
             r.Active = GetBooleanValue(values[0], true);
-            r.LocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.MaterialHoldersLookup, true);
+            r.LocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
             r.ResourceWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2 + offset]), emptyWildcardBehaviour, schedule.MiningResourcesLookup, true);
             r.Parameter = parameter;
             r.Value = GetStringValue(values[4 + offset]);
@@ -253,7 +253,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         /// </summary>
         private void readProcessRate_4_2(ScheduleDefinition schedule, object[] values)
         {
-            ItemFilter processFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.MaterialHoldersLookup, true);
+            ItemFilter processFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
             foreach (ProcessDefinition process in FilterHelper.Filter(schedule.Processes, processFilter))
             {
                 ProcessRateRule r = new ProcessRateRule();
@@ -267,7 +267,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // The unit and materials are copied from the first capacity rule whose resource
                 // filter accepts the first matching resource and whose date or event is equal.
                 // Without such a rule they stay unset.
-                ItemFilter resourceFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.MaterialHoldersLookup, true);
+                ItemFilter resourceFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
                 MiningResource resource = FilterHelper.Filter(schedule.MiningResources, resourceFilter).FirstOrDefault();
                 if (resource != null)
                 {
@@ -302,7 +302,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     r.Active = GetBooleanValue(values[0], true);
                     r.Rate = GetNullableDecimalValue(values[2]);
                     r.RateUnits = GetStringValue(values[3]);
-                    r.MaterialsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[4]), FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.MaterialClassesLookup, true);
+                    r.MaterialsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[4]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialClassesLookup, true);
                     r.DateOrEvent = GetDateOrEventValue(values[5]);
                     r.Delay = GetDecimalValue(values[6], 0);
                     r.Comments = GetStringValue(values[7]);
@@ -434,7 +434,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 {
                     MaterialMovementRule r = new MaterialMovementRule();
                     r.Active = GetBooleanValue(values[0], true);
-                    r.SourceLocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(sourceLocationLookupKey, FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.MaterialHoldersLookup, true);
+                    r.SourceLocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(sourceLocationLookupKey, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
                     r.MaterialClassesWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyWildcard, schedule.MaterialClassesLookup, true);
 
                     r.DestinationLocation = schedule.FindObjectsMatching(destinationLocationLookupKey).FirstOrDefault() as IMaterialHolder;
@@ -488,7 +488,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 string sourceLocationLookupKey = GetStringValue(values[1]).Trim();
                 string destinationLocationLookupKey = GetStringValue(values[3]).Trim();
-                ItemFilter haulRouteFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[7]).Trim(), FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.HaulRoutesLookup, false);
+                ItemFilter haulRouteFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[7]).Trim(), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.HaulRoutesLookup, false);
 
                 ok = true;
 
@@ -520,7 +520,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 {
                     MaterialMovementRule r = new MaterialMovementRule();
                     r.Active = GetBooleanValue(values[0], true);
-                    r.SourceLocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(sourceLocationLookupKey, FilterHelper.EmptyWildcardBehaviour.WildCardAll, schedule.MaterialHoldersLookup, true);
+                    r.SourceLocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(sourceLocationLookupKey, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
                     r.MaterialClassesWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyWildcard, schedule.MaterialClassesLookup, true);
 
                     // The 6.1 layout has no destination type column, so a name that matches

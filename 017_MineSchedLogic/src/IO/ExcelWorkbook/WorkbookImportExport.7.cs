@@ -167,7 +167,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // An empty location cell becomes a filter matching every material holder, not an
                 // empty filter.
                 rule.LocationsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]),
-                    FilterHelper.EmptyWildcardBehaviour.EveryItem, schedule.MaterialHoldersLookup, true);
+                    FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
                 rule.Property = GetStringValue(values[2]);
                 rule.Value = GetStringValue(values[3]);
                 rule.DateOrEvent = this.GetDateOrEventValue(values[4]);
@@ -295,7 +295,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 {
                     sd.StartingBalancesCSV = GetStringValue(values[3]);
                     // Setting the CSV text also switches the stockpile to CSV starting balances.
-                    sd.UseStartingBalances = StockpileDefinition.StartingBalanceEnum.Csv;
+                    sd.UseStartingBalances = StockpileDefinition.StartingBalanceEnum.CSV;
                     // Start balances take no date or lag. Values in those columns are ignored and
                     // produce only a warning per stockpile.
                     if (GetStringValue(values[4]) != "")

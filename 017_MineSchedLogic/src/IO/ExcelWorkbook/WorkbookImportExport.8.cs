@@ -221,7 +221,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                         vals[16] = SetDateValue(item.End);
                         return true;
                     }
-                case RepeatingDateDefinition.FrequencyUnitEnum.SingleDate:
+                case RepeatingDateDefinition.FrequencyUnitEnum.Once:
                     {
                         vals[17] = SetDateValue(item.DateForAnnualHoliday);
                         vals[18] = SetDecimalValue(item.DurationInDays);
@@ -325,7 +325,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 case "production":
                     r = new ResourceCapacityRule();
                     r.ResourcesWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]),
-                        FilterHelper.EmptyWildcardBehaviour.MatchAll, schedule.MiningResourcesLookup, true);
+                        FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MiningResourcesLookup, true);
                     break;
                 case "":
                     return false;
@@ -341,7 +341,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             r.Active = GetBooleanValue(values[0], true);
             r.Capacity = GetNullableDecimalValue(values[3]);
             r.ProductionUnit = GetStringValue(values[4]);
-            r.ProductionMaterialsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[5]), FilterHelper.EmptyWildcardBehaviour.None, schedule.MaterialClassesLookup, true);
+            r.ProductionMaterialsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[5]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
             r.DateOrEvent = GetDateOrEventValue(values[6]);
             r.DateOrEventLag = GetDecimalValue(values[7], 0);
             r.Comments = GetStringValue(values[8]);
@@ -375,10 +375,10 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 var r = new ResourceCapacityRule();
                 r.Active = GetBooleanValue(values[0], true);
                 r.ResourcesWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]),
-                    FilterHelper.EmptyWildcardBehaviour.MatchAll, schedule.MiningResourcesLookup, true);
+                    FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MiningResourcesLookup, true);
                 r.Capacity = GetNullableDecimalValue(values[2]);
                 r.ProductionUnit = GetStringValue(values[3]);
-                r.ProductionMaterialsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[4]), FilterHelper.EmptyWildcardBehaviour.None, schedule.MaterialClassesLookup, true);
+                r.ProductionMaterialsWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[4]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
                 r.DateOrEvent = GetDateOrEventValue(values[5]);
                 r.DateOrEventLag = GetDecimalValue(values[6], 0);
 
@@ -416,7 +416,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 var r = new ResourceCapacityRule();
 
-                ItemFilter resourceFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.MatchAll, schedule.MiningResourcesLookup, true);
+                ItemFilter resourceFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MiningResourcesLookup, true);
 
                 MiningRateRule rateForThisResourceCapacityRule = null;
 

@@ -308,7 +308,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 r.Active = this.GetBooleanValue(values[0], true);
                 r.DestinationLocationName = GetStringValue(values[1]);
                 // An empty material class wildcard matches nothing rather than everything.
-                r.MaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MaterialClassesLookup, true);
+                r.MaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
                 r.TargetCode = GetStringValue(values[3]);
                 r.TargetValue = GetStringValue(values[4]);
                 r.TargetLowerThreshold = GetNullableDecimalValue(values[5]);
@@ -357,10 +357,10 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 r.Active = this.GetBooleanValue(values[0], true);
                 // An empty location wildcard matches all holders, while an empty material class
                 // wildcard matches nothing.
-                r.RatioFromLocationsWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.All, schedule.MaterialHoldersLookup, true);
-                r.FromMaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MaterialClassesLookup, true);
-                r.RatioToLocationsWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.All, schedule.MaterialHoldersLookup, true);
-                r.ToMaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[4]), FilterHelper.EmptyWildcardBehaviour.Nothing, schedule.MaterialClassesLookup, true);
+                r.RatioFromLocationsWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
+                r.FromMaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
+                r.RatioToLocationsWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
+                r.ToMaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[4]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
                 r.TargetValue = GetStringValue(values[5]);
                 r.TargetLowerThreshold = GetNullableDecimalValue(values[6]);
                 r.TargetUpperThreshold = GetNullableDecimalValue(values[7]);

@@ -251,7 +251,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 pd.ResourceWildcard =
                     FilterHelper.WildcardToFilter(
                         this.GetStringValue(values[2]),
-                        FilterHelper.EmptyWildcardBehaviour.UseAllFilter,
+                        FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll,
                         schedulingResourcesLookup,
                         false);
                 pd.DateOrEvent = this.GetDateOrEventValue(values[3]);
@@ -438,7 +438,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // mean all material classes when blank.
                 r.Headings = FilterHelper.WildcardToFilter(this.GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard, schedule.DevelopmentSetup.Design.HeadingsLookup, true);
                 r.Locations = FilterHelper.WildcardToFilter(this.GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard, schedule.LocationsLookup, true);
-                r.Materials = FilterHelper.WildcardToFilter(this.GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.UseAllFilter, schedule.MaterialClassesLookup, true);
+                r.Materials = FilterHelper.WildcardToFilter(this.GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialClassesLookup, true);
                 r.Unit = this.GetStringValue(values[4]);
                 r.Value = this.GetDecimalValue(values[5], 0);
                 r.DateOrEvent = this.GetDateOrEventValue(values[6]);

@@ -47,11 +47,11 @@ namespace MineSched.Logic.IO.Serializer {
 				var enginePeriodsDefinition = new PeriodsDefinition();
 				enginePeriodsDefinition.PeriodCount = period.PeriodCount;
 				switch (period.TimeUnit) {
-					case Model.SchedulingPeriodDefinition.TimeUnitType.Day: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Day; break;
-					case Model.SchedulingPeriodDefinition.TimeUnitType.Month: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Month; break;
+					case Model.SchedulingPeriodDefinition.TimeUnitType.Days: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Days; break;
+					case Model.SchedulingPeriodDefinition.TimeUnitType.Months: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Months; break;
 					case Model.SchedulingPeriodDefinition.TimeUnitType.Shift: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Shift; break;
-					case Model.SchedulingPeriodDefinition.TimeUnitType.Week: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Week; break;
-					case Model.SchedulingPeriodDefinition.TimeUnitType.Year: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Year; break;
+					case Model.SchedulingPeriodDefinition.TimeUnitType.Weeks: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Weeks; break;
+					case Model.SchedulingPeriodDefinition.TimeUnitType.Years: enginePeriodsDefinition.TimeUnit = PeriodsDefinition.TimeUnitType.Years; break;
 				}
 				enginePeriodsDefinition.TimeUnitCount = period.TimeUnitCount;
 				definition.PeriodDefinitions.Add(enginePeriodsDefinition);
@@ -628,7 +628,7 @@ namespace MineSched.Logic.IO.Serializer {
 			switch (value) {
 				case LocationDefinition.MiningMethods.Floor: return MiningOrFillMethodType.Floor;
 				case LocationDefinition.MiningMethods.Path: return MiningOrFillMethodType.Path;
-				case LocationDefinition.MiningMethods.Solid2: return MiningOrFillMethodType.Solid2;
+				case LocationDefinition.MiningMethods.Solids: return MiningOrFillMethodType.Solid2;
 				case LocationDefinition.MiningMethods.SolidETBS: return MiningOrFillMethodType.Solid3;
 				case LocationDefinition.MiningMethods.SeamRoof: return MiningOrFillMethodType.Seam;
 				// Any mining method without its own case, including SolidETBS's neighbours not

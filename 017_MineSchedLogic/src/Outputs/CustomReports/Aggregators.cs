@@ -108,13 +108,13 @@ namespace MineSched.Logic.Outputs.CustomReports
             AddAndSubtractGroupedValueAggregator<TKey> ret = null;
             // Add counts a movement by its source location and Subtract by its destination. Delta
             // keeps a running balance. Any other mode returns null and registers nothing.
-            if (column.MaterialMovement == CustomReportMaterialMovement.Add)
+            if (column.MaterialMovement == CustomReportMaterialMovement.Added)
             {
                 var an = new NonCumulativeGroupedValueAggregator<TKey>(keyTransformer);
                 ret = an as AddAndSubtractGroupedValueAggregator<TKey>;
                 an.SetFilter((gk, m) => DecideHowToIncludeRow(codeGroupAndColumn, location, m.SourceLocation, m, gk));
             }
-            else if (column.MaterialMovement == CustomReportMaterialMovement.Subtract)
+            else if (column.MaterialMovement == CustomReportMaterialMovement.Removed)
             {
                 var sn = new NonCumulativeGroupedValueAggregator<TKey>(keyTransformer);
                 ret = sn as AddAndSubtractGroupedValueAggregator<TKey>;
@@ -225,7 +225,7 @@ namespace MineSched.Logic.Outputs.CustomReports
                 && movementLocationSameAsGroupKeyLocation
             )
             {
-                return codeGroupAndColumn.Column.MaterialMovement == CustomReportMaterialMovement.Add
+                return codeGroupAndColumn.Column.MaterialMovement == CustomReportMaterialMovement.Added
                     ? HowToIncludeRow.AddRow
                     : HowToIncludeRow.OnlyAddRow;
             }

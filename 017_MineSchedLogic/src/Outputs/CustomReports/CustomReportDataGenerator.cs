@@ -592,7 +592,7 @@ namespace MineSched.Logic.Outputs.CustomReports
                 if (location != null && scenario.ScheduleDefinition.LocationsLookup.TryGetValue(location.Name, out configuration))
                 {
                     var locationDefinition = configuration as LocationDefinition;
-                    if (locationDefinition != null && locationDefinition.LocationType == LocationDefinition.LocationTypes.ProductionLocation)
+                    if (locationDefinition != null && locationDefinition.LocationType == LocationDefinition.LocationTypes.Mining)
                         return locationDefinition;
                 }
                 return null;

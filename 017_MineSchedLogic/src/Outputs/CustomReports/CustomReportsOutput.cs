@@ -88,7 +88,7 @@ namespace MineSched.Logic.Outputs.CustomReports
             var periodColumnFormat = SummaryReportGrouping.PeriodColumnFormatOption.TitleOnOneLine;
             // A two-line period title is only used when periods run across columns; down-row
             // layouts always keep the title on one line.
-            if (report.DisplayPeriodOrder == CustomReportPeriodOrder.AcrossColumns && report.TitleLineCount > 1)
+            if (report.DisplayPeriodOrder == CustomReportPeriodOrder.Column && report.TitleLineCount > 1)
             {
                 periodColumnFormat = SummaryReportGrouping.PeriodColumnFormatOption.TitleOnTwoLines;
             }
@@ -228,7 +228,7 @@ namespace MineSched.Logic.Outputs.CustomReports
                 outputParams.Line2,
                 outputParams.DateFormat,
                 report.ComputeTotals,
-                report.DisplayPeriodOrder == CustomReportPeriodOrder.DownRows ? CSVOrientation.PivotTable : CSVOrientation.Sequential,
+                report.DisplayPeriodOrder == CustomReportPeriodOrder.Row ? CSVOrientation.PivotTable : CSVOrientation.Sequential,
                 report.CSVOptions.TitleLine,
                 report.CSVOptions.DateLine,
                 report.CSVOptions.StartLine,

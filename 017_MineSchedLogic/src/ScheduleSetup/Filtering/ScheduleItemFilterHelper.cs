@@ -82,7 +82,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
                         // headings and locations.
                         if (string.IsNullOrEmpty(resWild)) return new ResourceAllocationFilter(schedule, new UnallocatedFilter());
                         ItemFilter wildcardToFilter = FilterHelper.WildcardToFilter(resWild,
-                                                                 FilterHelper.EmptyWildcardBehaviour.ReturnNothing,
+                                                                 FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone,
                                                                  schedule.MiningResources.ToDictionary(r => r.Name, r => r), caseSensitiveComparisons);
 
                         return new ResourceAllocationFilter(schedule, wildcardToFilter);
@@ -97,7 +97,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
                             if (tpFilter.ActiveCount > 0)
                                 return tpFilter;
                         }
-                        ItemFilter wildcardToFilter = FilterHelper.WildcardToFilter(filterString, FilterHelper.EmptyWildcardBehaviour.ReturnAll, items, caseSensitiveComparisons);
+                        ItemFilter wildcardToFilter = FilterHelper.WildcardToFilter(filterString, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, items, caseSensitiveComparisons);
                         // When a name wildcard resolves to the unallocated marker, it is routed to
                         // allocation filtering instead of name matching.
                         if (wildcardToFilter is UnallocatedFilter)

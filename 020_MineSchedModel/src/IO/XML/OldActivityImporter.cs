@@ -744,7 +744,7 @@ namespace MineSched.Model.IO.XML
             }
             else throw new InvalidOperationException();
 
-            if (newActivity.Splitting == ActivitySplitting.None && oldActivity.Type == OldActivityDefinition.ActivityType.Polygon)
+            if (newActivity.Splitting == ActivitySplitting.Polygon && oldActivity.Type == OldActivityDefinition.ActivityType.Polygon)
             {
 
                 props.DelayBetweenPolygons = oldActivity.DelayBetweenPolygons;

@@ -336,7 +336,7 @@ namespace MineSched.Model.IO.XML
 				polys.VolumeAdjustmentDField = (string)x.Element("volumeadjustmentdfield");
 			// DensityType is derived only from whether a density value was read; densitydfield
 			// alone never changes it.
-			polys.DensityType = polys.Density.HasValue ? StringPolygonModelSource.DensityTypeEnum.UseThisDensity : StringPolygonModelSource.DensityTypeEnum.UseDensityFromPolygon;
+			polys.DensityType = polys.Density.HasValue ? StringPolygonModelSource.DensityTypeEnum.DensityValue : StringPolygonModelSource.DensityTypeEnum.DensityDField;
 
 			_Scenario.ScheduleDefinition.GeologicalModels.Add(polys);
 		}

@@ -112,8 +112,8 @@ namespace MineSched.Model.IO.XML {
 							}
 							if (version >= 2) {
 								h.Direction = reader.ReadBoolean() ?
-									LineDirection.Forward :
-									LineDirection.Reverse;
+									LineDirection.Forwards :
+									LineDirection.Backwards;
 							}
 							int npoints = reader.ReadInt32();
 							long remainingBytes = reader.BaseStream.Length - reader.BaseStream.Position;

@@ -38,6 +38,8 @@ namespace MineSched.Model.IO.XML
         /// Specifically write out model configuration file with up to v7.1.x
         /// </summary>
         V71 = 0x0020,
+        SnapshottingWithRemainingOreBlocks,
+        SuppressAutoSync,
     }
 }
 #endregion

@@ -85,7 +85,7 @@ namespace MineSched.UI.DX.DataPresentation
 				IList<LocationDefinition> ugLocations;
 				// Non-pit locations count as level locations; any of them is enough to show the
 				// elevation column.
-				ListTools.SplitByCondition(LocationReportDefinition.Locations, l => l.Configuration != LocationDefinition.LocationConfiguration.Pit, out levelLocations, out ugLocations);
+				ListTools.SplitByCondition(LocationReportDefinition.Locations, l => l.Configuration != LocationDefinition.LocationConfiguration.Surface, out levelLocations, out ugLocations);
 				bool multipleLevelLocations = levelLocations.Count > 0;
 				// With only pit locations, elevation is shown only if some location actually has
 				// more than one elevation in the data.

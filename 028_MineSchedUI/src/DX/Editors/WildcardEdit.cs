@@ -200,7 +200,7 @@ namespace MineSched.UI.DX.Editors
         [Description("Gets or Sets the behaviour when the filter text is empty"),
         Category("Behaviour"),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
-        DefaultValue(FilterHelper.EmptyWildcardBehaviour.MatchAll)]
+        DefaultValue(FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll)]
         public FilterHelper.EmptyWildcardBehaviour EmptyWildcardBehaviour
         {
             get
@@ -209,9 +209,9 @@ namespace MineSched.UI.DX.Editors
                 // offered, empty text means nothing; when it is hidden, empty text means
                 // everything, so an empty box always stays representable.
                 if (ShowWildcardNothing)
-                    return FilterHelper.EmptyWildcardBehaviour.MatchNothing;
+                    return FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone;
                 else
-                    return FilterHelper.EmptyWildcardBehaviour.MatchAll;
+                    return FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll;
             }
         }
 
@@ -414,7 +414,7 @@ namespace MineSched.UI.DX.Editors
                 // nothing, regardless of this editor's own settings.
                 if (edit.EditValue is ItemFilter)
                     builder.Filter = edit.EditValue as ItemFilter;
-                else builder.Filter = FilterHelper.WildcardToFilter(edit.Text, FilterHelper.EmptyWildcardBehaviour.MatchNothing, builder.Items, true);
+                else builder.Filter = FilterHelper.WildcardToFilter(edit.Text, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, builder.Items, true);
                 
                 if(builder.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {

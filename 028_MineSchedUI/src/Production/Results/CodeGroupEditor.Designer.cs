@@ -79,7 +79,7 @@ namespace MineSched.UI.Production.Results
 
         private void UpdateVisibleControls()
         {
-            if(Report.ReportType == CustomReportType.BenchReport)
+            if(Report.ReportType == CustomReportType.Bench)
             {
                 groupFilteringControls.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
                 XtraTabControlHelper.SetActivePage(tabControlGrids, tabPageBenchReport);

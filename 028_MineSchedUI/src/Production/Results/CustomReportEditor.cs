@@ -619,7 +619,7 @@ namespace MineSched.UI.Production.Results
         {
             // A confirmation is needed only when a Detailed or Location report is switched to
             // periods in columns.
-            return !IsComplexReportType(Report.ReportType) || newPeriodOrder != CustomReportPeriodOrder.PeriodsInColumns ||
+            return !IsComplexReportType(Report.ReportType) || newPeriodOrder != CustomReportPeriodOrder.Column ||
                 VistaDialog.ShowFromXML(() => DialogResources.CustomReports_ConfirmPeriodsByColumnLayoutForDetailedOrLocationReport) == DialogResult.Yes;
         }
 
@@ -628,7 +628,7 @@ namespace MineSched.UI.Production.Results
             // A confirmation is needed only when a report moves from a simple type to a complex
             // type while periods are in columns. Changes between two complex types are not
             // prompted.
-            if (!IsComplexReportType(oldReportType) && IsComplexReportType(newReportType) && Report.PeriodOrder == CustomReportPeriodOrder.PeriodsInColumns)
+            if (!IsComplexReportType(oldReportType) && IsComplexReportType(newReportType) && Report.PeriodOrder == CustomReportPeriodOrder.Column)
             {
                 var typeString = EnumLocalizer.GetEnumDisplayValue(typeof(CustomReportType), newReportType, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
                 return VistaDialog.ShowFromXML(() => DialogResources.CustomReports_ConfirmDetailedOrLocationReportForPeriodsByColumnLayout, typeString) == DialogResult.Yes;

@@ -35,11 +35,11 @@ namespace MineSched.UI.Production.Results {
 
             // The radio items get the enum values so the EditValue binding to InteractionMode and
             // LOD round-trips. Captions come from the model resources.
-            MineSchedDXUtils.SetValue(radioGroupProjectInteraction.Properties.Items[0], MSProjectOutputSettings.MSProjectInteractionMode.CreateNewProject, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
-            MineSchedDXUtils.SetValue(radioGroupProjectInteraction.Properties.Items[1], MSProjectOutputSettings.MSProjectInteractionMode.UseOpenProject, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            MineSchedDXUtils.SetValue(radioGroupProjectInteraction.Properties.Items[0], MSProjectOutputSettings.MSProjectInteractionMode.Open, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            MineSchedDXUtils.SetValue(radioGroupProjectInteraction.Properties.Items[1], MSProjectOutputSettings.MSProjectInteractionMode.Connect, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 
             MineSchedDXUtils.SetValue(radioGroupLOD.Properties.Items[0], MSProjectOutputSettings.LevelOfDetail.MiningLocations, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
-            MineSchedDXUtils.SetValue(radioGroupLOD.Properties.Items[1], MSProjectOutputSettings.LevelOfDetail.MiningBenches, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            MineSchedDXUtils.SetValue(radioGroupLOD.Properties.Items[1], MSProjectOutputSettings.LevelOfDetail.BenchPolygonSolids, MineSched.Model.Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 
             // Fills the project list once at construction, and again each time the list drops
             // down.
@@ -106,7 +106,7 @@ namespace MineSched.UI.Production.Results {
         /// </summary>
         private bool OpenNewProject {
             get {
-                return CurrentScenario.MSProjectSettings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.CreateNewProject;
+                return CurrentScenario.MSProjectSettings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.Open;
             }
         }
 
@@ -122,12 +122,12 @@ namespace MineSched.UI.Production.Results {
             MSProjectOutputSettings settings = this.Datasource;
             Dictionary<string, string> properties = new Dictionary<string, string>();
             string connectMode = "New";
-            if (settings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.UseOpenProject) {
+            if (settings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.Connect) {
                 connectMode = "Existing";
             }
             properties.Add("ConnectMode", connectMode);
             string lod = "Locations";
-            if (settings.LOD == MSProjectOutputSettings.LevelOfDetail.MiningBenches) {
+            if (settings.LOD == MSProjectOutputSettings.LevelOfDetail.BenchPolygonSolids) {
                 lod = "Benches";
             }
             properties.Add("LOD", lod);
@@ -278,18 +278,18 @@ namespace MineSched.UI.Production.Results {
             if (currentMSProjectOutputSettings.LOD == MSProjectOutputSettings.LevelOfDetail.MiningLocations) {
                 lod = GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningLocations;
             }
-            else if (currentMSProjectOutputSettings.LOD == MSProjectOutputSettings.LevelOfDetail.MiningBenches) {
+            else if (currentMSProjectOutputSettings.LOD == MSProjectOutputSettings.LevelOfDetail.BenchPolygonSolids) {
                 // Summary tasks apply only at bench level. This matches the check box being
                 // disabled for the locations level.
                 lod = currentMSProjectOutputSettings.ShowSummaryTasks ?
-                    GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningBenchesWithSummary : GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningBenches;
+                    GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningBenchesWithSummary : GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.BenchPolygonSolids;
             }
             return lod;
         }
 
         private void RunExport(ITaskHost host) {
             var currentMSProjectOutputSettings = this.Datasource;
-            bool useOpenProject = currentMSProjectOutputSettings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.UseOpenProject;
+            bool useOpenProject = currentMSProjectOutputSettings.InteractionMode == MSProjectOutputSettings.MSProjectInteractionMode.Connect;
             // Checked before any contact with Project, so no Project instance is touched when
             // there are no results.
             if (!CurrentScenario.ResultsReader.IsPopulated()) {

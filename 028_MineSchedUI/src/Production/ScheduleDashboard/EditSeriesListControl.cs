@@ -259,7 +259,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
                 // For a location-quality series, only mining locations are offered.
                 if (CurrentSeries != null && CurrentSeries.ChartedQuality != null && CurrentSeries.ChartedQuality.Type == ChartableQualityType.MaterialTypeLocationQuality)
                 {
-                    return CurrentSchedule.MiningLocations.Where(location => location.LocationType == LocationDefinition.LocationTypes.MiningLocation);
+                    return CurrentSchedule.MiningLocations.Where(location => location.LocationType == LocationDefinition.LocationTypes.Mining);
                 }
                 else
                 {

@@ -193,7 +193,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             CurrentSchedule.Locations.ListChanged += Locations_ListChanged;
             // The list is limited to open pit locations. Inactive locations and locations without
             // a DTM path are shown, and fill locations are hidden.
-            LocationsList.LocationTypesToShow = ScenarioConfigurations.OpenPit;
+            LocationsList.LocationTypesToShow = ScenarioConfigurations.Surface;
             LocationsList.ShouldHideInactiveLocations = false;
             LocationsList.ShouldHideFillLocations = true;
             LocationsList.ShouldHideLocationsMissingDtmFilePath = false;

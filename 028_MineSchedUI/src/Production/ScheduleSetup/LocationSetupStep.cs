@@ -364,7 +364,7 @@ namespace MineSched.UI.Production.ScheduleSetup
         internal static IMaterialHolder CreateMiningLocation(Scenario scenario, LocationDefinition.LocationTypeAndConfig configuration)
         {
             // Any configuration other than surface mining uses the underground defaults.
-            SchemaItemDefault defaults = configuration == LocationDefinition.LocationTypeAndConfig.SurfaceMiningLocation ?
+            SchemaItemDefault defaults = configuration == LocationDefinition.LocationTypeAndConfig.SurfaceMining ?
                 scenario.DefaultSettings.SurfaceMiningLocation :
                 scenario.DefaultSettings.UndergroundMiningLocation;
 
@@ -394,7 +394,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             SchemaItemDefault defaults = scenario.DefaultSettings.FillLocation;
 
             LocationDefinition location = new LocationDefinition();
-            location.TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.FillLocation;
+            location.TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.Fill;
 
             if (scenario.ScheduleDefinition.GeologicalModels.Count == 1)
             {
@@ -767,7 +767,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                     break;
 
                 case LocationToolBox.ToolEnum.SurfaceMiningLocation:
-                    Diagram.CurrentTool = new CreateItemTool(this, scenario => CreateMiningLocation(scenario, LocationDefinition.LocationTypeAndConfig.SurfaceMiningLocation));
+                    Diagram.CurrentTool = new CreateItemTool(this, scenario => CreateMiningLocation(scenario, LocationDefinition.LocationTypeAndConfig.SurfaceMining));
                     tabControlLocationEditors.SelectedTabPage = xtraTabPageProperties;
                     break;
                     
@@ -942,7 +942,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                     LocationDefinition location = CurrentSchedule.Locations[e.NewIndex];
                     if (location != null)
                     {
-                        if (location.LocationType == LocationDefinition.LocationTypes.MiningLocation)
+                        if (location.LocationType == LocationDefinition.LocationTypes.Mining)
                         {
                             SchemaItemDefault defaults = location.Configuration == LocationDefinition.LocationConfiguration.Underground ?
                                 CurrentScenario.DefaultSettings.UndergroundMiningLocation :
@@ -953,7 +953,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                                 location.ImageColor, location.Configuration), false // don't want to go to custom image (unless manually selected via gui)
                                 );
                         }
-                        else if (location.LocationType == LocationDefinition.LocationTypes.FillLocation)
+                        else if (location.LocationType == LocationDefinition.LocationTypes.Fill)
                         {
                             location.SetImage(ScenarioImageMaker.MakeFillLocationImage(CurrentScenario.DefaultSettings.FillLocation, location.ImageColor), false // don't want to go to custom image (unless manually selected via gui)
                                 ); ;
@@ -1029,7 +1029,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                 // && binds tighter than ||, so the Active check applies only to mining locations.
                 // Stockpiles, processes and development collections can start a link whether
                 // active or not.
-                if ((obj is IMaterialHolder && (obj as IMaterialHolder).Active) && obj is LocationDefinition && (obj as LocationDefinition).LocationType == LocationDefinition.LocationTypes.MiningLocation ||
+                if ((obj is IMaterialHolder && (obj as IMaterialHolder).Active) && obj is LocationDefinition && (obj as LocationDefinition).LocationType == LocationDefinition.LocationTypes.Mining ||
                     (obj is StockpileDefinition) ||
                     (obj is ProcessDefinition) ||
                     (obj is DevelopmentDefinition))

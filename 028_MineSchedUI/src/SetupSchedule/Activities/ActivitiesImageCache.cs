@@ -71,12 +71,12 @@ namespace MineSched.UI.SetupSchedule.Activities
                     return cache.GetImage(blasting, blastingColorMask, imageColor ?? DefaultBlastingActivityColor);
                 }
 
-                if (type == ActivityType.Barricading)
+                if (type == ActivityType.Barricade)
                 {
                     return cache.GetImage(barricading, barricadingColorMask, imageColor ?? DefaultBarricadingActivityColor);
                 }
 
-                if (type == ActivityType.Backfilling)
+                if (type == ActivityType.Backfill)
                 {
                     return cache.GetImage(backfilling, backfillingColorMask, imageColor ?? DefaultBackfillingActivityColor);
                 }

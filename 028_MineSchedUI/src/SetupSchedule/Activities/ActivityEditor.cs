@@ -107,7 +107,7 @@ namespace MineSched.UI.SetupSchedule.Activities {
             // Every refresh forces Splitting back to None on the activity itself, so the split
             // mode chosen with the radio buttons does not survive the next view update. The
             // visibility and checked states below are then computed from None.
-            activity.Splitting = ActivitySplitting.None;
+            activity.Splitting = ActivitySplitting.Polygon;
 
             SetVisible(groupSplitsDetail, false);
             SetVisible(itemMiningName, activity.Type == ActivityType.Mining);
@@ -120,13 +120,13 @@ namespace MineSched.UI.SetupSchedule.Activities {
             SetEditable(editSplitByQuantityAmount, activity.SplittingEnabled);
             SetEditable(comboBoxEditSplitUnits, activity.SplittingEnabled);
             SetEditable(editSplitByPercentageAmount, activity.SplittingEnabled);
-            SetVisible(itemSplitByQuantityUnits, activity.Splitting != ActivitySplitting.None);
-            SetVisible(itemSplitByPolygonAmount, activity.Splitting == ActivitySplitting.None);
-            SetVisible(itemSplitByQuantityAmount, activity.Splitting == ActivitySplitting.QuantityValue);
-            SetVisible(itemSplitByPercentage, activity.Splitting == ActivitySplitting.QuantityPercentage);
-            SetChecked(checkEditSplitByPolygon, activity.Splitting == ActivitySplitting.None);
-            SetChecked(checkEditSplitByQuantityValue, activity.Splitting == ActivitySplitting.QuantityValue);
-            SetChecked(checkEditSplitByQuantityPercent, activity.Splitting == ActivitySplitting.QuantityPercentage);
+            SetVisible(itemSplitByQuantityUnits, activity.Splitting != ActivitySplitting.Polygon);
+            SetVisible(itemSplitByPolygonAmount, activity.Splitting == ActivitySplitting.Polygon);
+            SetVisible(itemSplitByQuantityAmount, activity.Splitting == ActivitySplitting.Quantity);
+            SetVisible(itemSplitByPercentage, activity.Splitting == ActivitySplitting.Percentage);
+            SetChecked(checkEditSplitByPolygon, activity.Splitting == ActivitySplitting.Polygon);
+            SetChecked(checkEditSplitByQuantityValue, activity.Splitting == ActivitySplitting.Quantity);
+            SetChecked(checkEditSplitByQuantityPercent, activity.Splitting == ActivitySplitting.Percentage);
             SetEditable(checkEditAllowReducedRates, !activity.EqualResourceDistribution);
 
             // A custom image takes precedence over the colour-based icon, so ImageColor is ignored
@@ -167,17 +167,17 @@ namespace MineSched.UI.SetupSchedule.Activities {
             // Radio edits fire CheckedChanged for both the checked and the unchecked one. Only the
             // newly checked one writes the mode, and only when splitting is enabled.
             if (EditingActivity != null && EditingActivity.SplittingEnabled && ((CheckEdit) sender).Checked)
-                EditingActivity.Splitting = ActivitySplitting.None;
+                EditingActivity.Splitting = ActivitySplitting.Polygon;
         }
 
         private void checkEditSplitByQuantityValue_CheckedChanged(object sender, EventArgs e) {
             if (EditingActivity != null && EditingActivity.SplittingEnabled && ((CheckEdit) sender).Checked)
-                EditingActivity.Splitting = ActivitySplitting.QuantityValue;
+                EditingActivity.Splitting = ActivitySplitting.Quantity;
         }
 
         private void checkEditSplitByQuantityPercent_CheckedChanged(object sender, EventArgs e) {
             if (EditingActivity != null && EditingActivity.SplittingEnabled && ((CheckEdit) sender).Checked)
-                EditingActivity.Splitting = ActivitySplitting.QuantityPercentage;
+                EditingActivity.Splitting = ActivitySplitting.Percentage;
         }
 
         private void bindingSourceActivity_CurrentItemChanged(object sender, EventArgs e) {

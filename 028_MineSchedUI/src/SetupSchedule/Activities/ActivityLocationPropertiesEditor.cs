@@ -37,8 +37,8 @@ namespace MineSched.UI.SetupSchedule.Activities {
       InitializeComponent();
       // Items are added in this order with image indexes 0, 1 and 2. Each item's value is the enum
       // member, which the bound QuantityEntryMethod matches.
-      comboQuantityMethod.Properties.Items.Add(new ImageComboBoxItem(EnumLocalizer.GetEnumDisplayValue(typeof(ActivityLocationProperties.QuantityMethod), ActivityLocationProperties.QuantityMethod.FixedQuantity, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager), ActivityLocationProperties.QuantityMethod.FixedQuantity, 0));
-      comboQuantityMethod.Properties.Items.Add(new ImageComboBoxItem(EnumLocalizer.GetEnumDisplayValue(typeof(ActivityLocationProperties.QuantityMethod), ActivityLocationProperties.QuantityMethod.Relative, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager), ActivityLocationProperties.QuantityMethod.Relative, 1));
+      comboQuantityMethod.Properties.Items.Add(new ImageComboBoxItem(EnumLocalizer.GetEnumDisplayValue(typeof(ActivityLocationProperties.QuantityMethod), ActivityLocationProperties.QuantityMethod.FixedNumeric, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager), ActivityLocationProperties.QuantityMethod.FixedNumeric, 0));
+      comboQuantityMethod.Properties.Items.Add(new ImageComboBoxItem(EnumLocalizer.GetEnumDisplayValue(typeof(ActivityLocationProperties.QuantityMethod), ActivityLocationProperties.QuantityMethod.RelativeExpression, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager), ActivityLocationProperties.QuantityMethod.RelativeExpression, 1));
       comboQuantityMethod.Properties.Items.Add(new ImageComboBoxItem(EnumLocalizer.GetEnumDisplayValue(typeof(ActivityLocationProperties.QuantityMethod), ActivityLocationProperties.QuantityMethod.CSVFile, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager), ActivityLocationProperties.QuantityMethod.CSVFile, 2));
     }
 
@@ -206,10 +206,10 @@ namespace MineSched.UI.SetupSchedule.Activities {
         // The quantity fields, including the unit, are shown only when every selected location
         // uses the same entry method. With mixed methods, all of them are hidden.
         bool isSameQuantityMethod = this.ActivityProperties.GetSameOrDefaultNullable(item => item.QuantityEntryMethod).HasValue;
-        SetVisibility(itemFixedQuantity, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.FixedQuantity);
-        SetVisibility(itemRelativeQuantity, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.Relative);
+        SetVisibility(itemFixedQuantity, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.FixedNumeric);
+        SetVisibility(itemRelativeQuantity, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.RelativeExpression);
         // Materials apply only to the Relative (formula) method.
-        SetVisibility(itemQuantityMaterials, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.Relative);
+        SetVisibility(itemQuantityMaterials, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.RelativeExpression);
         SetVisibility(itemCSVFileQuantity, isSameQuantityMethod && aldp.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.CSVFile);
         SetVisibility(itemQuantityUnit, isSameQuantityMethod);
 

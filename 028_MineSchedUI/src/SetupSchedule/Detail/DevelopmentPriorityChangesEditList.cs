@@ -549,7 +549,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             // can draw and filter.
             var allLocations = Canvas.CurrentScenario.ScheduleDefinition.Locations
                 .Filter(r.Locations)
-                .Where(l => l.Configuration == Model.LocationDefinition.LocationConfiguration.Stope && l.GeometrySource != null)
+                .Where(l => l.Configuration == Model.LocationDefinition.LocationConfiguration.Underground && l.GeometrySource != null)
                 .ToArray();
 
             // A rule is visible when its location side matches nothing, or when any matched

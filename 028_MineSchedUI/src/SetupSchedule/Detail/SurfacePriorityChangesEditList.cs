@@ -472,7 +472,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                         var allowedLocations = from holder in owner.CurrentSchedule.MaterialHolders
                                                where holder is LocationDefinition &&
                                                      !string.IsNullOrEmpty(holder.Name) &&
-                                                     ((holder as LocationDefinition).Configuration == LocationDefinition.LocationConfiguration.None) ||
+                                                     ((holder as LocationDefinition).Configuration == LocationDefinition.LocationConfiguration.Unknown) ||
                                                      holder.IsStockpile()
                                                select holder;
 

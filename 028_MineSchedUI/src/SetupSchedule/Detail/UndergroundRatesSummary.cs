@@ -215,7 +215,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                         // The filtered set is matched by the filter's text with empty wildcards
                         // matching nothing, while the full set is matched by the filter object
                         // itself.
-                        filtered = Canvas.FilteredScheduleSetup.Locations.Filter(location.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMatchesNothing);
+                        filtered = Canvas.FilteredScheduleSetup.Locations.Filter(location.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone);
                     }
 
                     // Cache the result

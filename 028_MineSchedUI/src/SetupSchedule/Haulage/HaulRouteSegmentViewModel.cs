@@ -72,7 +72,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 {
                     return new List<MineSched.Model.Haulage.HaulLine>();
                 }
-                if (this.haulPathType == MineSched.Model.Haulage.HaulPathType.FullPath)
+                if (this.haulPathType == MineSched.Model.Haulage.HaulPathType.Full)
                 {
                     return this.CurrentHaulRoute.FullHaulLines;
                 }
@@ -86,7 +86,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             {
                 // Enabled only on the empty path, and only when the loaded path has at least one
                 // line to reverse.
-                return this.haulPathType == MineSched.Model.Haulage.HaulPathType.EmptyPath && this.HasHaulRoute && this.HaulRouteProvider.CurrentHaulRoute.FullHaulLines.Any<MineSched.Model.Haulage.HaulLine>();
+                return this.haulPathType == MineSched.Model.Haulage.HaulPathType.Empty && this.HasHaulRoute && this.HaulRouteProvider.CurrentHaulRoute.FullHaulLines.Any<MineSched.Model.Haulage.HaulLine>();
             }
         }
 

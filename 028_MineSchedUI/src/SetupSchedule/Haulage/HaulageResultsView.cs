@@ -246,12 +246,12 @@ namespace MineSched.UI.SetupSchedule.Haulage
         {
             return new Dictionary<object, IEnumerable<Type>>
             {
-                {GemsHaulageResultsFieldMappingEnum.HaulRouteName, new[] {typeof(string)}},
-                {GemsHaulageResultsFieldMappingEnum.Period, new[] {typeof(int)}},
-                {GemsHaulageResultsFieldMappingEnum.Source, new[] {typeof(string)}},
+                {GemsHaulageResultsFieldMappingEnum.HaulRoute, new[] {typeof(string)}},
+                {GemsHaulageResultsFieldMappingEnum.PeriodNumber, new[] {typeof(int)}},
+                {GemsHaulageResultsFieldMappingEnum.SourceName, new[] {typeof(string)}},
                 {GemsHaulageResultsFieldMappingEnum.SourceBlock, new[] {typeof(int)}},
                 {GemsHaulageResultsFieldMappingEnum.SourceGroup, new[] {typeof(int)}},
-                {GemsHaulageResultsFieldMappingEnum.Destination, new[] {typeof(string)}},
+                {GemsHaulageResultsFieldMappingEnum.DestinatioName, new[] {typeof(string)}},
                 {GemsHaulageResultsFieldMappingEnum.DestinationBlock, new[] {typeof(int)}},
                 {GemsHaulageResultsFieldMappingEnum.MaterialClass, new[] {typeof(string)}},
                 {GemsHaulageResultsFieldMappingEnum.Volume, new[] {typeof(double)}},

@@ -242,7 +242,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                 {
                     DefaultWorkingDirectory = scenario != null ? scenario.WorkingDirectory : string.Empty,
                     Name = locationName,
-                    TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.Underground,
+                    TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining,
                 };
                 // A geological model is only assigned automatically when exactly one exists.
                 if(scenario.ScheduleDefinition.GeologicalModels.Count == 1)

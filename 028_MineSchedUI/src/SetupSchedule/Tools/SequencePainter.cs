@@ -45,7 +45,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                 var curve = Tool.Canvas.View.CreatePolyLineEntity(heading.Centreline.Points, false, "Default");
                 curve.Color = Color.Yellow;
 
-                curve.ArrowDirection = heading.Direction == LineDirection.Forward
+                curve.ArrowDirection = heading.Direction == LineDirection.Forwards
                                            ? EntityArrowDirection.Forward
                                            : EntityArrowDirection.Reverse;
                 curve.ShowArrows = EntityArrowStyle.Forward;

@@ -387,7 +387,7 @@ namespace MineSched.UI.Production.Results.Detail
 			// The production rule comes first and overrides every check below, so for production
 			// rows style, file, range, colour, thickness and direction are always disabled
 			// whatever the style.
-			if (aa.Activity != null && aa.Activity.Type == ActivityType.Production)
+			if (aa.Activity != null && aa.Activity.Type == ActivityType.Mining)
 			{
 				// for production activities, the activity, locations, active flag and transparency can be changed...
 				return col == colActivityName || col == colMiningLocationNames || col == colActive ||
@@ -403,7 +403,7 @@ namespace MineSched.UI.Production.Results.Detail
 			{
 				// Only reached for rows that are not production, so this always returns true; the
 				// production case has already returned false above.
-				return aa.Activity == null || aa.Activity.Type != ActivityType.Production;
+				return aa.Activity == null || aa.Activity.Type != ActivityType.Mining;
 			}
 
 			if (col == colSolidsTransparency || col == colSolidsTransparencyPreview)
@@ -411,7 +411,7 @@ namespace MineSched.UI.Production.Results.Detail
 				// Likewise only non-production rows reach this, so transparency and its preview
 				// are enabled unless the style is Line.
 				return aa.Activity == null ||
-				       aa.Activity.Type == ActivityType.Production ||
+				       aa.Activity.Type == ActivityType.Mining ||
 				       aa.Style != ActivityAnimationDefinition.DisplayStyle.Line;
 			}
 
@@ -420,7 +420,7 @@ namespace MineSched.UI.Production.Results.Detail
 				// Only non-production rows reach this, so the string file and range are always
 				// enabled here.
 				return aa.Activity == null ||
-				       aa.Activity.Type != ActivityType.Production ||
+				       aa.Activity.Type != ActivityType.Mining ||
 				       aa.Style == ActivityAnimationDefinition.DisplayStyle.Line;
 			}
 

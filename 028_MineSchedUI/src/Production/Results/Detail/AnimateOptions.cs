@@ -28,8 +28,8 @@ namespace MineSched.UI.Production.Results.Detail
 
       // Items 0 and 1 of the radio group are bound to these enum values, so the designer's item
       // order must match.
-      MineSchedDXUtils.SetValue(this.radioGroupPlaybackMode.Properties.Items[0], AnimationSettings.PlaybackModeEnum.FrameByFrame, Properties.Resources.Culture, ModelProperties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager);
-      MineSchedDXUtils.SetValue(this.radioGroupPlaybackMode.Properties.Items[1], AnimationSettings.PlaybackModeEnum.RealTime, Properties.Resources.Culture, ModelProperties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager);
+      MineSchedDXUtils.SetValue(this.radioGroupPlaybackMode.Properties.Items[0], AnimationSettings.PlaybackModeEnum.Manual, Properties.Resources.Culture, ModelProperties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager);
+      MineSchedDXUtils.SetValue(this.radioGroupPlaybackMode.Properties.Items[1], AnimationSettings.PlaybackModeEnum.Automatic, Properties.Resources.Culture, ModelProperties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager);
 
       LookupControlUtils.SetEnumBindingSource(this.lookUpEditProductionDisplayMode.Properties, typeof(AnimationSettings.ProductionDisplayModeEnum), UI.Properties.Resources.Culture, ModelProperties.Resources.ResourceManager, RuntimeResourceManager.Default);
       LookupControlUtils.SetEnumBindingSource(this.lookUpEditProductionColourMode.Properties, typeof(AnimationSettings.ProductionColourModeEnum), UI.Properties.Resources.Culture, ModelProperties.Resources.ResourceManager, RuntimeResourceManager.Default);
@@ -251,7 +251,7 @@ namespace MineSched.UI.Production.Results.Detail
       this.lookUpEditPeriodSurfacesColourMode.Enabled = checkEditDisplayPeriodSurfaces.Checked;
 
       // EditValue is boxed, so Equals is called on the enum to compare by value.
-      var frameByFrameMode = AnimationSettings.PlaybackModeEnum.FrameByFrame.Equals(radioGroupPlaybackMode.EditValue);
+      var frameByFrameMode = AnimationSettings.PlaybackModeEnum.Manual.Equals(radioGroupPlaybackMode.EditValue);
 
       checkEditCaptureImages.Enabled = frameByFrameMode;
       radioGroupImageCaptureMode.Enabled = checkEditCaptureImages.Checked && frameByFrameMode;

@@ -715,7 +715,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         {
             switch (sd.Type)
             {
-                case SeriesDefinition.ChartType.Bars:
+                case SeriesDefinition.ChartType.Bar:
                     if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
                     {
                         return ViewType.Bar3D;
@@ -724,7 +724,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                     {
                         return ViewType.Bar;
                     }
-                case SeriesDefinition.ChartType.Lines:
+                case SeriesDefinition.ChartType.Line:
                     if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
                     {
                         return ViewType.Line3D;
@@ -742,7 +742,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                     {
                         return ViewType.Area;
                     }
-                case SeriesDefinition.ChartType.StackedBars:
+                case SeriesDefinition.ChartType.StackedBar:
                     if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
                     {
                         return ViewType.StackedBar3D;
@@ -751,7 +751,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                     {
                         return ViewType.StackedBar;
                     }
-                case SeriesDefinition.ChartType.FullStackedBars:
+                case SeriesDefinition.ChartType.FullStackedBar:
                     if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
                     {
                         return ViewType.FullStackedBar3D;
@@ -1046,8 +1046,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 				double? valueFraction = null;
 				// Stacked types also show the point's share of the total across series of the same
 				// type at this period.
-				if(seriesDef.Type == SeriesDefinition.ChartType.FullStackedBars ||
-				   seriesDef.Type == SeriesDefinition.ChartType.StackedBars ||
+				if(seriesDef.Type == SeriesDefinition.ChartType.FullStackedBar ||
+				   seriesDef.Type == SeriesDefinition.ChartType.StackedBar ||
 				   seriesDef.Type == SeriesDefinition.ChartType.FullStackedArea ||
 				   seriesDef.Type == SeriesDefinition.ChartType.StackedArea)
 				{

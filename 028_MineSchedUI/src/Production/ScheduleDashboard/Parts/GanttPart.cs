@@ -560,7 +560,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 
                 if (userParameter.Active)
                 {
-                    if (userParameter.Type == UserDefinedParameterType.Number)
+                    if (userParameter.Type == UserDefinedParameterType.Numeric)
                     {
                         // Numbers are formatted with the current culture, so the displayed text
                         // follows the user's locale.

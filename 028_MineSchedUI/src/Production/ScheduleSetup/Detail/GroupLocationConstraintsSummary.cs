@@ -230,7 +230,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                     // Only locations of the mining type map to rows. Other location types on the
                     // diagram select nothing in the grid.
                     if (elem.UserObject is LocationDefinition &&
-                        ((LocationDefinition) elem.UserObject).LocationType == LocationDefinition.LocationTypes.MiningLocation)
+                        ((LocationDefinition) elem.UserObject).LocationType == LocationDefinition.LocationTypes.Mining)
                     {
                         res.AddRange(GetLocationRows(elem.UserObject as LocationDefinition));
                     }

@@ -21,7 +21,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             // below covers exactly these four, so adding a unit here means adding a branch to each
             // handler.
             MineSched.UI.DX.LookupControlUtils.SetEnumBindingSource<RepeatingDateDefinition.FrequencyUnitEnum>(this.repositoryItemLookUpEditFrequencyUnit, Properties.Resources.Culture, Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager,
-                RepeatingDateDefinition.FrequencyUnitEnum.Day, RepeatingDateDefinition.FrequencyUnitEnum.Month, RepeatingDateDefinition.FrequencyUnitEnum.Year, RepeatingDateDefinition.FrequencyUnitEnum.One_off);
+                RepeatingDateDefinition.FrequencyUnitEnum.Day, RepeatingDateDefinition.FrequencyUnitEnum.Month, RepeatingDateDefinition.FrequencyUnitEnum.Year, RepeatingDateDefinition.FrequencyUnitEnum.Once);
             
             MineSched.UI.DX.LookupControlUtils.SetEnumBindingSource(this.repositoryItemWhenDayOfWeek, typeof(DayOfWeek), Logic.Properties.Resources.Culture, Logic.Properties.Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager);
             this.UpdateView();
@@ -126,7 +126,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                         e.RepositoryItem = repositoryItemWhenDayOfYear;
 
                     }
-                    else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.One_off)
+                    else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Once)
                     {
                         e.RepositoryItem = repositoryItemWhenDayOfYear;
                     }
@@ -166,7 +166,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                             e.Value = h.DateForAnnualHoliday;
 
                         }
-                        else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.One_off)
+                        else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Once)
                         {
                             e.Value = h.DateForAnnualHoliday;
                         }
@@ -196,7 +196,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                         h.DateForAnnualHoliday = Convert.ToDateTime(e.Value);
 
                                     }
-                                    else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.One_off)
+                                    else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Once)
                                     {
                                         h.DateForAnnualHoliday = Convert.ToDateTime(e.Value);
                                     }
@@ -263,7 +263,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                             e.DisplayText = DateEditModifier.FormatValue(h.DateForAnnualHoliday);
 
                         }
-                        else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.One_off)
+                        else if (h.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Once)
                         {
                             e.DisplayText = DateEditModifier.FormatValue(h.DateForAnnualHoliday); ;
                         }

@@ -105,7 +105,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                          CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Gantry);
 
                     SetLayoutItemVisible(layoutControlGroupWhole,
-                                         CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.WholeObject);
+                                         CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Whole);
 
                     SetLayoutItemVisible(layoutControlGroupPolygons,
                                          CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Polygons ||

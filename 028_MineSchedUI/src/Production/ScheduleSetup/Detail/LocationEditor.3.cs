@@ -159,7 +159,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 					case LocationDefinition.MiningMethods.Cut_and_cover:
 						partials.Add(LocationDefinition.PartialConstraintType.Optimisation_Ring);
 						break;
-					case LocationDefinition.MiningMethods.Room_and_pillar:
+					case LocationDefinition.MiningMethods.RoomAndPillar:
 					case LocationDefinition.MiningMethods.Top_Coal_Cave:
 						partials.Add(LocationDefinition.PartialConstraintType.Pillar);
 						break;

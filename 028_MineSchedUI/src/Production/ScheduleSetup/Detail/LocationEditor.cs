@@ -155,7 +155,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail {
 
             LookupControlUtils.SetEnumBindingSource(lookUpEditDirection.Properties, typeof(LocationDefinition.Directions), MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
             // The Polygon mining method is left out of the method choices.
-            LookupControlUtils.SetEnumBindingSourceWithIgnore<LocationDefinition.MiningMethods>(lookUpEditMethod.Properties, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, LocationDefinition.MiningMethods.Polygon);
+            LookupControlUtils.SetEnumBindingSourceWithIgnore<LocationDefinition.MiningMethods>(lookUpEditMethod.Properties, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, LocationDefinition.MiningMethods.Polygons);
             LookupControlUtils.SetEnumBindingSource(lookUpEditStartPosition.Properties, typeof(LocationDefinition.StartPositionType), MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 
             // The item values are the enum members and the last argument is the image index, so

@@ -134,7 +134,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 {
                     var loc = ((LocationDefinition)location);
 
-                    if (loc.LocationType == LocationDefinition.LocationTypes.FillLocation)
+                    if (loc.LocationType == LocationDefinition.LocationTypes.Fill)
                     {
                         location.SetImage(ScenarioImageMaker.MakeFillLocationImage(schemaItemDefault, colour), false);
                     }

@@ -104,7 +104,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				e.Scenario = CurrentScenario;
 				// An empty destination wildcard matches every location (MatchAll), so an event can
 				// then be built against any holder in the schedule.
-				e.LocationFilter = FilterHelper.WildcardToFilter<INamedObject>(CurrentQualityTarget.DestinationLocationName, FilterHelper.EmptyWildcardBehaviour.MatchAll, CurrentSchedule.LocationsLookup, true);
+				e.LocationFilter = FilterHelper.WildcardToFilter<INamedObject>(CurrentQualityTarget.DestinationLocationName, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, CurrentSchedule.LocationsLookup, true);
 				e.Locations = FilterHelper.Filter<IMaterialHolder>(CurrentSchedule.MaterialHolders, e.LocationFilter).OfType<INamedObject>();
 			}
 			else

@@ -458,9 +458,9 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
         /// </summary>
         private VisibilityEnum? GetDisplay(ActivityAnimationDefinition animDef)
         {
-            if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AsToDo)
+            if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.Add)
                 return VisibilityEnum.BeforeState;
-            else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AsDone)
+            else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.Remove)
                 return VisibilityEnum.AfterState;
             else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AlwaysVisible)
                 return VisibilityEnum.Visible;
