@@ -85,6 +85,13 @@ namespace SpreadsheetGear
             Password = null;
         }
 
+        /// <summary>Makes this the workbook's active sheet.</summary>
+        public void Select()
+        {
+            Book.ActiveSheetIndex = Index;
+            Book.StructureVersion++;
+        }
+
         public void Delete()
         {
             int index = Index;
@@ -139,8 +146,6 @@ namespace SpreadsheetGear
         {
             cells.Remove(Key(row, column));
         }
-
-        internal int StoredCellCount { get { return cells.Count; } }
 
         /// <summary>The stored cells inside <paramref name="area"/>, row by row, as (row, column, cell).</summary>
         internal List<Tuple<int, int, Cell>> StoredCells(Rect area)
