@@ -3,15 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MineSched.Exceptions;
-using MineSched.Files.FileLoaders;
-using MineSched.Files.FileSavers;
-using MineSched.Logic.PublishResults;
-using MineSched.Logic.PublishResults.PublishedResults;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.GeologicalData;
-using MineSched.Model.PlatformProductionData;
 using MineSched.Results.Helpers;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types.LocationTypes;
@@ -27,7 +21,6 @@ using MineSched.ScheduleEngine.Public.Loaders;
 using MineSched.ScheduleEngine.Public.Scheduling;
 using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 using MineSched.ScheduleEngine.Public.Scheduling.Tracking;
-using MineSched.Reflection.Reference;
 using MineSched.Util;
 using MineSched.Util.DynamicProperties;
 using MineSched.Logic.ScheduleEngineConverter.Views;
@@ -150,7 +143,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 // The wildcard is matched against the schedule's material classes, and an empty
                 // remainder after the prefix, as in "BLOCK_FACTOR_", accepts all of them.
                 ItemFilter filter = FilterHelper.WildcardToFilter<INamedObject>(materialClasses,
-                    FilterHelper.EmptyWildcardBehaviour.AcceptAll, scenario.ScheduleDefinition.MaterialClassesLookup, false);
+                    FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, scenario.ScheduleDefinition.MaterialClassesLookup, false);
                 materials = GetMaterialClasses(filter);
                 return true;
             }
@@ -526,9 +519,9 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             // Only production locations take user parameters here. Other location types are
             // ignored.
-            if (locationDefinition.LocationType == LocationDefinition.LocationTypes.Production)
+            if (locationDefinition.LocationType == LocationDefinition.LocationTypes.Mining)
             {                
-                if (parameterDefinition.Type == UserDefinedParameterType.String)
+                if (parameterDefinition.Type == UserDefinedParameterType.Text)
                 {
                     string value = LocationHelper.GetLocationUserParameterValue(ScheduleDefinition, locationDefinition, parameterDefinition);
                     // A text value equal to the background text counts as unset and is not sent to
@@ -567,7 +560,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         private void SetupUserParameterValuesForHeading(Heading heading, UserDefinedParameterDefinition parameterDefinition)
         {            
-            if (parameterDefinition.Type == UserDefinedParameterType.String)
+            if (parameterDefinition.Type == UserDefinedParameterType.Text)
             {
                 // This cast assumes the stored value is a string or null, and it throws on any
                 // other type.

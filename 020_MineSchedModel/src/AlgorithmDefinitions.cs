@@ -38,7 +38,11 @@ namespace MineSched.Model
         Location,
         Group,
         Elevation,
-        Material
+        Material,
+        Polygon,
+        Bench,
+        GeoSection,
+        MaterialClass,
     }
 
     #region HeadingShortenMethod
@@ -51,6 +55,18 @@ namespace MineSched.Model
     {
         None,
         Flush,
+        Centreline,
+        NoChange,
+        Linear,
+        AllowShortening,
+        DoNotShorten,
+        Simple,
+        DeadEnd,
+        Line,
+        Shortened,
+        Standard,
+        HeadingUsingRfg,
+        HeadingUsingUncut,
     }
     #endregion
 
@@ -216,7 +232,7 @@ namespace MineSched.Model
         /// Records when the state was last written, so a stale state can be spotted by comparing
         /// snapshots.
         /// </summary>
-        Shared.Geometry.ModificationSnapshot WriteTimeStamp { get; }
+        MineSched.Util.Shared.Geometry.ModificationSnapshot WriteTimeStamp { get; }
     }
     #endregion
 
@@ -275,6 +291,12 @@ namespace MineSched.Model
         Polygon,
         Object,
         Group,
+        EventLocationAll,
+        EventLocationLevel,
+        EventLocationGroup,
+        EventLocationIndex,
+        Entity,
+        Undefined,
     }
     #endregion
 
@@ -292,6 +314,15 @@ namespace MineSched.Model
         StockpileFull,
         StockpileEmpty,
         PeriodComplete,
+        Remove,
+        None,
+        ActivityStart,
+        StartMining,
+        EndMining,
+        AutoActivateStockpileByProductSize,
+        AutoCompleteStockpileByProductSize,
+        Undefined,
+        AutoCompleteStockpileForAll,
     }
 
     public enum ScenarioConfigurations
@@ -299,13 +330,43 @@ namespace MineSched.Model
         Surface,
         Underground,
         SurfaceAndUnderground,
+        OnePit,
+        PreSchedule,
+        Scheduled,
+        Scheduling,
+        Default,
+        Area,
+        Overall,
+        None,
+        FixedOperationalPlan,
+        Design,
+        SingleProcessor,
+    }
+
+    public static class ScenarioConfigurationsExtensions
+    {
+        /// <summary>True for the configurations with underground locations and development.</summary>
+        public static bool HasUnderground(this ScenarioConfigurations configuration)
+        {
+            return configuration != ScenarioConfigurations.Surface;
+        }
+
+        /// <summary>True for the configurations with surface locations.</summary>
+        public static bool HasSurface(this ScenarioConfigurations configuration)
+        {
+            return configuration != ScenarioConfigurations.Underground;
+        }
     }
 
     #region UserDefinedParameterType
     public enum UserDefinedParameterType
     {
         Numeric,
-        Text
+        Text,
+        DEFAULT,
+        Formula,
+        Location,
+        Development,
     }
     #endregion
     
@@ -315,7 +376,13 @@ namespace MineSched.Model
     public enum ValueAggregation
     {
         Average,
-        Aggregate
+        Aggregate,
+        Last,
+        Name,
+        Material,
+        Added,
+        Insitu,
+        Tonnes,
     }
 
     public enum ValueWeighting
@@ -323,7 +390,11 @@ namespace MineSched.Model
         None,
         Volume,
         Mass,
-        Length
+        Length,
+        OpEx,
+        WeightingTypeLocked,
+        WeightingTypeRequiresIntegerWeighting,
+        WeightingTypeRequiresNoWeighting,
     }
 
 }

@@ -7,8 +7,6 @@ using MineSched.Model.GeoData;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
-using MineSched.IO.Configuration;
-using MineSched.Model.Schedule;
 
 namespace MineSched.Model
 {
@@ -27,12 +25,22 @@ namespace MineSched.Model
             Datamine,
             Vulcan,
             Gems,
+            MineSeed,
+            FileBlockModel,
+            DATA,
         }
 
         public enum DensityTypeEnum
         {
             DensityValue,
-            DensityAttribute            
+            DensityAttribute,
+            Attribute,
+            ManualValue,
+            InModel,
+            Value,
+            Constant,
+            Simple,
+            Variable,            
         }
 
         private Format _ModelFormat;

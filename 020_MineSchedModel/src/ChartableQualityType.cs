@@ -10,7 +10,9 @@ namespace MineSched.Model
     public enum ChartableQualityType
     {
         Activity,
-        Measure
+        Measure,
+        MaterialTypeLocationQuality,
+        Name,
     }
 
     [NonLocalised]
@@ -18,7 +20,8 @@ namespace MineSched.Model
     {
         Mass,
         Volume,
-        Length
+        Length,
+        OPEX,
     }
 
     /// <summary>
@@ -34,6 +37,8 @@ namespace MineSched.Model
         /// Report is ordered by period across columns.
         /// </summary>
         Column,
+        SeriesPeriodTotals,
+        VerticalChronologic,
     }
 
     /// <summary>
@@ -58,6 +63,11 @@ namespace MineSched.Model
         /// Generates a bench report.
         /// </summary>
         Bench,
+        SummaryColumn,
+        OccurrenceColumn,
+        QualityColumns,
+        Activities,
+        Table,
     }
 
     /// <summary>
@@ -94,6 +104,16 @@ namespace MineSched.Model
         /// note that opening stocks only can be queried if the stockpile
         /// has opening balances.
         /// </summary>
-        Balance
+        Balance,
+        /// <summary>
+        /// No movement: the column reports material without regard to where it moved.
+        /// </summary>
+        None,
+        Stockpiled,
+        Delta,
+        Output,
+        InventoryChange,
+        MaterialMovedQuattroLocation,
+        MaterialRemovedFromQuattroLocation,
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using MineSched.Model;
-using MineSched.Util.Diagnostics;
 using MineSched.Util.Localization;
 
 namespace MineSched.Model
@@ -314,7 +313,14 @@ namespace MineSched.Model
         public enum EmptyWildcardBehaviour
         {
             EmptyMeansAll,
-            EmptyMeansNone
+            EmptyMeansNone,
+            Null,
+            EmptyWildcard,
+            EmptyFilter,
+            UsePreviousWildcard,
+            AppearsEmpty,
+            Ignore,
+            Include,
         };
 
         /// <summary>
@@ -510,7 +516,8 @@ namespace MineSched.Model
         public enum FilterModifyBehaviour
         {
             Disassociate,
-            Remove
+            Remove,
+            DisassociateAll,
         }
         /// <summary>
         /// useful for changing block assignments - so that we can remove or deassociate/remove

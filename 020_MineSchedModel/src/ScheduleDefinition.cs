@@ -5,9 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MineSched.Model.Destination;
 using MineSched.Model.Development;
-using MineSched.Model.Diagram;
 using MineSched.Model.Activities;
 using MineSched.Model.Haulage;
 using MineSched.Util;
@@ -301,6 +299,15 @@ namespace MineSched.Model
 		}
 
 		/// <summary>
+		/// The user defined parameter of the given name, or null when there is none.
+		/// </summary>
+		public UserDefinedParameterDefinition FindUserDefinedParameter(string name)
+		{
+			INamedObject parameter;
+			return UserDefinedParametersLookup.TryGetValue(name, out parameter) ? parameter as UserDefinedParameterDefinition : null;
+		}
+
+		/// <summary>
 		/// Returns all unique text parameter values in a hashset from the production setup
 		/// </summary>
 		/// <param name="textParameterName"></param>
@@ -479,7 +486,7 @@ namespace MineSched.Model
 			{
 				if (resourcesWithActuals == null)
 				{
-					if (this.Scenario.Configuration == ScenarioConfigurations.Development)
+					if (this.Scenario.Configuration == ScenarioConfigurations.Underground)
 					{
 						resourcesWithActuals = CreateCombinedList<MiningResource>(MiningResources);
 					}

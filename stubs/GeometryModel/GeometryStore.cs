@@ -87,8 +87,9 @@ namespace SADM
         }
 
         /// <summary>
-        /// Writes the data set to a file, or into a GEMS workspace, where it replaces the records
-        /// of the same names and keeps the others.
+        /// Writes the data set to a file, or into a GEMS workspace. There, as in a database, a record
+        /// whose header row has the INDEX_PK of a stored record replaces it, the others are added
+        /// with new keys, and each record is named by its key.
         /// </summary>
         public static void Save(GeometryDataSet dataSet, string url)
         {
@@ -101,11 +102,79 @@ namespace SADM
             var path = GemsDatabase.WorkspaceFile(url);
             var records = new GeometryDataSet();
             var workspace = GeometryFile.Read(path, records);
-            records.Strings.RemoveAll(s => dataSet.Strings.Any(d => d.Name == s.Name));
-            records.Strings.AddRange(dataSet.Strings);
-            records.Triobjects.RemoveAll(t => dataSet.Triobjects.Any(d => d.Name == t.Name));
-            records.Triobjects.AddRange(dataSet.Triobjects);
+            var header = workspace.HeaderTable == null ? null : workspace.HeaderTable.Name;
+            foreach (var geometryString in dataSet.Strings)
+            {
+                var key = Key(geometryString.Segments.Select(g => g.Tags), header);
+                var stored = key == 0 ? -1 : records.Strings.FindIndex(s => Key(s.Segments.Select(g => g.Tags), header) == key);
+                if (stored < 0)
+                {
+                    records.Strings.Add(geometryString);
+                }
+                else
+                {
+                    records.Strings[stored] = geometryString;
+                }
+            }
+            foreach (var triobject in dataSet.Triobjects)
+            {
+                var key = Key(triobject.Trisolations.Select(t => t.Tags), header);
+                var stored = key == 0 ? -1 : records.Triobjects.FindIndex(t => Key(t.Trisolations.Select(s => s.Tags), header) == key);
+                if (stored < 0)
+                {
+                    records.Triobjects.Add(triobject);
+                }
+                else
+                {
+                    records.Triobjects[stored] = triobject;
+                }
+            }
+            if (header != null)
+            {
+                AssignKeys(records, header);
+                foreach (var geometryString in records.Strings.Where(s => Key(s.Segments.Select(g => g.Tags), header) != 0))
+                {
+                    geometryString.Name = Key(geometryString.Segments.Select(g => g.Tags), header).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                }
+                foreach (var triobject in records.Triobjects.Where(t => Key(t.Trisolations.Select(s => s.Tags), header) != 0))
+                {
+                    triobject.Name = Key(triobject.Trisolations.Select(s => s.Tags), header).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                }
+            }
             GeometryFile.Write(path, records, workspace);
+        }
+
+        /// <summary>
+        /// The INDEX_PK of the first header row among the tags, or 0 when there is none.
+        /// </summary>
+        private static int Key(IEnumerable<TagData> tags, string headerTableName)
+        {
+            foreach (var table in tags.Select(t => headerTableName == null ? null : t.Find(headerTableName)).Where(t => t != null))
+            {
+                var column = table.ColumnIndex("INDEX_PK");
+                if (column >= 0 && table.Rows.Count > 0 && table.Rows[0][column] is int)
+                {
+                    return (int)table.Rows[0][column];
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Gives each header row without a key the next INDEX_PK, as the database would.
+        /// </summary>
+        private static void AssignKeys(GeometryDataSet records, string headerTableName)
+        {
+            var tables = records.Strings.SelectMany(s => s.Segments.Select(g => g.Tags))
+                .Concat(records.Triobjects.SelectMany(t => t.Trisolations.Select(s => s.Tags)))
+                .Select(t => t.Find(headerTableName)).Where(t => t != null).ToList();
+            var keyColumns = tables.Select(t => t.AddColumn("INDEX_PK", TableDataColumnTypeT.Int32TypeT)).ToList();
+            var rows = tables.SelectMany((t, i) => t.Rows.Select(r => Tuple.Create(r, keyColumns[i]))).ToList();
+            var next = rows.Select(r => r.Item1[r.Item2] is int ? (int)r.Item1[r.Item2] : 0).DefaultIfEmpty(0).Max() + 1;
+            foreach (var row in rows.Where(r => !(r.Item1[r.Item2] is int) || (int)r.Item1[r.Item2] == 0))
+            {
+                row.Item1[row.Item2] = next++;
+            }
         }
 
         /// <summary>
@@ -116,9 +185,16 @@ namespace SADM
             return PluginPrefix.Replace(url, string.Empty);
         }
 
+        /// <summary>
+        /// True when a row of the entity's tables has one of the keys as its INDEX_PK.
+        /// </summary>
         private static bool HasKey(TagData tags, HashSet<string> keys)
         {
-            return tags.Tables.Any(t => t.Rows.Any(r => r.Length > 0 && keys.Contains(Convert.ToString(r[0], System.Globalization.CultureInfo.InvariantCulture))));
+            return tags.Tables.Any(t =>
+            {
+                var column = t.ColumnIndex("INDEX_PK");
+                return column >= 0 && t.Rows.Any(r => keys.Contains(Convert.ToString(r[column], System.Globalization.CultureInfo.InvariantCulture)));
+            });
         }
     }
 
@@ -154,6 +230,7 @@ namespace SADM
 
         public static string DatabaseFolder(string projectFile)
         {
+            projectFile = ProjectOf(projectFile);
             var folder = ConfigurationManager.AppSettings["GemsDatabaseFolder"];
             if (!string.IsNullOrEmpty(folder))
             {
@@ -182,6 +259,24 @@ namespace SADM
                 return null;
             }
             return GeometryFile.Read(WorkspaceFile(url), new GeometryDataSet());
+        }
+
+        /// <summary>
+        /// The header rows of every record of the workspace at <paramref name="url"/>.
+        /// </summary>
+        public static List<object[]> HeaderRows(string url, WorkspaceDefinition definition)
+        {
+            var records = new GeometryDataSet();
+            GeometryFile.Read(WorkspaceFile(url), records);
+            var tags = records.Strings.SelectMany(s => s.Segments.Select(g => g.Tags))
+                .Concat(records.Triobjects.SelectMany(t => t.Trisolations.Select(s => s.Tags)));
+            var rows = new List<object[]>();
+            foreach (var table in tags.Select(t => t.Find(definition.HeaderTable.Name)).Where(t => t != null))
+            {
+                var columns = definition.HeaderTable.Columns.Select(c => table.ColumnIndex(c.Name)).ToArray();
+                rows.AddRange(table.Rows.Select(r => columns.Select(i => i < 0 ? DBNull.Value : r[i]).ToArray()));
+            }
+            return rows;
         }
 
         public static IEnumerable<string> WorkspaceNames(string projectFile)

@@ -17,12 +17,10 @@ using MineSched.UI.Production;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.UI.Properties;
 using MineSched.UI.Spreadsheet;
-using MineSched.UI.Spreadsheet.Utils;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
-using MineSched.Util.UsageLogging;
 
 namespace MineSched.UI.App
 {
@@ -948,11 +946,11 @@ namespace MineSched.UI.App
             }
             else if (surface)
             {
-                config = ScenarioConfigurations.Production;
+                config = ScenarioConfigurations.Surface;
             }
             else if (underground)
             {
-                config = ScenarioConfigurations.Development;
+                config = ScenarioConfigurations.Underground;
             }
             else
             {

@@ -12,10 +12,8 @@ using DevExpress.XtraTab;
 using MineSched.Model;
 using MineSched.UI.Production.ScheduleSetup;
 using MineSched.UI.Production.ScheduleSetup.Detail;
-using MineSched.UI.PropertyGrid;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.UI.DX;
-using MineSched.UI.Localization;
 using MineSched.UI.Production;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.Properties;
@@ -132,7 +130,7 @@ namespace MineSched.UI.SetupSchedule
             if (holder != null)
             {
                 var location = holder as LocationDefinition;
-                if (location != null && location.LocationType == LocationDefinition.LocationTypes.Pit)
+                if (location != null && location.LocationType == LocationDefinition.LocationTypes.Mining)
                 {
                     // In single processor setups every pit is shown whatever its crushing
                     // configuration.
@@ -270,8 +268,8 @@ namespace MineSched.UI.SetupSchedule
             }
             // Movement options are hidden and all precedences shown, so the canvas shows only
             // ordering rules.
-            canvas.MaterialMovementOptionSystem = CanvasSettings.SettingValues.ShowNone;
-            canvas.LocationPrecedences = CanvasSettings.SettingValues.ShowAll;
+            canvas.MaterialMovementOptionSystem = CanvasSettings.SettingValues.Hide;
+            canvas.LocationPrecedences = CanvasSettings.SettingValues.Always;
  
             canvas.SyncDiagram(false);
         }

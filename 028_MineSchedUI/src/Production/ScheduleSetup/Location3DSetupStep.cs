@@ -9,38 +9,25 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.SpinEditControls;
 
-using MineSched.FlatViewer;
 using MineSched.Graphics3D;
-using MineSched.GraphicsDrawables3D;
 using MineSched.UI.Development.Sections;
-using MineSched.Logic.Extensions;
-using MineSched.Logic.Geometry;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
-using MineSched.Logic.ScheduleSetup.Visualisation;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
 using MineSched.Model.DisplayOptions;
 using MineSched.Model.Validation;
-using MineSched.Model.Validation.ScheduleValidation;
 using MineSched.UI.Core;
-using MineSched.UI.Core.Drawables;
 using MineSched.UI.GEMS;
 using MineSched.UI.SetupSchedule;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Tools;
-using MineSched.UI.Views.SetupSchedule;
 using MineSched.UI.Visualisation;
-using MineSched.Logic.ScheduleSetup.Selection;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.DX;
-using MineSched.UI.Graphics3D.Drawables;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Properties;
-using MineSched.UI.Util;
-using MineSched.UI.Util.Graphics3D;
-using MineSched.UI.Util.Properties;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
@@ -206,7 +193,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             CurrentSchedule.Locations.ListChanged += Locations_ListChanged;
             // The list is limited to open pit locations. Inactive locations and locations without
             // a DTM path are shown, and fill locations are hidden.
-            LocationsList.LocationTypesToShow = ScenarioConfigurations.OpenPit;
+            LocationsList.LocationTypesToShow = ScenarioConfigurations.Surface;
             LocationsList.ShouldHideInactiveLocations = false;
             LocationsList.ShouldHideFillLocations = true;
             LocationsList.ShouldHideLocationsMissingDtmFilePath = false;

@@ -14,7 +14,6 @@ using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.UI.Gantt;
-using MineSched.UI.Production.ScheduleDashboard.Customising;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.UI.Properties;
@@ -561,7 +560,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 
                 if (userParameter.Active)
                 {
-                    if (userParameter.Type == UserDefinedParameterType.Number)
+                    if (userParameter.Type == UserDefinedParameterType.Numeric)
                     {
                         // Numbers are formatted with the current culture, so the displayed text
                         // follows the user's locale.

@@ -17,7 +17,6 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.AdvancedSettings;
 using MineSched.Model.Constraints;
-using MineSched.UI.Automation.Helpers;
 using MineSched.UI.DX;
 using MineSched.UI.GEMS;
 using MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor;
@@ -106,7 +105,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                          CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Gantry);
 
                     SetLayoutItemVisible(layoutControlGroupWhole,
-                                         CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.WholeObject);
+                                         CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Whole);
 
                     SetLayoutItemVisible(layoutControlGroupPolygons,
                                          CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Polygons ||
