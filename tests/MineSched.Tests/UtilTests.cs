@@ -11,6 +11,7 @@ using Ionic.Zip;
 using MineSched.Model;
 using MineSched.Util;
 using MineSched.Util.IO;
+using MineSched.Util.Shared.Geometry;
 using MineSched.Util.UsageLogging;
 using Xunit;
 
@@ -94,6 +95,29 @@ namespace MineSched.Tests
             Assert.True(StringTools.IsSwitch("-newscenarioprompt", "newscenarioprompt", true, out portion));
             Assert.Empty(portion);
             Assert.False(StringTools.IsSwitch("-newscenarioprompt:surface", "newscenarioprompt", false, out portion));
+        }
+
+        [Fact]
+        public void GeometrySourcesComeBackFromTheirTextAndFollowAMovedProject()
+        {
+            string working = Path.Combine(Path.GetTempPath(), "scenario"), moved = Path.Combine(Path.GetTempPath(), "moved");
+
+            var file = GeometrySourceFactory.FromSerialized(moved, GeometrySourceFactory.ToSerialized(new FileGeometrySource(working, @"data\pit.str")));
+            Assert.IsType<FileGeometrySource>(file);
+            Assert.Equal(Path.Combine(moved, "data", "pit.str"), file.AbsoluteAddress);
+            var absolute = GeometrySourceFactory.FromAbsolutePathSerialized(GeometrySourceFactory.ToAbsolutePathSerialized(file));
+            Assert.Equal(file.AbsoluteAddress, absolute.AbsoluteAddress);
+
+            var gems = (GemsGeometrySource)GeometrySourceFactory.FromSerialized(moved, GeometrySourceFactory.ToSerialized(
+                new GemsGeometrySource(working, "mine.gpr", "Pits", "TYPE_POLYLINE", new[] { "3", "7" })));
+            Assert.Equal("Pits", gems.Workspace);
+            Assert.Equal(new[] { "3", "7" }, gems.Filters);
+            Assert.Equal(Path.Combine(moved, "mine.gpr"), gems.AbsoluteAddress);
+
+            var profile = (GemsProfileGeometrySource)GeometrySourceFactory.FromSerialized(working, GeometrySourceFactory.ToSerialized(
+                new GemsProfileGeometrySource(working, "mine.gpr", "Drives", "5x5")));
+            Assert.Equal("5x5", profile.ProfileName);
+            Assert.Equal("Drives", profile.ProfileGroup);
         }
 
         [Fact]

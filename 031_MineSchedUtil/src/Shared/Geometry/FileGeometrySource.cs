@@ -1,21 +1,15 @@
 using System;
 using System.IO;
 
-using MineSched.Util.IO;
-
-using SharedGeometryModelWrapper.Gems;
-
 namespace MineSched.Util.Shared.Geometry
 {
     /// <summary>
     /// Geometry in a file, kept relative to the working directory so that a project can move.
     /// Serialized as the relative path itself.
     /// </summary>
-    public class FileGeometrySource : IGeometrySource
+    public class FileGeometrySource : ProjectGeometrySource, IGeometrySource
     {
-        private readonly string path;
         private readonly string[] filters;
-        private ModificationSnapshot modifiedstamp;
 
         public FileGeometrySource(string workingDirectory, string path)
             : this(workingDirectory, path, new string[0])
@@ -23,9 +17,8 @@ namespace MineSched.Util.Shared.Geometry
         }
 
         private FileGeometrySource(string workingDirectory, string path, string[] filters)
+            : base(workingDirectory, path)
         {
-            WorkingDirectory = workingDirectory ?? string.Empty;
-            this.path = path ?? string.Empty;
             this.filters = filters;
         }
 
@@ -44,23 +37,6 @@ namespace MineSched.Util.Shared.Geometry
             return new FileGeometrySource(workingDirectory, serialized.Trim());
         }
 
-        public string WorkingDirectory { get; private set; }
-
-        public string RelativeAddress
-        {
-            get
-            {
-                return string.IsNullOrEmpty(WorkingDirectory) || string.IsNullOrEmpty(path)
-                    ? path
-                    : FileTools.GetRelativePath(path, WorkingDirectory);
-            }
-        }
-
-        public string AbsoluteAddress
-        {
-            get { return string.IsNullOrEmpty(path) ? path : FileTools.GetAbsolutePath(WorkingDirectory, path); }
-        }
-
         public string FinalAddress
         {
             get { return AbsoluteAddress; }
@@ -76,51 +52,24 @@ namespace MineSched.Util.Shared.Geometry
             get { return Path.GetFileName(AbsoluteAddress); }
         }
 
-        public ModificationSnapshot Modifiedstamp
+        public override bool Exists()
         {
-            get
-            {
-                if (modifiedstamp == null)
-                {
-                    RefreshModificationStamp();
-                }
-
-                return modifiedstamp;
-            }
-            set
-            {
-                modifiedstamp = value;
-            }
-        }
-
-        public bool Exists()
-        {
-            return !string.IsNullOrEmpty(path) && File.Exists(AbsoluteAddress);
+            return !string.IsNullOrEmpty(GivenPath) && File.Exists(AbsoluteAddress);
         }
 
         public IGeometrySource FromWorkingDirectory(string newWorkingDirectory)
         {
-            // Without a working directory the address becomes absolute.
-            return string.IsNullOrEmpty(newWorkingDirectory)
-                ? new FileGeometrySource(string.Empty, AbsoluteAddress, filters)
-                : new FileGeometrySource(newWorkingDirectory, RelativeAddress, filters);
+            return new FileGeometrySource(newWorkingDirectory, FileFor(newWorkingDirectory), filters);
         }
 
         public IGeometrySource Split(string objectId)
         {
-            return new FileGeometrySource(WorkingDirectory, path, new[] { objectId });
+            return new FileGeometrySource(WorkingDirectory, GivenPath, new[] { objectId });
         }
 
-        /// <summary>
-        /// A missing file gives the file system's "no time" (the year 1601) and checksum 0.
-        /// </summary>
-        public void RefreshModificationStamp()
+        public override void RefreshModificationStamp()
         {
-            modifiedstamp = new ModificationSnapshot
-            {
-                ModifiedUtc = File.GetLastWriteTimeUtc(AbsoluteAddress),
-                ModificationCheckSum = Exists() ? WorkspaceHelper.GetChecksum(FinalAddress) : 0,
-            };
+            RefreshModificationStamp(FinalAddress);
         }
 
         public override string ToString()

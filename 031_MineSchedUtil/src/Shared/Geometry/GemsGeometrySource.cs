@@ -17,7 +17,7 @@ namespace MineSched.Util.Shared.Geometry
     /// reads "gsidb:&lt;project file&gt;#&lt;workspace&gt;"; serialized, the project is relative
     /// and the filters follow a '|' separated by ';'.
     /// </summary>
-    public class GemsGeometrySource : IGeometrySource
+    public class GemsGeometrySource : ProjectGeometrySource, IGeometrySource
     {
         /// <summary>
         /// The plugin prefix of GEMS databases.
@@ -27,9 +27,7 @@ namespace MineSched.Util.Shared.Geometry
         private const char WorkspaceSeparator = '#';
         private const char FilterSeparator = '|';
 
-        private readonly string project;
         private readonly string[] filters;
-        private ModificationSnapshot modifiedstamp;
 
         public GemsGeometrySource(string workingDirectory, string project, string workspace, string workspaceType, string[] filters)
             : this(workingDirectory, project, workspace, ParseWorkspaceType(workspaceType), filters)
@@ -46,9 +44,8 @@ namespace MineSched.Util.Shared.Geometry
         }
 
         private GemsGeometrySource(string workingDirectory, string project, string workspace, WorkspaceType workspaceType, string[] filters)
+            : base(workingDirectory, project)
         {
-            WorkingDirectory = workingDirectory ?? string.Empty;
-            this.project = project ?? string.Empty;
             Workspace = workspace ?? string.Empty;
             WorkspaceType = workspaceType;
             this.filters = filters ?? new string[0];
@@ -79,24 +76,6 @@ namespace MineSched.Util.Shared.Geometry
 
         public WorkspaceType WorkspaceType { get; private set; }
 
-        public string WorkingDirectory { get; private set; }
-
-        /// <summary>
-        /// The project file relative to the working directory.
-        /// </summary>
-        public string RelativeAddress
-        {
-            get { return string.IsNullOrEmpty(WorkingDirectory) ? project : FileTools.GetRelativePath(project, WorkingDirectory); }
-        }
-
-        /// <summary>
-        /// The project file.
-        /// </summary>
-        public string AbsoluteAddress
-        {
-            get { return FileTools.GetAbsolutePath(WorkingDirectory, project); }
-        }
-
         /// <summary>
         /// The workspace URL.
         /// </summary>
@@ -115,46 +94,24 @@ namespace MineSched.Util.Shared.Geometry
             get { return Workspace; }
         }
 
-        public ModificationSnapshot Modifiedstamp
-        {
-            get
-            {
-                if (modifiedstamp == null)
-                {
-                    RefreshModificationStamp();
-                }
-
-                return modifiedstamp;
-            }
-            set
-            {
-                modifiedstamp = value;
-            }
-        }
-
-        public bool Exists()
+        public override bool Exists()
         {
             return File.Exists(AbsoluteAddress) && new Workspace(FinalAddress).Name != null;
         }
 
         public IGeometrySource FromWorkingDirectory(string newWorkingDirectory)
         {
-            return new GemsGeometrySource(newWorkingDirectory,
-                string.IsNullOrEmpty(newWorkingDirectory) ? AbsoluteAddress : RelativeAddress, Workspace, WorkspaceType, filters);
+            return new GemsGeometrySource(newWorkingDirectory, FileFor(newWorkingDirectory), Workspace, WorkspaceType, filters);
         }
 
         public IGeometrySource Split(string objectId)
         {
-            return new GemsGeometrySource(WorkingDirectory, project, Workspace, WorkspaceType, new[] { objectId });
+            return new GemsGeometrySource(WorkingDirectory, GivenPath, Workspace, WorkspaceType, new[] { objectId });
         }
 
-        public void RefreshModificationStamp()
+        public override void RefreshModificationStamp()
         {
-            modifiedstamp = new ModificationSnapshot
-            {
-                ModifiedUtc = File.GetLastWriteTimeUtc(AbsoluteAddress),
-                ModificationCheckSum = Exists() ? WorkspaceHelper.GetChecksum(FinalAddress) : 0,
-            };
+            RefreshModificationStamp(FinalAddress);
         }
 
         /// <summary>

@@ -12,19 +12,15 @@ namespace MineSched.Util.Shared.Geometry
     /// One tunnel profile of a profile group in a GEMS project. Serialized as
     /// "gemsprofile:&lt;project&gt;#&lt;group&gt;#&lt;profile&gt;" with the project relative.
     /// </summary>
-    public class GemsProfileGeometrySource : IGeometrySource
+    public class GemsProfileGeometrySource : ProjectGeometrySource, IGeometrySource
     {
         public const string Prefix = "gemsprofile:";
 
         private const char Separator = '#';
 
-        private readonly string project;
-        private ModificationSnapshot modifiedstamp;
-
         public GemsProfileGeometrySource(string workingDirectory, string project, string profileGroup, string profileName)
+            : base(workingDirectory, project)
         {
-            WorkingDirectory = workingDirectory ?? string.Empty;
-            this.project = project ?? string.Empty;
             ProfileGroup = profileGroup;
             ProfileName = profileName;
         }
@@ -44,18 +40,6 @@ namespace MineSched.Util.Shared.Geometry
 
         public string ProfileName { get; private set; }
 
-        public string WorkingDirectory { get; private set; }
-
-        public string RelativeAddress
-        {
-            get { return string.IsNullOrEmpty(WorkingDirectory) ? project : FileTools.GetRelativePath(project, WorkingDirectory); }
-        }
-
-        public string AbsoluteAddress
-        {
-            get { return FileTools.GetAbsolutePath(WorkingDirectory, project); }
-        }
-
         /// <summary>
         /// The project file, which the reader loads with the profile group and name.
         /// </summary>
@@ -74,24 +58,7 @@ namespace MineSched.Util.Shared.Geometry
             get { return ProfileName; }
         }
 
-        public ModificationSnapshot Modifiedstamp
-        {
-            get
-            {
-                if (modifiedstamp == null)
-                {
-                    RefreshModificationStamp();
-                }
-
-                return modifiedstamp;
-            }
-            set
-            {
-                modifiedstamp = value;
-            }
-        }
-
-        public bool Exists()
+        public override bool Exists()
         {
             return File.Exists(AbsoluteAddress) &&
                 new Connection(AbsoluteAddress).GetTunnelHeadings(ProfileGroup).Contains(ProfileName, StringComparer.OrdinalIgnoreCase);
@@ -99,8 +66,7 @@ namespace MineSched.Util.Shared.Geometry
 
         public IGeometrySource FromWorkingDirectory(string newWorkingDirectory)
         {
-            return new GemsProfileGeometrySource(newWorkingDirectory,
-                string.IsNullOrEmpty(newWorkingDirectory) ? AbsoluteAddress : RelativeAddress, ProfileGroup, ProfileName);
+            return new GemsProfileGeometrySource(newWorkingDirectory, FileFor(newWorkingDirectory), ProfileGroup, ProfileName);
         }
 
         /// <summary>
@@ -111,13 +77,9 @@ namespace MineSched.Util.Shared.Geometry
             return this;
         }
 
-        public void RefreshModificationStamp()
+        public override void RefreshModificationStamp()
         {
-            modifiedstamp = new ModificationSnapshot
-            {
-                ModifiedUtc = File.GetLastWriteTimeUtc(AbsoluteAddress),
-                ModificationCheckSum = File.Exists(AbsoluteAddress) ? WorkspaceHelper.GetChecksum(AbsoluteAddress) : 0,
-            };
+            RefreshModificationStamp(AbsoluteAddress);
         }
 
         public override string ToString()
