@@ -10,6 +10,7 @@ using System.Threading;
 using Ionic.Zip;
 using MineSched.Model;
 using MineSched.Util;
+using MineSched.Util.Geometry;
 using MineSched.Util.IO;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.UsageLogging;
@@ -53,6 +54,28 @@ namespace MineSched.Tests
                 Assert.Equal(new[] { currentLog }, Directory.GetFiles(folder));
                 Assert.Contains("START\tCreate schedule", File.ReadAllText(currentLog));
             }
+        }
+
+        [Fact]
+        public void StringsWrittenToAFileAreReadBackWithTheirPointAttributes()
+        {
+            string folder = NewFolder();
+            var layer = new Layer();
+            var polyline = new Polyline();
+            polyline.AddPoint(0, 0, 100).SetAttributes(new[] { "D1", "D2" }, new[] { "ramp", "12.5" });
+            polyline.AddPoint(10, 0, 95);
+            layer.PolylineGroups.Add(7, new PolylineGroup());
+            layer.PolylineGroups[7].Polylines.Add(polyline);
+
+            layer.Save(Path.Combine(folder, "haul"));
+
+            var read = StringFileReader.Read(new FileGeometrySource(folder, "haul.str"));
+            var line = Assert.Single(Assert.Single(read.PolylineGroups.Where(g => g.Key == 7)).Value.Polylines);
+            Assert.Equal(2, line.Count);
+            Assert.Equal("ramp", line[0]["D1"]);
+            Assert.Equal("12.5", line[0]["D2"]);
+            Assert.Equal(95, line[1].Z);
+            Assert.Equal(Math.Sqrt(125), line.Length3D, 6);
         }
 
         [Fact]
