@@ -121,8 +121,6 @@ namespace DevExpress.Utils
 
         public event EventHandler Changed;
 
-        public static Font DefaultFont { get { return DefaultFontValue; } }
-
         public Color BackColor { get { return backColor; } set { backColor = value; options.UseBackColor = value != Color.Empty; } }
 
         public Color BackColor2 { get { return backColor2; } set { backColor2 = value; OnChanged(); } }
@@ -200,19 +198,12 @@ namespace DevExpress.Utils
 
         public Color GetForeColor() { return options.UseForeColor ? foreColor : SystemColors.WindowText; }
 
-        public Font GetFont() { return Font; }
-
         public StringFormat GetStringFormat() { return textOptions.GetStringFormat(); }
 
         public SizeF CalcTextSize(Graphics g, string text, int width)
         {
             using (StringFormat format = GetStringFormat())
                 return g.MeasureString(text ?? string.Empty, Font, width, format);
-        }
-
-        public SizeF CalcTextSize(GraphicsCache cache, string text, int width)
-        {
-            return CalcTextSize(cache.Graphics, text, width);
         }
 
         public void FillRectangle(GraphicsCache cache, Rectangle bounds)
@@ -224,11 +215,6 @@ namespace DevExpress.Utils
                     cache.Graphics.FillRectangle(brush, bounds);
             else
                 cache.Graphics.FillRectangle(cache.GetSolidBrush(GetBackColor()), bounds);
-        }
-
-        public void DrawBackground(GraphicsCache cache, Rectangle bounds)
-        {
-            FillRectangle(cache, bounds);
         }
 
         public void DrawString(GraphicsCache cache, string text, Rectangle bounds)

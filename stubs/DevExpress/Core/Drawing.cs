@@ -61,34 +61,9 @@ namespace DevExpress.Utils.Drawing
             return font.Style == style ? font : new Font(font, style);
         }
 
-        public void FillRectangle(Color color, Rectangle rect)
-        {
-            Graphics.FillRectangle(GetSolidBrush(color), rect);
-        }
-
-        public void FillRectangle(Brush brush, Rectangle rect)
-        {
-            Graphics.FillRectangle(brush, rect);
-        }
-
-        public void DrawRectangle(Pen pen, Rectangle rect)
-        {
-            Graphics.DrawRectangle(pen, rect);
-        }
-
         public void DrawString(string text, Font font, Brush brush, Rectangle bounds, StringFormat format)
         {
             Graphics.DrawString(text, font, brush, bounds, format);
-        }
-
-        public void DrawString(string text, Font font, Color foreColor, Rectangle bounds, StringFormat format)
-        {
-            Graphics.DrawString(text, font, GetSolidBrush(foreColor), bounds, format);
-        }
-
-        public SizeF CalcTextSize(string text, Font font, StringFormat format, int maxWidth)
-        {
-            return Graphics.MeasureString(text, font, maxWidth, format);
         }
 
         public void Dispose()
@@ -150,7 +125,6 @@ namespace DevExpress.Utils.Drawing
 
     public class SortedShapeObjectInfoArgs : ObjectInfoArgs
     {
-        public Data.ColumnSortOrder SortOrder { get; set; }
     }
 
     public class HeaderObjectInfoArgs : StyleObjectInfoArgs
@@ -258,10 +232,6 @@ namespace DevExpress.Utils.Win
     public interface IPopupControl
     {
         Control PopupWindow { get; }
-
-        void ClosePopup();
-
-        bool SuppressCloseOnOuterClick { get; }
     }
 }
 

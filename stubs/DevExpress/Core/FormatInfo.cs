@@ -37,13 +37,6 @@ namespace DevExpress.Utils
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Reset()
-        {
-            formatType = FormatType.None;
-            formatString = string.Empty;
-            Format = null;
-        }
-
         /// <summary>The value as text: with the format string when the format type fits the value
         /// ("{0:...}" patterns and plain .NET format strings both work).</summary>
         public virtual string GetDisplayText(object value)

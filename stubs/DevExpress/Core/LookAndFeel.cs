@@ -78,18 +78,6 @@ namespace DevExpress.LookAndFeel
             }
         }
 
-        public string ActiveSkinName { get { return ActiveLookAndFeel.SkinName; } }
-
-        public LookAndFeelStyle ActiveStyle { get { return ActiveLookAndFeel.Style; } }
-
-        public void SetSkinStyle(string name)
-        {
-            skinName = name;
-            style = LookAndFeelStyle.Skin;
-            useDefaultLookAndFeel = false;
-            OnStyleChanged();
-        }
-
         public void Assign(UserLookAndFeel source)
         {
             skinName = source.skinName;
@@ -260,11 +248,6 @@ namespace DevExpress.Skins
         public static void EnableFormSkins()
         {
             AllowFormSkins = true;
-        }
-
-        public static void DisableFormSkins()
-        {
-            AllowFormSkins = false;
         }
     }
 }

@@ -16,10 +16,6 @@ namespace DevExpress.Utils.Menu
     public interface IDXDropDownControl
     {
         void Show(IDXMenuManager manager, Control control, Point pos);
-
-        void Hide();
-
-        bool Visible { get; }
     }
 
     public class DXMenuItem
@@ -53,13 +49,6 @@ namespace DevExpress.Utils.Menu
         public bool BeginGroup { get; set; }
 
         public object Tag { get; set; }
-
-        public KeyShortcut Shortcut { get; set; }
-
-        public void GenerateClickEvent()
-        {
-            OnClick();
-        }
 
         protected virtual void OnClick()
         {
@@ -157,8 +146,6 @@ namespace DevExpress.Utils.Menu
         }
     }
 
-    public enum MenuViewType { Menu, Toolbar, RibbonMiniToolbar }
-
     /// <summary>A popup menu; shown by the menu manager given, else as a WinForms context menu.</summary>
     public class DXPopupMenu : DXSubMenuItem, IDXDropDownControl
     {
@@ -173,10 +160,6 @@ namespace DevExpress.Utils.Menu
         }
 
         public event EventHandler CloseUp;
-
-        public MenuViewType MenuViewType { get; set; }
-
-        public bool Visible { get { return strip != null && strip.Visible; } }
 
         public void Show(IDXMenuManager manager, Control control, Point pos)
         {
@@ -255,15 +238,6 @@ namespace DevExpress.Utils
         public static DXMouseEventArgs GetMouseArgs(MouseEventArgs e)
         {
             return e as DXMouseEventArgs ?? new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
-        }
-
-        public static DXMouseEventArgs GetMouseArgs(Control control, EventArgs e)
-        {
-            var mouse = e as MouseEventArgs;
-            if (mouse != null)
-                return GetMouseArgs(mouse);
-            Point p = control.PointToClient(Control.MousePosition);
-            return new DXMouseEventArgs(Control.MouseButtons, 1, p.X, p.Y, 0);
         }
     }
 }

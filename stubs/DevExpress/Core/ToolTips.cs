@@ -23,8 +23,6 @@ namespace DevExpress.Utils
 
         public int LeftIndent { get; set; }
 
-        internal BaseToolTipItem CloneItem() { return Clone(); }
-
         protected virtual BaseToolTipItem Clone()
         {
             var item = (BaseToolTipItem)Activator.CreateInstance(GetType(), true);
@@ -50,8 +48,6 @@ namespace DevExpress.Utils
         }
 
         public string Text { get; set; }
-
-        public bool AllowHtmlText { get; set; }
 
         protected override void AssignCore(BaseToolTipItem item)
         {
@@ -89,13 +85,6 @@ namespace DevExpress.Utils
             Add(item);
             return item;
         }
-
-        public ToolTipSeparatorItem AddSeparator()
-        {
-            var item = new ToolTipSeparatorItem();
-            Add(item);
-            return item;
-        }
     }
 
     public class SuperToolTip
@@ -113,11 +102,7 @@ namespace DevExpress.Utils
 
         public int MaxWidth { get; set; }
 
-        public DefaultBoolean AllowHtmlText { get; set; }
-
         public bool IsEmpty { get { return Items.Count == 0; } }
-
-        public bool FixedTooltipWidth { get; set; }
 
         /// <summary>Fills the tip with a title, contents and footer (the parts with text).</summary>
         public void Setup(SuperToolTipSetupArgs info)
@@ -135,14 +120,6 @@ namespace DevExpress.Utils
                     Items.Add(new ToolTipSeparatorItem());
                 Items.Add(new ToolTipTitleItem { Text = info.Footer.Text, Image = info.Footer.Image });
             }
-        }
-
-        public SuperToolTip Clone()
-        {
-            var clone = new SuperToolTip { DistanceBetweenItems = DistanceBetweenItems, MaxWidth = MaxWidth, AllowHtmlText = AllowHtmlText };
-            foreach (BaseToolTipItem item in Items)
-                clone.Items.Add(item.CloneItem());
-            return clone;
         }
 
         public override string ToString()
@@ -192,8 +169,6 @@ namespace DevExpress.Utils
         public ToolTipSetupItem Footer { get; private set; }
 
         public bool ShowFooterSeparator { get; set; }
-
-        public DefaultBoolean AllowHtmlText { get; set; }
     }
 
     public class ToolTipControlInfo
@@ -229,8 +204,6 @@ namespace DevExpress.Utils
         public ToolTipIconType IconType { get; set; }
 
         public bool ImmediateToolTip { get; set; }
-
-        public Point ToolTipPosition { get; set; }
     }
 
     public interface IToolTipControlClient
@@ -274,8 +247,6 @@ namespace DevExpress.Utils
         public bool Rounded { get; set; }
 
         public bool ShowBeak { get; set; }
-
-        public int AutoHide { get; set; }
     }
 
     public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
@@ -346,8 +317,6 @@ namespace DevExpress.Utils
 
         public DefaultBoolean CloseOnClick { get; set; }
 
-        public bool AllowHtmlText { get; set; }
-
         public IToolTipControlClient ActiveControlClient
         {
             get
@@ -402,21 +371,6 @@ namespace DevExpress.Utils
             ShowHint(new ToolTipControllerShowEventArgs { ToolTip = toolTip, ToolTipType = ToolTipType.Standard }, cursorPosition);
         }
 
-        public void ShowHint(string toolTip, string title)
-        {
-            ShowHint(new ToolTipControllerShowEventArgs { ToolTip = toolTip, Title = title, ToolTipType = ToolTipType.Standard }, Control.MousePosition);
-        }
-
-        public void ShowHint(ToolTipControlInfo info)
-        {
-            ShowHint(CreateShowArgs(info), Control.MousePosition);
-        }
-
-        public void ShowHint(ToolTipControllerShowEventArgs args)
-        {
-            ShowHint(args, Control.MousePosition);
-        }
-
         public void ShowHint(ToolTipControllerShowEventArgs args, Control control)
         {
             Rectangle bounds = control.RectangleToScreen(control.ClientRectangle);
@@ -455,20 +409,6 @@ namespace DevExpress.Utils
                 window.Hide();
         }
 
-        public void SetSuperTip(Control control, SuperToolTip superTip)
-        {
-            superTips[control] = superTip;
-            AddClientControl(control);
-        }
-
-        public SuperToolTip GetSuperTip(Control control)
-        {
-            SuperToolTip tip;
-            return superTips.TryGetValue(control, out tip) ? tip : null;
-        }
-
-        private readonly Dictionary<Control, SuperToolTip> superTips = new Dictionary<Control, SuperToolTip>();
-
         /// <summary>Shows the hint for a point of a control (asked for when the mouse rests there).</summary>
         internal void ShowFor(Control control, Point point)
         {
@@ -479,7 +419,7 @@ namespace DevExpress.Utils
                 info = client.GetObjectInfo(point);
             if (info == null)
             {
-                SuperToolTip tip = GetSuperTip(control) ?? (control as DevExpress.XtraEditors.BaseControl)?.SuperTip;
+                SuperToolTip tip = (control as DevExpress.XtraEditors.BaseControl)?.SuperTip;
                 string text = (control as DevExpress.XtraEditors.BaseControl)?.ToolTip;
                 if ((tip != null && !tip.IsEmpty) || !string.IsNullOrEmpty(text))
                     info = new ToolTipControlInfo(control, text) { SuperTip = tip };
@@ -680,28 +620,10 @@ namespace DevExpress.Utils
             allowHtmlText[control] = value;
         }
 
-        public DefaultBoolean GetAllowHtmlText(Control control)
-        {
-            DefaultBoolean value;
-            return allowHtmlText.TryGetValue(control, out value) ? value : DefaultBoolean.Default;
-        }
-
-        public void SetSuperTip(Control control, SuperToolTip superTip)
-        {
-            DefaultController.SetSuperTip(control, superTip);
-        }
-
-        public void SetToolTip(Control control, string toolTip)
-        {
-            var tip = new SuperToolTip();
-            tip.Items.Add(toolTip);
-            DefaultController.SetSuperTip(control, tip);
-        }
     }
 
     /// <summary>An editor for super tool tips at design time; at run time a plain holder.</summary>
     public class SuperTipEditControl : UserControl
     {
-        public SuperToolTip SuperTip { get; set; }
     }
 }

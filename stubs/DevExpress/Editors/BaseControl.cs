@@ -14,11 +14,7 @@ namespace DevExpress.XtraEditors
     /// <summary>Hands shared appearance settings to the controls that name it (a layout control).</summary>
     public interface IStyleController
     {
-        AppearanceObject Appearance { get; }
-
         BorderStyles BorderStyle { get; }
-
-        UserLookAndFeel LookAndFeel { get; }
 
         event EventHandler PropertiesChanged;
     }
@@ -53,10 +49,6 @@ namespace DevExpress.XtraEditors
         public SuperToolTip SuperTip { get; set; }
 
         public string ToolTip { get; set; }
-
-        public string ToolTipTitle { get; set; }
-
-        public ToolTipIconType ToolTipIconType { get; set; }
 
         public ToolTipController ToolTipController { get; set; }
 

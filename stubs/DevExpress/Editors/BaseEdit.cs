@@ -52,8 +52,6 @@ namespace DevExpress.XtraEditors
 
         public event ConvertEditValueEventHandler ParseEditValue { add { properties.ParseEditValue += value; } remove { properties.ParseEditValue -= value; } }
 
-        public event ConvertEditValueEventHandler FormatEditValue { add { properties.FormatEditValue += value; } remove { properties.FormatEditValue -= value; } }
-
         public event CustomDisplayTextEventHandler CustomDisplayText { add { properties.CustomDisplayText += value; } remove { properties.CustomDisplayText -= value; } }
 
         public event InvalidValueExceptionEventHandler InvalidValue;
@@ -88,14 +86,6 @@ namespace DevExpress.XtraEditors
 
         public bool IsModified { get; set; }
 
-        public virtual bool IsEditorActive { get { return ContainsFocus; } }
-
-        public bool ReadOnly
-        {
-            get { return properties.ReadOnly; }
-            set { properties.ReadOnly = value; }
-        }
-
         public override string Text
         {
             get { return properties.GetDisplayText(EditValue); }
@@ -112,11 +102,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public Image ErrorIcon { get; set; }
-
         public IDXMenuManager MenuManager { get; set; }
-
-        public bool InplaceType { get; internal set; }
 
         /// <summary>Shows the value anew after EditValue or a setting changed.</summary>
         protected virtual void OnEditValueChanged()
@@ -177,44 +163,27 @@ namespace DevExpress.XtraEditors
             return true;
         }
 
+        /// <summary>Parses the value and runs the Validating handlers; a refusal raises InvalidValue.</summary>
         protected override void OnValidating(CancelEventArgs e)
         {
             ParseEditorValue();
             properties.RaiseValidating(e);
             base.OnValidating(e);
-        }
-
-        protected void RaiseInvalidValue(InvalidValueExceptionEventArgs e)
-        {
-            InvalidValue?.Invoke(this, e);
-        }
-
-        public virtual void Reset()
-        {
-            EditValue = null;
-        }
-
-        public void RefreshEditValue()
-        {
-            UpdateDisplay();
+            if (e.Cancel)
+                InvalidValue?.Invoke(this, new InvalidValueExceptionEventArgs(string.IsNullOrEmpty(ErrorText) ? "Invalid value" : ErrorText, null, EditValue));
         }
 
         public virtual void SelectAll()
         {
         }
 
-        public virtual void SendKey(object message, KeyPressEventArgs e)
-        {
-            OnKeyPress(e);
-        }
+        /// <summary>A graphics to measure with before the editor has a window.</summary>
+        internal static readonly Graphics MeasureGraphics = Graphics.FromImage(new Bitmap(1, 1));
 
         public override Size CalcBestSize()
         {
-            using (Graphics g = CreateGraphics())
-            {
-                Size text = TextRenderer.MeasureText(g, Text ?? string.Empty, Font);
-                return new Size(text.Width + 8 + 2 * BorderWidth, Math.Max(20, text.Height + 6));
-            }
+            Size text = TextRenderer.MeasureText(Text ?? string.Empty, Font);
+            return new Size(text.Width + 8 + 2 * BorderWidth, Math.Max(20, text.Height + 6));
         }
 
         #region painting through the view info and painter of the repository item
@@ -226,10 +195,10 @@ namespace DevExpress.XtraEditors
                 viewInfo = properties.CreateViewInfo();
                 viewInfo.EditValue = EditValue;
                 viewInfo.Bounds = ClientRectangle;
-                using (Graphics g = CreateGraphics())
-                    viewInfo.CalcViewInfo(g);
+                viewInfo.CalcViewInfo(MeasureGraphics);
             }
-            viewInfo.MousePosition = PointToClient(MousePosition);
+            if (IsHandleCreated)
+                viewInfo.MousePosition = PointToClient(MousePosition);
             return viewInfo;
         }
 
@@ -274,18 +243,6 @@ namespace DevExpress.XtraEditors
             properties.RaiseKeyUp(e);
         }
 
-        protected override void OnKeyPress(KeyPressEventArgs e)
-        {
-            base.OnKeyPress(e);
-            properties.RaiseKeyPress(e);
-        }
-
-        protected override void OnClick(EventArgs e)
-        {
-            base.OnClick(e);
-            properties.RaiseClick(e);
-        }
-
         protected override void OnDoubleClick(EventArgs e)
         {
             base.OnDoubleClick(e);
@@ -298,22 +255,10 @@ namespace DevExpress.XtraEditors
             properties.RaiseEnter(e);
         }
 
-        protected override void OnLeave(EventArgs e)
-        {
-            base.OnLeave(e);
-            properties.RaiseLeave(e);
-        }
-
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
             properties.RaiseMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            properties.RaiseMouseUp(e);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)

@@ -26,8 +26,6 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler CheckedChanged { add { Properties.CheckedChanged += value; } remove { Properties.CheckedChanged -= value; } }
 
-        public event EventHandler CheckStateChanged { add { Properties.CheckStateChanged += value; } remove { Properties.CheckStateChanged -= value; } }
-
         public bool Checked
         {
             get { return CheckState == CheckState.Checked; }
@@ -53,7 +51,6 @@ namespace DevExpress.XtraEditors
         {
             base.OnEditValueChanged();
             Properties.RaiseCheckedChanged(EventArgs.Empty);
-            Properties.RaiseCheckStateChanged(EventArgs.Empty);
         }
 
         public void Toggle()
@@ -106,11 +103,8 @@ namespace DevExpress.XtraEditors
 
         public override Size CalcBestSize()
         {
-            using (Graphics g = CreateGraphics())
-            {
-                Size text = TextRenderer.MeasureText(g, Properties.Caption ?? string.Empty, Font);
-                return new Size(text.Width + 24, Math.Max(19, text.Height + 4));
-            }
+            Size text = TextRenderer.MeasureText(Properties.Caption ?? string.Empty, Font);
+            return new Size(text.Width + 24, Math.Max(19, text.Height + 4));
         }
     }
 
@@ -131,6 +125,9 @@ namespace DevExpress.XtraEditors
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }
 
         public bool AutoSizeInLayoutControl { get; set; }
+
+        /// <summary>Where the items are (read by reflection in the code).</summary>
+        protected RadioGroupViewInfo ViewInfo { get { return (RadioGroupViewInfo)GetViewInfo(); } }
 
         public int SelectedIndex
         {
@@ -211,7 +208,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         private static readonly object CheckedChangedKey = new object();
-        private static readonly object CheckStateChangedKey = new object();
         private string caption = "Check";
 
         public RepositoryItemCheckEdit()
@@ -226,8 +222,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "CheckEdit"; } }
 
         public event EventHandler CheckedChanged { add { Events.AddHandler(CheckedChangedKey, value); } remove { Events.RemoveHandler(CheckedChangedKey, value); } }
-
-        public event EventHandler CheckStateChanged { add { Events.AddHandler(CheckStateChangedKey, value); } remove { Events.RemoveHandler(CheckStateChangedKey, value); } }
 
         public string Caption
         {
@@ -309,8 +303,6 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         protected internal void RaiseCheckedChanged(EventArgs e) { ((EventHandler)Events[CheckedChangedKey])?.Invoke(GetEventSender(), e); }
-
-        protected internal void RaiseCheckStateChanged(EventArgs e) { ((EventHandler)Events[CheckStateChangedKey])?.Invoke(GetEventSender(), e); }
     }
 
     public class RepositoryItemRadioGroup : RepositoryItem

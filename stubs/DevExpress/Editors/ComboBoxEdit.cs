@@ -52,8 +52,6 @@ namespace DevExpress.XtraEditors.Popup
             Controls.Add(listBox);
         }
 
-        public PopupListBox ListBox { get { return listBox; } }
-
         private ComboBoxEdit Combo { get { return (ComboBoxEdit)OwnerEdit; } }
 
         public override object ResultValue { get { return hasPick ? picked : OwnerEdit.EditValue; } }

@@ -270,17 +270,6 @@ namespace DevExpress.XtraEditors.Controls
     {
         public event CollectionChangeEventHandler CollectionChanged;
 
-        public EditorButton this[string caption]
-        {
-            get
-            {
-                foreach (EditorButton button in this)
-                    if (button.Caption == caption)
-                        return button;
-                return null;
-            }
-        }
-
         /// <summary>The default button an item starts with, until the first AddRange replaces it.</summary>
         internal EditorButton AutoDefault { get; set; }
 
@@ -297,13 +286,6 @@ namespace DevExpress.XtraEditors.Controls
         {
             base.Add(button);
             return Count - 1;
-        }
-
-        public EditorButton Add(ButtonPredefines kind)
-        {
-            var button = new EditorButton(kind);
-            Add(button);
-            return button;
         }
 
         public void Assign(EditorButtonCollection source)
@@ -395,39 +377,14 @@ namespace DevExpress.XtraEditors.Controls
         public bool Visible { get; set; }
 
         public HorzAlignment Alignment { get; set; }
-
-        public Data.ColumnSortOrder SortOrder { get; set; }
     }
 
     public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
     {
-        public LookUpColumnInfo this[string fieldName]
-        {
-            get
-            {
-                foreach (LookUpColumnInfo column in this)
-                    if (column.FieldName == fieldName)
-                        return column;
-                return null;
-            }
-        }
-
         public void AddRange(LookUpColumnInfo[] columns)
         {
             foreach (LookUpColumnInfo column in columns)
                 Add(column);
-        }
-
-        public int VisibleCount
-        {
-            get
-            {
-                int count = 0;
-                foreach (LookUpColumnInfo column in this)
-                    if (column.Visible)
-                        count++;
-                return count;
-            }
         }
     }
 
@@ -515,12 +472,6 @@ namespace DevExpress.XtraEditors.Controls
 
         protected RepositoryItemComboBox Properties { get; private set; }
 
-        public object this[int index]
-        {
-            get { return List[index]; }
-            set { List[index] = value; }
-        }
-
         public int Add(object item)
         {
             return List.Add(item);
@@ -548,16 +499,6 @@ namespace DevExpress.XtraEditors.Controls
             List.Remove(item);
         }
 
-        public bool Contains(object item)
-        {
-            return List.Contains(item);
-        }
-
-        public int IndexOf(object item)
-        {
-            return List.IndexOf(item);
-        }
-
         public void Assign(ComboBoxItemCollection source)
         {
             InnerList.Clear();
@@ -571,10 +512,6 @@ namespace DevExpress.XtraEditors.Controls
         {
             return item == null ? string.Empty : item.ToString();
         }
-
-        public void BeginUpdate() { }
-
-        public void EndUpdate() { }
 
         protected override void OnInsertComplete(int index, object value)
         {
@@ -629,24 +566,12 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ImageComboBoxItemCollection : Collection<ImageComboBoxItem>
     {
-        public void AddRange(ImageComboBoxItem[] items)
-        {
-            foreach (ImageComboBoxItem item in items)
-                Add(item);
-        }
-
         public ImageComboBoxItem GetItem(object value)
         {
             foreach (ImageComboBoxItem item in this)
                 if (Equals(item.Value, value))
                     return item;
             return null;
-        }
-
-        public void AddEnum(Type enumType)
-        {
-            foreach (object value in Enum.GetValues(enumType))
-                Add(new ImageComboBoxItem(value.ToString(), value));
         }
     }
 
@@ -820,8 +745,6 @@ namespace DevExpress.XtraEditors.Controls
         public Exception Exception { get; private set; }
 
         public ExceptionMode ExceptionMode { get; set; }
-
-        public string WindowCaption { get; set; }
     }
 
     public class InvalidValueExceptionEventArgs : ExceptionEventArgs

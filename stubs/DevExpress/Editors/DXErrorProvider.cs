@@ -37,12 +37,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public string ErrorText { get; set; }
 
         public ErrorType ErrorType { get; set; }
-
-        /// <summary>True when the info holds an error to show.</summary>
-        internal bool HasError
-        {
-            get { return ErrorType != ErrorType.None && !string.IsNullOrEmpty(ErrorText); }
-        }
     }
 
     /// <summary>Implemented by data objects that report their own errors to error providers and grids.</summary>
@@ -102,12 +96,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             set { BindToDataAndErrors(value, dataMember); }
         }
 
-        public new string DataMember
-        {
-            get { return dataMember; }
-            set { BindToDataAndErrors(dataSource, value); }
-        }
-
         public new void BindToDataAndErrors(object newDataSource, string newDataMember)
         {
             dataSource = newDataSource;
@@ -145,37 +133,15 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             SetError(control, GetError(control), errorType);
         }
 
-        public ErrorType GetErrorType(Control control)
-        {
-            ErrorType type;
-            return control != null && errorTypes.TryGetValue(control, out type) ? type : ErrorType.None;
-        }
-
         public IList<Control> GetControlsWithError()
         {
             return errorTypes.Keys.ToList();
-        }
-
-        public IList<Control> GetControlsWithError(ErrorType errorType)
-        {
-            return errorTypes.Where(e => e.Value == errorType).Select(e => e.Key).ToList();
-        }
-
-        public new void Clear()
-        {
-            ClearErrors();
         }
 
         public void ClearErrors()
         {
             errorTypes.Clear();
             base.Clear();
-        }
-
-        /// <summary>Reads the errors of the current item again.</summary>
-        public void RefreshControls()
-        {
-            UpdateBoundErrors();
         }
 
         private void ShowIcon(ErrorType errorType)
@@ -374,16 +340,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             bool valid = rule.Validate(control, GetValue(control));
             errorProvider.SetError(control, valid ? string.Empty : rule.ErrorText, rule.ErrorType);
             return valid;
-        }
-
-        public IList<Control> GetInvalidControls()
-        {
-            return errorProvider.GetControlsWithError();
-        }
-
-        public void RemoveControlError(Control control)
-        {
-            errorProvider.SetError(control, string.Empty);
         }
 
         private static object GetValue(Control control)

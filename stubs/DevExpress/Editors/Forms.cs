@@ -14,8 +14,6 @@ namespace DevExpress.XtraEditors
 
     public enum SplitFixedPanel { None, Panel1, Panel2 }
 
-    public enum SplitPanelVisibility { Both, Panel1, Panel2 }
-
     /// <summary>Applies an appearance's colours and font to the control that owns it.</summary>
     internal static class AppearanceBinder
     {
@@ -32,26 +30,18 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class XtraForm : Form, ISupportLookAndFeel
+    public class XtraForm : Form
     {
         private readonly AppearanceObject appearance;
-        private readonly UserLookAndFeel lookAndFeel;
 
         public XtraForm()
         {
             appearance = AppearanceBinder.Bind(this);
-            lookAndFeel = new UserLookAndFeel(this);
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
 
-        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
-
-        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
-
         public FormBorderEffect FormBorderEffect { get; set; }
-
-        public bool AllowFormSkin { get; set; }
     }
 
     public class XtraUserControl : UserControl, ISupportLookAndFeel
@@ -84,39 +74,9 @@ namespace DevExpress.XtraEditors
             return MessageBox.Show(text, caption);
         }
 
-        public static DialogResult Show(IWin32Window owner, string text)
-        {
-            return MessageBox.Show(owner, text);
-        }
-
         public static DialogResult Show(IWin32Window owner, string text, string caption)
         {
             return MessageBox.Show(owner, text, caption);
-        }
-
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
-        {
-            return MessageBox.Show(text, caption, buttons);
-        }
-
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-        {
-            return MessageBox.Show(text, caption, buttons, icon);
-        }
-
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons)
-        {
-            return MessageBox.Show(owner, text, caption, buttons);
-        }
-
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-        {
-            return MessageBox.Show(owner, text, caption, buttons, icon);
-        }
-
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
-        {
-            return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton);
         }
     }
 
@@ -200,12 +160,6 @@ namespace DevExpress.XtraEditors
     public class GroupControl : PanelControl
     {
         private bool showCaption = true;
-        private readonly AppearanceObject appearanceCaption = new AppearanceObject();
-
-        public GroupControl()
-        {
-            appearanceCaption.Changed += (s, e) => { PerformLayout(); Invalidate(); };
-        }
 
         public bool ShowCaption
         {
@@ -217,8 +171,6 @@ namespace DevExpress.XtraEditors
                 Invalidate();
             }
         }
-
-        public AppearanceObject AppearanceCaption { get { return appearanceCaption; } }
 
         public override string Text
         {
@@ -232,10 +184,8 @@ namespace DevExpress.XtraEditors
 
         protected override int CaptionHeight
         {
-            get { return showCaption ? CaptionFont.Height + 6 : 0; }
+            get { return showCaption ? Font.Height + 6 : 0; }
         }
-
-        private Font CaptionFont { get { return appearanceCaption.Options.UseFont ? appearanceCaption.Font : Font; } }
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -244,30 +194,22 @@ namespace DevExpress.XtraEditors
                 return;
             var caption = new Rectangle(BorderWidth, BorderWidth, Width - 2 * BorderWidth, CaptionHeight);
             e.Graphics.FillRectangle(SystemBrushes.ControlLight, caption);
-            TextRenderer.DrawText(e.Graphics, Text, CaptionFont, Rectangle.Inflate(caption, -4, 0),
-                appearanceCaption.Options.UseForeColor ? appearanceCaption.ForeColor : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(e.Graphics, Text, Font, Rectangle.Inflate(caption, -4, 0), ForeColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
         }
     }
 
-    public class XtraScrollableControl : ScrollableControl, ISupportLookAndFeel
+    public class XtraScrollableControl : ScrollableControl
     {
         private readonly AppearanceObject appearance;
-        private readonly UserLookAndFeel lookAndFeel;
 
         public XtraScrollableControl()
         {
             appearance = AppearanceBinder.Bind(this);
-            lookAndFeel = new UserLookAndFeel(this);
             AutoScroll = true;
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
-
-        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
-
-        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
-
-        public bool FireScrollEventOnMouseWheel { get; set; }
     }
 
     /// <summary>One side of a split container.</summary>
@@ -294,21 +236,18 @@ namespace DevExpress.XtraEditors
 
     /// <summary>Two panels side by side (Horizontal) or one above the other, with a splitter between them
     /// that the user drags. SplitterPosition is the size of the fixed panel (Panel1 unless Panel2 is fixed).</summary>
-    public class SplitContainerControl : ContainerControl, ISupportInitialize, ISupportLookAndFeel
+    public class SplitContainerControl : ContainerControl, ISupportInitialize
     {
         private const int SplitterWidth = 5;
         private readonly SplitGroupPanel panel1 = new SplitGroupPanel();
         private readonly SplitGroupPanel panel2 = new SplitGroupPanel();
-        private readonly UserLookAndFeel lookAndFeel;
         private bool horizontal = true;
         private int splitterPosition = 100;
         private SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
-        private SplitPanelVisibility panelVisibility = SplitPanelVisibility.Both;
         private int dragOffset = -1;
 
         public SplitContainerControl()
         {
-            lookAndFeel = new UserLookAndFeel(this);
             panel1.Name = "Panel1";
             panel2.Name = "Panel2";
             Controls.Add(panel1);
@@ -321,10 +260,6 @@ namespace DevExpress.XtraEditors
         public SplitGroupPanel Panel1 { get { return panel1; } }
 
         public SplitGroupPanel Panel2 { get { return panel2; } }
-
-        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
-
-        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
 
         public bool Horizontal
         {
@@ -351,19 +286,7 @@ namespace DevExpress.XtraEditors
             set { fixedPanel = value; PerformLayout(); }
         }
 
-        public SplitPanelVisibility PanelVisibility
-        {
-            get { return panelVisibility; }
-            set { panelVisibility = value; PerformLayout(); }
-        }
-
         public bool IsSplitterFixed { get; set; }
-
-        public bool Collapsed
-        {
-            get { return panelVisibility != SplitPanelVisibility.Both; }
-            set { PanelVisibility = value ? (fixedPanel == SplitFixedPanel.Panel2 ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Panel2) : SplitPanelVisibility.Both; }
-        }
 
         private int Extent { get { return horizontal ? ClientSize.Width : ClientSize.Height; } }
 
@@ -381,10 +304,6 @@ namespace DevExpress.XtraEditors
         {
             base.OnLayout(e);
             Rectangle r = ClientRectangle;
-            panel1.Visible = panelVisibility != SplitPanelVisibility.Panel2;
-            panel2.Visible = panelVisibility != SplitPanelVisibility.Panel1;
-            if (panelVisibility == SplitPanelVisibility.Panel1) { panel1.Bounds = r; return; }
-            if (panelVisibility == SplitPanelVisibility.Panel2) { panel2.Bounds = r; return; }
             int first = Math.Max(0, Panel1Extent);
             if (horizontal)
             {
@@ -400,7 +319,7 @@ namespace DevExpress.XtraEditors
 
         private bool OnSplitter(Point p)
         {
-            if (panelVisibility != SplitPanelVisibility.Both || IsSplitterFixed)
+            if (IsSplitterFixed)
                 return false;
             int at = horizontal ? p.X : p.Y;
             return at >= Panel1Extent && at < Panel1Extent + SplitterWidth;

@@ -38,8 +38,6 @@ namespace DevExpress.XtraEditors
 
         public bool LineVisible { get; set; }
 
-        public Orientation LineOrientation { get; set; }
-
         public bool AllowHtmlString { get; set; }
 
         public bool AutoEllipsis { get; set; }
@@ -149,7 +147,7 @@ namespace DevExpress.XtraEditors
     /// <summary>The base of the suite's buttons.</summary>
     public class BaseButton : BaseControl, IButtonControl
     {
-        private bool isDefault, pressed, hot;
+        private bool isDefault, pressed;
 
         public BaseButton()
         {
@@ -190,8 +188,6 @@ namespace DevExpress.XtraEditors
 
         protected bool Pressed { get { return pressed; } }
 
-        protected bool Hot { get { return hot; } }
-
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
@@ -213,10 +209,6 @@ namespace DevExpress.XtraEditors
                 Invalidate();
             }
         }
-
-        protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); hot = true; Invalidate(); }
-
-        protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); hot = false; Invalidate(); }
 
         protected override void OnKeyUp(KeyEventArgs e)
         {
@@ -271,8 +263,6 @@ namespace DevExpress.XtraEditors
         public ImageList ImageList { get; set; }
 
         public bool AutoWidthInLayoutControl { get; set; }
-
-        public ButtonPredefines ButtonStyle { get; set; }
 
         private Image ActiveImage
         {
@@ -347,7 +337,6 @@ namespace DevExpress.XtraEditors
     /// <summary>Scroll bars of the suite: their WinForms namesakes.</summary>
     public class HScrollBar : System.Windows.Forms.HScrollBar
     {
-        public bool ScrollBarAutoSize { get; set; }
     }
 
     public class VScrollBar : System.Windows.Forms.VScrollBar

@@ -82,35 +82,15 @@ namespace DevExpress.XtraEditors
 
         public ListBox.ObjectCollection Items { get { return listBox.Items; } }
 
-        public object DataSource { get { return listBox.DataSource; } set { listBox.DataSource = value; } }
-
-        public string DisplayMember { get { return listBox.DisplayMember; } set { listBox.DisplayMember = value; } }
-
         public string ValueMember { get { return listBox.ValueMember; } set { listBox.ValueMember = value; } }
 
         public SelectionMode SelectionMode { get { return listBox.SelectionMode; } set { listBox.SelectionMode = value; } }
 
         public int SelectedIndex { get { return listBox.SelectedIndex; } set { listBox.SelectedIndex = value; } }
 
-        public object SelectedItem { get { return listBox.SelectedItem; } set { listBox.SelectedItem = value; } }
-
-        public object SelectedValue { get { return listBox.SelectedValue; } set { listBox.SelectedValue = value; } }
-
         public ListBox.SelectedObjectCollection SelectedItems { get { return listBox.SelectedItems; } }
 
-        public ListBox.SelectedIndexCollection SelectedIndices { get { return listBox.SelectedIndices; } }
-
-        public bool MultiColumn { get { return listBox.MultiColumn; } set { listBox.MultiColumn = value; } }
-
-        public bool SortOrder { get { return listBox.Sorted; } set { listBox.Sorted = value; } }
-
-        public bool HotTrackItems { get; set; }
-
-        public int ItemHeight { get { return listBox.ItemHeight; } set { listBox.ItemHeight = value; } }
-
         public int ItemCount { get { return listBox.Items.Count; } }
-
-        public int TopIndex { get { return listBox.TopIndex; } set { listBox.TopIndex = value; } }
 
         public object GetItem(int index)
         {
@@ -125,12 +105,6 @@ namespace DevExpress.XtraEditors
             return listBox.GetItemText(item);
         }
 
-        public string GetItemText(int index)
-        {
-            object item = GetItem(index);
-            return item == null ? string.Empty : listBox.GetItemText(item);
-        }
-
         public Rectangle GetItemRectangle(int index)
         {
             Rectangle r = listBox.GetItemRectangle(index);
@@ -138,18 +112,9 @@ namespace DevExpress.XtraEditors
             return r;
         }
 
-        public int IndexFromPoint(Point p)
-        {
-            return listBox.IndexFromPoint(new Point(p.X - listBox.Left, p.Y - listBox.Top));
-        }
-
         public void BeginUpdate() { listBox.BeginUpdate(); }
 
         public void EndUpdate() { listBox.EndUpdate(); }
-
-        public void SetSelected(int index, bool value) { listBox.SetSelected(index, value); }
-
-        public void UnSelectAll() { listBox.ClearSelected(); }
 
         protected virtual void OnSelectedIndexChanged(EventArgs e)
         {
@@ -249,8 +214,6 @@ namespace DevExpress.XtraEditors
 
         public new CheckedListBoxItemCollection Items { get { return checkItems; } }
 
-        public bool CheckOnClick { get; set; }
-
         public void SetItemChecked(int index, bool value)
         {
             SetItemCheckState(index, value ? CheckState.Checked : CheckState.Unchecked);
@@ -280,20 +243,6 @@ namespace DevExpress.XtraEditors
             ListBox.Invalidate(ListBox.GetItemRectangle(index));
             ItemCheck?.Invoke(this, new ItemCheckEventArgs(index, item.CheckState, old));
         }
-
-        public IList<object> CheckedItems
-        {
-            get { return checkItems.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value).ToList(); }
-        }
-
-        public IList<int> CheckedIndices
-        {
-            get { return Enumerable.Range(0, checkItems.Count).Where(i => checkItems[i].CheckState == CheckState.Checked).ToList(); }
-        }
-
-        public void CheckAll() { for (int i = 0; i < checkItems.Count; i++) SetItemChecked(i, true); }
-
-        public void UnCheckAll() { for (int i = 0; i < checkItems.Count; i++) SetItemChecked(i, false); }
 
         private void ToggleItem(int index)
         {
@@ -336,20 +285,11 @@ namespace DevExpress.XtraEditors
             return items.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
         }
 
-        public int Add(object value, bool isChecked)
-        {
-            return items.Add(new CheckedListBoxItem(value, isChecked));
-        }
-
         public void AddRange(object[] values)
         {
             foreach (object value in values)
                 Add(value);
         }
-
-        public void Clear() { items.Clear(); }
-
-        public void RemoveAt(int index) { items.RemoveAt(index); }
 
         public IEnumerator<CheckedListBoxItem> GetEnumerator()
         {

@@ -53,8 +53,6 @@ namespace DevExpress.XtraEditors.Popup
 
         public RepositoryItemLookUpEdit Properties { get { return OwnerEdit.Properties as RepositoryItemLookUpEdit; } }
 
-        public ListView ListView { get { return list; } }
-
         /// <summary>Where the rows are on screen (read by reflection in the code).</summary>
         protected PopupLookUpEditFormViewInfo ViewInfo
         {
@@ -155,8 +153,6 @@ namespace DevExpress.XtraEditors
     {
         public new RepositoryItemLookUpEditBase Properties { get { return (RepositoryItemLookUpEditBase)base.Properties; } }
 
-        public event ProcessNewValueEventHandler ProcessNewValue { add { Properties.ProcessNewValue += value; } remove { Properties.ProcessNewValue -= value; } }
-
         /// <summary>The index of the row whose key is EditValue, or -1.</summary>
         public int ItemIndex
         {
@@ -166,22 +162,6 @@ namespace DevExpress.XtraEditors
                 IList rows = Properties.GetRows();
                 EditValue = value >= 0 && value < rows.Count ? Properties.GetKeyValue(rows[value]) : null;
             }
-        }
-
-        public object GetSelectedDataRow()
-        {
-            return Properties.GetRowByKeyValue(EditValue);
-        }
-
-        public object GetColumnValue(string fieldName)
-        {
-            object row = GetSelectedDataRow();
-            return row == null ? null : Properties.GetFieldValue(row, fieldName);
-        }
-
-        public void ForceInitialize()
-        {
-            UpdateDisplay();
         }
 
         protected override PopupBaseForm CreatePopupForm()
@@ -293,8 +273,12 @@ namespace DevExpress.XtraEditors.Repository
             catch (ArgumentException)
             {
             }
+            var rows = new ArrayList();
             var enumerable = dataSource as IEnumerable;
-            return enumerable != null ? new ArrayList(new EnumerableCollection(enumerable)) : new object[0];
+            if (enumerable != null)
+                foreach (object row in enumerable)
+                    rows.Add(row);
+            return rows;
         }
 
         /// <summary>A field of a row (a property, or a column of a data row view); the row itself for no name.</summary>
@@ -309,12 +293,6 @@ namespace DevExpress.XtraEditors.Repository
         public object GetKeyValue(object row)
         {
             return GetFieldValue(row, valueMember);
-        }
-
-        public object GetDataSourceValue(string fieldName, int rowIndex)
-        {
-            IList rows = GetRows();
-            return rowIndex >= 0 && rowIndex < rows.Count ? GetFieldValue(rows[rowIndex], fieldName) : null;
         }
 
         public int IndexOfKey(object keyValue)
@@ -343,18 +321,6 @@ namespace DevExpress.XtraEditors.Repository
         {
             int index = IndexOfKey(keyValue);
             return index >= 0 ? GetRows()[index] : null;
-        }
-
-        public object GetDisplayValueByKeyValue(object keyValue)
-        {
-            object row = GetRowByKeyValue(keyValue);
-            return row == null ? null : string.IsNullOrEmpty(displayMember) ? row : GetFieldValue(row, displayMember);
-        }
-
-        public object GetKeyValueByDisplayText(string displayText)
-        {
-            object row = GetRowByDisplayText(displayText);
-            return row == null ? null : GetKeyValue(row);
         }
 
         internal object GetRowByDisplayText(string text)
@@ -404,27 +370,6 @@ namespace DevExpress.XtraEditors.Repository
         {
             ((ProcessNewValueEventHandler)Events[ProcessNewValueKey])?.Invoke(GetEventSender(), e);
         }
-
-        private sealed class EnumerableCollection : ICollection
-        {
-            private readonly ArrayList items = new ArrayList();
-
-            public EnumerableCollection(IEnumerable source)
-            {
-                foreach (object item in source)
-                    items.Add(item);
-            }
-
-            public int Count { get { return items.Count; } }
-
-            public object SyncRoot { get { return items; } }
-
-            public bool IsSynchronized { get { return false; } }
-
-            public void CopyTo(Array array, int index) { items.CopyTo(array, index); }
-
-            public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-        }
     }
 
     public class RepositoryItemLookUpEdit : RepositoryItemLookUpEditBase
@@ -453,15 +398,6 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get; set; }
 
         public int DropDownItemHeight { get; set; }
-
-        /// <summary>One column for each field of the data source's rows.</summary>
-        public void PopulateColumns()
-        {
-            columns.Clear();
-            PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(DataSource);
-            foreach (PropertyDescriptor property in properties)
-                columns.Add(new LookUpColumnInfo(property.Name, property.DisplayName));
-        }
 
         public override void Assign(RepositoryItem item)
         {

@@ -262,10 +262,6 @@ namespace DevExpress.XtraEditors
             set { EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
         }
 
-        public void Increment(int value) { Position += value; }
-
-        public void PerformStep() { Position += Properties.Step; }
-
         protected virtual float Fraction
         {
             get
@@ -343,12 +339,6 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemColorEdit Properties { get { return (RepositoryItemColorEdit)base.Properties; } }
 
-        public Color Color
-        {
-            get { return EditValue is Color ? (Color)EditValue : Color.Empty; }
-            set { EditValue = value; }
-        }
-
         protected override PopupBaseForm CreatePopupForm()
         {
             return new PopupColorEditForm(this);
@@ -396,8 +386,6 @@ namespace DevExpress.XtraEditors
     public class ImageEdit : PopupBaseEdit
     {
         public override string EditorTypeName { get { return "ImageEdit"; } }
-
-        public new RepositoryItemImageEdit Properties { get { return (RepositoryItemImageEdit)base.Properties; } }
 
         protected override PopupBaseForm CreatePopupForm()
         {

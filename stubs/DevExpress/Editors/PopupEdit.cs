@@ -119,26 +119,15 @@ namespace DevExpress.XtraEditors
 
         public event CancelEventHandler QueryPopUp { add { Properties.QueryPopUp += value; } remove { Properties.QueryPopUp -= value; } }
 
-        public event CancelEventHandler QueryCloseUp { add { Properties.QueryCloseUp += value; } remove { Properties.QueryCloseUp -= value; } }
-
         public event EventHandler Popup { add { Properties.Popup += value; } remove { Properties.Popup -= value; } }
 
         public event CloseUpEventHandler CloseUp { add { Properties.CloseUp += value; } remove { Properties.CloseUp -= value; } }
-
-        public event ClosedEventHandler Closed { add { Properties.Closed += value; } remove { Properties.Closed -= value; } }
 
         public bool IsPopupOpen { get { return popupForm != null && popupForm.Visible; } }
 
         public PopupBaseForm PopupForm { get { return popupForm; } }
 
         Control IPopupControl.PopupWindow { get { return popupForm; } }
-
-        bool IPopupControl.SuppressCloseOnOuterClick { get { return false; } }
-
-        void IPopupControl.ClosePopup()
-        {
-            ClosePopup();
-        }
 
         public void ShowPopup()
         {
@@ -163,16 +152,8 @@ namespace DevExpress.XtraEditors
 
         public void ClosePopup(PopupCloseMode closeMode)
         {
-            if (!IsPopupOpen)
-                return;
-            if (closeMode == PopupCloseMode.Normal)
-            {
-                var e = new CancelEventArgs();
-                Properties.RaiseQueryCloseUp(e);
-                if (e.Cancel)
-                    return;
-            }
-            DoClosePopup(closeMode);
+            if (IsPopupOpen)
+                DoClosePopup(closeMode);
         }
 
         protected virtual PopupBaseForm CreatePopupForm()
@@ -379,7 +360,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPopupBase : RepositoryItemButtonEdit
     {
         private static readonly object QueryPopUpKey = new object();
-        private static readonly object QueryCloseUpKey = new object();
         private static readonly object PopupKey = new object();
         private static readonly object CloseUpEventKey = new object();
         private static readonly object ClosedKey = new object();
@@ -398,8 +378,6 @@ namespace DevExpress.XtraEditors.Repository
         protected override ButtonPredefines DefaultButtonKind { get { return ButtonPredefines.Combo; } }
 
         public event CancelEventHandler QueryPopUp { add { Events.AddHandler(QueryPopUpKey, value); } remove { Events.RemoveHandler(QueryPopUpKey, value); } }
-
-        public event CancelEventHandler QueryCloseUp { add { Events.AddHandler(QueryCloseUpKey, value); } remove { Events.RemoveHandler(QueryCloseUpKey, value); } }
 
         public event EventHandler Popup { add { Events.AddHandler(PopupKey, value); } remove { Events.RemoveHandler(PopupKey, value); } }
 
@@ -455,8 +433,6 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         protected internal void RaiseQueryPopUp(CancelEventArgs e) { ((CancelEventHandler)Events[QueryPopUpKey])?.Invoke(GetEventSender(), e); }
-
-        protected internal void RaiseQueryCloseUp(CancelEventArgs e) { ((CancelEventHandler)Events[QueryCloseUpKey])?.Invoke(GetEventSender(), e); }
 
         protected internal void RaisePopup(EventArgs e) { ((EventHandler)Events[PopupKey])?.Invoke(GetEventSender(), e); }
 

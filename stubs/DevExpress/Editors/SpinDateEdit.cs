@@ -25,8 +25,6 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
 
-        public event SpinEventHandler Spin { add { Properties.Spin += value; } remove { Properties.Spin -= value; } }
-
         public event EventHandler ValueChanged { add { Properties.EditValueChanged += value; } remove { Properties.EditValueChanged -= value; } }
 
         public decimal Value
@@ -110,8 +108,6 @@ namespace DevExpress.XtraEditors
             get { return EditValue is DateTime ? (DateTime)EditValue : Properties.ConvertToDateTimeCore(EditValue); }
             set { EditValue = value; }
         }
-
-        public object DateTimeOffset { get { return EditValue; } }
 
         protected override PopupBaseForm CreatePopupForm()
         {
@@ -199,8 +195,6 @@ namespace DevExpress.XtraEditors
         }
 
         public override string EditorTypeName { get { return "TimeEdit"; } }
-
-        public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)base.Properties; } }
 
         public DateTime Time
         {

@@ -24,8 +24,6 @@ namespace DevExpress.XtraEditors
 
         public TextEdit OwnerEdit { get; private set; }
 
-        public object EditValue { get { return OwnerEdit.EditValue; } }
-
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -119,23 +117,10 @@ namespace DevExpress.XtraEditors
             maskBox.SelectAll();
         }
 
-        public void DeselectAll()
-        {
-            maskBox.DeselectAll();
-        }
-
         public void ScrollToCaret()
         {
             maskBox.ScrollToCaret();
         }
-
-        public void Cut() { maskBox.Cut(); }
-
-        public void Copy() { maskBox.Copy(); }
-
-        public void Paste() { maskBox.Paste(); }
-
-        public void Undo() { maskBox.Undo(); }
 
         /// <summary>The text box shows only with the Standard text style; otherwise the text is painted.</summary>
         protected virtual bool MaskBoxVisible { get { return true; } }
@@ -344,8 +329,6 @@ namespace DevExpress.XtraEditors
 
         public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
 
-        public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
-
         protected override bool MaskBoxVisible { get { return Properties.TextEditStyle == TextEditStyles.Standard; } }
 
         protected override void UpdateDisplay()
@@ -360,12 +343,6 @@ namespace DevExpress.XtraEditors
         {
             Properties.RaiseButtonPressed(new ButtonPressedEventArgs(e.Button));
             Properties.RaiseButtonClick(new ButtonPressedEventArgs(e.Button));
-        }
-
-        public void PerformClick(EditorButton button)
-        {
-            if (button != null && button.Enabled && button.Visible)
-                OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -416,12 +393,6 @@ namespace DevExpress.XtraEditors
         public override string EditorTypeName { get { return "MemoEdit"; } }
 
         public new RepositoryItemMemoEdit Properties { get { return (RepositoryItemMemoEdit)base.Properties; } }
-
-        public string[] Lines
-        {
-            get { return MaskBox.Lines; }
-            set { EditValue = string.Join(Environment.NewLine, value ?? new string[0]); }
-        }
 
         protected override bool IsMultiline { get { return true; } }
 
@@ -531,8 +502,6 @@ namespace DevExpress.XtraEditors.Repository
             get { return textEditStyle; }
             set { textEditStyle = value; OnPropertiesChanged(); }
         }
-
-        public bool ButtonsStyle { get; set; }
 
         /// <summary>The button every new item starts with; designer code replaces it with its own list.</summary>
         protected virtual void CreateDefaultButton()

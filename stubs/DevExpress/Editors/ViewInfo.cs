@@ -428,11 +428,6 @@ namespace DevExpress.XtraEditors.Registrator
                 return null;
             }
         }
-
-        public bool Contains(string name)
-        {
-            return this[name] != null;
-        }
     }
 
     public class EditorRegistrationInfo

@@ -20,25 +20,16 @@ namespace DevExpress.XtraEditors.Repository
         private static readonly object EditValueChangedKey = new object();
         private static readonly object EditValueChangingKey = new object();
         private static readonly object ParseEditValueKey = new object();
-        private static readonly object FormatEditValueKey = new object();
         private static readonly object CustomDisplayTextKey = new object();
         private static readonly object ValidatingKey = new object();
-        private static readonly object ClickKey = new object();
         private static readonly object DoubleClickKey = new object();
         private static readonly object EnterKey = new object();
-        private static readonly object LeaveKey = new object();
         private static readonly object KeyDownKey = new object();
         private static readonly object KeyUpKey = new object();
-        private static readonly object KeyPressKey = new object();
         private static readonly object MouseDownKey = new object();
-        private static readonly object MouseUpKey = new object();
         private static readonly object MouseWheelKey = new object();
-        private static readonly object PropertiesChangedKey = new object();
 
         private readonly AppearanceObject appearance = new AppearanceObject();
-        private readonly AppearanceObject appearanceDisabled = new AppearanceObject();
-        private readonly AppearanceObject appearanceFocused = new AppearanceObject();
-        private readonly AppearanceObject appearanceReadOnly = new AppearanceObject();
         private readonly FormatInfo displayFormat = new FormatInfo();
         private readonly FormatInfo editFormat = new FormatInfo();
         private readonly UserLookAndFeel lookAndFeel;
@@ -70,33 +61,21 @@ namespace DevExpress.XtraEditors.Repository
 
         public event ConvertEditValueEventHandler ParseEditValue { add { Events.AddHandler(ParseEditValueKey, value); } remove { Events.RemoveHandler(ParseEditValueKey, value); } }
 
-        public event ConvertEditValueEventHandler FormatEditValue { add { Events.AddHandler(FormatEditValueKey, value); } remove { Events.RemoveHandler(FormatEditValueKey, value); } }
-
         public event CustomDisplayTextEventHandler CustomDisplayText { add { Events.AddHandler(CustomDisplayTextKey, value); } remove { Events.RemoveHandler(CustomDisplayTextKey, value); } }
 
         public event CancelEventHandler Validating { add { Events.AddHandler(ValidatingKey, value); } remove { Events.RemoveHandler(ValidatingKey, value); } }
-
-        public event EventHandler Click { add { Events.AddHandler(ClickKey, value); } remove { Events.RemoveHandler(ClickKey, value); } }
 
         public event EventHandler DoubleClick { add { Events.AddHandler(DoubleClickKey, value); } remove { Events.RemoveHandler(DoubleClickKey, value); } }
 
         public event EventHandler Enter { add { Events.AddHandler(EnterKey, value); } remove { Events.RemoveHandler(EnterKey, value); } }
 
-        public event EventHandler Leave { add { Events.AddHandler(LeaveKey, value); } remove { Events.RemoveHandler(LeaveKey, value); } }
-
         public event KeyEventHandler KeyDown { add { Events.AddHandler(KeyDownKey, value); } remove { Events.RemoveHandler(KeyDownKey, value); } }
 
         public event KeyEventHandler KeyUp { add { Events.AddHandler(KeyUpKey, value); } remove { Events.RemoveHandler(KeyUpKey, value); } }
 
-        public event KeyPressEventHandler KeyPress { add { Events.AddHandler(KeyPressKey, value); } remove { Events.RemoveHandler(KeyPressKey, value); } }
-
         public event MouseEventHandler MouseDown { add { Events.AddHandler(MouseDownKey, value); } remove { Events.RemoveHandler(MouseDownKey, value); } }
 
-        public event MouseEventHandler MouseUp { add { Events.AddHandler(MouseUpKey, value); } remove { Events.RemoveHandler(MouseUpKey, value); } }
-
         public event MouseEventHandler MouseWheel { add { Events.AddHandler(MouseWheelKey, value); } remove { Events.RemoveHandler(MouseWheelKey, value); } }
-
-        public event EventHandler PropertiesChanged { add { Events.AddHandler(PropertiesChangedKey, value); } remove { Events.RemoveHandler(PropertiesChangedKey, value); } }
 
         #endregion
 
@@ -111,12 +90,6 @@ namespace DevExpress.XtraEditors.Repository
         public BaseEdit OwnerEdit { get { return ownerEdit; } }
 
         public AppearanceObject Appearance { get { return appearance; } }
-
-        public AppearanceObject AppearanceDisabled { get { return appearanceDisabled; } }
-
-        public AppearanceObject AppearanceFocused { get { return appearanceFocused; } }
-
-        public AppearanceObject AppearanceReadOnly { get { return appearanceReadOnly; } }
 
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
 
@@ -158,10 +131,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public ContextMenuStrip ContextMenuStrip { get; set; }
 
-        public bool IsLoading { get { return initCount > 0; } }
-
-        public bool IsLockUpdate { get { return updateCount > 0; } }
-
         public void BeginUpdate()
         {
             updateCount++;
@@ -199,9 +168,6 @@ namespace DevExpress.XtraEditors.Repository
                 Name = item.Name;
                 Tag = item.Tag;
                 appearance.Assign(item.appearance);
-                appearanceDisabled.Assign(item.appearanceDisabled);
-                appearanceFocused.Assign(item.appearanceFocused);
-                appearanceReadOnly.Assign(item.appearanceReadOnly);
                 displayFormat.Assign(item.displayFormat);
                 editFormat.Assign(item.editFormat);
                 lookAndFeel.Assign(item.lookAndFeel);
@@ -286,21 +252,9 @@ namespace DevExpress.XtraEditors.Repository
             return e;
         }
 
-        protected internal virtual ConvertEditValueEventArgs DoFormatEditValue(object val)
-        {
-            var e = new ConvertEditValueEventArgs(val);
-            RaiseFormatEditValue(e);
-            return e;
-        }
-
         protected internal virtual void RaiseParseEditValue(ConvertEditValueEventArgs e)
         {
             ((ConvertEditValueEventHandler)Events[ParseEditValueKey])?.Invoke(GetEventSender(), e);
-        }
-
-        protected internal virtual void RaiseFormatEditValue(ConvertEditValueEventArgs e)
-        {
-            ((ConvertEditValueEventHandler)Events[FormatEditValueKey])?.Invoke(GetEventSender(), e);
         }
 
         /// <summary>The sender of the events: the owning editor, else this item.</summary>
@@ -329,23 +283,15 @@ namespace DevExpress.XtraEditors.Repository
             ((CancelEventHandler)Events[ValidatingKey])?.Invoke(GetEventSender(), e);
         }
 
-        protected internal void RaiseClick(EventArgs e) { ((EventHandler)Events[ClickKey])?.Invoke(GetEventSender(), e); }
-
         protected internal void RaiseDoubleClick(EventArgs e) { ((EventHandler)Events[DoubleClickKey])?.Invoke(GetEventSender(), e); }
 
         protected internal void RaiseEnter(EventArgs e) { ((EventHandler)Events[EnterKey])?.Invoke(GetEventSender(), e); }
-
-        protected internal void RaiseLeave(EventArgs e) { ((EventHandler)Events[LeaveKey])?.Invoke(GetEventSender(), e); }
 
         protected internal void RaiseKeyDown(KeyEventArgs e) { ((KeyEventHandler)Events[KeyDownKey])?.Invoke(GetEventSender(), e); }
 
         protected internal void RaiseKeyUp(KeyEventArgs e) { ((KeyEventHandler)Events[KeyUpKey])?.Invoke(GetEventSender(), e); }
 
-        protected internal void RaiseKeyPress(KeyPressEventArgs e) { ((KeyPressEventHandler)Events[KeyPressKey])?.Invoke(GetEventSender(), e); }
-
         protected internal void RaiseMouseDown(MouseEventArgs e) { ((MouseEventHandler)Events[MouseDownKey])?.Invoke(GetEventSender(), e); }
-
-        protected internal void RaiseMouseUp(MouseEventArgs e) { ((MouseEventHandler)Events[MouseUpKey])?.Invoke(GetEventSender(), e); }
 
         protected internal void RaiseMouseWheel(MouseEventArgs e) { ((MouseEventHandler)Events[MouseWheelKey])?.Invoke(GetEventSender(), e); }
 
@@ -354,7 +300,6 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (updateCount > 0 || initCount > 0)
                 return;
-            ((EventHandler)Events[PropertiesChangedKey])?.Invoke(this, EventArgs.Empty);
             ownerEdit?.OnPropertiesChangedCore();
         }
 
@@ -396,29 +341,10 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCollection : System.Collections.ObjectModel.Collection<RepositoryItem>
     {
-        public RepositoryItem this[string name]
-        {
-            get
-            {
-                foreach (RepositoryItem item in this)
-                    if (item.Name == name)
-                        return item;
-                return null;
-            }
-        }
-
         public void AddRange(RepositoryItem[] items)
         {
             foreach (RepositoryItem item in items)
                 Add(item);
-        }
-
-        public RepositoryItem Add(string editorTypeName)
-        {
-            EditorClassInfo info = EditorRegistrationInfo.Default.Editors[editorTypeName];
-            RepositoryItem item = info != null ? info.CreateRepositoryItem() : new RepositoryItemTextEdit();
-            Add(item);
-            return item;
         }
     }
 }
