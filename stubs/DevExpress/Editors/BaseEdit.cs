@@ -267,22 +267,12 @@ namespace DevExpress.XtraEditors
             properties.RaiseMouseWheel(e);
         }
 
-        /// <summary>Key and mouse events of a child control (the text box) raised as this editor's.</summary>
+        /// <summary>Key events of a child control (the text box) raised as this editor's.</summary>
         internal void ChildKeyDown(KeyEventArgs e) { OnKeyDown(e); }
 
         internal void ChildKeyUp(KeyEventArgs e) { OnKeyUp(e); }
 
         internal void ChildKeyPress(KeyPressEventArgs e) { OnKeyPress(e); }
-
-        internal void ChildMouseDown(MouseEventArgs e) { OnMouseDown(e); }
-
-        internal void ChildMouseUp(MouseEventArgs e) { OnMouseUp(e); }
-
-        internal void ChildClick(EventArgs e) { OnClick(e); }
-
-        internal void ChildDoubleClick(EventArgs e) { OnDoubleClick(e); }
-
-        internal void ChildMouseWheel(MouseEventArgs e) { OnMouseWheel(e); }
 
         #endregion
 

@@ -350,7 +350,7 @@ namespace DevExpress.XtraEditors
             if (EditValue is Color)
             {
                 Rectangle content = GetViewInfo().ContentRect;
-                var swatch = new Rectangle(content.X + 2, content.Y + 2, Math.Min(20, content.Width - 4), Math.Max(0, content.Height - 4));
+                var swatch = Rectangle.Inflate(content, -2, -2);
                 using (var brush = new SolidBrush((Color)EditValue))
                     e.Graphics.FillRectangle(brush, swatch);
                 e.Graphics.DrawRectangle(SystemPens.ControlDark, swatch);

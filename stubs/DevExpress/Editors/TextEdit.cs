@@ -44,36 +44,6 @@ namespace DevExpress.XtraEditors
                 OwnerEdit.CheckMaskedKey(e);
             base.OnKeyPress(e);
         }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            OwnerEdit.ChildMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            OwnerEdit.ChildMouseUp(e);
-        }
-
-        protected override void OnClick(EventArgs e)
-        {
-            base.OnClick(e);
-            OwnerEdit.ChildClick(e);
-        }
-
-        protected override void OnDoubleClick(EventArgs e)
-        {
-            base.OnDoubleClick(e);
-            OwnerEdit.ChildDoubleClick(e);
-        }
-
-        protected override void OnMouseWheel(MouseEventArgs e)
-        {
-            base.OnMouseWheel(e);
-            OwnerEdit.ChildMouseWheel(e);
-        }
     }
 
     public class TextEdit : BaseEdit
@@ -85,11 +55,22 @@ namespace DevExpress.XtraEditors
         {
             maskBox = new TextBoxMaskBox(this);
             maskBox.TextChanged += OnMaskBoxTextChanged;
+            maskBox.MouseDown += (s, e) => OnMouseDown(ToEditor(e));
+            maskBox.MouseUp += (s, e) => OnMouseUp(ToEditor(e));
+            maskBox.Click += (s, e) => OnClick(e);
+            maskBox.DoubleClick += (s, e) => OnDoubleClick(e);
+            maskBox.MouseWheel += (s, e) => OnMouseWheel(ToEditor(e));
             Controls.Add(maskBox);
             UpdateDisplay();
         }
 
         public override string EditorTypeName { get { return "TextEdit"; } }
+
+        /// <summary>Mouse arguments of the text box in this editor's coordinates.</summary>
+        private MouseEventArgs ToEditor(MouseEventArgs e)
+        {
+            return new MouseEventArgs(e.Button, e.Clicks, e.X + maskBox.Left, e.Y + maskBox.Top, e.Delta);
+        }
 
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
 

@@ -337,8 +337,14 @@ namespace DevExpress.XtraEditors.Drawing
             if (button.Image != null)
                 info.Graphics.DrawImage(button.Image, r.X + (r.Width - button.Image.Width) / 2, r.Y + (r.Height - button.Image.Height) / 2, button.Image.Width, button.Image.Height);
             else
-                TextRenderer.DrawText(info.Graphics, button.DisplayText, SystemFonts.DefaultFont, r,
+                TextRenderer.DrawText(info.Graphics, IsSpinButton(info, button) ? "\u25B4\u25BE" : button.DisplayText, SystemFonts.DefaultFont, r,
                     button.Enabled ? SystemColors.ControlText : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        }
+
+        private static bool IsSpinButton(ControlGraphicsInfoArgs info, EditorButton button)
+        {
+            var spin = info.ViewInfo.Item as RepositoryItemSpinEdit;
+            return spin != null && spin.SpinButtonIndex == button.Index;
         }
     }
 
