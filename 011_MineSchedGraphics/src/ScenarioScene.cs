@@ -7,7 +7,6 @@ using MineSched.Model.Development;
 using MineSched.Logic;
 using MineSched.Util;
 using System.ComponentModel;
-using MineSched.Model.Targets;
 using MineSched.Logic.Development;
 using MineSched.Maths;
 
@@ -249,7 +248,7 @@ namespace MineSched.Graphics
         {
             switch (e.Change)
             {
-                case DisplayOptionsChangedArgs.ChangeType.Display:
+                case DisplayOptionsChangedArgs.ChangeType.DisplayOption:
                     drawers.ForEach(m => m.OnDisplayOptionChanged(e.DisplayOption));
                     break;
 

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MineSched.Expression.Helpers;
 using MineSched.Logic.Development;
 using MineSched.Logic.Helpers;
 using MineSched.Logic.ScheduleEngineConverter.Views;
-using MineSched.Maths.Curves;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Model.Haulage;
-using MineSched.Results.Development.Set;
 using MineSched.Results.Helpers.Material;
 using MineSched.ScheduleEngine.Public.Scheduling;
 using MineSched.Util;
@@ -251,7 +248,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 				// Only start events on a whole location, not on an element inside it, count as a
 				// primary for a max-rate rule. Other event kinds are skipped and do not set
 				// hasMatchingPrimaries.
-				if (otherFilter.Type == SchedulingEventType.Start
+				if (otherFilter.Type == SchedulingEventType.ScheduleStart
 					&& otherFilter.LocationElementType == SchedulingEventElementEnum.None)
 				{
 					var name = otherFilter.LocationName;

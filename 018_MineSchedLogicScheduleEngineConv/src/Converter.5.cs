@@ -5,7 +5,6 @@ using System.Text;
 using MineSched.Exceptions;
 using MineSched.Model;
 using MineSched.Model.Activities;
-using MineSched.Model.Allocation;
 using MineSched.PublishResults;
 using MineSched.Results.Helpers;
 using MineSched.Results.Types.MaterialTypes;
@@ -14,14 +13,11 @@ using MineSched.ScheduleEngine.Public.ScheduleOperation;
 using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider;
 using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler;
 using MineSched.Model.Development;
-using MineSched.Model.ProcessesModel;
 using MineSched.Results.Helpers.Material;
 using MineSched.ScheduleEngine.Public.GeologicalSetup;
 using MineSched.ScheduleEngine.Public.GeologicalSetup.GeologicalModels;
 using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler.ToolsProvider;
-using MineSched.PublishResults.Writing_Data;
 using MineSched.Results.Types;
-using MineSched.Model.Production;
 using MineSched.ScheduleEngine;
 using MineSched.ScheduleEngine.Public;
 using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler.Conditions;
@@ -52,7 +48,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         //Stockpiles
         private void SetStockpileStartingBalance(StockpileDefinition scenarioStockpile, StockpileSetup stockpileSetup)
         {
-            if (scenarioStockpile.UseStartingBalances != StockpileDefinition.StartingBalanceEnum.NoBalances)
+            if (scenarioStockpile.UseStartingBalances != StockpileDefinition.StartingBalanceEnum.None)
             {
                 // Every material class gets an empty entry first. That lets the CSV branch index
                 // balanceDictionary[m] directly, and lets classes with no values still reach the
@@ -66,7 +62,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
                 // When a pair repeats, the later row overwrites the earlier one. Rows with a blank
                 // class or quality, or an unknown name, are skipped without any message.
-                if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.SpecifyBalances)
+                if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.Table)
                 {
                     //We're allowed the same material class and quality twice so that the same value can be set in two (or more other qualities)
                     foreach (var q in scenarioStockpile.StartingBalances)
@@ -86,7 +82,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         }
                     }
                 }
-                else if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.FromCsv && !string.IsNullOrEmpty(scenarioStockpile.StartingBalancesCSV))
+                else if (scenarioStockpile.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.CSV && !string.IsNullOrEmpty(scenarioStockpile.StartingBalancesCSV))
                 {
                     // The CSV path is resolved against the scenario path, so relative paths follow
                     // the scenario file.
@@ -419,7 +415,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         weighting = Results.Types.MaterialTypes.WeightingType.Length;
                     else if (p.WeightBy == ValueWeighting.Volume)
                         weighting = Results.Types.MaterialTypes.WeightingType.Volume;
-                    else if (p.WeightBy == ValueWeighting.Tonnes)
+                    else if (p.WeightBy == ValueWeighting.Mass)
                         weighting = Results.Types.MaterialTypes.WeightingType.Mass;
                     else if (p.WeightBy == ValueWeighting.None)
                         weighting = Results.Types.MaterialTypes.WeightingType.None;
@@ -450,7 +446,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             {
                 Results.Types.MaterialTypes.Quality schQual;
 
-                if (q.ReportBy == ValueAggregation.Sum)
+                if (q.ReportBy == ValueAggregation.Aggregate)
                 {
                     schQual = ss.AddAggregateQuality(q.Name);
                 }
@@ -461,7 +457,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         weighting = Results.Types.MaterialTypes.WeightingType.Length;
                     else if (q.WeightBy == ValueWeighting.Volume)
                         weighting = Results.Types.MaterialTypes.WeightingType.Volume;
-                    else if (q.WeightBy == ValueWeighting.Tonnes)
+                    else if (q.WeightBy == ValueWeighting.Mass)
                         weighting = Results.Types.MaterialTypes.WeightingType.Mass;
                     else if (q.WeightBy == ValueWeighting.None)
                         weighting = Results.Types.MaterialTypes.WeightingType.None;

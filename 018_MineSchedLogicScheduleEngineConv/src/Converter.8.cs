@@ -18,16 +18,11 @@ using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 using MineSched.Logic.Development;
 using MineSched.Logic.ScheduleEngineConverter.Views;
 using MineSched.Maths;
-using MineSched.Model.Constraints.ScheduleConstraints;
 
 using MaterialType = MineSched.Results.Types.MaterialTypes.MaterialClass;
 using MineSched.Expression;
 
 using static MineSched.Model.FilterHelper;
-using MineSched.PublishResults.Views.Filters;
-using MineSched.Model.Development.MaterialRequirements;
-using MineSched.PublishResults.WorkDefinition;
-using MineSched.Results.Spatial;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {
@@ -250,7 +245,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             // An empty wildcard matches every heading here. A heading missing from headingLookup,
             // such as an excluded one, makes the indexer throw.
-            foreach(var pH in ScheduleDefinition.DevelopmentSetup.Design.GetHeadingsByFilter(locationWildcard, FilterHelper.EmptyWildcardBehaviour.AllItemsAllowed))
+            foreach(var pH in ScheduleDefinition.DevelopmentSetup.Design.GetHeadingsByFilter(locationWildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll))
             {
                 yield return new Tuple<Heading, MiningLocationSetup>(pH, headingLookup[pH]);
             }                
@@ -308,7 +303,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// </summary>
         public IEnumerable<FillLocationSetup> GetFillLocations(ItemFilter filter)
         {
-            foreach (var pL in ScheduleDefinition.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.FillSpot).Filter(filter))
+            foreach (var pL in ScheduleDefinition.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.Fill).Filter(filter))
             {
                 yield return fillLocationLookup[pL];
             }

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using MineSched.Util.Diagnostics;
 using MineSched.Model.GeoData;
-using MineSched.XmlSerialisation;
 using MineSched.Util;
 
 namespace MineSched.Model
@@ -152,7 +150,16 @@ namespace MineSched.Model
         {
             SeamSequence,
             ConstantDensity,
-            DensityGrid
+            DensityGrid,
+            ManualValue,
+            GridSuffix,
+            InModel,
+            Grid,
+            Value,
+            Variable,
+            Constant,
+            AlreadyInModel,
+            Calculated,
         }
     }
 }

@@ -79,7 +79,15 @@ namespace MineSched.Model
         public enum DensityTypeEnum
         {
             DensityValue,
-            DensityDField
+            DensityDField,
+            Enter,
+            AssignAttribute,
+            InModel,
+            ManualValue,
+            Attribute,
+            Value,
+            Dfield,
+            SGDensity,
         }
 
         public StringPolygonModelSource(ScheduleDefinition schedule)

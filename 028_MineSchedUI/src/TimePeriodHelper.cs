@@ -26,23 +26,23 @@ namespace MineSched.UI {
         private static TimePeriodDefinition MakeDefinition( DateTime start, SchedulingPeriodDefinition src ) {
             Duration.UnitType unit;
             switch(src.TimeUnit) {
-                case SchedulingPeriodDefinition.TimeUnitType.Year:
-                    unit = Duration.UnitType.Year;
+                case SchedulingPeriodDefinition.TimeUnitType.Years:
+                    unit = Duration.UnitType.Years;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Month:
-                    unit = Duration.UnitType.Month;
+                case SchedulingPeriodDefinition.TimeUnitType.Months:
+                    unit = Duration.UnitType.Months;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Day:
-                    unit = Duration.UnitType.Day;
+                case SchedulingPeriodDefinition.TimeUnitType.Days:
+                    unit = Duration.UnitType.Days;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Week:
-                    unit = Duration.UnitType.Week;
+                case SchedulingPeriodDefinition.TimeUnitType.Weeks:
+                    unit = Duration.UnitType.Weeks;
                     break;
-                case SchedulingPeriodDefinition.TimeUnitType.Hour:
-                    unit = Duration.UnitType.Hour;
+                case SchedulingPeriodDefinition.TimeUnitType.Hours:
+                    unit = Duration.UnitType.Hours;
                     break;
                 default:
-                    unit = Duration.UnitType.Day;
+                    unit = Duration.UnitType.Days;
                     break;
             }
             return new TimePeriodDefinition(start, new Duration(unit, src.TimeUnitCount), src.PeriodCount);

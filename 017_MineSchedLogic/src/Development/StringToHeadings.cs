@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using MineSched.Logic.Expressions;
-using MineSched.Logic.Expressions.Scheduling;
 using MineSched.Logic.IO;
 using MineSched.Logic.Properties;
 using MineSched.Maths;
@@ -14,7 +12,6 @@ using MineSched.Util;
 using MineSched.Util.Geometry;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
-using MineSched.Util.Threading;
 
 namespace MineSched.Logic.Development
 {
@@ -125,7 +122,7 @@ namespace MineSched.Logic.Development
                     var distAlongPred = legPrec.LengthAlong;
                     var others = legPrec.OtherHeadings;
 
-                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.MatchNothing, nameToHeadings, true);
+                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, nameToHeadings, true);
 
                     foreach (var other in FilterHelper.Filter(headings, otherFilter))
                     {
@@ -167,7 +164,7 @@ namespace MineSched.Logic.Development
                     var distAlongSucc = legPrec.LengthAlong;
                     var others = legPrec.OtherHeadings;
 
-                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.MatchNothing, nameToHeadings, true);
+                    var otherFilter = FilterHelper.WildcardToFilter<Heading>(others, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, nameToHeadings, true);
 
                     if (otherFilter.AcceptItem(predecessor))
                     {

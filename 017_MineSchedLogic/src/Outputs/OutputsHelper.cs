@@ -9,13 +9,8 @@ using System.Diagnostics;
 using MineSched.Util;
 using MineSched.Model;
 using MineSched.Util.Scripting;
-using MineSched.Model.Material;
 using MineSched.Model.Haulage;
-using MineSched.Model.LoadProfiles;
 using MineSched.Model.Development;
-using MineSched.Model.Production;
-using MineSched.Model.InsituLocationHelpers;
-using MineSched.Util.UsageLogging;
 using MineSched.Util.Localization;
 using MineSched.Util.IO;
 using MineSched.Logic.Haulage;
@@ -28,26 +23,15 @@ using MineSched.Logic.Outputs.CreateGeometry.GEMS;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Outputs.SeriesCollectors;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
-using MineSched.Util.Reporter;
-using MineSched.Model.Qualities;
 using MineSched.Logic.Outputs.CustomReports;
 using MineSched.Model.Results;
-using MineSched.Model.Production.Chains;
 using SpreadsheetGear;
 using MineSched.Model.IO;
-using MineSched.Util.IO.Reading;
-using MineSched.Logic.Development.ChunkExtensions;
 using System.Collections;
-using MineSched.Logic.Planner;
 using MineSched.Maths;
-using MineSched.Util.NumberFormats;
-using MineSched.Model.OutputMetadata;
-using MineSched.Model.Events;
 using MineSched.Model.GraphicalOutput;
 using MineSched.Expression;
-using MineSched.Util.Data.OleDb;
 using MineSched.Results;
-using MineSched.Util.Data;
 using MineSched.IO.Ply;
 using MineSched.Logic.Properties;
 
@@ -532,7 +516,7 @@ namespace MineSched.Logic.Outputs
 
             // Find the activities that are not split.
             var activityNames = scenario.ScheduleDefinition.ActivitySetup.Activities
-                                        .Where(activity => !activity.SplittingEnabled && activity.Splitting == ActivitySplitting.None && activity.Type != ActivityType.Constant)
+                                        .Where(activity => !activity.SplittingEnabled && activity.Splitting == ActivitySplitting.Polygon && activity.Type != ActivityType.Constant)
                                         .Select(activity => activity.Name);
 
             // Okay. Now we need to find detailed reports.
@@ -705,7 +689,7 @@ namespace MineSched.Logic.Outputs
                     series.Type = SeriesDefinition.ChartType.Bar;
                     series.Axis = SeriesDefinition.ChartAxis.Left;
                     series.Materials = qtr.MaterialClassesWildcard;
-                    series.Movement = CustomReportMaterialMovement.Received;
+                    series.Movement = CustomReportMaterialMovement.Added;
                     // An empty destination wildcard appears empty, so such a series matches no
                     // location.
                     series.ProductionStockpileAndFillLocations = FilterHelper.WildcardToFilter(qtr.DestinationLocationName, FilterHelper.EmptyWildcardBehaviour.AppearsEmpty, schedule.MaterialHoldersLookup, true);
@@ -763,7 +747,7 @@ namespace MineSched.Logic.Outputs
 			foreach (ChartableQuality quality in GetChartableQualities(schedule, MakeFlags(schedule, QualitiesFlags.IncludeVolume | QualitiesFlags.IncludeLength)))
 			{
 				string qualityString = (string)quality;
-				AddLocationsToChart(schedule, schedule.Processes, chartDefinition.Series, qualityString, CustomReportMaterialMovement.Received);
+				AddLocationsToChart(schedule, schedule.Processes, chartDefinition.Series, qualityString, CustomReportMaterialMovement.Added);
 			}
 
 			return chartDefinition;
@@ -828,7 +812,7 @@ namespace MineSched.Logic.Outputs
 			foreach (ChartableQuality quality in GetChartableQualities(schedule, MakeFlags(schedule, QualitiesFlags.IncludeVolume)))
 			{
 				string qualityString = (string)quality;
-				AddLocationsToChart(schedule, schedule.Processes, report.Series, qualityString, CustomReportMaterialMovement.Received);
+				AddLocationsToChart(schedule, schedule.Processes, report.Series, qualityString, CustomReportMaterialMovement.Added);
 			}
 
 			return report;

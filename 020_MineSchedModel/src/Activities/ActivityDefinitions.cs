@@ -11,7 +11,9 @@ namespace MineSched.Model.Activities
     {
         Polygon,
         Quantity,
-        Percentage
+        Percentage,
+        BySplits,
+        Sequenced,
     }
     #endregion
    
@@ -33,6 +35,20 @@ namespace MineSched.Model.Activities
         Blasting,
         Barricade,
         Backfill,
-        Custom
+        Custom,
+        /// <summary>
+        /// Not an activity's type: what a type that cannot be read stands for.
+        /// </summary>
+        Undefined,
+        Hole,
+        Constant,
+        AssignStock,
+        ServiceType_Mining,
+        Stockpile,
+        Random,
+        Equipment,
+        Milestone,
+        Rework,
+        Setup,
     }
 }

@@ -25,7 +25,18 @@ namespace MineSched.Model.Constraints
             Equal,
             NotEqual,
             GreaterOrEqual,
-            Greater
+            Greater,
+            LessThan,
+            EqualTo,
+            GreatorThan,
+            NotLessThan,
+            NotGreatorThan,
+            GreaterThanEqualTo,
+            NotEqualTo,
+            GreaterThan,
+            LessThanEqualTo,
+            LessThanOrEqualTo,
+            GreaterThanOrEqualTo,
         }
 
         #endregion
@@ -454,7 +465,7 @@ namespace MineSched.Model.Constraints
             // With either number set, only that surface is validated. Otherwise the reader
             // validates the file's surface without any identifiers. The reader is disposed when
             // the method returns.
-            using (var reader = new GeometryFileReader(GeometrySource, reuseFile: true))
+            using (var reader = new GeometryFileReader(GeometrySource, true))
                 return ObjectNumber != null || TrisolationNumber != null
                     ? reader.ValidateSurface(ObjectNumber, TrisolationNumber)
                     : reader.ValidateSurface();
@@ -910,7 +921,7 @@ namespace MineSched.Model.Constraints
 
         public override bool IsValidData()
         {
-            using (var reader = new GeometryFileReader(GeometrySource, reuseFile: false))
+            using (var reader = new GeometryFileReader(GeometrySource, false))
             {
                 // Empty or null range text parses to an empty range. An empty range is passed to
                 // the reader as null rather than as an empty list, so the reader does not restrict
@@ -1053,7 +1064,13 @@ namespace MineSched.Model.Constraints
         {
             X,
             Y,
-            Z
+            Z,
+            XAxis,
+            YAxis,
+            ZAxis,
+            None,
+            Start,
+            End,
         }
 
         #endregion
@@ -1163,7 +1180,7 @@ namespace MineSched.Model.Constraints
 
         public override bool IsValidData()
         {
-            using (var reader = new GeometryFileReader(GeometrySource, reuseFile: true))
+            using (var reader = new GeometryFileReader(GeometrySource, true))
             {
                 var stringRange = DratatoRange.Parse(StringRange);
                 var segmentRange = DratatoRange.Parse(SegmentRange);

@@ -56,7 +56,8 @@ namespace MineSched.Model.Development
 		{
 			Ok,
 			Missing,
-			InvalidData
+			InvalidData,
+			Loading,
 		}
 
 		public DTMDefinition()
@@ -226,6 +227,16 @@ namespace MineSched.Model.Development
 			Transparency = other.Transparency;
 
 			ObjectId = other.ObjectId;
+		}
+
+		/// <summary>
+		/// A copy of the same kind with no subscribers; GeometrySource is shared, as in AssignFrom.
+		/// </summary>
+		public object Clone()
+		{
+			var clone = (DTMDefinition)MemberwiseClone();
+			clone.PropertyChanged = null;
+			return clone;
 		}
 
 		public string Name

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using MineSched.Common.Model.Locations;
 using MineSched.Exceptions;
 using MineSched.Model.Activities;
-using MineSched.Model.Materials;
-using MineSched.Util.Expressions;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {
@@ -55,7 +52,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
 
                 // Entry methods other than Calculated and Fixed are not checked at all.
-                if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.Calculated)
+                if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.RelativeExpression)
                 {
                     // A null and an empty formula both count as not defined.
                     if (string.IsNullOrEmpty(activityLocationProperties.RelativeExpressionQuantity))
@@ -79,7 +76,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                         yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.ACTIVITY_EXPRESSION_INVALID, activityLocationProperties.RelativeExpressionQuantity);
                     }
                 }
-                else if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.Fixed)
+                else if (activityLocationProperties.QuantityEntryMethod == ActivityLocationProperties.QuantityMethod.FixedNumeric)
                 {
                     // Check if a fixed quantity is valid
                     if (activityLocationProperties.FixedNumericQuantity < 0)

@@ -6,43 +6,12 @@ using System.Linq;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Development;
-using MineSched.Logic.Development.HeadingDesign;
-using MineSched.Logic.Development.Planning;
-using MineSched.Logic.Development.Planning.EditItems;
-using MineSched.Logic.Development.DepthManagement;
-using MineSched.Logic.Development.Planning.EditItems.DevelopmentItems;
 using Heading = MineSched.Model.Development.Heading;
-using MineSched.Logic.Arrays;
-using MineSched.Logic.Arrays.MathProxy;
 using MineSched.Logic.Context;
-using MineSched.Logic.Context.Definition;
-using MineSched.Logic.Context.Definition.Development;
-using MineSched.Logic.Context.Definition.Development.RoadType;
-using MineSched.Logic.Context.Ore;
-using MineSched.Logic.Context.Parameter;
-using MineSched.Logic.DateTimeExtensions;
-using MineSched.Logic.Dimensions;
 using MineSched.Logic.GeoData;
-using MineSched.Logic.Material;
-using MineSched.Logic.ModelServices;
 using MineSched.Logic.Parameters;
-using MineSched.Logic.PlanReports;
-using MineSched.Logic.PlanReports.MaterialProportions;
 using MineSched.Logic.PlanViewer;
-using MineSched.Logic.PlanViewer.DataProxy;
 using MineSched.Logic.PlanViewer.DigitalTwensIntegration;
-using MineSched.Logic.PlanViewer.ProcessDigitalTwins;
-using MineSched.Logic.PlanViewer.ProcessWorkGridTwin;
-using MineSched.Logic.PlanViewer.Settings.Process.ProcessDigitalTwinMapping;
-using MineSched.Logic.Production;
-using MineSched.Logic.Production.Scale;
-using MineSched.Logic.Scenario;
-using MineSched.Logic.Util.Collections;
-using MineSched.Logic.Util.Colors;
-using MineSched.Logic.Util.Enum;
-using MineSched.Logic.Util.Markers;
-using MineSched.Logic.Util.NodeRef;
-using MineSched.Logic.Util.String;
 
 
 namespace MineSched.Model.Validation.ValidatorTypes
@@ -80,7 +49,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         public static IEnumerable<LocationDefinition> GetProductionLocations(this ScheduleDefinition schedule, ItemFilter filter)
         {
             return
-                schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.ProductionLocation)
+                schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.Mining)
                         .Filter(filter);
         }
 
@@ -107,7 +76,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
         public static IEnumerable<LocationDefinition> GetFillLocations(this ScheduleDefinition schedule, ItemFilter filter)
         {
-            return schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.FillLocation).Filter(filter);
+            return schedule.Locations.Where(l => l.Active && l.LocationType == LocationDefinition.LocationTypes.Fill).Filter(filter);
         }
 
         public static IEnumerable<StockpileDefinition> GetStockpiles(this ScheduleDefinition schedule, ItemFilter filter)

@@ -6,7 +6,6 @@ using MineSched.Model;
 using Diagram;
 using System.Diagnostics.Contracts;
 using MineSched.UI.Production.ScheduleSetup;
-using MineSched.UI.WinPF;
 using MineSched.UI;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
@@ -19,14 +18,11 @@ using System.Windows.Forms;
 using MineSched.UI.Configuration;
 using MineSched.GanttChartConverter;
 using MineSched.UI.Dialogs;
-using MineSched.UI.SaveAndLoad;
 using MineSched.Model.Validation;
 using DevExpress.XtraEditors;
 using Diagram.Tools;
 using ICSharpCode.SharpZipLib.Zip;
 using Diagram.GDI;
-using MineSched.UI.Core.AppRegistry;
-using MineSched.Model.FootageSchedule;
 namespace MineSched.UI.Canvas2D
 {
 	/// <summary>
@@ -86,19 +82,19 @@ namespace MineSched.UI.Canvas2D
             bool flag = CurrentSchedule.MaterialMovementExists(DevelopmentDefinition.Default) || CurrentSchedule.MaterialMovementExists(MiningLocationsCollection.Default);
             if (flag)
             {
-                this.DefaultCollectionsOptionUser = CanvasSettings.SettingValues.On;
+                this.DefaultCollectionsOptionUser = CanvasSettings.SettingValues.Always;
             }
             // Collection images are built before nodes are bound, because the nodes read the
             // holder image.
             ScenarioImageMaker.CreateCollectionImages(CurrentScenario);
             UpdateMaterialHolderNodes();
 
-			if (DisplayedMaterialMovement != CanvasSettings.SettingValues.Off)
+			if (DisplayedMaterialMovement != CanvasSettings.SettingValues.Hide)
 			{
                 SyncLinks();
 			}
 
-            if (LocationPrecedences != CanvasSettings.SettingValues.Off)
+            if (LocationPrecedences != CanvasSettings.SettingValues.Hide)
             {
                 SyncPrecedences();
             }
@@ -200,7 +196,7 @@ namespace MineSched.UI.Canvas2D
             if (h is MiningLocationsCollection || h is DevelopmentDefinition)
             {
                 bool hasUg = CurrentScenario.Configuration.HasUnderground();
-                return hasUg && !(IsDefaultCollection(h) && DefaultCollectionsOptionUser != CanvasSettings.SettingValues.On);
+                return hasUg && !(IsDefaultCollection(h) && DefaultCollectionsOptionUser != CanvasSettings.SettingValues.Always);
             }
             else
             {

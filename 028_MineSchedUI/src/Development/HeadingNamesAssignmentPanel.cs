@@ -21,10 +21,6 @@ using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Properties;
-using MineSched.UI.Util.InSite;
-using MineSched.UI.Util.Modelling;
-using MineSched.UI.Util.Modelling.Development.State;
-using MineSched.UI.Util.Modelling.Scenario.State;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
@@ -118,7 +114,7 @@ namespace MineSched.UI.Development
 
                 // Non-text parameters still get an empty map, so every parameter has an entry and
                 // lookups by parameter never miss.
-                if (udtParam.Type == UserDefinedParameterType.uText)
+                if (udtParam.Type == UserDefinedParameterType.Text)
                 {
                     foreach (var heading in CurrentDevelopment.Design.Headings)
                     {

@@ -25,7 +25,6 @@ using MineSched.Model.Development;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.SetupSchedule.Detail;
-using MineSched.UI.Visualisation.Core;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.DynamicProperties;
@@ -849,7 +848,7 @@ namespace MineSched.UI.Development
                                 // the two loops must skip the same definitions or later columns
                                 // shift.
                                 string val = range[spreadsheetRow, col].Text;
-                                if (defn.Type == UserDefinedParameterType.Number)
+                                if (defn.Type == UserDefinedParameterType.Numeric)
                                 {
                                     decimal dec;
                                     if (decimal.TryParse(val, out dec))

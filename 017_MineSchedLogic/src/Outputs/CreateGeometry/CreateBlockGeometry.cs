@@ -54,8 +54,8 @@ namespace MineSched.Logic.Outputs.CreateGeometry
 
 			meshGenerator.Generate();
 
-			// Saved as simple geometry, unlike bench plans, which are saved as annotation.
-			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.Simple);
+			// Saved as surfaces, unlike bench plans, which are saved as strings.
+			dataCreator.DataSet.Save(Options.Destination, GeometryDataType.SurfaceType);
 		}
 
 		/// <summary>

@@ -7,11 +7,9 @@ using MineSched.Util.Localization;
 using System.ComponentModel;
 using System.Diagnostics;
 using MineSched.Model.Activities;
-using MineSched.Model.Transactions.Wildcards;
 using System.IO;
 using System.Windows.Input;
 using System.Drawing;
-using MineSched.Model.TaskEditing;
 using System.Globalization;
 
 namespace MineSched.Model.IO.XML
@@ -746,7 +744,7 @@ namespace MineSched.Model.IO.XML
             }
             else throw new InvalidOperationException();
 
-            if (newActivity.Splitting == ActivitySplitting.None && oldActivity.Type == OldActivityDefinition.ActivityType.Polygon)
+            if (newActivity.Splitting == ActivitySplitting.Polygon && oldActivity.Type == OldActivityDefinition.ActivityType.Polygon)
             {
 
                 props.DelayBetweenPolygons = oldActivity.DelayBetweenPolygons;

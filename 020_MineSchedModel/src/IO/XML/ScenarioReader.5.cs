@@ -9,10 +9,7 @@ using MineSched.Util;
 using MineSched.Util.Shared;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Model.Activities;
-using MineSched.Model.Scenarios;
-using MineSched.Model.Locations;
 using System.Collections;
-using MineSched.Model.GeometrySource;
 
 namespace MineSched.Model.IO.XML
 {   
@@ -217,7 +214,7 @@ namespace MineSched.Model.IO.XML
             {
                 case "text": return UserDefinedParameterType.Text;
                 // Anything other than "text", including a missing value, is read as numeric.
-                default: return MineSched.Model.Scenarios.UserDefinedParameterType.Numeric;
+                default: return UserDefinedParameterType.Numeric;
             }
         }
 
@@ -229,9 +226,9 @@ namespace MineSched.Model.IO.XML
         {
             switch ((string)x)
             {
-                case "mass": return MineSched.Model.Scenarios.ValueWeighting.Mass;
-                case "volume": return MineSched.Model.Scenarios.ValueWeighting.Volume;
-                case "length": return MineSched.Model.Scenarios.ValueWeighting.Length;
+                case "mass": return ValueWeighting.Mass;
+                case "volume": return ValueWeighting.Volume;
+                case "length": return ValueWeighting.Length;
                 default:
                     Debug.Fail("Unknown weighting");
                     throw new System.IO.InvalidDataException("Unexpected data");
@@ -476,7 +473,7 @@ namespace MineSched.Model.IO.XML
         private IEnumerable<UserDefinedParameterDefinition> ReadDisplayedUserParameters(ScheduleDefinition schedule, XElement x)
         {
             // validate that the parameters exist...
-            foreach (var item in x.Elements(parameterEl))
+            foreach (var item in x.Elements("userparameter"))
             {
                 var id = (string)item;
                 var parameterDefinition = schedule.FindUserDefinedParameter(id);

@@ -13,12 +13,10 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraTab;
 using MineSched.Model;
 using MineSched.UI.DX;
-using MineSched.UI.DX.Displayers;
 using MineSched.UI.DX.Editors;
 using MineSched.UI.Visualisation;
 using MineSched.Util;
 using DevExpress.XtraLayout.Utils;
-using MineSched.UI.DX.LayoutItems;
 using System.Windows.Forms;
 using System.Data;
 using MineSched.Logic;
@@ -81,7 +79,7 @@ namespace MineSched.UI.Production.Results
 
         private void UpdateVisibleControls()
         {
-            if(Report.ReportType == CustomReportType.BenchReport)
+            if(Report.ReportType == CustomReportType.Bench)
             {
                 groupFilteringControls.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
                 XtraTabControlHelper.SetActivePage(tabControlGrids, tabPageBenchReport);

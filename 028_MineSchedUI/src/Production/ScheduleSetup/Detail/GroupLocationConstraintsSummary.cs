@@ -15,12 +15,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
     using Model;
     using Model.Validation;
     using SetupSchedule.Detail;
-    using UI.Reports.Colours;
-    using UI.Reports.Filters;
-    using UI.Reports.Views.Combos;
     using Util;
-    using Util.Mathematical;
-    using Validation.LocationValidators;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
@@ -235,7 +230,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                     // Only locations of the mining type map to rows. Other location types on the
                     // diagram select nothing in the grid.
                     if (elem.UserObject is LocationDefinition &&
-                        ((LocationDefinition) elem.UserObject).LocationType == LocationDefinition.LocationTypes.MiningLocation)
+                        ((LocationDefinition) elem.UserObject).LocationType == LocationDefinition.LocationTypes.Mining)
                     {
                         res.AddRange(GetLocationRows(elem.UserObject as LocationDefinition));
                     }

@@ -14,14 +14,9 @@ using MineSched.Results.Tables;
 using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
-using MineSched.Results.Types.LocationTypes.SubsetTypes.GeometricValueLists;
-using MineSched.Results.Types.PeriodTypes;
 using MineSched.Results.Types.SpatialTypes;
 using MineSched.Results3D;
 using MineSched.ScheduleEngine.Public;
-using MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationGeometry;
-using MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationGeometry.Helpers;
-using MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationGeometry.ParameterWrappers;
 using MineSched.UI.Properties;
 using MineSched.Util.Geometry;
 using MineSched.Util.Localization;
@@ -463,9 +458,9 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
         /// </summary>
         private VisibilityEnum? GetDisplay(ActivityAnimationDefinition animDef)
         {
-            if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AsToDo)
+            if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.Add)
                 return VisibilityEnum.BeforeState;
-            else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AsDone)
+            else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.Remove)
                 return VisibilityEnum.AfterState;
             else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AlwaysVisible)
                 return VisibilityEnum.Visible;
