@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using MineSched.Carve;
 using ICSharpCode.SharpZipLib.Zip;
 using MineSched.IO.Ply;
 using MineSched.IO.Zip;
@@ -55,6 +56,30 @@ namespace MineSched.Tests
 
             Assert.Equal(12, read.Triangles.Count);
             Assert.Equal(box.Volume, read.SignedVolume, 9);
+        }
+
+        [Fact]
+        public void CarveIntersectsAMeshWithABoxThroughTheIntersectTool()
+        {
+            // The cube runs from 0 to 2 on each axis; the box takes x from 1 to 3 and more than
+            // the cube across, so half the cube is left. The operand name has a space, as period
+            // names may.
+            var folder = Path.Combine(Path.GetTempPath(), "carve-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var carve = new Intersector(folder);
+            var box = new Box(new Vector3(2, 1, 1), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1), 1, 5, 5);
+            using (var mesh = carve.Operand(InwardCube(), "pit"))
+            using (var slice = carve.Operand(box.EnsurePositiveVolume(), "period 1"))
+            {
+                var result = carve.Intersect(mesh, slice);
+
+                Assert.Equal(4.0, result.Volume, 6);
+                Assert.Equal(new Vector3(1, 0, 0), result.BoundsMin);
+                Assert.Equal(new Vector3(2, 2, 2), result.BoundsMax);
+            }
+
+            Assert.Empty(Directory.GetFiles(folder));
+            Directory.Delete(folder);
         }
 
         [Fact]
