@@ -241,7 +241,7 @@ namespace CarveIntersect
             if (sign < 0) loops = new Paths64(loops.Select(l => { var r = new Path64(l); r.Reverse(); return r; }));
             Paths64 triangles;
             if (Clipper.Triangulate(loops, out triangles, true) != TriangulateResult.success) return;
-            var loopPoints = loops.SelectMany(l => l).ToArray();
+            var dropped = loops.SelectMany(l => l).Except(triangles.SelectMany(t => t)).ToArray();
             foreach (var t in triangles.Where(t => t.Count == 3 && t.All(byPoint.ContainsKey)))
             {
                 if (Math.Sign(Clipper.Area(t)) != sign) t.Reverse();
@@ -252,7 +252,7 @@ namespace CarveIntersect
                 {
                     Point64 a = t[n], b = t[(n + 1) % 3];
                     ring.Add(byPoint[a]);
-                    ring.AddRange(loopPoints
+                    ring.AddRange(dropped
                         .Where(p => (b.X - a.X) * (p.Y - a.Y) == (b.Y - a.Y) * (p.X - a.X))
                         .Select(p => new { p, along = ((p.X - a.X) * (b.X - a.X)) + ((p.Y - a.Y) * (b.Y - a.Y)) })
                         .Where(x => x.along > 0 && x.along < ((b.X - a.X) * (b.X - a.X)) + ((b.Y - a.Y) * (b.Y - a.Y)))
