@@ -19,9 +19,14 @@ namespace MineSched.Util.RuntimeResources
     }
 
     /// <summary>
-    /// The editor a resource type offers for changing it at run time.
+    /// The editor a resource type offers for changing it at run time. RuntimeResourceForm shows it
+    /// (a Control) and hands it the resource to edit.
     /// </summary>
     public interface IRuntimeResourceEditor : IDisposable
     {
+        /// <summary>
+        /// The resource shown; the editor writes the user's changes into it.
+        /// </summary>
+        RuntimeResource Resource { get; set; }
     }
 }

@@ -13,7 +13,6 @@ using System.Drawing;
 using MineSched.Util.RuntimeResources;
 using System.ComponentModel.Design;
 using DevExpress.XtraEditors;
-using DevExpress.XtraLayout.DragDrop;
 using MineSched.Util;
 
 
