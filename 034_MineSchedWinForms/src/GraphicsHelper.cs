@@ -134,6 +134,43 @@ namespace MineSched.WinForms
         }
 
         /// <summary>
+        /// A gradient across the rectangle at the angle (degrees clockwise from the X axis); a
+        /// solid brush of the first colour when the rectangle has no area.
+        /// </summary>
+        public static Brush CreateLinearGradientBrush(RectangleF rect, Color color1, Color color2, float angle)
+        {
+            if (rect.Width <= 0 || rect.Height <= 0)
+            {
+                return new SolidBrush(color1);
+            }
+            return new LinearGradientBrush(rect, color1, color2, angle);
+        }
+
+        /// <summary>
+        /// The custom colours of a ColorDialog (0x00BBGGRR values) as colours; null stays null.
+        /// </summary>
+        public static Color[] ConvertCustomColors(int[] colors)
+        {
+            if (colors == null)
+            {
+                return null;
+            }
+            return Array.ConvertAll(colors, c => Color.FromArgb(c & 0xFF, (c >> 8) & 0xFF, (c >> 16) & 0xFF));
+        }
+
+        /// <summary>
+        /// Colours as the custom colours of a ColorDialog (0x00BBGGRR values); null stays null.
+        /// </summary>
+        public static int[] ConvertCustomColors(Color[] colors)
+        {
+            if (colors == null)
+            {
+                return null;
+            }
+            return Array.ConvertAll(colors, c => c.R | (c.G << 8) | (c.B << 16));
+        }
+
+        /// <summary>
         /// Shifts a colour in hue (degrees), saturation and lightness (percentage points), keeping
         /// its alpha. Saturation and lightness stay within 0 to 100.
         /// </summary>
