@@ -7,7 +7,6 @@ using MineSched.Model.Activities;
 using MineSched.Model.Constraints;
 using MineSched.Model.Development;
 using MineSched.Util;
-using MineSched.Util.Collections;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
 

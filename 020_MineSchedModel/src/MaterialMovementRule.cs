@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Util;
-using MineSched.Util.Collections;
 using MineSched.Util.Localization;
 using System.Collections.Generic;
 

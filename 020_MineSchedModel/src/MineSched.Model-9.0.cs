@@ -4,7 +4,6 @@ using System.IO;
 using System.Collections;
 using System.Linq;
 using System.Threading;
-using MineSched.Util.Collections;
 using MineSched.Util.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using MineSched.Results;

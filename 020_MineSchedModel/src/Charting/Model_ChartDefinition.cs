@@ -439,7 +439,7 @@ namespace MineSched.Model.Charting
                 keys.Add("Chart_Series_Automatic_Value_Empty");
 
             }
-            else if (ChartedQuality.Type == ItemQuality.Activity)
+            else if (ChartedQuality.Type == ChartableQualityType.Activity)
             {
                 keys.Add("Chart_Series_Automatic_Activity");
                 keys.Add(AddProductionResourceKey(isNoProduction, isAllProduction));

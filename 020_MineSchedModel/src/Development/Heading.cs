@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Maths;
 using MineSched.Util;
-using MineSched.Util.Collections;
 using MineSched.Util.Localization;
 
 namespace MineSched.Model.Development

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Util;
-using MineSched.Util.Collections;
 using MineSched.Util.Localization;
 using MineSched.Maths;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using MineSched.Util.Collections;
 
 namespace MineSched.Model.IO
 {

@@ -582,7 +582,7 @@ namespace MineSched.Model.IO.XML
 		{
 			foreach (LocationDefinition location in this.Schedule.Locations)
 			{
-				if (location.LocationType != LocationType.MiningLocation) continue;
+				if (location.LocationType != LocationDefinition.LocationTypes.Mining) continue;
 
 				foreach (Activity newActivity in this.Schedule.ActivitySetup.Activities)
 				{
