@@ -4,7 +4,7 @@ using MineSched.Graphics3D;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Maths;
 using MineSched.Model;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Model.Development;
 using MineSched.Util.Localization;
 using MineSched.Logic.ScheduleSetup.Filtering;

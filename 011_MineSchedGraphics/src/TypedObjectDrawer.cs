@@ -5,7 +5,7 @@ using System.Collections;
 using MineSched.Graphics3D;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Model;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Util;
 
 namespace MineSched.Graphics

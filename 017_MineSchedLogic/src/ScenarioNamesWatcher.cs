@@ -111,7 +111,7 @@ namespace MineSched.Logic
 
         private void HaulRoutes_ListChanged(object sender, ListChangedEventArgs listChangedEventArgs)
         {
-            NamedElement_ListChanged<HaulRouteDefinition>(sender, listChangedEventArgs, "haul_route_1", (mc, name) => mc.Name = name);
+            NamedElement_ListChanged<HaulRoute>(sender, listChangedEventArgs, "haul_route_1", (mc, name) => mc.Name = name);
         }
 
         private void HaulLines_ListChanged(object sender, ListChangedEventArgs listChangedEventArgs)
@@ -121,7 +121,7 @@ namespace MineSched.Logic
 
         private void UserCalculations_ListChanged(object sender, ListChangedEventArgs e)
         {
-            NamedElement_ListChanged<UserCalculation>(sender, e, "calc_1", (c, name) => c.Code = name);
+            NamedElement_ListChanged<UserCalculationDefinition>(sender, e, "calc_1", (c, name) => c.Code = name);
         }
 
         private void UserDefinedParameters_ListChanged(object sender, ListChangedEventArgs e)

@@ -2,7 +2,7 @@ using System;
 using MineSched.Model;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.Logic
 {

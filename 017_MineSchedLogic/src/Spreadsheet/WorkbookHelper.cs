@@ -6,7 +6,7 @@ using SpreadsheetGear;
 using SpreadsheetGear.Advanced.Cells;
 using System.Drawing;
 using MineSched.Logic.IO.ExcelWorkbook;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.Logic.Spreadsheet
 {

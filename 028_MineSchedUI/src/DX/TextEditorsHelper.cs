@@ -11,7 +11,7 @@ using MineSched.Model;
 using MineSched.UI.Properties;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.UI.DX
 {

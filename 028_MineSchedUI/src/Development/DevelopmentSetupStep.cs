@@ -22,7 +22,7 @@ using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Model.Haulage;
 using MineSched.Model.Validation;
 using MineSched.UI.Development.Sections;

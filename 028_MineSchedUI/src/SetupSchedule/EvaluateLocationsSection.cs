@@ -1,7 +1,7 @@
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Properties;

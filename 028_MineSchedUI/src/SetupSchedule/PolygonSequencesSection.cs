@@ -4,7 +4,7 @@ using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.DX;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.SetupSchedule.Detail;

@@ -6,7 +6,7 @@ using MineSched.Graphics3D;
 using MineSched.Model;
 using MineSched.Model.Constraints;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.SetupSchedule.Detail;
@@ -16,7 +16,7 @@ using MineSched.Logic.ScheduleSetup;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.UI.DX;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.UI.SetupSchedule
 {

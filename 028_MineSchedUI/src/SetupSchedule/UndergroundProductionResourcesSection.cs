@@ -6,10 +6,10 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 
 using MineSched.Graphics3D;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Development.Tools;

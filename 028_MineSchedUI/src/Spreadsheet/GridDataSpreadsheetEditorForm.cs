@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using MineSched.Logic;
 using MineSched.Logic.IO.ExcelWorkbook;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
 using MineSched.Util;

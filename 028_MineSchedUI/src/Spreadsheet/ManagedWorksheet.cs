@@ -5,7 +5,7 @@ using SpreadsheetGear;
 using DevExpress.XtraTab;
 
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.UI.Spreadsheet
 {

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MineSched.Logic.Spreadsheet;
 using MineSched.Logic.IO.ExcelWorkbook;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;

@@ -12,7 +12,7 @@ using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.Scheduling;
 using MineSched.Logic.Spreadsheet;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.UI.App;

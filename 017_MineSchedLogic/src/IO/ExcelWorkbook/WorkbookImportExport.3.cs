@@ -7,7 +7,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
     using MineSched.Logic.Properties;
     using MineSched.Model;
     using MineSched.Model.Activities;
-    using MineSched.Model.AdvancedSettings;
+    using static MineSched.Model.AdvancedSettings;
     using MineSched.Util;
     using MineSched.Util.Localization;
     using MineSched.Util.MineSchedTasks;

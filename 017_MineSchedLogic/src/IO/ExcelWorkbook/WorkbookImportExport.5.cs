@@ -12,7 +12,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using MineSched.Logic.Spreadsheet;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 
 namespace MineSched.Logic.IO.ExcelWorkbook

@@ -3,7 +3,7 @@ using MineSched.Logic.IO;
 using MineSched.Logic.Parameters;
 using MineSched.Logic.Properties;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Model.IO;
 using MineSched.Util;
 using MineSched.Util.Localization;

@@ -8,7 +8,7 @@ using System.Security;
 using SpreadsheetGear;
 using MineSched.Util;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Logic.Spreadsheet;
 using MineSched.Logic.Properties;
 using MineSched.Util.Localization;

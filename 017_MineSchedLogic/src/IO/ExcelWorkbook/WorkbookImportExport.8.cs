@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using System.Collections;

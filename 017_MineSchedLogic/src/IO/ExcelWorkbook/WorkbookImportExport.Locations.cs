@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Model.Constraints;
 using MineSched.Util;
 using MineSched.Util.IO;

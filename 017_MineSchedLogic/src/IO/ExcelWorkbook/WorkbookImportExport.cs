@@ -2,7 +2,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 {
     using MineSched.Logic.ScheduleDefinitionHelpers;
     using MineSched.Model;
-    using MineSched.Model.AdvancedSettings;
+    using static MineSched.Model.AdvancedSettings;
     using MineSched.Util;
     using MineSched.Util.MineSchedTasks;
     using SpreadsheetGear;

@@ -5,7 +5,7 @@ using MineSched.Logic.Properties;
 using MineSched.Logic.Scheduling;
 using MineSched.Logic.Spreadsheet;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;

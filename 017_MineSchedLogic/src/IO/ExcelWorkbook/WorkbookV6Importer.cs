@@ -1,6 +1,6 @@
 using System;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using SpreadsheetGear;
 using SpreadsheetGear.Drawing.Printing;

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Graphics3D;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.SetupSchedule.Tools;

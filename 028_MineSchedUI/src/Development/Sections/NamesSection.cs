@@ -1,6 +1,6 @@
 using System.Linq.Expressions;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Graphics3D;
 using MineSched.UI.Development.Tools;
 using MineSched.Util.Localization;

@@ -4,7 +4,7 @@ using DevExpress.XtraGrid.Views.Grid.Handler;
 using MineSched.Graphics3D;
 using MineSched.Logic.Development;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;

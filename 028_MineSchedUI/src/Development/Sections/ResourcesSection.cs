@@ -8,7 +8,7 @@ using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.Orbit;
 using MineSched.UI.Properties;

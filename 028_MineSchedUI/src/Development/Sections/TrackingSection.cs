@@ -10,8 +10,8 @@ using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.UI.Development.Tools;
-using MineSched.Model.DisplayOptions;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.DisplayOptions;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util.Localization;
 
 namespace MineSched.UI.Development.Sections

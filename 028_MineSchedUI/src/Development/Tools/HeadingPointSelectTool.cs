@@ -11,7 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Diagram;
 using MineSched.Logic.Development;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Properties;
 

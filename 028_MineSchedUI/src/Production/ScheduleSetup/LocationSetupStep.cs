@@ -19,8 +19,8 @@ using MineSched.Util.Localization;
 using MineSched.Util.Shared.Licensing;
 
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
-using MineSched.Model.CanvasSettings;
+using static MineSched.Model.AdvancedSettings;
+using static MineSched.Model.CanvasSettings;
 
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;

@@ -10,7 +10,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using MineSched.Logic.Parameters;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Production.ScheduleSetup.Detail;

@@ -8,7 +8,7 @@ using MineSched.Logic.Parameters;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Model.Activities;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Production.ScheduleSetup.Detail;

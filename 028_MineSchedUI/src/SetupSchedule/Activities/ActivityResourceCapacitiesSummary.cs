@@ -2,7 +2,7 @@ using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using MineSched.Model;
 using MineSched.Model.Activities;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.UI.SetupSchedule.Activities
 {

@@ -13,7 +13,7 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 using MineSched.UI.Spreadsheet;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.UI.SetupSchedule.Detail
 {

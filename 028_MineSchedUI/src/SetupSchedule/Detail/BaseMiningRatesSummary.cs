@@ -10,7 +10,7 @@ using MineSched.Model;
 using MineSched.UI.DX.Grids;
 using MineSched.Util.Localization;
 using DevExpress.XtraGrid.Columns;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.Model.Activities;
 using MineSched.Logic.Parameters;

@@ -10,7 +10,7 @@ using MineSched.Model.Development;
 using MineSched.UI.Development;
 using MineSched.Util;
 using MineSched.Util.Localization;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
 using MineSched.Logic.ScheduleEngineConverter.Utils;

@@ -1,5 +1,5 @@
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Production.ScheduleSetup;

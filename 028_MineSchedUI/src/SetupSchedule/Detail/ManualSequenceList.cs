@@ -11,7 +11,7 @@ using MineSched.Logic.Development;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Maths;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Model.Development;
 using MineSched.Model.Validation;
 using MineSched.UI.DX;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Development;
 using MineSched.UI.Properties;

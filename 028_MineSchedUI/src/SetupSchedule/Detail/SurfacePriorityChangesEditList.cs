@@ -3,7 +3,7 @@ using Diagram;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Maths;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Production.ScheduleSetup;

@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.Development;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;

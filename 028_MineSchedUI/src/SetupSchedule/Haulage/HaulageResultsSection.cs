@@ -3,7 +3,7 @@ using System.Linq;
 using MineSched.Graphics3D;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Development.Tools;

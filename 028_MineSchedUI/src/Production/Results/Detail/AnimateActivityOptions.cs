@@ -52,7 +52,7 @@ using MineSched.Model;
 using MineSched.Util;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Model.Validation;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;

@@ -15,7 +15,7 @@ using DevExpress.XtraLayout.Utils;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Model.Constraints;
 using MineSched.UI.DX;
 using MineSched.UI.GEMS;

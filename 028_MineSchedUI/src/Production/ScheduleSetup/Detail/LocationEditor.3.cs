@@ -22,7 +22,7 @@ using MineSched.UI.Dialogs;
 using MineSched.Util.Localization;
 using MineSched.Util.Geometry;
 using DevExpress.XtraGrid.Views.Grid;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Repository;
 using MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Diagram;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.Util.Localization;

@@ -6,7 +6,7 @@ using MineSched.Model;
 using MineSched.UI.Spreadsheet;
 using MineSched.UI.DX.Grids;
 using System.Xml.Linq;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using System.Linq;
 using MineSched.Util;

@@ -5,7 +5,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
     using System.Linq;
     using System.Linq.Expressions;
     using System.Xml.Linq;
-    using MineSched.Model.AdvancedSettings;
+    using static MineSched.Model.AdvancedSettings;
     using MineSched.Util.Localization;
     using MineSched.Model;
     using MineSched.Util;
