@@ -99,7 +99,7 @@ namespace MineSched.MSTest
         /// <summary>
         /// Equivalent: Assert.IsNotNull(obj);
         /// </summary>
-        public static void IsNotNull(object obj)
+        public static void IsNotNull(this object obj)
         {
             Assert.IsNotNull(obj);
         }

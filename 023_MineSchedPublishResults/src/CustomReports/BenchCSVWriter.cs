@@ -300,12 +300,12 @@ namespace MineSched.PublishResults.CustomReports
             if (value is DateTime)
             {
                 var date = (DateTime)value;
-                return date.ToString(this.options.DateFormat.MineSchedFormatToDotNetFormat());
+                return date.ToString(DateTimeHelper.MineSchedFormatToDotNetFormat(this.options.DateFormat));
             }
             if (value is Period)
             {
                 var period = (Period)value;
-                return period.StartDate.ToString(this.options.DateFormat.MineSchedFormatToDotNetFormat());
+                return period.StartDate.ToString(DateTimeHelper.MineSchedFormatToDotNetFormat(this.options.DateFormat));
             }
             if (value is Location)
             {

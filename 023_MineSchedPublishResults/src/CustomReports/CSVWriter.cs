@@ -93,7 +93,7 @@ namespace MineSched.PublishResults.CustomReports
                 yield return new string[0];
             }
 
-            if (options.Orientation == CSVOrientation.Horizontal)  // horizontal 
+            if (options.Orientation == CSVOrientation.TitlesHorizontal)  // horizontal 
             {
                 foreach (var r in this.GetHorizontalRows())
                 {

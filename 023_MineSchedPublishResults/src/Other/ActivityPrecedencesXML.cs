@@ -44,7 +44,7 @@ namespace MineSched.PublishResults.Other {
 		}
 		
 		private static void WritePrimaryTaskElement(ActivityPrecedence precedence, XmlTextWriter writer) {
-			if (precedence.PrimaryType == ActivityPrecedenceType.Activity) {
+			if (precedence.PrimaryType == ActivityPrecedenceType.Location) {
 				WriteTaskElement( "PrimaryTask", precedence.PrimaryActivity, precedence.PrimaryLocation, writer );
 			} else if (precedence.PrimaryType == ActivityPrecedenceType.Group) {
 				WriteTaskElement( "PrimaryTask", precedence.PrimaryActivity, precedence.PrimaryLocation, precedence.PrimaryGroup, writer );
@@ -54,7 +54,7 @@ namespace MineSched.PublishResults.Other {
 		}
 		
 		private static void WriteSecondaryTaskElement(ActivityPrecedence precedence, XmlTextWriter writer) {
-			if (precedence.SecondaryType == ActivityPrecedenceType.Activity) {
+			if (precedence.SecondaryType == ActivityPrecedenceType.Location) {
 				WriteTaskElement( "SecondaryTask", precedence.SecondaryActivity, precedence.SecondaryLocation, writer );
 			} else if (precedence.SecondaryType == ActivityPrecedenceType.Group) {
 				WriteTaskElement( "SecondaryTask", precedence.SecondaryActivity, precedence.SecondaryLocation, precedence.SecondaryGroup, writer );

@@ -11,7 +11,7 @@ namespace MineSched.Results.IO
             /// <summary>
             /// Fixed fingerprint marking files written in the first format; readers match it.
             /// </summary>
-            public static string VersionHash = "71D4AC0C4BF6FF0771C6BB6FB9ACF91D"; 
+            public const string VersionHash = "71D4AC0C4BF6FF0771C6BB6FB9ACF91D"; 
         }
     }
 }

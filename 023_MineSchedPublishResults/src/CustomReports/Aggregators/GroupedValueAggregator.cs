@@ -98,7 +98,7 @@ namespace MineSched.PublishResults.CustomReports.Aggregators
             IncludeRowPredicate = includeRowPredicate;
         }
 
-        public void Add(TGroupKey groupKey, AncillaryActivityTypes.LocationAncillaryActivityWork work)
+        public void Add(TGroupKey groupKey, Results.Types.ActivityTypes.AncillaryActivityTypes.LocationAncillaryActivityWork work)
         {
             var k = groupKey;
             // Location work has no group, so the predicate receives null for that argument.
@@ -108,7 +108,7 @@ namespace MineSched.PublishResults.CustomReports.Aggregators
             }
         }
 
-        public void Add(TGroupKey groupKey, AncillaryActivityTypes.GroupAncillaryActivityWork work)
+        public void Add(TGroupKey groupKey, Results.Types.ActivityTypes.AncillaryActivityTypes.GroupAncillaryActivityWork work)
         {
             var k = groupKey;
             if (IncludeRowPredicate(k, work.AncillaryActivity, work.Location, work.Group, work.Resource))

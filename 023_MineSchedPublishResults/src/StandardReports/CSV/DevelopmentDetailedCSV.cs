@@ -125,12 +125,12 @@ namespace MineSched.PublishResults.StandardReports.CSV
                 // A mass-weighted parameter with zero mass has no meaningful weighted average, so
                 // its background value is reported instead. For example, with background 2.5 and
                 // zero mass the cell shows 2.5.
-                if (wb == WeightingType.WeightByMass
+                if (wb == WeightingType.Mass
                     && material[mc, StandardMeasure.Mass].IsZero)
                 {
                     value = ((NumericUserParameter)q).BackgroundValue;
                 }
-                else if (wb == WeightingType.WeightByVolume
+                else if (wb == WeightingType.Volume
                     && material[mc, StandardMeasure.Volume].IsZero)
                 {
                     value = ((NumericUserParameter)q).BackgroundValue;

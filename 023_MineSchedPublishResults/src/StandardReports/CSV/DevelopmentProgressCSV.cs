@@ -32,7 +32,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             // Create mode starts a new file at the path, so each export replaces any earlier one.
             using (var output = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
             {
-                output.SaveCSV(GetDevelopmentProgressRows(periodFrom, periodTo), null);
+                CSVTools.SaveCSV(output, GetDevelopmentProgressRows(periodFrom, periodTo), null);
             }
         }
 
@@ -44,7 +44,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
 
             using (var output = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
             {
-                output.SaveCSV(GetDevelopmentLengths(), null);
+                CSVTools.SaveCSV(output, GetDevelopmentLengths(), null);
             }
         }
 
@@ -55,7 +55,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
 
             // The opening row marks day zero at the first period's start and has four cells
             // against a five-column header.
-            yield return new[] { results.FormatPeriodDate(startDate), "0", "", "" };
+            yield return new[] { StandardReports.FormatPeriodDate(results, startDate), "0", "", "" };
 
             var cumulativeLengths = new Dictionary<DevelopmentLocation, double>();
 
@@ -70,7 +70,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
 
                 yield return new[]
                     {
-                        results.FormatPeriodDate(dev.When),
+                        StandardReports.FormatPeriodDate(results, dev.When),
                         (dev.When - startDate).TotalDays.ToString("0.###", formatProvider),
                         dev.Heading.Name,
                         dev.Length.ToString("0.###", formatProvider),
@@ -111,8 +111,8 @@ namespace MineSched.PublishResults.StandardReports.CSV
             foreach (var item in ordered)
             {
                 row[0] = item.Period.Number.ToString(formatProvider);
-                row[1] = results.FormatPeriodDate(item.Period.StartDate);
-                row[2] = results.FormatPeriodDate(item.Period.EndDate);
+                row[1] = StandardReports.FormatPeriodDate(results, item.Period.StartDate);
+                row[2] = StandardReports.FormatPeriodDate(results, item.Period.EndDate);
                 row[3] = item.Location.Name;
                 row[4] = item.LengthMined.Value.ToString(numberFormat, formatProvider);
                 row[5] = item.LengthStart.Value.ToString(numberFormat, formatProvider);

@@ -87,7 +87,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
                     currentPeriodDest[index++] = periodGroup.Key.Number.ToString(formatProvider);
                     currentPeriodDest[index++] = destinationGroup.Destination.Name;
 
-                    Material.CombinedQuantity movement = destinationGroup.Records.MaterialMoved;
+                    Results.Helpers.Material.CombinedQuantity movement = destinationGroup.Records.MaterialMoved;
                     // Each material class row reuses the same period and location cells and starts
                     // writing again from the class column.
                     int materialIndexStart = index;

@@ -40,7 +40,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         {
             using (var writer = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
             {
-                writer.SaveCSV(GetProductionDetailedRows(periodFrom, periodTo), (IProgressFeedback)null);
+                CSVTools.SaveCSV(writer, GetProductionDetailedRows(periodFrom, periodTo), (IProgressFeedback)null);
             }
         }
 
@@ -48,7 +48,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         {
             using (var writer = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
             {
-                writer.SaveCSV(GetProductionDetailedResourcesRows(periodFrom, periodTo), (IProgressFeedback)null);
+                CSVTools.SaveCSV(writer, GetProductionDetailedResourcesRows(periodFrom, periodTo), (IProgressFeedback)null);
             }
         }
 
@@ -459,7 +459,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             var npq = q as NumericUserParameter;
             if (npq != null)
             {
-                if (q.WeightBy == WeightingType.Weight && material[mc, StandardMeasure.Mass].IsZero)
+                if (q.WeightBy == WeightingType.Mass && material[mc, StandardMeasure.Mass].IsZero)
                 {
                     value = npq.BackgroundValue;
                 }

@@ -52,7 +52,7 @@ namespace MineSched.Results.Helpers.Material
         /// </summary>
         public static Quantity FromWeightedValue(double weightedValue, double weight, Measure measure)
         {
-            return measure.Aggregation == AggregationType.Aggregate
+            return measure.Aggregation == AggregationType.Sum
                 ? FromAggregate(weightedValue, measure)
                 : FromAveragedWeightedValue(weightedValue, weight, measure);
         }

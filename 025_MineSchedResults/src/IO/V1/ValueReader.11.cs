@@ -27,7 +27,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_MaterialTypes_Quality =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.MaterialTypes.Quality>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.MaterialTypes.Quality>();
 
 		    // Item i of the data stream belongs to the i-th key in this list. EnsureData depends
 		    // on the same list to match items to objects.
@@ -177,7 +177,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_TargetTypes_QualityTarget =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.TargetTypes.QualityTarget>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.TargetTypes.QualityTarget>();
 
 
 			using (var dataReader = streamFetcher.GetTypeDataStream(typeof(global::MineSched.Results.Types.TargetTypes.QualityTarget)))
@@ -262,7 +262,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Helpers_Material_Quantity =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Helpers.Material.Quantity>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Helpers.Material.Quantity>();
 
 
 			using (var dataReader = streamFetcher.GetTypeDataStream(typeof(global::MineSched.Results.Helpers.Material.Quantity)))
@@ -342,7 +342,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_TargetTypes_RatioTarget =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.TargetTypes.RatioTarget>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.TargetTypes.RatioTarget>();
 
 
 			using (var dataReader = streamFetcher.GetTypeDataStream(typeof(global::MineSched.Results.Types.TargetTypes.RatioTarget)))
@@ -423,7 +423,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_ResourceTypes_Resource =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.ResourceTypes.Resource>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.ResourceTypes.Resource>();
 
 
 			// Both subtype tables must exist before the link passes, because each link resolves
@@ -495,7 +495,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_ResourceTypes_ResourceCapacity =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.ResourceTypes.ResourceCapacity>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.ResourceTypes.ResourceCapacity>();
 
 		    specificTypeIndex_MineSched_Results_Types_ResourceTypes_ResourceCapacity =
                 new List<uint>();
@@ -635,7 +635,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Tables_Implementation_ResourceTable =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Tables.Implementation.ResourceTable>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Tables.Implementation.ResourceTable>();
 
 
 			using (var dataReader = streamFetcher.GetTypeDataStream(typeof(global::MineSched.Results.Tables.Implementation.ResourceTable)))
@@ -710,7 +710,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_ResourceTypes_ResourceWorkingTime =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.ResourceTypes.ResourceWorkingTime>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.ResourceTypes.ResourceWorkingTime>();
 
 
 			using (var dataReader = streamFetcher.GetTypeDataStream(typeof(global::MineSched.Results.Types.ResourceTypes.ResourceWorkingTime)))
@@ -786,7 +786,7 @@ namespace MineSched.Results.IO.V1
                 return;
 
 		    index_MineSched_Results_Types_MiningMethodTypes_SlopingFacesMiningMethod =
-                new global::MineSched.Maths.TwoWayDictionary<uint, global::MineSched.Results.Types.MiningMethodTypes.SlopingFacesMiningMethod>();
+                new TwoWayDictionary<uint, global::MineSched.Results.Types.MiningMethodTypes.SlopingFacesMiningMethod>();
 
 
 			using (var dataReader = streamFetcher.GetTypeDataStream(typeof(global::MineSched.Results.Types.MiningMethodTypes.SlopingFacesMiningMethod)))

@@ -469,7 +469,7 @@ namespace MineSched.Results.IO.V1 {
 				if(dataReader != null) {
 					int typeSize = streamFetcher.GetTypeDataStreamItemCount(typeof(MemoryScheduleResults));
 					readingProgress.StartReading(typeof(MemoryScheduleResults), typeSize);
-					var reader = new MemoryScheduleResultsReader();
+					var reader = new Impl.MemoryScheduleResultsReader();
 					for(int i = 0; i < typeSize; i++) {
 						uint idIndex = (uint) (i + 1);
 						MemoryScheduleResults value = index_MineSched_Results_Tables_Implementation_MemoryScheduleResults.Get(idIndex);

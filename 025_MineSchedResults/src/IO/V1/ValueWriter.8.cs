@@ -3,7 +3,6 @@ namespace MineSched.Results.IO.V1 {
     /// Writes reference-type and enum values to binary sources.
     /// </summary>
     internal partial class ValueWriter {
-        private IWritingStreamFetcher streamFetcher;
         /// <summary>
         /// Writes a TextUserParameter as an index reference, writing the object in full the first
         /// time it is seen.

@@ -3,7 +3,6 @@ using MineSched.Results.Tables.Writing;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
-using MineSched.Util.Collections;
 using System.Collections.Generic;
 
 namespace MineSched.Results.Tables.Implementation

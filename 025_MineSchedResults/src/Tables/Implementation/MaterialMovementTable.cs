@@ -1,7 +1,6 @@
 using MineSched.Results.Tables.Reading;
 using MineSched.Results.Tables.Writing;
 using MineSched.Results.Types.MaterialMovementTypes;
-using MineSched.Util.Collections;
 using System.Collections.Generic;
 
 namespace MineSched.Results.Tables.Implementation

@@ -2,7 +2,6 @@ namespace MineSched.Results.Types.LocationTypes
 {
     using System;
     using MineSched.Results.Types.MaterialTypes;
-    using MineSched.Util.Core.Attributes;
 
     /// <summary>
     /// Links one numeric user parameter to a mining location, with the value taking effect from

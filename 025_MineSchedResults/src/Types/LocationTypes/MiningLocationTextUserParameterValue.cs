@@ -2,7 +2,6 @@ namespace MineSched.Results.Types.LocationTypes
 {
     using System;
     using MineSched.Results.Types.MaterialTypes;
-    using MineSched.Util.Core.Attributes;
 
     /// <summary>
     /// Links a text user parameter to a mining location. Unlike the numeric form, it carries no

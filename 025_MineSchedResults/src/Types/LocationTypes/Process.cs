@@ -1,5 +1,4 @@
 using System;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.LocationTypes
 {

@@ -4,7 +4,6 @@ namespace MineSched.Results.Types.LocationTypes
     using System.Collections.Generic;
     using System.Linq;
     using MineSched.Results.Types.MaterialTypes;
-    using MineSched.Util.Core.Attributes;
 
     /// <summary>
     /// The maximum processing rate for a process over a set of material classes, in one measure,

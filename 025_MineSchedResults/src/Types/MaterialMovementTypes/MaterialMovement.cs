@@ -4,7 +4,6 @@ using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Results.Types.ResourceTypes;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.MaterialMovementTypes
 {

@@ -3,7 +3,6 @@ using MineSched.Exceptions;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.MaterialMovementTypes
 {

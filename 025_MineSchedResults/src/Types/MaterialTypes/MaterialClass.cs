@@ -1,7 +1,6 @@
 using System;
 using MineSched.Results.Tables;
 using MineSched.Results.Tables.Implementation;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.MaterialTypes
 {

@@ -2,7 +2,6 @@ using System;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Tables;
 using MineSched.Results.Tables.Implementation;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.MaterialTypes
 {

@@ -1,7 +1,6 @@
 namespace MineSched.Results.Types.MaterialTypes
 {
     using System;
-    using MineSched.Util.Core.Attributes;
 
     /// <summary>
     /// Quality represents a measure of some material attribute. This is intended

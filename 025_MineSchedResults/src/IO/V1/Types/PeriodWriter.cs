@@ -39,9 +39,9 @@ namespace MineSched.Results.IO.V1.Types
 		{
 			// EndDate precedes StartDate on purpose of layout. Swapping them breaks existing
 			// files.
-			Extensions.IOExtensions.WriteDateTime(dataWriter, item.EndDate);
+			IOExtensions.WriteDateTime(dataWriter, item.EndDate);
 			dataWriter.Write((Int32)item.Number);
-			Extensions.IOExtensions.WriteDateTime(dataWriter, item.StartDate);
+			IOExtensions.WriteDateTime(dataWriter, item.StartDate);
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.ResourceTypes;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.ActivityTypes.MiningActivityTypes
 {

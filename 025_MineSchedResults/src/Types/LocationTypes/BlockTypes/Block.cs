@@ -1,6 +1,5 @@
 using System;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.LocationTypes.BlockTypes
 {

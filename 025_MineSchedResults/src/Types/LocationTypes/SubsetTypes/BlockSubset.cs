@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.SpatialTypes;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.LocationTypes.SubsetTypes
 {

@@ -1,6 +1,5 @@
 using System;
 using MineSched.Results.Types.SpatialTypes;
-using MineSched.Util.Core.Attributes;
 
 namespace MineSched.Results.Types.LocationTypes.SubsetTypes
 {

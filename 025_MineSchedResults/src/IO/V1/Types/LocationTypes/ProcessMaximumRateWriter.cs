@@ -36,7 +36,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes
 
 		public void DoWrite (Master item, ValueWriter writer)
 		{
-			Extensions.IOExtensions.WriteDateTime(dataWriter, item.DateEffective);
+			IOExtensions.WriteDateTime(dataWriter, item.DateEffective);
 			// The class list is count-prefixed and sits between the date and the Measure
 			// reference. Value is written last.
 			dataWriter.Write((Int32)(item.MaterialClasses.Count));

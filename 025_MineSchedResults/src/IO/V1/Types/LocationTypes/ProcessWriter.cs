@@ -36,7 +36,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes
 
 		public void DoWrite (Master item, ValueWriter writer)
 		{
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
 			// The coordinates are written inline rather than through PointWriter, so no nesting or
 			// presence flag is involved.
 			dataWriter.Write((Double)item.X);

@@ -36,7 +36,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes
 			// The description is written through ValueWriter before the name. Any nested writes it
 			// triggers go through their own type queues.
 			writer.WriteClass_MineSched_Results_Types_LocationTypes_SpatialLocationDescription(item.Description, dataWriter);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
 		}
 	}
 }

@@ -39,7 +39,7 @@ namespace MineSched.Results.IO.V1.Types.MaterialTypes
 			// BackgroundValue comes between Aggregation and Name. It is the only field that sets
 			// this layout apart from QualityWriter.
 			dataWriter.Write((Double)item.BackgroundValue);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
 			writer.WriteEnum_MineSched_Results_Types_MaterialTypes_WeightingType(item.WeightBy, dataWriter);
 			writer.WriteClass_MineSched_Results_Tables_Implementation_MaterialTable(item.MaterialTable, dataWriter);
 			// The index is written after the table reference and sits beside it in the stream.

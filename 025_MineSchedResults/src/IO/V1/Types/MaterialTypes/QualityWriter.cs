@@ -36,7 +36,7 @@ namespace MineSched.Results.IO.V1.Types.MaterialTypes
 		public void DoWrite (Master item, ValueWriter writer)
 		{
 			writer.WriteEnum_MineSched_Results_Types_MaterialTypes_AggregationType(item.Aggregation, dataWriter);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
 			writer.WriteEnum_MineSched_Results_Types_MaterialTypes_WeightingType(item.WeightBy, dataWriter);
 			// The table reference is immediately followed by its Int32 index. Both must stay
 			// adjacent for readers.

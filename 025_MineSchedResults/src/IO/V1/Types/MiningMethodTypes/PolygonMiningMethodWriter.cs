@@ -36,8 +36,8 @@ namespace MineSched.Results.IO.V1.Types.MiningMethodTypes
 		{
 			writer.WriteEnum_MineSched_Results_Types_MiningMethodTypes_MiningMethodElevation(item.BenchElevation, dataWriter);
 			// The filename comes before the ID range. Readers depend on this order.
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.StringFilename);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.StringIDRange);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.StringFilename);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.StringIDRange);
 		}
 	}
 }

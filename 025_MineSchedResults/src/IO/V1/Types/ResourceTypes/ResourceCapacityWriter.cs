@@ -35,7 +35,7 @@ namespace MineSched.Results.IO.V1.Types.ResourceTypes
 
 		public void DoWrite (Master item, ValueWriter writer)
 		{
-			Extensions.IOExtensions.WriteDateTime(dataWriter, item.DateEffective);
+			IOExtensions.WriteDateTime(dataWriter, item.DateEffective);
 			writer.WriteClass_MineSched_Results_Types_MaterialTypes_Measure(item.Measure, dataWriter);
 			// The Resource reference is written through ValueWriter, which may reach
 			// ResourceWriter while this writer's queue is active.

@@ -34,7 +34,7 @@ namespace MineSched.Results.IO.V1.Types.ResourceTypes
 
 		public void DoWrite (Master item, ValueWriter writer)
 		{
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace MineSched.Results.IO.V1.Types.TargetTypes
 		public void DoWrite (Master item, ValueWriter writer)
 		{
 			writer.WriteClass_MineSched_Results_Types_LocationTypes_Location(item.DestinationLocation, dataWriter);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.MaterialClassCompound);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.MaterialClassCompound);
 			writer.WriteClass_MineSched_Results_Types_MaterialTypes_Measure(item.Measure, dataWriter);
 			writer.WriteClass_MineSched_Results_Types_Period(item.Period, dataWriter);
 			// Priority precedes Value. Both are raw doubles, so swapping them would go unnoticed

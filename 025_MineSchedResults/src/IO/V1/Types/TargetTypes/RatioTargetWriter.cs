@@ -37,13 +37,13 @@ namespace MineSched.Results.IO.V1.Types.TargetTypes
 		{
 			// The two "From" strings precede Measure, and the two "To" strings follow Priority.
 			// This split order must be kept.
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.FromLocationCollection);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.FromMaterialClassCompound);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.FromLocationCollection);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.FromMaterialClassCompound);
 			writer.WriteClass_MineSched_Results_Types_MaterialTypes_Measure(item.Measure, dataWriter);
 			writer.WriteClass_MineSched_Results_Types_Period(item.Period, dataWriter);
 			dataWriter.Write((Double)item.Priority);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.ToLocationCollection);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.ToMaterialClassCompound);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.ToLocationCollection);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.ToMaterialClassCompound);
 			dataWriter.Write((Double)item.Value);
 		}
 	}

@@ -39,8 +39,8 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes.SubsetTypes
 			// ContainingLocation may route back into location writers. The per-type queues keep
 			// such nesting from recursing without bound.
 			writer.WriteClass_MineSched_Results_Types_LocationTypes_Location(item.ContainingLocation, dataWriter);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.LegacyName);
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.LegacyName);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.Name);
 			writer.WriteClass_MineSched_Results_Types_SpatialTypes_SolidShape(item.Shape, dataWriter);
 			// The block count is an Int32 prefix. An empty list writes 0 and then goes straight to
 			// the polygon string.
@@ -50,7 +50,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes.SubsetTypes
 				writer.WriteClass_MineSched_Results_Types_LocationTypes_BlockTypes_Block(item.blocks[i], dataWriter);
 			}
 			// The lowercase polygon string is written last, after the blocks.
-			Extensions.IOExtensions.WriteStringWithNullFlag(dataWriter, item.polygon);
+			IOExtensions.WriteStringWithNullFlag(dataWriter, item.polygon);
 		}
 	}
 }

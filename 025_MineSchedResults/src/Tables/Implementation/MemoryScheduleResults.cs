@@ -1,6 +1,4 @@
-using MineSched.Results.Tables.Implementation;
-
-namespace MineSched.Results
+namespace MineSched.Results.Tables.Implementation
 {
     [System.Serializable]
     internal class MemoryScheduleResults

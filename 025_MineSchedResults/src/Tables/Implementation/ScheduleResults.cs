@@ -1,9 +1,9 @@
-using MineSched.Results.Tables.Implementation;
+using MineSched.Results.Tables;
 using MineSched.Results.Tables.Reading;
 using MineSched.Results.Tables.Writing;
 using MineSched.Util.IO;
 
-namespace MineSched.Results
+namespace MineSched.Results.Tables.Implementation
 {
     /// <summary>
     /// One object serves as reader and writer; both views go to the same storage, so writes show up
