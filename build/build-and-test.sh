@@ -9,6 +9,6 @@ MONO_IOMAP=all xvfb-run -a mono "$runner" tests/MineSched.Tests/bin/MineSched.Te
 status=${PIPESTATUS[0]}
 set -e
 # The runner's totals, as one closing line.
-grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' /tmp/minesched-tests.out | tail -1 |
+grep -aoE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' /tmp/minesched-tests.out | tail -1 |
   awk -F'[:,] ' '{ printf "tests: %d passed, %d failed, %d skipped\n", $2-$4-$6-$8, $4+$6, $8 }'
 exit $status
