@@ -215,8 +215,8 @@ namespace MineSched.Util
 					byte[] bytes = ClassHelper.GetManifestResourceBytes(assembly, resourceName);
 					if (bytes != null)
 					{
-						//Open a reader for the entire resource set
-						foreach (DictionaryEntry kvp in new ResourceReader(new MemoryStream(bytes)))
+						//Open a reader for the entire resource set (it reads the plain and the preserialized form the build writes)
+						foreach (DictionaryEntry kvp in new System.Resources.Extensions.DeserializingResourceReader(new MemoryStream(bytes)))
 						{
 							// Entries are keyed as resource name plus entry key, e.g.
 							// "App.Strings.resources/Title".

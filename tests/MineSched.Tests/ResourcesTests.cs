@@ -37,6 +37,8 @@ namespace MineSched.Tests
             Assert.Contains(typeof(string), kinds);
             Assert.Contains(typeof(Bitmap), kinds);
             Assert.Contains(typeof(Color), kinds);
+            // The translation export reads every entry of the program's resource files in one pass.
+            Assert.Contains(program.GetResources(), r => r.Key == "MineSched.UI.MainForm.resources/itemScenario.ItemAppearance.Normal.Font" && r.Value is Font);
 
             // Each dialog text parses against the dialog DTD, as a customised dialog is read.
             string dtd = Text(program, "MineSched.UI.Core.Properties.Resources", "MineSchedDialogDTD");
