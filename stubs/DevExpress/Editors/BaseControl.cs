@@ -11,19 +11,16 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
-    /// <summary>Hands shared appearance settings to the controls that name it (a layout control).</summary>
+    /// <summary>A control that editors name as their style controller (a layout control); its look is the
+    /// stand-in's one look, so it hands nothing on.</summary>
     public interface IStyleController
     {
-        BorderStyles BorderStyle { get; }
-
-        event EventHandler PropertiesChanged;
     }
 
     public class BaseControl : Control, ISupportLookAndFeel
     {
         private readonly UserLookAndFeel lookAndFeel;
         private BorderStyles borderStyle = BorderStyles.Default;
-        private IStyleController styleController;
 
         public BaseControl()
         {
@@ -52,34 +49,15 @@ namespace DevExpress.XtraEditors
 
         public ToolTipController ToolTipController { get; set; }
 
-        public virtual IStyleController StyleController
-        {
-            get { return styleController; }
-            set
-            {
-                if (styleController != null)
-                    styleController.PropertiesChanged -= OnStyleControllerChanged;
-                styleController = value;
-                if (styleController != null)
-                    styleController.PropertiesChanged += OnStyleControllerChanged;
-                OnStyleControllerChanged(this, EventArgs.Empty);
-            }
-        }
-
-        /// <summary>The border actually drawn: a style controller's when this control keeps the default.</summary>
-        protected BorderStyles ActiveBorderStyle
-        {
-            get
-            {
-                if (borderStyle == BorderStyles.Default && styleController != null)
-                    return styleController.BorderStyle;
-                return borderStyle;
-            }
-        }
+        public IStyleController StyleController { get; set; }
 
         protected int BorderWidth
         {
-            get { return ActiveBorderStyle == BorderStyles.NoBorder ? 0 : ActiveBorderStyle == BorderStyles.Simple || ActiveBorderStyle == BorderStyles.Flat || ActiveBorderStyle == BorderStyles.UltraFlat ? 1 : 2; }
+            get
+            {
+                BorderStyles style = BorderStyle;
+                return style == BorderStyles.NoBorder ? 0 : style == BorderStyles.Simple || style == BorderStyles.Flat || style == BorderStyles.UltraFlat ? 1 : 2;
+            }
         }
 
         public virtual Size CalcBestSize()
@@ -93,11 +71,6 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
-        protected virtual void OnStyleControllerChanged(object sender, EventArgs e)
-        {
-            OnBorderStyleChanged();
-        }
-
         protected virtual BaseAccessible CreateAccessibleInstance()
         {
             return new BaseAccessible(this);
@@ -105,7 +78,7 @@ namespace DevExpress.XtraEditors
 
         protected void DrawBorder(Graphics g, Rectangle bounds)
         {
-            switch (ActiveBorderStyle)
+            switch (BorderStyle)
             {
                 case BorderStyles.NoBorder:
                     break;
@@ -135,10 +108,7 @@ namespace DevExpress.XtraEditors
         protected override void Dispose(bool disposing)
         {
             if (disposing)
-            {
-                StyleController = null;
                 lookAndFeel.Dispose();
-            }
             base.Dispose(disposing);
         }
     }

@@ -84,6 +84,13 @@ namespace DevExpress.XtraEditors
 
         public object OldEditValue { get { return oldEditValue; } }
 
+        /// <summary>The editor's border, unless its repository item sets one.</summary>
+        public override BorderStyles BorderStyle
+        {
+            get { return properties.BorderStyle != BorderStyles.Default ? properties.BorderStyle : base.BorderStyle; }
+            set { base.BorderStyle = value; }
+        }
+
         public bool IsModified { get; set; }
 
         public override string Text

@@ -37,6 +37,7 @@ namespace DevExpress.XtraEditors.Repository
         private bool readOnly;
         private bool enabled = true;
         private string nullText = string.Empty;
+        private BorderStyles borderStyle = BorderStyles.Default;
         private int updateCount;
         private int initCount;
 
@@ -46,7 +47,6 @@ namespace DevExpress.XtraEditors.Repository
             AutoHeight = true;
             AllowFocused = true;
             AllowNullInput = DefaultBoolean.Default;
-            BorderStyle = BorderStyles.Default;
             EditValueChangedFiringDelay = 0;
             Name = string.Empty;
             appearance.Changed += (s, e) => OnPropertiesChanged();
@@ -121,7 +121,11 @@ namespace DevExpress.XtraEditors.Repository
             set { nullText = value ?? string.Empty; OnPropertiesChanged(); }
         }
 
-        public BorderStyles BorderStyle { get; set; }
+        public BorderStyles BorderStyle
+        {
+            get { return borderStyle; }
+            set { borderStyle = value; OnPropertiesChanged(); }
+        }
 
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 
@@ -177,7 +181,7 @@ namespace DevExpress.XtraEditors.Repository
                 enabled = item.enabled;
                 AllowNullInput = item.AllowNullInput;
                 nullText = item.nullText;
-                BorderStyle = item.BorderStyle;
+                borderStyle = item.borderStyle;
                 EditValueChangedFiringMode = item.EditValueChangedFiringMode;
                 EditValueChangedFiringDelay = item.EditValueChangedFiringDelay;
                 AllowMouseWheel = item.AllowMouseWheel;
