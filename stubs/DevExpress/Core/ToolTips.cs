@@ -601,11 +601,9 @@ namespace DevExpress.Utils
         }
     }
 
-    /// <summary>A component that hands out the shared default controller and sets per-control options.</summary>
+    /// <summary>A component that hands out the shared default controller.</summary>
     public class DefaultToolTipController : Component
     {
-        private readonly Dictionary<Control, DefaultBoolean> allowHtmlText = new Dictionary<Control, DefaultBoolean>();
-
         public DefaultToolTipController() { }
 
         public DefaultToolTipController(IContainer container) : this()
@@ -615,15 +613,9 @@ namespace DevExpress.Utils
 
         public ToolTipController DefaultController { get { return ToolTipController.DefaultController; } }
 
+        /// <summary>The hint window draws plain text only, so there is no markup to allow.</summary>
         public void SetAllowHtmlText(Control control, DefaultBoolean value)
         {
-            allowHtmlText[control] = value;
         }
-
-    }
-
-    /// <summary>An editor for super tool tips at design time; at run time a plain holder.</summary>
-    public class SuperTipEditControl : UserControl
-    {
     }
 }

@@ -182,6 +182,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         public CheckEditViewInfo(RepositoryItem item) : base(item)
         {
             CheckInfo = new CheckObjectInfoArgs();
+            FillBackground = item.Appearance.Options.UseBackColor;
         }
 
         public CheckObjectInfoArgs CheckInfo { get; private set; }
