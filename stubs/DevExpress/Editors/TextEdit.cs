@@ -125,11 +125,16 @@ namespace DevExpress.XtraEditors
                 maskBox.UseSystemPasswordChar = props.UseSystemPasswordChar;
                 maskBox.Multiline = IsMultiline;
                 maskBox.Font = props.Appearance.Options.UseFont ? props.Appearance.Font : Font;
-                if (props.Appearance.Options.UseForeColor) maskBox.ForeColor = props.Appearance.ForeColor;
                 maskBox.BackColor = props.Appearance.Options.UseBackColor ? props.Appearance.BackColor : props.ReadOnly ? SystemColors.Control : SystemColors.Window;
                 HorzAlignment h = props.Appearance.TextOptions.HAlignment;
                 maskBox.TextAlign = h == HorzAlignment.Center ? HorizontalAlignment.Center : h == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
                 string text = ContainsFocus ? GetEditText() : base.Text;
+                // an empty editor out of focus shows its prompt, greyed
+                bool prompt = !ContainsFocus && !string.IsNullOrEmpty(props.NullValuePrompt)
+                    && (EditValue == null || (props.NullValuePromptShowForEmptyValue && text.Length == 0));
+                if (prompt)
+                    text = props.NullValuePrompt;
+                maskBox.ForeColor = prompt ? SystemColors.GrayText : props.Appearance.Options.UseForeColor ? props.Appearance.ForeColor : SystemColors.WindowText;
                 if (maskBox.Text != text)
                     maskBox.Text = text;
             }
@@ -332,7 +337,7 @@ namespace DevExpress.XtraEditors
             EditorButton button = vi?.ButtonAt(e.Location);
             if (button != null && e.Button == MouseButtons.Left)
             {
-                if (button.Enabled && !Properties.ReadOnly)
+                if (button.Enabled)
                 {
                     Focus();
                     OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
