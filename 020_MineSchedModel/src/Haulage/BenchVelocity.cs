@@ -17,6 +17,11 @@ namespace MineSched.Model.Haulage
 
         public int PointIndex { get; private set; }
 
+        public string HaulLineName
+        {
+            get { return HaulLine != null ? HaulLine.Name : null; }
+        }
+
         public double? FullVelocity { get; set; }
 
         public double? EmptyVelocity { get; set; }

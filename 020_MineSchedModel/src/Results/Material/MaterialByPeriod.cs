@@ -26,7 +26,16 @@ namespace MineSched.Model.Results.Material
         /// </summary>
         public void CumulateFrom(MaterialContainer other)
         {
-            AddFrom(other);
+            AddFrom(other, true);
+        }
+
+        /// <summary>
+        /// Adds only the mass, volume and length of another container, so that material whose
+        /// grades are not reported adds tonnage without diluting the grades.
+        /// </summary>
+        public void CumulateFromNoGrades(MaterialContainer other)
+        {
+            AddFrom(other, false);
         }
     }
 }

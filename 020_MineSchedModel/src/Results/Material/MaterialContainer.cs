@@ -19,6 +19,7 @@ namespace MineSched.Model.Results.Material
         }
 
         private readonly Dictionary<string, Quantity> quantities = new Dictionary<string, Quantity>(StringComparer.InvariantCultureIgnoreCase);
+        private readonly Dictionary<string, IGenericValue> qualities = new Dictionary<string, IGenericValue>(StringComparer.InvariantCultureIgnoreCase);
 
         public MaterialContainer()
         {
@@ -33,6 +34,8 @@ namespace MineSched.Model.Results.Material
             Length = src.Length;
             foreach (var pair in src.quantities)
                 quantities[pair.Key] = new Quantity { Value = pair.Value.Value };
+            foreach (var pair in src.qualities)
+                qualities[pair.Key] = pair.Value;
         }
 
         public double Mass { get; set; }
@@ -53,26 +56,31 @@ namespace MineSched.Model.Results.Material
             }
         }
 
-        /// <summary>The names of the qualities the container carries.</summary>
-        public IEnumerable<string> QuantityNames
+        /// <summary>The qualities (and user defined parameters) the container carries.</summary>
+        public IEnumerable<IGenericValue> Qualities
         {
-            get { return quantities.Keys; }
+            get { return qualities.Values; }
         }
 
-        public void SetQuantity(INamedObject quality, double value)
+        public void SetQuantity(IGenericValue quality, double value)
         {
+            qualities[quality.Name] = quality;
             quantities[quality.Name] = new Quantity { Value = value };
         }
 
         /// <summary>
-        /// Adds another container's amounts and quantities to this one's. A NaN (unset) amount
-        /// counts as nothing, so the sum is NaN only where both are unset.
+        /// Adds another container's amounts, and when asked its quantities, to this one's. A NaN
+        /// (unset) amount counts as nothing, so the sum is NaN only where both are unset.
         /// </summary>
-        protected void AddFrom(MaterialContainer other)
+        protected void AddFrom(MaterialContainer other, bool withQualities)
         {
             Mass = Add(Mass, other.Mass);
             Volume = Add(Volume, other.Volume);
             Length = Add(Length, other.Length);
+            if (!withQualities)
+                return;
+            foreach (var pair in other.qualities)
+                qualities[pair.Key] = pair.Value;
             foreach (var pair in other.quantities)
             {
                 Quantity quantity;
