@@ -19,7 +19,7 @@ namespace MineSched.Model.Results.Material
         }
 
         private readonly Dictionary<string, Quantity> quantities = new Dictionary<string, Quantity>(StringComparer.InvariantCultureIgnoreCase);
-        private readonly Dictionary<string, IGenericValue> qualities = new Dictionary<string, IGenericValue>(StringComparer.InvariantCultureIgnoreCase);
+        private readonly Dictionary<string, INamedObject> qualities = new Dictionary<string, INamedObject>(StringComparer.InvariantCultureIgnoreCase);
 
         public MaterialContainer()
         {
@@ -57,12 +57,12 @@ namespace MineSched.Model.Results.Material
         }
 
         /// <summary>The qualities (and user defined parameters) the container carries.</summary>
-        public IEnumerable<IGenericValue> Qualities
+        public IEnumerable<INamedObject> Qualities
         {
             get { return qualities.Values; }
         }
 
-        public void SetQuantity(IGenericValue quality, double value)
+        public void SetQuantity(INamedObject quality, double value)
         {
             qualities[quality.Name] = quality;
             quantities[quality.Name] = new Quantity { Value = value };
