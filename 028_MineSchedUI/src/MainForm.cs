@@ -158,7 +158,7 @@ namespace MineSched.UI
                     SetupTranslationEditing();
                 }
 
-                checkSpreadsheetActivityAnimation.Tag = AdvancedSettings.Category.TaskAnimation;
+                checkSpreadsheetActivityAnimation.Tag = AdvancedSettings.Category.ActivityAnimation;
                 checkSpreadsheetCutoffs.Tag = AdvancedSettings.Category.Cutoffs;
                 checkSpreadsheetLocations.Tag = AdvancedSettings.Category.Locations;
                 checkSpreadsheetMaterialMovement.Tag = AdvancedSettings.Category.MaterialMovement;
@@ -166,13 +166,13 @@ namespace MineSched.UI
                 checkSpreadsheetProcessRates.Tag = AdvancedSettings.Category.ProcessRates;
                 checkSpreadsheetProductionRates.Tag = AdvancedSettings.Category.ProductionRates;
                 checkSpreadsheetDevelopmentRates.Tag = AdvancedSettings.Category.DevelopmentRates;
-                checkSpreadsheetGroupConstraints.Tag = AdvancedSettings.Category.GroupConstraints;
+                checkSpreadsheetGroupConstraints.Tag = AdvancedSettings.Category.GroupLocationConstraints;
                 checkSpreadsheetTracking.Tag = AdvancedSettings.Category.Tracking;
                 checkSpreadsheetResourceCapacities.Tag = AdvancedSettings.Category.ResourceCapacities;
                 checkSpreadsheetSpatialRelationships.Tag = AdvancedSettings.Category.SpatialRelationships;
                 checkSpreadSheetProductionParameters.Tag = AdvancedSettings.Category.ProductionParameters;
                 checkSpreadsheetPrecedences.Tag = AdvancedSettings.Category.TaskDependencies;
-                checkSpreadsheetAllPriorityDefinitions.Tag = AdvancedSettings.Category.AllPriority;
+                checkSpreadsheetAllPriorityDefinitions.Tag = AdvancedSettings.Category.AllPriorityDefinitions;
 
                 // This sets a global editor setting: every repository item in the process waits
                 // 500 ms before EditValueChanged fires.

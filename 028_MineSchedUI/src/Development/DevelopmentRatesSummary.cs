@@ -82,7 +82,7 @@ namespace MineSched.UI.Development
 
         protected override AdvancedSettings.Category? AdvancedSettingsCategory
         {
-            get { return AdvancedSettings.Category.DevelopmentRateRules; }
+            get { return AdvancedSettings.Category.DevelopmentRates; }
         }
 
         public override string ControlTitle 

@@ -107,7 +107,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     // again on a sheet that is already current leaves its columns unchanged.
                     switch (category)
                     {
-                        case Category.Location:
+                        case Category.Locations:
                             UpdateLocationsSheet(scenario);
                             break;
                         case Category.Development:
@@ -127,8 +127,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                         case Category.MaterialMovement:
                             EnsureHasCustomOrderColumn(workbook, Category.MaterialMovement);
                             break;
-                        case Category.ResourceCapacity:
-                            EnsureHasCustomOrderColumn(workbook, Category.ResourceCapacity);
+                        case Category.ResourceCapacities:
+                            EnsureHasCustomOrderColumn(workbook, Category.ResourceCapacities);
                             break;
                         case Category.HeadingGroup:
                             EnsureHasCustomOrderColumn(workbook, Category.HeadingGroup);
@@ -138,7 +138,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                             break;
 
                         //note - these sheets have no updates
-                        case Category.Cutoff:
+                        case Category.Cutoffs:
                         case Category.StockpileCapacity:
                         case Category.SpatialRelationships:
                         case Category.PolygonalConstraints:
@@ -353,7 +353,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             bool updated = false;
             IWorkbook workbook = scenario.ScheduleDefinition.Workbook;
 
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.Location);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.Locations);
             IWorksheet sheet = info.GetSheet(workbook);
 
             WorkbookVersion version = info.GetSheetVersion(workbook);
@@ -533,7 +533,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyLocationSheet(IWorkbook v51, IWorkbook v60)
         {
             IWorksheet srcSheet = v51.Worksheets["ms_location"];
-            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.Location);
+            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.Locations);
             int section1NumRows = WorkbookHelper.GetSheetDataExtents(srcSheet).RowCount;
             // Column P is copied twice: once to P, and once to the new 3D column Q. Source columns
             // Q onward shift one column right in the destination.
@@ -566,7 +566,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyResourceCapacities(IWorkbook v51, IWorkbook v60)
         {
             IWorksheet srcSheet = v51.Worksheets["ms_resource"];
-            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.ResourceCapacity);
+            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.ResourceCapacities);
 
             //copy resource
             WorkbookHelper.CopyRange(srcSheet, "K30:L1048575", destSheet, "B11:C1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
@@ -594,7 +594,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyCutoffs(IWorkbook v51, IWorkbook v60)
         {
             IWorksheet srcSheet = v51.Worksheets["ms_cutoff"];
-            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.Cutoff);
+            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.Cutoffs);
 
             //start at B11
             WorkbookHelper.CopyRange(srcSheet, "B23:P1048575", destSheet, "B11:P1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
@@ -614,7 +614,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyResourceCapacities61To70(IWorkbook v61, IWorkbook v70)
         {
             IWorksheet srcSheet = v61.Worksheets["ms_resource"];
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.ResourceCapacity);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.ResourceCapacities);
             IWorksheet destSheet = info.GetSheet(v70);
 
             //copy resource capacity, 8 columns from E across

@@ -33,7 +33,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_resource_capacities_6_0(ScheduleDefinition schedule, SpreadsheetGear.IWorkbook workbook)
         {
-            var worksheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ResourceCapacity);
+            var worksheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ResourceCapacities);
             var worksheet = worksheetInfo.GetSheet(workbook);
 
             var range = worksheet.Cells[worksheetInfo.DataRange];
@@ -382,7 +382,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 r.DateOrEvent = GetDateOrEventValue(values[5]);
                 r.DateOrEventLag = GetDecimalValue(values[6], 0);
 
-                var worksheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ResourceCapacity);
+                var worksheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ResourceCapacities);
                 var worksheet = worksheetInfo.GetSheet(_Workbook);
 
                 // Sheets older than 8.0.2 have no user order column, so the comment sits one

@@ -284,7 +284,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_development_rates_7_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.MiningRates);
+            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ProductionRates);
             IWorksheet ratesSheet = ratesSheetInfo.GetSheet(workbook);
             IRange sheetData = ratesSheet.Cells[ratesSheetInfo.DataRange];
                 sheetData = WriteRows(schedule, schedule.DevelopmentSetup.DevelopmentRateRules, sheetData, this.writeDevelopmentRates);
@@ -309,7 +309,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_development_rates_7_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.MiningRates);
+            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ProductionRates);
             IWorksheet ratesSheet = ratesSheetInfo.GetSheet(workbook);
             developmentRatesSheetVersion = GetVersion(ratesSheet);
             // Sheets of version 6.1 and any major version above 6 are accepted; 6.0 and lower, or

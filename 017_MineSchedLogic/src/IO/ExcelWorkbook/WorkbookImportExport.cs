@@ -112,7 +112,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_development_priorities_8_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            this.category = MineSched.Model.AdvancedSettings.Category.ms_development_priorities;
+            this.category = MineSched.Model.AdvancedSettings.Category.DevelopmentPriorityDefinitions;
             WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(this.category);
             IWorksheet worksheet = GetAdaptedWorksheet(schedule, workbook, info);
             this.WriteRows(schedule, schedule.DevelopmentSetup.DevelopmentPriorityDefinitionChanges, worksheet.Cells[info.DataRange], WritePriorityChanges_8_0);
@@ -120,7 +120,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_development_priorities_8_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            this.category = MineSched.Model.AdvancedSettings.Category.ms_development_priorities;
+            this.category = MineSched.Model.AdvancedSettings.Category.DevelopmentPriorityDefinitions;
             WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(this.category);
             // The sheet is also adapted on read, so its priority column headers and validation
             // match the schedule before the rows are parsed.
@@ -140,7 +140,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_production_priorities_8_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            this.category = MineSched.Model.AdvancedSettings.Category.ms_production_priorities;
+            this.category = MineSched.Model.AdvancedSettings.Category.ProductionPriorityDefinitions;
             WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(this.category);
             IWorksheet worksheet = GetAdaptedWorksheet(schedule, workbook, info);
             this.WriteRows(schedule, schedule.ProductionPriorityDefinitionChanges, worksheet.Cells[info.DataRange], WritePriorityChanges_8_0);
@@ -148,7 +148,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_production_priorities_8_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            this.category = MineSched.Model.AdvancedSettings.Category.ms_production_priorities;
+            this.category = MineSched.Model.AdvancedSettings.Category.ProductionPriorityDefinitions;
             WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(this.category);
             IWorksheet worksheet = GetAdaptedWorksheet(schedule, workbook, info);
             var version = this.GetVersion(worksheet);
@@ -164,7 +164,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_surface_production_priorities_8_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            this.category = MineSched.Model.AdvancedSettings.Category.ms_surface_production_priorities;
+            this.category = MineSched.Model.AdvancedSettings.Category.SurfacePriorityDefinitions;
             WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(this.category);
             IWorksheet worksheet = GetAdaptedWorksheet(schedule, workbook, info);
             this.WriteRows(schedule, schedule.SurfacePriorityDefinitionChanges, worksheet.Cells[info.DataRange], WritePriorityChanges_8_0);
@@ -172,7 +172,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_surface_production_priorities_8_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            this.category = MineSched.Model.AdvancedSettings.Category.ms_surface_production_priorities;
+            this.category = MineSched.Model.AdvancedSettings.Category.SurfacePriorityDefinitions;
             WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(this.category);
             IWorksheet worksheet = GetAdaptedWorksheet(schedule, workbook, info);
             var version = this.GetVersion(worksheet);
@@ -214,13 +214,13 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             FixedBindingList<PriorityDefinition> priorityResult = null;
             switch (this.category)
             {
-                case MineSched.Model.AdvancedSettings.Category.ms_development_priorities:
+                case MineSched.Model.AdvancedSettings.Category.DevelopmentPriorityDefinitions:
                     priorityResult = schedule.DevelopmentSetup.DevelopmentPriorityDefinitionChanges;
                     break;
-                case MineSched.Model.AdvancedSettings.Category.ms_production_priorities:
+                case MineSched.Model.AdvancedSettings.Category.ProductionPriorityDefinitions:
                     priorityResult = schedule.ProductionPriorityDefinitionChanges;
                     break;
-                case MineSched.Model.AdvancedSettings.Category.ms_surface_production_priorities:
+                case MineSched.Model.AdvancedSettings.Category.SurfacePriorityDefinitions:
                     priorityResult = schedule.SurfacePriorityDefinitionChanges;
                     break;
             }
@@ -281,7 +281,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_development_precedences_7_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_development_precedences);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.Precedences);
             IWorksheet worksheet = info.GetSheet(workbook);
             this.WriteRows(
                 schedule,
@@ -292,7 +292,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_development_precedences_7_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_development_precedences);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.Precedences);
             IWorksheet worksheet = info.GetSheet(workbook);
 
             using (schedule.DevelopmentSetup.ManualPrecedences.UpdateBlock(true))
@@ -394,14 +394,14 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_group_location_constraints_7_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_group_location_constraints);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.GroupLocationConstraints);
             IWorksheet worksheet = info.GetSheet(workbook);
             this.WriteRows(schedule, schedule.GroupLocationConstraints, worksheet.Cells[info.DataRange], WriteGroupLocationConstraint_7_0);
         }
 
         internal void ReadWorksheet_ms_group_location_constraints_7_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_group_location_constraints);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.GroupLocationConstraints);
             IWorksheet worksheet = info.GetSheet(workbook);
             var version = this.GetVersion(worksheet);
             // Any major version from 7 up is read. Column layout differences within 8.x are
@@ -443,7 +443,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 r.Value = this.GetDecimalValue(values[5], 0);
                 r.DateOrEvent = this.GetDateOrEventValue(values[6]);
                 r.DateOrEventLag = this.GetDecimalValue(values[7], 0);
-                WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_group_location_constraints);
+                WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.GroupLocationConstraints);
                 IWorksheet worksheet = info.GetSheet(this._Workbook);
                 var version = this.GetVersion(worksheet);
                 // Sheets older than 8.0.2 have no UserOrder column, so column 8 holds the
@@ -469,7 +469,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_tracking_7_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_tracking);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.Tracking);
             IWorksheet worksheet = info.GetSheet(workbook);
             this.WriteRows(schedule, schedule.DevelopmentSetup.TrackedActuals, worksheet.Cells[info.DataRange], this.WriteTrackedActual);
         }
@@ -498,7 +498,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_tracking_7_0(MineSched.Model.ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ms_tracking);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.Tracking);
             IWorksheet worksheet = info.GetSheet(workbook);
             // Tracking is read only when the sheet is exactly 7.0.0. Any other version leaves the
             // tracked actuals unchanged.

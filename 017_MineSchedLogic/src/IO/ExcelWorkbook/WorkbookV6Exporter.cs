@@ -43,7 +43,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook {
     /// </summary>
     public void ExportSheetForAdvancedSettings(Category category) {
       switch (category) {
-        case Category.Location:
+        case Category.Locations:
           worker.WriteWorksheet_ms_location_7_1(worker.ScheduleDefinition, worker._Workbook);
           return;
         case Category.CutOff:

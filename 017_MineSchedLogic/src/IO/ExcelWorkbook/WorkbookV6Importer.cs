@@ -40,10 +40,10 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             // another version changes which layout this importer expects for that category alone.
             switch (category)
             {
-                case Category.Location:
+                case Category.Locations:
                     worker.ReadWorksheet_ms_location_6_1(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.Cutoff:
+                case Category.Cutoffs:
                     worker.ReadWorksheet_ms_cutoff_6_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
                 case Category.ProductionRates:
@@ -79,13 +79,13 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 case Category.GroupLocationConstraints:
                     worker.ReadWorksheet_ms_group_location_constraints_7_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.DevelopmentPrecedences:
+                case Category.Precedences:
                     worker.ReadWorksheet_ms_development_precedences_7_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.DevelopmentPriorities:
+                case Category.DevelopmentPriorityDefinitions:
                     worker.ReadWorksheet_ms_development_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.ProductionPriorities:
+                case Category.ProductionPriorityDefinitions:
                     worker.ReadWorksheet_ms_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
                 case Category.SurfaceProductionPriorities:

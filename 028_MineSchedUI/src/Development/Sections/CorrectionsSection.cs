@@ -72,10 +72,10 @@ namespace MineSched.UI.Development.Sections
                 return new[]
                            {
                                Option.DigPolygons,
-                               Option.Headings,
+                               Option.Centrelines,
                                Option.HeadingArrows,
                                Option.HeadingNames,
-                               Option.ManualConnections,
+                               Option.Connections,
                                Option.RelativeParameters,
                                Option.Profiles,
                                Option.Mesh,
@@ -90,7 +90,7 @@ namespace MineSched.UI.Development.Sections
         /// </summary>
         protected override Option[] AutoDisplayOptions
         {
-            get { return new[] { Option.ManualConnections, Option.RelativeParameters }; }
+            get { return new[] { Option.Connections, Option.RelativeParameters }; }
         }
 
         #region implementation

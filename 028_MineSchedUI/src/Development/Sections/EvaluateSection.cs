@@ -46,10 +46,10 @@ namespace MineSched.UI.Development.Sections
                 return new[]
                            {
                                Option.DigPolygons,
-                               Option.Headings,
+                               Option.Centrelines,
                                Option.HeadingArrows,
                                Option.HeadingNames,
-                               Option.ManualConnections,
+                               Option.Connections,
                                Option.Profiles,
                                Option.Mesh,
                                Option.Grid,

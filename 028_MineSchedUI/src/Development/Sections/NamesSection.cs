@@ -35,10 +35,10 @@ namespace MineSched.UI.Development.Sections
                 return new[]
                            {
                                Option.DigPolygons,
-                               Option.Headings,
+                               Option.Centrelines,
                                Option.HeadingArrows,
                                Option.HeadingNames,
-                               Option.ManualConnections,
+                               Option.Connections,
                                Option.RelativeParameters,
                                Option.Profiles,
                                Option.Mesh,

@@ -63,7 +63,7 @@ namespace MineSched.UI.Development.Sections
                 return new Option[] {
                     Option.RealMachines,
                     Option.Roadways,
-                    Option.Headings,
+                    Option.Centrelines,
                     Option.Drains,
                     Option.Features,
                     Option.ActualsHeadings,

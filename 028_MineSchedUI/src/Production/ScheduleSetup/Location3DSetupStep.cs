@@ -64,7 +64,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                 // Tools are created once, on first access. Their initial button state reflects
                 // spreadsheet mode at that moment. Later mode changes reach them only through
                 // UpdateViewForSpreadsheetMode.
-                bool isSpreadSheetModeActive = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Location);
+                bool isSpreadSheetModeActive = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations);
                 if (addTool == null)
                 {
                     addTool = new AddLocationTool(Canvas, Locations3DPanel) { EnabledButton = !isSpreadSheetModeActive };
@@ -109,7 +109,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                     new Option[] 
                     {
                         Option.Area,
-                        Option.Connection,
+                        Option.Connections,
                         Option.Label,
                     };
             }
@@ -261,7 +261,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                 return;
             }
 
-            var isSpreadSheetModeActive = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Location);
+            var isSpreadSheetModeActive = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations);
             // This single flag gates drops and delete-key removal. It is kept in step with the
             // list, selection and filter state.
             canvasModificationAllowed = !isSpreadSheetModeActive;

@@ -71,7 +71,7 @@ namespace MineSched.UI.Production.ScheduleSetup
 
             locationToolBox1.SelectedTool = LocationToolBox.ToolEnum.SelectAndMove;
             this.Diagram.CurrentTool = CreateMoveTool();
-            this.schema.MaterialMovementOptionSystem = SettingValues.None;
+            this.schema.MaterialMovementOptionSystem = SettingValues.Hide;
 
 
         }
@@ -480,7 +480,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             {
                 if (obj is LocationDefinition)
                 {
-                    return !CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Location);
+                    return !CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations);
                 }
                 else if (obj is ProcessDefinition)
                 {
@@ -709,7 +709,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                     selectedObject = new UneditableItem();
                 }
             }
-            else if (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Location))
+            else if (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations))
             {
                 // called first time scenario loaded.
 
@@ -873,7 +873,7 @@ namespace MineSched.UI.Production.ScheduleSetup
         {
             // Only locations can be duplicated, and only when locations are not spreadsheet
             // driven. An empty selection passes All(), but DuplicateSelected then copies nothing.
-            return (obj is LocationDefinition) && (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Location) == false);
+            return (obj is LocationDefinition) && (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations) == false);
         }
         private bool CanDuplicateSelected()
         {

@@ -377,7 +377,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.GroupConstraints;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.GroupLocationConstraints;
             this.advancedModeController1.NormalControlBindingSource = this.groupLocationConstraintRuleBindingSource;
             this.advancedModeController1.NormalPage = this.tabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;

@@ -25,7 +25,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         
         protected override void OnConnectScenarioReference()
         {
-            this.mineSchedSpreadsheet1.Category = Category.GroupConstraints;
+            this.mineSchedSpreadsheet1.Category = Category.GroupLocationConstraints;
             this.mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
         }
 

@@ -884,7 +884,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             this.mineSchedSpreadsheet1.ViewRange = null;
 
             this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.MiningRates;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.ProductionRates;
             this.advancedModeController1.NormalControlBindingSource = null;
             this.advancedModeController1.NormalPage = this.tabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;

@@ -558,7 +558,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.spreadsheetTabPage;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.LocationEditor;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.Locations;
             this.advancedModeController1.NormalPage = this.locationEditorTabPage;
             this.advancedModeController1.ScenarioAwareControl = this;
             // 

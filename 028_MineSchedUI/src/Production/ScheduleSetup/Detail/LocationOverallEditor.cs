@@ -87,7 +87,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         protected Model.AdvancedSettings.Category AdvancedSettingsCategory
         {
-            get { return Model.AdvancedSettings.Category.LocationEditor; }
+            get { return Model.AdvancedSettings.Category.Locations; }
         }
 
         private void Disconnect()
@@ -251,7 +251,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                   SetFieldAppearance(GridLookUpEditGeologicalSource);
                   // In spreadsheet-driven mode every editor in the control is locked. The name
                   // line below can then make the name editable again for a single location.
-                  SetAllReadOnly(CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Model.AdvancedSettings.Category.LocationEditor));
+                  SetAllReadOnly(CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Model.AdvancedSettings.Category.Locations));
                   // A name can be typed only when exactly one location is selected. With several
                   // locations there is no single name to edit.
                   TextEditName.Properties.ReadOnly = CurrentLocation.Count != 1;

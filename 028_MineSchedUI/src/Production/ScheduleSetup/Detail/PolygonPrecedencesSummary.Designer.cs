@@ -165,7 +165,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.MinPolygonPrecedence;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.PolygonPrecedences;
             this.advancedModeController1.NormalPage = this.tabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;
             // 

@@ -22,7 +22,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         protected override void OnConnectScenarioReference()
         {
-            mineSchedSpreadsheet1.Category = Category.MinPolygonPrecedence;
+            mineSchedSpreadsheet1.Category = Category.PolygonPrecedences;
             mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
         }
 
