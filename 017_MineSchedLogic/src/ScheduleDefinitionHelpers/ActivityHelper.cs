@@ -307,7 +307,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 
             // The "seed" is the set of items with no predecessors
             var seed = sequence.Where(
-                a => !a.GetPredecessors(precedences).Any()).ToList();
+                a => !precedences.GetPredecessors(a).Any()).ToList();
             // Items on a cycle with no root above them never enter the seed, so they stay out of
             // the level map until the fallback below.
             var hit = new HashSet<Activity>();
@@ -327,7 +327,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
                     hit.Add(item);
                     levelOrder[item] = level;
 
-                    foreach (var successor in item.GetSuccessors(precedences))
+                    foreach (var successor in precedences.GetSuccessors(item))
                     {
                         // Only items already in the hit set are skipped. An item reached twice in
                         // the same round is added to the seed twice, and both entries write the
