@@ -65,7 +65,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
                 {
                     periodGroup.Key,
                     DestinationGroups = periodGroup.OrderBy(record => record.DestinationLocation.Name).GroupBy(
-                        record => record.SourceLocation, 
+                        record => record.DestinationLocation, 
                                                                                                                  (sourceLocation, sourceGroup) => new
                                                                                                                  {
                                                                                                                      Destination = sourceLocation,
