@@ -1,11 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reactive.Linq;
+using MineSched.Maths;
 using MineSched.PublishResults;
+using MineSched.PublishResults.CustomReports;
+using MineSched.PublishResults.CustomReports.Aggregators;
 using MineSched.PublishResults.StandardReports;
 using MineSched.Results;
+using MineSched.Results.Helpers;
+using MineSched.Results.Helpers.Material;
 using MineSched.Results.IO;
 using MineSched.Results.Tables;
 using MineSched.Results.Types;
@@ -18,10 +25,12 @@ using MineSched.Results.Types.MaterialTypes;
 using MineSched.Results.Types.MiningMethodTypes;
 using MineSched.Results.Types.ResourceTypes;
 using MineSched.Results.Types.SpatialTypes;
+using MineSched.Results3D;
+using MineSched.Results3D.IO;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
 using Xunit;
-using Quantity = MineSched.Results.Helpers.Material.Quantity;
+using Period = MineSched.Results.Types.Period;
 
 namespace MineSched.Tests
 {
@@ -156,6 +165,70 @@ namespace MineSched.Tests
             Assert.Equal(85, Cell(files["material_balances.csv"], r => r[0] == "2" && r[3] == "ROM", "Volume"));
             Assert.Equal(204, Cell(files["material_balances.csv"], r => r[0] == "2" && r[3] == "ROM", "Mass"));
             Assert.Equal(40, Cell(files["material_balances.csv"], r => r[0] == "2" && r[3] == "Mill", "Volume"));
+        }
+    
+        [Fact]
+        public void CustomReportWritesMinedAndStockpiledMaterialByPeriod()
+        {
+            var results = MakeResults().Reader;
+            var periods = results.PeriodTable.Periods;
+            var allMaterial = new MaterialClassSubset(results.MaterialTable, true);
+
+            var mined = new NonCumulativeGroupedValueAggregator<Period>(DefaultGroupKeyTransformer<Period>.Default);
+            mined.SetFilter((p, m) => m.SourceLocation is ProductionLocation ? HowToIncludeRow.AddNoSwell : HowToIncludeRow.Ignore);
+            var stockpiled = new CumulativeGroupedValueAggregator<Period>(p => periods, DefaultGroupKeyTransformer<Period>.Default);
+            stockpiled.SetFilter((p, m) => m.DestinationLocation is Stockpile ? HowToIncludeRow.AddWithSwell
+                : m.SourceLocation is Stockpile ? HowToIncludeRow.RemoveNoSwell : HowToIncludeRow.Ignore, s => true);
+            foreach (var movement in results.MaterialMovementTable.MaterialMovement)
+            {
+                mined.Add(movement.Period, movement);
+                stockpiled.Add(movement.Period, movement);
+            }
+
+            var data = new ReportData<Period>();
+            data.GroupColumns.Add(new FixedDataByKey<Period>(p => p.Number, () => "", periods) { Title = new[] { "Period" } });
+            data.Columns.Add(new MaterialMovedDataByKey<Period>(mined)
+                { Title = new[] { "Mined", "Volume" }, Measure = StandardMeasure.Volume, MaterialClasses = allMaterial });
+            data.Columns.Add(new MaterialMovedDataByKey<Period>(stockpiled)
+                { Title = new[] { "Stockpiled", "Volume" }, Measure = StandardMeasure.Volume, MaterialClasses = allMaterial });
+            var options = new CustomReportOutputParams(true, "Mining", "Line 2", "dd/MM/yyyy", true,
+                CSVOrientation.TitlesVertical, 1, 2, 4, 0, 1, 0, true);
+
+            var text = new StringWriter();
+            new CSVWriter<Period>(text, data, options).Write();
+
+            var rows = text.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(l => l.Split(',')).ToArray();
+            Assert.Equal("Mining", rows[0][0]);
+            Assert.Equal("Line 2", rows[1][0]);
+            Assert.Equal(new[] { "Period", "", "", "1", "2", "Totals" }, rows[3]);
+            Assert.Equal(new[] { "Mined", "Volume", "", "100.0000", "", "100.0000" }, rows[4]);
+            Assert.Equal(new[] { "Stockpiled", "Volume", "", "125.0000", "85.0000", "85.0000" }, rows[5]);
+        }
+
+        [Fact]
+        public void AnimationArchiveReadsBackItsPeriodsAndMeshes()
+        {
+            var mesh = new TriangleMesh();
+            mesh.Points.AddRange(new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(0, 10, 5) });
+            mesh.Triangles.Add(new IndexedTriangle(0, 1, 2));
+            var archive = new MemoryArchiveWriter();
+            Results3DWriter.WriteAsync(archive, new AnimationObject[]
+            {
+                new MineSched.Results3D.Period(1, new DateTime(2026, 1, 1), new DateTime(2026, 2, 1, 8, 30, 0)),
+                new MeshForPeriod(1, mesh, AnimationTypeEnum.Mining, new AnimationTag("Pit", "Block 7"), Color.Red)
+            }, new NoProgressFeedback()).Wait();
+
+            var objects = Results3DReader.ReadAsync(new MemoryArchiveReader("animation", archive.Files), new NoProgressFeedback())
+                .ToList().Wait();
+
+            var period = Assert.IsType<MineSched.Results3D.Period>(objects[0]);
+            Assert.Equal(new DateTime(2026, 2, 1, 8, 30, 0), period.EndDate);
+            var read = Assert.IsType<MeshForPeriod>(objects[1]);
+            Assert.Equal(AnimationTypeEnum.Mining, read.Type);
+            Assert.Equal(new[] { "Pit", "Block 7" }, read.Tag.Text);
+            Assert.Equal(Color.Red.ToArgb(), read.LocationColour.ToArgb());
+            Assert.Equal(mesh.Points, read.Mesh.Points);
+            Assert.Equal(2, read.Mesh.Triangles.Single().C);
         }
     }
 }
