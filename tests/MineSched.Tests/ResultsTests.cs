@@ -38,7 +38,7 @@ namespace MineSched.Tests
     {
         /// <summary>
         /// Two periods: 125 m3 (300 t at 2 g/t) of ore swollen by 1.25 from the pit to the ROM stockpile,
-        /// then 40 m3 (96 t at 2 g/t) of it from the stockpile to the mill.
+        /// then 40 m3 (96 t at 2 g/t) of it from the stockpile to the mill. The pit's block factor is 0.5.
         /// </summary>
         private static IScheduleResultsReaderWriter MakeResults()
         {
@@ -65,6 +65,7 @@ namespace MineSched.Tests
             var truck = new MiningResource("Truck");
             w.ResourceTable.AddMiningResource(truck);
             w.ActivityTable.AddMiningBlockFraction(new MiningBlockFraction(p1, block, truck, 1));
+            w.LocationTable.AddMiningLocationBlockFactor(new MiningLocationBlockFactor(p1, pit, ore, 0.5));
             var route = new HaulageRouteExpression("Pit-ROM");
             w.MaterialMovementTable.AddHaulageRoute(route);
             w.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(p1, pit, block, rom, truck, ore,
@@ -159,6 +160,9 @@ namespace MineSched.Tests
             // Mining is reported in situ, before the swell of 1.25.
             Assert.Equal(100, Cell(files["production_summary.csv"], r => r[4] == "Pit", "Volume"));
             Assert.Equal(2, Cell(files["production_summary.csv"], r => r[4] == "Pit", "Au"));
+            // The detailed report takes the block factor of 0.5 off again; the grade stays.
+            Assert.Equal(200, Cell(files["production_detailed.csv"], r => r[4] == "Pit", "Volume"));
+            Assert.Equal(2, Cell(files["production_detailed.csv"], r => r[4] == "Pit", "Au"));
             Assert.Equal(125, Cell(files["added_material.csv"], r => r[0] == "1" && r[1] == "ROM", "Volume"));
             Assert.Equal(40, Cell(files["added_material.csv"], r => r[0] == "2" && r[1] == "Mill", "Volume"));
             // Balances carry on from period to period.

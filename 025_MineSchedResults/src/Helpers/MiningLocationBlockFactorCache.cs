@@ -32,17 +32,15 @@ namespace MineSched.Results.Helpers
         /// </summary>
         public CombinedQuantity Unapply(Period period, MiningLocation location, CombinedQuantity material)
         {
-            var result = new CombinedQuantity();
             if (material.family == null)
             {
-                return result;
+                return new CombinedQuantity();
             }
-            result.Add(material, material.family.CreateFactors((mc, m) =>
+            return new ImmutableCombinedQuantity[] { material }.AggregateWithFactor((mc, m) =>
             {
                 double factor;
                 return factors.TryGetValue(Tuple.Create(period, location, mc), out factor) && factor != 0 ? 1.0 / factor : 1.0;
-            }));
-            return result;
+            });
         }
     }
 }

@@ -31,17 +31,15 @@ namespace MineSched.Results.Helpers
         /// </summary>
         public CombinedQuantity Apply(Period period, Process process, CombinedQuantity material)
         {
-            var result = new CombinedQuantity();
             if (material.family == null)
             {
-                return result;
+                return new CombinedQuantity();
             }
-            result.Add(material, material.family.CreateFactors((mc, m) =>
+            return new ImmutableCombinedQuantity[] { material }.AggregateWithFactor((mc, m) =>
             {
                 double factor;
                 return factors.TryGetValue(Tuple.Create(period, process, mc, m), out factor) ? factor : 1.0;
-            }));
-            return result;
+            });
         }
     }
 }
