@@ -4,7 +4,6 @@ using System.IO;
 using System.Collections;
 using System.Linq;
 using System.Threading;
-using MineSched.Util.Collections;
 using MineSched.Util.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using MineSched.Results;
@@ -447,7 +446,7 @@ namespace MineSched.Model
       // Both Dratato formats, the single model and the block model sequence, are counted together
       // under "Dratato".
       int blockModelCountDratatoFormat = ScheduleDefinition.GeologicalModels.OfType<BlockModelSource>()
-        .Count(b => b.ModelFormat == BlockModelSource.Format.Dratato || b.ModelFormat == BlockModelSource.Format.DratatoBlockModelSequence);
+        .Count(b => b.ModelFormat == BlockModelSource.Format.Dratato || b.ModelFormat == BlockModelSource.Format.FreeFormatDratato);
 
       sUsage.AddGeologyCount("Block Model", "Dratato", blockModelCountDratatoFormat);
 

@@ -92,7 +92,8 @@ namespace MineSched.Model.Charting
         public enum ChartStyle
         {
             Chart2D = 0,
-            Chart3D = 1
+            Chart3D = 1,
+            ThreeDimensional,
         }
 
         #endregion
@@ -300,7 +301,11 @@ namespace MineSched.Model.Charting
             FullStackedBar = 5,
             Area = 6,
             StackedArea = 7,
-            FullStackedArea = 8
+            FullStackedArea = 8,
+            Column,
+            MaterialClassesForMeasure,
+            MaterialClassesForQuality,
+            SteppedLines,
         }
 
         public enum ChartAxis
@@ -434,7 +439,7 @@ namespace MineSched.Model.Charting
                 keys.Add("Chart_Series_Automatic_Value_Empty");
 
             }
-            else if (ChartedQuality.Type == ItemQuality.Activity)
+            else if (ChartedQuality.Type == ChartableQualityType.Activity)
             {
                 keys.Add("Chart_Series_Automatic_Activity");
                 keys.Add(AddProductionResourceKey(isNoProduction, isAllProduction));

@@ -15,8 +15,8 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.AdvancedSettings;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Model.Validation;
 using MineSched.UI.Core;
 using MineSched.UI.GEMS;
@@ -193,7 +193,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             CurrentSchedule.Locations.ListChanged += Locations_ListChanged;
             // The list is limited to open pit locations. Inactive locations and locations without
             // a DTM path are shown, and fill locations are hidden.
-            LocationsList.LocationTypesToShow = ScenarioConfigurations.OpenPit;
+            LocationsList.LocationTypesToShow = ScenarioConfigurations.Surface;
             LocationsList.ShouldHideInactiveLocations = false;
             LocationsList.ShouldHideFillLocations = true;
             LocationsList.ShouldHideLocationsMissingDtmFilePath = false;

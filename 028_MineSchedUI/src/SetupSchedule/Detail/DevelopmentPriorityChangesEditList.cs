@@ -10,7 +10,7 @@ using MineSched.Model.Development;
 using MineSched.UI.Development;
 using MineSched.Util;
 using MineSched.Util.Localization;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
 using MineSched.Logic.ScheduleEngineConverter.Utils;
@@ -549,7 +549,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             // can draw and filter.
             var allLocations = Canvas.CurrentScenario.ScheduleDefinition.Locations
                 .Filter(r.Locations)
-                .Where(l => l.Configuration == Model.LocationDefinition.LocationConfiguration.Stope && l.GeometrySource != null)
+                .Where(l => l.Configuration == Model.LocationDefinition.LocationConfiguration.Underground && l.GeometrySource != null)
                 .ToArray();
 
             // A rule is visible when its location side matches nothing, or when any matched

@@ -3,7 +3,7 @@ using Diagram;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Maths;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Production.ScheduleSetup;
@@ -472,7 +472,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                         var allowedLocations = from holder in owner.CurrentSchedule.MaterialHolders
                                                where holder is LocationDefinition &&
                                                      !string.IsNullOrEmpty(holder.Name) &&
-                                                     ((holder as LocationDefinition).Configuration == LocationDefinition.LocationConfiguration.None) ||
+                                                     ((holder as LocationDefinition).Configuration == LocationDefinition.LocationConfiguration.Unknown) ||
                                                      holder.IsStockpile()
                                                select holder;
 

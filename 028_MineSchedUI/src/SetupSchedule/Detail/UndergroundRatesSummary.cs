@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.Development;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
@@ -215,7 +215,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                         // The filtered set is matched by the filter's text with empty wildcards
                         // matching nothing, while the full set is matched by the filter object
                         // itself.
-                        filtered = Canvas.FilteredScheduleSetup.Locations.Filter(location.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMatchesNothing);
+                        filtered = Canvas.FilteredScheduleSetup.Locations.Filter(location.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone);
                     }
 
                     // Cache the result

@@ -15,7 +15,7 @@ using DevExpress.XtraLayout.Utils;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Model.Constraints;
 using MineSched.UI.DX;
 using MineSched.UI.GEMS;
@@ -105,7 +105,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                          CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Gantry);
 
                     SetLayoutItemVisible(layoutControlGroupWhole,
-                                         CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.WholeObject);
+                                         CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Whole);
 
                     SetLayoutItemVisible(layoutControlGroupPolygons,
                                          CurrentLocation.MiningMethod == LocationDefinition.MiningMethods.Polygons ||

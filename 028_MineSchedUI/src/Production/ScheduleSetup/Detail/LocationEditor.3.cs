@@ -22,7 +22,7 @@ using MineSched.UI.Dialogs;
 using MineSched.Util.Localization;
 using MineSched.Util.Geometry;
 using DevExpress.XtraGrid.Views.Grid;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Repository;
 using MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor;
@@ -159,7 +159,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 					case LocationDefinition.MiningMethods.Cut_and_cover:
 						partials.Add(LocationDefinition.PartialConstraintType.Optimisation_Ring);
 						break;
-					case LocationDefinition.MiningMethods.Room_and_pillar:
+					case LocationDefinition.MiningMethods.RoomAndPillar:
 					case LocationDefinition.MiningMethods.Top_Coal_Cave:
 						partials.Add(LocationDefinition.PartialConstraintType.Pillar);
 						break;
