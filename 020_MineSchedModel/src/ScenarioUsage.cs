@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,10 +19,13 @@ namespace MineSched.Model
 
         public int RatioTargetCount { get; set; }
 
-        /// <summary>The model counts, keyed "kind (format)", in the order they were added.</summary>
-        public IEnumerable<KeyValuePair<string, int>> GeologyCounts
+        /// <summary>
+        /// The model counts as "kind (format)=count" pairs in the order they were added, e.g.
+        /// "Block Model (Dratato)=2; String Model (Dratato)=0".
+        /// </summary>
+        public string GeologyCounts
         {
-            get { return geologyCounts; }
+            get { return string.Join("; ", geologyCounts.Select(p => p.Key + "=" + p.Value)); }
         }
 
         /// <summary>Counts the models of one kind and format; a kind/format counted twice adds up.</summary>
@@ -35,17 +37,6 @@ namespace MineSched.Model
                 geologyCounts.Add(new KeyValuePair<string, int>(key, count));
             else
                 geologyCounts[index] = new KeyValuePair<string, int>(key, geologyCounts[index].Value + count);
-        }
-
-        /// <summary>One "name: value" line a detail, as the usage log records it.</summary>
-        public override string ToString()
-        {
-            var lines = new List<string> { "Scenario type: " + ScenarioType };
-            lines.AddRange(geologyCounts.Select(p => string.Format("{0}: {1}", p.Key, p.Value)));
-            lines.Add("Processes: " + ProcessCount);
-            lines.Add("Quality targets: " + QualityTargetCount);
-            lines.Add("Ratio targets: " + RatioTargetCount);
-            return string.Join(Environment.NewLine, lines);
         }
     }
 }
