@@ -36,10 +36,6 @@ namespace MineSched.Model.Activities
         Barricade,
         Backfill,
         Custom,
-        /// <summary>
-        /// Not an activity's type: what a type that cannot be read stands for.
-        /// </summary>
-        Undefined,
         Hole,
         Constant,
         AssignStock,

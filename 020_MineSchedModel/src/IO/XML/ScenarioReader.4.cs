@@ -657,9 +657,9 @@ namespace MineSched.Model.IO.XML
 		{
 			var type = ReadActivityType(x.Element("type"));
 
-			// Returning null marks an undefined activity type, including the mining entry itself
-			// if it reads as undefined.
-			if (type == ActivityType.Undefined)
+			// The mining entry was read into the existing MiningActivity already; null leaves it
+			// out of the list so it is not added a second time.
+			if (type == ActivityType.Mining)
 				return null;
 
 			var act = new Activity();
