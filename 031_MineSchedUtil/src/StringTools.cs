@@ -8,6 +8,21 @@ namespace MineSched.Util
         private static readonly char[] SwitchPrefixes = { '-', '/' };
 
         /// <summary>
+        /// True when value is one of the candidates, ignoring case as quality names do.
+        /// </summary>
+        public static bool OneOf(this string value, params string[] candidates)
+        {
+            foreach (string candidate in candidates)
+            {
+                if (string.Equals(value, candidate, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// True when argument is the command-line switch name, written "-name", "--name" or
         /// "/name" in any case.
         /// </summary>
