@@ -31,7 +31,10 @@ namespace MineSched.Tests
                     : type != null ? new ComponentResourceManager(type) : new ResourceManager(baseName, program);
                 foreach (DictionaryEntry entry in manager.GetResourceSet(CultureInfo.InvariantCulture, true, false))
                 {
-                    kinds.Add(entry.Value.GetType());
+                    if (entry.Value != null)
+                    {
+                        kinds.Add(entry.Value.GetType());
+                    }
                 }
             }
             Assert.Contains(typeof(string), kinds);
