@@ -15,6 +15,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
   using MineSched.Results.Types.ResourceTypes;
 
   using ResultsActivityType = MineSched.Results.Types.ActivityTypes.ActivityType;
+  using ResultsMaterialClass = MineSched.Results.Types.MaterialTypes.MaterialClass;
 
   /// <summary>
   /// Base Gantt item over a results activity at a mining location; subclasses decide the date
@@ -122,7 +123,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
             {
                 switch (precedence.PrimaryType)
                 {
-                    case ActivityPrecedenceType.SubLocation:
+                    case ActivityPrecedenceType.Location:
                         yield return new LocationActivity(
                             this.Reader, precedence.PrimaryActivity, precedence.PrimaryLocation, this.StringFileCache, this.defaultUnitNames);
                         break;
@@ -175,7 +176,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
             }
         }
 
-        protected IEnumerable<MaterialClass> GetDefaultMaterialClassesByResourceCapacity()
+        protected IEnumerable<ResultsMaterialClass> GetDefaultMaterialClassesByResourceCapacity()
         {
             // Non-mining activities are not limited by capacity and get every material class.
             if (this.ResultActivityType.IsMining == false)
@@ -199,7 +200,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
 
             // A mining activity with no resource or no mining capacity yields an empty set, not
             // all classes.
-            return new MaterialClass[0];
+            return new ResultsMaterialClass[0];
         }
 
         protected Measure GetDefaultMeasureByResourceCapacity()

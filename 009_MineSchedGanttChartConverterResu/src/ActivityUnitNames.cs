@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.LocationTypes;
+using ResultsActivityType = MineSched.Results.Types.ActivityTypes.ActivityType;
 
 
 namespace MineSched.GanttChartConverter.ResultsImpl
@@ -13,12 +14,12 @@ namespace MineSched.GanttChartConverter.ResultsImpl
 	public class ActivityUnitNames
 	{
 		private readonly Dictionary<MiningLocation, string> miningActivityUnitNames;
-		private readonly Dictionary<Tuple<MiningLocation, ActivityType>, string> activityUnitNames; 
+		private readonly Dictionary<Tuple<MiningLocation, ResultsActivityType>, string> activityUnitNames; 
 
 		public ActivityUnitNames()
 		{
 			this.miningActivityUnitNames = new Dictionary<MiningLocation, string>();
-			this.activityUnitNames = new Dictionary<Tuple<MiningLocation, ActivityType>, string>();
+			this.activityUnitNames = new Dictionary<Tuple<MiningLocation, ResultsActivityType>, string>();
 		}
 
 		public void SetMiningActivityUnits(MiningLocation location, string units)
@@ -27,18 +28,18 @@ namespace MineSched.GanttChartConverter.ResultsImpl
 			this.miningActivityUnitNames[location] = units;	
 		}
 
-		public void SetActivityUnits(MiningLocation location, ActivityType activityType, string units)
+		public void SetActivityUnits(MiningLocation location, ResultsActivityType activityType, string units)
 		{
 			this.activityUnitNames[Tuple.Create(location, activityType)] = units;	
 		}
 
-		public string this[MiningLocation location, ActivityType activityType]
+		public string this[MiningLocation location, ResultsActivityType activityType]
 		{
 			get { return this.GetActivityUnits(location, activityType); }
 			set { this.SetActivityUnits(location, activityType, value); }
 		}
 
-		public string GetActivityUnits(MiningLocation location, ActivityType activityType)
+		public string GetActivityUnits(MiningLocation location, ResultsActivityType activityType)
 		{
 			// A mining activity is looked up only by location, and a non-mining one only by
 			// location and type.
@@ -47,7 +48,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
 				return this.miningActivityUnitNames[location];
 			}
 
-			Tuple<MiningLocation, ActivityType> key = Tuple.Create(location, activityType);
+			Tuple<MiningLocation, ResultsActivityType> key = Tuple.Create(location, activityType);
 			if (!activityType.IsMining && this.activityUnitNames.ContainsKey(key))
 			{
 				return this.activityUnitNames[key];
@@ -58,7 +59,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
 			return String.Empty;
 		}
 
-		public bool Contains(MiningLocation location, ActivityType activityType)
+		public bool Contains(MiningLocation location, ResultsActivityType activityType)
 		{
 			if (activityType.IsMining)
 			{

@@ -11,12 +11,13 @@ namespace MineSched.GanttChartConverter.ResultsImpl
     using Results.Types.PrecedenceTypes;
     using Results.Types.ResourceTypes;
     using Results.Types.MaterialTypes;
-    using Schedule;
+    using GanttChartConverter.Schedule;
     using Utilities;
+    using ResultsActivityType = MineSched.Results.Types.ActivityTypes.ActivityType;
 
     public class LocationActivity : Activity, ILocationActivity
     {
-        public LocationActivity(IScheduleResultsReader reader, ActivityType resultActivityType, MiningLocation resultMiningLocation, GanttChartStringFileCache stringFileCache, ActivityUnitNames defaultUnitNames)
+        public LocationActivity(IScheduleResultsReader reader, ResultsActivityType resultActivityType, MiningLocation resultMiningLocation, GanttChartStringFileCache stringFileCache, ActivityUnitNames defaultUnitNames)
             : base(reader, resultActivityType, resultMiningLocation, stringFileCache, defaultUnitNames)
         {
         }
@@ -60,7 +61,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
                 var dependencies =
                     Reader.PrecedenceTable.ActivityPrecedences.Where(
                         p =>
-                        p.SecondaryType == ActivityPrecedenceType.LocationActivity &&
+                        p.SecondaryType == ActivityPrecedenceType.Location &&
                         p.SecondaryLocation == ResultMiningLocation && p.SecondaryActivity == ResultActivityType);
 
                 return ToActivities(dependencies);

@@ -15,6 +15,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
   using MineSched.Results.Types.PrecedenceTypes;
   using MineSched.Results.Types.ResourceTypes;
   using System.Linq;
+  using ResultsActivityType = MineSched.Results.Types.ActivityTypes.ActivityType;
 
   /// <summary>
   /// This activity implementation is location specific.
@@ -31,7 +32,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl
     /// <param name="defaultUnitNames">Default activity Unit Names</param>
     protected SubLocationActivity(
       IScheduleResultsReader reader,
-      ActivityType resultActivityType,
+      ResultsActivityType resultActivityType,
       MiningLocation resultMiningLocation,
       GanttChartStringFileCache stringFileCache,
       ActivityUnitNames defaultUnitNames)

@@ -6,6 +6,7 @@ using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes;
+using ResultsActivityType = MineSched.Results.Types.ActivityTypes.ActivityType;
 
 namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
 {
@@ -17,7 +18,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
 	{
 		private readonly string subLocationName;
 
-		public SubLocationActivityWithOutBlockSubset(IScheduleResultsReader reader, ActivityType resultActivityType, string subLocationName, MiningLocation resultMiningLocation, GanttChartStringFileCache stringFileCache, ActivityUnitNames defaultUnitNames)
+		public SubLocationActivityWithOutBlockSubset(IScheduleResultsReader reader, ResultsActivityType resultActivityType, string subLocationName, MiningLocation resultMiningLocation, GanttChartStringFileCache stringFileCache, ActivityUnitNames defaultUnitNames)
 			: base(reader, resultActivityType, resultMiningLocation, stringFileCache, defaultUnitNames)
 		{
 			this.subLocationName = subLocationName;

@@ -19,7 +19,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
         {
         }
 
-        public override Schedule.ILocation Location
+        public override GanttChartConverter.Schedule.ILocation Location
         {
             get
             {

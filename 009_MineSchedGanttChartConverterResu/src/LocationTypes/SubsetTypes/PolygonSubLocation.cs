@@ -4,7 +4,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
     using Results.Types.LocationTypes;
     using Results.Types.LocationTypes.SubsetTypes;
     using Results.Types.MiningMethodTypes;
-    using Schedule;
+    using GanttChartConverter.Schedule;
     using Utilities;
 
     public class PolygonSubLocation : PolygonBasedSubLocation

@@ -8,6 +8,7 @@ using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.GanttChartConverter.ResultsImpl.Utilities;
+using MineSched.GanttChartConverter.Schedule;
 using MineSched.Results.Types.MiningMethodTypes;
 using MineSched.Results.Types.MaterialMovementTypes;
 

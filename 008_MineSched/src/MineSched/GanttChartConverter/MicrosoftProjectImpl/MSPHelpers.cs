@@ -18,47 +18,47 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
         {
             switch (field)
             {
-                case NumericFieldId.field1:
+                case NumericFieldId.Number1:
                     // Twenty numeric slots are mapped; any other NumericFieldId value falls to the
                     // default and throws.
                     return PjField.pjTaskNumber1;
-                case NumericFieldId.field2:
+                case NumericFieldId.Number2:
                     return PjField.pjTaskNumber2;
-                case NumericFieldId.field3:
+                case NumericFieldId.Number3:
                     return PjField.pjTaskNumber3;
-                case NumericFieldId.field4:
+                case NumericFieldId.Number4:
                     return PjField.pjTaskNumber4;
-                case NumericFieldId.field5:
+                case NumericFieldId.Number5:
                     return PjField.pjTaskNumber5;
-                case NumericFieldId.field6:
+                case NumericFieldId.Number6:
                     return PjField.pjTaskNumber6;
-                case NumericFieldId.field7:
+                case NumericFieldId.Number7:
                     return PjField.pjTaskNumber7;
-                case NumericFieldId.field8:
+                case NumericFieldId.Number8:
                     return PjField.pjTaskNumber8;
-                case NumericFieldId.field9:
+                case NumericFieldId.Number9:
                     return PjField.pjTaskNumber9;
-                case NumericFieldId.field10:
+                case NumericFieldId.Number10:
                     return PjField.pjTaskNumber10;
-                case NumericFieldId.field11:
+                case NumericFieldId.Number11:
                     return PjField.pjTaskNumber11;
-                case NumericFieldId.field12:
+                case NumericFieldId.Number12:
                     return PjField.pjTaskNumber12;
-                case NumericFieldId.field13:
+                case NumericFieldId.Number13:
                     return PjField.pjTaskNumber13;
-                case NumericFieldId.field14:
+                case NumericFieldId.Number14:
                     return PjField.pjTaskNumber14;
-                case NumericFieldId.field15:
+                case NumericFieldId.Number15:
                     return PjField.pjTaskNumber15;
-                case NumericFieldId.field16:
+                case NumericFieldId.Number16:
                     return PjField.pjTaskNumber16;
-                case NumericFieldId.field17:
+                case NumericFieldId.Number17:
                     return PjField.pjTaskNumber17;
-                case NumericFieldId.field18:
+                case NumericFieldId.Number18:
                     return PjField.pjTaskNumber18;
-                case NumericFieldId.field19:
+                case NumericFieldId.Number19:
                     return PjField.pjTaskNumber19;
-                case NumericFieldId.field20:
+                case NumericFieldId.Number20:
                     return PjField.pjTaskNumber20;
                 default:
                     // The single argument here is taken as the parameter name, not the message,
@@ -74,65 +74,65 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
         {
             switch (field)
             {
-                case TextFieldId.field1:
+                case TextFieldId.Text1:
                     return PjField.pjTaskText1;
-                case TextFieldId.field2:
+                case TextFieldId.Text2:
                     return PjField.pjTaskText2;
-                case TextFieldId.field3:
+                case TextFieldId.Text3:
                     return PjField.pjTaskText3;
-                case TextFieldId.field4:
+                case TextFieldId.Text4:
                     return PjField.pjTaskText4;
-                case TextFieldId.field5:
+                case TextFieldId.Text5:
                     return PjField.pjTaskText5;
-                case TextFieldId.field6:
+                case TextFieldId.Text6:
                     return PjField.pjTaskText6;
-                case TextFieldId.field7:
+                case TextFieldId.Text7:
                     return PjField.pjTaskText7;
-                case TextFieldId.field8:
+                case TextFieldId.Text8:
                     return PjField.pjTaskText8;
-                case TextFieldId.field9:
+                case TextFieldId.Text9:
                     return PjField.pjTaskText9;
-                case TextFieldId.field10:
+                case TextFieldId.Text10:
                     return PjField.pjTaskText10;
-                case TextFieldId.field11:
+                case TextFieldId.Text11:
                     return PjField.pjTaskText11;
-                case TextFieldId.field12:
+                case TextFieldId.Text12:
                     return PjField.pjTaskText12;
-                case TextFieldId.field13:
+                case TextFieldId.Text13:
                     return PjField.pjTaskText13;
-                case TextFieldId.field14:
+                case TextFieldId.Text14:
                     return PjField.pjTaskText14;
-                case TextFieldId.field15:
+                case TextFieldId.Text15:
                     return PjField.pjTaskText15;
-                case TextFieldId.field16:
+                case TextFieldId.Text16:
                     return PjField.pjTaskText16;
-                case TextFieldId.field17:
+                case TextFieldId.Text17:
                     return PjField.pjTaskText17;
-                case TextFieldId.field18:
+                case TextFieldId.Text18:
                     return PjField.pjTaskText18;
-                case TextFieldId.field19:
+                case TextFieldId.Text19:
                     return PjField.pjTaskText19;
-                case TextFieldId.field20:
+                case TextFieldId.Text20:
                     return PjField.pjTaskText20;
-                case TextFieldId.field21:
+                case TextFieldId.Text21:
                     return PjField.pjTaskText21;
-                case TextFieldId.field22:
+                case TextFieldId.Text22:
                     return PjField.pjTaskText22;
-                case TextFieldId.field23:
+                case TextFieldId.Text23:
                     return PjField.pjTaskText23;
-                case TextFieldId.field24:
+                case TextFieldId.Text24:
                     return PjField.pjTaskText24;
-                case TextFieldId.field25:
+                case TextFieldId.Text25:
                     return PjField.pjTaskText25;
-                case TextFieldId.field26:
+                case TextFieldId.Text26:
                     return PjField.pjTaskText26;
-                case TextFieldId.field27:
+                case TextFieldId.Text27:
                     return PjField.pjTaskText27;
-                case TextFieldId.field28:
+                case TextFieldId.Text28:
                     return PjField.pjTaskText28;
-                case TextFieldId.field29:
+                case TextFieldId.Text29:
                     return PjField.pjTaskText29;
-                case TextFieldId.field30:
+                case TextFieldId.Text30:
                     return PjField.pjTaskText30;
                 default:
                     throw new ArgumentOutOfRangeException("field", "Incompatible or unrecognised field type for Microsoft Project task.");
@@ -147,45 +147,45 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
         {
             switch (field)
             {
-                case NumericFieldId.field1:
+                case NumericFieldId.Number1:
                     return PjCustomField.pjCustomTaskNumber1;
-                case NumericFieldId.field2:
+                case NumericFieldId.Number2:
                     return PjCustomField.pjCustomTaskNumber2;
-                case NumericFieldId.field3:
+                case NumericFieldId.Number3:
                     return PjCustomField.pjCustomTaskNumber3;
-                case NumericFieldId.field4:
+                case NumericFieldId.Number4:
                     return PjCustomField.pjCustomTaskNumber4;
-                case NumericFieldId.field5:
+                case NumericFieldId.Number5:
                     return PjCustomField.pjCustomTaskNumber5;
-                case NumericFieldId.field6:
+                case NumericFieldId.Number6:
                     return PjCustomField.pjCustomTaskNumber6;
-                case NumericFieldId.field7:
+                case NumericFieldId.Number7:
                     return PjCustomField.pjCustomTaskNumber7;
-                case NumericFieldId.field8:
+                case NumericFieldId.Number8:
                     return PjCustomField.pjCustomTaskNumber8;
-                case NumericFieldId.field9:
+                case NumericFieldId.Number9:
                     return PjCustomField.pjCustomTaskNumber9;
-                case NumericFieldId.field10:
+                case NumericFieldId.Number10:
                     return PjCustomField.pjCustomTaskNumber10;
-                case NumericFieldId.field11:
+                case NumericFieldId.Number11:
                     return PjCustomField.pjCustomTaskNumber11;
-                case NumericFieldId.field12:
+                case NumericFieldId.Number12:
                     return PjCustomField.pjCustomTaskNumber12;
-                case NumericFieldId.field13:
+                case NumericFieldId.Number13:
                     return PjCustomField.pjCustomTaskNumber13;
-                case NumericFieldId.field14:
+                case NumericFieldId.Number14:
                     return PjCustomField.pjCustomTaskNumber14;
-                case NumericFieldId.field15:
+                case NumericFieldId.Number15:
                     return PjCustomField.pjCustomTaskNumber15;
-                case NumericFieldId.field16:
+                case NumericFieldId.Number16:
                     return PjCustomField.pjCustomTaskNumber16;
-                case NumericFieldId.field17:
+                case NumericFieldId.Number17:
                     return PjCustomField.pjCustomTaskNumber17;
-                case NumericFieldId.field18:
+                case NumericFieldId.Number18:
                     return PjCustomField.pjCustomTaskNumber18;
-                case NumericFieldId.field19:
+                case NumericFieldId.Number19:
                     return PjCustomField.pjCustomTaskNumber19;
-                case NumericFieldId.field20:
+                case NumericFieldId.Number20:
                     return PjCustomField.pjCustomTaskNumber20;
                 default:
                     throw new ArgumentOutOfRangeException("field", "Incompatible or unrecognised field type for Microsoft Project task.");
@@ -200,65 +200,65 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
         {
             switch (field)
             {
-                case TextFieldId.field1:
+                case TextFieldId.Text1:
                     return PjCustomField.pjCustomTaskText1;
-                case TextFieldId.field2:
+                case TextFieldId.Text2:
                     return PjCustomField.pjCustomTaskText2;
-                case TextFieldId.field3:
+                case TextFieldId.Text3:
                     return PjCustomField.pjCustomTaskText3;
-                case TextFieldId.field4:
+                case TextFieldId.Text4:
                     return PjCustomField.pjCustomTaskText4;
-                case TextFieldId.field5:
+                case TextFieldId.Text5:
                     return PjCustomField.pjCustomTaskText5;
-                case TextFieldId.field6:
+                case TextFieldId.Text6:
                     return PjCustomField.pjCustomTaskText6;
-                case TextFieldId.field7:
+                case TextFieldId.Text7:
                     return PjCustomField.pjCustomTaskText7;
-                case TextFieldId.field8:
+                case TextFieldId.Text8:
                     return PjCustomField.pjCustomTaskText8;
-                case TextFieldId.field9:
+                case TextFieldId.Text9:
                     return PjCustomField.pjCustomTaskText9;
-                case TextFieldId.field10:
+                case TextFieldId.Text10:
                     return PjCustomField.pjCustomTaskText10;
-                case TextFieldId.field11:
+                case TextFieldId.Text11:
                     return PjCustomField.pjCustomTaskText11;
-                case TextFieldId.field12:
+                case TextFieldId.Text12:
                     return PjCustomField.pjCustomTaskText12;
-                case TextFieldId.field13:
+                case TextFieldId.Text13:
                     return PjCustomField.pjCustomTaskText13;
-                case TextFieldId.field14:
+                case TextFieldId.Text14:
                     return PjCustomField.pjCustomTaskText14;
-                case TextFieldId.field15:
+                case TextFieldId.Text15:
                     return PjCustomField.pjCustomTaskText15;
-                case TextFieldId.field16:
+                case TextFieldId.Text16:
                     return PjCustomField.pjCustomTaskText16;
-                case TextFieldId.field17:
+                case TextFieldId.Text17:
                     return PjCustomField.pjCustomTaskText17;
-                case TextFieldId.field18:
+                case TextFieldId.Text18:
                     return PjCustomField.pjCustomTaskText18;
-                case TextFieldId.field19:
+                case TextFieldId.Text19:
                     return PjCustomField.pjCustomTaskText19;
-                case TextFieldId.field20:
+                case TextFieldId.Text20:
                     return PjCustomField.pjCustomTaskText20;
-                case TextFieldId.field21:
+                case TextFieldId.Text21:
                     return PjCustomField.pjCustomTaskText21;
-                case TextFieldId.field22:
+                case TextFieldId.Text22:
                     return PjCustomField.pjCustomTaskText22;
-                case TextFieldId.field23:
+                case TextFieldId.Text23:
                     return PjCustomField.pjCustomTaskText23;
-                case TextFieldId.field24:
+                case TextFieldId.Text24:
                     return PjCustomField.pjCustomTaskText24;
-                case TextFieldId.field25:
+                case TextFieldId.Text25:
                     return PjCustomField.pjCustomTaskText25;
-                case TextFieldId.field26:
+                case TextFieldId.Text26:
                     return PjCustomField.pjCustomTaskText26;
-                case TextFieldId.field27:
+                case TextFieldId.Text27:
                     return PjCustomField.pjCustomTaskText27;
-                case TextFieldId.field28:
+                case TextFieldId.Text28:
                     return PjCustomField.pjCustomTaskText28;
-                case TextFieldId.field29:
+                case TextFieldId.Text29:
                     return PjCustomField.pjCustomTaskText29;
-                case TextFieldId.field30:
+                case TextFieldId.Text30:
                     return PjCustomField.pjCustomTaskText30;
                 default:
                     throw new ArgumentOutOfRangeException("field", "Incompatible or unrecognised field type for Microsoft Project task.");

@@ -16,7 +16,7 @@ namespace Microsoft.Office.Interop.MSProject
         /// Units is a variant, so its runtime type depends on what Project returns.
         /// </summary>
         [DispId(255852551)]
-        object Units { [return: MarshalAs(UnmanagedType.Struct)] get; [param: In, MarshalAs(UnmanagedType.Struct)] set; }
+        dynamic Units { [return: MarshalAs(UnmanagedType.Struct)] get; [param: In, MarshalAs(UnmanagedType.Struct)] set; }
         [DispId(255852680)]
         void Delete();
         [DispId(255853266)]

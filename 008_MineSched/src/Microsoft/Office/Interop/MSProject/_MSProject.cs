@@ -61,7 +61,7 @@ namespace Microsoft.Office.Interop.MSProject
 
     /// <summary>
     /// The default prompts the user, which blocks an unattended run until someone answers, so
-    /// callers should pass pjSaveChanges or pjDoNotSaveChanges.
+    /// callers should pass pjSave or pjDoNotSave.
     /// </summary>
     [DispId(5008)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
