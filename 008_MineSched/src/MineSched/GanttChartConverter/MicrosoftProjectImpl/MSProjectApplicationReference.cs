@@ -5,6 +5,9 @@ using MineSched.GanttChartConverter.GanttChart;
 using MineSched.GanttChartConverter.MicrosoftProjectImpl.Exceptions;
 using Microsoft.Office.Interop.MSProject;
 using Application = Microsoft.Office.Interop.MSProject.Application;
+// Mono has no COM: the running object table and class registry are those of the Microsoft Project
+// stand-in (stubs/MSProject/ComRuntime.cs).
+using MSProjectStandIn;
 
 namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
 {
@@ -28,7 +31,7 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
 		{
 			try
 			{
-				var instance = (Application)Marshal.GetActiveObject("MSProject.Application");
+				var instance = (Application)ComRuntime.GetActiveObject("MSProject.Application");
 				return new MSProjectApplicationReference(instance);
 			}
 			catch (COMException)
@@ -211,7 +214,7 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
 
 			try
 			{
-				application = (Application)Marshal.GetActiveObject("MSProject.Application");
+				application = (Application)ComRuntime.GetActiveObject("MSProject.Application");
 				if (makeVisible)
 				{
 					MakeVisible(application);
@@ -233,7 +236,7 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
 			{
 				// Creating by CLSID always starts a new process, unlike GetActiveObject, which
 				// only attaches to one already running.
-				var msProjectType = Type.GetTypeFromCLSID(new Guid("36D27C48-A1E8-11D3-BA55-00C04F72F325"));
+				var msProjectType = ComRuntime.GetTypeFromCLSID(new Guid("36D27C48-A1E8-11D3-BA55-00C04F72F325"));
 				application = (Application)Activator.CreateInstance(msProjectType);
 				if (makeVisible)
 				{
