@@ -1,13 +1,21 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using MineSched.GanttChartConverter;
 using MineSched.GanttChartConverter.GanttChart;
 using MineSched.GanttChartConverter.GanttChartConverterImpl;
 using MineSched.GanttChartConverter.MicrosoftProjectImpl;
 using MineSched.GanttChartConverter.Schedule;
+using MineSched.Results;
+using MineSched.Results.Helpers.Material;
+using MineSched.Results.Types.ActivityTypes;
+using MineSched.Results.Types.LocationTypes;
+using MineSched.Results.Types.MaterialMovementTypes;
+using MineSched.Results.Types.MaterialTypes;
+using MineSched.Results.Types.PrecedenceTypes;
+using MineSched.Results.Types.ResourceTypes;
 using MSProjectStandIn;
 using Xunit;
+using Period = MineSched.Results.Types.Period;
 
 namespace MineSched.Tests
 {
@@ -18,7 +26,7 @@ namespace MineSched.Tests
         [Fact]
         public void CreatedChartHoldsATaskPerLocationWithItsLinkAndResource()
         {
-            var schedule = new TestSchedule(Jan1, 2);
+            var schedule = MakeSchedule(2, 0);
             var factory = new MSProjectGanttChartFactory(false);
             try
             {
@@ -49,9 +57,9 @@ namespace MineSched.Tests
             try
             {
                 var converter = new GanttChartConverter.GanttChartConverterImpl.GanttChartConverter(true, LevelOfDetail.LocationsOnly);
-                var chart = converter.Create(new TestSchedule(Jan1, 2), factory, new CreateGanttChartOptions(), new Feedback());
+                var chart = converter.Create(MakeSchedule(2, 0), factory, new CreateGanttChartOptions(), new Feedback());
                 // P2 now starts a day after P1 ends.
-                converter.Update(new TestSchedule(Jan1, 2, 1), chart, new UpdateGanttChartOptions(), new Feedback());
+                converter.Update(MakeSchedule(2, 1), chart, new UpdateGanttChartOptions(), new Feedback());
 
                 var tasks = chart.AllTasks;
                 Assert.Equal(2, tasks.Length);
@@ -70,7 +78,7 @@ namespace MineSched.Tests
         public void ResourceWorkingTimesBecomeDailyShiftsAndHolidays()
         {
             // Day 1 06:00-18:00, nothing on day 2, day 3 06:00 to day 4 06:00, nothing on days 5 and 6.
-            var schedule = new TestSchedule(Jan1, 3,
+            var schedule = MakeSchedule(3, 0,
                 new DateInterval(Jan1.AddHours(6), Jan1.AddHours(18)),
                 new DateInterval(Jan1.AddDays(2).AddHours(6), Jan1.AddDays(3).AddHours(6)));
             var factory = new MSProjectGanttChartFactory(false);
@@ -104,88 +112,39 @@ namespace MineSched.Tests
         }
 
         /// <summary>
-        /// Two periods of 'days' days; location P1 is mined in the first and P2, which waits for P1,
-        /// in the second ('gap' days later), both by the resource Digger.
+        /// Two periods of 'days' days: pit P1 is mined in the first and P2, which waits for P1, in the
+        /// second ('gap' days later), both by the resource Digger working the given times.
         /// </summary>
-        private class TestSchedule : ISchedule, IActivityType, IActivityResource, IWorkingTimesCalendar
+        private static GanttChartConverter.ResultsImpl.Schedule MakeSchedule(int days, int gap, params DateInterval[] diggerWorkingTimes)
         {
-            private readonly TestPeriod[] periods;
-            private readonly TestLocation[] locations;
-            private readonly DateInterval[] workingTimes;
-
-            public TestSchedule(DateTime start, int days, params DateInterval[] workingTimes) : this(start, days, 0, workingTimes) { }
-
-            public TestSchedule(DateTime start, int days, int gap, params DateInterval[] workingTimes)
+            var results = ScheduleResultsFactory.CreateScheduleResults();
+            var w = results.Writer;
+            var ore = new MaterialClass("Ore");
+            w.MaterialTable.AddMaterialClass(ore);
+            var periods = new[] { new Period(1, Jan1, Jan1.AddDays(days)), new Period(2, Jan1.AddDays(days), Jan1.AddDays(2 * days + gap)) };
+            var mining = new ActivityType("Mining", true);
+            w.ActivityTable.AddActivityType(mining);
+            var rom = new Stockpile("ROM", 0, 0, 0);
+            w.LocationTable.AddStockpile(rom);
+            var digger = new MiningResource("Digger");
+            w.ResourceTable.AddMiningResource(digger);
+            foreach (var time in diggerWorkingTimes)
             {
-                this.workingTimes = workingTimes;
-                periods = new[] { new TestPeriod(1, start, start.AddDays(days)), new TestPeriod(2, start.AddDays(days), start.AddDays(2 * days + gap)) };
-                var p1 = new TestLocation(this, "P1", periods[0].StartDate, periods[0].EndDate, null);
-                locations = new[] { p1, new TestLocation(this, "P2", periods[1].StartDate.AddDays(gap), periods[1].EndDate, p1) };
+                w.ResourceTable.AddResourceWorkingTime(new ResourceWorkingTime { Resource = digger, Start = time.StartDate, End = time.EndDate });
             }
-
-            public IEnumerable<IPeriod> Periods { get { return periods; } }
-            public IEnumerable<IActivityResource> Resources { get { return new[] { this }; } }
-            public IEnumerable<IMaterialMeasure> Measures { get { return new IMaterialMeasure[0]; } }
-            public IEnumerable<IMaterialClass> MaterialClasses { get { return new IMaterialClass[0]; } }
-            public IActivityType MiningActivityType { get { return this; } }
-            public IActivityType FillingActivityType { get { return null; } }
-            public IEnumerable<IActivityType> AncillaryActivityTypes { get { return new IActivityType[0]; } }
-            public IEnumerable<ILocationActivity> LocationActivities { get { return locations; } }
-            public IEnumerable<ISubLocationActivity> SubLocationActivities { get { return new ISubLocationActivity[0]; } }
-            public IEnumerable<ILocation> Locations { get { return locations; } }
-
-            string IActivityType.Name { get { return "Mining"; } }
-            string IActivityResource.Name { get { return "Digger"; } }
-            string IWorkingTimesCalendar.Name { get { return "Digger"; } }
-            public IWorkingTimesCalendar WorkingTimesCalendar { get { return workingTimes.Any() ? this : null; } }
-            public IEnumerable<DateInterval> WorkingTimes { get { return workingTimes; } }
-            public bool Equals(IActivityType other) { return ReferenceEquals(this, other); }
-            public bool Equals(IActivityResource other) { return ReferenceEquals(this, other); }
-            public bool Equals(IWorkingTimesCalendar other) { return ReferenceEquals(this, other); }
-        }
-
-        private class TestPeriod : IPeriod
-        {
-            public TestPeriod(int number, DateTime start, DateTime end) { Number = number; StartDate = start; EndDate = end; }
-            public int Number { get; private set; }
-            public DateTime StartDate { get; private set; }
-            public DateTime EndDate { get; private set; }
-            public bool Equals(IPeriod other) { return ReferenceEquals(this, other); }
-        }
-
-        /// <summary>
-        /// A location and its one mining activity.
-        /// </summary>
-        private class TestLocation : ILocation, ILocationActivity
-        {
-            private readonly TestSchedule schedule;
-            private readonly TestLocation predecessor;
-
-            public TestLocation(TestSchedule schedule, string name, DateTime start, DateTime end, TestLocation predecessor)
+            var route = new HaulageRouteExpression("Pit-ROM");
+            w.MaterialMovementTable.AddHaulageRoute(route);
+            var pits = new[] { new ProductionLocation("P1", new SpatialLocationDescription()), new ProductionLocation("P2", new SpatialLocationDescription()) };
+            for (int i = 0; i < 2; i++)
             {
-                this.schedule = schedule;
-                this.predecessor = predecessor;
-                Name = name;
-                StartDate = start;
-                EndDate = end;
+                w.LocationTable.AddProductionLocation(pits[i]);
+                w.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(mining, pits[i], periods[i].StartDate.AddDays(i * gap), periods[i].EndDate));
+                w.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(periods[i], pits[i], rom, digger, ore,
+                    new[] { Quantity.FromAggregate(100, StandardMeasure.Mass) }, 1, route));
+                w.PeriodTable.AddPeriod(periods[i]);
             }
-
-            public string Name { get; private set; }
-            public DateTime StartDate { get; private set; }
-            public DateTime EndDate { get; private set; }
-            public ILocation Location { get { return this; } }
-            public IActivityType Type { get { return schedule.MiningActivityType; } }
-            public IEnumerable<IActivityResource> AssignedResources { get { return schedule.Resources; } }
-            public IEnumerable<IActivity> PredecessorActivities { get { return predecessor == null ? new IActivity[0] : new IActivity[] { predecessor }; } }
-            public string DefaultMeasureName { get { return "MASS"; } }
-            public double DefaultWorkQuantity { get { return 0; } }
-            public IEnumerable<ISubLocation> SubLocations { get { return new ISubLocation[0]; } }
-            public double GetQuantityRemoved(IMaterialMeasure measure, IEnumerable<IMaterialClass> materialClasses) { return 0; }
-            public double GetQuantityAdded(IMaterialMeasure measure, IEnumerable<IMaterialClass> materialClasses) { return 0; }
-            public bool HasLabel(string labelName) { return false; }
-            public string GetLabelValue(string labelName) { return null; }
-            public bool Equals(ILocation other) { return ReferenceEquals(this, other); }
-            public bool Equals(ILocationActivity other) { return ReferenceEquals(this, other); }
+            w.PrecedenceTable.AddActivityPrecedence(new ActivityPrecedence(mining, pits[0], mining, pits[1]));
+            return new GanttChartConverter.ResultsImpl.Schedule(results.Reader, new GanttChartConverter.ResultsImpl.ActivityUnitNames());
         }
     }
 }
