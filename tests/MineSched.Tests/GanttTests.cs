@@ -3,12 +3,17 @@ using System.Linq;
 using MineSched.GanttChartConverter;
 using MineSched.GanttChartConverter.GanttChart;
 using MineSched.GanttChartConverter.GanttChartConverterImpl;
+using MineSched.GanttChartConverter.GanttChartConverterImpl.Exceptions;
 using MineSched.GanttChartConverter.MicrosoftProjectImpl;
 using MineSched.GanttChartConverter.Schedule;
 using MineSched.Results;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.LocationTypes;
+using MineSched.Results.Types.LocationTypes.BlockTypes;
+using MineSched.Results.Types.LocationTypes.SubsetTypes;
+using MineSched.Results.Types.MiningMethodTypes;
+using MineSched.Results.Types.SpatialTypes;
 using MineSched.Results.Types.MaterialMovementTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Results.Types.PrecedenceTypes;
@@ -51,6 +56,60 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void BenchesBecomeSubtasksOfTheirLocationSummary()
+        {
+            // One pit mined by benches: bench 100 in the first period, then bench 90, which waits for it.
+            var results = ScheduleResultsFactory.CreateScheduleResults();
+            var w = results.Writer;
+            var ore = new MaterialClass("Ore");
+            w.MaterialTable.AddMaterialClass(ore);
+            var mining = new ActivityType("Mining", true);
+            w.ActivityTable.AddActivityType(mining);
+            var pit = new ProductionLocation("Pit", new SpatialLocationDescription { MiningMethod = new BenchesMiningMethod() });
+            w.LocationTable.AddProductionLocation(pit);
+            var rom = new Stockpile("ROM", 0, 0, 0);
+            w.LocationTable.AddStockpile(rom);
+            var digger = new MiningResource("Digger");
+            w.ResourceTable.AddMiningResource(digger);
+            var route = new HaulageRouteExpression("Pit-ROM");
+            w.MaterialMovementTable.AddHaulageRoute(route);
+            for (int i = 0; i < 2; i++)
+            {
+                double z = 100 - 10 * i;
+                var period = new Period(i + 1, Jan1.AddDays(2 * i), Jan1.AddDays(2 * i + 2));
+                w.PeriodTable.AddPeriod(period);
+                var bench = new BenchSubset(z.ToString(), pit, z, 0, new Polyhedron(new Polygon[0]));
+                w.LocationTable.AddBlockSubset(bench);
+                var block = new MiningBlock(bench, i, 100, 5, 5, z, 10, 10, 10);
+                w.LocationTable.AddMiningBlock(block);
+                w.ActivityTable.AddActivityDateRange(new BenchActivityDateRange(mining, pit, z, period.StartDate, period.EndDate));
+                w.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(period, pit, block, rom, digger, ore,
+                    new[] { Quantity.FromAggregate(100, StandardMeasure.Mass) }, 1, route));
+            }
+            w.PrecedenceTable.AddActivityPrecedence(new ActivityPrecedence(mining, pit, 100.0, mining, pit, 90.0));
+            var factory = new MSProjectGanttChartFactory(false);
+            try
+            {
+                new GanttChartConverter.GanttChartConverterImpl.GanttChartConverter(true, LevelOfDetail.SubLocationsWithSummaries)
+                    .Create(new GanttChartConverter.ResultsImpl.Schedule(results.Reader, new GanttChartConverter.ResultsImpl.ActivityUnitNames()),
+                        factory, new CreateGanttChartOptions(), new Feedback());
+
+                var project = ((ProjectApplication)ComRuntime.GetActiveObject("MSProject.Application")).Documents.Single();
+                var tasks = project.TaskRows;
+                Assert.Equal(new[] { "Mining_Pit", "Mining_Pit_" + 100.0.ToString("f3"), "Mining_Pit_" + 90.0.ToString("f3") }, tasks.Select(t => t.Name));
+                Assert.Equal(new short[] { 1, 2, 2 }, tasks.Select(t => t.OutlineLevel));
+                Assert.Equal(new[] { Jan1, Jan1.AddDays(4) }, new[] { tasks[0].StartDate, tasks[0].FinishDate });
+                var link = project.Links.Single();
+                Assert.Same(tasks[1], link.Predecessor);
+                Assert.Same(tasks[2], link.Successor);
+            }
+            finally
+            {
+                factory.Dispose();
+            }
+        }
+
+        [Fact]
         public void UpdatingTheOpenChartReplacesAssignmentsAndLinks()
         {
             var factory = new MSProjectGanttChartFactory(false);
@@ -67,6 +126,23 @@ namespace MineSched.Tests
                 Assert.All(tasks, t => Assert.Single(t.AllResourceAssignments));
                 Assert.Equal(TimeSpan.FromDays(1), tasks[1].AllPrecedences.Single().Lag);
                 Assert.Empty(tasks[0].AllPrecedences);
+            }
+            finally
+            {
+                factory.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ASuccessorStartingBeforeItsPredecessorEndsStopsTheExport()
+        {
+            var factory = new MSProjectGanttChartFactory(false);
+            try
+            {
+                // P2 starts a day before P1 ends.
+                Assert.Throws<IncompatibleDatesForPrecedenceException>(() =>
+                    new GanttChartConverter.GanttChartConverterImpl.GanttChartConverter(true, LevelOfDetail.LocationsOnly)
+                        .Create(MakeSchedule(2, -1), factory, new CreateGanttChartOptions(), new Feedback()));
             }
             finally
             {
