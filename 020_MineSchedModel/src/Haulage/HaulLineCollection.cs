@@ -9,10 +9,7 @@ namespace MineSched.Model.Haulage
         public enum Types
         {
             Ramp,
-            Bench,
-            LoadAndHaul,
-            Haulage,
-            Transfer,
+            Bench
         }
 
         public const string DefaultCollectionName = "Default";

@@ -336,7 +336,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 // Transfer lines are never offered. Sorting by natural order puts "Road 2" before
                 // "Road 10".
                 return (from l in haulLines
-                        where l.Collection.CollectionType != HaulLineCollection.Types.Transfer
+                        where l.Collection.CollectionType != HaulLineCollection.Types.Bench
                         select l).OrderBy((MineSched.Model.Haulage.HaulLine line) => line.Name, NaturalComparer.CurrentCultureIgnoreCase).ToArray<MineSched.Model.Haulage.HaulLine>();
             }
             return new MineSched.Model.Haulage.HaulLine[0];

@@ -20,7 +20,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
         /// One shared instance is used by every view model, so callers can spot the "new
         /// collection" row by comparing references instead of by name or type.
         /// </summary>
-        internal static readonly HaulLineCollection DefaultNewCollectionPlaceHolder = new HaulLineCollection(Localizer.Format(() => Resources.CreateNewHaulageCollection), HaulLineCollection.Types.LoadAndHaul);
+        internal static readonly HaulLineCollection DefaultNewCollectionPlaceHolder = new HaulLineCollection(Localizer.Format(() => Resources.CreateNewHaulageCollection), HaulLineCollection.Types.Ramp);
         internal static readonly string DefaultNewCollectionName = "collection";
 
         private readonly IHaulLineCollectionHelper haulLineCollectionHelper;
@@ -153,7 +153,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 // type, so no line is left pointing at a removed collection.
                 foreach (var haulLine in this.linesInCollectionPendingRemoval)
                 {
-                    haulLine.Collection = haulLine.Collection.CollectionType == HaulLineCollection.Types.LoadAndHaul
+                    haulLine.Collection = haulLine.Collection.CollectionType == HaulLineCollection.Types.Ramp
                         ? ScheduleDefinition.DefaultHaulLineCollection : ScheduleDefinition.DefaultBenchHaulLineCollection;
                 }
 
@@ -181,7 +181,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
         /// Adds a new haulage collection to the list of haulage collections.
         /// </summary>
         /// <returns>The new haulage collection.</returns>
-        public HaulLineCollection AddHaulCollection(string name = null, HaulLineCollection.Types collectionType = HaulLineCollection.Types.LoadAndHaul)
+        public HaulLineCollection AddHaulCollection(string name = null, HaulLineCollection.Types collectionType = HaulLineCollection.Types.Ramp)
         {
             // Without a name, the base name "collection" is used. GetUniqueName turns clashes with
             // existing collections into a distinct name.

@@ -288,7 +288,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             {
                 // A null value is shown as the Haulage type, so an unset collection type still
                 // gets a localized label.
-                var type = e.Value != null ? (HaulLineCollection.Types) e.Value : HaulLineCollection.Types.Haulage;
+                var type = e.Value != null ? (HaulLineCollection.Types) e.Value : HaulLineCollection.Types.Ramp;
                 e.DisplayText = EnumLocalizer.GetEnumDisplayValue(type, Model.Properties.Resources.Culture, Model.Properties.Resources.ResourceManager, RuntimeResourceManager.Default);
             }
         }

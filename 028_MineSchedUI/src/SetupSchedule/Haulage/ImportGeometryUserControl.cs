@@ -304,7 +304,7 @@ namespace MineSched.UI.SetupSchedule.Haulage {
                     e.DisplayText = string.Empty;
                 } else {
                     // A null type value is displayed as Haulage.
-                    HaulLineCollection.Types colType = e.CellValue != null ? (HaulLineCollection.Types)e.CellValue : HaulLineCollection.Types.Haulage;
+                    HaulLineCollection.Types colType = e.CellValue != null ? (HaulLineCollection.Types)e.CellValue : HaulLineCollection.Types.Ramp;
                     e.DisplayText = EnumLocalizer.GetEnumDisplayValue(colType, Model.Properties.Resources.Culture, Model.Properties.Resources.ResourceManager, RuntimeResourceManager.Default);
                 }
             }

@@ -553,7 +553,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
         public override HaulPathType HaulPathType
         {
-            get { return HaulPathType.ToDump; }
+            get { return HaulPathType.Empty; }
         }
     }
 
@@ -566,7 +566,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
         public override HaulPathType HaulPathType
         {
-            get { return HaulPathType.FullCycle; }
+            get { return HaulPathType.Full; }
         }
     }
 
@@ -579,7 +579,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
         public override HaulPathType HaulPathType
         {
-            get { return HaulPathType.FullCycle; }
+            get { return HaulPathType.Full; }
         }
     }
 }
