@@ -36,7 +36,7 @@ namespace MineSched.Graphics
 
         protected override void DrawEntities(Heading heading, GraphicsItems graphics)
         {
-            var shorten = Scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Centreline : HeadingShortenMethod.NoChange;
+            var shorten = Scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Centreline : HeadingShortenMethod.None;
             foreach (var vectors in CreateWalls(heading, shorten))
             {
                 var line = base.View.CreatePolyLineEntity(vectors, true, this.EntityLayerName);

@@ -350,14 +350,14 @@ namespace MineSched.Logic.ScheduleEngineConverter
 					Filename = cbm.Model.File,
 					MaterialClassAttribute = cbm.MaterialAttribute,
 				};
-				if (cbm.DensityType == BlockModelSource.DensityTypeEnum.Simple)
+				if (cbm.DensityType == BlockModelSource.DensityTypeEnum.DensityValue)
 				{
 					// A simple density with no value falls back to 1.0. The attribute is cleared
 					// so a constant density is used.
 					scheBlockModel.Density = (double)(cbm.Density ?? 1.0M);
 					scheBlockModel.DensityAttribute = string.Empty;
 				}
-				else if (cbm.DensityType == BlockModelSource.DensityTypeEnum.Variable)
+				else if (cbm.DensityType == BlockModelSource.DensityTypeEnum.DensityAttribute)
 				{
 					// Variable density reads the attribute per block; the constant is set to 1.0.
 					scheBlockModel.Density = 1.0;

@@ -72,8 +72,6 @@ namespace MineSched.Model
             West,
             Up,
             Down,
-            Global_X_Axis,
-            Global_Z_Axis,
         }
         
         private Activity _Activity;

@@ -40,9 +40,7 @@ namespace MineSched.Model
         Elevation,
         Material,
         Polygon,
-        Bench,
         GeoSection,
-        MaterialClass,
     }
 
     #region HeadingShortenMethod
@@ -56,10 +54,8 @@ namespace MineSched.Model
         None,
         Flush,
         Centreline,
-        NoChange,
         Linear,
         AllowShortening,
-        DoNotShorten,
         Simple,
         DeadEnd,
         Line,

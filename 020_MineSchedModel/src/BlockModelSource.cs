@@ -34,13 +34,6 @@ namespace MineSched.Model
         {
             DensityValue,
             DensityAttribute,
-            Attribute,
-            ManualValue,
-            InModel,
-            Value,
-            Constant,
-            Simple,
-            Variable,            
         }
 
         private Format _ModelFormat;

@@ -151,14 +151,6 @@ namespace MineSched.Model
             SeamSequence,
             ConstantDensity,
             DensityGrid,
-            ManualValue,
-            GridSuffix,
-            InModel,
-            Grid,
-            Value,
-            Variable,
-            Constant,
-            AlreadyInModel,
             Calculated,
         }
     }

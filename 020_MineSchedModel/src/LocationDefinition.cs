@@ -34,7 +34,6 @@ namespace MineSched.Model
 			Setting,
 			Chain,
 			BlockModel,
-			FillBlockModel,
 			Development,
 			Path,
 			DevelopmentByActivity,

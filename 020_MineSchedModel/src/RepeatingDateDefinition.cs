@@ -134,10 +134,6 @@ namespace MineSched.Model
 			Month,
 			Year,
 			Once,
-			EveryWeeksOnDay,
-			EveryMonthsOnDay,
-			EveryYearsOnDay,
-			OnDay,
 		}
 
 		

@@ -84,7 +84,6 @@ namespace MineSched.Model
             Cone,
             FlatCone,
             UserDTM,
-            CustomObject,
         }
 
         #endregion

@@ -81,7 +81,6 @@ namespace MineSched.Model
             None,
             CSV,
             Table,
-            ExternalFile,
         }
 
 

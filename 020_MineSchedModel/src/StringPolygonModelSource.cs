@@ -80,13 +80,6 @@ namespace MineSched.Model
         {
             DensityValue,
             DensityDField,
-            Enter,
-            AssignAttribute,
-            InModel,
-            ManualValue,
-            Attribute,
-            Value,
-            Dfield,
             SGDensity,
         }
 

@@ -177,7 +177,7 @@ namespace MineSched.Logic.GeoData
 			// A missing density becomes 0, written with the invariant culture so the script always
 			// sees a '.' decimal separator.
 			var defaultDensity = model.Density ?? 0;
-			var density = model.DensityType == BlockModelSource.DensityTypeEnum.Attribute
+			var density = model.DensityType == BlockModelSource.DensityTypeEnum.DensityAttribute
 							  ? model.DensityAttribute
 							  : defaultDensity.ToString(System.Globalization.CultureInfo.InvariantCulture);
 

@@ -177,9 +177,9 @@ namespace MineSched.Logic.GeoData
 
                 // A material is skipped when the entered density is selected but left empty, or
                 // when the attribute density is selected without a field name.
-                if (polygonModel.DensityType != StringPolygonModelSource.DensityTypeEnum.Enter || polygonModel.Density == null)
+                if (polygonModel.DensityType != StringPolygonModelSource.DensityTypeEnum.DensityValue || polygonModel.Density == null)
                 {
-                    if (polygonModel.DensityType != StringPolygonModelSource.DensityTypeEnum.AssignAttribute || string.IsNullOrEmpty(polygonModel.DensityDField))
+                    if (polygonModel.DensityType != StringPolygonModelSource.DensityTypeEnum.DensityDField || string.IsNullOrEmpty(polygonModel.DensityDField))
                     {
                         continue;
                     }
@@ -211,7 +211,7 @@ namespace MineSched.Logic.GeoData
         {
 
             double materialDensity;
-            if (polygonModel.DensityType == StringPolygonModelSource.DensityTypeEnum.Enter)
+            if (polygonModel.DensityType == StringPolygonModelSource.DensityTypeEnum.DensityValue)
             {
                 materialDensity = (double)(polygonModel.Density ?? 0);
             }

@@ -100,8 +100,8 @@ namespace MineSched.Logic.PrepareModel
                     new XElement("File", GetModelFileInfo(scheduleDef, geoBlockModel.Model)),
                     new XElement("MaterialAttribute", geoBlockModel.MaterialAttribute),
                     new XElement("Density",
-                                 new XAttribute("type", (geoBlockModel.DensityType == BlockModelSource.DensityTypeEnum.Constant) ? "constant" : "attribute"),
-                                 geoBlockModel.DensityType == BlockModelSource.DensityTypeEnum.Constant ? (geoBlockModel.Density.HasValue ? geoBlockModel.Density.Value.ToString() : string.Empty) : geoBlockModel.DensityAttribute),
+                                 new XAttribute("type", (geoBlockModel.DensityType == BlockModelSource.DensityTypeEnum.DensityValue) ? "constant" : "attribute"),
+                                 geoBlockModel.DensityType == BlockModelSource.DensityTypeEnum.DensityValue ? (geoBlockModel.Density.HasValue ? geoBlockModel.Density.Value.ToString() : string.Empty) : geoBlockModel.DensityAttribute),
                     new XElement("VolumeAdjustment", geoBlockModel.VolumeAdjustmentAttribute),
                     new XElement("MappedQualities", GetMappedQualitiesSettings(scheduleDef, geoBlockModel)));
             }
@@ -123,7 +123,7 @@ namespace MineSched.Logic.PrepareModel
                 var geoPolygonModel = geo as StringPolygonModelSource;
 
                 XElement densityElement = null;
-                if (geoPolygonModel.DensityType == StringPolygonModelSource.DensityTypeEnum.Dfield)
+                if (geoPolygonModel.DensityType == StringPolygonModelSource.DensityTypeEnum.DensityDField)
                 {
                     densityElement = new XElement("DensityDField", geoPolygonModel.DensityDField);
                 }
@@ -162,12 +162,12 @@ namespace MineSched.Logic.PrepareModel
                 XElement densitySufixElement = null;
                 // Any density type other than Variable or Constant leaves the element null, so
                 // nothing is written inside DensitySuffix.
-                if(geogridModel.DensityType == GridModelSource.DensityTypeEnum.Variable)
+                if(geogridModel.DensityType == GridModelSource.DensityTypeEnum.DensityGrid)
                 {
                     densitySufixElement = new XElement("DensitySuffix", geogridModel.DensityGridSuffix);
                 }
                 else if (geogridModel.DensityType ==
-                    GridModelSource.DensityTypeEnum.Constant)
+                    GridModelSource.DensityTypeEnum.ConstantDensity)
                 {
                     densitySufixElement = new XElement("DensityConstant", geogridModel.Density);
 
@@ -619,15 +619,15 @@ namespace MineSched.Logic.PrepareModel
         {
             switch (c.Operator)
             {
-                case BlockConstraint.Operators.EqualTo:
+                case BlockConstraint.Operators.Equal:
                     return "Equal";
-                case BlockConstraint.Operators.GreaterThan:
+                case BlockConstraint.Operators.Greater:
                     return "Greater";
-                case BlockConstraint.Operators.GreaterThanOrEqualTo:
+                case BlockConstraint.Operators.GreaterOrEqual:
                     return "GreaterOrEqual";
-                case BlockConstraint.Operators.LessThan:
+                case BlockConstraint.Operators.Less:
                     return "Less";
-                case BlockConstraint.Operators.LessThanOrEqualTo:
+                case BlockConstraint.Operators.LessOrEqual:
                     return "LessOrEqual";
                 default:
                     return "NotEqual";

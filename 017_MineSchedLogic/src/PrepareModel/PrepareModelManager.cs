@@ -380,7 +380,7 @@ namespace MineSched.Logic.PrepareModel
       {
         // find profile nodes which are in the files
         // update the checksum in the nodes
-        foreach (var p in DevelopmentHelper.GetHeadingsByParameterProfile(scenario.ScheduleDefinition).Keys.Where(p => p.Type == ProfileType.File))
+        foreach (var p in DevelopmentHelper.GetHeadingsByParameterProfile(scenario.ScheduleDefinition).Keys.Where(p => p.Type == ProfileType.StringFile))
         {
           if (p.GeometrySource is GemsProfileGeometrySource)
           {

@@ -26,17 +26,6 @@ namespace MineSched.Model.Constraints
             NotEqual,
             GreaterOrEqual,
             Greater,
-            LessThan,
-            EqualTo,
-            GreatorThan,
-            NotLessThan,
-            NotGreatorThan,
-            GreaterThanEqualTo,
-            NotEqualTo,
-            GreaterThan,
-            LessThanEqualTo,
-            LessThanOrEqualTo,
-            GreaterThanOrEqualTo,
         }
 
         #endregion
@@ -1065,9 +1054,6 @@ namespace MineSched.Model.Constraints
             X,
             Y,
             Z,
-            XAxis,
-            YAxis,
-            ZAxis,
             None,
             Start,
             End,

@@ -12,10 +12,8 @@ namespace MineSched.Model.Development
 		MODEL,
 		TEMPLATE,
 		ASCIICADFile,
-		File,
 		Geometry,
 		Polygon,
 		Arch,
-		Rectangular,
 	}
 }

@@ -154,7 +154,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     yield return problem;
                 }
             }
-            else if (stockpileDefinition.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.ExternalFile)
+            else if (stockpileDefinition.UseStartingBalances == StockpileDefinition.StartingBalanceEnum.CSV)
             {
                 // An unset CSV reference is only a warning, while a set reference to a missing
                 // file is an error.

@@ -33,7 +33,7 @@ namespace MineSched.UI.DX
                 // Constant only when EditValue equals DensityTypeEnum.Constant. A null EditValue,
                 // another member, or a value of a different type means the attribute editor is the
                 // one that can pass.
-                return BlockModelSource.DensityTypeEnum.Constant.Equals(_sgType.EditValue);
+                return BlockModelSource.DensityTypeEnum.DensityValue.Equals(_sgType.EditValue);
 			}
 		}
 	}

@@ -176,7 +176,7 @@ namespace MineSched.UI.Development
                         e.ColumnEnabled = profile.Type == ProfileType.Polygon;
                 }
                 else if(e.Column == colWidth)
-                    e.ColumnEnabled = profile.Type == ProfileType.Arch || profile.Type == ProfileType.Rectangular;
+                    e.ColumnEnabled = profile.Type == ProfileType.Arch || profile.Type == ProfileType.Rectangle;
                 else if(e.Column == colHeight)
                     e.ColumnEnabled = profile.Type == ProfileType.Arch;
             }

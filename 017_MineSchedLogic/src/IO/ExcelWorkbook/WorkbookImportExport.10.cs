@@ -166,7 +166,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     DayForWeeklyHoliday = day,
                     FrequencyNumerator = 1,
                     FrequencyDenominator = 1,
-                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.EveryWeeksOnDay
+                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Week
                 });
                 return true;
             }
@@ -194,7 +194,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     DayForMonthlyHoliday = day,
                     FrequencyNumerator = 1,
                     FrequencyDenominator = 1,
-                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.EveryMonthsOnDay
+                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Month
                 });
                 return true;
             }
@@ -217,7 +217,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     DateForAnnualHoliday = day,
                     FrequencyNumerator = 1,
                     FrequencyDenominator = 1,
-                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.EveryYearsOnDay
+                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Year
                 });
                 return true;
             }
@@ -240,7 +240,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     DateForAnnualHoliday = day,
                     FrequencyNumerator = 1,
                     FrequencyDenominator = 1,
-                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.OnDay
+                    FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Day
                 });
                 return true;
             }

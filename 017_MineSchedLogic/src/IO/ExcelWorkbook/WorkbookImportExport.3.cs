@@ -698,20 +698,20 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 switch (displayType)
                 {
                     case "file":
-                        anim.DataType = ResourceAnimationDefinition.ResourceDataType.ModelFile;
+                        anim.DataType = ResourceAnimationDefinition.ResourceDataType.File;
                         // The built-in model names are case-sensitive; any other details are kept
                         // as a model file name.
                         if (displayDetails == "SHOVEL")
                         {
-                            anim.DataType = ResourceAnimationDefinition.ResourceDataType.ShovelDefault;
+                            anim.DataType = ResourceAnimationDefinition.ResourceDataType.Shovel;
                         }
                         else if (displayDetails == "BOGGER")
                         {
-                            anim.DataType = ResourceAnimationDefinition.ResourceDataType.BoggerDefault;
+                            anim.DataType = ResourceAnimationDefinition.ResourceDataType.Bogger;
                         }
                         else if (displayDetails == "TRUCK")
                         {
-                            anim.DataType = ResourceAnimationDefinition.ResourceDataType.TruckDefault;
+                            anim.DataType = ResourceAnimationDefinition.ResourceDataType.Truck;
                         }
                         else
                         {
@@ -722,7 +722,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     case "text":
                         // if the details are blank, then it is a resource name, otherwise it is a string
                         // to display
-                        anim.DataType = displayDetails == "" ? ResourceAnimationDefinition.ResourceDataType.Label : ResourceAnimationDefinition.ResourceDataType.Text;
+                        anim.DataType = displayDetails == "" ? ResourceAnimationDefinition.ResourceDataType.Text : ResourceAnimationDefinition.ResourceDataType.Text;
                         break;
                     // Any type other than "file" and "text", including "marker" and an empty cell,
                     // is read as a marker.
@@ -769,22 +769,22 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             values[2] = SetWildcardValue(d.MiningLocationNames);
 
             // A data type other than these seven leaves the type and details cells unset.
-            if (d.DataType == ResourceAnimationDefinition.ResourceDataType.ShovelDefault)
+            if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Shovel)
             {
                 values[3] = SetStringValue("file");
                 values[4] = SetStringValue("SHOVEL");
             }
-            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.BoggerDefault)
+            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Bogger)
             {
                 values[3] = SetStringValue("file");
                 values[4] = SetStringValue("BOGGER");
             }
-            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.TruckDefault)
+            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Truck)
             {
                 values[3] = SetStringValue("file");
                 values[4] = SetStringValue("TRUCK");
             }
-            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.ModelFile)
+            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.File)
             {
                 values[3] = SetStringValue("file");
                 values[4] = SetStringValue(d.DataDetails);
@@ -794,7 +794,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 values[3] = SetStringValue("marker");
                 values[4] = SetStringValue(d.DataDetails);
             }
-            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Label)
+            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Text)
             {
                 values[3] = SetStringValue("text");
                 values[4] = SetStringValue("");

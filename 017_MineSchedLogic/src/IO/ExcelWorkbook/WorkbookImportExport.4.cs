@@ -382,12 +382,12 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 					try
 					{
 						model.Density = Convert.ToDecimal(density);
-						model.DensityType = BlockModelSource.DensityTypeEnum.ManualValue;
+						model.DensityType = BlockModelSource.DensityTypeEnum.DensityValue;
 					}
 					catch (FormatException)
 					{
 						model.DensityAttribute = density;
-						model.DensityType = BlockModelSource.DensityTypeEnum.InModel;
+						model.DensityType = BlockModelSource.DensityTypeEnum.DensityAttribute;
 					}
 
 					model.VolumeAdjustmentAttribute = GetStringValue(values[4]);
@@ -412,18 +412,18 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 					try
 					{
 						model.Density = Convert.ToDecimal(density);
-						model.DensityType = GridModelSource.DensityTypeEnum.ManualValue;
+						model.DensityType = GridModelSource.DensityTypeEnum.ConstantDensity;
 					}
 					catch (FormatException)
 					{
 						if (!string.IsNullOrEmpty(density))
 						{
 							model.DensityGridSuffix = density;
-							model.DensityType = GridModelSource.DensityTypeEnum.GridSuffix;
+							model.DensityType = GridModelSource.DensityTypeEnum.DensityGrid;
 						}
 						else
 						{
-							model.DensityType = GridModelSource.DensityTypeEnum.InModel;
+							model.DensityType = GridModelSource.DensityTypeEnum.SeamSequence;
 						}
 					}
 
@@ -501,7 +501,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 								
 				values[2] = SetStringValue(block.MaterialAttribute);
 								
-				if (block.DensityType == BlockModelSource.DensityTypeEnum.InModel)
+				if (block.DensityType == BlockModelSource.DensityTypeEnum.DensityAttribute)
 				{
 					values[3] = SetStringValue(block.DensityAttribute);
 				}
@@ -527,11 +527,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 				values[3] = SetStringValue(m.QualityGridFolder);
 				values[4] = SetStringValue(grid.BaseWeatheringGridName);
 
-				if (grid.DensityType == GridModelSource.DensityTypeEnum.GridSuffix)
+				if (grid.DensityType == GridModelSource.DensityTypeEnum.DensityGrid)
 				{
 					values[5] = SetStringValue(grid.DensityGridSuffix);
 				}
-				else if (grid.DensityType == GridModelSource.DensityTypeEnum.ManualValue)
+				else if (grid.DensityType == GridModelSource.DensityTypeEnum.ConstantDensity)
 				{
 					values[5] = SetDecimalValue(grid.Density);
 				}
@@ -560,7 +560,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 					values[2] = SetStringValue(model.MaterialDField);
 					values[3] = SetStringValue(model.HeightDField);
 
-					if (model.DensityType == StringPolygonModelSource.DensityTypeEnum.InModel
+					if (model.DensityType == StringPolygonModelSource.DensityTypeEnum.DensityDField
 						&& !string.IsNullOrEmpty(model.DensityDField))
 					{
 						values[5] = SetStringValue(model.DensityDField);
@@ -569,7 +569,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 					{
 						// An in-model density with no field name falls through to here and is
 						// written as an empty cell.
-						values[5] = model.DensityType == StringPolygonModelSource.DensityTypeEnum.ManualValue && model.Density != null ? SetDecimalValue(model.Density.Value) : "";
+						values[5] = model.DensityType == StringPolygonModelSource.DensityTypeEnum.DensityValue && model.Density != null ? SetDecimalValue(model.Density.Value) : "";
 					}
 
 					values[6] = SetStringValue(model.VolumeAdjustmentDField);

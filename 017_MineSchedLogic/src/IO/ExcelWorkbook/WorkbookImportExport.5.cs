@@ -27,18 +27,18 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             switch (c.Operator)
             {
-                case BlockConstraint.Operators.LessThan:
+                case BlockConstraint.Operators.Less:
                     values[1] = SetStringValue("<"); break;
-                case BlockConstraint.Operators.EqualTo:
+                case BlockConstraint.Operators.Equal:
                     values[1] = SetStringValue("="); break;
-                case BlockConstraint.Operators.GreatorThan:
+                case BlockConstraint.Operators.Greater:
                     values[1] = SetStringValue(">"); break;
-                case BlockConstraint.Operators.NotLessThan:
+                case BlockConstraint.Operators.GreaterOrEqual:
                     // Negated operators are written as NOT plus the base symbol. For example,
                     // NotLessThan becomes "NOT", "<".
                     values[0] = "NOT";
                     values[1] = SetStringValue("<"); break;
-                case BlockConstraint.Operators.NotGreatorThan:
+                case BlockConstraint.Operators.LessOrEqual:
                     values[0] = "NOT";
                     values[1] = SetStringValue(">"); break;
                 case BlockConstraint.Operators.NotEqual:

@@ -472,35 +472,35 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             switch (GetStringValue(values[1]).Trim())
             {
                 case "<":
-                    c.Operator = above ? BlockConstraint.Operators.LessThan : BlockConstraint.Operators.GreaterThanEqualTo;
+                    c.Operator = above ? BlockConstraint.Operators.Less : BlockConstraint.Operators.GreaterOrEqual;
                     break;
 
                 case "=":
-                    c.Operator = above ? BlockConstraint.Operators.EqualTo : BlockConstraint.Operators.NotEqualTo;
+                    c.Operator = above ? BlockConstraint.Operators.Equal : BlockConstraint.Operators.NotEqual;
                     break;
 
                 case ">":
-                    c.Operator = above ? BlockConstraint.Operators.GreaterThan : BlockConstraint.Operators.LessThanEqualTo;
+                    c.Operator = above ? BlockConstraint.Operators.Greater : BlockConstraint.Operators.LessOrEqual;
                     break;
 
                 case ">=":
-                    c.Operator = above ? BlockConstraint.Operators.GreaterThanEqualTo : BlockConstraint.Operators.LessThan;
+                    c.Operator = above ? BlockConstraint.Operators.GreaterOrEqual : BlockConstraint.Operators.Less;
                     break;
 
                 case "<=":
-                    c.Operator = above ? BlockConstraint.Operators.LessThanEqualTo : BlockConstraint.Operators.GreaterThan;
+                    c.Operator = above ? BlockConstraint.Operators.LessOrEqual : BlockConstraint.Operators.Greater;
                     break;
 
                 case "!=":
                 case "<>":
-                    c.Operator = above ? BlockConstraint.Operators.NotEqualTo : BlockConstraint.Operators.EqualTo;
+                    c.Operator = above ? BlockConstraint.Operators.NotEqual : BlockConstraint.Operators.Equal;
                     break;
 
                 default:
                     // An unrecognised operator falls back to ">" with a warning, whatever column 0
                     // says.
                     Log(ErrorLevel.Warning, String.Format("Unknown block constraint operator '{0}' - using '>' instead.", (GetStringValue(values[1]))));
-                    c.Operator = BlockConstraint.Operators.GreaterThan;
+                    c.Operator = BlockConstraint.Operators.Greater;
                     break;
             }
 
@@ -554,18 +554,18 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             switch (GetStringValue(values[7]).ToUpper())
             {
                 case "X":
-                    c.ExtendDirection = StringConstraint.Directions.XAxis;
+                    c.ExtendDirection = StringConstraint.Directions.X;
                     break;
 
                 case "Y":
-                    c.ExtendDirection = StringConstraint.Directions.YAxis;
+                    c.ExtendDirection = StringConstraint.Directions.Y;
                     break;
 
                 // Any unrecognised extend direction, including an empty one, defaults to the Z
                 // axis.
                 default:               
                 case "Z":
-                    c.ExtendDirection = StringConstraint.Directions.ZAxis;
+                    c.ExtendDirection = StringConstraint.Directions.Z;
                     break;
             }
 

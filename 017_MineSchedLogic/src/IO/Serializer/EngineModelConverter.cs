@@ -74,7 +74,7 @@ namespace MineSched.Logic.IO.Serializer {
 			// locations, and fill block model locations count as fill locations.
 			definition.ProductionLocationNames = scenario.ScheduleDefinition.MiningLocations.Where(no => no.LocationType == LocationDefinition.LocationTypes.BlockModel).OrderBy(no => no.Name).Select(no => no.Name).ToList();
 			definition.StockpileNames = scenario.ScheduleDefinition.Stockpiles.OrderBy(no => no.Name).Select(no => no.Name).ToList();
-			definition.FillLocationNames = scenario.ScheduleDefinition.MiningLocations.Where(no => no.LocationType == LocationDefinition.LocationTypes.FillBlockModel).OrderBy(no => no.Name).Select(no => no.Name).ToList();
+			definition.FillLocationNames = scenario.ScheduleDefinition.MiningLocations.Where(no => no.LocationType == LocationDefinition.LocationTypes.Fill).OrderBy(no => no.Name).Select(no => no.Name).ToList();
 			definition.ProcessNames = scenario.ScheduleDefinition.Processes.OrderBy(no => no.Name).Select(no => no.Name).ToList();
 			definition.DevelopmentLocationNames = options.WriteDevelopment ? developmentLocations.Values.OrderBy(l => l.Name).Select(l => l.Name).ToList() : new List<string>();
 			definition.ManualBlockPrecedenceReferences = CreateManualPrecedences(scenario.ScheduleDefinition);
@@ -379,9 +379,9 @@ namespace MineSched.Logic.IO.Serializer {
 				// An attribute name is used when the type is Attribute and the name is not empty.
 				// A value is used when the type is Value and a density is set. Any other case
 				// gives an empty string.
-				definition.DensityValueOrAttributeName = source.DensityType == BlockModelSource.DensityTypeEnum.Attribute && !String.IsNullOrEmpty(source.DensityAttribute)
+				definition.DensityValueOrAttributeName = source.DensityType == BlockModelSource.DensityTypeEnum.DensityAttribute && !String.IsNullOrEmpty(source.DensityAttribute)
 					? source.DensityAttribute
-					: (source.DensityType == BlockModelSource.DensityTypeEnum.Value && source.Density != null)
+					: (source.DensityType == BlockModelSource.DensityTypeEnum.DensityValue && source.Density != null)
 						? source.Density.Value.ToString()
 						: String.Empty;
 				definitions.Add(definition);
@@ -412,9 +412,9 @@ namespace MineSched.Logic.IO.Serializer {
 				definition.PolylineURI = source.Model.File;
 				definition.MaterialClassDescriptionField = source.MaterialDField;
 				definition.HeightDescriptionField = source.HeightDField;
-				definition.DensityDescriptionField = source.DensityType == StringPolygonModelSource.DensityTypeEnum.Attribute && !String.IsNullOrEmpty(source.DensityDField)
+				definition.DensityDescriptionField = source.DensityType == StringPolygonModelSource.DensityTypeEnum.DensityDField && !String.IsNullOrEmpty(source.DensityDField)
 					? source.DensityDField
-					: (source.DensityType == StringPolygonModelSource.DensityTypeEnum.Value && source.Density != null)
+					: (source.DensityType == StringPolygonModelSource.DensityTypeEnum.DensityValue && source.Density != null)
 						? source.Density.Value.ToString()
 						: String.Empty;
 				definition.VolumeAdjustmentDescriptionField = source.VolumeAdjustmentDField;
@@ -460,9 +460,9 @@ namespace MineSched.Logic.IO.Serializer {
 				definition.BaseOfWeatheringGridName = source.BaseWeatheringGridName;
 				// Unlike the block and polygon models, the Value branch does not check Density for
 				// null before calling ToString.
-				definition.DensityGridSuffixOrValue = source.DensityType == GridModelSource.DensityTypeEnum.Grid && !String.IsNullOrEmpty(source.DensityGridSuffix)
+				definition.DensityGridSuffixOrValue = source.DensityType == GridModelSource.DensityTypeEnum.DensityGrid && !String.IsNullOrEmpty(source.DensityGridSuffix)
 					? source.DensityGridSuffix
-					: (source.DensityType == GridModelSource.DensityTypeEnum.Value) 
+					: (source.DensityType == GridModelSource.DensityTypeEnum.ConstantDensity) 
 					? source.Density.ToString()
 					: String.Empty;
 				definitions.Add(definition);
@@ -475,12 +475,12 @@ namespace MineSched.Logic.IO.Serializer {
 			constraint.Type = ConstraintType.Block;
 			constraint.BlockAttributeName = blockConstraint.AttributeName;
 			switch (blockConstraint.Operator) {
-				case BlockConstraint.Operators.EqualTo: constraint.Operator = ConstraintOperatorType.EqualTo; break;
-				case BlockConstraint.Operators.NotEqualTo: constraint.Operator = ConstraintOperatorType.NotEqualTo; break;
-				case BlockConstraint.Operators.LessThan: constraint.Operator = ConstraintOperatorType.LessThan; break;
-				case BlockConstraint.Operators.LessThanOrEqualTo: constraint.Operator = ConstraintOperatorType.LessThanEqualTo; break;
-				case BlockConstraint.Operators.GreaterThan: constraint.Operator = ConstraintOperatorType.GreaterThan; break;
-				case BlockConstraint.Operators.GreaterThanOrEqualTo: constraint.Operator = ConstraintOperatorType.GreaterThanEqualTo; break;
+				case BlockConstraint.Operators.Equal: constraint.Operator = ConstraintOperatorType.EqualTo; break;
+				case BlockConstraint.Operators.NotEqual: constraint.Operator = ConstraintOperatorType.NotEqualTo; break;
+				case BlockConstraint.Operators.Less: constraint.Operator = ConstraintOperatorType.LessThan; break;
+				case BlockConstraint.Operators.LessOrEqual: constraint.Operator = ConstraintOperatorType.LessThanEqualTo; break;
+				case BlockConstraint.Operators.Greater: constraint.Operator = ConstraintOperatorType.GreaterThan; break;
+				case BlockConstraint.Operators.GreaterOrEqual: constraint.Operator = ConstraintOperatorType.GreaterThanEqualTo; break;
 				// An operator without a mapping stops the conversion rather than producing a
 				// constraint with no operator.
 				default: throw new Exception(String.Format("Unknown block constraint operator type: {0}", blockConstraint.Operator.ToString()));
@@ -775,7 +775,7 @@ namespace MineSched.Logic.IO.Serializer {
 			var locations = new List<FillLocation>();
 			ScheduleDefinition schedule = scenario.ScheduleDefinition;
 			foreach (var l in schedule.Locations) {
-				if (l.LocationType == LocationDefinition.LocationTypes.FillBlockModel) {
+				if (l.LocationType == LocationDefinition.LocationTypes.Fill) {
 					var engineLocation = new FillLocation(l.Name);
 					engineLocation.Active = l.Active;
 					engineLocation.SpatialProperties = CreateSpatialProperties(l);

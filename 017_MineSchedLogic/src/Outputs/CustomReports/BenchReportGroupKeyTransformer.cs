@@ -48,7 +48,7 @@ namespace MineSched.Logic.Outputs.CustomReports
             var location = grouping[GroupingFields.Location].Visible ? key.Item2: EmptyLocation;
             var polygon = grouping[GroupingFields.GeoSection].Visible ? key.Item3: EmptyPolygon;
             var elevation = grouping[GroupingFields.Elevation].Visible ? key.Item4 : EmptyElevation;
-            var materialClass = grouping[GroupingFields.MaterialClass].Visible ? key.Item5 : EmptyMaterial;
+            var materialClass = grouping[GroupingFields.Material].Visible ? key.Item5 : EmptyMaterial;
             return new BenchReportKey(period, location, polygon, elevation, materialClass);
         }
 

@@ -172,7 +172,7 @@ namespace MineSched.Logic.Outputs.CustomReports
 			{
 				{ GroupingFields.Location, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>,string>(key => key.Item2.Name, NaturalComparer.CurrentCultureIgnoreCase) },
 				{ GroupingFields.Polygon, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>,string>(key => key.Item3, Comparer<string>.Default) },
-				{ GroupingFields.Bench, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>, double>(key => key.Item4, Comparer<double>.Default) },
+				{ GroupingFields.Elevation, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>, double>(key => key.Item4, Comparer<double>.Default) },
 				{ GroupingFields.Material, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>, string>(key => key.Item5.Name, NaturalComparer.CurrentCultureIgnoreCase)}
 			};
 
@@ -212,9 +212,9 @@ namespace MineSched.Logic.Outputs.CustomReports
 				var polygonColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item3, () => string.Empty, keys, columnsGroupInfo[GroupingFields.Polygon].Include) { GapAfter = 0,
 					Title = new[] { "Group" } };
 				groupColumnsLookup.Add(GroupingFields.Polygon, polygonColumn);
-				var benchColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item4, () => 0, keys, columnsGroupInfo[GroupingFields.Bench].Include) { GapAfter = 0,
+				var benchColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item4, () => 0, keys, columnsGroupInfo[GroupingFields.Elevation].Include) { GapAfter = 0,
 					Title = new[] { "Elevation" } };
-				groupColumnsLookup.Add(GroupingFields.Bench, benchColumn);
+				groupColumnsLookup.Add(GroupingFields.Elevation, benchColumn);
 				var materialColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item5, () => null, keys, columnsGroupInfo[GroupingFields.Material].Include) { GapAfter = 0,
 					Title = new[] { "Material" } };
 				groupColumnsLookup.Add(GroupingFields.Material, materialColumn);

@@ -47,9 +47,9 @@ namespace MineSched.UI.Production.DataSetup {
             // Ties each radio item to its enum value, so DensityType binds to the enum and the
             // Equals check in UpdateSGDependentFields matches. Item 0 must stay Constant and item
             // 1 Attribute.
-            radioGroupSGMethod.Properties.Items[0].SetValue(BlockModelSource.DensityTypeEnum.Constant, Properties.Resources.Culture,
+            radioGroupSGMethod.Properties.Items[0].SetValue(BlockModelSource.DensityTypeEnum.DensityValue, Properties.Resources.Culture,
                 MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
-            radioGroupSGMethod.Properties.Items[1].SetValue(BlockModelSource.DensityTypeEnum.Attribute, Properties.Resources.Culture,
+            radioGroupSGMethod.Properties.Items[1].SetValue(BlockModelSource.DensityTypeEnum.DensityAttribute, Properties.Resources.Culture,
                 MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
             InitValidationRules();
         }
@@ -193,7 +193,7 @@ namespace MineSched.UI.Production.DataSetup {
         /// </summary>
         private void UpdateSGDependentFields() {
             if (BlockModel != null) {
-                if (BlockModelSource.DensityTypeEnum.Constant.Equals(radioGroupSGMethod.EditValue)) {
+                if (BlockModelSource.DensityTypeEnum.DensityValue.Equals(radioGroupSGMethod.EditValue)) {
                         layoutControlItemSGAttribute.Visibility = LayoutVisibility.Never;
                         layoutControlItemSGConstant.Visibility = LayoutVisibility.Always;
                 } else {
@@ -298,8 +298,8 @@ namespace MineSched.UI.Production.DataSetup {
                 // Extraction requires a material attribute and a complete density setting: a
                 // constant value for Constant, or an attribute name for Attribute.
                 bool result = BlockModel != null && !string.IsNullOrEmpty(BlockModel.MaterialAttribute) &&
-                              ( BlockModel.DensityType == BlockModelSource.DensityTypeEnum.Constant && BlockModel.Density != null
-                                || BlockModel.DensityType == BlockModelSource.DensityTypeEnum.Attribute && !string.IsNullOrEmpty(BlockModel.DensityAttribute) );
+                              ( BlockModel.DensityType == BlockModelSource.DensityTypeEnum.DensityValue && BlockModel.Density != null
+                                || BlockModel.DensityType == BlockModelSource.DensityTypeEnum.DensityAttribute && !string.IsNullOrEmpty(BlockModel.DensityAttribute) );
 
                 if (result) {
                     // Names match without regard to case. If no attribute matches, the result

@@ -38,8 +38,8 @@ namespace MineSched.UI.Production.DataSetup
             // The item indices follow the three radio items built in InitializeComponent;
             // reordering them there changes which density type each item carries.
             radioGroupSGMethod.Properties.Items[0].SetValue(GridModelSource.DensityTypeEnum.Calculated, Resources.Culture, Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
-            radioGroupSGMethod.Properties.Items[1].SetValue(GridModelSource.DensityTypeEnum.Constant, Resources.Culture, Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager); 
-            radioGroupSGMethod.Properties.Items[2].SetValue(GridModelSource.DensityTypeEnum.AlreadyInModel, Resources.Culture, Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager); 
+            radioGroupSGMethod.Properties.Items[1].SetValue(GridModelSource.DensityTypeEnum.ConstantDensity, Resources.Culture, Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager); 
+            radioGroupSGMethod.Properties.Items[2].SetValue(GridModelSource.DensityTypeEnum.SeamSequence, Resources.Culture, Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager); 
 
             // Created here but only attached to editors in OnConnectScenario.
             _PathEditorController = new PathEditorTextAlignmentController();
@@ -222,8 +222,8 @@ namespace MineSched.UI.Production.DataSetup
             {
             // Driven by the radio value rather than the model, so the rows follow the selection at
             // once; Calculated hides both.
-            layoutControlItemSGGridSuffix.Visibility = GridModelSource.DensityTypeEnum.AlreadyInModel.Equals( radioGroupSGMethod.EditValue ) ? LayoutVisibility.Always : LayoutVisibility.Never;
-            layoutControlItemSGConstant.Visibility = GridModelSource.DensityTypeEnum.Constant.Equals( radioGroupSGMethod.EditValue ) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutControlItemSGGridSuffix.Visibility = GridModelSource.DensityTypeEnum.SeamSequence.Equals( radioGroupSGMethod.EditValue ) ? LayoutVisibility.Always : LayoutVisibility.Never;
+            layoutControlItemSGConstant.Visibility = GridModelSource.DensityTypeEnum.ConstantDensity.Equals( radioGroupSGMethod.EditValue ) ? LayoutVisibility.Always : LayoutVisibility.Never;
 
             }
         }

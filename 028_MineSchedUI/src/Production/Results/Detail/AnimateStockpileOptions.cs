@@ -123,7 +123,7 @@ namespace MineSched.UI.Production.Results.Detail
                     {
                         // The terrain model file and object volume apply only to the custom object
                         // display type, so these two cells stay locked for every other type.
-                        e.ColumnEnabled = (item.Type == StockpileAnimationOptions.StockpileDisplayType.CustomObject);
+                        e.ColumnEnabled = (item.Type == StockpileAnimationOptions.StockpileDisplayType.UserDTM);
                     }
                 }
             } 

@@ -414,14 +414,14 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                     y = V(0, 0, -1);
                     z = V(0, 1, 0);
                     break;
-                case ActivityAnimationDefinition.DisplayDirection.Global_X_Axis:
+                case ActivityAnimationDefinition.DisplayDirection.East:
                     x = V(0, 1, 0);
                     y = V(0, 0, 1);
                     z = V(1, 0, 0);
                     break;
                 // Any unlisted direction falls through to the Global_Z_Axis mapping.
                 default:
-                case ActivityAnimationDefinition.DisplayDirection.Global_Z_Axis:
+                case ActivityAnimationDefinition.DisplayDirection.Up:
                     x = V(0, 1, 0);
                     y = V(0, 0, -1);
                     z = V(-1, 0, 0);
