@@ -1,0 +1,197 @@
+// Stand-in for the DevExpress WinForms grid (DevExpress.XtraGrid.Views.Layout): the card view. The stand-in keeps
+// its options and raises its events, and shows its cards' fields as the rows and columns of the grid control
+// (a card layout renderer is not rebuilt).
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using DevExpress.Utils;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Base.ViewInfo;
+using DevExpress.XtraGrid.Views.Layout.Events;
+using DevExpress.XtraGrid.Views.Layout.ViewInfo;
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class LayoutViewColumn : GridColumn
+    {
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout
+{
+    public enum CardsAlignment { Near, Center, Far }
+
+    public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
+
+    public enum LayoutItemDifferenceType { ItemVisibility, ItemText, ItemAppearance }
+
+    public class LayoutViewOptionsView : ColumnViewOptionsView
+    {
+        public LayoutViewOptionsView()
+        {
+            ShowCardCaption = true;
+            ShowCardExpandButton = true;
+            ShowCardLines = true;
+            ShowHeaderPanel = true;
+            AllowHotTrackFields = true;
+            ViewMode = LayoutViewMode.SingleRecord;
+        }
+
+        public bool AllowHotTrackFields { get; set; }
+
+        public CardsAlignment CardsAlignment { get; set; }
+
+        public bool ShowCardCaption { get; set; }
+
+        public bool ShowCardExpandButton { get; set; }
+
+        public bool ShowCardLines { get; set; }
+
+        public bool ShowHeaderPanel { get; set; }
+
+        public LayoutViewMode ViewMode { get; set; }
+    }
+
+    public class LayoutViewOptionsBehavior : ColumnViewOptionsBehavior
+    {
+    }
+
+    public class LayoutViewOptionsSelection : ColumnViewOptionsSelection
+    {
+    }
+
+    public class LayoutView : ColumnView
+    {
+        private readonly LayoutViewOptionsView optionsView = new LayoutViewOptionsView();
+        private readonly LayoutViewOptionsBehavior optionsBehavior = new LayoutViewOptionsBehavior();
+        private readonly LayoutViewOptionsSelection optionsSelection = new LayoutViewOptionsSelection();
+
+        public LayoutView()
+        {
+            OptionsFilter = new ColumnViewOptionsFilter();
+        }
+
+        public LayoutView(GridControl grid) : this()
+        {
+            GridControl = grid;
+        }
+
+        public event LayoutViewCustomCardLayoutEventHandler CustomCardLayout;
+
+        protected override string ViewName { get { return "LayoutView"; } }
+
+        public LayoutViewOptionsView OptionsView { get { return optionsView; } }
+
+        public LayoutViewOptionsBehavior OptionsBehavior { get { return optionsBehavior; } }
+
+        public LayoutViewOptionsSelection OptionsSelection { get { return optionsSelection; } }
+
+        public override ColumnViewOptionsBehavior OptionsBehaviorCore { get { return optionsBehavior; } }
+
+        public override ColumnViewOptionsSelection OptionsSelectionCore { get { return optionsSelection; } }
+
+        public Size CardMinSize { get; set; }
+
+        protected internal override GridColumn CreateColumn()
+        {
+            return new LayoutViewColumn();
+        }
+
+        /// <summary>Asks the code for a card's differences from the template card.</summary>
+        public LayoutViewCardDifferences GetCardDifferences(int rowHandle)
+        {
+            var e = new LayoutViewCustomCardLayoutEventArgs(rowHandle);
+            CustomCardLayout?.Invoke(this, e);
+            return e.CardDifferences;
+        }
+
+        public new LayoutViewHitInfo CalcHitInfo(Point pt)
+        {
+            var info = new LayoutViewHitInfo { HitPoint = pt };
+            GridDisplay display = Display;
+            if (display == null || !display.ClientRectangle.Contains(pt))
+                return info;
+            var hit = display.HitTest(pt.X, pt.Y);
+            if (hit.RowIndex >= 0)
+            {
+                info.RowHandle = GetVisibleRowHandle(hit.RowIndex);
+                info.Column = display.GetGridColumn(hit.ColumnIndex);
+                info.HitTest = info.Column != null ? LayoutViewHitTest.FieldValue : LayoutViewHitTest.Card;
+            }
+            else if (hit.Type == System.Windows.Forms.DataGridViewHitTestType.ColumnHeader)
+            {
+                info.Column = display.GetGridColumn(hit.ColumnIndex);
+                info.HitTest = LayoutViewHitTest.FieldCaption;
+            }
+            else
+                info.HitTest = LayoutViewHitTest.EmptyCellArea;
+            return info;
+        }
+
+        protected override BaseHitInfo CalcHitInfoCore(Point pt)
+        {
+            return CalcHitInfo(pt);
+        }
+    }
+
+    /// <summary>The differences of one card from the template card, by layout item name.</summary>
+    public class LayoutViewCardDifferences
+    {
+        private readonly Dictionary<string, Dictionary<LayoutItemDifferenceType, object>> items = new Dictionary<string, Dictionary<LayoutItemDifferenceType, object>>();
+
+        public void AddItemDifference(string itemName, LayoutItemDifferenceType type, object value)
+        {
+            Dictionary<LayoutItemDifferenceType, object> differences;
+            if (!items.TryGetValue(itemName ?? string.Empty, out differences))
+                items[itemName ?? string.Empty] = differences = new Dictionary<LayoutItemDifferenceType, object>();
+            differences[type] = value;
+        }
+
+        public object GetItemDifference(string itemName, LayoutItemDifferenceType type)
+        {
+            Dictionary<LayoutItemDifferenceType, object> differences;
+            object value;
+            return items.TryGetValue(itemName ?? string.Empty, out differences) && differences.TryGetValue(type, out value) ? value : null;
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout.Events
+{
+    public delegate void LayoutViewCustomCardLayoutEventHandler(object sender, LayoutViewCustomCardLayoutEventArgs e);
+
+    public class LayoutViewCustomCardLayoutEventArgs : EventArgs
+    {
+        public LayoutViewCustomCardLayoutEventArgs(int rowHandle)
+        {
+            RowHandle = rowHandle;
+            CardDifferences = new LayoutViewCardDifferences();
+        }
+
+        public int RowHandle { get; private set; }
+
+        public LayoutViewCardDifferences CardDifferences { get; private set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
+{
+    public enum LayoutViewHitTest { None, EmptyCellArea, Card, CardCaption, GroupCaption, FieldCaption, FieldValue, Field, ExpandButton }
+
+    public class LayoutViewHitInfo : BaseHitInfo
+    {
+        public LayoutViewHitInfo()
+        {
+            RowHandle = GridControl.InvalidRowHandle;
+        }
+
+        public LayoutViewHitTest HitTest { get; set; }
+
+        public GridColumn Column { get; set; }
+
+        public int RowHandle { get; set; }
+
+        public override bool IsValid { get { return HitTest != LayoutViewHitTest.None; } }
+    }
+}
