@@ -221,6 +221,32 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         }
     }
 
+    public class BandedGridColumnCollection : GridColumnCollection
+    {
+        public BandedGridColumnCollection(ColumnView view) : base(view)
+        {
+        }
+
+        public new BandedGridColumn this[int index] { get { return base[index] as BandedGridColumn; } }
+
+        public new BandedGridColumn this[string fieldName] { get { return base[fieldName] as BandedGridColumn; } }
+
+        public new BandedGridColumn Add()
+        {
+            return (BandedGridColumn)base.Add();
+        }
+
+        public new BandedGridColumn ColumnByFieldName(string fieldName)
+        {
+            return base.ColumnByFieldName(fieldName) as BandedGridColumn;
+        }
+
+        public new BandedGridColumn ColumnByName(string columnName)
+        {
+            return base.ColumnByName(columnName) as BandedGridColumn;
+        }
+    }
+
     public class BandedGridOptionsView : GridOptionsView
     {
     }
@@ -240,6 +266,13 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         protected override string ViewName { get { return "BandedGridView"; } }
 
         public GridBandCollection Bands { get; private set; }
+
+        public new BandedGridColumnCollection Columns { get { return (BandedGridColumnCollection)base.Columns; } }
+
+        protected override GridColumnCollection CreateColumnCollection()
+        {
+            return new BandedGridColumnCollection(this);
+        }
 
         protected internal override GridColumn CreateColumn()
         {

@@ -128,7 +128,8 @@ namespace DevExpress.XtraGrid.Views.Base
             OnLoaded();
         }
 
-        public object DataSource { get { return gridControl != null ? gridControl.DataSource : null; } }
+        /// <summary>The rows' list: for a data table its view, else the grid control's data source.</summary>
+        public virtual object DataSource { get { return gridControl != null ? gridControl.DataSource : null; } }
 
         public bool IsLoading { get { return initCount > 0 || (gridControl != null && gridControl.IsInitializing); } }
 
@@ -341,7 +342,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         protected ColumnView()
         {
-            columns = new GridColumnCollection(this);
+            columns = CreateColumnCollection();
             sortInfo = new GridColumnSortInfoCollection(this);
             formatConditions = new StyleFormatConditionCollection(this);
             ActiveFilter = new ViewFilter(this);
@@ -422,6 +423,11 @@ namespace DevExpress.XtraGrid.Views.Base
         public abstract ColumnViewOptionsBehavior OptionsBehaviorCore { get; }
 
         public abstract ColumnViewOptionsSelection OptionsSelectionCore { get; }
+
+        protected virtual GridColumnCollection CreateColumnCollection()
+        {
+            return new GridColumnCollection(this);
+        }
 
         /// <summary>Makes a column of this view's kind (PopulateColumns, Columns.AddField).</summary>
         protected internal virtual GridColumn CreateColumn()
@@ -628,6 +634,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 properties = ListBindingHelper.GetListItemProperties(list);
             RefreshData();
         }
+
+        public override object DataSource { get { return list ?? base.DataSource; } }
 
         /// <summary>The number of rows of the data source itself.</summary>
         internal int ListCount { get { return list != null ? list.Count : 0; } }
@@ -1709,30 +1717,48 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void OnActiveEditorKeyDown(object sender, KeyEventArgs e)
         {
-            var popup = sender as PopupBaseEdit;
+            if (sender == activeEditor && !e.Handled && ProcessEditorKey(e))
+                e.Handled = true;
+        }
+
+        /// <summary>The grid's keys in the active editor: Enter posts and closes it, Escape cancels it, Tab and
+        /// (outside drop-downs and memos) Up and Down post it and move on. False when the editor keeps the key.</summary>
+        internal bool ProcessEditorKey(KeyEventArgs e)
+        {
+            BaseEdit editor = activeEditor;
+            if (editor == null)
+                return false;
+            var popup = editor as PopupBaseEdit;
             if (popup != null && popup.IsPopupOpen)
-                return;
-            if (e.KeyCode == Keys.Enter)
+                return false;
+            switch (e.KeyCode)
             {
-                e.Handled = true;
-                if (CloseEditor())
+                case Keys.Enter:
+                    if (editor is MemoEdit && e.Control)
+                        return false;
+                    if (CloseEditor())
+                        GridControl?.FocusDisplay();
+                    return true;
+                case Keys.Escape:
+                    HideEditor();
                     GridControl?.FocusDisplay();
+                    return true;
+                case Keys.Up:
+                case Keys.Down:
+                    if (popup != null || editor is MemoEdit || e.Alt)
+                        return false;
+                    break;
+                case Keys.Tab:
+                    break;
+                default:
+                    return false;
             }
-            else if (e.KeyCode == Keys.Escape)
+            if (CloseEditor())
             {
-                e.Handled = true;
-                HideEditor();
                 GridControl?.FocusDisplay();
+                Handler.ProcessKeyDown(e);
             }
-            else if (e.KeyCode == Keys.Tab || ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && !(sender is MemoEdit)))
-            {
-                e.Handled = true;
-                if (CloseEditor())
-                {
-                    GridControl?.FocusDisplay();
-                    Handler.ProcessKeyDown(e);
-                }
-            }
+            return true;
         }
 
         private void OnActiveEditorLeave(object sender, EventArgs e)

@@ -312,9 +312,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 return true;
             RepositoryItem item = GetRowCellRepositoryItem(rowHandle, column);
             bool textEditor = item == null || item is RepositoryItemTextEdit;
-            if (textEditor && customText == text)
+            bool recoloured = appearance.BackColor != e.CellStyle.BackColor || appearance.ForeColor != e.CellStyle.ForeColor;
+            if (textEditor && customText == text && !recoloured && appearance.Font == e.CellStyle.Font)
                 return false;
-            e.Paint(bounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border);
+            cache.Graphics.FillRectangle(cache.GetSolidBrush(appearance.GetBackColor()), bounds);
+            e.Paint(bounds, DataGridViewPaintParts.Border);
             Rectangle content = new Rectangle(bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
             if (textEditor)
             {

@@ -233,6 +233,11 @@ namespace DevExpress.XtraGrid
             EditorKeyDown?.Invoke(this, e);
         }
 
+        internal void RaiseEditorKeyDown(KeyEventArgs e)
+        {
+            EditorKeyDown?.Invoke(this, e);
+        }
+
         internal void FocusDisplay()
         {
             display.Focus();

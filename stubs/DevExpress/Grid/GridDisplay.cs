@@ -428,6 +428,18 @@ namespace DevExpress.XtraGrid
         /// <summary>Keys pressed on the grid itself (not in an editor) go to the view's handler.</summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            if (view != null && view.ActiveEditor != null && view.ActiveEditor.ContainsFocus)
+            {
+                Keys key = keyData & Keys.KeyCode;
+                if (key == Keys.Enter || key == Keys.Escape || key == Keys.Tab || key == Keys.Up || key == Keys.Down)
+                {
+                    var e = new KeyEventArgs(keyData);
+                    grid.RaiseEditorKeyDown(e);
+                    if (e.Handled || view.ProcessEditorKey(e))
+                        return true;
+                }
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
             if (view != null && Focused && IsGridKey(keyData))
             {
                 var e = new KeyEventArgs(keyData);

@@ -4,9 +4,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Base.Handler;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout.Events;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
@@ -98,6 +100,11 @@ namespace DevExpress.XtraGrid.Views.Layout
             return new LayoutViewColumn();
         }
 
+        protected override BaseViewHandler CreateHandler()
+        {
+            return new LayoutViewHandler(this);
+        }
+
         /// <summary>Asks the code for a card's differences from the template card.</summary>
         public LayoutViewCardDifferences GetCardDifferences(int rowHandle)
         {
@@ -132,6 +139,51 @@ namespace DevExpress.XtraGrid.Views.Layout
         protected override BaseHitInfo CalcHitInfoCore(Point pt)
         {
             return CalcHitInfo(pt);
+        }
+    }
+
+    /// <summary>A click focuses the card and field (and opens its editor); Up and Down move between cards.</summary>
+    public class LayoutViewHandler : BaseViewHandler
+    {
+        public LayoutViewHandler(LayoutView view) : base(view)
+        {
+        }
+
+        public new LayoutView View { get { return (LayoutView)base.View; } }
+
+        protected internal override bool OnMouseDown(MouseEventArgs ev)
+        {
+            LayoutViewHitInfo hit = View.CalcHitInfo(new Point(ev.X, ev.Y));
+            if (!View.IsValidRowHandle(hit.RowHandle))
+                return false;
+            View.FocusedRowHandle = hit.RowHandle;
+            if (hit.Column != null)
+                View.FocusedColumn = hit.Column;
+            if (ev.Button == MouseButtons.Left && hit.Column != null && View.FocusedRowHandle == hit.RowHandle)
+                View.ShowEditor();
+            return true;
+        }
+
+        protected internal override void OnKeyDown(KeyEventArgs e)
+        {
+            switch (e.KeyCode)
+            {
+                case Keys.Up:
+                case Keys.PageUp:
+                    View.MovePrev();
+                    break;
+                case Keys.Down:
+                case Keys.PageDown:
+                    View.MoveNext();
+                    break;
+                case Keys.Enter:
+                case Keys.F2:
+                    View.ShowEditor();
+                    break;
+                default:
+                    return;
+            }
+            e.Handled = true;
         }
     }
 
