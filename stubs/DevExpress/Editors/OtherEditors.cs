@@ -262,10 +262,6 @@ namespace DevExpress.XtraEditors
             set { EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); }
         }
 
-        public void Increment(int value) { Position += value; }
-
-        public void PerformStep() { Position += Properties.Step; }
-
         protected virtual float Fraction
         {
             get
@@ -343,12 +339,6 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemColorEdit Properties { get { return (RepositoryItemColorEdit)base.Properties; } }
 
-        public Color Color
-        {
-            get { return EditValue is Color ? (Color)EditValue : Color.Empty; }
-            set { EditValue = value; }
-        }
-
         protected override PopupBaseForm CreatePopupForm()
         {
             return new PopupColorEditForm(this);
@@ -360,7 +350,7 @@ namespace DevExpress.XtraEditors
             if (EditValue is Color)
             {
                 Rectangle content = GetViewInfo().ContentRect;
-                var swatch = new Rectangle(content.X + 2, content.Y + 2, Math.Min(20, content.Width - 4), Math.Max(0, content.Height - 4));
+                var swatch = Rectangle.Inflate(content, -2, -2);
                 using (var brush = new SolidBrush((Color)EditValue))
                     e.Graphics.FillRectangle(brush, swatch);
                 e.Graphics.DrawRectangle(SystemPens.ControlDark, swatch);
@@ -396,8 +386,6 @@ namespace DevExpress.XtraEditors
     public class ImageEdit : PopupBaseEdit
     {
         public override string EditorTypeName { get { return "ImageEdit"; } }
-
-        public new RepositoryItemImageEdit Properties { get { return (RepositoryItemImageEdit)base.Properties; } }
 
         protected override PopupBaseForm CreatePopupForm()
         {

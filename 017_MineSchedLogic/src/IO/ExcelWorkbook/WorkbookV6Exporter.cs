@@ -5,7 +5,7 @@ using MineSched.Logic.Properties;
 using MineSched.Logic.Scheduling;
 using MineSched.Logic.Spreadsheet;
 using MineSched.Model;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;
@@ -43,7 +43,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook {
     /// </summary>
     public void ExportSheetForAdvancedSettings(Category category) {
       switch (category) {
-        case Category.Location:
+        case Category.Locations:
           worker.WriteWorksheet_ms_location_7_1(worker.ScheduleDefinition, worker._Workbook);
           return;
         case Category.CutOff:

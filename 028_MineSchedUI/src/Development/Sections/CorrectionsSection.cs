@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using MineSched.Model;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Graphics3D;
 using MineSched.UI.Development.Tools;
 using MineSched.UI.SetupSchedule.Tools;
@@ -72,10 +72,10 @@ namespace MineSched.UI.Development.Sections
                 return new[]
                            {
                                Option.DigPolygons,
-                               Option.Headings,
+                               Option.Centrelines,
                                Option.HeadingArrows,
                                Option.HeadingNames,
-                               Option.ManualConnections,
+                               Option.Connections,
                                Option.RelativeParameters,
                                Option.Profiles,
                                Option.Mesh,
@@ -90,7 +90,7 @@ namespace MineSched.UI.Development.Sections
         /// </summary>
         protected override Option[] AutoDisplayOptions
         {
-            get { return new[] { Option.ManualConnections, Option.RelativeParameters }; }
+            get { return new[] { Option.Connections, Option.RelativeParameters }; }
         }
 
         #region implementation

@@ -1,6 +1,6 @@
 using System.Linq.Expressions;
 using MineSched.Model.Development;
-using MineSched.Model.DisplayOptions;
+using static MineSched.Model.DisplayOptions;
 using MineSched.Graphics3D;
 using MineSched.UI.Development.Tools;
 using MineSched.Util.Localization;
@@ -46,10 +46,10 @@ namespace MineSched.UI.Development.Sections
                 return new[]
                            {
                                Option.DigPolygons,
-                               Option.Headings,
+                               Option.Centrelines,
                                Option.HeadingArrows,
                                Option.HeadingNames,
-                               Option.ManualConnections,
+                               Option.Connections,
                                Option.Profiles,
                                Option.Mesh,
                                Option.Grid,

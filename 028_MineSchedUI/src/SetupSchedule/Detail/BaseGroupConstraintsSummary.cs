@@ -13,7 +13,7 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 using MineSched.UI.Spreadsheet;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 
 namespace MineSched.UI.SetupSchedule.Detail
 {
@@ -25,7 +25,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         
         protected override void OnConnectScenarioReference()
         {
-            this.mineSchedSpreadsheet1.Category = Category.GroupConstraints;
+            this.mineSchedSpreadsheet1.Category = Category.GroupLocationConstraints;
             this.mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
         }
 

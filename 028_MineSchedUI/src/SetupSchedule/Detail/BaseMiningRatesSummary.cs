@@ -10,7 +10,7 @@ using MineSched.Model;
 using MineSched.UI.DX.Grids;
 using MineSched.Util.Localization;
 using DevExpress.XtraGrid.Columns;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.Model.Activities;
 using MineSched.Logic.Parameters;
@@ -884,7 +884,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             this.mineSchedSpreadsheet1.ViewRange = null;
 
             this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.MiningRates;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.ProductionRates;
             this.advancedModeController1.NormalControlBindingSource = null;
             this.advancedModeController1.NormalPage = this.tabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;

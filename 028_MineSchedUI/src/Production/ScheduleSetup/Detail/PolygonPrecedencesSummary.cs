@@ -6,7 +6,7 @@ using MineSched.Model;
 using MineSched.UI.Spreadsheet;
 using MineSched.UI.DX.Grids;
 using System.Xml.Linq;
-using MineSched.Model.AdvancedSettings;
+using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using System.Linq;
 using MineSched.Util;
@@ -22,7 +22,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         protected override void OnConnectScenarioReference()
         {
-            mineSchedSpreadsheet1.Category = Category.MinPolygonPrecedence;
+            mineSchedSpreadsheet1.Category = Category.PolygonPrecedences;
             mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
         }
 
