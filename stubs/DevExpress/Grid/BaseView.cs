@@ -333,7 +333,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private GridColumn activeEditorColumn;
         private int selectionLock;
         private bool selectionChanged;
-        private int modifiedRow = GridControl.InvalidRowHandle;
+        private object modifiedRow;
         private string activeFilterString = string.Empty;
         private bool activeFilterEnabled = true;
         private FilterCriteria filterCriteria;
@@ -1224,7 +1224,6 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 refreshing--;
             }
-            modifiedRow = rowHandle;
             RaiseCellValueChanged(new CellValueChangedEventArgs(rowHandle, column, value));
             InvalidateRowCell(rowHandle, column);
         }
@@ -1344,7 +1343,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 return;
             if (activeEditor != null && !CloseEditor())
                 return;
-            if (modifiedRow != GridControl.InvalidRowHandle && modifiedRow != value)
+            if (modifiedRow != null && !ReferenceEquals(modifiedRow, GetRow(value)))
                 UpdateCurrentRow();
             int prev = focusedRowHandle;
             focusedRowHandle = value;
@@ -1596,7 +1595,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 SelectRow(handle);
                 EndSelection();
             }
-            modifiedRow = handle;
+            modifiedRow = row;
         }
 
         protected virtual void RaiseInitNewRow(int rowHandle)
@@ -1634,12 +1633,12 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (activeEditor != null && !PostEditor())
                 return false;
-            if (modifiedRow == GridControl.InvalidRowHandle)
+            if (modifiedRow == null)
                 return true;
-            int handle = modifiedRow;
-            modifiedRow = GridControl.InvalidRowHandle;
-            object row = GetRow(handle);
-            if (row != null)
+            object row = modifiedRow;
+            modifiedRow = null;
+            int handle = GetRowHandleOfObject(row);
+            if (handle != GridControl.InvalidRowHandle)
                 RowUpdated?.Invoke(this, new RowObjectEventArgs(handle, row));
             return true;
         }
@@ -1677,7 +1676,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (item == null)
                 return;
             BaseEdit editor = item.CreateEditor();
-            editor.InplaceType = true;
             var check = editor.Properties as RepositoryItemCheckEdit;
             if (check != null)
                 check.Caption = string.Empty;
@@ -1802,6 +1800,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 value = e.Value;
             }
             editor.IsModified = false;
+            modifiedRow = GetRow(activeEditorRow);
             SetRowCellValue(activeEditorRow, activeEditorColumn, value);
             return true;
         }

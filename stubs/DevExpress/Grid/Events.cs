@@ -320,12 +320,18 @@ namespace DevExpress.XtraGrid.Drawing
         public GridColumn Column { get; private set; }
     }
 
+    /// <summary>The sort glyph of a column header.</summary>
+    public class GridSortShapeInfoArgs : SortedShapeObjectInfoArgs
+    {
+        public Data.ColumnSortOrder SortOrder { get; set; }
+    }
+
     /// <summary>Paints the sort glyph of a header.</summary>
     public class SortedShapeObjectPainter : ObjectPainter
     {
         public override void DrawObject(ObjectInfoArgs e)
         {
-            var info = e as SortedShapeObjectInfoArgs;
+            var info = e as GridSortShapeInfoArgs;
             if (info == null || e.Graphics == null || info.SortOrder == Data.ColumnSortOrder.None)
                 return;
             Rectangle r = e.Bounds;

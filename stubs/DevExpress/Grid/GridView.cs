@@ -370,7 +370,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             info.Appearance.ForeColor = SystemColors.ControlText;
             ColumnSortOrder order = column.SortOrder;
             if (order != ColumnSortOrder.None)
-                info.InnerElements.Add(new DrawElementInfo(new SortedShapeObjectPainter(), new SortedShapeObjectInfoArgs { SortOrder = order }));
+                info.InnerElements.Add(new DrawElementInfo(new SortedShapeObjectPainter(), new GridSortShapeInfoArgs { SortOrder = order }));
             headerPainter.CalcObjectBounds(info);
             var args = new ColumnHeaderCustomDrawEventArgs(cache, headerPainter, info);
             CustomDrawColumnHeader(this, args);
@@ -660,9 +660,11 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
             if (char.IsControl(e.KeyChar) || View.ActiveEditor != null)
                 return;
             View.ShowEditor();
-            if (View.ActiveEditor != null)
+            var text = View.ActiveEditor as TextEdit;
+            if (text != null && !(text is PopupBaseEdit && ((RepositoryItemButtonEdit)text.Properties).TextEditStyle != XtraEditors.Controls.TextEditStyles.Standard))
             {
-                View.ActiveEditor.SendKey(null, e);
+                text.Text = e.KeyChar.ToString();
+                text.SelectionStart = text.Text.Length;
                 e.Handled = true;
             }
         }
