@@ -72,6 +72,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual bool ShowFooterCore { get { return false; } }
 
+        internal virtual bool AllowColumnMoving { get { return false; } }
+
+        internal virtual bool RowAutoHeight { get { return false; } }
+
         /// <summary>Sets the display's header, indicator and line options from the view's options.</summary>
         internal virtual void ApplyDisplayOptions(GridDisplay display)
         {

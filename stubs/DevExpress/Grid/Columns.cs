@@ -424,7 +424,7 @@ namespace DevExpress.XtraGrid.Columns
                 else
                 {
                     visible = value;
-                    visibleIndex = value ? 0 : -1;
+                    visibleIndex = value ? int.MaxValue : -1;
                 }
             }
         }

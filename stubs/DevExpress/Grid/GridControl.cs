@@ -15,7 +15,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid
 {
-    public class GridControl : Control, ISupportInitialize
+    public partial class GridControl : Control, ISupportInitialize, IToolTipControlClient
     {
         public const int InvalidRowHandle = int.MinValue;
         public const int NewItemRowHandle = int.MinValue + 1;
@@ -194,6 +194,7 @@ namespace DevExpress.XtraGrid
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
+            (ToolTipController ?? ToolTipController.DefaultController).AddClientControl(this);
             if (!IsInitializing && MainView != null && !loaded)
                 OnLoaded();
         }
@@ -205,6 +206,32 @@ namespace DevExpress.XtraGrid
                 view.RaiseLoaded();
             display.SyncLayout();
             Load?.Invoke(this, EventArgs.Empty);
+        }
+
+        bool IToolTipControlClient.ShowToolTips { get { return true; } }
+
+        /// <summary>The hint under a point: a column header's tool tip, or the full text of a cut-off cell.</summary>
+        ToolTipControlInfo IToolTipControlClient.GetObjectInfo(Point point)
+        {
+            var view = display.View;
+            if (view == null || !display.ClientRectangle.Contains(point))
+                return null;
+            DataGridView.HitTestInfo hit = display.HitTest(point.X, point.Y);
+            var column = display.GetGridColumn(hit.ColumnIndex);
+            if (column == null)
+                return null;
+            if (hit.Type == DataGridViewHitTestType.ColumnHeader)
+                return string.IsNullOrEmpty(column.ToolTip) ? null : new ToolTipControlInfo(column, column.ToolTip);
+            if (hit.Type != DataGridViewHitTestType.Cell)
+                return null;
+            int handle = view.GetVisibleRowHandle(hit.RowIndex);
+            if (!view.IsDataRow(handle))
+                return null;
+            string text = view.GetRowCellDisplayText(handle, column);
+            Rectangle cell = display.GetCellDisplayRectangle(hit.ColumnIndex, hit.RowIndex, false);
+            if (string.IsNullOrEmpty(text) || TextRenderer.MeasureText(text, display.Font).Width <= cell.Width - 4)
+                return null;
+            return new ToolTipControlInfo(handle.ToString() + "," + column.AbsoluteIndex, text);
         }
 
         internal GridDisplay Display { get { return display; } }

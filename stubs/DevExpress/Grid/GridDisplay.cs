@@ -100,6 +100,7 @@ namespace DevExpress.XtraGrid
                     }
                     shownColumns = columns;
                 }
+                AllowUserToOrderColumns = view.AllowColumnMoving;
                 bool autoWidth = view.ColumnAutoWidth;
                 AutoSizeColumnsMode = autoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 for (int i = 0; i < columns.Count; i++)
@@ -118,6 +119,8 @@ namespace DevExpress.XtraGrid
                     ColumnSortOrder order = column.SortOrder;
                     dc.HeaderCell.SortGlyphDirection = order == ColumnSortOrder.Ascending ? SortOrder.Ascending : order == ColumnSortOrder.Descending ? SortOrder.Descending : SortOrder.None;
                 }
+                AutoSizeRowsMode = view.RowAutoHeight ? DataGridViewAutoSizeRowsMode.DisplayedCellsExceptHeaders : DataGridViewAutoSizeRowsMode.None;
+                DefaultCellStyle.WrapMode = view.RowAutoHeight ? DataGridViewTriState.True : DataGridViewTriState.False;
                 SyncRows();
             }
             finally
@@ -524,6 +527,47 @@ namespace DevExpress.XtraGrid
             }
             view.RaiseColumnWidthChangedCore(column);
             grid.Footer.Invalidate();
+        }
+
+        /// <summary>A column the user dragged to another place: DragObjectOver may refuse it, else the view's order follows.</summary>
+        protected override void OnColumnDisplayIndexChanged(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnDisplayIndexChanged(e);
+            if (syncing > 0 || view == null || pendingMove != null)
+                return;
+            pendingMove = GetGridColumn(e.Column.Index);
+            if (IsHandleCreated)
+                BeginInvoke((MethodInvoker)ApplyColumnMove);
+            else
+                ApplyColumnMove();
+        }
+
+        private GridColumn pendingMove;
+
+        private void ApplyColumnMove()
+        {
+            GridColumn moved = pendingMove;
+            pendingMove = null;
+            if (view == null || moved == null)
+                return;
+            List<GridColumn> order = Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => GetGridColumn(c.Index)).ToList();
+            var e = new DragObjectOverEventArgs(moved, new Dragging.ColumnPositionInfo(order.IndexOf(moved), false));
+            view.RaiseDragObjectOver(e);
+            if (e.DropInfo.Valid)
+            {
+                view.BeginUpdate();
+                try
+                {
+                    for (int i = 0; i < order.Count; i++)
+                        order[i].VisibleIndex = i;
+                }
+                finally
+                {
+                    view.EndUpdate();
+                }
+            }
+            shownColumns = new List<GridColumn>();
+            SyncLayout();
         }
 
         protected override void OnScroll(ScrollEventArgs e)

@@ -163,6 +163,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override bool ShowFooterCore { get { return optionsView.ShowFooter; } }
 
+        internal override bool AllowColumnMoving { get { return OptionsCustomization.AllowColumnMoving; } }
+
+        internal override bool RowAutoHeight { get { return optionsView.RowAutoHeight; } }
+
         public void BestFitColumns()
         {
             BeginUpdate();
