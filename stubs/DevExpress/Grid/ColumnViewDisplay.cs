@@ -214,15 +214,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
         #region appearance and painting
 
-        /// <summary>The appearance of a cell: row and column appearances, format conditions, then the focus and selection states.</summary>
+        /// <summary>The appearance of a cell: the column's, then the row's, format conditions, the RowStyle and
+        /// RowCellStyle handlers, then the focus and selection states. Colours no part sets are the window's,
+        /// with their Use flags off (so a handler's Combine still fills them).</summary>
         internal virtual AppearanceObject GetCellAppearance(int rowHandle, GridColumn column, bool gridFocused)
         {
             var appearance = new AppearanceObject();
             appearance.BackColor = SystemColors.Window;
             appearance.ForeColor = SystemColors.WindowText;
-            appearance.Combine(Appearance.Row);
+            appearance.Options.UseBackColor = false;
+            appearance.Options.UseForeColor = false;
             if (column != null)
                 appearance.Combine(column.AppearanceCell);
+            CombineRowAppearance(appearance, rowHandle);
             ApplyFormatConditions(appearance, rowHandle, column);
             bool highPriority = ApplyRowStyle(appearance, rowHandle);
             ApplyRowCellStyle(appearance, rowHandle, column);
@@ -258,6 +262,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 appearance.TextOptions.Assign(source.TextOptions);
                 appearance.Options.UseTextOptions = true;
             }
+        }
+
+        internal virtual void CombineRowAppearance(AppearanceObject appearance, int rowHandle)
+        {
+            appearance.Combine(Appearance.Row);
         }
 
         internal virtual bool ApplyRowStyle(AppearanceObject appearance, int rowHandle)

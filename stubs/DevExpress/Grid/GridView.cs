@@ -304,19 +304,18 @@ namespace DevExpress.XtraGrid.Views.Grid
                 display.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.Font;
         }
 
-        internal override AppearanceObject GetCellAppearance(int rowHandle, GridColumn column, bool gridFocused)
+        internal override void CombineRowAppearance(AppearanceObject appearance, int rowHandle)
         {
-            AppearanceObject appearance = base.GetCellAppearance(rowHandle, column, gridFocused);
-            return appearance;
+            int index = GetVisibleIndex(rowHandle);
+            if (optionsView.EnableAppearanceEvenRow && index % 2 == 0)
+                appearance.Combine(Appearance.EvenRow);
+            if (optionsView.EnableAppearanceOddRow && index % 2 == 1)
+                appearance.Combine(Appearance.OddRow);
+            base.CombineRowAppearance(appearance, rowHandle);
         }
 
         internal override bool ApplyRowStyle(AppearanceObject appearance, int rowHandle)
         {
-            int index = GetVisibleIndex(rowHandle);
-            if (optionsView.EnableAppearanceEvenRow && index % 2 == 0)
-                OverrideWith(appearance, Appearance.EvenRow);
-            if (optionsView.EnableAppearanceOddRow && index % 2 == 1)
-                OverrideWith(appearance, Appearance.OddRow);
             if (RowStyle == null)
                 return false;
             var rowAppearance = new AppearanceObject();
@@ -330,9 +329,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (RowCellStyle == null || column == null || !IsDataRow(rowHandle))
                 return;
-            var cellAppearance = new AppearanceObject(appearance);
-            RowCellStyle(this, new RowCellStyleEventArgs(rowHandle, column, cellAppearance));
-            OverrideWith(appearance, cellAppearance);
+            RowCellStyle(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
         }
 
         internal override string RaiseCustomDrawCell(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance, int rowHandle, GridColumn column, object value, string text, out bool handled)
