@@ -294,6 +294,12 @@ namespace DevExpress.XtraGrid
 
         internal void RaiseDragLeave(EventArgs e) { OnDragLeave(e); }
 
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            display.Focus();
+        }
+
         protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);

@@ -1,7 +1,127 @@
-// Stand-in for the DevExpress WinForms grid: the grid view of a grid lookup editor's drop-down (the editor and its
-// other settings are in Editors/LookUpEdit.cs), and placeholder types for the grid namespaces the code imports but
-// takes nothing from.
+// Stand-in for the DevExpress WinForms grid: the drop-down of a grid lookup editor, a grid control showing the
+// lookup's rows through its View (columns, filter), where a click or Enter picks a row (the editor and its other
+// settings are in Editors/LookUpEdit.cs); and placeholder types for the grid namespaces the code imports but takes
+// nothing from.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Popup;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+
+namespace DevExpress.XtraEditors
+{
+    public partial class GridLookUpEdit
+    {
+        protected override PopupBaseForm CreatePopupForm()
+        {
+            return new PopupGridLookUpEditForm(this);
+        }
+
+        protected override void UpdatePopupForm()
+        {
+            ((PopupGridLookUpEditForm)PopupForm).Fill();
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Popup
+{
+    public class PopupGridLookUpEditForm : PopupBaseForm
+    {
+        private readonly GridControl grid;
+        private GridView view;
+        private object picked;
+        private bool hasPick;
+
+        public PopupGridLookUpEditForm(GridLookUpEdit ownerEdit) : base(ownerEdit)
+        {
+            grid = new GridControl { Dock = DockStyle.Fill };
+            Controls.Add(grid);
+        }
+
+        public new GridLookUpEdit OwnerEdit { get { return (GridLookUpEdit)base.OwnerEdit; } }
+
+        public override object ResultValue
+        {
+            get
+            {
+                if (hasPick)
+                    return picked;
+                object row = view != null ? view.GetFocusedRow() : null;
+                return row != null ? OwnerEdit.Properties.GetKeyValue(row) : OwnerEdit.EditValue;
+            }
+        }
+
+        /// <summary>Shows the lookup's rows in the View and focuses the row of the editor's value.</summary>
+        public void Fill()
+        {
+            hasPick = false;
+            RepositoryItemGridLookUpEdit props = OwnerEdit.Properties;
+            if (view != props.View)
+            {
+                if (view != null)
+                {
+                    view.MouseUp -= OnViewMouseUp;
+                    view.KeyDown -= OnViewKeyDown;
+                }
+                view = props.View;
+                view.OptionsBehavior.Editable = false;
+                view.MouseUp += OnViewMouseUp;
+                view.KeyDown += OnViewKeyDown;
+                grid.MainView = view;
+            }
+            grid.DataSource = props.DataSource;
+            if (view.Columns.Count == 0)
+                view.PopulateColumns();
+            int index = props.IndexOfKey(OwnerEdit.EditValue);
+            view.FocusedRowHandle = index >= 0 ? view.GetRowHandle(index) : GridControl.InvalidRowHandle;
+        }
+
+        private void OnViewMouseUp(object sender, MouseEventArgs e)
+        {
+            GridHitInfo hit = view.CalcHitInfo(new Point(e.X, e.Y));
+            if (e.Button == MouseButtons.Left && hit.InDataRow)
+                Pick(hit.RowHandle);
+        }
+
+        private void OnViewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && view.IsDataRow(view.FocusedRowHandle))
+            {
+                e.Handled = true;
+                Pick(view.FocusedRowHandle);
+            }
+        }
+
+        private void Pick(int rowHandle)
+        {
+            object row = view.GetRow(rowHandle);
+            if (row == null)
+                return;
+            picked = OwnerEdit.Properties.GetKeyValue(row);
+            hasPick = true;
+            ClosePopup(PopupCloseMode.Normal);
+        }
+
+        protected override Size CalcFormSizeCore()
+        {
+            RepositoryItemGridLookUpEdit props = OwnerEdit.Properties;
+            int width = props.PopupWidth > 0 ? props.PopupWidth : Math.Max(OwnerEdit.Width, 250);
+            int rows = Math.Max(1, Math.Min(view != null ? view.RowCount : 1, 10));
+            return new Size(width, (rows + 1) * (Font.Height + 8) + 8);
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            grid.Focus();
+        }
+    }
+}
 
 namespace DevExpress.XtraEditors.Repository
 {
