@@ -326,6 +326,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private List<int> dataRows = new List<int>();
         private Dictionary<int, int> rowHandleByListRow = new Dictionary<int, int>();
         private List<int> visibleRows;
+        private Dictionary<int, int> visibleIndexByHandle = new Dictionary<int, int>();
         private int focusedRowHandle = GridControl.InvalidRowHandle;
         private GridColumn focusedColumn;
         private BaseEdit activeEditor;
@@ -808,6 +809,14 @@ namespace DevExpress.XtraGrid.Views.Base
             visibleRows = new List<int>();
             foreach (int handle in top)
                 AddVisibleRows(handle);
+            IndexVisibleRows();
+        }
+
+        private void IndexVisibleRows()
+        {
+            visibleIndexByHandle = new Dictionary<int, int>(visibleRows.Count);
+            for (int i = 0; i < visibleRows.Count; i++)
+                visibleIndexByHandle[visibleRows[i]] = i;
         }
 
         private void BuildGroupLevel(GridColumn[] groupColumns, int level, int start, int end, int parent, string parentKey, List<int> target, ref int nextHandle)
@@ -982,8 +991,9 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GetVisibleIndex(int rowHandle)
         {
+            int index;
             if (visibleRows != null)
-                return visibleRows.IndexOf(rowHandle);
+                return visibleIndexByHandle.TryGetValue(rowHandle, out index) ? index : -1;
             return IsDataRow(rowHandle) ? rowHandle : -1;
         }
 
@@ -1000,7 +1010,7 @@ namespace DevExpress.XtraGrid.Views.Base
             GroupRow group;
             if (groups.TryGetValue(rowHandle, out group))
                 return group.ParentHandle;
-            GroupRow parent = groups.Values.FirstOrDefault(g => g.Level == sortInfo.GroupCount - 1 && g.Children.Contains(rowHandle));
+            GroupRow parent = groups.Values.FirstOrDefault(g => g.Level == sortInfo.GroupCount - 1 && rowHandle >= g.FirstDataRow && rowHandle < g.FirstDataRow + g.DataRowCount);
             return parent != null ? parent.Handle : GridControl.InvalidRowHandle;
         }
 
@@ -1099,6 +1109,7 @@ namespace DevExpress.XtraGrid.Views.Base
             visibleRows = new List<int>();
             foreach (GroupRow group in groups.Values.Where(g => g.Level == 0).OrderByDescending(g => g.Handle))
                 AddVisibleRows(group.Handle);
+            IndexVisibleRows();
             OnDataRefreshed();
             if (prevCount != RowCount)
                 RowCountChanged?.Invoke(this, EventArgs.Empty);

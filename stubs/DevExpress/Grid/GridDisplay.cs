@@ -67,7 +67,7 @@ namespace DevExpress.XtraGrid
                 syncing++;
                 try
                 {
-                    RowCount = 0;
+                    Rows.Clear();
                     Columns.Clear();
                     shownColumns.Clear();
                 }
@@ -86,7 +86,7 @@ namespace DevExpress.XtraGrid
                 List<GridColumn> columns = view.VisibleColumns.ToList();
                 if (!columns.SequenceEqual(shownColumns))
                 {
-                    RowCount = 0;
+                    Rows.Clear();
                     Columns.Clear();
                     foreach (GridColumn column in columns)
                     {
@@ -146,19 +146,7 @@ namespace DevExpress.XtraGrid
             syncing++;
             try
             {
-                int count = Columns.Count == 0 ? 0 : view.RowCount;
-                if (RowCount != count)
-                {
-                    if (count == 0 || RowCount == 0)
-                        RowCount = count;
-                    else if (count > RowCount)
-                        Rows.AddCopies(RowCount - 1, count - RowCount);
-                    else
-                    {
-                        while (RowCount > count)
-                            Rows.RemoveAt(RowCount - 1);
-                    }
-                }
+                SetRowCount(Columns.Count == 0 ? 0 : view.RowCount);
                 SyncCurrentCell();
             }
             finally
@@ -167,6 +155,19 @@ namespace DevExpress.XtraGrid
             }
             Invalidate();
             grid.Footer.Invalidate();
+        }
+
+        /// <summary>Grows by copies of the last row; shrinks by clearing (removing rows one by one is slow on Mono).</summary>
+        private void SetRowCount(int count)
+        {
+            if (count == RowCount)
+                return;
+            if (count < RowCount)
+                Rows.Clear();
+            if (RowCount == 0)
+                RowCount = count;
+            else
+                Rows.AddCopies(RowCount - 1, count - RowCount);
         }
 
         public void SyncCurrentCell()

@@ -306,11 +306,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         internal override void CombineRowAppearance(AppearanceObject appearance, int rowHandle)
         {
-            int index = GetVisibleIndex(rowHandle);
-            if (optionsView.EnableAppearanceEvenRow && index % 2 == 0)
-                appearance.Combine(Appearance.EvenRow);
-            if (optionsView.EnableAppearanceOddRow && index % 2 == 1)
-                appearance.Combine(Appearance.OddRow);
+            if (optionsView.EnableAppearanceEvenRow || optionsView.EnableAppearanceOddRow)
+            {
+                int index = GetVisibleIndex(rowHandle);
+                if (optionsView.EnableAppearanceEvenRow && index % 2 == 0)
+                    appearance.Combine(Appearance.EvenRow);
+                if (optionsView.EnableAppearanceOddRow && index % 2 == 1)
+                    appearance.Combine(Appearance.OddRow);
+            }
             base.CombineRowAppearance(appearance, rowHandle);
         }
 
