@@ -93,7 +93,7 @@ namespace MineSched.Graphics
             var appearance = new MeshAppearanceOptions(Color.FromArgb(alpha, sequencedObject.Color));
             if (sequencedObject.Active && sequencedObject.Visible)
             {
-                appearance.Style |= MeshAppearanceOptions.MeshStyle.Outlined;
+                appearance.Style |= MeshAppearanceOptions.MeshStyle.HighlightEdges;
             }
 
             if (sequencedPolygon != null)

@@ -650,7 +650,7 @@ namespace MineSched.Graphics3DEyeshot
 				{
 					// With vertex colors, every vertex starts black. SetMeshAppearance runs after
 					// the geometry is set.
-					if ((options.Style & MeshStyle.VertexColorsSpecified) != 0)
+					if ((options.Style & MeshAppearanceOptions.MeshStyle.VerticalGradient) != 0)
 					{
 						vertexList.Add(((p - datum2).ToEyeshotRGBPoint(Color.Black)));
 					}

@@ -41,6 +41,8 @@ namespace MineSched.Graphics3DEyeshot
 
         internal Color LastColor { get; set; }
 
+        internal bool AllowHotTracking { get; set; } = true;
+
         public bool UseFastTransparency => this.fastTransparency;
 
         private MeshAppearanceOptions normalAppearance;
@@ -135,9 +137,9 @@ namespace MineSched.Graphics3DEyeshot
 
             var appearance = this.focused ? this.focusedAppearance : this.normalAppearance;
 
-            var showEdges = (appearance.Style & MeshAppearanceOptions.Mode.ShowEdges) != 0;
+            var showEdges = (appearance.Style & MeshAppearanceOptions.MeshStyle.HighlightEdges) != 0;
             this.EdgeStyle = showEdges ? meshEdgeStyleType.Visible : meshEdgeStyleType.None;
-            var colorByHeight = (appearance.Style & MeshAppearanceOptions.Mode.ColorByHeight) != 0;
+            var colorByHeight = (appearance.Style & MeshAppearanceOptions.MeshStyle.VerticalGradient) != 0;
             if (colorByHeight)
             {
                 // A flat mesh gives zero here, and the division below then makes relativeZ NaN or
@@ -161,7 +163,7 @@ namespace MineSched.Graphics3DEyeshot
             }
             else
             {
-                var uniformColor = (appearance.Style & MeshAppearanceOptions.Mode.UniformColor) != 0;
+                var uniformColor = (appearance.Style & MeshAppearanceOptions.MeshStyle.Solid) != 0;
                 if (uniformColor)
                 {
                     if (UseFastTransparency)

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using devDept.Eyeshot.Commands;
 using MineSched.Graphics3D;
 using MineSched.WinForms;
 using System.Linq;
 using MineSched.Maths;
 using devDept.Eyeshot;
 using devDept.Geometry;
+using Plane = devDept.Geometry.Plane;
 
 namespace MineSched.Graphics3DEyeshot
 {
@@ -199,7 +199,7 @@ namespace MineSched.Graphics3DEyeshot
 
 		public Plane GetPlaneOnTarget(Plane p, CoordinateSpace space)
 		{
-			if (space == CoordinateSpace.Datum)
+			if (space == CoordinateSpace.World)
 				return new Plane(Camera.Target + EyeshotHelper.ToEyeshotPoint(Datum), p.AxisZ);
 			return new Plane(Camera.Target, p.AxisZ);
 		}
@@ -217,7 +217,7 @@ namespace MineSched.Graphics3DEyeshot
 				Vector3 dir = (EyeshotHelper.ToMineSchedVector(Camera.Target) - EyeshotHelper.ToMineSchedVector(Camera.Location)).Normalised();
 				target = 0.5 * (Camera.Near + Camera.Far) * dir + EyeshotHelper.ToMineSchedVector(Camera.Location);
 			}
-			if (space == MineSched.Graphics3D.CoordinateSpace.Datum)
+			if (space == MineSched.Graphics3D.CoordinateSpace.World)
 				return new Plane(EyeshotHelper.ToEyeshotPoint(target + this.Datum), norm);
 			return new Plane(EyeshotHelper.ToEyeshotPoint(target), norm);
 		}
@@ -510,7 +510,7 @@ namespace MineSched.Graphics3DEyeshot
 			previousPos = currentPos;
 			previousWorld = currentWorld;
 			currentPos = e.Location;
-			currentWorld = ViewportExtensions.GetSegment(this, e.Location, CoordinateSpace.Datum);
+			currentWorld = ViewportExtensions.GetSegment(this, e.Location, CoordinateSpace.World);
 			OnMouseMove();
 			base.OnMouseMove(e);
 		}
@@ -674,20 +674,20 @@ namespace MineSched.Graphics3DEyeshot
 					ShiftDown = (ModifierKeys & Keys.Shift) == Keys.Shift,
 					ControlDown = (ModifierKeys & Keys.Control) == Keys.Control,
 					LeftDownPos = leftDownPos,
-					LeftDownWorld = ViewportExtensions.GetSegment(this, leftDownPos, CoordinateSpace.Datum),
+					LeftDownWorld = ViewportExtensions.GetSegment(this, leftDownPos, CoordinateSpace.World),
 					LeftUpPos = leftUpPos,
-					LeftUpWorld = ViewportExtensions.GetSegment(this, leftUpPos, CoordinateSpace.Datum),
+					LeftUpWorld = ViewportExtensions.GetSegment(this, leftUpPos, CoordinateSpace.World),
 					MiddleDownPos = middleDownPos,
-					MiddleDownWorld = ViewportExtensions.GetSegment(this, middleDownPos, CoordinateSpace.Datum),
+					MiddleDownWorld = ViewportExtensions.GetSegment(this, middleDownPos, CoordinateSpace.World),
 					MiddleUpPos = middleUpPos,
-					MiddleUpWorld = ViewportExtensions.GetSegment(this, middleUpPos, CoordinateSpace.Datum),
+					MiddleUpWorld = ViewportExtensions.GetSegment(this, middleUpPos, CoordinateSpace.World),
 					RightDownPos = rightDownPos,
-					RightDownWorld = ViewportExtensions.GetSegment(this, rightDownPos, CoordinateSpace.Datum),
+					RightDownWorld = ViewportExtensions.GetSegment(this, rightDownPos, CoordinateSpace.World),
 					RightUpPos = rightUpPos,
-					RightUpWorld = ViewportExtensions.GetSegment(this, rightUpPos, CoordinateSpace.Datum),
+					RightUpWorld = ViewportExtensions.GetSegment(this, rightUpPos, CoordinateSpace.World),
 					ButtonChanged = buttonChanged,
 					CurrentPos = currentPos,
-					CurrentWorld = ViewportExtensions.GetSegment(this, currentPos, CoordinateSpace.Datum),
+					CurrentWorld = ViewportExtensions.GetSegment(this, currentPos, CoordinateSpace.World),
 					PreviousPos = previousPos,
 					PreviousWorld = previousWorld,
 					PreviousButtonsDown = previousButtons,
@@ -714,7 +714,7 @@ namespace MineSched.Graphics3DEyeshot
 			previousPos = currentPos;
 			previousWorld = currentWorld;
 			currentPos = e.Location;
-			currentWorld = ViewportExtensions.GetSegment(this, e.Location, CoordinateSpace.Datum);
+			currentWorld = ViewportExtensions.GetSegment(this, e.Location, CoordinateSpace.World);
 			if (e.Button == MouseButtons.Left)
 				leftPos = e.Location;
 			if (e.Button == MouseButtons.Middle)

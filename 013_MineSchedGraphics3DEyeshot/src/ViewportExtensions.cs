@@ -61,7 +61,7 @@ namespace MineSched.Graphics3DEyeshot
             Vector3 topRightPoint = tr.ToMineSchedVector();
             Vector3 bottomRightPoint = br.ToMineSchedVector();
             Vector3 bottomLeftPoint = bl.ToMineSchedVector();
-            if (space == CoordinateSpace.Model)
+            if (space == CoordinateSpace.World)
                 {
                     topLeftPoint += viewport.Datum;
                     topRightPoint += viewport.Datum;
@@ -91,7 +91,7 @@ namespace MineSched.Graphics3DEyeshot
                     Vector3 dir = (v1 - v0).Normalised();
                     // The direction is taken before the datum shift; the shift is a translation
                     // and does not change it.
-                    if (space == CoordinateSpace.Model)
+                    if (space == CoordinateSpace.World)
                         {
                             v0 = v0 + viewport.Datum;
                             v1 = v1 + viewport.Datum;
@@ -162,8 +162,8 @@ namespace MineSched.Graphics3DEyeshot
 
         public static MineSched.Maths.Plane ScreenLineToPlane(this MineSchedViewport viewport, int x1, int y1, int x2, int y2)
         {
-            MineSched.Maths.Segment line1 = viewport.GetSegment(x1, y1, CoordinateSpace.Model);
-            MineSched.Maths.Segment line2 = viewport.GetSegment(x2, y2, CoordinateSpace.Model);
+            MineSched.Maths.Segment line1 = viewport.GetSegment(x1, y1, CoordinateSpace.World);
+            MineSched.Maths.Segment line2 = viewport.GetSegment(x2, y2, CoordinateSpace.World);
 
             // The third point lies along the first ray, so the plane holds both screen points and
             // the view direction.
@@ -268,7 +268,7 @@ namespace MineSched.Graphics3DEyeshot
             gl.PopAttrib();
         }
 
-        internal static void SetupScreenSpace(ViewportStandard viewport)
+        internal static void SetupScreenSpace(this ViewportStandard viewport)
         {
             // Both matrices are pushed and set to identity, giving pixel coordinates. Every call
             // must be paired with UnsetupScreenSpace, which pops them.
