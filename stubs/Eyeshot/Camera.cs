@@ -36,10 +36,16 @@ namespace devDept.Eyeshot
         /// <summary>Column 0 (towards the viewer), 1 (right) or 2 (up) of the rotation.</summary>
         internal Vector3D Axis(int column)
         {
-            double[,] m;
-            Rotation.ToMatrix(out m);
-            return new Vector3D(m[0, column], m[1, column], m[2, column]);
+            if (!ReferenceEquals(matrixRotation, Rotation))
+            {
+                Rotation.ToMatrix(out matrix);
+                matrixRotation = Rotation;
+            }
+            return new Vector3D(matrix[0, column], matrix[1, column], matrix[2, column]);
         }
+
+        private Quaternion matrixRotation;
+        private double[,] matrix;
 
         /// <summary>Pixels per unit at the target, or for a perspective view the focal length in pixels.</summary>
         internal double Scale(int height)
