@@ -1,22 +1,19 @@
 using System.Drawing;
 using devDept.Eyeshot.Labels;
 using MineSched.Graphics3D;
-using MineSched.Maths;
 
 namespace MineSched.Graphics3DEyeshot
 {
 	/// <summary>
-	/// An image label, placed with its hotspot on Position (in the viewport's coordinates, relative to
-	/// the datum). An image has no text or font: they read empty and are not kept.
+	/// An image label, placed with its hotspot on Position. An image has no text or font: they read
+	/// empty and are not kept.
 	/// </summary>
-	internal class EyeshotImageWrapper : IGraphicsImage
+	internal class EyeshotImageWrapper : EyeshotLabelWrapperBase<ImageOnly>, IGraphicsImage
 	{
 		public EyeshotImageWrapper(ImageOnly image)
+			: base(image)
 		{
-			BaseLabel = image;
 		}
-
-		public ImageOnly BaseLabel { get; private set; }
 
 		public Bitmap Image
 		{
@@ -44,29 +41,6 @@ namespace MineSched.Graphics3DEyeshot
 		{
 			get { return null; }
 			set { }
-		}
-
-		public Vector3 Position
-		{
-			get { return BaseLabel.AnchorPoint.ToMineSchedVector(); }
-			set { BaseLabel.AnchorPoint = value.ToEyeshotPoint(); }
-		}
-
-		public Color Color
-		{
-			get { return BaseLabel.Color; }
-			set { BaseLabel.Color = value; }
-		}
-
-		public bool Visible
-		{
-			get { return BaseLabel.Visible; }
-			set { BaseLabel.Visible = value; }
-		}
-
-		public void Dispose()
-		{
-			BaseLabel.Dispose();
 		}
 	}
 }

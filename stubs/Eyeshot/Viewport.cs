@@ -191,7 +191,7 @@ namespace devDept.Eyeshot
 
         #region Picking
 
-        /// <summary>The index of the shown, selectable entity nearest the cursor (nearer the viewer on a tie), or -1.</summary>
+        /// <summary>The index of the shown, selectable entity nearest the cursor within the pick radius (nearer the viewer on a tie), or -1.</summary>
         public int GetEntityUnderMouseCursor(System.Drawing.Point mouse)
         {
             var best = -1;
@@ -205,6 +205,8 @@ namespace devDept.Eyeshot
                     double distance, depth;
                     if (!Distance(primitive, mouse, out distance, out depth) || distance > PickRadius)
                         continue;
+                    // Within a pixel counts as under the cursor, so a line lying on a face is not lost to rounding.
+                    distance = Math.Max(0, distance - 1);
                     if (distance < bestDistance || (distance == bestDistance && depth < bestDepth))
                     {
                         best = i;
