@@ -129,12 +129,11 @@ namespace devDept.Eyeshot.Entities
         {
         }
 
+        /// <summary>Every nature of mesh is drawn alike.</summary>
         public Mesh(meshNatureType nature)
         {
-            MeshNature = nature;
         }
 
-        public meshNatureType MeshNature { get; set; }
         public Point3D[] Vertices { get; set; } = new Point3D[0];
         public IndexTriangle[] Triangles { get; set; } = new IndexTriangle[0];
         public meshNormalAveragingType NormalAveragingMode { get; set; }

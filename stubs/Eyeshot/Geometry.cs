@@ -56,11 +56,6 @@ namespace devDept.Geometry
         {
             return new Point3D(s * p.X, s * p.Y, s * p.Z);
         }
-
-        public override string ToString()
-        {
-            return X + ", " + Y + ", " + Z;
-        }
     }
 
     /// <summary>A point carrying a vertex colour.</summary>

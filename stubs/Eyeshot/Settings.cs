@@ -65,7 +65,6 @@ namespace devDept.Eyeshot
 
     public enum meshNormalAveragingType
     {
-        None,
         Averaged
     }
 
