@@ -1,0 +1,607 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraBars): bars, the dock controls that show them,
+// popup menus and popup control containers. A bar is a WinForms ToolStrip (the main menu a MenuStrip) placed
+// by its dock row and column inside the dock control of its side; Merge adds another bar's links to it.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils.Menu;
+using DevExpress.XtraEditors;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+
+    [Flags]
+    public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+
+    public class OptionsBar
+    {
+        public bool AllowQuickCustomization { get; set; } = true;
+
+        public bool AllowRename { get; set; }
+
+        public bool DisableClose { get; set; }
+
+        public bool DisableCustomization { get; set; }
+
+        public bool DrawDragBorder { get; set; } = true;
+
+        public bool MultiLine { get; set; }
+
+        public bool RotateWhenVertical { get; set; } = true;
+
+        public bool UseWholeRow { get; set; }
+    }
+
+    /// <summary>A tool bar or menu bar of a bar manager.</summary>
+    public class Bar
+    {
+        private readonly BarItemLinkCollection itemLinks;
+        private BarDockStyle dockStyle = BarDockStyle.Top;
+        private bool visible = true;
+        private string text = string.Empty;
+        private StandaloneBarDockControl standaloneDock;
+        private Bar mergedBar;
+        private readonly List<BarItemLink> mergedLinks = new List<BarItemLink>();
+        private readonly List<BarItemLink> removedByMerge = new List<BarItemLink>();
+
+        public Bar()
+        {
+            itemLinks = new BarItemLinkCollection(this);
+            itemLinks.Changed += (s, e) => Manager?.RequestBuild();
+            LinksPersistInfo = new LinksInfo(itemLinks);
+            OptionsBar = new OptionsBar();
+            CanDockStyle = BarCanDockStyle.All;
+        }
+
+        public Bar(BarManager manager, string name) : this()
+        {
+            BarName = name;
+            Text = name;
+            manager?.Bars.Add(this);
+        }
+
+        public BarManager Manager { get; internal set; }
+
+        public string BarName { get; set; }
+
+        public string Text { get { return text; } set { text = value ?? string.Empty; if (Strip != null) Strip.Text = text; } }
+
+        public int DockRow { get; set; }
+
+        public int DockCol { get; set; }
+
+        public int Offset { get; set; }
+
+        public Point FloatLocation { get; set; }
+
+        public BarCanDockStyle CanDockStyle { get; set; }
+
+        public int BarItemHorzIndent { get; set; }
+
+        public int BarItemVertIndent { get; set; }
+
+        public OptionsBar OptionsBar { get; private set; }
+
+        public LinksInfo LinksPersistInfo { get; private set; }
+
+        public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
+
+        public BarDockStyle DockStyle { get { return dockStyle; } set { dockStyle = value; Manager?.RequestBuild(); } }
+
+        public StandaloneBarDockControl StandaloneBarDockControl
+        {
+            get { return standaloneDock; }
+            set { standaloneDock = value; Manager?.RequestBuild(); }
+        }
+
+        public bool Visible
+        {
+            get { return visible; }
+            set
+            {
+                visible = value;
+                Manager?.RequestBuild();
+            }
+        }
+
+        public bool IsMainMenu { get { return Manager != null && Manager.MainMenu == this; } }
+
+        internal ToolStrip Strip { get; private set; }
+
+        internal BarDockControl DockControl { get; private set; }
+
+        public BarItemLink AddItem(BarItem item)
+        {
+            return itemLinks.Add(item);
+        }
+
+        public void AddItems(BarItem[] items)
+        {
+            foreach (BarItem item in items)
+                itemLinks.Add(item);
+        }
+
+        public void ClearLinks()
+        {
+            itemLinks.Clear();
+        }
+
+        /// <summary>Puts the bar at its DockRow and DockCol again.</summary>
+        public void ApplyDockRowCol()
+        {
+            DockControl?.LayoutBars();
+        }
+
+        /// <summary>Adds the links of another bar: sub items set to MergeItems join the sub item of the same
+        /// caption, Remove takes it away, Replace puts itself in its place, others are added; by MergeOrder.</summary>
+        public void Merge(Bar bar)
+        {
+            if (bar == null || bar == this)
+                return;
+            UnMerge();
+            mergedBar = bar;
+            foreach (BarItemLink link in bar.ItemLinks)
+            {
+                var sub = link.Item as BarCustomContainerItem;
+                BarItemLink match = itemLinks.FirstOrDefault(l => l.Item is BarCustomContainerItem && l.Item.Caption == link.Item.Caption);
+                BarMenuMerge mergeType = sub != null ? sub.MergeType : BarMenuMerge.Add;
+                if (match != null && mergeType == BarMenuMerge.MergeItems)
+                {
+                    match.MergedLinks = match.MergedLinks ?? new List<BarItemLink>();
+                    match.MergedLinks.AddRange(sub.ItemLinks);
+                    continue;
+                }
+                if (match != null && (mergeType == BarMenuMerge.Remove || mergeType == BarMenuMerge.Replace))
+                {
+                    removedByMerge.Add(match);
+                    if (mergeType == BarMenuMerge.Remove)
+                        continue;
+                }
+                mergedLinks.Add(link);
+            }
+            Manager?.RequestBuild();
+        }
+
+        public void UnMerge()
+        {
+            if (mergedBar == null)
+                return;
+            foreach (BarItemLink link in itemLinks)
+                link.MergedLinks = null;
+            mergedLinks.Clear();
+            removedByMerge.Clear();
+            mergedBar = null;
+            Manager?.RequestBuild();
+        }
+
+        /// <summary>The links shown: own and merged ones by MergeOrder.</summary>
+        internal IEnumerable<BarItemLink> GetVisibleLinks()
+        {
+            return itemLinks.Where(l => !removedByMerge.Contains(l)).Concat(mergedLinks)
+                .Select((l, i) => new { l, i }).OrderBy(x => x.l.Item.MergeOrder).ThenBy(x => x.i).Select(x => x.l).ToList();
+        }
+
+        /// <summary>Makes or refills the strip and moves it into the dock control of the bar's dock style.</summary>
+        internal void Build()
+        {
+            BarDockControl target = null;
+            if (Manager != null && visible)
+                target = dockStyle == BarDockStyle.Standalone ? standaloneDock : Manager.GetDockControl(dockStyle);
+            if (target == null)
+            {
+                if (Strip != null)
+                    Strip.Visible = false;
+                return;
+            }
+            bool mainMenu = IsMainMenu;
+            if (Strip == null || (Strip is MenuStrip) != mainMenu)
+            {
+                DisposeStrip();
+                Strip = mainMenu ? new MenuStrip() : new ToolStrip();
+                Strip.GripStyle = ToolStripGripStyle.Hidden;
+                Strip.AutoSize = false;
+                Strip.Dock = System.Windows.Forms.DockStyle.None;
+                Strip.CanOverflow = !mainMenu;
+                Strip.ShowItemToolTips = true;
+                Strip.Tag = this;
+                Strip.Text = text;
+            }
+            bool vertical = target.IsVerticalDock && !(target is StandaloneBarDockControl && !((StandaloneBarDockControl)target).IsVertical);
+            Strip.LayoutStyle = mainMenu && OptionsBar.MultiLine ? ToolStripLayoutStyle.Flow
+                : vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            Font font = Manager.GetController().AppearancesBar.ItemsFont;
+            if (font != null)
+                Strip.Font = font;
+            Strip.SuspendLayout();
+            BarItemLinkCollection.Fill(Strip.Items, GetVisibleLinks(), mainMenu);
+            foreach (ToolStripItem view in Strip.Items)
+            {
+                if (mainMenu && view is ToolStripMenuItem)
+                    view.Image = null;
+                if (vertical)
+                    view.TextImageRelation = TextImageRelation.ImageAboveText;
+            }
+            Strip.ResumeLayout();
+            if (DockControl != target)
+            {
+                DockControl?.Controls.Remove(Strip);
+                target.Controls.Add(Strip);
+                DockControl = target;
+            }
+            Strip.Visible = true;
+            if (mainMenu)
+            {
+                var form = Manager.Form as Form;
+                if (form != null)
+                    form.MainMenuStrip = (MenuStrip)Strip;
+            }
+        }
+
+        internal void DisposeStrip()
+        {
+            if (Strip == null)
+                return;
+            DockControl?.Controls.Remove(Strip);
+            foreach (ToolStripItem view in Strip.Items.Cast<ToolStripItem>().ToArray())
+                view.Dispose();
+            Strip.Dispose();
+            Strip = null;
+            DockControl = null;
+        }
+    }
+
+    /// <summary>The strip along one side of a form that holds the bars docked there, row by row.</summary>
+    public class BarDockControl : Control
+    {
+        public BarDockControl()
+        {
+            SetStyle(ControlStyles.Selectable, false);
+            TabStop = false;
+        }
+
+        public BarManager Manager { get; internal set; }
+
+        internal virtual bool IsVerticalDock { get { return Dock == DockStyle.Left || Dock == DockStyle.Right; } }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            LayoutBars();
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (Manager != null)
+                LayoutBars();
+        }
+
+        private bool layingOut;
+
+        /// <summary>Places the strips by DockRow, then DockCol and Offset; sizes itself across its side to them.</summary>
+        internal void LayoutBars()
+        {
+            if (layingOut)
+                return;
+            layingOut = true;
+            try
+            {
+                bool vertical = IsVerticalDock;
+                var bars = Controls.OfType<ToolStrip>().Where(s => s.Visible && s.Tag is Bar).Select(s => (Bar)s.Tag)
+                    .OrderBy(b => b.DockRow).ThenBy(b => b.DockCol).ToList();
+                int across = 0;
+                foreach (var row in bars.GroupBy(b => b.DockRow))
+                {
+                    int along = 0, rowSize = 0;
+                    foreach (Bar bar in row)
+                    {
+                        ToolStrip strip = bar.Strip;
+                        Size preferred = strip.GetPreferredSize(Size.Empty);
+                        along = Math.Max(along, bar.Offset);
+                        bool whole = bar.OptionsBar.UseWholeRow || bar.IsMainMenu;
+                        if (vertical)
+                        {
+                            int height = whole ? Math.Max(0, Height - along) : preferred.Height;
+                            strip.Bounds = new Rectangle(across, along, preferred.Width, height);
+                            along += height;
+                            rowSize = Math.Max(rowSize, preferred.Width);
+                        }
+                        else
+                        {
+                            int width = whole ? Math.Max(0, Width - along) : Math.Min(preferred.Width, Math.Max(0, Width - along));
+                            if (bar.IsMainMenu && bar.OptionsBar.MultiLine)
+                                preferred = strip.GetPreferredSize(new Size(width, 0));
+                            strip.Bounds = new Rectangle(along, across, width, preferred.Height);
+                            along += width;
+                            rowSize = Math.Max(rowSize, preferred.Height);
+                        }
+                    }
+                    across += rowSize;
+                }
+                SizeToBars(vertical, across);
+            }
+            finally
+            {
+                layingOut = false;
+            }
+        }
+
+        protected virtual void SizeToBars(bool vertical, int size)
+        {
+            if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
+                Height = size;
+            else if (Dock == DockStyle.Left || Dock == DockStyle.Right)
+                Width = size;
+        }
+    }
+
+    /// <summary>A dock control placed anywhere by the designer; bars docked Standalone go into it.</summary>
+    public class StandaloneBarDockControl : BarDockControl
+    {
+        public StandaloneBarDockControl() { }
+
+        public bool IsVertical { get; set; }
+
+        internal override bool IsVerticalDock { get { return IsVertical; } }
+
+        protected override void SizeToBars(bool vertical, int size)
+        {
+            if (!AutoSize && Dock == DockStyle.None)
+                return;
+            if (vertical)
+                Width = size;
+            else
+                Height = size;
+        }
+    }
+
+    /// <summary>A context menu made of bar item links.</summary>
+    public class PopupMenu : Component, ISupportInitialize, IDXDropDownControl
+    {
+        internal static readonly List<PopupMenu> OpenMenus = new List<PopupMenu>();
+        private readonly BarItemLinkCollection itemLinks;
+        private ContextMenuStrip strip;
+
+        public PopupMenu()
+        {
+            itemLinks = new BarItemLinkCollection(this);
+            LinksPersistInfo = new LinksInfo(itemLinks);
+        }
+
+        public PopupMenu(IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
+        public PopupMenu(BarManager manager) : this()
+        {
+            Manager = manager;
+        }
+
+        public event CancelEventHandler BeforePopup;
+
+        public event EventHandler Popup;
+
+        public event EventHandler CloseUp;
+
+        public BarManager Manager { get; set; }
+
+        public string Name { get; set; }
+
+        public string MenuCaption { get; set; }
+
+        public bool ShowCaption { get; set; }
+
+        public bool AllowRibbonQATMenu { get; set; }
+
+        public LinksInfo LinksPersistInfo { get; private set; }
+
+        public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
+
+        public bool Visible { get { return strip != null && strip.Visible; } }
+
+        public BarItemLink AddItem(BarItem item)
+        {
+            return itemLinks.Add(item);
+        }
+
+        public void AddItems(BarItem[] items)
+        {
+            foreach (BarItem item in items)
+                itemLinks.Add(item);
+        }
+
+        public void ClearLinks()
+        {
+            itemLinks.Clear();
+        }
+
+        /// <summary>Shows the links at a screen point, unless a BeforePopup handler cancels.</summary>
+        public void ShowPopup(Point screenPoint)
+        {
+            if (!RaiseBeforePopup())
+                return;
+            HidePopup();
+            strip = new ContextMenuStrip { ShowItemToolTips = true };
+            Font font = Manager?.GetController().AppearancesBar.ItemsFont;
+            if (font != null)
+                strip.Font = font;
+            BarItemLinkCollection.Fill(strip.Items, itemLinks, true);
+            ContextMenuStrip shown = strip;
+            shown.Closed += (s, e) =>
+            {
+                OpenMenus.Remove(this);
+                CloseUp?.Invoke(this, EventArgs.Empty);
+            };
+            OpenMenus.Add(this);
+            shown.Show(screenPoint);
+            Popup?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void ShowPopup(BarManager manager, Point screenPoint)
+        {
+            if (manager != null)
+                Manager = manager;
+            ShowPopup(screenPoint);
+        }
+
+        public void HidePopup()
+        {
+            if (strip == null)
+                return;
+            ContextMenuStrip old = strip;
+            strip = null;
+            old.Close();
+            old.Dispose();
+        }
+
+        internal bool RaiseBeforePopup()
+        {
+            var e = new CancelEventArgs();
+            BeforePopup?.Invoke(this, e);
+            return !e.Cancel;
+        }
+
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos)
+        {
+            ShowPopup(control != null ? control.PointToScreen(pos) : pos);
+        }
+
+        /// <summary>Fills the drop down of a button with the links of a popup menu, or hosts a popup container.</summary>
+        internal static void FillDropDown(ToolStripDropDownItem view, IDXDropDownControl dropDown, BarManager manager)
+        {
+            var menu = dropDown as PopupMenu;
+            if (menu != null)
+            {
+                menu.RaiseBeforePopup();
+                BarItemLinkCollection.Fill(view.DropDownItems, menu.ItemLinks, true);
+                return;
+            }
+            var container = dropDown as PopupControlContainer;
+            if (container != null)
+                view.DropDown = container.GetDropDown();
+        }
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                HidePopup();
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>A panel of controls dropped down by a bar button.</summary>
+    public class PopupControlContainer : PanelControl, IDXDropDownControl
+    {
+        private ToolStripDropDown dropDown;
+
+        public PopupControlContainer()
+        {
+            Visible = false;
+        }
+
+        public PopupControlContainer(IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
+        public event EventHandler Popup;
+
+        public event EventHandler CloseUp;
+
+        public BarManager Manager { get; set; }
+
+        public bool ShowCloseButton { get; set; }
+
+        public bool ShowSizeGrip { get; set; }
+
+        internal ToolStripDropDown GetDropDown()
+        {
+            if (dropDown == null)
+            {
+                dropDown = new ToolStripDropDown { AutoSize = true, Padding = System.Windows.Forms.Padding.Empty };
+                Parent?.Controls.Remove(this);
+                Visible = true;
+                dropDown.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = System.Windows.Forms.Padding.Empty });
+                dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
+                dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+            }
+            return dropDown;
+        }
+
+        public void ShowPopup(Point screenPoint)
+        {
+            GetDropDown().Show(screenPoint);
+        }
+
+        public void ShowPopup(BarManager manager, Point screenPoint)
+        {
+            if (manager != null)
+                Manager = manager;
+            ShowPopup(screenPoint);
+        }
+
+        public void HidePopup()
+        {
+            dropDown?.Close();
+        }
+
+        void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos)
+        {
+            ShowPopup(control != null ? control.PointToScreen(pos) : pos);
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.Controls
+{
+    /// <summary>A control that shows bar item links.</summary>
+    public class CustomLinksControl : Control
+    {
+        public BarManager Manager { get; protected set; }
+
+        /// <summary>The link shown at a point of this control, or null.</summary>
+        public virtual BarItemLink GetLinkByPoint(Point point)
+        {
+            return null;
+        }
+    }
+
+    public class SubMenuBarControl : CustomLinksControl
+    {
+        public SubMenuBarControl(BarManager manager)
+        {
+            Manager = manager;
+        }
+    }
+
+    public class PopupMenuBarControl : SubMenuBarControl
+    {
+        public PopupMenuBarControl(PopupMenu menu) : base(menu != null ? menu.Manager : null)
+        {
+            Menu = menu;
+        }
+
+        public PopupMenu Menu { get; private set; }
+    }
+}
+
+namespace DevExpress.XtraBars.Helpers
+{
+    /// <summary>Namespace the code imports; nothing from it is used.</summary>
+    public static class BarsHelpersPlaceholder { }
+}
+
+namespace DevExpress.XtraBars.Localization
+{
+    /// <summary>Namespace the code imports; nothing from it is used.</summary>
+    public static class BarsLocalizationPlaceholder { }
+}

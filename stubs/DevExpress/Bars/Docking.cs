@@ -1,0 +1,463 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraBars.Docking): the dock manager and its dock panels.
+// A dock panel is a WinForms panel with a caption, docked at a side of the manager's form inside the bar dock
+// controls; the manager keeps its panels and saves and restores their ids, sides, sizes and texts as XML.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.XtraBars.Docking.Helpers;
+
+namespace DevExpress.XtraBars.Docking
+{
+    public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
+
+    public enum DockVisibility { Visible, Hidden, AutoHide }
+
+    public class DockPanelOptions
+    {
+        public bool AllowFloating { get; set; } = true;
+
+        public bool AllowDockFill { get; set; } = true;
+
+        public bool ShowCloseButton { get; set; } = true;
+
+        public bool ShowMaximizeButton { get; set; } = true;
+
+        public bool ShowAutoHideButton { get; set; } = true;
+    }
+
+    public class DockingOptions
+    {
+        public bool ShowCaptionOnMouseHover { get; set; }
+
+        public bool ShowCloseButton { get; set; } = true;
+
+        public bool ShowMaximizeButton { get; set; } = true;
+
+        public bool FloatOnDblClick { get; set; } = true;
+    }
+
+    public class DockManagerSerializationOptions
+    {
+        public bool RestoreDockPanelsText { get; set; } = true;
+    }
+
+    public class DockPanelCancelEventArgs : CancelEventArgs
+    {
+        public DockPanelCancelEventArgs(DockPanel panel)
+        {
+            Panel = panel;
+        }
+
+        public DockPanel Panel { get; private set; }
+    }
+
+    public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
+
+    public class PopupMenuShowingEventArgs : CancelEventArgs
+    {
+        public PopupMenuShowingEventArgs(DockPanel panel)
+        {
+            Panel = panel;
+        }
+
+        public DockPanel Panel { get; private set; }
+    }
+
+    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+
+    /// <summary>A panel docked at a side of a form, with a caption bar and a container for its content.</summary>
+    public class DockPanel : Panel
+    {
+        private const int CaptionHeight = 20;
+        private DockingStyle dockingStyle;
+
+        public DockPanel()
+        {
+            ID = Guid.NewGuid();
+            Options = new DockPanelOptions();
+            ControlContainer = new ControlContainer { Dock = System.Windows.Forms.DockStyle.Fill };
+            Controls.Add(ControlContainer);
+            Padding = new System.Windows.Forms.Padding(0, CaptionHeight, 0, 0);
+            SetStyle(ControlStyles.ResizeRedraw, true);
+        }
+
+        public DockManager DockManager { get; internal set; }
+
+        public Guid ID { get; set; }
+
+        public DockPanelOptions Options { get; private set; }
+
+        public ControlContainer ControlContainer { get; private set; }
+
+        public Size OriginalSize { get; set; }
+
+        public DockVisibility Visibility
+        {
+            get { return Visible ? DockVisibility.Visible : DockVisibility.Hidden; }
+            set { Visible = value != DockVisibility.Hidden; }
+        }
+
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                base.Text = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>The side the panel is docked at; Float and Fill fill the rest of the form.</summary>
+        public DockingStyle DockedAs
+        {
+            get { return dockingStyle; }
+            set
+            {
+                dockingStyle = value;
+                switch (value)
+                {
+                    case DockingStyle.Top: Dock = System.Windows.Forms.DockStyle.Top; break;
+                    case DockingStyle.Bottom: Dock = System.Windows.Forms.DockStyle.Bottom; break;
+                    case DockingStyle.Left: Dock = System.Windows.Forms.DockStyle.Left; break;
+                    case DockingStyle.Right: Dock = System.Windows.Forms.DockStyle.Right; break;
+                    default: Dock = System.Windows.Forms.DockStyle.Fill; break;
+                }
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var caption = new Rectangle(0, 0, Width, CaptionHeight);
+            if (DockManager != null && DockManager.DockingOptions.ShowCaptionOnMouseHover && !CanShowCaption())
+                return;
+            e.Graphics.FillRectangle(SystemBrushes.ActiveCaption, caption);
+            TextRenderer.DrawText(e.Graphics, Text, Font, Rectangle.Inflate(caption, -4, 0), SystemColors.ActiveCaptionText,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+        }
+
+        private bool CanShowCaption()
+        {
+            CaptionMouseHoverHelper helper = DockManager?.LayoutManager?.CaptionHelper;
+            return helper == null || helper.CanShowCaption(this);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Right && e.Y < CaptionHeight && DockManager != null)
+                DockManager.RaisePopupMenuShowing(this);
+            else if (e.Button == MouseButtons.Left && e.Y < CaptionHeight && DockManager != null)
+                DockManager.RaiseStartDocking(this);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && DockManager != null)
+                DockManager.RemovePanel(this);
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>The part of a dock panel that holds its content.</summary>
+    public class ControlContainer : Panel
+    {
+    }
+
+    public class DockPanelCollection : ReadOnlyCollection<DockPanel>
+    {
+        internal DockPanelCollection(IList<DockPanel> list) : base(list) { }
+
+        public DockPanel this[Guid id] { get { return this.FirstOrDefault(p => p.ID == id); } }
+    }
+
+    public class DockManager : Component, ISupportInitialize
+    {
+        private readonly List<DockPanel> panels = new List<DockPanel>();
+        private ContainerControl form;
+        private DockLayoutManager layoutManager;
+
+        public DockManager()
+        {
+            TopZIndexControls = new StringCollectionEx();
+            DockingOptions = new DockingOptions();
+            SerializationOptions = new DockManagerSerializationOptions();
+            Panels = new DockPanelCollection(panels);
+        }
+
+        public DockManager(ContainerControl form) : this()
+        {
+            Form = form;
+        }
+
+        public DockManager(IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
+        public event DockPanelCancelEventHandler StartDocking;
+
+        public event PopupMenuShowingEventHandler PopupMenuShowing;
+
+        public ContainerControl Form
+        {
+            get { return form; }
+            set { form = value; }
+        }
+
+        public object MenuManager { get; set; }
+
+        /// <summary>Type names of controls that stay outside (docked before) the dock panels.</summary>
+        public StringCollectionEx TopZIndexControls { get; private set; }
+
+        public DockingOptions DockingOptions { get; private set; }
+
+        public DockManagerSerializationOptions SerializationOptions { get; private set; }
+
+        public DockPanelCollection Panels { get; private set; }
+
+        internal DockLayoutManager LayoutManager { get { return layoutManager ?? (layoutManager = CreateLayoutManager()); } }
+
+        protected virtual DockLayoutManager CreateLayoutManager()
+        {
+            return new DockLayoutManager(this);
+        }
+
+        public void BeginUpdate()
+        {
+            form?.SuspendLayout();
+        }
+
+        public void EndUpdate()
+        {
+            form?.ResumeLayout(true);
+        }
+
+        /// <summary>Makes a panel docked at the given side of the form, inside the bar dock controls.</summary>
+        public DockPanel AddPanel(DockingStyle style)
+        {
+            var panel = new DockPanel { DockManager = this, Text = "dockPanel" + (panels.Count + 1), Name = "dockPanel" + (panels.Count + 1) };
+            panel.Size = new Size(200, 200);
+            panel.OriginalSize = panel.Size;
+            panel.DockedAs = style;
+            panels.Add(panel);
+            if (form != null)
+            {
+                form.Controls.Add(panel);
+                PlaceInside(panel);
+            }
+            return panel;
+        }
+
+        /// <summary>Puts a panel in front of the controls named in TopZIndexControls, so they dock first.</summary>
+        private void PlaceInside(DockPanel panel)
+        {
+            int index = -1;
+            foreach (Control control in form.Controls)
+            {
+                if (control != panel && TopZIndexControls.Contains(control.GetType().FullName)
+                    || control is BarDockControl)
+                {
+                    int i = form.Controls.GetChildIndex(control);
+                    index = index < 0 ? i : Math.Min(index, i);
+                }
+            }
+            if (index >= 0)
+                form.Controls.SetChildIndex(panel, index);
+        }
+
+        public void RemovePanel(DockPanel panel)
+        {
+            if (!panels.Remove(panel))
+                return;
+            panel.Parent?.Controls.Remove(panel);
+            panel.DockManager = null;
+        }
+
+        internal void RaiseStartDocking(DockPanel panel)
+        {
+            StartDocking?.Invoke(this, new DockPanelCancelEventArgs(panel));
+        }
+
+        internal void RaisePopupMenuShowing(DockPanel panel)
+        {
+            PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(panel));
+        }
+
+        #region layout
+
+        public void SaveLayoutToStream(Stream stream)
+        {
+            XDocument doc = SaveLayout();
+            var writer = new StreamWriter(stream, new UTF8Encoding(true));
+            doc.Save(writer);
+            writer.Flush();
+        }
+
+        public void SaveLayoutToXml(string fileName)
+        {
+            using (var stream = File.Create(fileName))
+                SaveLayoutToStream(stream);
+        }
+
+        public void RestoreLayoutFromXml(string fileName)
+        {
+            RestoreLayout(XDocument.Load(fileName).Root);
+        }
+
+        public void RestoreLayoutFromStream(Stream stream)
+        {
+            RestoreLayout(XDocument.Load(stream).Root);
+        }
+
+        private static XElement Property(string name, object value)
+        {
+            return new XElement("property", new XAttribute("name", name), value);
+        }
+
+        private XDocument SaveLayout()
+        {
+            var list = Property("Panels", null);
+            list.SetAttributeValue("iskey", "true");
+            list.SetAttributeValue("value", panels.Count);
+            int n = 0;
+            foreach (DockPanel panel in panels)
+            {
+                var item = Property("Item" + (++n), null);
+                item.SetAttributeValue("isnull", "true");
+                item.SetAttributeValue("iskey", "true");
+                item.Add(Property("ID", panel.ID.ToString()),
+                    Property("Name", panel.Name),
+                    Property("Text", panel.Text),
+                    Property("Dock", panel.DockedAs.ToString()),
+                    Property("Visibility", panel.Visibility.ToString()),
+                    Property("Index", form != null && panel.Parent == form ? form.Controls.GetChildIndex(panel) : 0),
+                    Property("XtraBounds", string.Format("{0}, {1}, {2}, {3}", panel.Left, panel.Top, panel.Width, panel.Height)),
+                    Property("OriginalSize", string.Format("{0}, {1}", panel.Width, panel.Height)),
+                    Property("AllowFloating", panel.Options.AllowFloating));
+                list.Add(item);
+            }
+            return new XDocument(new XElement("XtraSerializer", new XAttribute("version", "1.0"), new XAttribute("application", "DockManager"), list));
+        }
+
+        /// <summary>Gives each panel named by ID in the layout its side, size, visibility and (if asked) text.</summary>
+        private void RestoreLayout(XElement root)
+        {
+            XElement list = root.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == "Panels");
+            if (list == null)
+                return;
+            BeginUpdate();
+            try
+            {
+                foreach (XElement item in list.Elements("property"))
+                {
+                    Func<string, string> value = name => item.Elements("property").Where(p => (string)p.Attribute("name") == name).Select(p => p.Value).FirstOrDefault();
+                    Guid id;
+                    if (!Guid.TryParse(value("ID") ?? string.Empty, out id))
+                        continue;
+                    DockPanel panel = panels.FirstOrDefault(p => p.ID == id);
+                    if (panel == null)
+                        continue;
+                    DockingStyle style;
+                    if (Enum.TryParse(value("Dock") ?? string.Empty, out style))
+                        panel.DockedAs = style;
+                    DockVisibility visibility;
+                    if (Enum.TryParse(value("Visibility") ?? string.Empty, out visibility))
+                        panel.Visibility = visibility;
+                    int[] size = ParseInts(value("OriginalSize"));
+                    int[] bounds = ParseInts(value("XtraBounds"));
+                    if (size.Length == 2)
+                        panel.Size = new Size(size[0], size[1]);
+                    else if (bounds.Length == 4)
+                        panel.Size = new Size(bounds[2], bounds[3]);
+                    if (SerializationOptions.RestoreDockPanelsText && value("Text") != null)
+                        panel.Text = value("Text");
+                    bool allowFloating;
+                    if (bool.TryParse(value("AllowFloating") ?? string.Empty, out allowFloating))
+                        panel.Options.AllowFloating = allowFloating;
+                    int index;
+                    if (form != null && panel.Parent == form && int.TryParse(value("Index"), out index))
+                        form.Controls.SetChildIndex(panel, Math.Min(index, form.Controls.Count - 1));
+                }
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        private static int[] ParseInts(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return new int[0];
+            var numbers = new List<int>();
+            foreach (string part in text.Split(new[] { ',', ' ', '@', '=' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int number;
+                if (int.TryParse(part, out number))
+                    numbers.Add(number);
+            }
+            return numbers.ToArray();
+        }
+
+        #endregion
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { }
+    }
+
+    public class StringCollectionEx : Collection<string>
+    {
+        public void AddRange(string[] values)
+        {
+            foreach (string value in values)
+                Add(value);
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.Docking.Helpers
+{
+    /// <summary>Arranges the panels of a dock manager; makes the helper that decides when captions show.</summary>
+    public class DockLayoutManager
+    {
+        private CaptionMouseHoverHelper captionHelper;
+
+        public DockLayoutManager(DockManager manager)
+        {
+            DockManager = manager;
+        }
+
+        public DockManager DockManager { get; private set; }
+
+        internal CaptionMouseHoverHelper CaptionHelper { get { return captionHelper ?? (captionHelper = CreateCaptionMouseHoverHelper()); } }
+
+        protected virtual CaptionMouseHoverHelper CreateCaptionMouseHoverHelper()
+        {
+            return new CaptionMouseHoverHelper(this);
+        }
+    }
+
+    public class CaptionMouseHoverHelper
+    {
+        public CaptionMouseHoverHelper(DockLayoutManager manager)
+        {
+            LayoutManager = manager;
+        }
+
+        public DockLayoutManager LayoutManager { get; private set; }
+
+        public virtual bool CanShowCaption(DockPanel panel)
+        {
+            return true;
+        }
+    }
+}

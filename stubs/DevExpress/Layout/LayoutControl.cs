@@ -1,0 +1,1032 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraLayout): the layout control. Its root group holds
+// layout items at the positions and sizes the designer gives (relative to their group's content); each item
+// places its control beside (or under) its caption. When the control is larger or smaller than designed, the
+// extra space goes to the columns and rows that hold resizable items; fixed-size items keep their size.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraLayout.HitInfo;
+using DevExpress.XtraLayout.Utils;
+using Padding = DevExpress.XtraLayout.Utils.Padding;
+
+namespace DevExpress.XtraLayout.Utils
+{
+    /// <summary>Space around an item's content (left, right, top, bottom).</summary>
+    public struct Padding
+    {
+        public static readonly Padding Empty = new Padding(0);
+
+        public Padding(int all) : this(all, all, all, all) { }
+
+        public Padding(int left, int right, int top, int bottom)
+        {
+            Left = left;
+            Right = right;
+            Top = top;
+            Bottom = bottom;
+        }
+
+        public int Left { get; set; }
+
+        public int Right { get; set; }
+
+        public int Top { get; set; }
+
+        public int Bottom { get; set; }
+
+        public int Width { get { return Left + Right; } }
+
+        public int Height { get { return Top + Bottom; } }
+
+        public int All { get { return Left == Right && Left == Top && Left == Bottom ? Left : -1; } }
+
+        public override string ToString()
+        {
+            return string.Format("{0}, {1}, {2}, {3}", Left, Right, Top, Bottom);
+        }
+    }
+
+    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
+
+    public enum LayoutType { Horizontal, Vertical }
+
+    public class LayoutGroupEventArgs : EventArgs
+    {
+        public LayoutGroupEventArgs(LayoutGroup group)
+        {
+            Group = group;
+        }
+
+        public LayoutGroup Group { get; private set; }
+    }
+
+    public delegate void LayoutGroupEventHandler(object sender, LayoutGroupEventArgs e);
+
+    public class LayoutGroupCancelEventArgs : CancelEventArgs
+    {
+        public LayoutGroupCancelEventArgs(LayoutGroup group)
+        {
+            Group = group;
+        }
+
+        public LayoutGroup Group { get; private set; }
+    }
+
+    public delegate void LayoutGroupCancelEventHandler(object sender, LayoutGroupCancelEventArgs e);
+}
+
+namespace DevExpress.XtraLayout.HitInfo
+{
+    public class BaseLayoutItemHitInfo
+    {
+        public BaseLayoutItemHitInfo(BaseLayoutItem item, Point point)
+        {
+            Item = item;
+            HitPoint = point;
+        }
+
+        public BaseLayoutItem Item { get; private set; }
+
+        public Point HitPoint { get; private set; }
+
+        public bool IsGroup { get { return Item is LayoutGroup; } }
+    }
+}
+
+namespace DevExpress.XtraLayout
+{
+    public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
+
+    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize }
+
+    public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize, CustomSize }
+
+    public enum TextAlignMode { AlignInLayoutControl, AlignInGroups, AlignInGroupsRecursive, AutoSize, CustomSize }
+
+    public interface ILayoutControl
+    {
+        LayoutScroller Scroller { get; }
+    }
+
+    /// <summary>The scroll bars of a layout control; shown when the control is smaller than its content.</summary>
+    public class LayoutScroller
+    {
+        internal LayoutScroller()
+        {
+            HScroll = new System.Windows.Forms.HScrollBar { Visible = false, Dock = DockStyle.Bottom };
+            VScroll = new System.Windows.Forms.VScrollBar { Visible = false, Dock = DockStyle.Right };
+        }
+
+        public System.Windows.Forms.HScrollBar HScroll { get; private set; }
+
+        public System.Windows.Forms.VScrollBar VScroll { get; private set; }
+    }
+
+    public class OptionsItemText
+    {
+        public TextAlignMode TextAlignModeControl { get; set; }
+
+        public TextAlignModeGroup TextAlignMode { get; set; }
+
+        public int TextToControlDistance { get; set; } = 5;
+    }
+
+    public class LayoutControlOptionsItemText
+    {
+        public TextAlignMode TextAlignMode { get; set; }
+
+        public int TextToControlDistance { get; set; } = 5;
+    }
+
+    public class OptionsView
+    {
+        public bool EnableIndentsInGroupsWithoutBorders { get; set; }
+
+        public bool ShareLookAndFeelWithChildren { get; set; } = true;
+
+        public bool UseDefaultDragAndDropRendering { get; set; } = true;
+
+        public bool DrawItemBorders { get; set; }
+    }
+
+    public class OptionsCustomizationForm
+    {
+        public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
+
+        public bool ShowPropertyGrid { get; set; }
+    }
+
+    /// <summary>Anything placed by a layout control: a control with its caption, an empty space, a separator or a group.</summary>
+    public class BaseLayoutItem : Component, ISupportInitialize
+    {
+        private Point location;
+        private Size size;
+        private Size minSize, maxSize;
+        private Padding? padding;
+        private string text;
+        private bool textVisible = true;
+        private LayoutVisibility visibility = LayoutVisibility.Always;
+
+        public BaseLayoutItem()
+        {
+            AppearanceItemCaption = new AppearanceObject();
+            AppearanceItemCaption.Changed += (s, e) => Invalidate();
+            TextToControlDistance = 5;
+        }
+
+        public LayoutGroup Parent { get; internal set; }
+
+        public virtual LayoutControl Owner { get { return Parent?.Owner; } }
+
+        public string Name { get; set; }
+
+        public string CustomizationFormText { get; set; }
+
+        public virtual string Text { get { return text ?? Name ?? string.Empty; } set { text = value; Invalidate(); } }
+
+        public bool TextVisible { get { return textVisible; } set { textVisible = value; RequestLayout(); } }
+
+        public Size TextSize { get; set; }
+
+        public int TextToControlDistance { get; set; }
+
+        public Locations TextLocation { get; set; }
+
+        public TextAlignModeItem TextAlignMode { get; set; }
+
+        public AppearanceObject AppearanceItemCaption { get; private set; }
+
+        public bool AllowHotTrack { get; set; }
+
+        public Padding Spacing { get; set; }
+
+        public virtual bool IsGroup { get { return false; } }
+
+        public Point Location { get { return location; } set { location = value; RequestLayout(); } }
+
+        public Size Size { get { return size; } set { size = value; RequestLayout(); } }
+
+        public int Width { get { return size.Width; } set { Size = new Size(value, size.Height); } }
+
+        public int Height { get { return size.Height; } set { Size = new Size(size.Width, value); } }
+
+        /// <summary>Where the item is now, in the layout control's client coordinates.</summary>
+        public Rectangle Bounds { get; internal set; }
+
+        public SizeConstraintsType SizeConstraintsType { get; set; }
+
+        public Size MinSize
+        {
+            get { return SizeConstraintsType == SizeConstraintsType.Custom || !minSize.IsEmpty ? minSize : DefaultMinSize; }
+            set { minSize = value; RequestLayout(); }
+        }
+
+        public Size MaxSize { get { return maxSize; } set { maxSize = value; RequestLayout(); } }
+
+        public Padding Padding { get { return padding ?? DefaultPadding; } set { padding = value; RequestLayout(); } }
+
+        protected virtual Padding DefaultPadding { get { return new Padding(5); } }
+
+        protected virtual Size DefaultMinSize { get { return new Size(Math.Min(size.Width, 20), IsFixed(false) ? size.Height : Math.Min(size.Height, 20)); } }
+
+        public LayoutVisibility Visibility { get { return visibility; } set { visibility = value; OnVisibilityChanged(); RequestLayout(); } }
+
+        public bool Visible { get { return visibility == LayoutVisibility.Always || visibility == LayoutVisibility.OnlyInRuntime; } }
+
+        internal bool IsShown { get { return Visible && (Parent == null || Parent.IsShown && Parent.Expanded); } }
+
+        protected virtual void OnVisibilityChanged() { }
+
+        /// <summary>Whether the item keeps its designed width (horizontal) or height.</summary>
+        internal virtual bool IsFixed(bool horizontal)
+        {
+            if (SizeConstraintsType != SizeConstraintsType.Custom)
+                return false;
+            int max = horizontal ? maxSize.Width : maxSize.Height;
+            int min = horizontal ? minSize.Width : minSize.Height;
+            return max > 0 && max <= min;
+        }
+
+        internal int Limit(bool horizontal, int length)
+        {
+            if (SizeConstraintsType == SizeConstraintsType.Custom)
+            {
+                int max = horizontal ? maxSize.Width : maxSize.Height;
+                int min = horizontal ? minSize.Width : minSize.Height;
+                if (max > 0)
+                    length = Math.Min(length, max);
+                length = Math.Max(length, min);
+            }
+            return length;
+        }
+
+        protected void RequestLayout()
+        {
+            Owner?.RequestLayout();
+        }
+
+        protected void Invalidate()
+        {
+            Owner?.Invalidate();
+        }
+
+        /// <summary>Places the item (and what it holds) in bounds given in the layout control's coordinates.</summary>
+        internal virtual void Arrange(Rectangle bounds)
+        {
+            Bounds = bounds;
+        }
+
+        internal virtual void Hide() { }
+
+        internal virtual void Paint(Graphics g) { }
+
+        protected Rectangle CaptionBounds;
+
+        public void BeginInit() { }
+
+        public void EndInit() { RequestLayout(); }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Parent?.Items.Remove(this);
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>A control with its caption.</summary>
+    public class LayoutControlItem : BaseLayoutItem
+    {
+        private Control control;
+
+        public LayoutControlItem() { }
+
+        public LayoutControlItem(LayoutControl layoutControl, Control control)
+        {
+            Control = control;
+            layoutControl?.Root.Items.Add(this);
+        }
+
+        public Control Control
+        {
+            get { return control; }
+            set
+            {
+                control = value;
+                if (control != null && Owner != null && control.Parent != Owner)
+                    Owner.Controls.Add(control);
+                RequestLayout();
+            }
+        }
+
+        public ContentAlignment ControlAlignment { get; set; } = ContentAlignment.MiddleCenter;
+
+        public bool FillControlToClientArea { get; set; } = true;
+
+        public bool TrimClientAreaToControl { get; set; } = true;
+
+        protected override Padding DefaultPadding { get { return new Padding(2); } }
+
+        internal override bool IsFixed(bool horizontal)
+        {
+            if (base.IsFixed(horizontal))
+                return true;
+            // Single-line editors, check boxes and labels keep their height, as their controls do.
+            return !horizontal && SizeConstraintsType != SizeConstraintsType.Custom && control != null
+                && (control is TextEdit && !(control is MemoEdit) || control is CheckEdit || control is LabelControl || control is SimpleButton);
+        }
+
+        internal override void Arrange(Rectangle bounds)
+        {
+            base.Arrange(bounds);
+            if (control == null)
+                return;
+            Padding p = Padding;
+            var client = new Rectangle(bounds.X + p.Left, bounds.Y + p.Top, Math.Max(0, bounds.Width - p.Width), Math.Max(0, bounds.Height - p.Height));
+            CaptionBounds = Rectangle.Empty;
+            if (TextVisible)
+            {
+                Size textSize = TextSize.Width > 0 || TextSize.Height > 0 ? TextSize
+                    : TextRenderer.MeasureText(Text, AppearanceItemCaption.Font);
+                int distance = TextToControlDistance;
+                switch (TextLocation)
+                {
+                    case Locations.Top:
+                        CaptionBounds = new Rectangle(client.X, client.Y, client.Width, textSize.Height);
+                        client = new Rectangle(client.X, client.Y + textSize.Height + distance, client.Width, Math.Max(0, client.Height - textSize.Height - distance));
+                        break;
+                    case Locations.Bottom:
+                        CaptionBounds = new Rectangle(client.X, client.Bottom - textSize.Height, client.Width, textSize.Height);
+                        client.Height = Math.Max(0, client.Height - textSize.Height - distance);
+                        break;
+                    case Locations.Right:
+                        CaptionBounds = new Rectangle(client.Right - textSize.Width, client.Y, textSize.Width, client.Height);
+                        client.Width = Math.Max(0, client.Width - textSize.Width - distance);
+                        break;
+                    default:
+                        CaptionBounds = new Rectangle(client.X, client.Y, textSize.Width, client.Height);
+                        client = new Rectangle(client.X + textSize.Width + distance, client.Y, Math.Max(0, client.Width - textSize.Width - distance), client.Height);
+                        break;
+                }
+            }
+            Rectangle target = client;
+            if (!FillControlToClientArea || IsFixed(false))
+            {
+                // The control keeps its own size in the directions it cannot stretch, aligned as asked.
+                int height = FillControlToClientArea && !IsFixed(false) ? client.Height : Math.Min(client.Height, control.Height);
+                int width = FillControlToClientArea ? client.Width : Math.Min(client.Width, control.Width);
+                int x = client.X, y = client.Y;
+                if (ControlAlignment == ContentAlignment.TopCenter || ControlAlignment == ContentAlignment.MiddleCenter || ControlAlignment == ContentAlignment.BottomCenter)
+                    x += (client.Width - width) / 2;
+                else if (ControlAlignment == ContentAlignment.TopRight || ControlAlignment == ContentAlignment.MiddleRight || ControlAlignment == ContentAlignment.BottomRight)
+                    x += client.Width - width;
+                if (ControlAlignment == ContentAlignment.MiddleLeft || ControlAlignment == ContentAlignment.MiddleCenter || ControlAlignment == ContentAlignment.MiddleRight)
+                    y += (client.Height - height) / 2;
+                else if (ControlAlignment == ContentAlignment.BottomLeft || ControlAlignment == ContentAlignment.BottomCenter || ControlAlignment == ContentAlignment.BottomRight)
+                    y += client.Height - height;
+                target = new Rectangle(x, y, width, height);
+            }
+            if (control.Parent != Owner && Owner != null)
+                Owner.Controls.Add(control);
+            control.Bounds = target;
+            control.Visible = true;
+        }
+
+        internal override void Hide()
+        {
+            if (control != null)
+                control.Visible = false;
+        }
+
+        internal override void Paint(Graphics g)
+        {
+            if (!TextVisible || CaptionBounds.IsEmpty)
+                return;
+            TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine;
+            flags |= TextLocation == Locations.Top || TextLocation == Locations.Bottom ? TextFormatFlags.Top : TextFormatFlags.VerticalCenter;
+            HorzAlignment align = AppearanceItemCaption.Options.UseTextOptions ? AppearanceItemCaption.TextOptions.HAlignment : HorzAlignment.Default;
+            flags |= align == HorzAlignment.Far ? TextFormatFlags.Right : align == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left;
+            Color color = AppearanceItemCaption.Options.UseForeColor ? AppearanceItemCaption.ForeColor : Owner.ForeColor;
+            if (control != null && !control.Enabled)
+                color = SystemColors.GrayText;
+            Font font = AppearanceItemCaption.Options.UseFont ? AppearanceItemCaption.Font : Owner.Font;
+            TextRenderer.DrawText(g, Text, font, CaptionBounds, color, flags);
+        }
+    }
+
+    /// <summary>Space left free.</summary>
+    public class EmptySpaceItem : BaseLayoutItem
+    {
+        public EmptySpaceItem()
+        {
+            TextVisible = false;
+        }
+
+        public EmptySpaceItem(LayoutControlGroup parent) : this()
+        {
+            parent?.Items.Add(this);
+        }
+
+        protected override Size DefaultMinSize { get { return new Size(10, 10); } }
+    }
+
+    /// <summary>A thin line between items.</summary>
+    public class SimpleSeparator : BaseLayoutItem
+    {
+        public SimpleSeparator()
+        {
+            TextVisible = false;
+        }
+
+        internal override bool IsFixed(bool horizontal)
+        {
+            return horizontal ? Size.Width <= Size.Height : Size.Height < Size.Width;
+        }
+
+        internal override void Paint(Graphics g)
+        {
+            Rectangle b = Bounds;
+            if (b.Width <= b.Height)
+                g.DrawLine(SystemPens.ControlDark, b.X + b.Width / 2, b.Y, b.X + b.Width / 2, b.Bottom - 1);
+            else
+                g.DrawLine(SystemPens.ControlDark, b.X, b.Y + b.Height / 2, b.Right - 1, b.Y + b.Height / 2);
+        }
+    }
+
+    /// <summary>A bar between items that can be dragged to move space from one side to the other.</summary>
+    public class SplitterItem : BaseLayoutItem
+    {
+        public SplitterItem()
+        {
+            TextVisible = false;
+        }
+
+        internal bool IsVertical { get { return Size.Width <= Size.Height; } }
+
+        internal override bool IsFixed(bool horizontal)
+        {
+            return horizontal == IsVertical;
+        }
+
+        internal override void Paint(Graphics g)
+        {
+            g.FillRectangle(SystemBrushes.ControlLight, Bounds);
+        }
+
+        /// <summary>Moves the splitter by a distance: the items before it grow and those after shrink.</summary>
+        internal void Drag(int delta)
+        {
+            if (Parent == null || delta == 0)
+                return;
+            bool vertical = IsVertical;
+            int edge = vertical ? Location.X : Location.Y;
+            foreach (BaseLayoutItem item in Parent.Items)
+            {
+                if (item == this)
+                    continue;
+                int start = vertical ? item.Location.X : item.Location.Y;
+                int end = start + (vertical ? item.Size.Width : item.Size.Height);
+                if (end <= edge)
+                    item.Size = vertical ? new Size(Math.Max(1, item.Size.Width + delta), item.Size.Height) : new Size(item.Size.Width, Math.Max(1, item.Size.Height + delta));
+                else if (start >= edge)
+                {
+                    item.Location = vertical ? new Point(item.Location.X + delta, item.Location.Y) : new Point(item.Location.X, item.Location.Y + delta);
+                    item.Size = vertical ? new Size(Math.Max(1, item.Size.Width - delta), item.Size.Height) : new Size(item.Size.Width, Math.Max(1, item.Size.Height - delta));
+                }
+            }
+            Location = vertical ? new Point(Location.X + delta, Location.Y) : new Point(Location.X, Location.Y + delta);
+        }
+    }
+
+    public class LayoutGroupItemCollection : Collection<BaseLayoutItem>
+    {
+        private readonly LayoutGroup group;
+
+        internal LayoutGroupItemCollection(LayoutGroup group)
+        {
+            this.group = group;
+        }
+
+        public BaseLayoutItem this[string name] { get { return this.FirstOrDefault(i => i.Name == name); } }
+
+        public void AddRange(BaseLayoutItem[] items)
+        {
+            foreach (BaseLayoutItem item in items)
+                Add(item);
+        }
+
+        protected override void InsertItem(int index, BaseLayoutItem item)
+        {
+            item.Parent?.Items.Remove(item);
+            base.InsertItem(index, item);
+            item.Parent = group;
+            var controlItem = item as LayoutControlItem;
+            if (controlItem != null && controlItem.Control != null && group.Owner != null && controlItem.Control.Parent != group.Owner)
+                group.Owner.Controls.Add(controlItem.Control);
+            group.Owner?.RequestLayout();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            BaseLayoutItem item = this[index];
+            base.RemoveItem(index);
+            item.Parent = null;
+            item.Hide();
+            group.Owner?.RequestLayout();
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (BaseLayoutItem item in this)
+            {
+                item.Parent = null;
+                item.Hide();
+            }
+            base.ClearItems();
+            group.Owner?.RequestLayout();
+        }
+    }
+
+    /// <summary>Items placed together, with or without a border and caption; the items' locations are in its content.</summary>
+    public class LayoutGroup : BaseLayoutItem
+    {
+        private bool expanded = true;
+        private bool groupBordersVisible = true;
+
+        public LayoutGroup()
+        {
+            Items = new LayoutGroupItemCollection(this);
+            OptionsItemText = new OptionsItemText();
+            AppearanceGroup = new AppearanceObject();
+            EnableIndentsWithoutBorders = DefaultBoolean.Default;
+            Enabled = true;
+        }
+
+        public LayoutGroupItemCollection Items { get; private set; }
+
+        public override bool IsGroup { get { return true; } }
+
+        public OptionsItemText OptionsItemText { get; private set; }
+
+        public AppearanceObject AppearanceGroup { get; private set; }
+
+        public bool GroupBordersVisible { get { return groupBordersVisible; } set { groupBordersVisible = value; RequestLayout(); } }
+
+        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
+
+        public bool ExpandButtonVisible { get; set; }
+
+        public bool ExpandOnDoubleClick { get; set; }
+
+        public bool Enabled { get; set; }
+
+        public LayoutType DefaultLayoutType { get; set; }
+
+        internal LayoutControl OwnerControl { get; set; }
+
+        public override LayoutControl Owner { get { return OwnerControl ?? base.Owner; } }
+
+        public bool Expanded
+        {
+            get { return expanded; }
+            set
+            {
+                if (expanded == value)
+                    return;
+                LayoutControl owner = Owner;
+                if (owner != null && !owner.RaiseGroupExpandChanging(this))
+                    return;
+                expanded = value;
+                RequestLayout();
+                owner?.RaiseGroupExpandChanged(this);
+            }
+        }
+
+        public LayoutControlItem AddItem(string text, Control control)
+        {
+            var item = new LayoutControlItem { Text = text, Control = control, Name = control != null ? control.Name + "item" : text };
+            BaseLayoutItem last = Items.OrderBy(i => i.Location.Y + i.Size.Height).LastOrDefault();
+            int y = last != null ? last.Location.Y + last.Size.Height : 0;
+            item.Location = new Point(0, y);
+            item.Size = new Size(Math.Max(Size.Width, 100), control != null ? control.Height + 4 : 24);
+            Items.Add(item);
+            return item;
+        }
+
+        public EmptySpaceItem AddItem()
+        {
+            var item = new EmptySpaceItem();
+            Items.Add(item);
+            return item;
+        }
+
+        internal override bool IsFixed(bool horizontal)
+        {
+            if (base.IsFixed(horizontal))
+                return true;
+            if (!expanded && !horizontal)
+                return true;
+            var shown = Items.Where(i => i.Visible).ToList();
+            return shown.Count > 0 && shown.All(i => i.IsFixed(horizontal));
+        }
+
+        protected override Size DefaultMinSize
+        {
+            get
+            {
+                Size content = ContentExtent();
+                Rectangle chrome = Chrome(Size, content);
+                int width = 0, height = 0;
+                foreach (BaseLayoutItem item in Items.Where(i => i.Visible))
+                {
+                    width = Math.Max(width, item.Location.X + (item.IsFixed(true) ? item.Size.Width : item.MinSize.Width));
+                    height = Math.Max(height, item.Location.Y + (item.IsFixed(false) ? item.Size.Height : item.MinSize.Height));
+                }
+                return new Size(width + chrome.Left + chrome.Right, (expanded ? height : 0) + chrome.Top + chrome.Bottom);
+            }
+        }
+
+        private bool ShowsCaption { get { return groupBordersVisible && TextVisible; } }
+
+        private int CaptionHeight { get { return (AppearanceGroup.Options.UseFont ? AppearanceGroup.Font : Owner != null ? Owner.Font : Control.DefaultFont).Height + 8; } }
+
+        /// <summary>The designed extent of the items: the right-most and lowest edges.</summary>
+        private Size ContentExtent()
+        {
+            int width = 0, height = 0;
+            foreach (BaseLayoutItem item in Items)
+            {
+                width = Math.Max(width, item.Location.X + item.Size.Width);
+                height = Math.Max(height, item.Location.Y + item.Size.Height);
+            }
+            return new Size(width, height);
+        }
+
+        /// <summary>The space the group keeps around its content (left, top, right, bottom as a rectangle's
+        /// X, Y, Width, Height), taken from the designed sizes where there are items.</summary>
+        private Rectangle Chrome(Size designed, Size content)
+        {
+            bool indents = groupBordersVisible || EnableIndentsWithoutBorders == DefaultBoolean.True
+                || (EnableIndentsWithoutBorders == DefaultBoolean.Default && Owner != null && Owner.OptionsView.EnableIndentsInGroupsWithoutBorders && Parent != null);
+            int caption = ShowsCaption ? CaptionHeight : 0;
+            if (content.Width > 0 && content.Height > 0 && designed.Width >= content.Width && designed.Height >= content.Height)
+            {
+                int side = (designed.Width - content.Width) / 2;
+                int bottom = Math.Min(side, designed.Height - content.Height - caption);
+                bottom = Math.Max(0, bottom);
+                int top = designed.Height - content.Height - bottom;
+                return new Rectangle(side, top, designed.Width - content.Width - side, bottom);
+            }
+            Padding p = indents ? Padding : new Padding(0);
+            int border = groupBordersVisible ? 2 : 0;
+            return new Rectangle(p.Left + border, p.Top + border + caption, p.Right + border, p.Bottom + border);
+        }
+
+        internal override void Arrange(Rectangle bounds)
+        {
+            base.Arrange(bounds);
+            Size content = ContentExtent();
+            Rectangle chrome = Chrome(Size, content);
+            var client = new Rectangle(bounds.X + chrome.X, bounds.Y + chrome.Y,
+                Math.Max(0, bounds.Width - chrome.X - chrome.Width), Math.Max(0, bounds.Height - chrome.Y - chrome.Height));
+            var shown = Items.Where(i => i.Visible).ToList();
+            foreach (BaseLayoutItem item in Items.Where(i => !i.Visible || !expanded))
+                Hide(item);
+            if (!expanded)
+                return;
+            Func<int, int> mapX = Map(shown, true, content.Width, client.Width);
+            Func<int, int> mapY = Map(shown, false, content.Height, client.Height);
+            foreach (BaseLayoutItem item in shown)
+            {
+                int left = mapX(item.Location.X), top = mapY(item.Location.Y);
+                int width = item.IsFixed(true) ? item.Size.Width : item.Limit(true, mapX(item.Location.X + item.Size.Width) - left);
+                int height = item.IsFixed(false) ? item.Size.Height : item.Limit(false, mapY(item.Location.Y + item.Size.Height) - top);
+                item.Arrange(new Rectangle(client.X + left, client.Y + top, Math.Max(0, width), Math.Max(0, height)));
+            }
+        }
+
+        private static void Hide(BaseLayoutItem item)
+        {
+            item.Hide();
+        }
+
+        internal override void Hide()
+        {
+            foreach (BaseLayoutItem child in Items)
+                Hide(child);
+        }
+
+        /// <summary>Maps designed positions along one axis to actual ones: the spans between item edges that
+        /// hold a resizable item (or none) share the difference between the actual and designed lengths.</summary>
+        private static Func<int, int> Map(List<BaseLayoutItem> items, bool horizontal, int designed, int actual)
+        {
+            int extra = actual - designed;
+            if (extra == 0 || designed <= 0)
+                return x => x;
+            var edges = new SortedSet<int> { 0, designed };
+            foreach (BaseLayoutItem item in items)
+            {
+                int start = horizontal ? item.Location.X : item.Location.Y;
+                edges.Add(start);
+                edges.Add(start + (horizontal ? item.Size.Width : item.Size.Height));
+            }
+            int[] e = edges.ToArray();
+            var flexible = new bool[e.Length - 1];
+            int flexibleLength = 0;
+            for (int i = 0; i < flexible.Length; i++)
+            {
+                var spanning = items.Where(item =>
+                {
+                    int start = horizontal ? item.Location.X : item.Location.Y;
+                    int end = start + (horizontal ? item.Size.Width : item.Size.Height);
+                    return start <= e[i] && end >= e[i + 1];
+                }).ToList();
+                flexible[i] = spanning.Count > 0 && spanning.Any(item => !item.IsFixed(horizontal));
+                if (flexible[i])
+                    flexibleLength += e[i + 1] - e[i];
+            }
+            var mapped = new int[e.Length];
+            for (int i = 1; i < e.Length; i++)
+            {
+                int length = e[i] - e[i - 1];
+                if (flexibleLength > 0 && flexible[i - 1])
+                    length = Math.Max(0, length + (int)Math.Round((double)extra * length / flexibleLength));
+                mapped[i] = mapped[i - 1] + length;
+            }
+            return x =>
+            {
+                int i = Array.BinarySearch(e, x);
+                if (i >= 0)
+                    return mapped[i];
+                i = ~i;
+                if (i >= e.Length)
+                    return mapped[e.Length - 1] + x - e[e.Length - 1];
+                return mapped[i - 1] + (x - e[i - 1]);
+            };
+        }
+
+        internal override void Paint(Graphics g)
+        {
+            if (groupBordersVisible)
+            {
+                Rectangle b = Bounds;
+                if (b.Width > 1 && b.Height > 1)
+                    g.DrawRectangle(SystemPens.ControlDark, b.X, b.Y, b.Width - 1, b.Height - 1);
+                if (ShowsCaption)
+                {
+                    var caption = new Rectangle(b.X + 1, b.Y + 1, Math.Max(0, b.Width - 2), CaptionHeight - 2);
+                    g.FillRectangle(SystemBrushes.ControlLight, caption);
+                    Font font = AppearanceGroup.Options.UseFont ? AppearanceGroup.Font : Owner.Font;
+                    string text = ExpandButtonVisible ? (expanded ? "\u25BC " : "\u25BA ") + Text : Text;
+                    TextRenderer.DrawText(g, text, font, Rectangle.Inflate(caption, -4, 0), Owner.ForeColor,
+                        TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+                }
+            }
+            if (!expanded)
+                return;
+            foreach (BaseLayoutItem item in Items.Where(i => i.Visible))
+                item.Paint(g);
+        }
+
+        internal bool CaptionContains(Point point)
+        {
+            return ShowsCaption && new Rectangle(Bounds.X, Bounds.Y, Bounds.Width, CaptionHeight).Contains(point);
+        }
+    }
+
+    public class LayoutControlGroup : LayoutGroup
+    {
+        public LayoutControlGroup() { }
+
+        public LayoutControlGroup AddGroup(string text)
+        {
+            var group = new LayoutControlGroup { Text = text, Name = text };
+            Items.Add(group);
+            return group;
+        }
+    }
+
+    /// <summary>All items of a layout control, groups and their items, in order.</summary>
+    public class ReadOnlyItemCollection : ReadOnlyCollection<BaseLayoutItem>
+    {
+        internal ReadOnlyItemCollection(IList<BaseLayoutItem> items) : base(items) { }
+
+        public BaseLayoutItem FindByName(string name)
+        {
+            return this.FirstOrDefault(i => i.Name == name);
+        }
+    }
+
+    public class LayoutControl : Control, ISupportInitialize, ILayoutControl, ISupportLookAndFeel, IStyleController
+    {
+        private LayoutControlGroup root;
+        private readonly LayoutScroller scroller = new LayoutScroller();
+        private readonly UserLookAndFeel lookAndFeel;
+        private int updateCount;
+        private SplitterItem dragSplitter;
+        private Point dragStart;
+
+        public LayoutControl()
+        {
+            lookAndFeel = new UserLookAndFeel(this);
+            OptionsView = new OptionsView();
+            OptionsCustomizationForm = new OptionsCustomizationForm();
+            OptionsItemText = new LayoutControlOptionsItemText();
+            AllowCustomizationMenu = true;
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+            Controls.Add(scroller.HScroll);
+            Controls.Add(scroller.VScroll);
+            scroller.HScroll.Scroll += (s, e) => PerformLayout();
+            scroller.VScroll.Scroll += (s, e) => PerformLayout();
+            Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false, TextVisible = false };
+        }
+
+        public event LayoutGroupEventHandler GroupExpandChanged;
+
+        public event LayoutGroupCancelEventHandler GroupExpandChanging;
+
+        /// <summary>Raised when settings that the editors styled by this control take over change.</summary>
+        public event EventHandler PropertiesChanged;
+
+        BorderStyles IStyleController.BorderStyle { get { return BorderStyles.Default; } }
+
+        public LayoutControlGroup Root
+        {
+            get { return root; }
+            set
+            {
+                if (root != null)
+                    root.OwnerControl = null;
+                root = value;
+                if (root != null)
+                    root.OwnerControl = this;
+                RequestLayout();
+            }
+        }
+
+        public ReadOnlyItemCollection Items
+        {
+            get
+            {
+                var all = new List<BaseLayoutItem>();
+                if (root != null)
+                    Collect(root, all);
+                return new ReadOnlyItemCollection(all);
+            }
+        }
+
+        private static void Collect(LayoutGroup group, List<BaseLayoutItem> all)
+        {
+            all.Add(group);
+            foreach (BaseLayoutItem item in group.Items)
+            {
+                var inner = item as LayoutGroup;
+                if (inner != null)
+                    Collect(inner, all);
+                else
+                    all.Add(item);
+            }
+        }
+
+        public bool AllowCustomizationMenu { get; set; }
+
+        public OptionsView OptionsView { get; private set; }
+
+        public OptionsCustomizationForm OptionsCustomizationForm { get; private set; }
+
+        public LayoutControlOptionsItemText OptionsItemText { get; private set; }
+
+        public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
+
+        bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+
+        LayoutScroller ILayoutControl.Scroller { get { return scroller; } }
+
+        public void BeginUpdate() { updateCount++; }
+
+        public void EndUpdate()
+        {
+            if (updateCount > 0 && --updateCount == 0)
+                RequestLayout();
+        }
+
+        public void BeginInit() { BeginUpdate(); }
+
+        public void EndInit() { EndUpdate(); }
+
+        internal void RequestLayout()
+        {
+            if (updateCount > 0)
+                return;
+            PerformLayout();
+            Invalidate();
+        }
+
+        public LayoutControlItem GetItemByControl(Control control)
+        {
+            return Items.OfType<LayoutControlItem>().FirstOrDefault(i => i.Control == control);
+        }
+
+        /// <summary>The innermost item under a point of the control.</summary>
+        public BaseLayoutItemHitInfo CalcHitInfo(Point point)
+        {
+            BaseLayoutItem hit = Items.Where(i => i.IsShown && i.Bounds.Contains(point)).LastOrDefault();
+            return new BaseLayoutItemHitInfo(hit, point);
+        }
+
+        /// <summary>Places the root group in the client area (scrolled when the area is below its minimum size).</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (root == null || updateCount > 0)
+                return;
+            Size min = root.MinSize;
+            Size area = ClientSize;
+            bool hScroll = area.Width < min.Width;
+            bool vScroll = area.Height - (hScroll ? scroller.HScroll.Height : 0) < min.Height;
+            hScroll = area.Width - (vScroll ? scroller.VScroll.Width : 0) < min.Width;
+            scroller.HScroll.Visible = hScroll;
+            scroller.VScroll.Visible = vScroll;
+            int width = area.Width - (vScroll ? scroller.VScroll.Width : 0);
+            int height = area.Height - (hScroll ? scroller.HScroll.Height : 0);
+            if (hScroll)
+            {
+                scroller.HScroll.Maximum = min.Width;
+                scroller.HScroll.LargeChange = Math.Max(1, width);
+            }
+            if (vScroll)
+            {
+                scroller.VScroll.Maximum = min.Height;
+                scroller.VScroll.LargeChange = Math.Max(1, height);
+            }
+            int x = hScroll ? -Math.Min(scroller.HScroll.Value, min.Width - width) : 0;
+            int y = vScroll ? -Math.Min(scroller.VScroll.Value, min.Height - height) : 0;
+            root.Arrange(new Rectangle(x, y, Math.Max(width, hScroll ? min.Width : 0), Math.Max(height, vScroll ? min.Height : 0)));
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            root?.Paint(e.Graphics);
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            RequestLayout();
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            BaseLayoutItem hit = CalcHitInfo(e.Location).Item;
+            dragSplitter = hit as SplitterItem;
+            dragStart = e.Location;
+            var group = hit as LayoutGroup;
+            if (group != null && group.ExpandButtonVisible && group.CaptionContains(e.Location))
+                group.Expanded = !group.Expanded;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            SplitterItem over = dragSplitter ?? CalcHitInfo(e.Location).Item as SplitterItem;
+            Cursor = over == null ? Cursors.Default : over.IsVertical ? Cursors.VSplit : Cursors.HSplit;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (dragSplitter != null)
+                dragSplitter.Drag(dragSplitter.IsVertical ? e.X - dragStart.X : e.Y - dragStart.Y);
+            dragSplitter = null;
+        }
+
+        internal bool RaiseGroupExpandChanging(LayoutGroup group)
+        {
+            var e = new LayoutGroupCancelEventArgs(group);
+            GroupExpandChanging?.Invoke(this, e);
+            return !e.Cancel;
+        }
+
+        internal void RaiseGroupExpandChanged(LayoutGroup group)
+        {
+            GroupExpandChanged?.Invoke(this, new LayoutGroupEventArgs(group));
+        }
+    }
+}
+
+namespace DevExpress.XtraLayout.Customization
+{
+    /// <summary>Namespace the code imports; nothing from it is used.</summary>
+    public static class LayoutCustomizationPlaceholder { }
+}
