@@ -355,8 +355,9 @@ namespace DevExpress.XtraLayout
             CaptionBounds = Rectangle.Empty;
             if (TextVisible)
             {
-                Size textSize = TextSize.Width > 0 || TextSize.Height > 0 ? TextSize
-                    : TextRenderer.MeasureText(Text, AppearanceItemCaption.Font);
+                Size textSize = MeasureCaption();
+                if (TextLocation != Locations.Top && TextLocation != Locations.Bottom && TextAlignMode != TextAlignModeItem.CustomSize && Owner != null)
+                    textSize.Width = TextAlignMode == TextAlignModeItem.AutoSize ? textSize.Width : Owner.AlignedCaptionWidth(this);
                 int distance = TextToControlDistance;
                 switch (TextLocation)
                 {
@@ -407,6 +408,21 @@ namespace DevExpress.XtraLayout
                 control.Visible = false;
         }
 
+        private Font CaptionFont { get { return AppearanceItemCaption.Options.UseFont || Owner == null ? AppearanceItemCaption.Font : Owner.Font; } }
+
+        /// <summary>The caption size: the designer's TextSize, widened to the text as this font draws it
+        /// (unless the size is custom).</summary>
+        internal Size MeasureCaption()
+        {
+            Size size = TextSize;
+            if (TextAlignMode == TextAlignModeItem.CustomSize && (size.Width > 0 || size.Height > 0))
+                return size;
+            Size measured = TextRenderer.MeasureText(Text, CaptionFont);
+            return new Size(TextAlignMode == TextAlignModeItem.AutoSize ? measured.Width : Math.Max(size.Width, measured.Width), Math.Max(size.Height, measured.Height));
+        }
+
+        internal bool HasSideCaption { get { return TextVisible && control != null && TextLocation != Locations.Top && TextLocation != Locations.Bottom; } }
+
         internal override void Paint(Graphics g)
         {
             if (!TextVisible || CaptionBounds.IsEmpty)
@@ -418,8 +434,7 @@ namespace DevExpress.XtraLayout
             Color color = AppearanceItemCaption.Options.UseForeColor ? AppearanceItemCaption.ForeColor : Owner.ForeColor;
             if (control != null && !control.Enabled)
                 color = SystemColors.GrayText;
-            Font font = AppearanceItemCaption.Options.UseFont ? AppearanceItemCaption.Font : Owner.Font;
-            TextRenderer.DrawText(g, Text, font, CaptionBounds, color, flags);
+            TextRenderer.DrawText(g, Text, CaptionFont, CaptionBounds, color, flags);
         }
     }
 
@@ -833,6 +848,7 @@ namespace DevExpress.XtraLayout
         private readonly UserLookAndFeel lookAndFeel;
         private int updateCount;
         private SplitterItem dragSplitter;
+        private readonly Dictionary<object, int> captionWidths = new Dictionary<object, int>();
         private Point dragStart;
 
         public LayoutControl()
@@ -931,6 +947,45 @@ namespace DevExpress.XtraLayout
             Invalidate();
         }
 
+        /// <summary>The caption width shared by the items aligned together: those of the nearest group that
+        /// aligns its own captions (AlignLocal), else all of the control.</summary>
+        internal int AlignedCaptionWidth(LayoutControlItem item)
+        {
+            LayoutGroup scope = item.Parent;
+            while (scope != null && scope.OptionsItemText.TextAlignMode != TextAlignModeGroup.AlignLocal)
+                scope = scope.Parent;
+            int width;
+            object key = (object)scope ?? this;
+            if (captionWidths.TryGetValue(key, out width))
+                return Math.Max(width, item.MeasureCaption().Width);
+            IEnumerable<BaseLayoutItem> items = scope != null ? Descendants(scope) : Items;
+            width = 0;
+            foreach (LayoutControlItem other in items.OfType<LayoutControlItem>())
+            {
+                if (!other.HasSideCaption || !other.Visible || other.TextAlignMode != TextAlignModeItem.UseParentOptions)
+                    continue;
+                LayoutGroup otherScope = other.Parent;
+                while (otherScope != null && otherScope.OptionsItemText.TextAlignMode != TextAlignModeGroup.AlignLocal)
+                    otherScope = otherScope.Parent;
+                if (otherScope == scope)
+                    width = Math.Max(width, other.MeasureCaption().Width);
+            }
+            captionWidths[key] = width;
+            return Math.Max(width, item.MeasureCaption().Width);
+        }
+
+        private static IEnumerable<BaseLayoutItem> Descendants(LayoutGroup group)
+        {
+            foreach (BaseLayoutItem item in group.Items)
+            {
+                yield return item;
+                var inner = item as LayoutGroup;
+                if (inner != null)
+                    foreach (BaseLayoutItem child in Descendants(inner))
+                        yield return child;
+            }
+        }
+
         public LayoutControlItem GetItemByControl(Control control)
         {
             return Items.OfType<LayoutControlItem>().FirstOrDefault(i => i.Control == control);
@@ -949,6 +1004,7 @@ namespace DevExpress.XtraLayout
             base.OnLayout(e);
             if (root == null || updateCount > 0)
                 return;
+            captionWidths.Clear();
             Size min = root.MinSize;
             Size area = ClientSize;
             bool hScroll = area.Width < min.Width;

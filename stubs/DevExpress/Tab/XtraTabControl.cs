@@ -260,6 +260,7 @@ namespace DevExpress.XtraTab
         /// <summary>Takes a hidden page out of the headers, or puts a shown one back at its place among the pages.</summary>
         internal void OnPageVisibleChanged(XtraTabPage page)
         {
+            TabPage selected = SelectedTab;
             changingVisibility = true;
             try
             {
@@ -269,6 +270,13 @@ namespace DevExpress.XtraTab
                 {
                     int index = allPages.Where(p => p.PageVisible).ToList().IndexOf(page);
                     TabPages.Insert(Math.Max(0, Math.Min(index, TabPages.Count)), page);
+                    // The pages after it moved up one index; the selection stays on the page it was on.
+                    if (selected != null && selected != page)
+                    {
+                        SelectedTab = selected;
+                        selected.Visible = true;
+                        page.Visible = false;
+                    }
                 }
             }
             finally
