@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout.HitInfo;
 using DevExpress.XtraLayout.Utils;
 using Padding = DevExpress.XtraLayout.Utils.Padding;
@@ -869,11 +868,6 @@ namespace DevExpress.XtraLayout
         public event LayoutGroupEventHandler GroupExpandChanged;
 
         public event LayoutGroupCancelEventHandler GroupExpandChanging;
-
-        /// <summary>Raised when settings that the editors styled by this control take over change.</summary>
-        public event EventHandler PropertiesChanged;
-
-        BorderStyles IStyleController.BorderStyle { get { return BorderStyles.Default; } }
 
         public LayoutControlGroup Root
         {
