@@ -136,53 +136,68 @@ namespace DevExpress.XtraBars
             DockControl?.LayoutBars();
         }
 
-        /// <summary>Adds the links of another bar: sub items set to MergeItems join the sub item of the same
-        /// caption, Remove takes it away, Replace puts itself in its place, others are added; by MergeOrder.</summary>
+        /// <summary>Adds the links of another bar: a sub item set to MergeItems adds its links to the sub item of
+        /// the same caption, Remove hides that sub item, Replace shows itself in its place, others are added;
+        /// each new link goes after the links of lower or equal MergeOrder. UnMerge takes them out again.</summary>
         public void Merge(Bar bar)
         {
             if (bar == null || bar == this)
                 return;
             UnMerge();
             mergedBar = bar;
-            foreach (BarItemLink link in bar.ItemLinks)
+            foreach (BarItemLink link in bar.ItemLinks.ToArray())
             {
                 var sub = link.Item as BarCustomContainerItem;
                 BarItemLink match = itemLinks.FirstOrDefault(l => l.Item is BarCustomContainerItem && l.Item.Caption == link.Item.Caption);
                 BarMenuMerge mergeType = sub != null ? sub.MergeType : BarMenuMerge.Add;
                 if (match != null && mergeType == BarMenuMerge.MergeItems)
                 {
-                    match.MergedLinks = match.MergedLinks ?? new List<BarItemLink>();
-                    match.MergedLinks.AddRange(sub.ItemLinks);
+                    var target = (BarCustomContainerItem)match.Item;
+                    foreach (BarItemLink inner in sub.ItemLinks.ToArray())
+                        mergedLinks.Add(InsertByMergeOrder(target.ItemLinks, inner));
                     continue;
                 }
                 if (match != null && (mergeType == BarMenuMerge.Remove || mergeType == BarMenuMerge.Replace))
                 {
                     removedByMerge.Add(match);
+                    match.Visible = false;
                     if (mergeType == BarMenuMerge.Remove)
                         continue;
                 }
-                mergedLinks.Add(link);
+                mergedLinks.Add(InsertByMergeOrder(itemLinks, link));
             }
             Manager?.RequestBuild();
+        }
+
+        private static BarItemLink InsertByMergeOrder(BarItemLinkCollection links, BarItemLink source)
+        {
+            int index = 0;
+            while (index < links.Count && links[index].Item.MergeOrder <= source.Item.MergeOrder)
+                index++;
+            BarItemLink link = links.Insert(index, source.Item);
+            link.BeginGroup = source.BeginGroup;
+            link.Visible = source.Visible;
+            link.Width = source.Width;
+            return link;
         }
 
         public void UnMerge()
         {
             if (mergedBar == null)
                 return;
-            foreach (BarItemLink link in itemLinks)
-                link.MergedLinks = null;
+            foreach (BarItemLink link in mergedLinks)
+                link.Owner?.Remove(link);
+            foreach (BarItemLink link in removedByMerge)
+                link.Visible = true;
             mergedLinks.Clear();
             removedByMerge.Clear();
             mergedBar = null;
             Manager?.RequestBuild();
         }
 
-        /// <summary>The links shown: own and merged ones by MergeOrder.</summary>
         internal IEnumerable<BarItemLink> GetVisibleLinks()
         {
-            return itemLinks.Where(l => !removedByMerge.Contains(l)).Concat(mergedLinks)
-                .Select((l, i) => new { l, i }).OrderBy(x => x.l.Item.MergeOrder).ThenBy(x => x.i).Select(x => x.l).ToList();
+            return itemLinks;
         }
 
         /// <summary>Makes or refills the strip and moves it into the dock control of the bar's dock style.</summary>

@@ -536,11 +536,14 @@ namespace DevExpress.XtraBars
         {
             ToolStripDropDownItem view = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
             view.Click += (s, e) => OnClick(link);
-            view.DropDownItems.Add(new ToolStripSeparator());
+            // Filled now as well, so that the shortcuts of the items inside work before the menu is first opened.
+            BarItemLinkCollection.Fill(view.DropDownItems, ItemLinks, true);
+            if (view.DropDownItems.Count == 0)
+                view.DropDownItems.Add(new ToolStripSeparator());
             view.DropDownOpening += (s, e) =>
             {
                 OnGetItemData();
-                BarItemLinkCollection.Fill(view.DropDownItems, link.GetMenuLinks(), true);
+                BarItemLinkCollection.Fill(view.DropDownItems, ItemLinks, true);
             };
             view.DropDown.Closing += (s, e) =>
             {
@@ -663,18 +666,6 @@ namespace DevExpress.XtraBars
         public int Width { get; set; }
 
         public bool MostRecentlyUsed { get; set; } = true;
-
-        /// <summary>Links of another bar's sub menu merged into this sub menu (Bar.Merge).</summary>
-        internal List<BarItemLink> MergedLinks { get; set; }
-
-        internal IEnumerable<BarItemLink> GetMenuLinks()
-        {
-            var container = Item as BarCustomContainerItem;
-            IEnumerable<BarItemLink> own = container != null ? container.ItemLinks : Enumerable.Empty<BarItemLink>();
-            if (MergedLinks == null)
-                return own;
-            return own.Concat(MergedLinks).Select((l, i) => new { l, i }).OrderBy(x => x.l.Item.MergeOrder).ThenBy(x => x.i).Select(x => x.l).ToList();
-        }
     }
 
     /// <summary>The link of an edit item; it hosts the editor made by the item's repository item.</summary>
@@ -890,7 +881,6 @@ namespace DevExpress.XtraBars
                 var container = link.Item as BarLinkContainerItem;
                 if (container != null)
                 {
-                    container.OnGetItemData();
                     if (container.ItemLinks.Count == 0)
                         continue;
                     foreach (BarItemLink inner in container.ItemLinks.ToArray())
