@@ -57,13 +57,6 @@ namespace DevExpress.XtraBars
             CanDockStyle = BarCanDockStyle.All;
         }
 
-        public Bar(BarManager manager, string name) : this()
-        {
-            BarName = name;
-            Text = name;
-            manager?.Bars.Add(this);
-        }
-
         public BarManager Manager { get; internal set; }
 
         public string BarName { get; set; }
@@ -117,12 +110,6 @@ namespace DevExpress.XtraBars
         public BarItemLink AddItem(BarItem item)
         {
             return itemLinks.Add(item);
-        }
-
-        public void AddItems(BarItem[] items)
-        {
-            foreach (BarItem item in items)
-                itemLinks.Add(item);
         }
 
         public void ClearLinks()
@@ -399,8 +386,6 @@ namespace DevExpress.XtraBars
 
         public event CancelEventHandler BeforePopup;
 
-        public event EventHandler Popup;
-
         public event EventHandler CloseUp;
 
         public BarManager Manager { get; set; }
@@ -409,25 +394,15 @@ namespace DevExpress.XtraBars
 
         public string MenuCaption { get; set; }
 
-        public bool ShowCaption { get; set; }
-
         public bool AllowRibbonQATMenu { get; set; }
 
         public LinksInfo LinksPersistInfo { get; private set; }
 
         public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
 
-        public bool Visible { get { return strip != null && strip.Visible; } }
-
         public BarItemLink AddItem(BarItem item)
         {
             return itemLinks.Add(item);
-        }
-
-        public void AddItems(BarItem[] items)
-        {
-            foreach (BarItem item in items)
-                itemLinks.Add(item);
         }
 
         public void ClearLinks()
@@ -454,7 +429,6 @@ namespace DevExpress.XtraBars
             };
             OpenMenus.Add(this);
             shown.Show(screenPoint);
-            Popup?.Invoke(this, EventArgs.Empty);
         }
 
         public void ShowPopup(BarManager manager, Point screenPoint)
@@ -530,13 +504,7 @@ namespace DevExpress.XtraBars
 
         public event EventHandler Popup;
 
-        public event EventHandler CloseUp;
-
         public BarManager Manager { get; set; }
-
-        public bool ShowCloseButton { get; set; }
-
-        public bool ShowSizeGrip { get; set; }
 
         internal ToolStripDropDown GetDropDown()
         {
@@ -547,21 +515,8 @@ namespace DevExpress.XtraBars
                 Visible = true;
                 dropDown.Items.Add(new ToolStripControlHost(this) { AutoSize = false, Size = Size, Margin = System.Windows.Forms.Padding.Empty });
                 dropDown.Opened += (s, e) => Popup?.Invoke(this, EventArgs.Empty);
-                dropDown.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
             }
             return dropDown;
-        }
-
-        public void ShowPopup(Point screenPoint)
-        {
-            GetDropDown().Show(screenPoint);
-        }
-
-        public void ShowPopup(BarManager manager, Point screenPoint)
-        {
-            if (manager != null)
-                Manager = manager;
-            ShowPopup(screenPoint);
         }
 
         public void HidePopup()
@@ -571,7 +526,7 @@ namespace DevExpress.XtraBars
 
         void IDXDropDownControl.Show(IDXMenuManager manager, Control control, Point pos)
         {
-            ShowPopup(control != null ? control.PointToScreen(pos) : pos);
+            GetDropDown().Show(control != null ? control.PointToScreen(pos) : pos);
         }
     }
 }

@@ -351,12 +351,9 @@ namespace DevExpress.XtraBars
     {
         public BarButtonItem() { }
 
-        public BarButtonItem(BarManager manager, string caption) : this(manager, caption, -1) { }
-
-        public BarButtonItem(BarManager manager, string caption, int imageIndex)
+        public BarButtonItem(BarManager manager, string caption)
         {
             Caption = caption;
-            ImageIndex = imageIndex;
             manager?.Items.Add(this);
         }
 
@@ -425,12 +422,6 @@ namespace DevExpress.XtraBars
     public class BarCheckItem : BarBaseButtonItem
     {
         public BarCheckItem() { }
-
-        public BarCheckItem(BarManager manager, bool check)
-        {
-            manager?.Items.Add(this);
-            Checked = check;
-        }
 
         public event ItemClickEventHandler CheckedChanged;
 
@@ -504,12 +495,6 @@ namespace DevExpress.XtraBars
             return itemLinks.Add(item);
         }
 
-        public void AddItems(BarItem[] items)
-        {
-            foreach (BarItem item in items)
-                itemLinks.Add(item);
-        }
-
         public void ClearLinks()
         {
             itemLinks.Clear();
@@ -525,12 +510,6 @@ namespace DevExpress.XtraBars
     public class BarSubItem : BarCustomContainerItem
     {
         public BarSubItem() { }
-
-        public BarSubItem(BarManager manager, string caption)
-        {
-            Caption = caption;
-            manager?.Items.Add(this);
-        }
 
         protected override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
         {
@@ -575,12 +554,6 @@ namespace DevExpress.XtraBars
         private int width = 100;
 
         public BarEditItem() { }
-
-        public BarEditItem(BarManager manager, RepositoryItem edit)
-        {
-            manager?.Items.Add(this);
-            Edit = edit;
-        }
 
         public event EventHandler EditValueChanged;
 
@@ -664,8 +637,6 @@ namespace DevExpress.XtraBars
         }
 
         public int Width { get; set; }
-
-        public bool MostRecentlyUsed { get; set; } = true;
     }
 
     /// <summary>The link of an edit item; it hosts the editor made by the item's repository item.</summary>
@@ -969,7 +940,6 @@ namespace DevExpress.XtraBars
                 link.Caption = info.Caption;
             if ((info.UserDefine & BarLinkUserDefines.Width) != 0)
                 link.Width = info.Width;
-            link.MostRecentlyUsed = info.MostRecentlyUsed;
         }
     }
 }

@@ -77,8 +77,6 @@ namespace DevExpress.XtraBars
 
         public object Images { get; set; }
 
-        public object LargeImages { get; set; }
-
         public DockManager DockManager { get; set; }
 
         public BarAndDockingController Controller { get; set; }
@@ -112,8 +110,6 @@ namespace DevExpress.XtraBars
                 RequestBuild();
             }
         }
-
-        public Bar StatusBar { get; set; }
 
         public BarAndDockingController GetController()
         {
@@ -240,12 +236,6 @@ namespace DevExpress.XtraBars
                     current.ShowPopup(control.PointToScreen(e.Location));
             };
             control.Disposed += (s, e) => popupContextMenus.Remove(control);
-        }
-
-        public PopupMenu GetPopupContextMenu(Control control)
-        {
-            PopupMenu menu;
-            return control != null && popupContextMenus.TryGetValue(control, out menu) ? menu : null;
         }
 
         private readonly Dictionary<Control, PopupMenu> popupContextMenus = new Dictionary<Control, PopupMenu>();

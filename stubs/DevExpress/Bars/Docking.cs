@@ -301,20 +301,9 @@ namespace DevExpress.XtraBars.Docking
             writer.Flush();
         }
 
-        public void SaveLayoutToXml(string fileName)
-        {
-            using (var stream = File.Create(fileName))
-                SaveLayoutToStream(stream);
-        }
-
         public void RestoreLayoutFromXml(string fileName)
         {
             RestoreLayout(XDocument.Load(fileName).Root);
-        }
-
-        public void RestoreLayoutFromStream(Stream stream)
-        {
-            RestoreLayout(XDocument.Load(stream).Root);
         }
 
         private static XElement Property(string name, object value)

@@ -309,12 +309,6 @@ namespace DevExpress.XtraLayout
 
         public LayoutControlItem() { }
 
-        public LayoutControlItem(LayoutControl layoutControl, Control control)
-        {
-            Control = control;
-            layoutControl?.Root.Items.Add(this);
-        }
-
         public Control Control
         {
             get { return control; }
@@ -443,11 +437,6 @@ namespace DevExpress.XtraLayout
         public EmptySpaceItem()
         {
             TextVisible = false;
-        }
-
-        public EmptySpaceItem(LayoutControlGroup parent) : this()
-        {
-            parent?.Items.Add(this);
         }
 
         protected override Size DefaultMinSize { get { return new Size(10, 10); } }
@@ -623,24 +612,6 @@ namespace DevExpress.XtraLayout
                 RequestLayout();
                 owner?.RaiseGroupExpandChanged(this);
             }
-        }
-
-        public LayoutControlItem AddItem(string text, Control control)
-        {
-            var item = new LayoutControlItem { Text = text, Control = control, Name = control != null ? control.Name + "item" : text };
-            BaseLayoutItem last = Items.OrderBy(i => i.Location.Y + i.Size.Height).LastOrDefault();
-            int y = last != null ? last.Location.Y + last.Size.Height : 0;
-            item.Location = new Point(0, y);
-            item.Size = new Size(Math.Max(Size.Width, 100), control != null ? control.Height + 4 : 24);
-            Items.Add(item);
-            return item;
-        }
-
-        public EmptySpaceItem AddItem()
-        {
-            var item = new EmptySpaceItem();
-            Items.Add(item);
-            return item;
         }
 
         internal override bool IsFixed(bool horizontal)
@@ -820,13 +791,6 @@ namespace DevExpress.XtraLayout
     public class LayoutControlGroup : LayoutGroup
     {
         public LayoutControlGroup() { }
-
-        public LayoutControlGroup AddGroup(string text)
-        {
-            var group = new LayoutControlGroup { Text = text, Name = text };
-            Items.Add(group);
-            return group;
-        }
     }
 
     /// <summary>All items of a layout control, groups and their items, in order.</summary>
