@@ -1,0 +1,303 @@
+// Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
+// resource works the tasks whose predecessors hold, in priority order (the lowest value first,
+// then the order the tasks were added), at its capacity per working hour capped by the task's rate
+// and scaled by nominal availability and capacity factor. A mining task takes the blocks of its
+// location in load order; each block's material goes to the first movement that takes its class,
+// else to the default stockpile. Everything done is written into the results writer.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MineSched.Results.Helpers.Material;
+using MineSched.Results.Tables;
+using MineSched.Results.Types;
+using MineSched.Results.Types.ActivityTypes;
+using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
+using MineSched.Results.Types.LocationTypes;
+using MineSched.Results.Types.LocationTypes.BlockTypes;
+using MineSched.Results.Types.LocationTypes.SubsetTypes;
+using MineSched.Results.Types.MaterialMovementTypes;
+using MineSched.Results.Types.MaterialTypes;
+using MineSched.ScheduleEngine.Public.Loaders;
+
+namespace MineSched.ScheduleEngine.Public.Scheduling
+{
+    internal class ScheduleRun : IScheduleEngine
+    {
+        private readonly ScheduleSetup setup;
+        private readonly IScheduleResultsWriter writer;
+        private readonly Dictionary<TaskCategorySetup, ActivityType> activityTypes = new Dictionary<TaskCategorySetup, ActivityType>();
+        private readonly Dictionary<MiningLocationSetup, EngineBlock> lastBlocks = new Dictionary<MiningLocationSetup, EngineBlock>();
+
+        public ScheduleRun(ScheduleSetup setup)
+        {
+            this.setup = setup;
+            writer = setup.ResultsWriter;
+        }
+
+        public void ProcessAll()
+        {
+            LoadBlocks();
+            foreach (var predecessor in setup.blockPredecessors)
+            {
+                foreach (var block in predecessor.Item1.Blocks)
+                {
+                    block.predecessors.Add(predecessor.Item2);
+                }
+            }
+
+            foreach (var period in setup.periods)
+            {
+                if (setup.feedback.Cancelling)
+                {
+                    setup.feedback.Message("Schedule cancelled");
+                    break;
+                }
+                lastBlocks.Clear();
+                foreach (var resource in setup.resources)
+                {
+                    Work(resource, period);
+                }
+                foreach (var last in lastBlocks.Values)
+                {
+                    writer.ActivityTable.AddLastBlockMined(new LastBlockMined(period, last.Results));
+                }
+                setup.feedback.PeriodComplete(period.Number);
+            }
+        }
+
+        private void LoadBlocks()
+        {
+            var subsets = new HashSet<BlockSubset>();
+            foreach (var location in setup.miningLocations)
+            {
+                var container = new WritableMiningBlockContainer();
+                location.Loader.Load(container, setup.feedback);
+                BlockSubset locationSubset = null;
+                foreach (var loaded in container.blocks)
+                {
+                    var subset = loaded.ResultsSubset ?? (locationSubset ?? (locationSubset = new BlockSubset(location.Name, "1", location.ResultsLocation, 0, null)));
+                    if (subsets.Add(subset))
+                    {
+                        writer.LocationTable.AddBlockSubset(subset);
+                    }
+                    var volume = loaded.material.Where(m => m.Item2.Units == StandardMeasure.Volume).Sum(m => m.Item2.Value);
+                    var box = loaded.Bounds;
+                    var results = new MiningBlock(subset, location.Blocks.Count + 1, volume, box.Centre.X, box.Centre.Y, box.Centre.Z, box.Size.X, box.Size.Y, box.Size.Z);
+                    writer.LocationTable.AddMiningBlock(results);
+                    var block = new EngineBlock { Results = results, Group = subset.LegacyName, Elevation = box.Centre.Z };
+                    block.material.AddRange(loaded.material);
+                    location.Blocks.Add(block);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lets the resource work through the period, one task after the other.
+        /// </summary>
+        private void Work(ResourceSetup resource, Period period)
+        {
+            var time = period.StartDate;
+            var done = new HashSet<TaskSetup>();
+            while (time < period.EndDate)
+            {
+                var candidates = setup.tasks.Where(t => !t.Finished.HasValue && !done.Contains(t) && CanWork(resource, t, time)).ToArray();
+                var ready = candidates.Where(t => t.WhenCanStart.Holds(time) && !Stopped(t, time)).ToArray();
+                if (ready.Length == 0)
+                {
+                    // Waits for the next task to become free within the period.
+                    var next = candidates.Select(t => t.WhenCanStart.HoldsFrom()).Where(d => d.HasValue && d.Value > time && d.Value < period.EndDate).Min();
+                    if (!next.HasValue)
+                    {
+                        break;
+                    }
+                    time = next.Value;
+                    continue;
+                }
+                var task = ready.OrderBy(t => Priority(resource, t, time)).ThenBy(t => setup.tasks.IndexOf(t)).First();
+                var after = task is MiningTask ? Mine(resource, (MiningTask)task, time, period) : DoWork(resource, (AncillaryTaskSetup)task, time, period);
+                if (!task.Finished.HasValue)
+                {
+                    done.Add(task);
+                }
+                time = after;
+            }
+        }
+
+        private bool CanWork(ResourceSetup resource, TaskSetup task, DateTime time)
+        {
+            if (task is MiningTask)
+            {
+                return Capacity(resource, task, time) != null && ResourceSetup.Latest(resource.rates, task, time, 1) > 0;
+            }
+            return task is AncillaryTaskSetup && ResourceSetup.Latest(resource.rates, task, time, 0) > 0;
+        }
+
+        private bool Stopped(TaskSetup task, DateTime time)
+        {
+            return setup.stopStarts.Any(s => s.Item1 == task && s.Item2.Holds(time) && !s.Item3.Holds(time));
+        }
+
+        private double Priority(ResourceSetup resource, TaskSetup task, DateTime time)
+        {
+            var miningTask = task as MiningTask;
+            double? locationPriority = miningTask == null ? null : miningTask.Location.Priority(time);
+            return ResourceSetup.Latest(resource.priorities, task, time, locationPriority ?? 0);
+        }
+
+        private Tuple<Quantity, TaskCategorySetup, MaterialClassSubset, Precedence> Capacity(ResourceSetup resource, TaskSetup task, DateTime time)
+        {
+            return resource.capacities.LastOrDefault(c => c.Item2 == task.Category && c.Item4.Holds(time));
+        }
+
+        private static double Factors(ResourceSetup resource, TaskSetup task, DateTime time)
+        {
+            return ResourceSetup.Latest(resource.availabilities, task, time, 1) * ResourceSetup.Latest(resource.capacityFactors, task, time, 1);
+        }
+
+        /// <summary>
+        /// Moves on by the given working hours of the resource.
+        /// </summary>
+        private static DateTime Advance(ResourceSetup resource, DateTime from, double hours)
+        {
+            if (resource.workingTimes.Count == 0)
+            {
+                return from.AddHours(hours);
+            }
+            var end = from;
+            foreach (var range in resource.workingTimes.Where(w => w.Item2 > from).OrderBy(w => w.Item1))
+            {
+                var start = range.Item1 > from ? range.Item1 : from;
+                var available = (range.Item2 - start).TotalHours;
+                if (available >= hours)
+                {
+                    return start.AddHours(hours);
+                }
+                hours -= available;
+                end = range.Item2;
+            }
+            return end;
+        }
+
+        /// <summary>
+        /// Mines the task's blocks in order until the period or the task ends; a block waits while
+        /// its own predecessors don't hold.
+        /// </summary>
+        private DateTime Mine(ResourceSetup resource, MiningTask task, DateTime time, Period period)
+        {
+            var capacity = Capacity(resource, task, time);
+            var rate = Math.Min(capacity.Item1.Value, ResourceSetup.Latest(resource.rates, task, time, double.MaxValue)) * Factors(resource, task, time);
+            var blocks = task.Location.Blocks;
+            while (time < period.EndDate)
+            {
+                var block = blocks.FirstOrDefault(b => b.Remaining > 0 && b.predecessors.All(p => p.Holds(time)));
+                if (block == null)
+                {
+                    break;
+                }
+                var amount = block.Amount(capacity.Item1.Units, capacity.Item3) * block.Remaining;
+                var hoursLeft = resource.WorkingHours(time, period.EndDate);
+                double fraction;
+                var start = time;
+                if (rate <= 0)
+                {
+                    break;
+                }
+                if (amount / rate <= hoursLeft)
+                {
+                    fraction = block.Remaining;
+                    time = Advance(resource, time, amount / rate);
+                }
+                else
+                {
+                    fraction = block.Remaining * hoursLeft / (amount / rate);
+                    time = period.EndDate;
+                }
+                Record(resource, task, block, fraction, start, time, period);
+            }
+            if (blocks.All(b => b.Remaining <= 0))
+            {
+                task.Finished = blocks.Select(b => b.Finished).DefaultIfEmpty(time).Max();
+            }
+            return time;
+        }
+
+        private void Record(ResourceSetup resource, MiningTask task, EngineBlock block, double fraction, DateTime start, DateTime end, Period period)
+        {
+            var location = task.Location;
+            block.Started = block.Started ?? start;
+            task.Started = task.Started ?? start;
+            block.Remaining -= fraction;
+            if (block.Remaining < 1e-9)
+            {
+                block.Remaining = 0;
+                block.Finished = end;
+            }
+            lastBlocks[location] = block;
+            writer.ActivityTable.AddMiningBlockFraction(new MiningBlockFraction(period, block.Results, resource.ResultsResource, fraction));
+            writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(ActivityTypeOf(task), location.MiningLocation, start, end));
+
+            foreach (var byClass in block.material.GroupBy(m => m.Item1))
+            {
+                var quantities = byClass.Select(m => m.Item2 * fraction).ToArray();
+                var movement = setup.movements.FirstOrDefault(m => m.Item1 == location && (m.Item3 == null || m.Item3.Contains(byClass.Key)) && m.Item5.Holds(start));
+                var destination = movement != null ? movement.Item2 : setup.DefaultStockpile;
+                var route = movement != null && movement.Item4 != null ? movement.Item4 : setup.UndefinedHaulageRoute;
+                writer.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(period, location.ResultsLocation, block.Results,
+                    destination == null ? null : destination.ResultsLocation, resource.ResultsResource, byClass.Key, quantities,
+                    location.SwellFactor(byClass.Key, start), route.Expression));
+                foreach (var quantity in quantities)
+                {
+                    task.progress.Add(Tuple.Create(end, byClass.Key, quantity));
+                    var stockpile = destination as StockpileSetup;
+                    if (stockpile != null)
+                    {
+                        stockpile.received.Add(Tuple.Create(end, quantity));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Works an ancillary task at the resource's rate for it, in the task's units per hour.
+        /// </summary>
+        private DateTime DoWork(ResourceSetup resource, AncillaryTaskSetup task, DateTime time, Period period)
+        {
+            var rate = ResourceSetup.Latest(resource.rates, task, time, 0) * Factors(resource, task, time);
+            var left = task.Quantity.Value - task.Done;
+            var hoursLeft = resource.WorkingHours(time, period.EndDate);
+            var start = time;
+            double work;
+            if (left / rate <= hoursLeft)
+            {
+                work = left;
+                time = Advance(resource, time, left / rate);
+                task.Finished = time;
+            }
+            else
+            {
+                work = rate * hoursLeft;
+                time = period.EndDate;
+            }
+            task.Started = task.Started ?? start;
+            task.Done += work;
+            task.progress.Add(Tuple.Create(time, task.MaterialClass, Quantity.FromAggregate(work, task.Quantity.Units)));
+            if (task.Location != null)
+            {
+                writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(ActivityTypeOf(task), task.Location.MiningLocation, start, time));
+            }
+            return time;
+        }
+
+        private ActivityType ActivityTypeOf(TaskSetup task)
+        {
+            ActivityType type;
+            if (!activityTypes.TryGetValue(task.Category, out type))
+            {
+                type = new ActivityType(task.Category.Name, task is MiningTask);
+                writer.ActivityTable.AddActivityType(type);
+                activityTypes.Add(task.Category, type);
+            }
+            return type;
+        }
+    }
+}
