@@ -27,7 +27,6 @@ namespace MineSched.Model
         {
             MiningLocations,
             BenchPolygonSolids,
-            MiningBenchesWithSummary,
         }
 
         private readonly FixedBindingList<MSProjectOutputElement> elements = new FixedBindingList<MSProjectOutputElement>();

@@ -814,7 +814,10 @@ namespace MineSched.Model
 			Default = 0,
 			DatePrefix = 1,
 			RoundTrip = 2,
-			ScriptEvents,
+			/// <summary>
+			/// As scripts read events: dates with their prefix, in the ISO form.
+			/// </summary>
+			ScriptEvents = DatePrefix | RoundTrip,
 		}
 	}
 }

@@ -314,7 +314,7 @@ namespace MineSched.Logic.Scheduling
 			var file = SchedulingHelper.EnsureResultsPath(scenario, "Reschedule", "last.minesched");
 			try
 			{
-				ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.None, ScenarioVersion.Current, RescheduleScenarioPassword, null, null);
+				ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, RescheduleScenarioPassword, null, null);
 			}
 			catch (Exception)
 			{

@@ -93,7 +93,6 @@ namespace MineSched.Model.Charting
         {
             Chart2D = 0,
             Chart3D = 1,
-            ThreeDimensional,
         }
 
         #endregion
@@ -302,10 +301,6 @@ namespace MineSched.Model.Charting
             Area = 6,
             StackedArea = 7,
             FullStackedArea = 8,
-            Column,
-            MaterialClassesForMeasure,
-            MaterialClassesForQuality,
-            SteppedLines,
         }
 
         public enum ChartAxis

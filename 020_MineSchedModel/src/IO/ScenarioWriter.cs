@@ -19,8 +19,6 @@ namespace MineSched.Model.IO
             Default = 0,
 
             AdjustRelativePaths = 1,
-            None,
-            MovePaths,
         }
 
         /// <summary>

@@ -1049,10 +1049,10 @@ namespace MineSched.UI.App
                 oldResultsPath = SchedulingHelper.EnsureResultsPath(CurrentScenario);
                 newResultsPath = SchedulingHelper.EnsureResultsPath(filename);
 
-                ScenarioWriter.Options opts = ScenarioWriter.Options.None;
+                ScenarioWriter.Options opts = ScenarioWriter.Options.Default;
                 if (move)
                 {
-                    opts |= ScenarioWriter.Options.MovePaths;
+                    opts |= ScenarioWriter.Options.AdjustRelativePaths;
                 }
 
                 // The writer is always given Current here, whatever version was set on the

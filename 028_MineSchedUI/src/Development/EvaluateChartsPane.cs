@@ -548,13 +548,13 @@ namespace MineSched.UI.Development
                 IEnumerable<MaterialClassDefinition> allClasses = DataPresentationHelper.GetChartingMaterials(CurrentSchedule, dataValues);
 
                 //both tonnes and volume are happening off the same 'length'/reconstituted length data
-                ChartDefinition massDefinition = new ChartDefinition(massString, massString, ChartDefinition.ChartType.Column, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Length, allClasses));
+                ChartDefinition massDefinition = new ChartDefinition(massString, massString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Length, allClasses));
                 yield return massDefinition;
 
-                ChartDefinition volumeDefinition = new ChartDefinition(volumeString, volumeString, ChartDefinition.ChartType.Column, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Mass, allClasses));
+                ChartDefinition volumeDefinition = new ChartDefinition(volumeString, volumeString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Mass, allClasses));
                 yield return volumeDefinition;
 
-                ChartDefinition unitsDefinition = new ChartDefinition(unitsString, unitsString, ChartDefinition.ChartType.Column, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Volume, allClasses));
+                ChartDefinition unitsDefinition = new ChartDefinition(unitsString, unitsString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Volume, allClasses));
                 yield return unitsDefinition;
 
                 //by chart definition by quality

@@ -38,8 +38,14 @@ namespace MineSched.Model.IO.XML
         /// Specifically write out model configuration file with up to v7.1.x
         /// </summary>
         V71 = 0x0020,
-        SnapshottingWithRemainingOreBlocks,
-        SuppressAutoSync,
+        /// <summary>
+        /// A snapshot of the scenario that keeps the ore blocks still to be mined
+        /// </summary>
+        SnapshottingWithRemainingOreBlocks = 0x0040,
+        /// <summary>
+        /// Don't synchronise the workbook before writing
+        /// </summary>
+        SuppressAutoSync = 0x0080,
     }
 }
 #endregion

@@ -191,9 +191,9 @@ namespace MineSched.UI.Production.DataSetup
                 var weightStr = EnumLocalizer.GetEnumDisplayValue(ValueWeighting.OpEx, Properties.Resources.Culture, Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 
                 result.Add(new ChartDefinition(Localizer.Format(() => Properties.Resources.Format_ChartAttrByMaterial, measureStr),
-                    Localizer.Format(() => Properties.Resources.MaterialCode), measureStr, ChartDefinition.ChartType.MaterialClassesForMeasure, 3, provider.GetDataForAllMaterialClasses(CommonValueName.MASS, materialClasses)));
+                    Localizer.Format(() => Properties.Resources.MaterialCode), measureStr, ChartDefinition.ChartType.Mandatory, 3, provider.GetDataForAllMaterialClasses(CommonValueName.MASS, materialClasses)));
                 result.Add(new ChartDefinition(Localizer.Format(() => Properties.Resources.Format_ChartAttrByMaterial, weightStr),
-                    Localizer.Format(() => Properties.Resources.MaterialCode), weightStr, ChartDefinition.ChartType.MaterialClassesForMeasure, 3, provider.GetDataForAllMaterialClasses(CommonValueName.OPEX, materialClasses)));
+                    Localizer.Format(() => Properties.Resources.MaterialCode), weightStr, ChartDefinition.ChartType.Mandatory, 3, provider.GetDataForAllMaterialClasses(CommonValueName.OPEX, materialClasses)));
 
                 CreateChartDefinitionsFromQualities(provider, result, CurrentModel);
                 return result;
@@ -216,7 +216,7 @@ namespace MineSched.UI.Production.DataSetup
                             Localizer.Format(() => Properties.Resources.Format_ChartAttrByMaterial, q.Code),
                             Localizer.Format(() => Properties.Resources.MaterialCode),
                             q.Code,
-                            ChartDefinition.ChartType.MaterialClassesForQuality,
+                            ChartDefinition.ChartType.Quality,
                             q.DecimalPlaces,
                             provider.UpdateChartDataMaterialClassesWithGrades(q, materialClasses));
                         defs.Add(def);

@@ -77,7 +77,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 
 	    public void CaptureChartRotationMatrix()
 	    {
-		    if(ChartDef != null && ChartDef.Style == MineSched.Model.Charting.ChartDefinition.ChartStyle.ThreeDimensional)
+		    if(ChartDef != null && ChartDef.Style == MineSched.Model.Charting.ChartDefinition.ChartStyle.Chart3D)
 		    {
 			    var xyDiagram3D = chartControl != null ? chartControl.Diagram as XYDiagram3D : null;
 			    if(xyDiagram3D != null)
@@ -716,7 +716,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             switch (sd.Type)
             {
                 case SeriesDefinition.ChartType.Bar:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.Bar3D;
                     }
@@ -725,7 +725,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.Bar;
                     }
                 case SeriesDefinition.ChartType.Line:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.Line3D;
                     }
@@ -734,7 +734,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.Line;
                     }
                 case SeriesDefinition.ChartType.Area:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.Area3D;
                     }
@@ -743,7 +743,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.Area;
                     }
                 case SeriesDefinition.ChartType.StackedBar:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.StackedBar3D;
                     }
@@ -752,7 +752,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.StackedBar;
                     }
                 case SeriesDefinition.ChartType.FullStackedBar:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.FullStackedBar3D;
                     }
@@ -760,8 +760,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                     {
                         return ViewType.FullStackedBar;
                     }
-                case SeriesDefinition.ChartType.SteppedLines:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                case SeriesDefinition.ChartType.Step:
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.StepLine3D;
                     }
@@ -770,7 +770,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.StepLine;
                     }
                 case SeriesDefinition.ChartType.StackedArea:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.StackedArea3D;
                     }
@@ -779,7 +779,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.StackedArea;
                     }
                 case SeriesDefinition.ChartType.FullStackedArea:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.FullStackedArea3D;
                     }
@@ -788,7 +788,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                         return ViewType.FullStackedArea;
                     }
                 default:
-                    if (cd.Style == ChartDefinition.ChartStyle.ThreeDimensional)
+                    if (cd.Style == ChartDefinition.ChartStyle.Chart3D)
                     {
                         return ViewType.Line3D;
                     }
