@@ -450,9 +450,40 @@ namespace DevExpress.XtraGrid
                 grid.RaiseKeyDown(e);
                 if (!e.Handled)
                     view.Handler.ProcessKeyDown(e);
-                return true;
+                if (e.Handled || IsNavigationKey(keyData))
+                    return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>An Enter the view left alone goes to the form's accept button, not to the display's own row move.</summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if ((keyData & Keys.KeyCode) == Keys.Enter && (keyData & (Keys.Control | Keys.Alt)) == 0)
+            {
+                Form form = FindForm();
+                if (form != null && form.AcceptButton != null)
+                    form.AcceptButton.PerformClick();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
+        private static bool IsNavigationKey(Keys keyData)
+        {
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Up:
+                case Keys.Down:
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.PageUp:
+                case Keys.PageDown:
+                case Keys.Home:
+                case Keys.End:
+                    return true;
+            }
+            return false;
         }
 
         private static bool IsGridKey(Keys keyData)

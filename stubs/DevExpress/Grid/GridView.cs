@@ -289,6 +289,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (optionsView.ShowIndicator)
                 display.RowHeadersWidth = Math.Max(4, indicatorWidth > 0 ? indicatorWidth : 30);
             display.ColumnHeadersVisible = optionsView.ShowColumnHeaders;
+            display.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
             if (ColumnPanelRowHeight > 0)
                 display.ColumnHeadersHeight = ColumnPanelRowHeight;
             using (Graphics g = display.CreateGraphics())
@@ -827,13 +828,15 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
                         view.SetRowExpanded(view.FocusedRowHandle, !view.GetRowExpanded(view.FocusedRowHandle));
                     else
                         view.ShowEditor();
-                    e.Handled = true;
+                    e.Handled = view.ActiveEditor != null || view.IsGroupRow(view.FocusedRowHandle);
                     return;
                 case Keys.Space:
                     if (view.FocusedColumn != null && view.FocusedColumn.RealColumnEdit is RepositoryItemCheckEdit)
                         ShowEditorByMouse();
                     else if (view.OptionsSelection.MultiSelect && e.Control)
                         view.InvertRowSelection(view.FocusedRowHandle);
+                    else
+                        return;
                     e.Handled = true;
                     return;
                 case Keys.Add:
@@ -844,8 +847,10 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
                     return;
                 case Keys.Delete:
                     if (e.Control && view.OptionsBehavior.AllowDeleteRows == DefaultBoolean.True)
+                    {
                         view.DeleteSelectedRows();
-                    e.Handled = true;
+                        e.Handled = true;
+                    }
                     return;
                 case Keys.Up:
                 case Keys.Down:
