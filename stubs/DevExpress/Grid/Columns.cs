@@ -740,12 +740,14 @@ namespace DevExpress.XtraGrid.Columns
             this.view = view;
         }
 
+        /// <summary>How many of the first sorted columns group the rows. It may be set before the sort infos are
+        /// added (as designer code does); it counts only the columns there are.</summary>
         public int GroupCount
         {
-            get { return groupCount; }
+            get { return Math.Min(groupCount, Count); }
             set
             {
-                value = Math.Max(0, Math.Min(value, Count));
+                value = Math.Max(0, value);
                 if (groupCount == value)
                     return;
                 groupCount = value;
@@ -793,7 +795,7 @@ namespace DevExpress.XtraGrid.Columns
                 Clear();
                 foreach (GridColumnSortInfo info in infos)
                     Add(info);
-                this.groupCount = Math.Min(groupCount, Count);
+                this.groupCount = Math.Max(0, groupCount);
             }
             finally
             {
@@ -834,7 +836,7 @@ namespace DevExpress.XtraGrid.Columns
         internal int GetGroupIndex(GridColumn column)
         {
             int index = IndexOf(column);
-            return index >= 0 && index < groupCount ? index : -1;
+            return index >= 0 && index < GroupCount ? index : -1;
         }
 
         internal void SetGroupIndex(GridColumn column, int groupIndex)
@@ -852,6 +854,7 @@ namespace DevExpress.XtraGrid.Columns
                 }
                 if (groupIndex >= 0)
                 {
+                    groupCount = GroupCount;
                     groupIndex = Math.Min(groupIndex, groupCount);
                     Insert(groupIndex, info);
                     groupCount++;
