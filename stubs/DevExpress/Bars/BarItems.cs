@@ -238,7 +238,11 @@ namespace DevExpress.XtraBars
         protected internal void UpdateViews()
         {
             foreach (ToolStripItem view in views.ToArray())
+            {
                 UpdateView(view, (BarItemLink)view.Tag, view.IsOnDropDown || view.Owner is MenuStrip);
+                if (view.Owner != null)
+                    BarItemLinkCollection.UpdateSeparators(view.Owner.Items);
+            }
         }
 
         protected virtual void UpdateView(ToolStripItem view, BarItemLink link, bool inMenu)
@@ -662,16 +666,7 @@ namespace DevExpress.XtraBars
                 if (!settingValue)
                     Item.EditValue = editor.EditValue;
             };
-            editor.Enter += (s, e) =>
-            {
-                BarManager manager = Item.Manager;
-                if (manager != null)
-                {
-                    manager.ActiveEditor = editor;
-                    manager.ActiveEditItemLink = this;
-                }
-                Item.RaiseShownEditor(this);
-            };
+            editor.Enter += (s, e) => Activate(editor);
             editor.Leave += (s, e) =>
             {
                 BarManager manager = Item.Manager;
@@ -690,8 +685,14 @@ namespace DevExpress.XtraBars
                 var panel = new Panel { Height = editor.Height + 4 };
                 var label = new Label { Text = Caption, AutoSize = true, Location = new Point(2, 4) };
                 panel.Controls.Add(label);
-                editor.Location = new Point(label.PreferredWidth + 8, 2);
+                editor.Location = new Point(label.Right + 6, 2);
                 panel.Controls.Add(editor);
+                // The label takes the menu's font once hosted; the editor stays beside it.
+                label.SizeChanged += (s, e) =>
+                {
+                    editor.Left = label.Right + 6;
+                    panel.Width = editor.Right + 2;
+                };
                 hosted = panel;
             }
             if (Item.EditHeight > 0)
@@ -725,9 +726,24 @@ namespace DevExpress.XtraBars
             }
         }
 
+        /// <summary>Makes the editor the manager's active one (at once, as callers read it right after).</summary>
+        private void Activate(BaseEdit editor)
+        {
+            BarManager manager = Item.Manager;
+            if (manager == null || manager.ActiveEditor == editor)
+                return;
+            manager.ActiveEditor = editor;
+            manager.ActiveEditItemLink = this;
+            Item.RaiseShownEditor(this);
+        }
+
         public void Focus()
         {
-            ActiveEditor?.Focus();
+            BaseEdit editor = ActiveEditor;
+            if (editor == null)
+                return;
+            Activate(editor);
+            editor.Focus();
         }
 
         public void ShowEditor()
@@ -735,6 +751,7 @@ namespace DevExpress.XtraBars
             BaseEdit editor = ActiveEditor;
             if (editor == null)
                 return;
+            Activate(editor);
             editor.Focus();
             editor.SelectAll();
         }
@@ -846,32 +863,48 @@ namespace DevExpress.XtraBars
             bool group = false;
             foreach (BarItemLink link in links.ToArray())
             {
-                if (!link.Item.IsVisible || !link.Visible)
-                    continue;
-                group |= link.BeginGroup;
                 var container = link.Item as BarLinkContainerItem;
-                if (container != null)
+                if (container == null)
                 {
-                    if (container.ItemLinks.Count == 0)
-                        continue;
-                    foreach (BarItemLink inner in container.ItemLinks.ToArray())
-                    {
-                        if (!inner.Item.IsVisible || !inner.Visible)
-                            continue;
-                        AddView(target, inner, inMenu, ref group);
-                    }
+                    AddView(target, link, inMenu, group);
+                    group = false;
                     continue;
                 }
-                AddView(target, link, inMenu, ref group);
+                // A link container shows its links in its place; it is looked at again when its menu reopens.
+                if (!container.IsVisible || !link.Visible)
+                    continue;
+                group |= link.BeginGroup;
+                foreach (BarItemLink inner in container.ItemLinks.ToArray())
+                {
+                    AddView(target, inner, inMenu, group);
+                    group = false;
+                }
             }
+            UpdateSeparators(target);
         }
 
-        private static void AddView(ToolStripItemCollection target, BarItemLink link, bool inMenu, ref bool group)
+        private static void AddView(ToolStripItemCollection target, BarItemLink link, bool inMenu, bool group)
         {
-            if ((group || link.BeginGroup) && target.Count > 0)
-                target.Add(new ToolStripSeparator());
-            group = false;
+            if (group || link.BeginGroup)
+                target.Add(new ToolStripSeparator { Tag = link });
             target.Add(link.Item.CreateView(link, inMenu));
+        }
+
+        /// <summary>Shows a group's separator only when its link shows and something shows before it.</summary>
+        internal static void UpdateSeparators(ToolStripItemCollection items)
+        {
+            bool anyBefore = false;
+            foreach (ToolStripItem item in items)
+            {
+                var separator = item as ToolStripSeparator;
+                if (separator == null)
+                {
+                    anyBefore |= item.Available;
+                    continue;
+                }
+                var link = separator.Tag as BarItemLink;
+                separator.Available = anyBefore && link != null && link.Item.IsVisible && link.Visible;
+            }
         }
     }
 

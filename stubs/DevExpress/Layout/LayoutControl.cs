@@ -688,8 +688,8 @@ namespace DevExpress.XtraLayout
                 Hide(item);
             if (!expanded)
                 return;
-            Func<int, int> mapX = Map(shown, true, content.Width, client.Width);
-            Func<int, int> mapY = Map(shown, false, content.Height, client.Height);
+            Func<int, int> mapX = Map(Items.ToList(), true, content.Width, client.Width);
+            Func<int, int> mapY = Map(Items.ToList(), false, content.Height, client.Height);
             foreach (BaseLayoutItem item in shown)
             {
                 int left = mapX(item.Location.X), top = mapY(item.Location.Y);
@@ -710,42 +710,41 @@ namespace DevExpress.XtraLayout
                 Hide(child);
         }
 
-        /// <summary>Maps designed positions along one axis to actual ones: the spans between item edges that
-        /// hold a resizable item (or none) share the difference between the actual and designed lengths.</summary>
-        private static Func<int, int> Map(List<BaseLayoutItem> items, bool horizontal, int designed, int actual)
+        /// <summary>Maps designed positions along one axis to actual ones. Spans between item edges that only
+        /// hidden items held close up; spans that hold a resizable item share what is left over (or missing)
+        /// between the actual and designed lengths.</summary>
+        private static Func<int, int> Map(List<BaseLayoutItem> all, bool horizontal, int designed, int actual)
         {
-            int extra = actual - designed;
-            if (extra == 0 || designed <= 0)
-                return x => x;
+            Func<BaseLayoutItem, int> startOf = item => horizontal ? item.Location.X : item.Location.Y;
+            Func<BaseLayoutItem, int> endOf = item => startOf(item) + (horizontal ? item.Size.Width : item.Size.Height);
             var edges = new SortedSet<int> { 0, designed };
-            foreach (BaseLayoutItem item in items)
+            foreach (BaseLayoutItem item in all)
             {
-                int start = horizontal ? item.Location.X : item.Location.Y;
-                edges.Add(start);
-                edges.Add(start + (horizontal ? item.Size.Width : item.Size.Height));
+                edges.Add(startOf(item));
+                edges.Add(endOf(item));
             }
             int[] e = edges.ToArray();
-            var flexible = new bool[e.Length - 1];
-            int flexibleLength = 0;
-            for (int i = 0; i < flexible.Length; i++)
+            var length = new int[e.Length - 1];
+            var flexible = new bool[length.Length];
+            int flexibleLength = 0, total = 0;
+            for (int i = 0; i < length.Length; i++)
             {
-                var spanning = items.Where(item =>
-                {
-                    int start = horizontal ? item.Location.X : item.Location.Y;
-                    int end = start + (horizontal ? item.Size.Width : item.Size.Height);
-                    return start <= e[i] && end >= e[i + 1];
-                }).ToList();
-                flexible[i] = spanning.Count > 0 && spanning.Any(item => !item.IsFixed(horizontal));
+                var spanning = all.Where(item => startOf(item) <= e[i] && endOf(item) >= e[i + 1]).ToList();
+                var shown = spanning.Where(item => item.Visible).ToList();
+                length[i] = shown.Count == 0 && spanning.Count > 0 ? 0 : e[i + 1] - e[i];
+                flexible[i] = shown.Count > 0 && shown.Any(item => !item.IsFixed(horizontal));
                 if (flexible[i])
-                    flexibleLength += e[i + 1] - e[i];
+                    flexibleLength += length[i];
+                total += length[i];
             }
+            int extra = actual - total;
             var mapped = new int[e.Length];
             for (int i = 1; i < e.Length; i++)
             {
-                int length = e[i] - e[i - 1];
+                int span = length[i - 1];
                 if (flexibleLength > 0 && flexible[i - 1])
-                    length = Math.Max(0, length + (int)Math.Round((double)extra * length / flexibleLength));
-                mapped[i] = mapped[i - 1] + length;
+                    span = Math.Max(0, span + (int)Math.Round((double)extra * span / flexibleLength));
+                mapped[i] = mapped[i - 1] + span;
             }
             return x =>
             {
@@ -755,7 +754,7 @@ namespace DevExpress.XtraLayout
                 i = ~i;
                 if (i >= e.Length)
                     return mapped[e.Length - 1] + x - e[e.Length - 1];
-                return mapped[i - 1] + (x - e[i - 1]);
+                return mapped[i - 1] + Math.Min(x - e[i - 1], mapped[i] - mapped[i - 1]);
             };
         }
 

@@ -123,6 +123,7 @@ namespace DevExpress.XtraTab
         private DefaultBoolean showTabHeader = DefaultBoolean.Default;
         private TabHeaderLocation headerLocation;
         private bool changingVisibility;
+        private XtraTabPage pendingSelection;
 
         public XtraTabControl()
         {
@@ -159,6 +160,8 @@ namespace DevExpress.XtraTab
             get { return SelectedTab as XtraTabPage; }
             set
             {
+                // The designer selects a page before it adds the pages; EndInit selects it then.
+                pendingSelection = value;
                 if (value != null && TabPages.Contains(value))
                     SelectedTab = value;
             }
@@ -318,6 +321,8 @@ namespace DevExpress.XtraTab
 
         void ISupportInitialize.EndInit()
         {
+            if (pendingSelection != null && TabPages.Contains(pendingSelection))
+                SelectedTab = pendingSelection;
             lastSelected = SelectedTab as XtraTabPage;
         }
     }
