@@ -460,19 +460,12 @@ namespace DevExpress.XtraBars
             ShowPopup(control != null ? control.PointToScreen(pos) : pos);
         }
 
-        /// <summary>Fills the drop down of a button with the links of a popup menu, or hosts a popup container.</summary>
-        internal static void FillDropDown(ToolStripDropDownItem view, IDXDropDownControl dropDown, BarManager manager)
+        /// <summary>Fills the drop down of a button with the links of a popup menu.</summary>
+        internal static void FillDropDown(ToolStripDropDownItem view, PopupMenu menu)
         {
-            var menu = dropDown as PopupMenu;
-            if (menu != null)
-            {
-                menu.RaiseBeforePopup();
-                BarItemLinkCollection.Fill(view.DropDownItems, menu.ItemLinks, true);
+            if (menu == null || !menu.RaiseBeforePopup())
                 return;
-            }
-            var container = dropDown as PopupControlContainer;
-            if (container != null)
-                view.DropDown = container.GetDropDown();
+            BarItemLinkCollection.Fill(view.DropDownItems, menu.ItemLinks, true);
         }
 
         void ISupportInitialize.BeginInit() { }

@@ -383,8 +383,14 @@ namespace DevExpress.XtraBars
             }
             if (inMenu)
                 view.Click += (s, e) => OnClick(link);
-            view.DropDownItems.Add(new ToolStripSeparator());
-            view.DropDownOpening += (s, e) => PopupMenu.FillDropDown(view, DropDownControl, Manager);
+            var container = DropDownControl as PopupControlContainer;
+            if (container != null)
+                view.DropDown = container.GetDropDown();
+            else
+            {
+                view.DropDownItems.Add(new ToolStripSeparator());
+                view.DropDownOpening += (s, e) => PopupMenu.FillDropDown(view, DropDownControl as PopupMenu);
+            }
             return view;
         }
     }
