@@ -688,6 +688,19 @@ namespace DevExpress.XtraLayout
                 Hide(item);
             if (!expanded)
                 return;
+            if (shown.Count > 0 && shown.All(i => i.Size.IsEmpty))
+            {
+                // Nothing says where the items go (no sizes were given): they stand one under the other.
+                int y = client.Y;
+                foreach (BaseLayoutItem item in shown)
+                {
+                    var controlItem = item as LayoutControlItem;
+                    int height = controlItem != null && controlItem.Control != null ? controlItem.Control.Height + item.Padding.Height : 24;
+                    item.Arrange(new Rectangle(client.X, y, client.Width, height));
+                    y += height;
+                }
+                return;
+            }
             Func<int, int> mapX = Map(Items.ToList(), true, content.Width, client.Width);
             Func<int, int> mapY = Map(Items.ToList(), false, content.Height, client.Height);
             foreach (BaseLayoutItem item in shown)
