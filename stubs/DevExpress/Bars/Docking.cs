@@ -86,9 +86,26 @@ namespace DevExpress.XtraBars.Docking
             Controls.Add(ControlContainer);
             Padding = new System.Windows.Forms.Padding(0, CaptionHeight, 0, 0);
             SetStyle(ControlStyles.ResizeRedraw, true);
+            Splitter = new Splitter();
+        }
+
+        protected override void OnDockChanged(EventArgs e)
+        {
+            base.OnDockChanged(e);
+            Splitter.Dock = Dock == System.Windows.Forms.DockStyle.Fill ? System.Windows.Forms.DockStyle.None : Dock;
+            Splitter.Visible = Visible && Dock != System.Windows.Forms.DockStyle.Fill;
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            Splitter.Visible = Visible && Dock != System.Windows.Forms.DockStyle.Fill;
         }
 
         public DockManager DockManager { get; internal set; }
+
+        /// <summary>The bar beside the panel that resizes it.</summary>
+        internal Splitter Splitter { get; private set; }
 
         public Guid ID { get; set; }
 
@@ -132,11 +149,25 @@ namespace DevExpress.XtraBars.Docking
             }
         }
 
+        /// <summary>The caption shows unless it is to show only on mouse hover and the manager's hover helper never allows it.</summary>
+        private bool ShowsCaption
+        {
+            get { return DockManager == null || !DockManager.DockingOptions.ShowCaptionOnMouseHover || CanShowCaption(); }
+        }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            int top = ShowsCaption ? CaptionHeight : 0;
+            if (Padding.Top != top)
+                Padding = new System.Windows.Forms.Padding(0, top, 0, 0);
+            base.OnLayout(levent);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             var caption = new Rectangle(0, 0, Width, CaptionHeight);
-            if (DockManager != null && DockManager.DockingOptions.ShowCaptionOnMouseHover && !CanShowCaption())
+            if (!ShowsCaption)
                 return;
             e.Graphics.FillRectangle(SystemBrushes.ActiveCaption, caption);
             TextRenderer.DrawText(e.Graphics, Text, Font, Rectangle.Inflate(caption, -4, 0), SystemColors.ActiveCaptionText,
@@ -152,16 +183,21 @@ namespace DevExpress.XtraBars.Docking
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Right && e.Y < CaptionHeight && DockManager != null)
+            if (e.Y >= Padding.Top || DockManager == null)
+                return;
+            if (e.Button == MouseButtons.Right)
                 DockManager.RaisePopupMenuShowing(this);
-            else if (e.Button == MouseButtons.Left && e.Y < CaptionHeight && DockManager != null)
+            else if (e.Button == MouseButtons.Left)
                 DockManager.RaiseStartDocking(this);
         }
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && DockManager != null)
-                DockManager.RemovePanel(this);
+            if (disposing)
+            {
+                DockManager?.RemovePanel(this);
+                Splitter.Dispose();
+            }
             base.Dispose(disposing);
         }
     }
@@ -251,6 +287,7 @@ namespace DevExpress.XtraBars.Docking
             if (form != null)
             {
                 form.Controls.Add(panel);
+                form.Controls.Add(panel.Splitter);
                 PlaceInside(panel);
             }
             return panel;
@@ -269,8 +306,10 @@ namespace DevExpress.XtraBars.Docking
                     index = index < 0 ? i : Math.Min(index, i);
                 }
             }
-            if (index >= 0)
-                form.Controls.SetChildIndex(panel, index);
+            if (index < 0)
+                index = form.Controls.Count - 1;
+            form.Controls.SetChildIndex(panel, index);
+            form.Controls.SetChildIndex(panel.Splitter, index);
         }
 
         public void RemovePanel(DockPanel panel)
@@ -278,6 +317,7 @@ namespace DevExpress.XtraBars.Docking
             if (!panels.Remove(panel))
                 return;
             panel.Parent?.Controls.Remove(panel);
+            panel.Splitter.Parent?.Controls.Remove(panel.Splitter);
             panel.DockManager = null;
         }
 
