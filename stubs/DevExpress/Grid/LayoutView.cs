@@ -1,8 +1,10 @@
 // Stand-in for the DevExpress WinForms grid (DevExpress.XtraGrid.Views.Layout): the card view. The stand-in keeps
-// its options and raises its events, and shows its cards' fields as the rows and columns of the grid control
-// (a card layout renderer is not rebuilt).
+// its options, template card and fields and raises its events, and shows its cards' fields as the rows and columns
+// of the grid control (a card layout renderer is not rebuilt); a field CustomCardLayout hides in a card shows empty
+// and is not edited there.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -12,11 +14,27 @@ using DevExpress.XtraGrid.Views.Base.Handler;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout.Events;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
+using DevExpress.XtraLayout;
 
 namespace DevExpress.XtraGrid.Columns
 {
     public class LayoutViewColumn : GridColumn
     {
+        private Views.Layout.LayoutViewField layoutViewField;
+
+        /// <summary>The layout item of the template card that shows this column.</summary>
+        public Views.Layout.LayoutViewField LayoutViewField
+        {
+            get { return layoutViewField; }
+            set
+            {
+                if (layoutViewField != null)
+                    layoutViewField.Column = null;
+                layoutViewField = value;
+                if (layoutViewField != null)
+                    layoutViewField.Column = this;
+            }
+        }
     }
 }
 
@@ -27,6 +45,20 @@ namespace DevExpress.XtraGrid.Views.Layout
     public enum LayoutViewMode { SingleRecord, Row, Column, MultiRow, MultiColumn, Carousel }
 
     public enum LayoutItemDifferenceType { ItemVisibility, ItemText, ItemAppearance }
+
+    /// <summary>A field of a card: the layout item of a column.</summary>
+    public class LayoutViewField : LayoutControlItem
+    {
+        public int EditorPreferredWidth { get; set; }
+
+        public LayoutViewColumn Column { get; internal set; }
+    }
+
+    /// <summary>The template card: the layout of each card's fields and groups.</summary>
+    public class LayoutViewCard : LayoutControlGroup
+    {
+        public GroupElementLocation ExpandButtonLocation { get; set; }
+    }
 
     public class LayoutViewOptionsView : ColumnViewOptionsView
     {
@@ -94,6 +126,62 @@ namespace DevExpress.XtraGrid.Views.Layout
         public override ColumnViewOptionsSelection OptionsSelectionCore { get { return optionsSelection; } }
 
         public Size CardMinSize { get; set; }
+
+        public LayoutViewCard TemplateCard { get; set; }
+
+        /// <summary>The layout items of the template card, groups and fields, in order.</summary>
+        public ReadOnlyCollection<BaseLayoutItem> Items
+        {
+            get
+            {
+                var items = new List<BaseLayoutItem>();
+                if (TemplateCard != null)
+                    AddItems(TemplateCard, items);
+                foreach (GridColumn column in Columns)
+                {
+                    var columnField = (column as LayoutViewColumn)?.LayoutViewField;
+                    if (columnField != null && !items.Contains(columnField))
+                        items.Add(columnField);
+                }
+                return new ReadOnlyCollection<BaseLayoutItem>(items);
+            }
+        }
+
+        private static void AddItems(LayoutGroup group, List<BaseLayoutItem> items)
+        {
+            foreach (BaseLayoutItem item in group.Items)
+            {
+                items.Add(item);
+                var inner = item as LayoutGroup;
+                if (inner != null)
+                    AddItems(inner, items);
+            }
+        }
+
+        /// <summary>False when CustomCardLayout hides the column's field (or a group holding it) in the row's card.</summary>
+        private bool IsFieldVisible(int rowHandle, GridColumn column)
+        {
+            var columnField = (column as LayoutViewColumn)?.LayoutViewField;
+            if (columnField == null || CustomCardLayout == null || !IsDataRow(rowHandle))
+                return true;
+            LayoutViewCardDifferences differences = GetCardDifferences(rowHandle);
+            for (BaseLayoutItem item = columnField; item != null; item = item.Parent)
+                if (Equals(differences.GetItemDifference(item.Name, LayoutItemDifferenceType.ItemVisibility), false))
+                    return false;
+            return true;
+        }
+
+        protected override void RaiseCustomColumnDisplayText(CustomColumnDisplayTextEventArgs e)
+        {
+            base.RaiseCustomColumnDisplayText(e);
+            if (!IsFieldVisible(e.RowHandle, e.Column))
+                e.DisplayText = string.Empty;
+        }
+
+        protected internal override bool CanEditCell(int rowHandle, GridColumn column)
+        {
+            return base.CanEditCell(rowHandle, column) && IsFieldVisible(rowHandle, column);
+        }
 
         protected internal override GridColumn CreateColumn()
         {
@@ -243,6 +331,9 @@ namespace DevExpress.XtraGrid.Views.Layout.ViewInfo
         public GridColumn Column { get; set; }
 
         public int RowHandle { get; set; }
+
+        /// <summary>The layout item under the point: the field of the column hit.</summary>
+        public BaseLayoutItem LayoutItem { get { return (Column as LayoutViewColumn)?.LayoutViewField; } }
 
         public override bool IsValid { get { return HitTest != LayoutViewHitTest.None; } }
     }
