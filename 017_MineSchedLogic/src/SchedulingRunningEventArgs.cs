@@ -2,7 +2,6 @@ using System;
 
 using MineSched.Model;
 using MineSched.Util;
-using MineSched.Util.Collections;
 using MineSched.Exceptions;
 using MineSched.Logic.Properties;
 using MineSched.Util.Geometry;

@@ -345,29 +345,29 @@ namespace MineSched.Logic.DataPresentation
             return parser.ParseReport(resolver);
         }
 
-        public static void AssignSeriesColourScheme(Scenario scenario, SeriesDefinition series, ChartDefinition.SeriesColourAssignmentScheme scheme)
+        public static void AssignSeriesColourScheme(Scenario scenario, SeriesDefinition series, Model.Charting.ChartDefinition.SeriesColourAssignmentScheme scheme)
         {
             if (scenario != null && series != null)
             {
                 switch (scheme)
                 {
-                    case ChartDefinition.SeriesColourAssignmentScheme.DefaultSchemeColours:
+                    case Model.Charting.ChartDefinition.SeriesColourAssignmentScheme.Default:
                         // Null colour lets the chart use its default scheme colours.
                         series.Colour = null;
                         break;
-                    case ChartDefinition.SeriesColourAssignmentScheme.CustomSchemeColourLocations:
+                    case Model.Charting.ChartDefinition.SeriesColourAssignmentScheme.Location:
                         // A colour is taken from the item only when the filter is a specific-item
                         // filter selecting exactly one item; anything else gets black.
                         bool allowColourAssignment = series.ProductionStockpileAndFillLocations is SpecificItemFilter;
                         IEnumerable<IMaterialHolder> locations = FilterHelper.Filter(scenario.ScheduleDefinition.MaterialHolders, series.ProductionStockpileAndFillLocations);
                         series.Colour = allowColourAssignment && locations.Count() == 1 ? locations.First().ImageColor : (Color?)Color.Black;
                         break;
-                    case ChartDefinition.SeriesColourAssignmentScheme.CustomSchemeColourMaterialClasses:
+                    case Model.Charting.ChartDefinition.SeriesColourAssignmentScheme.Material:
                         allowColourAssignment = series.Materials is SpecificItemFilter;
                         IEnumerable<MaterialClassDefinition> materialClasses = FilterHelper.Filter(scenario.ScheduleDefinition.MaterialClasses, series.Materials);
                         series.Colour = allowColourAssignment && materialClasses.Count() == 1 ? materialClasses.First().Color : (Color?)Color.Black;
                         break;
-                    case ChartDefinition.SeriesColourAssignmentScheme.CustomSchemeColourResources:
+                    case Model.Charting.ChartDefinition.SeriesColourAssignmentScheme.Resource:
                         allowColourAssignment = series.Resources is SpecificItemFilter;
                         IEnumerable<MiningResource> resources = FilterHelper.Filter(scenario.ScheduleDefinition.MiningResourcesWithActuals, series.Resources).ToArray();
                         series.Colour = allowColourAssignment && resources.Count() == 1 ? resources.First().ImageColor : (Color?)Color.Black;

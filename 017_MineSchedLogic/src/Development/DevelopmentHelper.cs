@@ -7,6 +7,7 @@ using MineSched.Model.Development;
 using MineSched.Model.Results;
 using MineSched.Model.Results.Material;
 using MineSched.Util;
+using MineSchedTasks = MineSched.Util.MineSchedTasks;
 using MineSched.Util.IO;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;

@@ -5,12 +5,6 @@ using MineSched.Maths;
 
 namespace MineSched.Logic.Haulage
 {
-    interface IHaulPathPoint
-    {
-        Vector3 Point { get; }
-        Speed Speed { get; }
-        PointOnHaulCentreline CentrelinePoint { get; }
-    }
 
     class HaulPath
     {

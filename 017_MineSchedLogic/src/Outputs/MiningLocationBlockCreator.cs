@@ -18,6 +18,7 @@ namespace MineSched.Logic.Outputs
     using System.Linq;
     using Util;
     using Util.IO;
+    using Util.MineSchedTasks;
     using Util.Scripting;
     using Util.Shared.Geometry;
     using Util.Shared.Geometry.GeometrySourceTypes;

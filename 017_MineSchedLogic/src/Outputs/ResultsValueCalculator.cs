@@ -7,6 +7,7 @@ using MineSched.Expression;
 using MineSched.Util;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Haulage;
+using Period = MineSched.Results.Types.Period;
 
 namespace MineSched.Logic.Outputs
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using Diagram;
 using MineSched.Logic.DataPresentation;
-using MineSched.Logic.DataPresentation.ChartDefinition;
+using static MineSched.Logic.DataPresentation.ChartDefinition;
 using MineSched.Logic.DataPresentation.Location;
 using MineSched.Logic.Outputs;
 using MineSched.Maths;

@@ -9,7 +9,7 @@ namespace MineSched.Util.Geometry
     /// A point of a string, with the named attributes (D1, D2, ...) that string files store on
     /// each point. Points are equal when their coordinates are.
     /// </summary>
-    public class Point3D
+    public class Point3D : IAttributeStore
     {
         /// <summary>
         /// Points closer than this are coincident.
@@ -36,6 +36,11 @@ namespace MineSched.Util.Geometry
         public double Z { get; set; }
 
         public Dictionary<string, string> Attributes
+        {
+            get { return attributes; }
+        }
+
+        IDictionary<string, string> IAttributeStore.Attributes
         {
             get { return attributes; }
         }

@@ -333,6 +333,15 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         private class DummyHeadingSource : GeologicalModelSource
         {
+            public override string Summary
+            {
+                get { return string.Empty; }
+            }
+
+            public override object Clone()
+            {
+                return new DummyHeadingSource();
+            }
         }
 
         private struct HeadingParameterData

@@ -15,7 +15,6 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
     using SpreadsheetGear;
 
-    using SharedUtilities.Net;
 
     internal partial class WorkbookImportExport : IDisposable
     {

@@ -8,6 +8,7 @@ using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using System.Collections;
+using Calendar = MineSched.Model.Calendar;
 #endregion
 
 namespace MineSched.Logic.IO.ExcelWorkbook

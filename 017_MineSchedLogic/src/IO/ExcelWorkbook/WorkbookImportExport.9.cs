@@ -12,6 +12,7 @@ using MineSched.Util.Localization;
 
 using SpreadsheetGear;
 using MineSched.Logic.ScheduleDefinitionHelpers;
+using ScheduleDefinition = MineSched.Model.ScheduleDefinition;
 
 namespace MineSched.Logic.IO.ExcelWorkbook
 {

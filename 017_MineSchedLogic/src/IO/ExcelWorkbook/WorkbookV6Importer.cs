@@ -3,10 +3,6 @@ using MineSched.Model;
 using static MineSched.Model.AdvancedSettings;
 using MineSched.Util;
 using SpreadsheetGear;
-using SpreadsheetGear.Drawing.Printing;
-using Comment = MineSched.Model.Utilities.Comment;
-using CommentConstants = MineSched.Model.Utilities.CommentConstants;
-using SpreadsheetGear.Shapes;
 
 namespace MineSched.Logic.IO.ExcelWorkbook
 {

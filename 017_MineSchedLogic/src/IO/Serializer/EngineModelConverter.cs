@@ -37,6 +37,7 @@ namespace MineSched.Logic.IO.Serializer {
 	using MaterialMovementRule = MineSched.Engine.Model.MaterialMovementRule;
 	using FillLocation = MineSched.Engine.Model.FillLocation;
 	using MiningLocation = MineSched.Results.Types.LocationTypes.MiningLocation;
+	using ProductionLocation = MineSched.Engine.Model.ProductionLocation;
 
 	public static class EngineModelConverter {
 		public static MineSched.Engine.Model.ScheduleDefinition CreateEngineScheduleDefinition(this Scenario scenario, PrepareParametersOptions options) {

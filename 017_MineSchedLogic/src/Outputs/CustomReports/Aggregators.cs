@@ -13,6 +13,7 @@ using MineSched.Results.Tables;
 using MineSched.PublishResults.CustomReports.Aggregators;
 using MineSched.PublishResults.CustomReports;
 using MineSched.Results.Types;
+using Resource = MineSched.Results.Types.ResourceTypes.Resource;
 
 namespace MineSched.Logic.Outputs.CustomReports
 {

@@ -8,6 +8,8 @@ using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Util.MineSchedTasks;
+using Period = MineSched.Results.Types.Period;
+using Location = MineSched.Results.Types.LocationTypes.Location;
 
 namespace MineSched.Logic.Outputs.CustomReports
 {

@@ -17,7 +17,6 @@ using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Util;
-using MineSched.Util.Collections;
 using MineSched.Util.Geometry;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared.Geometry;

@@ -6,14 +6,6 @@ using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
-using SharedGeometryModelWrapper.IbmApi;
-using SharedGeometryModelWrapper.IbmApi.InformationRequests;
-using SharedGeometryModelWrapper.IbmApi.InformationRequests.QueryProcessing.FacetProcessing;
-using SharedGeometryModelWrapper.IbmApi.OperaterRequests;
-using SharedUtilities;
-using SharedUtilities.Colors;
-using SharedUtilities.Net;
-using SharedUtilities.Vn;
 
 namespace MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkGeometry {
 	/// <summary>

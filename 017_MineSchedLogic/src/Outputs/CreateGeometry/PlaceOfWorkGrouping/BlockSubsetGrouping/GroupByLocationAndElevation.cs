@@ -7,8 +7,6 @@ using MineSched.Results.Tables;
 using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.LocationTypes;
-using SharedGeometryModelWrapper.IbmApi.OperaterRequests;
-using SharedUtilities.Colors;
 
 
 namespace MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkGrouping.BlockSubsetGrouping {
