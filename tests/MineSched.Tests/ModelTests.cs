@@ -72,6 +72,13 @@ namespace MineSched.Tests
             string error;
             Assert.True(NamedWildcardHelper.IsValidExpression(true, "Ramp", "Crusher", out error));
             Assert.False(NamedWildcardHelper.ContainsWildcard("Ramp"));
+            // Two wildcards side by side could split a name more than one way; a successor may
+            // only use the predecessor's wildcards.
+            Assert.False(NamedWildcardHelper.IsValidExpression(true, "L{#L}{#N}", "x", out error));
+            Assert.NotEmpty(error);
+            Assert.False(NamedWildcardHelper.IsValidExpression(false, "L{#L}_S{#N}", "L{#L}_S{#M+1}", out error));
+            Assert.NotEmpty(error);
+            Assert.Empty(NamedWildcardHelper.GetMatchingPrecedences("L{#L}{#N}", "x", names));
         }
 
         [Fact]
@@ -93,6 +100,47 @@ namespace MineSched.Tests
             Assert.True(double.IsNaN(total.Length));
             Assert.Equal(1200, total[iron].Value);
             Assert.Equal(new[] { "Fe" }, total.Qualities.Select(q => q.Name));
+        }
+
+        [Fact]
+        public void OpenedScenarioKeepsOneMiningActivityAndItsPrecedences()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "ModelTests_" + Guid.NewGuid().ToString("N") + ".msched");
+            const string xml = @"<scenario version=""9.0""><schedule>
+ <scenarioconfiguration surface=""true"" underground=""false""/>
+ <time><schedulestart day=""1"" month=""1"" year=""2024""/><periods><perioddefinition><count>12</count>
+  <duration><unit>months</unit><count>1</count></duration></perioddefinition></periods></time>
+ <geologysetup><datasources/></geologysetup>
+ <activitytypes>
+  <activity><id>1</id><type>mining</type><splittingenabled>true</splittingenabled><splitby>quantity</splitby><canvas><locationx>10</locationx><locationy>20</locationy></canvas></activity>
+  <activity><id>2</id><type>drilling</type><name>Drill</name><canvas><locationx>100</locationx><locationy>20</locationy></canvas></activity>
+  <precedences><predecessor>2</predecessor><successor>1</successor></precedences>
+ </activitytypes>
+ <resources/><development/><locations/><production/>
+</schedule><settings><icons/><dashboard/><graphicaloutputs><animation><stockpiles/></animation></graphicaloutputs>
+ <customreports/><microsoftproject/><standardreports><csv/><access/></standardreports><blockmodelupdate/>
+</settings><summaries/></scenario>";
+            try
+            {
+                using (var archive = new MineSched.Model.IO.ZipArchiveWriter(file))
+                {
+                    archive.WriteFile("scenario.xml", xml);
+                }
+
+                var setup = MineSched.Model.IO.ScenarioReader.ReadScenario(file, () => null).ScheduleDefinition.ActivitySetup;
+
+                Assert.Equal(new[] { "Mining", "Drill" }, setup.Activities.Select(a => a.Name));
+                Assert.Same(setup.MiningActivity, setup.Activities[0]);
+                Assert.True(setup.MiningActivity.SplittingEnabled);
+                Assert.Equal(ActivitySplitting.Quantity, setup.MiningActivity.Splitting);
+                var precedence = Assert.Single(setup.Precedences);
+                Assert.Same(setup.Activities[1], precedence.Predecessor);
+                Assert.Same(setup.MiningActivity, precedence.Successor);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
