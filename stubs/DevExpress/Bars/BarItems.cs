@@ -103,6 +103,7 @@ namespace DevExpress.XtraBars
         private string hint = string.Empty;
         private BarItemPaintStyle paintStyle = BarItemPaintStyle.Standard;
         private BarShortcut itemShortcut = new BarShortcut();
+        private int imageIndex = -1;
 
         public BarItem()
         {
@@ -128,7 +129,8 @@ namespace DevExpress.XtraBars
 
         public Guid CategoryGuid { get; set; }
 
-        public int ImageIndex { get; set; }
+        /// <summary>The image of the manager's image list shown when the item has no glyph; -1 for none.</summary>
+        public int ImageIndex { get { return imageIndex; } set { imageIndex = value; UpdateViews(); } }
 
         public int MergeOrder { get; set; }
 
@@ -271,7 +273,16 @@ namespace DevExpress.XtraBars
             }
         }
 
-        protected virtual Image ViewGlyph { get { return glyph; } }
+        protected virtual Image ViewGlyph
+        {
+            get
+            {
+                var images = Manager?.Images as ImageList;
+                if (glyph != null || images == null || imageIndex < 0 || imageIndex >= images.Images.Count)
+                    return glyph;
+                return images.Images[imageIndex];
+            }
+        }
 
         #endregion
 

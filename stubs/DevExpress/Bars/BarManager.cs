@@ -26,6 +26,7 @@ namespace DevExpress.XtraBars
         private int updateCount;
         private bool buildPending;
         private BarItemLink highlightedLink;
+        private object images;
 
         public BarManager()
         {
@@ -75,7 +76,17 @@ namespace DevExpress.XtraBars
 
         public bool TransparentEditors { get; set; }
 
-        public object Images { get; set; }
+        /// <summary>The image list (an ImageList) that items without a glyph take their ImageIndex image from.</summary>
+        public object Images
+        {
+            get { return images; }
+            set
+            {
+                images = value;
+                foreach (BarItem item in Items)
+                    item.Refresh();
+            }
+        }
 
         public DockManager DockManager { get; set; }
 
