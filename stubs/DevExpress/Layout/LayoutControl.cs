@@ -255,6 +255,12 @@ namespace DevExpress.XtraLayout
             return max > 0 && max <= min;
         }
 
+        /// <summary>How much shorter than designed the item is along an axis (groups whose hidden items close up).</summary>
+        internal virtual int Collapsed(bool horizontal)
+        {
+            return 0;
+        }
+
         internal int Limit(bool horizontal, int length)
         {
             if (SizeConstraintsType == SizeConstraintsType.Custom)
@@ -706,8 +712,8 @@ namespace DevExpress.XtraLayout
             foreach (BaseLayoutItem item in shown)
             {
                 int left = mapX(item.Location.X), top = mapY(item.Location.Y);
-                int width = item.IsFixed(true) ? item.Size.Width : item.Limit(true, mapX(item.Location.X + item.Size.Width) - left);
-                int height = item.IsFixed(false) ? item.Size.Height : item.Limit(false, mapY(item.Location.Y + item.Size.Height) - top);
+                int width = item.IsFixed(true) ? item.Size.Width - item.Collapsed(true) : item.Limit(true, mapX(item.Location.X + item.Size.Width) - left);
+                int height = item.IsFixed(false) ? item.Size.Height - item.Collapsed(false) : item.Limit(false, mapY(item.Location.Y + item.Size.Height) - top);
                 item.Arrange(new Rectangle(client.X + left, client.Y + top, Math.Max(0, width), Math.Max(0, height)));
             }
         }
@@ -723,34 +729,64 @@ namespace DevExpress.XtraLayout
                 Hide(child);
         }
 
-        /// <summary>Maps designed positions along one axis to actual ones. Spans between item edges that only
-        /// hidden items held close up; spans that hold a resizable item share what is left over (or missing)
-        /// between the actual and designed lengths.</summary>
-        private static Func<int, int> Map(List<BaseLayoutItem> all, bool horizontal, int designed, int actual)
+        /// <summary>How much shorter than designed the content is along one axis because hidden items close up.</summary>
+        internal override int Collapsed(bool horizontal)
         {
-            Func<BaseLayoutItem, int> startOf = item => horizontal ? item.Location.X : item.Location.Y;
-            Func<BaseLayoutItem, int> endOf = item => startOf(item) + (horizontal ? item.Size.Width : item.Size.Height);
-            var edges = new SortedSet<int> { 0, designed };
+            if (!expanded)
+                return 0;
+            Size content = ContentExtent();
+            int designed = horizontal ? content.Width : content.Height;
+            int[] edges, length;
+            bool[] flexible;
+            Spans(Items.ToList(), horizontal, designed, out edges, out length, out flexible);
+            return designed - length.Sum();
+        }
+
+        /// <summary>Cuts an axis at every item edge. A span that only hidden items (or the hidden end of a group
+        /// that closed up) cover gets length 0; a span is flexible where a shown resizable item covers it.</summary>
+        private static void Spans(List<BaseLayoutItem> all, bool horizontal, int designed, out int[] e, out int[] length, out bool[] flexible)
+        {
+            var pieces = new List<Tuple<int, int, bool, bool>>();
             foreach (BaseLayoutItem item in all)
             {
-                edges.Add(startOf(item));
-                edges.Add(endOf(item));
+                int start = horizontal ? item.Location.X : item.Location.Y;
+                int end = start + (horizontal ? item.Size.Width : item.Size.Height);
+                int collapsed = item.Visible ? Math.Min(item.Collapsed(horizontal), end - start) : 0;
+                pieces.Add(Tuple.Create(start, end - collapsed, item.Visible, item.Visible && !item.IsFixed(horizontal)));
+                if (collapsed > 0 || !item.Visible)
+                    pieces.Add(Tuple.Create(end - collapsed, end, false, false));
             }
-            int[] e = edges.ToArray();
-            var length = new int[e.Length - 1];
-            var flexible = new bool[length.Length];
-            int flexibleLength = 0, total = 0;
+            var edges = new SortedSet<int> { 0, designed };
+            foreach (var piece in pieces)
+            {
+                edges.Add(piece.Item1);
+                edges.Add(piece.Item2);
+            }
+            e = edges.ToArray();
+            length = new int[e.Length - 1];
+            flexible = new bool[length.Length];
             for (int i = 0; i < length.Length; i++)
             {
-                var spanning = all.Where(item => startOf(item) <= e[i] && endOf(item) >= e[i + 1]).ToList();
-                var shown = spanning.Where(item => item.Visible).ToList();
-                length[i] = shown.Count == 0 && spanning.Count > 0 ? 0 : e[i + 1] - e[i];
-                flexible[i] = shown.Count > 0 && shown.Any(item => !item.IsFixed(horizontal));
+                int from = e[i], to = e[i + 1];
+                var covering = pieces.Where(p => p.Item1 <= from && p.Item2 >= to && p.Item1 < p.Item2).ToList();
+                bool shown = covering.Any(p => p.Item3);
+                length[i] = !shown && covering.Count > 0 ? 0 : to - from;
+                flexible[i] = covering.Any(p => p.Item4);
+            }
+        }
+
+        /// <summary>Maps designed positions along one axis to actual ones: spans that hidden items held close up,
+        /// and spans that hold a resizable item share what is left over (or missing) of the actual length.</summary>
+        private static Func<int, int> Map(List<BaseLayoutItem> all, bool horizontal, int designed, int actual)
+        {
+            int[] e, length;
+            bool[] flexible;
+            Spans(all, horizontal, designed, out e, out length, out flexible);
+            int flexibleLength = 0;
+            for (int i = 0; i < length.Length; i++)
                 if (flexible[i])
                     flexibleLength += length[i];
-                total += length[i];
-            }
-            int extra = actual - total;
+            int extra = actual - length.Sum();
             var mapped = new int[e.Length];
             for (int i = 1; i < e.Length; i++)
             {
