@@ -488,16 +488,10 @@ namespace DevExpress.XtraGrid
 
         private static bool IsGridKey(Keys keyData)
         {
+            if (IsNavigationKey(keyData))
+                return true;
             switch (keyData & Keys.KeyCode)
             {
-                case Keys.Up:
-                case Keys.Down:
-                case Keys.Left:
-                case Keys.Right:
-                case Keys.PageUp:
-                case Keys.PageDown:
-                case Keys.Home:
-                case Keys.End:
                 case Keys.Tab:
                 case Keys.Enter:
                 case Keys.F2:
