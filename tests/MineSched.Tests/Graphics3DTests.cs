@@ -1,0 +1,77 @@
+using System.Drawing;
+using System.Linq;
+using MineSched.Graphics3D;
+using MineSched.Graphics3DEyeshot;
+using MineSched.Maths;
+using Xunit;
+
+namespace MineSched.Tests
+{
+    public class Graphics3DTests
+    {
+        static readonly Vector3 Datum = new Vector3(10000, 20000, 300);
+
+        /// <summary>
+        /// A flat 40 x 40 square mesh at the datum's height and a line 10 above it crossing its middle,
+        /// seen from the top and zoomed to fit.
+        /// </summary>
+        static Graphics3DEyeshotControl CreateScene(out IGraphicsEntity mesh, out IGraphicsLineEntity line)
+        {
+            var control = new Graphics3DEyeshotControl();
+            IGraphics3D view = control;
+            control.SetDatum(Datum);
+            view.LayerManager.AddLayer("scene");
+            var square = new TriangleMesh();
+            square.Points.AddRange(new[] { new Vector3(0, 0, 0), new Vector3(40, 0, 0), new Vector3(40, 40, 0), new Vector3(0, 40, 0) }.Select(p => p + Datum));
+            square.Triangles.Add(new IndexedTriangle(0, 1, 2));
+            square.Triangles.Add(new IndexedTriangle(0, 2, 3));
+            mesh = view.CreateMeshEntity("square", square, "scene", new MeshAppearanceOptions(Color.Green));
+            mesh.Data = "mesh";
+            line = view.CreatePolyLineEntity(new[] { new Vector3(-20, 20, 10) + Datum, new Vector3(60, 20, 10) + Datum }, false, "scene");
+            line.Data = "line";
+            control.ViewXY();
+            view.ZoomToExtents();
+            return control;
+        }
+
+        static Point At(IGraphics3D view, Vector3 world)
+        {
+            return Point.Round(view.WorldToScreen(world + Datum));
+        }
+
+        [Fact]
+        public void ClickPicksTheEntityUnderTheCursorAndWalksTheStackFrontToBack()
+        {
+            IGraphicsEntity mesh;
+            IGraphicsLineEntity line;
+            using (var control = CreateScene(out mesh, out line))
+            {
+                IGraphics3D view = control;
+                Assert.Equal("line", view.GetEntityUnderMouse(At(view, new Vector3(-10, 20, 10))).Data);
+                Assert.Equal("mesh", view.GetEntityUnderMouse(At(view, new Vector3(30, 5, 0))).Data);
+                Assert.Null(view.GetEntityUnderMouse(At(view, new Vector3(100, 100, 0))));
+
+                // Over the middle the line lies on the mesh: both are found, the line first, and the
+                // walk leaves them selectable again.
+                var middle = At(view, new Vector3(20, 20, 10));
+                Assert.Equal(new object[] { "line", "mesh" }, view.GetEntitiesUnderMouse(middle).Select(e => e.Data).ToArray());
+                Assert.Equal("mesh", view.GetFirstEntityUnderMouse(middle, e => e.Data as string == "mesh").Data);
+                Assert.True(mesh.Selectable && line.Selectable);
+            }
+        }
+
+        [Fact]
+        public void ClosedPolyLineGetsAClosingVertexOnlyWhenItsEndsAreApart()
+        {
+            using (var control = new Graphics3DEyeshotControl())
+            {
+                IGraphics3D view = control;
+                var open = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 10, 0) };
+                var closed = view.CreatePolyLineEntity(open, true, null);
+                Assert.Equal(4, closed.VertexCount);
+                Assert.Equal(closed.Vertices[0], closed.Vertices[3]);
+                Assert.Equal(3, view.CreatePolyLineEntity(new[] { open[0], open[1], new Vector3(0.005, 0, 0) }, true, null).VertexCount);
+            }
+        }
+    }
+}
