@@ -953,31 +953,32 @@ namespace DevExpress.XtraLayout
             Invalidate();
         }
 
-        /// <summary>The caption width shared by the items aligned together: those of the nearest group that
-        /// aligns its own captions (AlignLocal), else all of the control.</summary>
+        /// <summary>The caption width shared by the items aligned together: those of one group where the control
+        /// aligns in groups or the group aligns its own captions (AlignLocal), else all of the control.</summary>
         internal int AlignedCaptionWidth(LayoutControlItem item)
         {
+            LayoutGroup scope = AlignmentScope(item);
+            int width;
+            object key = (object)scope ?? this;
+            if (!captionWidths.TryGetValue(key, out width))
+            {
+                IEnumerable<BaseLayoutItem> items = scope != null ? Descendants(scope) : Items;
+                width = items.OfType<LayoutControlItem>()
+                    .Where(other => other.HasSideCaption && other.Visible && other.TextAlignMode == TextAlignModeItem.UseParentOptions && AlignmentScope(other) == scope)
+                    .Select(other => other.MeasureCaption().Width).DefaultIfEmpty(0).Max();
+                captionWidths[key] = width;
+            }
+            return Math.Max(width, item.MeasureCaption().Width);
+        }
+
+        private LayoutGroup AlignmentScope(BaseLayoutItem item)
+        {
+            if (OptionsItemText.TextAlignMode == TextAlignMode.AlignInGroups)
+                return item.Parent;
             LayoutGroup scope = item.Parent;
             while (scope != null && scope.OptionsItemText.TextAlignMode != TextAlignModeGroup.AlignLocal)
                 scope = scope.Parent;
-            int width;
-            object key = (object)scope ?? this;
-            if (captionWidths.TryGetValue(key, out width))
-                return Math.Max(width, item.MeasureCaption().Width);
-            IEnumerable<BaseLayoutItem> items = scope != null ? Descendants(scope) : Items;
-            width = 0;
-            foreach (LayoutControlItem other in items.OfType<LayoutControlItem>())
-            {
-                if (!other.HasSideCaption || !other.Visible || other.TextAlignMode != TextAlignModeItem.UseParentOptions)
-                    continue;
-                LayoutGroup otherScope = other.Parent;
-                while (otherScope != null && otherScope.OptionsItemText.TextAlignMode != TextAlignModeGroup.AlignLocal)
-                    otherScope = otherScope.Parent;
-                if (otherScope == scope)
-                    width = Math.Max(width, other.MeasureCaption().Width);
-            }
-            captionWidths[key] = width;
-            return Math.Max(width, item.MeasureCaption().Width);
+            return scope;
         }
 
         private static IEnumerable<BaseLayoutItem> Descendants(LayoutGroup group)
