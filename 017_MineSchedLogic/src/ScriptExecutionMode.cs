@@ -16,5 +16,10 @@ namespace MineSched.Logic {
         /// Runs the script to completion with no manual steps.
         /// </summary>
         UnitTesting,
+        /// <summary>
+        /// Runs the script in the program's own process, from its task window, pausing like
+        /// Normal.
+        /// </summary>
+        InProcess,
     }
 }

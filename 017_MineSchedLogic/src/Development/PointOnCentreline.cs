@@ -23,7 +23,7 @@ namespace MineSched.Logic.Development
             result.Heading = point.Heading;
             // Heading positions run from the heading's start; for a reversed heading, centreline
             // distance and index are measured from the other end.
-            if (point.Heading.Direction == HeadingDirection.Forward)
+            if (point.Heading.Direction == MineSched.Model.LineDirection.Forwards)
             {
                 result.DistanceAlong = point.DistanceAlong;
                 result.ClosestIndex = point.ClosestCentrelineIndex;

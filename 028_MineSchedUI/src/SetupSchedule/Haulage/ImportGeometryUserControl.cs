@@ -239,11 +239,11 @@ namespace MineSched.UI.SetupSchedule.Haulage {
             } catch (StringRangeNotFoundException ex) {
                 // Each string-range error type gets its own dialog, and the dialog is given the
                 // file name from the exception.
-                if (ex.StringRangeErrorType == StringRangeNotFoundException.ErrorType.NoData) {
+                if (ex.StringRangeErrorType == StringRangeNotFoundException.ErrorType.NoRangeFound) {
                     VistaDialog.ShowFromXML(
                         new VistaDialogResource(() => DialogResources.HaulageGeometryImport_NoStringsInRange),
                         ex.StringFile);
-                } else if (ex.StringRangeErrorType == StringRangeNotFoundException.ErrorType.MissingColumns) {
+                } else if (ex.StringRangeErrorType == StringRangeNotFoundException.ErrorType.MissingOneOrMoreStrings) {
                     VistaDialog.ShowFromXML(
                         new VistaDialogResource(() => DialogResources.HaulageGeometryImport_StringsMissingInRange),
                         ex.StringFile);

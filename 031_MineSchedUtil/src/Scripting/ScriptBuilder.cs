@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace MineSched.Util.Scripting
+{
+    /// <summary>
+    /// Fills a Tcl script template: every %%name%% in it is replaced by the value set for that name.
+    /// Values go in as given; a file value has its backslashes turned into forward slashes, which
+    /// Tcl reads on every platform.
+    /// </summary>
+    public class ScriptBuilder
+    {
+        private readonly string template;
+        private readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
+        private readonly HashSet<string> lists = new HashSet<string>();
+
+        public ScriptBuilder(string template)
+        {
+            this.template = template;
+        }
+
+        public void SetParameter(string name, object value)
+        {
+            parameters[name] = value == null ? string.Empty : value.ToString();
+        }
+
+        public void SetFileParameter(string name, object path)
+        {
+            SetParameter(name, ToTclPath(path));
+        }
+
+        public void SetListParameter(string name, IEnumerable<string> items)
+        {
+            SetParameter(name, CreateTCLList(items));
+            lists.Add(name);
+        }
+
+        public void SetFileListParameter(string name, IEnumerable<string> paths)
+        {
+            SetListParameter(name, paths.Select(p => ToTclPath(p)));
+        }
+
+        public virtual string Script
+        {
+            get
+            {
+                var script = new StringBuilder(template);
+                foreach (var p in parameters)
+                {
+                    script.Replace("%%" + p.Key + "%%", p.Value);
+                }
+                return script.ToString();
+            }
+        }
+
+        protected IEnumerable<KeyValuePair<string, string>> Parameters
+        {
+            get { return parameters; }
+        }
+
+        protected bool IsList(string name)
+        {
+            return lists.Contains(name);
+        }
+
+        /// <summary>
+        /// A Tcl list of the items, each one braced so spaces and brackets in it stay literal,
+        /// e.g. {Pit A} {Ore} {5}.
+        /// </summary>
+        public static string CreateTCLList(IEnumerable<string> items)
+        {
+            return string.Join(" ", items.Select(i => "{" + EscapeBraces(i ?? string.Empty) + "}"));
+        }
+
+        /// <summary>
+        /// Escapes the characters Tcl substitutes inside a double-quoted word (\ " $ [ ]), so the
+        /// text reads back unchanged.
+        /// </summary>
+        public static string EscapeTCLString(string s)
+        {
+            if (s == null)
+            {
+                return string.Empty;
+            }
+
+            var result = new StringBuilder(s.Length);
+            foreach (char c in s)
+            {
+                if (c == '\\' || c == '"' || c == '$' || c == '[' || c == ']')
+                {
+                    result.Append('\\');
+                }
+                result.Append(c);
+            }
+            return result.ToString();
+        }
+
+        private static string EscapeBraces(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}");
+        }
+
+        private static string ToTclPath(object path)
+        {
+            return path == null ? string.Empty : path.ToString().Replace('\\', '/');
+        }
+    }
+}
