@@ -55,7 +55,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 {
                     // Mining is already covered by MiningOnLocation above, so it must not be
                     // converted a second time as an ancillary activity.
-                    if (scenarioActivity.Type != ActivityType.ServiceType_Mining)
+                    if (scenarioActivity.Type != ActivityType.Mining)
                     {
                         ActivityLocationProperties scenarioProperties;
                         scenarioLocation.ActivityProperties.TryGetValue(scenarioActivity, out scenarioProperties);

@@ -3,7 +3,6 @@ using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.ScheduleEngine;
 using MineSched.ScheduleEngine.Public.Loaders;
-using MineSched.ScheduleEngine.Public.Models;
 using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 using System;
 

@@ -126,7 +126,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 {
                     holidayDate = thisDay;
                 }
-                timeline.Add(holidayDate, holidayDate.AddDays(hol.DurationInDays));
+                timeline.Add(holidayDate, holidayDate.AddDays((double)hol.DurationInDays));
             }
         }
 

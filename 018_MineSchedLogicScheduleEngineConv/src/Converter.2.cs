@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MineSched.Logic.Development;
-using MineSched.Logic.Helpers;
 using MineSched.Logic.ScheduleEngineConverter.Views;
 using MineSched.Model;
 using MineSched.Model.Development;
@@ -306,9 +305,9 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
 		private IEnumerable<Tuple<Heading, MiningLocationSetup>> GetHeadings(ItemFilter locationWildcard)
 		{
-			foreach (Heading location in FilterHelper.Filter(namedObjectToHeadingLookup.Keys.OfType<Heading>(), locationWildcard))
+			foreach (Heading location in FilterHelper.Filter(headingLookup.Keys.OfType<Heading>(), locationWildcard))
 			{
-				yield return Tuple.Create(location, namedObjectToHeadingLookup[location]);
+				yield return Tuple.Create(location, headingLookup[location]);
 			}
 		}
 
@@ -514,23 +513,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			return from location in FilterHelper.Filter(namedObjectToLocationLookup.Keys.OfType<LocationDefinition>(), filter) select Tuple.Create(location, namedObjectToLocationLookup[location]);
 		}
 
-		private IEnumerable<MiningLocationSetup> GetMiningLocationsInCollections(ItemFilter filter)
-		{
-			foreach (MiningLocationSetup miningLocation in
-				from collection in collectionsToLocationLookup.Keys where filter.AcceptItem(collection) select collectionsToLocationLookup[collection])
-			{
-				yield return miningLocation;
-			}
-		}
-
-		private IEnumerable<MiningLocationSetup> GetHeadingsForDevelopmentGroups(ItemFilter filter)
-		{
-			foreach (MiningLocationSetup miningLocation in from @group in groupToHeadingLookup.Keys where filter.AcceptItem(@group) select groupToHeadingLookup[@group])
-			{
-				yield return miningLocation;
-			}
-		}
-
 		/// <summary>
 		/// Gets all matched fill locations based on the wildcard.
 		/// </summary>
@@ -539,20 +521,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 		private IEnumerable<FillLocationSetup> GetFillLocations(string wildcard)
 		{
 			return GetFillLocations(new WildcardFilter(wildcard));
-		}
-
-		/// <summary>
-		/// Gets all matched fill locations based on the wildcard.
-		/// </summary>
-		/// <param name="filter">The source filter.</param>
-		/// <returns>A list of fill locations</returns>
-		private IEnumerable<FillLocationSetup> GetFillLocations(ItemFilter filter)
-		{
-			foreach (FillLocationSetup stockpile in
-				from collection in fillLocationTypeLookup.Keys where filter.AcceptItem(collection) select fillLocationTypeLookup[collection])
-			{
-				yield return stockpile;
-			}
 		}
 
 		/// <summary>
@@ -566,20 +534,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 		}
 
 		/// <summary>
-		/// Gets all matched stock piles based on the wildcard.
-		/// </summary>
-		/// <param name="filter">The source filter.</param>
-		/// <returns>A list of stockpiles</returns>
-		private IEnumerable<StockpileFilter> GetStockpiles(ItemFilter filter)
-		{
-			foreach (StockpileFilter stockpile in
-				from collection in stockpileLookup.Keys where filter.AcceptItem(collection) select new StockpileFilter(collection, stockpileLookup[collection]))
-			{
-				yield return stockpile;
-			}
-		}
-
-		/// <summary>
 		/// Gets all matched processes based on the wildcard.
 		/// </summary>
 		/// <param name="wildcard">The source filter.</param>
@@ -587,20 +541,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 		private IEnumerable<ProcessSetup> GetProcesses(string wildcard)
 		{
 			return GetProcesses(new WildcardFilter(wildcard));
-		}
-
-		/// <summary>
-		/// Gets all matched processes based on the wildcard.
-		/// </summary>
-		/// <param name="filter">The source filter.</param>
-		/// <returns>A list of processes</returns>
-		private IEnumerable<ProcessSetup> GetProcesses(ItemFilter filter)
-		{
-			foreach (ProcessSetup process in
-				from collection in processLookup.Keys where filter.AcceptItem(collection) select processLookup[collection])
-			{
-				yield return process;
-			}
 		}
 
 		/// <summary>

@@ -1,6 +1,4 @@
 using MineSched.Exceptions;
-using MineSched.Logic.Data;
-using MineSched.Logic.Data.Exporters;
 using MineSched.Logic.GeoData;
 using MineSched.Logic.Properties;
 using MineSched.Logic.ScheduleDefinitionHelpers;
@@ -8,12 +6,7 @@ using MineSched.PublishResults;
 using MineSched.Results.Helpers;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.ScheduleEngine.Public.Capacity;
-using MineSched.ScheduleEngine.Public.Geology.Models;
-using MineSched.ScheduleEngine.Public.IO;
-using MineSched.ScheduleEngine.Public.Loaders.GeologicalSetup;
 using MineSched.Util;
-using MineSched.Util.Core;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,7 +14,6 @@ using System.IO;
 using System.Linq;
 using MineSched.ScheduleEngine.Public.Loaders;
 using MineSched.ScheduleEngine.Public.Scheduling;
-using MineSched.ScheduleEngine.Public.Geology;
 
 using MineSched.Logic.ScheduleEngineConverter.Views;
 using MineSched.Results.Types.LocationTypes;
@@ -30,7 +22,6 @@ using MineSched.ScheduleEngine.Public.GeologicalSetup.GeologicalModels;
 using MineSched.Results.Types;
 using MineSched.ScheduleEngine.Public;
 using MineSched.Logic.ScheduleEngineConverter.Activities;
-using MineSched.ScheduleEngine.Public.Resources;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.Development;
@@ -84,7 +75,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			periodEnds.Add(startTime);
 			foreach (SchedulingPeriodDefinition definition in ScheduleDefinition.PeriodDefinitions) {
 				for (int i = 0; i < definition.PeriodCount; i++) {
-					DateTime endTime = startTime.AddDuration(definition.TimeUnit, definition.TimeUnitCount);
+					DateTime endTime = PeriodsHelper.AddDuration(startTime, definition.TimeUnit, definition.TimeUnitCount);
 					ss.AddPeriod(startTime, endTime);
 					periodEnds.Add(endTime);
 					startTime = endTime;
@@ -92,11 +83,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			}
 		}
 
-		private IEnumerable<MaterialDestination> GetDestinations(ItemFilter filter)
-		{
-			return MaterialFilterOptions.GetItems(filter);
-		}
-		
 
 		private MaterialClassSubset GetMaterialClasses(ItemFilter filter)
 		{
@@ -186,21 +172,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			ancillaryActivitiesConverter.SetupActivityPrecedences();
 		}
 
-		public IEnumerable<Tuple<LocationDefinition, MiningLocationSetup, TaskSetup>> GetProductionLocations()
-		{
-			foreach (MiningLocationSetup location in miningLocations)
-			{
-				// A location with no mining task, or with no matching definition, is skipped
-				// rather than reported.
-				TaskSetup task = locationTasks.TryGet(location).TryGet(miningTaskCategory).FirstOrDefault();
-				LocationDefinition msoLocation = undefined.TryGet(idx => idx.MiningLocation == location);
-				if (task != null && msoLocation != null)
-				{
-					yield return Tuple.Create(msoLocation, location, task);
-				}
-			}
-		}
-		
 		public IEnumerable<ActivityPrecedence> AncillaryActivityPrecedences
 		{
 			get
@@ -214,31 +185,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			get
 			{
 				return scenario.ScheduleDefinition.ActivitySetup.Activities;
-			}
-		}
-
-		public IEnumerable<Tuple<MiningLocationSetup, MiningLocationSetup>> SpatialRelationships
-		{
-			get
-			{
-				foreach (LocationDefinition location1 in scenario.ScheduleDefinition.LocationSetup.Definitions)
-				{
-					if (location1.SpatiallySeparatedLocations == null || location1.MiningLocation == null)
-					{
-						continue;
-					}
-
-					foreach (LocationDefinition location2 in location1.SpatiallySeparatedLocations)
-					{
-						// Pairs are yielded in one direction only, and a location that names
-						// itself is skipped. If both sides list each other, both orders are
-						// yielded.
-						if (location2.MiningLocation != null && location1.MiningLocation != location2.MiningLocation)
-						{
-							yield return Tuple.Create(location1.MiningLocation, location2.MiningLocation);
-						}
-					}
-				}
 			}
 		}
 
@@ -442,20 +388,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
 				// Each heading is registered in three lookups, so later steps can map both ways
 				// between headings and engine locations.
 				namedObjectToLocationLookup[heading] = headingLocation;
-			}
-		}
-
-		/// <summary>
-		/// Walks the chain of linked pieces, starting with the given piece, until HeadingTask is
-		/// null. A null start yields nothing.
-		/// </summary>
-		private static IEnumerable<HeadingTaskPiece> GetPieces(HeadingTaskPiece piece)
-		{
-			var currentPiece = piece;
-			while (currentPiece != null)
-			{
-				yield return currentPiece;
-				currentPiece = currentPiece.HeadingTask;
 			}
 		}
 

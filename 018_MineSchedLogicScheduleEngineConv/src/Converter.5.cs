@@ -9,22 +9,13 @@ using MineSched.PublishResults;
 using MineSched.Results.Helpers;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.ScheduleEngine.Public.Scheduling;
-using MineSched.ScheduleEngine.Public.ScheduleOperation;
-using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider;
-using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler;
 using MineSched.Model.Development;
 using MineSched.Results.Helpers.Material;
 using MineSched.ScheduleEngine.Public.GeologicalSetup;
 using MineSched.ScheduleEngine.Public.GeologicalSetup.GeologicalModels;
-using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler.ToolsProvider;
 using MineSched.Results.Types;
 using MineSched.ScheduleEngine;
 using MineSched.ScheduleEngine.Public;
-using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler.Conditions;
-using MineSched.ScheduleEngine.Public.ScheduleOperation.CalculationProvider.Scheduler.WorkingHours;
-using MineSched.ScheduleEngine.Public.ScheduleOperation.Writer;
-using MineSched.ScheduleEngine.Public.Utils;
-using MineSched.Util.Core;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {
@@ -73,7 +64,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                             var measure = GetMeasure(q.MaterialQuality);
                             if (mat != null && measure != null)
                             {
-                                var qty = Quantity.FromAveragedValueNoWeight(q.Value, measure);
+                                var qty = Quantity.FromAveragedValueNoWeight((double)q.Value, measure);
                                 // The cell keeps the value the Quantity stores, not the raw input.
                                 // Averaged qualities are rebuilt from it below, together with
                                 // their weight.
@@ -553,7 +544,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 
             }
             // The UNDEFINED class is always added, after all scenario classes.
-            undefined = ss.AddMaterialClass("UNDEFINED", MaterialClassOptions.None);
+            undefined = ss.AddMaterialClass("UNDEFINED", MaterialClassOptions.CalculateGrades);
             // The lookup is filled from what the engine holds. Grid classes therefore resolve
             // under their "name:code" names and not under the plain name.
             foreach (var mat in ss.AllMaterials)
@@ -567,7 +558,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             // For example, class "Coal" in seam code "A1" becomes "Coal:A1".
             var name = string.Format("{0}:{1}", srcMaterialClass.Name, seam.Code);
 
-            var gridMatClass = ss.AddMaterialClass(name, srcMaterialClass.CalculateGrades ? MaterialClassOptions.None : MaterialClassOptions.NoGradeCalculation);
+            var gridMatClass = ss.AddMaterialClass(name, srcMaterialClass.CalculateGrades ? MaterialClassOptions.CalculateGrades : MaterialClassOptions.DontCalculateGrades);
             gridModel.MaterialClassModelValues.Add(gridMatClass, srcMaterialClass.ModelValue);
             // This collects each source class's per-seam copies under the source class name.
             if (!gridMaterialClasses.ContainsKey(srcMaterialClass.Name))
@@ -579,7 +570,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         private void AddStandardMaterialCass(MaterialClassDefinition srcMaterialClass)
         {
-            ss.AddMaterialClass(srcMaterialClass.Name, srcMaterialClass.CalculateGrades ? MaterialClassOptions.None : MaterialClassOptions.NoGradeCalculation);
+            ss.AddMaterialClass(srcMaterialClass.Name, srcMaterialClass.CalculateGrades ? MaterialClassOptions.CalculateGrades : MaterialClassOptions.DontCalculateGrades);
         }
     }
 

@@ -77,7 +77,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             {
                 var when = events.When(rateRule, null);
                 var measure = GetMeasure(rateRule.RateUnits);
-                var rate = Quantity.FromAggregate(rateRule.Rate.Value, measure);
+                var rate = Quantity.FromAggregate((double)rateRule.Rate.Value, measure);
                 var classes = GetMaterialClasses(rateRule.MaterialsWildcard);
                 processSetup.SetRate(rate, classes, when);
             }
@@ -211,8 +211,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         // Quality codes take precedence over user parameters that share the same
                         // code.
                         var materialMeasure = qualityLookup.ContainsKey(r.TargetCode)? qualityLookup[r.TargetCode] : (MaterialMeasure)numericUserParameterLookup[r.TargetCode];
-                        var when = events.When(r.DateOrEvent, TimeSpan.FromDays(r.DateOrEventLag), destination);
-                        var priority = Convert.ToDouble(r.Priority);
+                        var when = events.When(r.DateOrEvent, TimeSpan.FromDays((double)r.DateOrEventLag), destination);
+                        var priority = System.Convert.ToDouble(r.Priority);
 
                         var classes = GetMaterialClasses(r.MaterialClassesWildcard);
                         double result;
@@ -222,8 +222,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         if (double.TryParse(r.TargetValue, out result))
                         {
                             var target = Quantity.FromAveragedValueNoWeight(result, materialMeasure);
-                            var tolerance = r.TargetUpperThreshold == null ? null : Quantity.FromAveragedValueNoWeight(Convert.ToDouble(r.TargetUpperThreshold.Value), materialMeasure);
-                            var lowerTolerance = r.TargetLowerThreshold == null ? null : Quantity.FromAveragedValueNoWeight(Convert.ToDouble(r.TargetLowerThreshold.Value), materialMeasure);
+                            var tolerance = r.TargetUpperThreshold == null ? null : Quantity.FromAveragedValueNoWeight(System.Convert.ToDouble(r.TargetUpperThreshold.Value), materialMeasure);
+                            var lowerTolerance = r.TargetLowerThreshold == null ? null : Quantity.FromAveragedValueNoWeight(System.Convert.ToDouble(r.TargetLowerThreshold.Value), materialMeasure);
 
                             var stockpile = GetStockpiles(r.DestinationLocationName).FirstOrDefault();
                             var process = GetProcesses(r.DestinationLocationName).FirstOrDefault();
@@ -254,8 +254,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         //user calculation
                         var destination = ScheduleDefinition.GetMaterialHolderByName(r.DestinationLocationName);
                         var userCalculation = userCalculationLookup[r.TargetCode];
-                        var when = events.When(r.DateOrEvent, TimeSpan.FromDays(r.DateOrEventLag), destination);
-                        var priority = Convert.ToDouble(r.Priority);
+                        var when = events.When(r.DateOrEvent, TimeSpan.FromDays((double)r.DateOrEventLag), destination);
+                        var priority = System.Convert.ToDouble(r.Priority);
 
                         var classes = GetMaterialClasses(r.MaterialClassesWildcard);
                         double result;
@@ -266,8 +266,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
                             var fill = GetFillLocations(r.DestinationLocationName).FirstOrDefault();
                             // User calculation targets pass their bounds as raw doubles, not as
                             // Quantities, so null still means no bound.
-                            var upperTarget = r.TargetUpperThreshold == null ? null : (double?)Convert.ToDouble(r.TargetUpperThreshold.Value);
-                            var lowerTarget = r.TargetLowerThreshold == null ? null : (double?)Convert.ToDouble(r.TargetLowerThreshold.Value);
+                            var upperTarget = r.TargetUpperThreshold == null ? null : (double?)System.Convert.ToDouble(r.TargetUpperThreshold.Value);
+                            var lowerTarget = r.TargetLowerThreshold == null ? null : (double?)System.Convert.ToDouble(r.TargetLowerThreshold.Value);
 
                             if (stockpile != null)
                             {
@@ -304,7 +304,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             foreach (var propertyRule in ScheduleDefinition.TargetPropertyRules.Where(r => r.Active))
             {
-                var when = events.When(propertyRule.DateOrEvent, TimeSpan.FromDays(propertyRule.DateOrEventLag), null);
+                var when = events.When(propertyRule.DateOrEvent, TimeSpan.FromDays((double)propertyRule.DateOrEventLag), null);
                 // Equals is case-sensitive, like the process property names.
                 if (propertyRule.Property.Equals("SWITCH"))
                 {
@@ -356,12 +356,12 @@ namespace MineSched.Logic.ScheduleEngineConverter
                     {
                         measure = qualityLookup[r.RatioUnit];
                     }
-                    var priority = Convert.ToDouble(r.Priority);
+                    var priority = System.Convert.ToDouble(r.Priority);
                     var from = GetDestinations(r.RatioFromLocationsWildcard).ToArray();
                     var fromClasses = GetMaterialClasses(r.FromMaterialClassesWildcard);
                     var to = GetDestinations(r.RatioToLocationsWildcard).ToArray();
                     var toClasses = GetMaterialClasses(r.ToMaterialClassesWildcard);
-                    var when = events.When(r.DateOrEvent, TimeSpan.FromDays(r.DateOrEventLag), null);
+                    var when = events.When(r.DateOrEvent, TimeSpan.FromDays((double)r.DateOrEventLag), null);
                     double result;
                     // The ratio target is scaled in the chosen measure. A value that does not
                     // parse throws, which aborts the whole setup.
@@ -432,19 +432,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 this.headingsView = headingsView;
             }
 
-            /// <summary>
-            /// Yields one tuple per mining task on each active location of the requested
-            /// configuration. A location can therefore appear more than once.
-            /// </summary>
-            public IEnumerable<Tuple<IMaterialHolder, MiningTask>> GetMiningTasksForProductionLocations(ItemFilter filter, ProductionLocationType locationType)
-            {
-                return from location in converter.ScheduleDefinition.AllLocations
-                       where location.Active && IsLocationType(location, locationType)
-                       from tasks in converter.locationTasks[location].GetMining()
-                       where filter.Accept(tasks.Item1)
-                       select Tuple.Create((IMaterialHolder)location, tasks.Item2);
-            }
-
             private bool IsLocationType(LocationDefinition location, ProductionLocationType type)
             {
                 if (type != ProductionLocationType.Any)
@@ -457,13 +444,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 return true;
             }
 
-            public IEnumerable<Tuple<IMaterialHolder, IEnumerable<TaskSetup>>> GetTasksForStockpiles(ItemFilter filter)
-            {
-                return from stockpile in converter.ScheduleDefinition.Stockpiles
-                       where filter.Accept(stockpile)
-                       select Tuple.Create((IMaterialHolder)stockpile, converter.stockpileTasks[stockpile].Select(pair => pair.Value));
-            }
-
             public IEnumerable<Tuple<INamedObject, TaskSetup>> GetTasksForDevelopmentHeadings(ItemFilter filter)
             {
                 // Headings with no entry in headingLookup are skipped. Each heading must have
@@ -471,34 +451,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 return from heading in headingsView.GetDevelopmentHeadings(filter)
                        where heading != null && converter.headingLookup.ContainsKey(heading)
                        let setup = converter.headingLookup[heading]
-                       let taskSetups = converter.locationTasks[heading][converter.miningTaskCategory].Single()
+                       let taskSetups = converter.locationTasks[setup][converter.miningTaskCategory].Single()
                        select Tuple.Create((INamedObject)heading, taskSetups);
-            }
-
-            public IEnumerable<Tuple<IMaterialHolder, IEnumerable<TaskSetup>>> GetTasksForActivitiesOnMiningLocations(ItemFilter filter, Activity scenarioActivity)
-            {
-                // Active locations are indexed into miningLocationSetup before the filter runs.
-                // Every active location therefore needs an entry there, even ones the filter
-                // rejects.
-                return from location in converter.ScheduleDefinition.AllLocations
-                       where location.Active
-                       let setup = converter.miningLocationSetup[location]
-                       where filter.Accept(location)
-                       let tasks = from key in converter.locationTasks[location].GetNonMining()
-                                   where key.Key.definition == scenarioActivity
-                                   select key
-                       where tasks.Count() > 0
-                       let taskSetups = (from ks in tasks select ks.Value).Cast<TaskSetup>()
-                       select Tuple.Create((IMaterialHolder)setup.definition, taskSetups);
-            }
-
-            public IEnumerable<TaskCategorySetup> GetActivities(ItemFilter filter)
-            {
-                // Every activity accepted by the filter must have an entry in activityLookup, or
-                // the indexer throws.
-                return from activity in converter.ScheduleDefinition.Activities
-                       where filter.Accept(activity)
-                       select converter.activityLookup[activity];
             }
 
             public GroupOfTasksSetup CreateGroup(IEnumerable<MiningTask> tasks)

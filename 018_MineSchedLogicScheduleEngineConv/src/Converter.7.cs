@@ -9,31 +9,11 @@ using MineSched.Model.Activities;
 using MineSched.Model.Development;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types.MaterialTypes;
-using MineSched.ScheduleEngine.Engine;
 using MineSched.ScheduleEngine.Public.Loaders;
-using MineSched.ScheduleEngine.Public.Loaders.PerTonne;
-using MineSched.ScheduleEngine.Public.Loaders.RateBased;
-using MineSched.ScheduleEngine.Public.Loaders.Tasks;
-using MineSched.ScheduleEngine.Public.ResourceProduction;
 using MineSched.ScheduleEngine.Public.Scheduling;
-using MineSched.ScheduleEngine.Public.Scheduling.CapitalDevelopment;
 using MineSched.ScheduleEngine.Public.Scheduling.Mining;
-using MineSched.ScheduleEngine.Public.Scheduling.OutsideValue;
-using MineSched.ScheduleEngine.Public.Scheduling.Stockpiles;
-using MineSched.ScheduleEngine.Public.Scheduling.Stockpiles.Aggregation;
-using MineSched.ScheduleEngine.Public.Scheduling.Stockpiles.Divided;
-using MineSched.ScheduleEngine.Public.Scheduling.Stockpiles.Inputs;
-using MineSched.ScheduleEngine.Public.Scheduling.Stockpiles.ParentSplitters;
-using MineSched.ScheduleEngine.Public.Scheduling.Stockpiles.Undivided;
-using MineSched.ScheduleEngine.Public.Scheduling.Virtual;
-using MineSched.ScheduleEngine.Public.Structure;
-using MineSched.ScheduleEngine.Public.Structure.Development;
-using MineSched.ScheduleEngine.Utilities;
-using MineSched.ScheduleEngineInterface;
 using MineSched.Util;
-using MineSched.Util.Core;
 using Heading=MineSched.Model.Development.Heading;
-using Production=MineSched.Model.Development.Production;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {
@@ -44,11 +24,11 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             #region ITaskView Members
 
-            public IEnumerable<Tuple<IMaterialHolder, MiningTask>> GetMiningTasks(ItemFilter filter, ProductionLocationType locationType)
+            public IEnumerable<Tuple<IMaterialHolder, MiningTask>> GetMiningTasksForProductionLocations(ItemFilter filter, ProductionLocationType locationType)
             {
-                // MiningAndHeadings accepts every mining location; any other type keeps only the
-                // locations whose looked-up type matches it.
-                foreach (var l in FilterHelper.Filter(converter.ScheduleDefinition.MiningLocations.Where(l => locationType == ProductionLocationType.MiningAndHeadings || locationType == converter.productionLocationLookup[l].LocationType), filter))
+                // Only active locations of the requested configuration are taken; Any accepts
+                // every configuration.
+                foreach (var l in FilterHelper.Filter(converter.ScheduleDefinition.MiningLocations.Where(l => l.Active && IsLocationType(l, locationType)), filter))
                 {
                     var location = converter.productionLocationLookup[l];
                     // Single throws unless the location has exactly one task in the mining
@@ -61,7 +41,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 }
             }
 
-            public IEnumerable<Tuple<IMaterialHolder, IEnumerable<TaskSetup>>> GetStockpileTasks(ItemFilter filter)
+            public IEnumerable<Tuple<IMaterialHolder, IEnumerable<TaskSetup>>> GetTasksForStockpiles(ItemFilter filter)
             {
                 foreach (var s in FilterHelper.Filter(converter.ScheduleDefinition.Stockpiles, filter))
                 {
@@ -72,7 +52,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                     yield return new Tuple<IMaterialHolder, IEnumerable<TaskSetup>>(s, converter.stockpileTasks[location][converter.stockpileTaskCategory]);
                 }
             }
-            public IEnumerable<Tuple<IMaterialHolder, IEnumerable<TaskSetup>>> GetAncillaryActivityTasks(ItemFilter filter, Activity scenarioActivity)
+            public IEnumerable<Tuple<IMaterialHolder, IEnumerable<TaskSetup>>> GetTasksForActivitiesOnMiningLocations(ItemFilter filter, Activity scenarioActivity)
             {
                 // The lookup uses the scenario activity as its key, so an activity that was never
                 // registered with the converter cannot be resolved here.
@@ -91,7 +71,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             /// <summary>
             /// Categories are matched on the activity name alone.
             /// </summary>
-            public IEnumerable<TaskCategorySetup> GetAncillaryActivitiesCategories(ItemFilter filter)
+            public IEnumerable<TaskCategorySetup> GetActivities(ItemFilter filter)
             {
                 foreach (var activity in converter.ancillaryActivities.EngineObjects)
                 {
@@ -180,6 +160,16 @@ namespace MineSched.Logic.ScheduleEngineConverter
             public void SetResourceNominalAvailability(ResourceSetup resource, TaskSetup task, double factor, Precedence when)
             {
                 resource.ChangeNominalAvailability(task, factor, when);
+            }
+
+            public void SetResourceProductionFactor(ResourceSetup resource, TaskSetup task, double factor, Precedence when)
+            {
+                resource.ChangeProductionFactor(task, factor, when);
+            }
+
+            public void SetResourceProductionFactor(ResourceSetup resource, TaskSetup task, IEnumerable<Quality> qualityToUseAsFactors, Precedence when)
+            {
+                resource.ChangeProductionFactorQualities(task, qualityToUseAsFactors, when);
             }
 
             /// <summary>

@@ -12,7 +12,6 @@ using MineSched.Results.Helpers.Material;
 using MineSched.ScheduleEngine;
 using MineSched.ScheduleEngine.Public;
 using MineSched.ScheduleEngine.Public.Loaders;
-using MineSched.ScheduleEngine.Public.Models;
 using MineSched.ScheduleEngine.Public.Scheduling;
 using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 using MineSched.Logic.Development;
@@ -106,7 +105,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             /// </summary>
             public override void Load(WritableMiningBlockContainer target, IEngineFeedback feedback)
             {
-                var headingSubset = new Results.Types.LocationTypes.SubsetTypes.BlockSubset(heading.Name, "1", converter.headingLookup[heading].MiningLocation, 0);
+                var headingSubset = new Results.Types.LocationTypes.SubsetTypes.BlockSubset(heading.Name, "1", converter.headingLookup[heading].MiningLocation, 0, null);
 
                 foreach (var c in EnsureChunks())
                 {
@@ -138,7 +137,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 {
                     // The ShortenHeadings setting chooses between shortened and standard heading
                     // lengths when cutting chunks.
-                    chunks = Chunking.CreateChunks(heading, converter.scenario.ScheduleDefinition.DevelopmentSetup.Design.Parameters, ChunkSizing.ControlMethod, converter.scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Shortened : HeadingShortenMethod.Standard, converter.lineCleaner).ToArray();
+                    chunks = Chunking.CreateChunks(heading, converter.scenario.ScheduleDefinition.DevelopmentSetup.Design.Parameters, ChunkSizing.UseProfileSize, converter.scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Shortened : HeadingShortenMethod.Standard, converter.lineCleaner).ToArray();
                 }
                 return chunks;
             }
@@ -254,7 +253,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// <summary>
         /// Collections with no entry in collectionToLocationLookup yield nothing and do not fail.
         /// </summary>
-        public IEnumerable<MiningLocationSetup> GetMiningLocations(ItemFilter filter)
+        public IEnumerable<MiningLocationSetup> GetMiningLocationsInCollections(ItemFilter filter)
         {
             IEnumerable<MiningLocationsCollection> collections = ScheduleDefinition.Collections.Filter(filter);
             List<MiningLocationSetup> ss;
@@ -280,7 +279,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// Inactive collections are removed before the filter is applied. Every heading is scanned
         /// for each collection, so the cost grows as collections times headings.
         /// </summary>
-        public IEnumerable<MiningLocationSetup> GetDevelopmentLocations(ItemFilter filter)
+        public IEnumerable<MiningLocationSetup> GetHeadingsForDevelopmentGroups(ItemFilter filter)
         {
             var developmentCollections = ScheduleDefinition.DevelopmentCollections.Where(c => c.Active).Filter(filter);
             foreach (var pC in developmentCollections)
@@ -309,17 +308,5 @@ namespace MineSched.Logic.ScheduleEngineConverter
             }
         }
 
-        /// <summary>
-        /// Inactive stockpiles are not skipped here, unlike locations. Every filtered stockpile
-        /// needs an entry in stockpileLookup.
-        /// </summary>
-        public IEnumerable<Tuple<IMaterialHolder, StockpileSetup>> GetStockpiles(ItemFilter filter)
-        {
-            foreach (var pS in ScheduleDefinition.Stockpiles.Filter(filter))
-            {
-
-                yield return new Tuple<IMaterialHolder, StockpileSetup>(pS, stockpileLookup[pS]);
-            }
-        }
     }
 }

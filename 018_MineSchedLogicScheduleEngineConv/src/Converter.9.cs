@@ -61,7 +61,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// Single() throws unless each production location has exactly one task in the mining
         /// category.
         /// </summary>
-        public IEnumerable<Tuple<LocationDefinition, MiningLocationSetup, TaskSetup>> GetMiningLocationTasks()
+        public IEnumerable<Tuple<LocationDefinition, MiningLocationSetup, TaskSetup>> GetProductionLocations()
         {
             foreach (var pair in productionLocationLookup)
             {
@@ -74,6 +74,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// <summary>
         /// Yields linked pairs of mining locations by their engine setups.
         /// </summary>
+        public IEnumerable<Tuple<MiningLocationSetup, MiningLocationSetup>> SpatialRelationships => GetSpatialRelationships();
+
         public IEnumerable<Tuple<MiningLocationSetup, MiningLocationSetup>> GetSpatialRelationships()
         {
             foreach (SpatialRelationshipDefinition relationship in this.ScheduleDefinition.SpatialRelationships)
@@ -98,7 +100,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// Walks the heading chain from the given piece through NextInHeading. A null start yields
         /// nothing.
         /// </summary>
-        private static IEnumerable<HeadingTaskPiece> EnumerateHeading(HeadingTaskPiece piece)
+        private static IEnumerable<HeadingTaskPiece> GetPieces(HeadingTaskPiece piece)
         {
             while (piece != null)
             {
@@ -111,7 +113,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         /// Production locations are listed before fill locations. Only names the wildcard accepts
         /// are included.
         /// </summary>
-        public IEnumerable<Tuple<LocationDefinition, LocationWithBlocks>> GetLocationsWithBlocks(ItemFilter locationsWildcard)
+        public IEnumerable<Tuple<LocationDefinition, LocationWithBlocks>> GetMiningOrFillLocations(ItemFilter locationsWildcard)
         {
             foreach (var pair in productionLocationLookup)
             {

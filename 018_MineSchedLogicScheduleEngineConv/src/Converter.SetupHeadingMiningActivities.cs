@@ -366,11 +366,6 @@ namespace MineSched.Logic.ScheduleEngineConverter
         #endregion
 
 
-        public IEnumerable<Tuple<MineSched.Model.LocationDefinition, SS.LocationWithBlocks>> GetMiningOrFillLocations(Model.ItemFilter locationsWildcard)
-        {
-            return miningLocations.Filter(scenario, locationsWildcard, productionLocationLookup);
-        }
-
         void AddCollectionLocation(Model.LocationDefinition scenarioLocation, SS.MiningLocationSetup engineLocation)
         {
             // Locations without a collection are not grouped; each collection list is created on

@@ -15,22 +15,16 @@ using MineSched.PublishResults;
 using MineSched.Results.Types;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.MaterialTypes;
+using MineSched.Results.Types.MaterialMovementTypes;
 using MineSched.ScheduleEngine;
-using MineSched.ScheduleEngine.Constraints;
-using MineSched.ScheduleEngine.GeologicalSetup;
-using MineSched.ScheduleEngine.Grid;
-using MineSched.ScheduleEngine.PrepareModel;
 using MineSched.ScheduleEngine.Public.GeologicalSetup;
 using MineSched.ScheduleEngine.Public.GeologicalSetup.GeologicalModels;
-using MineSched.ScheduleEngine.Public.Results;
 using MineSched.ScheduleEngine.Public.Scheduling;
-using MineSched.ScheduleEngine.Public.Targeting;
-using MineSched.ScheduleEngine.Public.TaskResourceMap;
-using MineSched.ScheduleEngine.Scheduling;
 using MineSched.Util;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {
+    using ScheduleSetup = MineSched.ScheduleEngine.Public.Scheduling.ScheduleSetup;
     /// <summary>
     /// The converter is responsible for pulling data out of the scenario and setting up
     /// the problem.
@@ -438,9 +432,9 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         private void WritePrioritiesCSV(MiningResourceView view)
         {
-            // Overwrite mode replaces any priorities.csv left by an earlier run in the results
+            // Create mode replaces any priorities.csv left by an earlier run in the results
             // folder. The using block closes the writer even if writing throws.
-            using (TextWriter writer = ss.ResultsFolder.GetTextWriter("priorities.csv", TextWriterMode.Overwrite, Encoding.UTF8))
+            using (TextWriter writer = ss.ResultsFolder.GetTextWriter("priorities.csv", TextWriterMode.Create, Encoding.UTF8))
             {
                 ConsolidatedPrioritiesCSV.Write(writer, ScheduleDefinition, view);
             }
@@ -497,7 +491,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 System.Convert.ToDouble(scenarioStockpile.AnimationOptions.ObjectOffsetX),
                 System.Convert.ToDouble(scenarioStockpile.AnimationOptions.ObjectOffsetY),
                 System.Convert.ToDouble(scenarioStockpile.AnimationOptions.ObjectOffsetZ),
-                StockpileVisibility.Visible);
+                StockpileVisibility.Normal);
             // The stockpile is registered in both the list and the lookup before its starting
             // balance is set. A second call with the same definition would overwrite the lookup
             // entry but add a duplicate to the list.

@@ -12,6 +12,7 @@ using MineSched.ScheduleEngine.Public.Scheduling.Mining;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {
+    using ScheduleSetup = MineSched.ScheduleEngine.Public.Scheduling.ScheduleSetup;
     /// <summary>
     /// Turns scheduling events from the scenario into scheduling engine precedences.
     /// </summary>

@@ -102,21 +102,21 @@ namespace MineSched.Logic.ScheduleEngineConverter
         }
 
 	    /// <summary>
-	    /// Any elevation other than Floor or Index, including values added later, maps to Roof.
+	    /// Floor maps to Bottom, Index to Middle, and any other elevation, including values added later, to Top.
 	    /// </summary>
 	    private static MiningMethodElevation Convert(LocationDefinition.BenchElevations benchElevation)
 	    {
 		    if (benchElevation == LocationDefinition.BenchElevations.Floor)
 		    {
-			    return MiningMethodElevation.Floor;
+			    return MiningMethodElevation.Bottom;
 		    }
 		    else if (benchElevation == LocationDefinition.BenchElevations.Index)
 		    {
-			    return MiningMethodElevation.Index;
+			    return MiningMethodElevation.Middle;
 		    }
 		    else
 		    {
-			    return MiningMethodElevation.Roof;
+			    return MiningMethodElevation.Top;
 		    }
 	    }
 

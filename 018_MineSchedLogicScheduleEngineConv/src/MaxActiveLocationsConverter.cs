@@ -139,7 +139,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 		private void SetFromPriorityRules()
 		{
 			// Open pit priorities are applied before underground ones.
-			foreach (var type in new[] { ProductionLocationType.OpenPit, ProductionLocationType.Underground })
+			foreach (var type in new[] { ProductionLocationType.Surface, ProductionLocationType.Underground })
 			{
 				foreach (var priorities in this.propertiesView.GetProductionPriorities(type))
 				{

@@ -194,13 +194,13 @@ namespace MineSched.Logic.ScheduleEngineConverter {
             // Stockpile priorities are applied before underground ones. Each type queries its own
             // priority rules, so a rule can be applied to stockpile tasks twice, once through
             // production locations and once through stockpiles.
-            foreach (ProductionLocationType type in new ProductionLocationType[] { ProductionLocationType.Stockpile, ProductionLocationType.Underground }) {
+            foreach (ProductionLocationType type in new ProductionLocationType[] { ProductionLocationType.Surface, ProductionLocationType.Underground }) {
                 foreach(PriorityDefinition priorityRule in scenarioResourceView.GetProductionPriorities(scenarioResource, type)) {
                     int consolidatedPriority = scenarioResourceView.GetConsolidatedPriority(priorityRule.Priorities);
                     foreach (Tuple<IMaterialHolder, MiningTask> tuple in GetTasksForProductionLocations(priorityRule.LocationWildcard, type)) {
                         ApplyMiningPriorityRuleToResourceAndTasks(ruleView, priorityRule, miningResource, tuple.Item1, new MiningTask[] { tuple.Item2 },consolidatedPriority);
                     }
-                    if(type == ProductionLocationType.Stockpile) {
+                    if(type == ProductionLocationType.Surface) {
                         foreach (Tuple<IMaterialHolder, IEnumerable<TaskSetup>> tuple in GetTasksForStockpiles(priorityRule.LocationWildcard)) {
                             ApplyMiningPriorityRuleToResourceAndTasks(ruleView, priorityRule, miningResource, tuple.Item1, tuple.Item2, consolidatedPriority);
                         }

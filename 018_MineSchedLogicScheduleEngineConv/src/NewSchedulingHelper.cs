@@ -18,6 +18,7 @@ using System.Text;
 
 namespace MineSched.Logic.ScheduleEngineConverter
 {
+    using ScheduleSetup = MineSched.ScheduleEngine.Public.Scheduling.ScheduleSetup;
     /// <summary>
     /// Wrapper for running schedules with the new schedule engine.
     /// </summary>
@@ -133,11 +134,11 @@ namespace MineSched.Logic.ScheduleEngineConverter
             var precedencesXML = new ActivityPrecedencesXML(scenario.ResultsReader);
             precedencesXML.WriteXML(fs);
             // The targets CSV is written only when at least one material ratio or quality target
-            // rule is active. Recreate mode overwrites any earlier copy.
+            // rule is active. Create mode overwrites any earlier copy.
             if (scenario.ScheduleDefinition.MaterialRatioTargetRules.Where(t => t.Active).Any() || scenario.ScheduleDefinition.QualityTargetRules.Where(t => t.Active).Any())
             {
                 var targetsXML = new ActiveMaterialQualityTargets(scenario.ResultsReader);
-                using (var writer = fs.GetTextWriter("active_material_quality_targets.csv", TextWriterMode.Recreate, Encoding.UTF8))
+                using (var writer = fs.GetTextWriter("active_material_quality_targets.csv", TextWriterMode.Create, Encoding.UTF8))
                 {
                     targetsXML.WriteCSV(writer);
                 }

@@ -385,7 +385,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
     /// <summary>
     /// A machine or crew. Its capacity per working hour is given per task category and material;
-    /// a rate per task caps it, and nominal availability and capacity factor scale it.
+    /// a rate per task caps it, and nominal availability, capacity and production factors scale it.
     /// </summary>
     public class ResourceSetup
     {
@@ -394,6 +394,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         internal readonly List<Tuple<TaskSetup, double, Precedence>> priorities = new List<Tuple<TaskSetup, double, Precedence>>();
         internal readonly List<Tuple<TaskSetup, double, Precedence>> capacityFactors = new List<Tuple<TaskSetup, double, Precedence>>();
         internal readonly List<Tuple<TaskSetup, double, Precedence>> availabilities = new List<Tuple<TaskSetup, double, Precedence>>();
+        internal readonly List<Tuple<TaskSetup, double, Precedence>> productionFactors = new List<Tuple<TaskSetup, double, Precedence>>();
         internal readonly List<Tuple<DateTime, DateTime>> workingTimes = new List<Tuple<DateTime, DateTime>>();
 
         internal ResourceSetup(Resource resultsResource)
@@ -432,6 +433,18 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         public void ChangeNominalAvailability(TaskSetup task, double availability, Precedence when)
         {
             availabilities.Add(Tuple.Create(task, availability, when));
+        }
+
+        public void ChangeProductionFactor(TaskSetup task, double factor, Precedence when)
+        {
+            productionFactors.Add(Tuple.Create(task, factor, when));
+        }
+
+        /// <summary>
+        /// Production factors read from the blocks' qualities; kept, not applied by the stand-in.
+        /// </summary>
+        public void ChangeProductionFactorQualities(TaskSetup task, IEnumerable<Quality> qualities, Precedence when)
+        {
         }
 
         public void AddWorkingTimeRange(DateTime start, DateTime end)

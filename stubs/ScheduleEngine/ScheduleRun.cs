@@ -1,7 +1,7 @@
 // Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
 // resource works the tasks whose predecessors hold, in priority order (the lowest value first,
 // then the order the tasks were added), at its capacity per working hour capped by the task's rate
-// and scaled by nominal availability and capacity factor. A mining task takes the blocks of its
+// and scaled by nominal availability, capacity factor and production factor. A mining task takes the blocks of its
 // location in load order; each block's material goes to the first movement that takes its class,
 // else to the default stockpile. Everything done is written into the results writer.
 using System;
@@ -151,7 +151,8 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
         private static double Factors(ResourceSetup resource, TaskSetup task, DateTime time)
         {
-            return ResourceSetup.Latest(resource.availabilities, task, time, 1) * ResourceSetup.Latest(resource.capacityFactors, task, time, 1);
+            return ResourceSetup.Latest(resource.availabilities, task, time, 1) * ResourceSetup.Latest(resource.capacityFactors, task, time, 1)
+                * ResourceSetup.Latest(resource.productionFactors, task, time, 1);
         }
 
         /// <summary>

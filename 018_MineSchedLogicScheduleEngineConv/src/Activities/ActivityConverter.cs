@@ -770,7 +770,7 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 			// Every location polygon not covered by a piece becomes its own zero-quantity piece at
 			// the front. Except also removes duplicate names.
 			split.Pieces.InsertRange(0, from poly in allPolygons.Except(split.Pieces.SelectMany((PolygonSplit p) => p.PolygonNames)).ToArray()
-				select new PolygonSplit(zeroWork, poly));
+				select new PolygonSplit(zeroWork, new[] { poly }));
 			foreach (PolygonSplit piece in split.Pieces)
 			{
 				List<string> polygonNames = piece.PolygonNames;

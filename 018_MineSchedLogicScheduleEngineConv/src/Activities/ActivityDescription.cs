@@ -12,6 +12,7 @@ using MineSched.Exceptions;
 using MineSched.Util;
 
 namespace MineSched.Logic.ScheduleEngineConverter.Activities {
+    using ScheduleSetup = MineSched.ScheduleEngine.Public.Scheduling.ScheduleSetup;
     /// <summary>
     /// Descriptions of schedule activities.
     /// </summary>
@@ -189,8 +190,8 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities {
         public MiningOnLocation(MiningTaskCategorySetup taskType, LocationDefinition scenarioLocation, MiningLocationSetup location, TaskSetup task, String[] polygonSequence = null, String[] allPolygons = null)
             : this(taskType, location, task, polygonSequence, allPolygons) {
 
-            DelayBefore = TimeSpan.FromDays(scenarioLocation.DelayBeforeActivity);
-            DelayAfter = TimeSpan.FromDays(scenarioLocation.DelayAfterActivity);
+            DelayBefore = TimeSpan.FromDays((double)scenarioLocation.DelayBeforeActivity);
+            DelayAfter = TimeSpan.FromDays((double)scenarioLocation.DelayAfterActivity);
         }
 
         public readonly List<string> PolygonSequence = new List<string>();

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using MineSched.Model;
-using MineSched.Results.Helpers;
-using MineSched.Results.Types;
+using Material = MineSched.Results.Helpers.Material;
+using MaterialTypes = MineSched.Results.Types.MaterialTypes;
 using MSSchedule=MineSched.ScheduleEngine.Public.Scheduling;
 
 namespace MineSched.Logic.ScheduleEngineConverter.Views

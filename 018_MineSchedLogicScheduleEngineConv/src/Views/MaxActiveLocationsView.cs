@@ -5,6 +5,7 @@ using System.Linq;
 
 namespace MineSched.Logic.ScheduleEngineConverter.Views
 {
+    using ScheduleSetup = MineSched.ScheduleEngine.Public.Scheduling.ScheduleSetup;
     /// <summary>
     /// Exposes the schedule's max-active-location rules and forwards each setting to the engine
     /// setup, so converters never touch the setup directly.
