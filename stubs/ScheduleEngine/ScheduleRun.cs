@@ -53,10 +53,12 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                     break;
                 }
                 lastBlocks.Clear();
+                FinishTasksWithoutWork(period);
                 foreach (var resource in setup.resources)
                 {
                     Work(resource, period);
                 }
+                FinishTasksWithoutWork(period);
                 foreach (var last in lastBlocks.Values)
                 {
                     writer.ActivityTable.AddLastBlockMined(new LastBlockMined(period, last.Results));
@@ -87,6 +89,32 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                     var block = new EngineBlock { Results = results, Group = subset.LegacyName, Elevation = box.Centre.Z };
                     block.material.AddRange(loaded.material);
                     location.Blocks.Add(block);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A task with nothing to do (no blocks left, no quantity of work) is done as soon as it may
+        /// start, with no resource; tasks waiting on it may then follow.
+        /// </summary>
+        private void FinishTasksWithoutWork(Period period)
+        {
+            bool finished = true;
+            while (finished)
+            {
+                finished = false;
+                foreach (var task in setup.tasks.Where(t => !t.Finished.HasValue))
+                {
+                    var miningTask = task as MiningTask;
+                    var ancillaryTask = task as AncillaryTaskSetup;
+                    var nothingToDo = miningTask != null ? miningTask.Location.Blocks.All(b => b.Remaining <= 0) : ancillaryTask != null && ancillaryTask.Quantity.Value - ancillaryTask.Done <= 0;
+                    var canStart = task.WhenCanStart.HoldsFrom();
+                    if (nothingToDo && canStart.HasValue && canStart.Value <= period.EndDate)
+                    {
+                        task.Started = task.Started ?? (canStart.Value < period.StartDate ? period.StartDate : canStart.Value);
+                        task.Finished = task.Started;
+                        finished = true;
+                    }
                 }
             }
         }
