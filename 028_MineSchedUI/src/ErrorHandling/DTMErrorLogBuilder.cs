@@ -5,7 +5,6 @@ using System.Security.Principal;
 using MineSched.Model;
 using MineSched.Util;
 using MineSched.Util.MineSchedTasks;
-using MineSched.Util.Serialisation;
 using Microsoft.Win32;
 
 using EnvironmentHelper = MineSched.Util.EnvironmentHelper;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraSplashScreen.Win32Api;
 using MineSched.Logic;
 using MineSched.Logic.IO;
 using MineSched.Logic.Properties;
@@ -15,7 +14,6 @@ using MineSched.Model.IO;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
 using MineSched.Util;
-using MineSched.Util.Core;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
