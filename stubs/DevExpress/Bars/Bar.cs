@@ -295,7 +295,7 @@ namespace DevExpress.XtraBars
                 bool vertical = IsVerticalDock;
                 var bars = Controls.OfType<ToolStrip>().Where(s => s.Visible && s.Tag is Bar).Select(s => (Bar)s.Tag)
                     .OrderBy(b => b.DockRow).ThenBy(b => b.DockCol).ToList();
-                int across = 0;
+                int across = 0, longest = 0;
                 foreach (var row in bars.GroupBy(b => b.DockRow))
                 {
                     int along = 0, rowSize = 0;
@@ -305,16 +305,23 @@ namespace DevExpress.XtraBars
                         Size preferred = strip.GetPreferredSize(Size.Empty);
                         along = Math.Max(along, bar.Offset);
                         bool whole = bar.OptionsBar.UseWholeRow || bar.IsMainMenu;
+                        // A control given no length yet takes the bars at their own lengths.
+                        int room = vertical ? Height : Width;
+                        if (room <= 1 || LengthIsFree)
+                        {
+                            room = int.MaxValue / 2;
+                            whole = false;
+                        }
                         if (vertical)
                         {
-                            int height = whole ? Math.Max(0, Height - along) : preferred.Height;
+                            int height = whole ? Math.Max(0, room - along) : preferred.Height;
                             strip.Bounds = new Rectangle(across, along, preferred.Width, height);
                             along += height;
                             rowSize = Math.Max(rowSize, preferred.Width);
                         }
                         else
                         {
-                            int width = whole ? Math.Max(0, Width - along) : Math.Min(preferred.Width, Math.Max(0, Width - along));
+                            int width = whole ? Math.Max(0, room - along) : Math.Min(preferred.Width, Math.Max(0, room - along));
                             if (bar.IsMainMenu && bar.OptionsBar.MultiLine)
                                 preferred = strip.GetPreferredSize(new Size(width, 0));
                             strip.Bounds = new Rectangle(along, across, width, preferred.Height);
@@ -323,8 +330,9 @@ namespace DevExpress.XtraBars
                         }
                     }
                     across += rowSize;
+                    longest = Math.Max(longest, along);
                 }
-                SizeToBars(vertical, across);
+                SizeToBars(vertical, across, longest);
             }
             finally
             {
@@ -332,7 +340,11 @@ namespace DevExpress.XtraBars
             }
         }
 
-        protected virtual void SizeToBars(bool vertical, int size)
+        /// <summary>Whether the control takes the length its bars want (rather than giving them its own).</summary>
+        protected virtual bool LengthIsFree { get { return false; } }
+
+        /// <summary>Sizes the control across its side to the rows of bars (size), given the longest row.</summary>
+        protected virtual void SizeToBars(bool vertical, int size, int longest)
         {
             if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
                 Height = size;
@@ -350,14 +362,35 @@ namespace DevExpress.XtraBars
 
         internal override bool IsVerticalDock { get { return IsVertical; } }
 
-        protected override void SizeToBars(bool vertical, int size)
+        private bool sizeGiven;
+        private bool sizing;
+
+        protected override bool LengthIsFree { get { return !sizeGiven && Dock == DockStyle.None; } }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
-            if (!AutoSize && Dock == DockStyle.None)
+            if (!sizing && (specified & BoundsSpecified.Size) != 0)
+                sizeGiven = true;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
+        /// <summary>Keeps the size the designer gave; sizes itself to its bars when docked, auto-sized or given no size.</summary>
+        protected override void SizeToBars(bool vertical, int size, int longest)
+        {
+            if (!AutoSize && Dock == DockStyle.None && sizeGiven)
                 return;
-            if (vertical)
-                Width = size;
-            else
-                Height = size;
+            sizing = true;
+            try
+            {
+                if (vertical)
+                    Size = new Size(size, sizeGiven || Dock != DockStyle.None ? Height : longest);
+                else
+                    Size = new Size(sizeGiven || Dock != DockStyle.None ? Width : longest, size);
+            }
+            finally
+            {
+                sizing = false;
+            }
         }
     }
 
