@@ -51,7 +51,7 @@ namespace DevExpress.XtraBars
         public Bar()
         {
             itemLinks = new BarItemLinkCollection(this);
-            itemLinks.Changed += (s, e) => Manager?.RequestBuild();
+            itemLinks.Changed += (s, e) => Manager?.RequestBuild(this);
             LinksPersistInfo = new LinksInfo(itemLinks);
             OptionsBar = new OptionsBar();
             CanDockStyle = BarCanDockStyle.All;
@@ -83,12 +83,12 @@ namespace DevExpress.XtraBars
 
         public BarItemLinkCollection ItemLinks { get { return itemLinks; } }
 
-        public BarDockStyle DockStyle { get { return dockStyle; } set { dockStyle = value; Manager?.RequestBuild(); } }
+        public BarDockStyle DockStyle { get { return dockStyle; } set { dockStyle = value; Manager?.RequestBuild(this); } }
 
         public StandaloneBarDockControl StandaloneBarDockControl
         {
             get { return standaloneDock; }
-            set { standaloneDock = value; Manager?.RequestBuild(); }
+            set { standaloneDock = value; Manager?.RequestBuild(this); }
         }
 
         public bool Visible
@@ -97,7 +97,7 @@ namespace DevExpress.XtraBars
             set
             {
                 visible = value;
-                Manager?.RequestBuild();
+                Manager?.RequestBuild(this);
             }
         }
 
@@ -153,7 +153,7 @@ namespace DevExpress.XtraBars
                 }
                 mergedLinks.Add(InsertByMergeOrder(itemLinks, link));
             }
-            Manager?.RequestBuild();
+            Manager?.RequestBuild(this);
         }
 
         private static BarItemLink InsertByMergeOrder(BarItemLinkCollection links, BarItemLink source)
@@ -179,7 +179,7 @@ namespace DevExpress.XtraBars
             mergedLinks.Clear();
             removedByMerge.Clear();
             mergedBar = null;
-            Manager?.RequestBuild();
+            Manager?.RequestBuild(this);
         }
 
         internal IEnumerable<BarItemLink> GetVisibleLinks()

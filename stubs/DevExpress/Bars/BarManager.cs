@@ -150,14 +150,22 @@ namespace DevExpress.XtraBars
             Build();
         }
 
-        internal void RequestBuild()
+        /// <summary>Builds the bars again (only the one given, if any) unless the manager is loading.</summary>
+        internal void RequestBuild(Bar bar = null)
         {
             if (IsLoading)
             {
                 buildPending = true;
                 return;
             }
-            Build();
+            if (bar == null || buildPending || form == null)
+            {
+                Build();
+                return;
+            }
+            bar.Build();
+            foreach (BarDockControl dock in DockControls)
+                dock.LayoutBars();
         }
 
         /// <summary>Gives the four plain dock controls their sides and puts each visible bar into its dock control.</summary>
