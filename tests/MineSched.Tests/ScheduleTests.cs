@@ -34,13 +34,12 @@ namespace MineSched.Tests
         }
 
         /// <summary>
-        /// Three daily periods; one shovel at 10 t an hour; two pits of ore from one CSV model, with
-        /// the prepared model (what the Tcl prepare-model step writes) of 600 t and 1000 t.
+        /// Three daily periods; one shovel at 10 t an hour; two pits of ore on one CSV model, 600 t and
+        /// 1000 t as the Tcl prepare-model step summarises them in the results folder.
         /// </summary>
         private Scenario MakeScenario(bool secondAfterFirst)
         {
             Directory.CreateDirectory(Path.Combine(folder, "results", "Model"));
-            File.WriteAllText(Path.Combine(folder, "model.csv"), "X,Y,Z,CLASS,TONNES\n0,0,0,ORE,600\n");
             File.WriteAllText(Path.Combine(folder, "results", "Model", "material_summary_PitA.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,240\nORE,MASS,600\n");
             File.WriteAllText(Path.Combine(folder, "results", "Model", "material_summary_PitB.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,400\nORE,MASS,1000\n");
 
