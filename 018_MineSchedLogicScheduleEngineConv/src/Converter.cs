@@ -31,6 +31,15 @@ namespace MineSched.Logic.ScheduleEngineConverter
     /// </summary>
     partial class Converter : IActivityScenarioView, ILocationsView
     {
+        /// <summary>
+        /// Marks whether a precedence refers to the start or the end of a task.
+        /// </summary>
+        public enum PointOnTask
+        {
+            AtStart,
+            AtEnd
+        }
+
         private const bool DEBUG_SHORTENING = false;
 
         private const bool V71_COMPATABILITY = true;

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using MineSched.Model;
+using MineSched.ScheduleEngine.Public.Scheduling;
 
 namespace MineSched.Logic.ScheduleEngineConverter.Views
 {
@@ -6,6 +10,10 @@ namespace MineSched.Logic.ScheduleEngineConverter.Views
     /// </summary>
     interface ILocationsView
     {
-        LocationDataView LocationsDefinition { get; }
+        /// <summary>
+        /// Each match pairs the schedule's location with its engine location; mining and fill
+        /// locations come back from the same call.
+        /// </summary>
+        IEnumerable<Tuple<LocationDefinition, LocationWithBlocks>> GetMiningOrFillLocations(ItemFilter locationsWildcard);
     }
 }
