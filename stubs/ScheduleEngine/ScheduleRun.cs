@@ -1,9 +1,10 @@
 // Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
 // resource works the tasks whose predecessors hold, in priority order (the lowest value first,
 // then the order the tasks were added), at its capacity per working hour capped by the task's rate
-// and scaled by nominal availability, capacity factor and production factor. A mining task takes the blocks of its
-// location in load order; each block's material goes to the first movement that takes its class,
-// else to the default stockpile. Everything done is written into the results writer.
+// and scaled by nominal availability, capacity factor and production factor. A mining task takes
+// the blocks of its location in load order; each block's material goes to the first movement that
+// takes its class, else to the default stockpile. Everything done is written into the results
+// writer, with the length developed for headings.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,7 @@ using MineSched.Results.Tables;
 using MineSched.Results.Types;
 using MineSched.Results.Types.ActivityTypes;
 using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
+using MineSched.Results.Types.DevelopmentTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
@@ -264,6 +266,11 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             lastBlocks[location] = block;
             writer.ActivityTable.AddMiningBlockFraction(new MiningBlockFraction(period, block.Results, resource.ResultsResource, fraction));
             writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(ActivityTypeOf(task), location.MiningLocation, start, end));
+            var heading = location.ResultsLocation as DevelopmentLocation;
+            if (heading != null)
+            {
+                writer.ActivityTable.AddHeadingDevelopment(new DevelopmentDetail(heading, end, block.Amount(StandardMeasure.Length, null) * fraction));
+            }
 
             foreach (var byClass in block.material.GroupBy(m => m.Item1))
             {
