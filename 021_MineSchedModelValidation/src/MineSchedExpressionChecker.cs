@@ -34,7 +34,7 @@ namespace MineSched.Model.Validation
                     var userParameter = foundObject as UserDefinedParameterDefinition;
                     if (userParameter != null)
                     {
-                        return userParameter.BackgroundNumber;
+                        return (double?)userParameter.BackgroundNumber;
                     }
                 }
 

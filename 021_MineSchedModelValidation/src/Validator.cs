@@ -58,7 +58,7 @@ namespace MineSched.Model.Validation
         internal virtual IEnumerable<Problem> CheckForInvalidLocation(ProductionPropertyRule rule, IEnumerable<IMaterialHolder> locationHolders, ProblemContext problemContext, ParametersManager.ParameterFlag parameterFlags)
         {
             // Set when the parameter may only be given for every location at once.
-            var defaultAllowed = (parameterFlags & ParametersManager.ParameterFlag.AllowDefaultLocationWildcardCheck) == ParametersManager.ParameterFlag.AllowDefaultLocationWildcardCheck;
+            var defaultAllowed = (parameterFlags & ParametersManager.ParameterFlag.Global) == ParametersManager.ParameterFlag.Global;
 
             List<string> invalidLocations;
             if (!ValidatorHelper.CheckFilter(rule.LocationsWildcard, ValidatorHelper.FilterBehaviour.StrictMatch, locationHolders, out invalidLocations))

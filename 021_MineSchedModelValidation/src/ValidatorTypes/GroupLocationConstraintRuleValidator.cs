@@ -7,8 +7,8 @@ using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Util;
 
-using static MineSched.Model.Validation.ValidatorHelper;
-using static MineSched.Util.FilterHelper;
+using static MineSched.Model.Validation.ValidatorTypes.ValidatorHelper;
+using static MineSched.Model.FilterHelper;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {
@@ -24,22 +24,21 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             var problemContext = GetProblemContext(Schedule, rule);
 
-            var headingNames = Schedule.GetHeadings();
+            var headingNames = Schedule.DevelopmentSetup.Design.Headings.Select(h => h.Name);
 
             List<string> headingResult;
             // The match-all filter is accepted for headings and locations.
             if (!CheckFilter(rule.Headings, ValidatorHelper.FilterBehaviour.AllowAll, headingNames, out headingResult))
             {
                 // The message lists the rule's own slots, not the failed names in headingResult.
-                yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.RULE_HEADING, string.Join(",", rule.Headings.Slots));
+                yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.RULE_HEADING, string.Join(",", rule.Headings.Flatten()));
             }
 
             List<string> locationResult;
-            // Candidates exclude material qualities holders, cut-off definitions and dumps, and
-            // the predicate keeps only mining locations, so a dump name fails this check.
-            if (!CheckFilter(rule.Locations, ValidatorHelper.FilterBehaviour.AllowAll, MaterialMovementHelper.GetMaterialHolders(Schedule, All, includeMaterialQualitiesHolders: false, includeCutoffDefinitions: false, includeDumps: false), out locationResult, holder => MaterialMovementHelper.IsMiningLocation(holder)))
+            // Only mining locations are candidates, so a dump name fails this check.
+            if (!CheckFilter(rule.Locations, ValidatorHelper.FilterBehaviour.AllowAll, Schedule.MaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)), out locationResult))
             {
-                yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.RULE_LOCATION, string.Join(",", rule.Locations.Slots));
+                yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.RULE_LOCATION, string.Join(",", rule.Locations.Flatten()));
             }
 
             if (!string.IsNullOrWhiteSpace(rule.Unit))
@@ -49,7 +48,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
                 // A material quality is always accepted; a user defined parameter is accepted only
                 // when it is not of string type, since a string cannot act as a unit.
-                if (!lookup.ContainsKey(rule.Unit) && (!userLookup.ContainsKey(rule.Unit) || userLookup[rule.Unit].Type == UserType.String))
+                if (!lookup.ContainsKey(rule.Unit) && (!userLookup.ContainsKey(rule.Unit) || ((UserDefinedParameterDefinition)userLookup[rule.Unit]).Type == UserDefinedParameterType.Text))
                 {
                     yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_CONSTRAINT_RULE_UNIT, rule.Unit);
                 }

@@ -82,6 +82,28 @@ namespace MineSched.Model.Validation.ValidatorTypes
             }
         }
 
+        private IEnumerable<Problem> ValidateBenchLines(ProblemContext problemContext, HaulRoute route)
+        {
+            // Each finding is reported once per route, whichever of its bench lines shows it.
+            var linesByCollection = Schedule.HaulLines.ToLookup(line => line.Collection);
+            if (route.BenchLineCollections.Any(collection => !linesByCollection[collection].Any()))
+                yield return new Problem(problemContext, Severity.Warning,
+                    new FormattedString(() => ValidatorResources.HAULROUTE_BENCHCOLLECTION_EMPTY, route.Name));
+
+            // The first point of a bench line holds its starting velocities.
+            var firstRows = route.BenchVelocities.GroupBy(v => v.HaulLine).Select(g => g.OrderBy(v => v.PointIndex).First()).ToList();
+            if (firstRows.Any(v => v.FullVelocity == null))
+                yield return new Problem(problemContext, Severity.Warning,
+                    new FormattedString(() => ValidatorResources.HAULROUTE_BENCHLINE_NOSTARTINGFULLVELOCITY, route.Name));
+            if (firstRows.Any(v => v.EmptyVelocity == null))
+                yield return new Problem(problemContext, Severity.Warning,
+                    new FormattedString(() => ValidatorResources.HAULROUTE_BENCHLINE_NOSTARTINGEMPTYVELOCITY, route.Name));
+
+            if (route.BenchVelocities.Any(v => Equals(v.FullVelocity, 0.0) || Equals(v.EmptyVelocity, 0.0)))
+                yield return new Problem(problemContext, Severity.Warning,
+                    new FormattedString(() => ValidatorResources.HAULROUTE_BENCHLINE_CONTAINSZEROVELOCITY, route.Name));
+        }
+
         private static ProblemContext GetProblemContext(HaulRoute route)
         {
             FormattedString summary = new FormattedString(() => ValidatorResources.HAULROUTE_SUMMARY,

@@ -36,12 +36,12 @@ namespace MineSched.Model.Validation.ValidatorTypes
             ScheduleContext scheduleContext = new ScheduleContext();
             if (locationDefinition.LocationType.Equals(LocationDefinition.LocationTypes.Mining))
             {
-                warningSummary = new FormattedString(() => Model.Validation.ValidatorResources.PRODUCTION_LOCATION_SUMMARY, locationDefinition.Name);
+                warningSummary = new FormattedString(() => ValidatorResources.PRODUCTION_LOCATION_SUMMARY, locationDefinition.Name);
                 scheduleContext.ProductionLocations.Add(locationDefinition.Name);
             }
             else if (locationDefinition.LocationType.Equals(LocationDefinition.LocationTypes.Fill))
             {
-                warningSummary = new FormattedString(() => Model.Validation.ValidatorResources.FILL_LOCATION_SUMMARY, locationDefinition.Name);
+                warningSummary = new FormattedString(() => ValidatorResources.FILL_LOCATION_SUMMARY, locationDefinition.Name);
                 scheduleContext.FillLocations.Add(locationDefinition.Name);
             }
             else
@@ -62,13 +62,13 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 List<string> invalidCharacters;
                 if (!ValidatorHelper.CheckInvalidCharacters(ScheduleDefinition.InvalidLocationNameCharacters, parameter.Name, out invalidCharacters))
                 {
-                    yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_NAME_CONTAINS_INVALID_CHARACTERS, parameter.Name, String.Join(",", invalidCharacters));
+                    yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_NAME_CONTAINS_INVALID_CHARACTERS, parameter.Name, String.Join(",", invalidCharacters));
                 }
 
                 // A location name cannot be a number
                 if (ValidatorHelper.IsNumber(parameter.Name))
                 {
-                    yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_NAMES_CANNOT_BE_NUMBERS, parameter.Name);
+                    yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_NAMES_CANNOT_BE_NUMBERS, parameter.Name);
                 }
                 
                 // validate the D-Field entered against a pre-determined list
@@ -90,20 +90,20 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // DirectionDField would throw here rather than yield a problem.
                     if (!validDFieldValues.Contains(parameter.DirectionDField.ToLower()))
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_INVALID_MINING_DIRECTION_D_FIELD, parameter.Name, parameter.DirectionDField);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_INVALID_MINING_DIRECTION_D_FIELD, parameter.Name, parameter.DirectionDField);
                     }
                 }
 
                 // BlockSizeY
                 if (parameter.BlockSizeY <= 0)
                 {
-                    yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_INVALID_Y_BLOCK_SIZE, parameter.Name, parameter.BlockSizeY);
+                    yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_INVALID_Y_BLOCK_SIZE, parameter.Name, parameter.BlockSizeY);
                 }
 				
                 // BlockSizeX
                 if (parameter.BlockSizeX <= 0)
                 {
-                    yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_INVALID_X_BLOCK_SIZE, parameter.Name, parameter.BlockSizeX);
+                    yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_INVALID_X_BLOCK_SIZE, parameter.Name, parameter.BlockSizeX);
                 }
 
                 // Verify mining method for D field
@@ -112,7 +112,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // D-field mining direction is rejected for the Full and Elements methods. The
                     // D-field value check above can also fire, so one location may report two
                     // D-field errors.
-                    yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_INVALID_MINING_METHOD_FOR_D_FIELD_MINING_DIRECTION, parameter.Name, parameter.MiningMethod);
+                    yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_INVALID_MINING_METHOD_FOR_D_FIELD_MINING_DIRECTION, parameter.Name, parameter.MiningMethod);
                 }
 
                 // Check if the geological model was defined
@@ -120,7 +120,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 {
                     // A missing geological source is reported, but the checks continue, so one
                     // location can yield several errors together.
-                    yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_GEOLOGICAL_MODEL_NOT_DEFINED, parameter.Name);
+                    yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_GEOLOGICAL_MODEL_NOT_DEFINED, parameter.Name);
                 }
 
                 // Location Element Mining Method
@@ -129,28 +129,28 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // First Bench
                     if (String.IsNullOrEmpty(parameter.FirstBenchElevation))
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_FIRST_BENCH_NOT_DEFINED, parameter.Name);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_FIRST_BENCH_NOT_DEFINED, parameter.Name);
                     }
                     else if (!ValidatorHelper.IsNumber(parameter.FirstBenchElevation))
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_NON_NUMERIC_FIRST_BENCH, parameter.Name, parameter.FirstBenchElevation);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_NON_NUMERIC_FIRST_BENCH, parameter.Name, parameter.FirstBenchElevation);
                     }
 
                     // Last Bench
                     if (String.IsNullOrEmpty(parameter.LastBenchElevation))
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_LAST_BENCH_NOT_DEFINED, parameter.Name);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_LAST_BENCH_NOT_DEFINED, parameter.Name);
                     }
                     else if (!ValidatorHelper.IsNumber(parameter.LastBenchElevation))
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_NON_NUMERIC_LAST_BENCH, parameter.Name, parameter.LastBenchElevation);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_NON_NUMERIC_LAST_BENCH, parameter.Name, parameter.LastBenchElevation);
 
                     }
 
                     // Bench Height
                     if (string.IsNullOrEmpty(parameter.BenchHeight))
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_BENCH_HEIGHT_NOT_DEFINED, parameter.Name);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_BENCH_HEIGHT_NOT_DEFINED, parameter.Name);
                     }
                     else if (!ValidatorHelper.IsNumber(parameter.BenchHeight))
                     {
@@ -165,7 +165,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                         {
                             if (!ValidatorHelper.IsNumber(height))
                             {
-                                yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_NON_NUMERIC_BENCH_HEIGHT, parameter.Name, parameter.BenchHeight);
+                                yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_NON_NUMERIC_BENCH_HEIGHT, parameter.Name, parameter.BenchHeight);
                                 break;
                             }
                         }
@@ -174,7 +174,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // Elevation File
                     if (parameter.StringGeometrySource != null && !parameter.StringGeometrySource.Exists())
                     {
-                        yield return new Problem(problemContext, Severity.Warning, () => Model.Validation.ValidatorResources.LOCATION_BENCH_ELEVATION_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
+                        yield return new Problem(problemContext, Severity.Warning, () => ValidatorResources.LOCATION_BENCH_ELEVATION_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
                     }
                 }
 
@@ -185,11 +185,11 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     {
                         // The polygon methods need a string file, so leaving it out is an error
                         // here, unlike the warning used for Elements and Full.
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_POLYGONS_STRING_FILE_NOT_DEFINED, parameter.Name, String.Empty);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_POLYGONS_STRING_FILE_NOT_DEFINED, parameter.Name, String.Empty);
                     }
                     else if (!parameter.StringGeometrySource.Exists())
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_POLYGONS_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_POLYGONS_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
                     }
                 }
 
@@ -203,15 +203,15 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     {
                         if (!parameter.StringGeometrySource.Exists())
                         {
-                            yield return new Problem(problemContext, Severity.Warning, () => Model.Validation.ValidatorResources.LOCATION_WHOLE_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
+                            yield return new Problem(problemContext, Severity.Warning, () => ValidatorResources.LOCATION_WHOLE_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
                         }
                     }
                     else
                     {
-                        TriangleMesh polygon = ScheduleDefinitionHelpers.TriangleMeshCache.Get(parameter);
+                        TriangleMesh polygon = Logic.ScheduleDefinitionHelpers.TriangleMeshCache.Get(parameter);
                         if (polygon == null)
                         {
-                            yield return new Problem(problemContext, Severity.Warning, () => Model.Validation.ValidatorResources.LOCATION_WHOLE_STRING_FILE_NOT_DEFINED, parameter.Name);
+                            yield return new Problem(problemContext, Severity.Warning, () => ValidatorResources.LOCATION_WHOLE_STRING_FILE_NOT_DEFINED, parameter.Name);
                         }
                     }
                 }
@@ -223,21 +223,21 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // SolidsGeometrySource
                     if (parameter.SolidsGeometrySource == null)
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_SOLIDS_DTM_FILE_NOT_DEFINED, parameter.Name);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_SOLIDS_DTM_FILE_NOT_DEFINED, parameter.Name);
                     }
                     else if (!parameter.SolidsGeometrySource.Exists())
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_SOLIDS_DTM_FILE_NOT_FOUND, parameter.Name, parameter.SolidsGeometrySource.FinalAddress);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_SOLIDS_DTM_FILE_NOT_FOUND, parameter.Name, parameter.SolidsGeometrySource.FinalAddress);
                     }
 
                     // StringGeometrySource
                     if (parameter.StringGeometrySource == null)
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_SOLIDS_STRING_FILE_NOT_DEFINED, parameter.Name);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_SOLIDS_STRING_FILE_NOT_DEFINED, parameter.Name);
                     }
                     else if (!parameter.StringGeometrySource.Exists())
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_SOLIDS_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_SOLIDS_STRING_FILE_NOT_FOUND, parameter.Name, parameter.StringGeometrySource.AbsoluteAddress);
                     }
                 }
 
@@ -247,13 +247,13 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // constraint (weight or hours)
                     if (parameter.PartialConstraint == LocationDefinition.PartialConstraintType.Undefined)
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_PARTIAL_CONSTRAINT_NOT_DEFINED, parameter.Name);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_PARTIAL_CONSTRAINT_NOT_DEFINED, parameter.Name);
                     }
 
                     // switch % precision
                     if (parameter.PartialPrecision < 1 || parameter.PartialPrecision > 5)
                     {
-                        yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_PARTIAL_PRECISION_INVALID, parameter.Name, parameter.PartialPrecision);
+                        yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_PARTIAL_PRECISION_INVALID, parameter.Name, parameter.PartialPrecision);
                     }
                 }
 
@@ -265,7 +265,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                         // A string number of zero or below is an error, so counting starts at 1.
                         if (parameter.StartPositionStringNumber <= 0)
                         {
-                            yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_START_POSITION_INVALID_STRING_NUMBER, parameter.Name, parameter.StartPositionStringNumber);
+                            yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_START_POSITION_INVALID_STRING_NUMBER, parameter.Name, parameter.StartPositionStringNumber);
                         }
                     }
                     else if (parameter.StartPosition == LocationDefinition.StartPositionType.CSVFile)
@@ -274,13 +274,13 @@ namespace MineSched.Model.Validation.ValidatorTypes
                         // empty path both count as not defined before any existence check is made.
                         if (String.IsNullOrEmpty((string)parameter.StartPositionFile))
                         {
-                            yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_START_POSITION_CSV_FILE_NOT_DEFINED, parameter.Name);
+                            yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_START_POSITION_CSV_FILE_NOT_DEFINED, parameter.Name);
                         }
                         else if (!FileExists(parameter.StartPositionFile))
                         {
                             // The message shows the path resolved against the scenario working
                             // directory, which is the same path FileExists tested.
-                            yield return new Problem(problemContext, Severity.Error, () => Model.Validation.ValidatorResources.LOCATION_START_POSITION_CSV_FILE_NOT_FOUND, parameter.Name, GetAbsolutePath(parameter.StartPositionFile));
+                            yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_START_POSITION_CSV_FILE_NOT_FOUND, parameter.Name, GetAbsolutePath(parameter.StartPositionFile));
                         }
                     }
                 }

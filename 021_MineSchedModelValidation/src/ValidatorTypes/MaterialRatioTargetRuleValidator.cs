@@ -7,7 +7,7 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
 using MineSched.Util;
 
-using ValidationHelper = MineSched.Model.Validation.Helpers.Helper;
+using ValidationHelper = MineSched.Model.Validation.ValidatorTypes.ValidatorHelper;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {

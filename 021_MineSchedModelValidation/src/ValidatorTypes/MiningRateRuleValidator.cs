@@ -140,8 +140,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
             else // Activity Driven params
             {
                 // For activity rules, the valid parameter names are whatever parameters carry the
-                // ActivityDriven flag.
-                var param = ParametersManager.GetParametersOfType(ParametersManager.ParameterFlag.ActivityDriven);
+                // ActivityRate flag.
+                var param = ParametersManager.GetParametersOfType(ParametersManager.ParameterFlag.ActivityRate);
                 if (!param.Contains(parameter))
                     yield return new Problem(context, Severity.Error, () => ValidatorResources.ACTIVITY_RATE_RULE_PARAMETER_INVALID, rule.Parameter, string.Join(",", param));
 

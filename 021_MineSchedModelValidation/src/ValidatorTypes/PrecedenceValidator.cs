@@ -61,7 +61,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 }
 
                 // Check if property is valid. Case sensitive search.
-                var allParametersNamesExpectingLocationList = ParametersManager.GetParametersOfType(ParametersManager.ParameterFlag.Location, true, true);
+                var allParametersNamesExpectingLocationList = ParametersManager.GetParametersOfType(ParametersManager.ParameterFlag.Precedence, true, true);
                 // These flags decide how the value is checked below; they are replaced when the
                 // name turns out to carry locations.
                 var parameterFlag = ParametersManager.GetParameterFlags(parameterName);
@@ -71,7 +71,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 if (!allParametersNamesExpectingLocationList.Contains(parameterName))
                 {
                     // Maybe the property is with locations? Check case-sensitive. If not, it's not a valid parameter.
-                    var allPerObjectTypes = ParametersManager.GetParametersOfType(ParametersManager.ParameterFlag.PerLocation | ParametersManager.ParameterFlag.PerLocationPerResource, true, true);
+                    var allPerObjectTypes = ParametersManager.GetParametersOfType(ParametersManager.ParameterFlag.Precedence | ParametersManager.ParameterFlag.CanUseArgs, true, true);
                     // The first known per-location name that prefixes the property wins, so with
                     // overlapping names the match depends on list order.
                     var foundKey = allPerObjectTypes.FirstOrDefault(parameterName.StartsWith);

@@ -20,7 +20,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             // Only mining, fill and stockpile holders are checked. A holder of more than one kind
             // appears once, and the query is lazy, so it is evaluated as the loop runs.
-            var locations = Schedule.IMaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)
+            var locations = Schedule.MaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)
                                                                       || MaterialMovementHelper.IsFillLocation(holder)
                                                                       || MaterialMovementHelper.IsStockpile(holder));
 
@@ -59,7 +59,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
                 // Random activities are left out, so only active non-random activities count for
                 // this report.
-                var activities = Schedule.IActivities.Where(a => a.Active && a.Type != ActivityType.Random).ToArray();
+                var activities = Schedule.ActivitySetup.Activities.Where(a => a.Active && a.Type != ActivityType.Random).ToArray();
                            
                     
                 // While any qualifying activity is active, the problem lists those activities
@@ -69,15 +69,15 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     var formattedString = new FormattedString(() => ValidatorResources.ACTIVE_ACTIVITIES_ERROR, 
                         new object[] { rule.Property,rule.LocationsWildcard, rule.Value, string.Join(", ", activities.Select(a => a.Name)) }); 
 
-                    yield return new Problem(EventType.Logic, new ScheduleContext(), problemContext.Rule, formattedString);     
+                    yield return new Problem(new ScheduleContext(), problemContext.Rule, problemContext.SourceDescription, Severity.Error, formattedString);     
                 }
                 else
                 {
                     var formattedString = new FormattedString(() => ValidatorResources.PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES, 
                         new object[] { rule.Property, rule.LocationsWildcard, rule.Value, string.Join(", ", invalidMaterialClasses) });
                     
-                    yield return new Problem(EventType.Logic, new ScheduleContext() { Summary = "Rule <" + $"Rule: {problemContext.Rule}" + "> resolves to invalid Material Type Rule"}, 
-                        problemContext.Rule, formattedString);    
+                    yield return new Problem(new ScheduleContext() { Summary = "Rule <" + $"Rule: {problemContext.Rule}" + "> resolves to invalid Material Type Rule"}, 
+                        problemContext.Rule, problemContext.SourceDescription, Severity.Error, formattedString);    
                 }
                 
             }
@@ -92,7 +92,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             var formattedString = new FormattedString(
                 expression: () => ValidatorResources.PRODUCTION_PARAMETER_SUMMARY,
-                values: new object[] { rule.Property, rule.LocationsWildcard, rule.Value });
+                arguments: new object[] { rule.Property, rule.LocationsWildcard, rule.Value });
             var scheduleContext = new ScheduleContext
             {
                 ProductionLocations = { rule.LocationsWildcard.ToString() },

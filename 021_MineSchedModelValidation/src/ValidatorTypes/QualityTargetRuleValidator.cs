@@ -23,17 +23,17 @@ namespace MineSched.Model.Validation.ValidatorTypes
             if (schedule.MaterialQualityDefinitionsLookup.ContainsKey(rule.TargetCode))
             {
                 exceptionContext.AddQuality(
-                    schedule.MaterialQualityDefinitionsLookup[rule.TargetCode]);
+                    (MaterialQualityDefinition)schedule.MaterialQualityDefinitionsLookup[rule.TargetCode]);
             }
             else if (schedule.UserDefinedParametersLookup.ContainsKey(rule.TargetCode))
             {
                 exceptionContext.AddUserParameter(
-                    schedule.UserDefinedParametersLookup[rule.TargetCode]);
+                    (UserDefinedParameterDefinition)schedule.UserDefinedParametersLookup[rule.TargetCode]);
             }
             else if (schedule.UserCalculationsLookup.ContainsKey(rule.TargetCode))
             {
                 exceptionContext.AddUserCalculation(
-                                    schedule.UserCalculationsLookup[rule.TargetCode]);     
+                                    (UserCalculationDefinition)schedule.UserCalculationsLookup[rule.TargetCode]);     
             }
 
             return new ProblemContext(exceptionContext, rule, source);
@@ -44,20 +44,11 @@ namespace MineSched.Model.Validation.ValidatorTypes
             var problemContext = GetProblemContext(Schedule, rule);
 
             var invalidLocations = new List<string>();
-            // Both chain ends are checked, but one that equals a valid destination is dropped
-            // below so it is not reported again.
-            var locationNames = new string[]
-                    {
-                        rule.ChainStart,
-                        rule.ChainEnd
-                    };
+            // A rule names no location besides its destination.
+            var locationNames = new string[] { };
 
-            // Mines, stockpiles, dumps and process plants together form the set of location names
-            // a rule may refer to.
-            IEnumerable<INamedObject> entities = Schedule.MinesLookup.Values;
-            entities = entities.Concat(Schedule.StockpilesLookup.Values);
-            entities = entities.Concat(Schedule.DumpsLookup.Values);
-            entities = entities.Concat(Schedule.ProcessPlantsLookup.Values);
+            // The material holders form the set of location names a rule may refer to.
+            IEnumerable<INamedObject> entities = Schedule.MaterialHoldersLookup.Values;
 
             Problem invalidDestinationProblem = null;
             // A null destination means no destination is set, so it is never reported and any null

@@ -7,11 +7,8 @@ using MineSched.Logic;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Development;
 using Heading = MineSched.Model.Development.Heading;
-using MineSched.Logic.Context;
 using MineSched.Logic.GeoData;
 using MineSched.Logic.Parameters;
-using MineSched.Logic.PlanViewer;
-using MineSched.Logic.PlanViewer.DigitalTwensIntegration;
 
 
 namespace MineSched.Model.Validation.ValidatorTypes
@@ -168,7 +165,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             validLocations = new Collection<INamedObject>();
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.Mining) == (int)ParametersManager.ParameterFlag.Mining)
+            if ((int)(parameterFlag & ParametersManager.ParameterFlag.MiningLocation) == (int)ParametersManager.ParameterFlag.MiningLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
@@ -185,7 +182,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.Process) == (int)ParametersManager.ParameterFlag.Process)
+            if ((int)(parameterFlag & ParametersManager.ParameterFlag.ProcessLocation) == (int)ParametersManager.ParameterFlag.ProcessLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
@@ -193,7 +190,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.Stockpile) == (int)ParametersManager.ParameterFlag.Stockpile)
+            if ((int)(parameterFlag & ParametersManager.ParameterFlag.StockpileLocation) == (int)ParametersManager.ParameterFlag.StockpileLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
@@ -201,7 +198,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.AdditiveStockpile) == (int)ParametersManager.ParameterFlag.AdditiveStockpile)
+            if ((int)(parameterFlag & ParametersManager.ParameterFlag.AdditiveStockpileLocation) == (int)ParametersManager.ParameterFlag.AdditiveStockpileLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders

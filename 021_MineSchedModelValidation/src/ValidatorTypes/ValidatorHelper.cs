@@ -23,7 +23,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 		{
 			StrictMatch, //Empty expressions fails
 			StrictMatchWithEmptyExpressionAllowed, //Empty expressions passes
-			OnlyEmptyExpressionsAllowed //Any non empty string fails
+			OnlyEmptyExpressionsAllowed, //Any non empty string fails
+			AllowAll //Empty expressions and the match-all filter pass
 		}
 
 		private static readonly DoubleRange AllowablePriorityRange = DoubleRange.GreaterThanOrEqual(0);
@@ -95,6 +96,9 @@ namespace MineSched.Model.Validation.ValidatorTypes
 					break;
 				case FilterBehaviour.StrictMatchWithEmptyExpressionAllowed:
 					if (string.IsNullOrEmpty(filter.ToString())) return true;
+					break;
+				case FilterBehaviour.AllowAll:
+					if (string.IsNullOrEmpty(filter.ToString()) || FilterHelper.All.Equals(filter)) return true;
 					break;
 				case FilterBehaviour.OnlyEmptyExpressionsAllowed:
 					// Any non-empty filter fails here without being matched against items, and
@@ -450,7 +454,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 			{
 				switch (range.MaximumBehaviour)
 				{
-					case MaximumNumericRangeBehaviour.InclusiveLessThanOrEqualTo:
+					case MaximumNumericRangeBehaviour.LessThanOrEqual:
 						if (range.MaximumValue != null)
 						{
 							yield return new Problem(problemContext, severity,
@@ -475,7 +479,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 				{
 					// Unlike the other branches, MinimumValue is not null-checked here before
 					// .Value is read.
-					case MinimumNumericRangeBehaviour.InclusiveGreaterThanOrEqualTo:
+					case MinimumNumericRangeBehaviour.GreaterThanOrEqual:
 						yield return new Problem(problemContext, severity,
 							() => ValidatorResources.NUMBER_MUST_BE_GREATER_THAN_OR_EQUAL,
 							value, formatValue(range.MinimumValue.Value));
@@ -625,7 +629,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 		public static bool IsParameterValueValid(ParametersManager.ParameterFlag parameterFlag, string ruleValue, out FormattedString errorString)
 		{
 			// Check if 'Is Number'
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsNumber) == ParametersManager.ParameterFlag.IsNumber && !IsNumber(ruleValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.Numeric) == ParametersManager.ParameterFlag.Numeric && !IsNumber(ruleValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NOT_A_NUMBER, ruleValue);
 				return false;
@@ -633,41 +637,41 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
 			// Check if 'Is INTEGER'
 			int intValue;
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsInteger) == ParametersManager.ParameterFlag.IsInteger && !IsInteger(ruleValue, out intValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.Integer) == ParametersManager.ParameterFlag.Integer && !IsInteger(ruleValue, out intValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NOT_AN_INTEGER, ruleValue);
 				return false;
 			}
 
 			// Check if 'Is Number Greater Then Zero'
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsGreaterThenZero) == ParametersManager.ParameterFlag.IsGreaterThenZero && !IsGreaterThenZero(ruleValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.GreaterThanZero) == ParametersManager.ParameterFlag.GreaterThanZero && !IsGreaterThenZero(ruleValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NUMBER_MUST_BE_GREATER_THAN, ruleValue, 0);
 				return false;
 			}
 
 			// Check if 'Is Number Greater Then or Equal To Zero'
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsGreaterThenOrEqualToZero) == ParametersManager.ParameterFlag.IsGreaterThenOrEqualToZero && !IsGreaterThenOrEqualToZero(ruleValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.GreaterThanOrEqualToZero) == ParametersManager.ParameterFlag.GreaterThanOrEqualToZero && !IsGreaterThenOrEqualToZero(ruleValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NUMBER_MUST_BE_GREATER_THAN_OR_EQUAL, ruleValue, 0);
 				return false;
 			}
 
 			// Check if 'Is BOOLEAN'
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsBool) == ParametersManager.ParameterFlag.IsBool && !IsBool(ruleValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.Bool) == ParametersManager.ParameterFlag.Bool && !IsBool(ruleValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NOT_AN_BOOLEAN, ruleValue);
 				return false;
 			}
 
 			// Check if 'Is Number Greater Then or Equal To One'
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsGreaterThenOrEqualToOne) == ParametersManager.ParameterFlag.IsGreaterThenOrEqualToOne && !IsGreaterThenOrEqualToOne(ruleValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.GreaterThanOrEqualToOne) == ParametersManager.ParameterFlag.GreaterThanOrEqualToOne && !IsGreaterThenOrEqualToOne(ruleValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NUMBER_MUST_BE_GREATER_THAN_OR_EQUAL, ruleValue, 1);
 				return false;
 			}
 			// Check if 'Is Two'
-			if ((parameterFlag & ParametersManager.ParameterFlag.IsEqualToTwo) == ParametersManager.ParameterFlag.IsEqualToTwo && !IsEqualToTwo(ruleValue))
+			if ((parameterFlag & ParametersManager.ParameterFlag.MustEqualTwo) == ParametersManager.ParameterFlag.MustEqualTwo && !IsEqualToTwo(ruleValue))
 			{
 				errorString = new FormattedString(() => ValidatorResources.NUMBER_MUST_BE_EQUAL, ruleValue, 2);
 				return false;

@@ -1746,5 +1746,230 @@ namespace MineSched.Model.Validation.ValidatorTypes {
                 return ResourceManager.GetString("WORKING_TIMES_CALENDAR_SUMMARY", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The production attribute &apos;{0}&apos; at locations &apos;{1}&apos; with value &apos;{2}&apos; resolves to invalid material classes while the activities &apos;{3}&apos; are active..
+        /// </summary>
+        internal static string ACTIVE_ACTIVITIES_ERROR {
+            get {
+                return ResourceManager.GetString("ACTIVE_ACTIVITIES_ERROR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Chainage.
+        /// </summary>
+        internal static string CSV_MODEL_CHAINAGE {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_CHAINAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please select a column for &apos;{0}&apos;..
+        /// </summary>
+        internal static string CSV_MODEL_PLEASE_SELECT {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_PLEASE_SELECT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tonnage.
+        /// </summary>
+        internal static string CSV_MODEL_TONNAGE {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_TONNAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Volume.
+        /// </summary>
+        internal static string CSV_MODEL_VOLUME {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_VOLUME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The parameter value &apos;{0}&apos; is invalid..
+        /// </summary>
+        internal static string INVALID_PARAM_VALUE {
+            get {
+                return ResourceManager.GetString("INVALID_PARAM_VALUE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The unit &apos;{0}&apos; is neither a material quality nor a numeric user parameter..
+        /// </summary>
+        internal static string LOCATION_CONSTRAINT_RULE_UNIT {
+            get {
+                return ResourceManager.GetString("LOCATION_CONSTRAINT_RULE_UNIT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The destination &apos;{0}&apos; does not exist..
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The source locations &apos;{0}&apos; match no location that can send material..
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The material qualities &apos;{0}&apos; are unresolved..
+        /// </summary>
+        internal static string MATERIAL_QUALITIES_ARE_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_QUALITIES_ARE_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The location &apos;{1}&apos; defines no material class matching &apos;{0}&apos;..
+        /// </summary>
+        internal static string MATERIAL_RATIO_INCOMPATIBLE {
+            get {
+                return ResourceManager.GetString("MATERIAL_RATIO_INCOMPATIBLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No from-location matches the filter &apos;{0}&apos;..
+        /// </summary>
+        internal static string NO_FROM_LOCATIONS_MATCH_FILTER {
+            get {
+                return ResourceManager.GetString("NO_FROM_LOCATIONS_MATCH_FILTER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The processes matching &apos;{0}&apos; define no material qualities..
+        /// </summary>
+        internal static string NO_PROCESS_MATERIAL_QUALITIES {
+            get {
+                return ResourceManager.GetString("NO_PROCESS_MATERIAL_QUALITIES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No to-location matches the filter &apos;{0}&apos;..
+        /// </summary>
+        internal static string NO_TO_LOCATIONS_MATCH_FILTER {
+            get {
+                return ResourceManager.GetString("NO_TO_LOCATIONS_MATCH_FILTER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The production attribute &apos;{0}&apos; at locations &apos;{1}&apos; with filter &apos;{2}&apos; accepts the invalid material classes &apos;{3}&apos;..
+        /// </summary>
+        internal static string PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES {
+            get {
+                return ResourceManager.GetString("PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Quality Target definition specifies an unresolved location &apos;{0}&apos;..
+        /// </summary>
+        internal static string QUALITY_TARGET_RULE_INVALID_LOCATION {
+            get {
+                return ResourceManager.GetString("QUALITY_TARGET_RULE_INVALID_LOCATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Quality Target definition specifies an unresolved destination &apos;{0}&apos;..
+        /// </summary>
+        internal static string QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION {
+            get {
+                return ResourceManager.GetString("QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The headings &apos;{0}&apos; match no heading..
+        /// </summary>
+        internal static string RULE_HEADING {
+            get {
+                return ResourceManager.GetString("RULE_HEADING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The locations &apos;{0}&apos; match no mining location..
+        /// </summary>
+        internal static string RULE_LOCATION {
+            get {
+                return ResourceManager.GetString("RULE_LOCATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A scope level target may refer to a single material only..
+        /// </summary>
+        internal static string SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY {
+            get {
+                return ResourceManager.GetString("SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The target refers to the undefined material &apos;{0}&apos;..
+        /// </summary>
+        internal static string TARGET_MATERIAL_NOT_DEFINED {
+            get {
+                return ResourceManager.GetString("TARGET_MATERIAL_NOT_DEFINED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The target may refer to materials only..
+        /// </summary>
+        internal static string TARGET_MATERIAL_ONLY {
+            get {
+                return ResourceManager.GetString("TARGET_MATERIAL_ONLY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The value of the target parameter &apos;{0}&apos; is not used..
+        /// </summary>
+        internal static string TARGET_PARAMETER_UNUSED_VALUE {
+            get {
+                return ResourceManager.GetString("TARGET_PARAMETER_UNUSED_VALUE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The scope levels value &apos;{0}&apos; is out of range..
+        /// </summary>
+        internal static string TARGET_SCOPE_LEVELS_OUT_OF_RANGE {
+            get {
+                return ResourceManager.GetString("TARGET_SCOPE_LEVELS_OUT_OF_RANGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The property &apos;{0}&apos; is not supported at &apos;{1}&apos; of type &apos;{2}&apos;..
+        /// </summary>
+        internal static string UNSUPPORTED_PROPERTY_HOLDER {
+            get {
+                return ResourceManager.GetString("UNSUPPORTED_PROPERTY_HOLDER", resourceCulture);
+            }
+        }
     }
 }
