@@ -1,7 +1,7 @@
 // Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
 // resource works the tasks whose predecessors hold, in priority order (the lowest value first,
 // then the order the tasks were added), at its capacity per working hour capped by the task's rate
-// and scaled by nominal availability and capacity factor. A mining task takes the blocks of its
+// and scaled by nominal availability, capacity factor and production factor. A mining task takes the blocks of its
 // location in load order; each block's material goes to the first movement that takes its class,
 // else to the default stockpile. Everything done is written into the results writer.
 using System;
@@ -53,10 +53,12 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                     break;
                 }
                 lastBlocks.Clear();
+                FinishTasksWithoutWork(period);
                 foreach (var resource in setup.resources)
                 {
                     Work(resource, period);
                 }
+                FinishTasksWithoutWork(period);
                 foreach (var last in lastBlocks.Values)
                 {
                     writer.ActivityTable.AddLastBlockMined(new LastBlockMined(period, last.Results));
@@ -87,6 +89,32 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                     var block = new EngineBlock { Results = results, Group = subset.LegacyName, Elevation = box.Centre.Z };
                     block.material.AddRange(loaded.material);
                     location.Blocks.Add(block);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A task with nothing to do (no blocks left, no quantity of work) is done as soon as it may
+        /// start, with no resource; tasks waiting on it may then follow.
+        /// </summary>
+        private void FinishTasksWithoutWork(Period period)
+        {
+            bool finished = true;
+            while (finished)
+            {
+                finished = false;
+                foreach (var task in setup.tasks.Where(t => !t.Finished.HasValue))
+                {
+                    var miningTask = task as MiningTask;
+                    var ancillaryTask = task as AncillaryTaskSetup;
+                    var nothingToDo = miningTask != null ? miningTask.Location.Blocks.All(b => b.Remaining <= 0) : ancillaryTask != null && ancillaryTask.Quantity.Value - ancillaryTask.Done <= 0;
+                    var canStart = task.WhenCanStart.HoldsFrom();
+                    if (nothingToDo && canStart.HasValue && canStart.Value <= period.EndDate)
+                    {
+                        task.Started = task.Started ?? (canStart.Value < period.StartDate ? period.StartDate : canStart.Value);
+                        task.Finished = task.Started;
+                        finished = true;
+                    }
                 }
             }
         }
@@ -151,7 +179,8 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
         private static double Factors(ResourceSetup resource, TaskSetup task, DateTime time)
         {
-            return ResourceSetup.Latest(resource.availabilities, task, time, 1) * ResourceSetup.Latest(resource.capacityFactors, task, time, 1);
+            return ResourceSetup.Latest(resource.availabilities, task, time, 1) * ResourceSetup.Latest(resource.capacityFactors, task, time, 1)
+                * ResourceSetup.Latest(resource.productionFactors, task, time, 1);
         }
 
         /// <summary>
