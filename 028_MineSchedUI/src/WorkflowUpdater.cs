@@ -80,7 +80,7 @@ namespace MineSched.UI
         protected override void OnLoadSettings(ApplicationSettings settings)
         {
             // Stays null when the setting is missing or unreadable. The workflow then falls back
-            // to DataSetup.
+            // to GeologicalModels.
             WorkflowSections? section = null;
 
             var workflowSettings = settings["workflow"];
@@ -90,7 +90,7 @@ namespace MineSched.UI
                 if (sectionSettings != null)
                 {
                     // Enum.Parse throws on a name that is not a member of WorkflowSections. The
-                    // empty catch turns any such value into the DataSetup fallback instead of
+                    // empty catch turns any such value into the GeologicalModels fallback instead of
                     // failing the load.
                     try
                     {
@@ -104,7 +104,7 @@ namespace MineSched.UI
 
             // Always moves the workflow, even with no saved settings, so the first step shown
             // after loading is fixed.
-            Workflow.ChangeTo(section ?? WorkflowSections.DataSetup, null);
+            Workflow.ChangeTo(section ?? WorkflowSections.GeologicalModels, null);
         }
 
         protected override void OnScenarioUpdated()
@@ -152,8 +152,8 @@ namespace MineSched.UI
                 if (item == null && CurrentScenario != null)
                 {
                     // Only done when a scenario is connected. Without one, the selection is left
-                    // as it is rather than forcing DataSetup.
-                    Workflow.ChangeTo(WorkflowSections.DataSetup, null);
+                    // as it is rather than forcing GeologicalModels.
+                    Workflow.ChangeTo(WorkflowSections.GeologicalModels, null);
                 }
                 else if (item != null)
                 {
@@ -175,9 +175,9 @@ namespace MineSched.UI
         /// </summary>
         private void UpdateButtonImages()
         {
-            var movements = GetItemForStepAndSection(WorkflowSections.SetupMovements);
-            var locations = GetItemForStepAndSection(WorkflowSections.SetupLocations);
-            var productionMoving = GetItemForStepAndSection(WorkflowSections.SetupProduction2DMoving);
+            var movements = GetItemForStepAndSection(WorkflowSections.MaterialMovement);
+            var locations = GetItemForStepAndSection(WorkflowSections.Locations2D);
+            var productionMoving = GetItemForStepAndSection(WorkflowSections.ResourcesProduction2D);
             if (movements != null && CurrentScenario != null)
             {
                 movements.Image = CurrentScenario.Configuration == ScenarioConfigurations.Surface  ?
@@ -201,15 +201,15 @@ namespace MineSched.UI
             {
                 if (CurrentScenario.Configuration == ScenarioConfigurations.Surface)
                 {
-                    locations.Caption = GetSectionCaption(WorkflowSections.SetupProduction2DMoving);
+                    locations.Caption = GetSectionCaption(WorkflowSections.ResourcesProduction2D);
                 }
                 else if (CurrentScenario.Configuration == ScenarioConfigurations.Underground)
                 {
-                    locations.Caption = GetSectionCaption(WorkflowSections.SetupProduction2DMoving, "Underground");
+                    locations.Caption = GetSectionCaption(WorkflowSections.ResourcesProduction2D, "Underground");
                 }
                 else
                 {
-                    locations.Caption = GetSectionCaption(WorkflowSections.SetupProduction2DMoving, "Combined");
+                    locations.Caption = GetSectionCaption(WorkflowSections.ResourcesProduction2D, "Combined");
                 }
             }
 
@@ -218,12 +218,12 @@ namespace MineSched.UI
             {
                 if (CurrentScenario.Configuration == ScenarioConfigurations.Underground)
                 {
-                    locations.Caption = GetSectionCaption(WorkflowSections.SetupLocations, "Underground");
+                    locations.Caption = GetSectionCaption(WorkflowSections.Locations2D, "Underground");
                     locations.Image = Resources._10canvas_stockpile48;
                 }
                 else
                 {
-                    locations.Caption = GetSectionCaption(WorkflowSections.SetupLocations);
+                    locations.Caption = GetSectionCaption(WorkflowSections.Locations2D);
                     locations.Image = Resources._05_canvas_mining_location_pit48;
                 }
             }
@@ -375,57 +375,57 @@ namespace MineSched.UI
         {
             sections.Clear();
             // A section added with no configurations gets an empty allowed list.
-            Add(sections, WorkflowSections.DataSetup, typeof(DataSourceStep));
-            Add(sections, WorkflowSections.ReviewData, typeof(DataResultsReviewStep));
+            Add(sections, WorkflowSections.GeologicalModels, typeof(DataSourceStep));
+            Add(sections, WorkflowSections.GeologicalValidate, typeof(DataResultsReviewStep));
             Add(sections, WorkflowSections.Headings, typeof(HeadingsSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.Name, typeof(NamesSection),
+            Add(sections, WorkflowSections.Names, typeof(NamesSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.Correction, typeof(CorrectionsSection),
+            Add(sections, WorkflowSections.Connections, typeof(CorrectionsSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.Parameters, typeof(ParametersSection),
+            Add(sections, WorkflowSections.ParametersDevelopment, typeof(ParametersSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.Evaluate, typeof(EvaluateSection),
+            Add(sections, WorkflowSections.EvaluateDevelopment, typeof(EvaluateSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
             Add(sections, WorkflowSections.Tracking, typeof(TrackingSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupSchedule, typeof(ActivitiesSetupSection));
-            Add(sections, WorkflowSections.SetupLocations, typeof(LocationSetupStep));
-            Add(sections, WorkflowSections.Setup3DLocations, typeof(Location3DSetupStep),
+            Add(sections, WorkflowSections.Activities, typeof(ActivitiesSetupSection));
+            Add(sections, WorkflowSections.Locations2D, typeof(LocationSetupStep));
+            Add(sections, WorkflowSections.Locations3D, typeof(Location3DSetupStep),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupMovements, typeof(MovementSetupStep));
-            Add(sections, WorkflowSections.SetupHaulage, typeof(HaulageSection));
-            Add(sections, WorkflowSections.SetupEvaluate2DMoving, typeof(EvaluateStep),
+            Add(sections, WorkflowSections.MaterialMovement, typeof(MovementSetupStep));
+            Add(sections, WorkflowSections.Haulage, typeof(HaulageSection));
+            Add(sections, WorkflowSections.Evaluate2D, typeof(EvaluateStep),
                 ScenarioConfigurations.Surface, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupEvaluate2DStationary, typeof(EvaluateLocationsSection),
+            Add(sections, WorkflowSections.Evaluate3D, typeof(EvaluateLocationsSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupPrecedences2D, typeof(Precedences2DSection),
+            Add(sections, WorkflowSections.Precedences2D, typeof(Precedences2DSection),
                 ScenarioConfigurations.Surface, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupSequences2D, typeof(SequencesSection),
+            Add(sections, WorkflowSections.Precedences3D, typeof(SequencesSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupResources2D, typeof(ResourcesSection),
+            Add(sections, WorkflowSections.ResourcesDevelopment, typeof(ResourcesSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupProduction2DStationary, typeof(ProductionSetupStep),
+            Add(sections, WorkflowSections.ResourcesDevelopmentStockpiles, typeof(ProductionSetupStep),
                 ScenarioConfigurations.Underground);
-            Add(sections, WorkflowSections.SetupProduction2DMoving, typeof(ProductionSetupStep),
+            Add(sections, WorkflowSections.ResourcesProduction2D, typeof(ProductionSetupStep),
                 ScenarioConfigurations.Surface, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupUndergroundProductionResources, typeof(UndergroundProductionResourcesSection),
+            Add(sections, WorkflowSections.ResourcesProduction3D, typeof(UndergroundProductionResourcesSection),
                 ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground);
-            Add(sections, WorkflowSections.SetupActivityResources, typeof(ActivityResources2D));
-            Add(sections, WorkflowSections.SetupPrecedences, typeof(PrecedencesStep));
-            Add(sections, WorkflowSections.SetupCalendars, typeof(WorkingCalendarsSetupStep));
-            Add(sections, WorkflowSections.SetupTargets, typeof(TargetsSetupStep));
-            Add(sections, WorkflowSections.Simulate, typeof(ScheduleStep));
+            Add(sections, WorkflowSections.ResourcesActivities2D, typeof(ActivityResources2D));
+            Add(sections, WorkflowSections.Parameters, typeof(PrecedencesStep));
+            Add(sections, WorkflowSections.Calendars, typeof(WorkingCalendarsSetupStep));
+            Add(sections, WorkflowSections.Targets, typeof(TargetsSetupStep));
+            Add(sections, WorkflowSections.CreateSchedule, typeof(ScheduleStep));
             Add(sections, WorkflowSections.GraphicalResults, typeof(GraphicalResultsStep));
-            Add(sections, WorkflowSections.Haulage, typeof(HaulageResultsSection));
-            Add(sections, WorkflowSections.AnimationResults, typeof(AnimationTask));
+            Add(sections, WorkflowSections.HaulageResults, typeof(HaulageResultsSection));
+            Add(sections, WorkflowSections.Animations, typeof(AnimationTask));
             Add(sections, WorkflowSections.StandardReports, typeof(StandardReportsStep));
             Add(sections, WorkflowSections.CustomReports, typeof(CustomReportsStep));
             Add(sections, WorkflowSections.GanttCharts, typeof(GanttChartsStep));
-            Add(sections, WorkflowSections.BlockModelUpdates, typeof(BlockModelUpdatesStep));
+            Add(sections, WorkflowSections.ModelUpdates, typeof(BlockModelUpdatesStep));
             // Modal sections only appear while the workflow is in that modal section. See
             // HideUnavailable.
-            AddModal(sections, WorkflowSections.PraecedencesPoly, typeof(PolygonSequencesSection));
+            AddModal(sections, WorkflowSections.GraphicalSequencing, typeof(PolygonSequencesSection));
 
             buttons = new List<WorkflowSectionButton>();
 
@@ -433,71 +433,71 @@ namespace MineSched.UI
                 EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Haulage),
                 Resources._20task_lags48,
 
-                Make(WorkflowSections.SetupMovements, Resources._58_canvas_material_movement48),
-                Make(WorkflowSections.SetupHaulage, Resources.Haulage48)
+                Make(WorkflowSections.MaterialMovement, Resources._58_canvas_material_movement48),
+                Make(WorkflowSections.Haulage, Resources.Haulage48)
             );
             // Keeps this group's caption on one line instead of breaking it at spaces.
             setupHaulageResources.ReplaceSpaceInCaptionWithNewLine = false;
 
             Add(buttons,
-                Make(EnumLocalizer.GetEnumValue(WorkflowCategories.DataSetup), Resources._19step_define_geology64,
+                Make(EnumLocalizer.GetEnumValue(WorkflowCategories.DefineGeology), Resources._19step_define_geology64,
 
-                    Make(WorkflowSections.DataSetup, Resources._03model_block48),
-                    Make(WorkflowSections.ReviewData, Resources._25task_validate48)
+                    Make(WorkflowSections.GeologicalModels, Resources._03model_block48),
+                    Make(WorkflowSections.GeologicalValidate, Resources._25task_validate48)
                 ),
-                Make(EnumLocalizer.GetEnumValue(WorkflowCategories.DefineGeology), Resources._42setupdevelopment64,
+                Make(EnumLocalizer.GetEnumValue(WorkflowCategories.SetupDevelopment), Resources._42setupdevelopment64,
 
                     Make(WorkflowSections.Headings, Resources._43heading48),
-                    Make(WorkflowSections.Name, Resources._44names48),
-                    Make(WorkflowSections.Correction, Resources._45corrections48),
-                    Make(WorkflowSections.Parameters, Resources._24_task_parameters48),
-                    Make(WorkflowSections.Evaluate, Resources._26task_evaluate48),
+                    Make(WorkflowSections.Names, Resources._44names48),
+                    Make(WorkflowSections.Connections, Resources._45corrections48),
+                    Make(WorkflowSections.ParametersDevelopment, Resources._24_task_parameters48),
+                    Make(WorkflowSections.EvaluateDevelopment, Resources._26task_evaluate48),
                     Make(WorkflowSections.Tracking, Resources._47tracking48)
                 ),
                 Make(EnumLocalizer.GetEnumValue(WorkflowCategories.SetupSchedule), Resources._16step_setup_schedule64,
 
-                    Make(WorkflowSections.SetupSchedule, Resources._02task_activities48),
+                    Make(WorkflowSections.Activities, Resources._02task_activities48),
                     Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.SetupLocations), Resources._11_task_locations48,
 
-                        Make(WorkflowSections.Setup3DLocations, Resources._21canvas_mining_location_stope48),
-                        Make(WorkflowSections.SetupLocations, Resources._05_canvas_mining_location_pit48)
+                        Make(WorkflowSections.Locations3D, Resources._21canvas_mining_location_stope48),
+                        Make(WorkflowSections.Locations2D, Resources._05_canvas_mining_location_pit48)
                     ),
-                    Make(WorkflowSections.PraecedencesPoly, Resources._10polygonsequence48),
+                    Make(WorkflowSections.GraphicalSequencing, Resources._10polygonsequence48),
                     setupHaulageResources,
                     Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Evaluate2D), Resources._26task_evaluate48,
 
-                        Make(WorkflowSections.SetupEvaluate2DStationary, Resources._26task_evaluate48),
-                        Make(WorkflowSections.SetupEvaluate2DMoving, Resources._26task_evaluate48)
+                        Make(WorkflowSections.Evaluate3D, Resources._26task_evaluate48),
+                        Make(WorkflowSections.Evaluate2D, Resources._26task_evaluate48)
                     ),
                     Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Precedences), Resources._20task_lags48,
 
-                        Make(WorkflowSections.SetupSequences2D, Resources._03precedencesunder48),
-                        Make(WorkflowSections.SetupPrecedences2D, Resources._02precedencessurface48)
+                        Make(WorkflowSections.Precedences3D, Resources._03precedencesunder48),
+                        Make(WorkflowSections.Precedences2D, Resources._02precedencessurface48)
                     ),
-                    Make(WorkflowSections.SetupResources2D, Resources._48developmentresources48),
+                    Make(WorkflowSections.ResourcesDevelopment, Resources._48developmentresources48),
                     Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Production2D), Resources._12task_resources48,
 
-                        Make(WorkflowSections.SetupUndergroundProductionResources, Resources._09undergroundproductionresource48),
-                        Make(WorkflowSections.SetupProduction2DStationary, Resources._12task_resources48),
-                        Make(WorkflowSections.SetupProduction2DMoving, Resources._12task_resources48),
-                        Make(WorkflowSections.SetupActivityResources, Resources._02task_activities48)
+                        Make(WorkflowSections.ResourcesProduction3D, Resources._09undergroundproductionresource48),
+                        Make(WorkflowSections.ResourcesDevelopmentStockpiles, Resources._12task_resources48),
+                        Make(WorkflowSections.ResourcesProduction2D, Resources._12task_resources48),
+                        Make(WorkflowSections.ResourcesActivities2D, Resources._02task_activities48)
                     ),
-                    Make(WorkflowSections.SetupPrecedences, Resources._24_task_parameters48),
-                    Make(WorkflowSections.SetupCalendars, Resources._01_task_calendars48),
-                    Make(WorkflowSections.SetupTargets, Resources._04_task_targets48)
+                    Make(WorkflowSections.Parameters, Resources._24_task_parameters48),
+                    Make(WorkflowSections.Calendars, Resources._01_task_calendars48),
+                    Make(WorkflowSections.Targets, Resources._04_task_targets48)
                 ),
 
-                Make(WorkflowSections.Simulate, Resources._06step_create_schedule64),
+                Make(WorkflowSections.CreateSchedule, Resources._06step_create_schedule64),
 
-                Make(EnumLocalizer.GetEnumValue(WorkflowCategories.ViewResults), Resources._28step_publish_results64,
+                Make(EnumLocalizer.GetEnumValue(WorkflowCategories.PublishResults), Resources._28step_publish_results64,
 
                     Make(WorkflowSections.GraphicalResults, Resources._32graphicalresults48),
-                    Make(WorkflowSections.Haulage, Resources.Graphical_Haulage_Results48),
-                    Make(WorkflowSections.AnimationResults, Resources._27task_graphical_results48),
+                    Make(WorkflowSections.HaulageResults, Resources.Graphical_Haulage_Results48),
+                    Make(WorkflowSections.Animations, Resources._27task_graphical_results48),
                     Make(WorkflowSections.StandardReports, Resources._13_task_reports48),
                     Make(WorkflowSections.CustomReports, Resources._31customreports48),
                     Make(WorkflowSections.GanttCharts, Resources._07task_gantt_charts48),
-                    Make(WorkflowSections.BlockModelUpdates, Resources._03model_block48)
+                    Make(WorkflowSections.ModelUpdates, Resources._03model_block48)
                 )
             );
 
@@ -550,7 +550,7 @@ namespace MineSched.UI
         {
             if (button == null)
             {
-                return WorkflowSections.Unknown;
+                return WorkflowSections.None;
             }
             if (button.Section != null)
             {
@@ -564,7 +564,7 @@ namespace MineSched.UI
                 if (button.LastSelectedChild != null)
                 {
                     var result = GetSectionForButton(button.LastSelectedChild, false, onlyAvailable);
-                    if (result != WorkflowSections.Unknown)
+                    if (result != WorkflowSections.None)
                     {
                         return result;
                     }
@@ -572,12 +572,12 @@ namespace MineSched.UI
                 foreach (var item in button.Children)
                 {
                     var result = GetSectionForButton(item, false, onlyAvailable);
-                    if (result != WorkflowSections.Unknown)
+                    if (result != WorkflowSections.None)
                     {
                         return result;
                     }
                 }
-                return WorkflowSections.Unknown;
+                return WorkflowSections.None;
             }
             // Only reached for a leaf button that was filtered out. The search climbs to its
             // parent, which then looks through its siblings.
@@ -585,7 +585,7 @@ namespace MineSched.UI
             {
                 return GetSectionForButton(GetParent(button), true, onlyAvailable);
             }
-            return WorkflowSections.Unknown;
+            return WorkflowSections.None;
         }
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace MineSched.UI.App
         public bool SaveAs()
         {
             bool scenarioSaved = false;
-            if (CurrentScenario != null && TryToLeaveModalSection() != ModalSectionLeaveBehaviour.Stay)
+            if (CurrentScenario != null && TryToLeaveModalSection() != ModalSectionLeaveBehaviour.DoNotLeave)
             {
                 bool retry = true;
                 while (retry)
@@ -570,7 +570,7 @@ namespace MineSched.UI.App
                         {
                             // When the user declines to go on after the import errors, the
                             // scenario is dropped and nothing is saved.
-                            if (!ImportExportManager.ShowErrors(importLogger.Messages, ImportContext.Dev61))
+                            if (!ImportExportManager.ShowErrors(importLogger.Messages, ImportContext.DevScenario61))
                             {
                                 scenario = null;
                             }
@@ -631,7 +631,7 @@ namespace MineSched.UI.App
             // Opening is refused while a modal section refuses to be left, or when the user
             // cancels the unsaved-changes prompt. In either case null is returned and cancelOpen
             // stays false.
-            if (TryToLeaveModalSection() != ModalSectionLeaveBehaviour.Stay && CheckIfScenarioModified())
+            if (TryToLeaveModalSection() != ModalSectionLeaveBehaviour.DoNotLeave && CheckIfScenarioModified())
             {
                 UsageLogging.WriteFunctionStart("Open Scenario");
                 using (OpenScenarioForm osForm = new OpenScenarioForm())
@@ -686,7 +686,7 @@ namespace MineSched.UI.App
         {
             // Requires modal to leave before we try Open Scenario.
             // Using OpenScenario while app is idle is a use case for loading an scenario during statup
-            if (File.Exists(filename) && (TryToLeaveModalSection() != ModalSectionLeaveBehaviour.Stay))
+            if (File.Exists(filename) && (TryToLeaveModalSection() != ModalSectionLeaveBehaviour.DoNotLeave))
             {
                 bool shouldOpenScenario = CheckIfScenarioModified();
 
