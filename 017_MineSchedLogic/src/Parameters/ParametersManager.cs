@@ -239,7 +239,7 @@ namespace MineSched.Logic.Parameters
             // All() is true for an empty set of holders, so an empty selection counts as mining
             // locations.
             var miningLocations = mHolders.All(h => h.IsMiningLocation());
-            var locationFlags = mHolders.GetFlagsForLocationTypes(null);
+            var locationFlags = MaterialMovementHelper.GetFlagsForLocationTypes(mHolders, null);
 
             // Every location flag returned must be present on a parameter, so a mix of location
             // types narrows the result to parameters valid for all of them.

@@ -28,30 +28,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             foreach (var location in locations)
             {
-                IList<string> invalidFilters;
-                IList<string> invalidPropertyNames;
-                IList<ParametersManager.ParameterFlag> invalidFlags;
-
-                // When the parameter lookup fails, every missing property, filter and flag is
-                // reported, and the material class check is skipped for this location.
-                if (!Schedule.ParametersManager.GetUserDefinedParameter(location.Name, rule.Property, rule.Value,
-                    out invalidFilters, out invalidPropertyNames, out invalidFlags))
-                {
-                    foreach (var p in invalidPropertyNames)
-                        yield return Problems.PropertyValueDoesNotOccurOnHolder(problemContext, p, location.Name, rule.Value);
-
-                    foreach (var x in invalidFilters)
-                        yield return Problems.FilterDoesNotOccurOnHolder(problemContext, x, location.Name, rule.Property);
-
-                    foreach (var f in invalidFlags)
-                        yield return Problems.FlagDoesNotOccurOnHolder(problemContext, f.ToString(), location.Name);
-
-                    continue;
-                }
-
-                // The filter is built from the rule's value, the same value that was just checked
-                // as a parameter for this location.
-                var itemFilter = new ItemFilter(rule.Value);
+                // The filter is built from the rule's value, read as material class names.
+                var itemFilter = FilterHelper.WildcardToFilter(rule.Value, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, Schedule.MaterialClassesLookup, true);
 
                 var invalidMaterialClasses = GetInvalidMaterialClassReturnedByFilter(itemFilter);
 
