@@ -177,7 +177,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             ScheduleDefinition schedule,
             IWorksheet worksheet)
         {            
-            this.SetVersion(worksheet, new WorkbookVersion(4, 1, 0));
+            SetVersion(worksheet, new WorkbookVersion(4, 1, 0));
             WriteWorksheet_ms_activity_4_1(schedule, worksheet);
         }
 
@@ -185,7 +185,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             ScheduleDefinition schedule,
             IWorksheet worksheet)
         {
-            this.ReadRows(schedule, worksheet.Cells["B26:AG1048575"], this.ReadActivity);
+            ReadRows(schedule, worksheet.Cells["B26:AG1048575"], this.ReadActivity);
         }
 
         private void WriteWorksheet_ms_activity_4_1(
@@ -228,7 +228,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             ScheduleDefinition schedule,
             IWorksheet worksheet)
         {
-            this.SetVersion(worksheet, new WorkbookVersion(5, 0, 0));
+            SetVersion(worksheet, new WorkbookVersion(5, 0, 0));
             WriteWorksheet_ms_animation_5_0(schedule, worksheet);
         }
 
@@ -269,7 +269,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             // of adding to them.
             schedule.ActivityAnimationDefinitions.Clear();
 
-            this.ReadRows(schedule, worksheet.Cells[sheetInfo.DataRange], this.ReadActivityAnimation);            
+            ReadRows(schedule, worksheet.Cells[sheetInfo.DataRange], this.ReadActivityAnimation);            
         }
 
         private void WriteWorksheet_ms_animation_5_0(
@@ -323,7 +323,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             WorksheetInfo sheetInfo = WorkbookInfo.GetDefaultSheetInfo(Category.GeneralDisplayOptions);
             IWorksheet worksheet = sheetInfo.GetSheet(workbook);
             // This writes version 8.0.0 on the sheet, even though the method name says 6.0.
-            this.SetVersion(worksheet, new WorkbookVersion(8, 0, 0));
+            SetVersion(worksheet, new WorkbookVersion(8, 0, 0));
             IRange dataCells = worksheet.Cells[sheetInfo.DataRange];
             this.WriteRows<ActivityAnimationDefinition>(
                 schedule,
@@ -341,7 +341,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             // empty ends the block.
             if (GetStringValue(values[1]) != string.Empty)
             {
-                bool active = this.GetBooleanValue(values[0], true);
+                bool active = GetBooleanValue(values[0], true);
                 string name = GetStringValue(values[1]);
 
                 // An inactive row is still counted as read but changes no location.
@@ -389,7 +389,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 ActivityAnimationDefinition anim = new ActivityAnimationDefinition();
 
-                anim.Active = this.GetBooleanValue(values[0], true);                
+                anim.Active = GetBooleanValue(values[0], true);                
                 // The activity lookup may give null, which leaves the colour unset below.
                 anim.Activity = Logic.ScheduleDefinitionHelpers.ActivityHelper.GetActivityByName(schedule, GetStringValue(values[1]));
                 // An empty filter accepts every location.
@@ -457,14 +457,14 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // set colour if there is one
                 if (anim.Activity != null && anim.Activity.Type != ActivityType.Mining)
                 {
-                    anim.DisplayColour = this.GetColorValue(values[7]);
+                    anim.DisplayColour = GetColorValue(values[7]);
                 }
 
                 // set display thickness
-                anim.LineThickness = this.GetDecimalValue(values[8], 1);
+                anim.LineThickness = GetDecimalValue(values[8], 1);
 
                 // set transparency
-                decimal solidsTransparency = this.GetDecimalValue(values[9], 0);
+                decimal solidsTransparency = GetDecimalValue(values[9], 0);
                 // The cell holds a fraction, so 0.25 becomes 25 percent; an empty cell gives 0.
                 anim.SolidsTransparencyPercent = 100 * solidsTransparency;
 
@@ -601,7 +601,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // A row naming no stockpile is not counted as read and creates nothing.
                 if (stock != null)
                 {
-                    stock.AnimationOptions.Active = this.GetBooleanValue(values[0], true);
+                    stock.AnimationOptions.Active = GetBooleanValue(values[0], true);
 
                     string shape = GetStringValue(values[2]);
 
@@ -619,18 +619,18 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     else
                     {
                         stock.AnimationOptions.Type = StockpileAnimationOptions.StockpileDisplayType.UserDTM;
-                        stock.AnimationOptions.DTMFileName = this.GetFilenameValue(values[2]);
+                        stock.AnimationOptions.DTMFileName = GetFilenameValue(values[2]);
                     }
 
                     // The Y offset is read from column five before X, and the writer keeps the
                     // same Y, X, Z order.
-                    stock.AnimationOptions.ObjectVolume = this.GetDecimalValue(values[3], 0);
-                    stock.AnimationOptions.ObjectOffsetY = this.GetDecimalValue(values[4], 0);
-                    stock.AnimationOptions.ObjectOffsetX = this.GetDecimalValue(values[5], 0);
-                    stock.AnimationOptions.ObjectOffsetZ = this.GetDecimalValue(values[6], 0);
-                    stock.AnimationOptions.ObjectRescaleFactor = this.GetDecimalValue(values[7], 0);
+                    stock.AnimationOptions.ObjectVolume = GetDecimalValue(values[3], 0);
+                    stock.AnimationOptions.ObjectOffsetY = GetDecimalValue(values[4], 0);
+                    stock.AnimationOptions.ObjectOffsetX = GetDecimalValue(values[5], 0);
+                    stock.AnimationOptions.ObjectOffsetZ = GetDecimalValue(values[6], 0);
+                    stock.AnimationOptions.ObjectRescaleFactor = GetDecimalValue(values[7], 0);
 
-                    stock.ImageColor = this.GetColorValue(values[8]);
+                    stock.ImageColor = GetColorValue(values[8]);
                     // The image is reset after the colour changes.
                     stock.SetImage(null, false);
 
@@ -686,7 +686,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 ResourceAnimationDefinition anim = new ResourceAnimationDefinition();
 
-                anim.Active = this.GetBooleanValue(values[0], true);
+                anim.Active = GetBooleanValue(values[0], true);
                 anim.ResourceName = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MiningResourcesLookup, true);
                 anim.MiningLocationNames = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.LocationsLookup, true);
 
@@ -732,25 +732,25 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 }
 
                 // set display size
-                anim.DisplaySize = this.GetDecimalValue(values[5], 0);
+                anim.DisplaySize = GetDecimalValue(values[5], 0);
                 
                 // set display colour, used for all display types, and also for the colouring of
                 // the mining resource
-                anim.DisplayColour = this.GetColorValue(values[6]);
+                anim.DisplayColour = GetColorValue(values[6]);
                 // The colour is also applied to every mining resource matched by the resource
                 // filter.
                 foreach (MiningResource mr in FilterHelper.Filter(schedule.MiningResources, anim.ResourceName))
                 {
-                    mr.ImageColor = this.GetColorValue(values[6]);
+                    mr.ImageColor = GetColorValue(values[6]);
                 }
 
                 // set display offsets
-                anim.YPosOffset = this.GetDecimalValue(values[7], 0);
-                anim.XPosOffset = this.GetDecimalValue(values[8], 0);
-                anim.ZPosOffset = this.GetDecimalValue(values[9], 0);
-                anim.YRotOffset = this.GetDecimalValue(values[10], 0);
-                anim.XRotOffset = this.GetDecimalValue(values[11], 0);
-                anim.ZRotOffset = this.GetDecimalValue(values[12], 0);
+                anim.YPosOffset = GetDecimalValue(values[7], 0);
+                anim.XPosOffset = GetDecimalValue(values[8], 0);
+                anim.ZPosOffset = GetDecimalValue(values[9], 0);
+                anim.YRotOffset = GetDecimalValue(values[10], 0);
+                anim.XRotOffset = GetDecimalValue(values[11], 0);
+                anim.ZRotOffset = GetDecimalValue(values[12], 0);
 
                 anim.Comments = GetStringValue(values[13]);
 

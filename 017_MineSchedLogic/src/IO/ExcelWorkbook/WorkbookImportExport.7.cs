@@ -170,7 +170,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
                 rule.Property = GetStringValue(values[2]);
                 rule.Value = GetStringValue(values[3]);
-                rule.DateOrEvent = this.GetDateOrEventValue(values[4]);
+                rule.DateOrEvent = GetDateOrEventValue(values[4]);
                 rule.DateOrEventLag = GetDecimalValue(values[5], 0m);
                 // The comments column is optional, so sheets laid out with six columns still read.
                 if (values.Length >= 7)

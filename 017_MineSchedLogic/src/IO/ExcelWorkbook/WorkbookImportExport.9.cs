@@ -306,7 +306,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             if (GetStringValue(values[3]) != "")
             {
                 QualityTargetRule r = new QualityTargetRule();
-                r.Active = this.GetBooleanValue(values[0], true);
+                r.Active = GetBooleanValue(values[0], true);
                 r.DestinationLocationName = GetStringValue(values[1]);
                 // An empty material class wildcard matches nothing rather than everything.
                 r.MaterialClassesWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialClassesLookup, true);
@@ -355,7 +355,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             if (GetStringValue(values[5]) != "")
             {
                 var r = new MaterialRatioTargetRule();
-                r.Active = this.GetBooleanValue(values[0], true);
+                r.Active = GetBooleanValue(values[0], true);
                 // An empty location wildcard matches all holders, while an empty material class
                 // wildcard matches nothing.
                 r.RatioFromLocationsWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);

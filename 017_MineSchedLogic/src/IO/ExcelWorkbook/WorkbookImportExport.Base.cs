@@ -354,7 +354,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             readMiningRate_core(dr, schedule, parameter, values);
 
             // Mandatory value
-            dr.Length = this.GetDecimalValue(values[2], 0m);
+            dr.Length = GetDecimalValue(values[2], 0m);
 
             // Add to parent collection
             schedule.DevelopmentSetup.DevelopmentRateRules.Add(dr);
@@ -375,15 +375,15 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {
                 GroupLocationConstraintRule rule = new GroupLocationConstraintRule();
 
-                rule.Active = this.GetBooleanValue(values[0], defaultValue: true);
+                rule.Active = GetBooleanValue(values[0], defaultValue: true);
                 rule.Headings = FilterHelper.WildcardToFilter(GetStringValue(values[1]),
                         FilterHelper.EmptyWildcardBehaviour.EmptyFilter, schedule.DevelopmentSetup.Design.HeadingsLookup);
                 rule.Value = GetNullableDecimalValue(values[4]);
                 rule.Unit = GetStringValue(values[5]);
                 rule.DateOrEvent = GetDateOrEventValue(values[7]);
 
-                rule.Delay = this.GetDecimalValue(values[8], 0);
-                rule.Comments = this.GetStringValue(values[9]);
+                rule.Delay = GetDecimalValue(values[8], 0);
+                rule.Comments = GetStringValue(values[9]);
 
                 // The rule's Locations and Materials are written into the two inserted columns so
                 // the widened row holds values the later reader expects.
@@ -410,13 +410,13 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private bool readAndUpdateHeadingParameters_6_1(ScheduleDefinition schedule, IRange valuesRange, object[] values, Dictionary<MiningRateRule, HeadingParameterData> rateToHeadingParamData)
         {
             bool read = false;
-            string locs = this.GetStringValue(values[1]);
+            string locs = GetStringValue(values[1]);
 
             if (locs != "")
             {
                 var rule = new DevelopmentRateRule();
 
-                rule.Active = this.GetBooleanValue(values[0], defaultValue: true);
+                rule.Active = GetBooleanValue(values[0], defaultValue: true);
                 rule.LocationWildcard = FilterHelper.WildcardToFilter(locs, FilterHelper.EmptyWildcardBehaviour.EmptyFilter, schedule.DevelopmentSetup.Design.HeadingsLookup);
                 rule.Length = 0; // Mandatory value
                 var ss = GetNullableDecimalValue(values[6]); // Single Round Quantity
@@ -438,16 +438,16 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     rule.Value = tempVal.ToDecimal(3).ToString();
                 }
 
-                rule.Priority = this.GetDecimalValue(values[9], MiningRateRule.DEFAULT_PRIORITY);
+                rule.Priority = GetDecimalValue(values[9], MiningRateRule.DEFAULT_PRIORITY);
                 rule.ResourceWildcard = FilterHelper.WildcardToFilter(
                     GetStringValue(values[10]),
                     FilterHelper.EmptyWildcardBehaviour.EmptyFilter,
                     schedule.MiningResourcesLookup);
 
                 rule.DateOrEvent = GetDateOrEventValue(values[11]);
-                rule.Delay = this.GetDecimalValue(values[12], 0);
+                rule.Delay = GetDecimalValue(values[12], 0);
 
-                var model_name = this.GetStringValue(values[13]); 
+                var model_name = GetStringValue(values[13]); 
                 // The model named on the row is applied only when there is no production and the
                 // schedule has more than one model; otherwise the single-model case below covers
                 // it.
@@ -464,7 +464,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     }
                 }
 
-                rule.Comments = this.GetStringValue(values[14]); 
+                rule.Comments = GetStringValue(values[14]); 
 
                 // The values read are written back into the inserted columns, in the layout of the
                 // rates sheet, so this row can be read again as a development rate.

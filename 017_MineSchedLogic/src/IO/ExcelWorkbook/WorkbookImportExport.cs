@@ -133,7 +133,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 if (version.Minor >= 0)
                 {
                     schedule.DevelopmentSetup.DevelopmentPriorityDefinitionChanges.Clear();
-                    this.ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadPriorityChanges_8_0);
+                    ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadPriorityChanges_8_0);
                 }
             }
         }
@@ -157,7 +157,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 if (version.Minor >= 0)
                 {
                     schedule.ProductionPriorityDefinitionChanges.Clear();
-                    this.ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadPriorityChanges_8_0);
+                    ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadPriorityChanges_8_0);
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 if (version.Minor >= 0)
                 {
                     schedule.SurfacePriorityDefinitionChanges.Clear();
-                    this.ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadPriorityChanges_8_0);
+                    ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadPriorityChanges_8_0);
                 }
             }
         }
@@ -239,27 +239,27 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 var scheduleItemsLookup = schedule.UndergroundMiningLocationsAndStockpilesLookup;
                 var schedulingResourcesLookup = schedule.MiningResourcesLookup;
 
-                pd.Active = this.GetBooleanValue(values[0], true);
+                pd.Active = GetBooleanValue(values[0], true);
                 // A blank location cell reuses the previous row's wildcard. A blank resource cell
                 // means all resources.
                 pd.LocationWildcard =
                     FilterHelper.WildcardToFilter(
-                        this.GetStringValue(values[1]),
+                        GetStringValue(values[1]),
                         FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard,
                         scheduleItemsLookup,
                         false);
                 pd.ResourceWildcard =
                     FilterHelper.WildcardToFilter(
-                        this.GetStringValue(values[2]),
+                        GetStringValue(values[2]),
                         FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll,
                         schedulingResourcesLookup,
                         false);
-                pd.DateOrEvent = this.GetDateOrEventValue(values[3]);
-                pd.DateOrEventLag = this.GetDecimalValue(values[4], 0m);
-                pd.Comments = this.GetStringValue(values[5]);
+                pd.DateOrEvent = GetDateOrEventValue(values[3]);
+                pd.DateOrEventLag = GetDecimalValue(values[4], 0m);
+                pd.Comments = GetStringValue(values[5]);
                 // A missing overall priority defaults to 100, the same default used for the extra
                 // priority columns.
-                pd.Priority = this.GetDecimalValue(values[6], 100m);
+                pd.Priority = GetDecimalValue(values[6], 100m);
                 // first index is the overall priority value, so array indexing off by 1
                 // item 7 is the TaskPriority value
                 int nextFreeField = 7;
@@ -268,7 +268,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     // The sheet may have fewer priority columns than the schedule currently
                     // defines. Missing trailing values default to 100 rather than throwing. With 3
                     // priority columns, values 7 and 8 feed priorities 1 and 2.
-                    pd.SetPriorityValue(i, nextFreeField < values.Length ? this.GetDecimalValue(values[nextFreeField], 100m) : 100m);
+                    pd.SetPriorityValue(i, nextFreeField < values.Length ? GetDecimalValue(values[nextFreeField], 100m) : 100m);
                     nextFreeField++;
                 }
 
@@ -307,7 +307,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 if (version.CompareTo(7, 0, 0) >= 0)
                 {
                     schedule.DevelopmentSetup.ManualPrecedences.Clear();
-                    this.ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadDevelopmentPrecedence_7_0);
+                    ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadDevelopmentPrecedence_7_0);
                 }
 
                 MineSched.Model.Development.ManualPrecedence.RaiseEventsFlag = true;
@@ -361,7 +361,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                         schedule.DevelopmentSetup.Design.NamedWildcardLocationDefinitions, this.scheduleItemsLookup, false, secondaryKey);
                 }
 
-                mp.Active = this.GetBooleanValue(values[0], true);
+                mp.Active = GetBooleanValue(values[0], true);
                 // A plain schedule item is tried first and must be an ISequenceNode. Otherwise a
                 // named wildcard definition is used. An unknown key gives null.
                 mp.Primary = IsListedSequenceNode(primaryKey, this.scheduleItemsLookup) ? this.scheduleItemsLookup[primaryKey] as MineSched.Model.Development.ISequenceNode
@@ -371,7 +371,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 mp.Secondary = IsListedSequenceNode(secondaryKey, this.scheduleItemsLookup) ? this.scheduleItemsLookup[secondaryKey] as MineSched.Model.Development.ISequenceNode
                     : (IsListedSequenceNode(secondaryKey, this.namedWildcardLocationDefinitionLookup) ? this.namedWildcardLocationDefinitionLookup[secondaryKey] : null);
                 mp.SecondaryDistanceAlong = this.GetDoubleValue(values[5], 0);
-                mp.Comments = this.GetStringValue(values[6]);
+                mp.Comments = GetStringValue(values[6]);
 
                 schedule.DevelopmentSetup.ManualPrecedences.Add(mp);
                 return true;
@@ -409,7 +409,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             if (version.Major >= 7)
             {
                 schedule.GroupLocationConstraints.Clear();
-                this.ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadGroupLocationConstraint_7_0);
+                ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadGroupLocationConstraint_7_0);
             }
         }
 
@@ -433,16 +433,16 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             if (!IsRowEmpty(values))
             {
                 GroupLocationConstraintRule r = new GroupLocationConstraintRule();
-                r.Active = this.GetBooleanValue(values[0], true);
+                r.Active = GetBooleanValue(values[0], true);
                 // Headings and locations reuse the previous row's wildcard when blank. Materials
                 // mean all material classes when blank.
-                r.Headings = FilterHelper.WildcardToFilter(this.GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard, schedule.DevelopmentSetup.Design.HeadingsLookup, true);
-                r.Locations = FilterHelper.WildcardToFilter(this.GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard, schedule.LocationsLookup, true);
-                r.Materials = FilterHelper.WildcardToFilter(this.GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialClassesLookup, true);
-                r.Unit = this.GetStringValue(values[4]);
-                r.Value = this.GetDecimalValue(values[5], 0);
-                r.DateOrEvent = this.GetDateOrEventValue(values[6]);
-                r.DateOrEventLag = this.GetDecimalValue(values[7], 0);
+                r.Headings = FilterHelper.WildcardToFilter(GetStringValue(values[1]), FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard, schedule.DevelopmentSetup.Design.HeadingsLookup, true);
+                r.Locations = FilterHelper.WildcardToFilter(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.UsePreviousWildcard, schedule.LocationsLookup, true);
+                r.Materials = FilterHelper.WildcardToFilter(GetStringValue(values[3]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialClassesLookup, true);
+                r.Unit = GetStringValue(values[4]);
+                r.Value = GetDecimalValue(values[5], 0);
+                r.DateOrEvent = GetDateOrEventValue(values[6]);
+                r.DateOrEventLag = GetDecimalValue(values[7], 0);
                 WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.GroupLocationConstraints);
                 IWorksheet worksheet = info.GetSheet(this._Workbook);
                 var version = this.GetVersion(worksheet);
@@ -452,12 +452,12 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // receives the row values.
                 if (version.CompareTo(8, 0, 2) < 0)
                 {
-                    r.Comments = this.GetStringValue(values[8]);
+                    r.Comments = GetStringValue(values[8]);
                 }
                 else
                 {
-                    r.UserOrder = this.GetNullableDecimalValue(values[8]);
-                    r.Comments = this.GetStringValue(values[9]);
+                    r.UserOrder = GetNullableDecimalValue(values[8]);
+                    r.Comments = GetStringValue(values[9]);
                 }
 
                 schedule.GroupLocationConstraints.Add(r);
@@ -510,7 +510,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     // reset only when ReadRows completes without throwing.
                     schedule.DevelopmentSetup.TrackedActualsInMassUpdate = true;
                     schedule.DevelopmentSetup.TrackedActuals.Clear();
-                    this.ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadTrackedActual);
+                    ReadRows(schedule, worksheet.Cells[info.DataRange], this.ReadTrackedActual);
                     schedule.DevelopmentSetup.TrackedActualsInMassUpdate = false;
                 }
             }
@@ -522,13 +522,13 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
             // A row counts as data only when it has a heading name. Rows with other columns filled
             // but no heading are skipped.
-            if (this.GetStringValue(values[1]) != string.Empty)
+            if (GetStringValue(values[1]) != string.Empty)
             {
-                var active = this.GetBooleanValue(values[0], true);
-                var heading = this.GetStringValue(values[1]).Trim();
+                var active = GetBooleanValue(values[0], true);
+                var heading = GetStringValue(values[1]).Trim();
                 var lengthAlong = this.GetDoubleValue(values[2], 0);
                 var dateReached = this.GetDateAndTimeValue(values[3]);
-                var comments = this.GetStringValue(values[4]);
+                var comments = GetStringValue(values[4]);
 
                 MineSched.Model.Development.TrackedActual t = new MineSched.Model.Development.TrackedActual();
 
@@ -575,7 +575,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             // The version is written before the content, and the reader checks it against exactly
             // 4.1.0.
-            this.SetVersion(worksheet, new WorkbookVersion(4, 1, 0, ' '));
+            SetVersion(worksheet, new WorkbookVersion(4, 1, 0, ' '));
             this.WriteWorksheet_ms_report_4_1(schedule, worksheet);
         }
 
