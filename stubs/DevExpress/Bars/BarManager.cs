@@ -26,6 +26,7 @@ namespace DevExpress.XtraBars
         private int updateCount;
         private bool buildPending;
         private BarItemLink highlightedLink;
+        private object images;
 
         public BarManager()
         {
@@ -75,7 +76,17 @@ namespace DevExpress.XtraBars
 
         public bool TransparentEditors { get; set; }
 
-        public object Images { get; set; }
+        /// <summary>The image list (an ImageList) that items without a glyph take their ImageIndex image from.</summary>
+        public object Images
+        {
+            get { return images; }
+            set
+            {
+                images = value;
+                foreach (BarItem item in Items)
+                    item.Refresh();
+            }
+        }
 
         public DockManager DockManager { get; set; }
 
@@ -139,14 +150,22 @@ namespace DevExpress.XtraBars
             Build();
         }
 
-        internal void RequestBuild()
+        /// <summary>Builds the bars again (only the one given, if any) unless the manager is loading.</summary>
+        internal void RequestBuild(Bar bar = null)
         {
             if (IsLoading)
             {
                 buildPending = true;
                 return;
             }
-            Build();
+            if (bar == null || buildPending || form == null)
+            {
+                Build();
+                return;
+            }
+            bar.Build();
+            foreach (BarDockControl dock in DockControls)
+                dock.LayoutBars();
         }
 
         /// <summary>Gives the four plain dock controls their sides and puts each visible bar into its dock control.</summary>
