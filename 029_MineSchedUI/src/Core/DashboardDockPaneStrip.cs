@@ -9,6 +9,7 @@ using WeifenLuo.WinFormsUI.Docking;
 
 namespace MineSched.UI.Core
 {
+  using Graphics = System.Drawing.Graphics;
   class DashboardDockPaneStrip : VS2005DockPaneStrip, ISupportLookAndFeel
   {
     private UserLookAndFeel lookAndFeel;

@@ -11,6 +11,7 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
 
 namespace MineSched.UI.Gantt {
+    using Graphics = System.Drawing.Graphics;
     /// <summary>
     /// Chart panel drawn beside a GanttTreeList. Rows follow the tree's visible nodes, bars are
     /// placed by date from ViewInfoData, and the bounds computed while painting are reused for

@@ -122,12 +122,12 @@ namespace DevExpress.XtraLayout
         internal LayoutScroller()
         {
             HScroll = new System.Windows.Forms.HScrollBar { Visible = false, Dock = DockStyle.Bottom };
-            VScroll = new System.Windows.Forms.VScrollBar { Visible = false, Dock = DockStyle.Right };
+            VScroll = new DevExpress.XtraEditors.VScrollBar { Visible = false, Dock = DockStyle.Right };
         }
 
         public System.Windows.Forms.HScrollBar HScroll { get; private set; }
 
-        public System.Windows.Forms.VScrollBar VScroll { get; private set; }
+        public DevExpress.XtraEditors.VScrollBar VScroll { get; private set; }
     }
 
     public class OptionsItemText

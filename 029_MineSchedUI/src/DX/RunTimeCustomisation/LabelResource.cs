@@ -3,7 +3,6 @@ using System.Linq;
 using MineSched.UI.Core.RunTimeCustomisation.Detail;
 using MineSched.UI.RunTimeCustomisation;
 using MineSched.Util.RuntimeResources;
-using MineSched.Util.Serialisation;
 using System.Xml.Linq;
 
 namespace MineSched.UI.DX.RunTimeCustomisation

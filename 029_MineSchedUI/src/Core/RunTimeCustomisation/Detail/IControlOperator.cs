@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using DevExpress.Utils;
 using System.Windows.Forms;
 using System.Drawing;
-using MineSched.UI.DX.Abstract;
 using MineSched.Util.RuntimeResources;
 using DevExpress.XtraEditors.DXErrorProvider;
-using MineSched.UI.Collections;
 
 namespace MineSched.UI.Core.RunTimeCustomisation.Detail
 {

@@ -1,0 +1,639 @@
+// Stand-in for the DevExpress WinForms suite (DevExpress.XtraVerticalGrid): a vertical grid, one row a field and one
+// column a record of its data source (or the one SelectedObject). Row captions sit at the left; each cell is
+// painted by its row's repository item through the VGridPainter, and edited in place by the item's editor, the
+// value going back into the record's property. Only the members the program calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
+using DevExpress.XtraVerticalGrid.Events;
+using DevExpress.XtraVerticalGrid.Painters;
+using DevExpress.XtraVerticalGrid.Rows;
+using DevExpress.XtraVerticalGrid.ViewInfo;
+
+namespace DevExpress.XtraVerticalGrid
+{
+    public class VGridHitInfo
+    {
+        public BaseRow Row { get; internal set; }
+
+        public int RecordIndex { get; internal set; }
+
+        public HitInfoTypeEnum HitInfoType { get; internal set; }
+    }
+
+    public class VGridAppearanceCollection
+    {
+        public VGridAppearanceCollection()
+        {
+            FocusedRecord = new AppearanceObject { BackColor = SystemColors.Highlight, ForeColor = SystemColors.HighlightText };
+            FocusedRecord.BackColor2 = SystemColors.Highlight;
+            FocusedRecord.Options.UseBackColor = true;
+            FocusedRecord.Options.UseForeColor = true;
+        }
+
+        public AppearanceObject FocusedRecord { get; private set; }
+    }
+
+    public class VGridControl : Control, ISupportInitialize
+    {
+        private object dataSource;
+        private object selectedObject;
+        private int focusedRecord;
+        private BaseRow focusedRow;
+        private int leftVisibleRecord;
+        private BaseEdit activeEditor;
+        private VGridPainter painter;
+
+        public event IndexChangedEventHandler FocusedRecordChanged;
+
+        public VGridControl()
+        {
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.Selectable, true);
+            Rows = new VGridRows(this);
+            Appearance = new VGridAppearanceCollection();
+            RowHeaderWidth = 100;
+            RecordWidth = 100;
+            RowHeight = 20;
+            BackColor = SystemColors.Window;
+        }
+
+        public VGridRows Rows { get; private set; }
+
+        public VGridAppearanceCollection Appearance { get; private set; }
+
+        public int RowHeaderWidth { get; set; }
+
+        public int RecordWidth { get; set; }
+
+        public int RowHeight { get; set; }
+
+        public object DataSource
+        {
+            get { return dataSource; }
+            set { dataSource = value; selectedObject = null; OnDataChanged(); }
+        }
+
+        public object SelectedObject
+        {
+            get { return selectedObject; }
+            set { selectedObject = value; dataSource = null; OnDataChanged(); }
+        }
+
+        private IList Records
+        {
+            get
+            {
+                if (selectedObject != null)
+                    return new[] { selectedObject };
+                var listSource = dataSource as IListSource;
+                return listSource != null ? listSource.GetList() : dataSource as IList;
+            }
+        }
+
+        public int RecordCount { get { IList records = Records; return records != null ? records.Count : 0; } }
+
+        public int FocusedRecord
+        {
+            get { return focusedRecord; }
+            set
+            {
+                if (value == focusedRecord)
+                    return;
+                CloseEditor();
+                int old = focusedRecord;
+                focusedRecord = value;
+                RaiseFocusedRecordChanged(new IndexChangedEventArgs(value, old));
+                Invalidate();
+            }
+        }
+
+        public BaseRow FocusedRow
+        {
+            get { return focusedRow; }
+            set { CloseEditor(); focusedRow = value; Invalidate(); }
+        }
+
+        public int LeftVisibleRecord
+        {
+            get { return leftVisibleRecord; }
+            set { leftVisibleRecord = Math.Max(0, Math.Min(value, Math.Max(0, RecordCount - 1))); Invalidate(); }
+        }
+
+        public BaseEdit ActiveEditor { get { return activeEditor; } }
+
+        void ISupportInitialize.BeginInit() { }
+
+        void ISupportInitialize.EndInit() { Invalidate(); }
+
+        private void OnDataChanged()
+        {
+            CloseEditor();
+            focusedRecord = RecordCount > 0 ? Math.Min(focusedRecord, RecordCount - 1) : 0;
+            leftVisibleRecord = 0;
+            Invalidate();
+        }
+
+        public object GetRecordObject(int recordIndex)
+        {
+            IList records = Records;
+            return records != null && recordIndex >= 0 && recordIndex < records.Count ? records[recordIndex] : null;
+        }
+
+        private static PropertyDescriptor FindProperty(object record, BaseRow row)
+        {
+            if (record == null || row == null || string.IsNullOrEmpty(row.Properties.FieldName))
+                return null;
+            return TypeDescriptor.GetProperties(record).Find(row.Properties.FieldName, false);
+        }
+
+        public object GetCellValue(BaseRow row, int recordIndex)
+        {
+            object record = GetRecordObject(recordIndex);
+            PropertyDescriptor pd = FindProperty(record, row);
+            return pd != null ? pd.GetValue(record) : null;
+        }
+
+        public void SetCellValue(BaseRow row, int recordIndex, object value)
+        {
+            object record = GetRecordObject(recordIndex);
+            PropertyDescriptor pd = FindProperty(record, row);
+            if (pd != null && !pd.IsReadOnly)
+            {
+                pd.SetValue(record, value);
+                InvalidateRow(row);
+            }
+        }
+
+        protected virtual void RaiseFocusedRecordChanged(IndexChangedEventArgs e)
+        {
+            if (FocusedRecordChanged != null)
+                FocusedRecordChanged(this, e);
+        }
+
+        #region Layout and hit test
+
+        internal IEnumerable<BaseRow> VisibleRows
+        {
+            get { return AllRows(Rows).Where(r => r.Visible); }
+        }
+
+        private static IEnumerable<BaseRow> AllRows(VGridRows rows)
+        {
+            foreach (BaseRow row in rows)
+            {
+                yield return row;
+                if (row.Expanded)
+                    foreach (BaseRow child in AllRows(row.ChildRows))
+                        yield return child;
+            }
+        }
+
+        private Rectangle GetRowBounds(BaseRow row)
+        {
+            int index = VisibleRows.TakeWhile(r => r != row).Count();
+            return new Rectangle(0, index * RowHeight, ClientSize.Width, RowHeight);
+        }
+
+        private Rectangle GetCellBounds(BaseRow row, int recordIndex)
+        {
+            Rectangle r = GetRowBounds(row);
+            return new Rectangle(RowHeaderWidth + (recordIndex - leftVisibleRecord) * RecordWidth, r.Y, RecordWidth, RowHeight);
+        }
+
+        public VGridHitInfo CalcHitInfo(Point point)
+        {
+            var hit = new VGridHitInfo { RecordIndex = -1, HitInfoType = HitInfoTypeEnum.None };
+            int index = point.Y / RowHeight;
+            BaseRow row = point.Y >= 0 ? VisibleRows.Skip(index).FirstOrDefault() : null;
+            hit.Row = row;
+            if (row == null)
+            {
+                hit.HitInfoType = HitInfoTypeEnum.Empty;
+                return hit;
+            }
+            if (point.X < RowHeaderWidth)
+            {
+                hit.HitInfoType = row is CategoryRow ? HitInfoTypeEnum.ExpandButton : HitInfoTypeEnum.HeaderCell;
+                return hit;
+            }
+            int record = leftVisibleRecord + (point.X - RowHeaderWidth) / RecordWidth;
+            hit.RecordIndex = record;
+            hit.HitInfoType = record < RecordCount ? HitInfoTypeEnum.ValueCell : HitInfoTypeEnum.Empty;
+            return hit;
+        }
+
+        public void MakeRecordVisible(int recordIndex)
+        {
+            if (recordIndex < 0 || recordIndex >= RecordCount)
+                return;
+            int visibleCount = Math.Max(1, (ClientSize.Width - RowHeaderWidth) / RecordWidth);
+            if (recordIndex < leftVisibleRecord)
+                LeftVisibleRecord = recordIndex;
+            else if (recordIndex >= leftVisibleRecord + visibleCount)
+                LeftVisibleRecord = recordIndex - visibleCount + 1;
+        }
+
+        public void InvalidateRecord(int recordIndex)
+        {
+            Invalidate(new Rectangle(RowHeaderWidth + (recordIndex - leftVisibleRecord) * RecordWidth, 0, RecordWidth, ClientSize.Height));
+        }
+
+        public void InvalidateRow(BaseRow row)
+        {
+            Invalidate(GetRowBounds(row));
+        }
+
+        #endregion
+
+        #region Editing
+
+        public void ShowEditor()
+        {
+            if (activeEditor != null || focusedRow == null || focusedRow is CategoryRow || focusedRow.Properties.ReadOnly)
+                return;
+            object record = GetRecordObject(focusedRecord);
+            PropertyDescriptor pd = FindProperty(record, focusedRow);
+            if (pd == null || pd.IsReadOnly)
+                return;
+            RepositoryItem item = focusedRow.Properties.RowEdit ?? new RepositoryItemTextEdit();
+            BaseEdit editor = item.CreateEditor();
+            editor.EditValue = pd.GetValue(record);
+            editor.IsModified = false;
+            editor.Bounds = GetCellBounds(focusedRow, focusedRecord);
+            editor.KeyDown += OnEditorKeyDown;
+            editor.Leave += (s, e) => CloseEditor();
+            activeEditor = editor;
+            Controls.Add(editor);
+            editor.Focus();
+        }
+
+        /// <summary>Writes the active editor's value into the focused cell; false when it is invalid.</summary>
+        public virtual bool PostEditor()
+        {
+            BaseEdit editor = activeEditor;
+            if (editor == null || !editor.IsModified)
+                return true;
+            if (!editor.DoValidate())
+                return false;
+            editor.IsModified = false;
+            SetCellValue(focusedRow, focusedRecord, editor.EditValue);
+            return true;
+        }
+
+        public void CloseEditor()
+        {
+            if (activeEditor == null)
+                return;
+            PostEditor();
+            HideEditor();
+        }
+
+        public void HideEditor()
+        {
+            BaseEdit editor = activeEditor;
+            if (editor == null)
+                return;
+            activeEditor = null;
+            Controls.Remove(editor);
+            editor.Dispose();
+            Invalidate();
+        }
+
+        private void OnEditorKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                CloseEditor();
+                Focus();
+            }
+            else if (e.KeyCode == Keys.Escape)
+            {
+                HideEditor();
+                Focus();
+            }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            Focus();
+            VGridHitInfo hit = CalcHitInfo(e.Location);
+            if (hit.Row == null)
+                return;
+            if (hit.HitInfoType == HitInfoTypeEnum.ExpandButton)
+            {
+                hit.Row.Expanded = !hit.Row.Expanded;
+                Invalidate();
+                return;
+            }
+            bool sameCell = hit.Row == focusedRow && hit.RecordIndex == focusedRecord;
+            FocusedRow = hit.Row;
+            if (hit.HitInfoType == HitInfoTypeEnum.ValueCell)
+            {
+                FocusedRecord = hit.RecordIndex;
+                if (sameCell && e.Button == MouseButtons.Left)
+                    ShowEditor();
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.F2)
+                ShowEditor();
+        }
+
+        #endregion
+
+        #region Painting
+
+        protected virtual VGridPainter CreatePainterCore(PaintEventHelper eventHelper)
+        {
+            return new VGridPainter(eventHelper);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (painter == null)
+                painter = CreatePainterCore(new PaintEventHelper(this));
+            using (var cache = new GraphicsCache(e))
+                painter.Paint(cache, new BaseViewInfo(this));
+        }
+
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                HideEditor();
+            base.Dispose(disposing);
+        }
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.Rows
+{
+    public class RowProperties
+    {
+        public string Caption { get; set; }
+
+        public string FieldName { get; set; }
+
+        public RepositoryItem RowEdit { get; set; }
+
+        public bool ReadOnly { get; set; }
+    }
+
+    public class BaseRow : Component
+    {
+        public BaseRow()
+        {
+            Properties = new RowProperties();
+            ChildRows = new VGridRows(null);
+            Visible = true;
+            Expanded = true;
+        }
+
+        public string Name { get; set; }
+
+        public RowProperties Properties { get; private set; }
+
+        public VGridRows ChildRows { get; private set; }
+
+        public bool Visible { get; set; }
+
+        public bool Expanded { get; set; }
+
+        public VGridControl Grid { get; internal set; }
+    }
+
+    public class EditorRow : BaseRow
+    {
+    }
+
+    public class CategoryRow : BaseRow
+    {
+    }
+
+    public class VGridRows : IEnumerable<BaseRow>
+    {
+        private readonly List<BaseRow> rows = new List<BaseRow>();
+        private readonly VGridControl grid;
+
+        internal VGridRows(VGridControl grid)
+        {
+            this.grid = grid;
+        }
+
+        public int Count { get { return rows.Count; } }
+
+        public BaseRow this[int index] { get { return rows[index]; } }
+
+        public BaseRow this[string name] { get { return rows.FirstOrDefault(r => r.Name == name); } }
+
+        public void Add(BaseRow row)
+        {
+            row.Grid = grid;
+            rows.Add(row);
+            if (grid != null)
+                grid.Invalidate();
+        }
+
+        public void AddRange(BaseRow[] newRows)
+        {
+            foreach (BaseRow row in newRows)
+                Add(row);
+        }
+
+        public void Clear()
+        {
+            rows.Clear();
+            if (grid != null)
+                grid.Invalidate();
+        }
+
+        public IEnumerator<BaseRow> GetEnumerator() { return rows.GetEnumerator(); }
+
+        IEnumerator IEnumerable.GetEnumerator() { return rows.GetEnumerator(); }
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.ViewInfo
+{
+    public enum HitInfoTypeEnum { None, Empty, HeaderCell, ValueCell, ExpandButton, RecordImage }
+
+    public class BaseViewInfo
+    {
+        internal BaseViewInfo(VGridControl grid)
+        {
+            Grid = grid;
+            PaintAppearance = grid.Appearance;
+        }
+
+        public VGridControl Grid { get; private set; }
+
+        public VGridAppearanceCollection PaintAppearance { get; private set; }
+    }
+
+    /// <summary>What is known about the value cell being painted.</summary>
+    public class RowValueInfo
+    {
+        public Rectangle Bounds { get; internal set; }
+
+        public BaseEditViewInfo EditorViewInfo { get; internal set; }
+
+        public bool DrawFocusFrame { get; internal set; }
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.Events
+{
+    public delegate void IndexChangedEventHandler(object sender, IndexChangedEventArgs e);
+
+    public class IndexChangedEventArgs : EventArgs
+    {
+        public IndexChangedEventArgs(int newIndex, int oldIndex)
+        {
+            NewIndex = newIndex;
+            OldIndex = oldIndex;
+        }
+
+        public int NewIndex { get; private set; }
+
+        public int OldIndex { get; private set; }
+    }
+
+    public class CustomDrawRowValueCellEventArgs : EventArgs
+    {
+        public CustomDrawRowValueCellEventArgs(BaseRow row, int recordIndex, Rectangle bounds, AppearanceObject appearance, string cellText)
+        {
+            Row = row;
+            RecordIndex = recordIndex;
+            Bounds = bounds;
+            Appearance = appearance;
+            CellText = cellText;
+        }
+
+        public BaseRow Row { get; private set; }
+
+        public int RecordIndex { get; private set; }
+
+        public Rectangle Bounds { get; private set; }
+
+        public AppearanceObject Appearance { get; private set; }
+
+        public string CellText { get; set; }
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.Drawing
+{
+    /// <summary>The graphics a VGridPainter draws with.</summary>
+    public class VGridDrawInfo
+    {
+        internal VGridDrawInfo(GraphicsCache cache)
+        {
+            Cache = cache;
+        }
+
+        public GraphicsCache Cache { get; private set; }
+    }
+}
+
+namespace DevExpress.XtraVerticalGrid.Painters
+{
+    using DevExpress.XtraVerticalGrid.Drawing;
+
+    public class PaintEventHelper
+    {
+        internal PaintEventHelper(VGridControl grid)
+        {
+            Grid = grid;
+        }
+
+        internal VGridControl Grid { get; private set; }
+
+        public RowValueInfo DrawnCell { get; internal set; }
+    }
+
+    /// <summary>Paints the row headers and, through DrawRowValueCellCore, each value cell.</summary>
+    public class VGridPainter
+    {
+        public VGridPainter(PaintEventHelper eventHelper)
+        {
+            EventHelper = eventHelper;
+        }
+
+        public PaintEventHelper EventHelper { get; private set; }
+
+        public VGridDrawInfo DrawInfo { get; private set; }
+
+        protected Graphics Graphics { get { return DrawInfo.Cache.Graphics; } }
+
+        internal void Paint(GraphicsCache cache, BaseViewInfo vi)
+        {
+            DrawInfo = new VGridDrawInfo(cache);
+            VGridControl grid = vi.Grid;
+            Graphics g = cache.Graphics;
+            g.Clear(grid.BackColor);
+            int y = 0;
+            foreach (BaseRow row in grid.VisibleRows)
+            {
+                var header = new Rectangle(0, y, grid.RowHeaderWidth, grid.RowHeight);
+                g.FillRectangle(SystemBrushes.Control, header);
+                g.DrawRectangle(SystemPens.ControlDark, header.X, header.Y, header.Width - 1, header.Height - 1);
+                Font font = row is CategoryRow ? new Font(grid.Font, FontStyle.Bold) : grid.Font;
+                TextRenderer.DrawText(g, row.Properties.Caption ?? row.Name, font, Rectangle.Inflate(header, -3, 0), SystemColors.ControlText,
+                    TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                if (!(row is CategoryRow))
+                {
+                    RepositoryItem item = row.Properties.RowEdit ?? new RepositoryItemTextEdit();
+                    for (int record = grid.LeftVisibleRecord; record < grid.RecordCount; record++)
+                    {
+                        var bounds = new Rectangle(grid.RowHeaderWidth + (record - grid.LeftVisibleRecord) * grid.RecordWidth, y, grid.RecordWidth, grid.RowHeight);
+                        if (bounds.X > grid.ClientSize.Width)
+                            break;
+                        object value = grid.GetCellValue(row, record);
+                        BaseEditViewInfo bvi = item.CreateViewInfo();
+                        bvi.EditValue = value;
+                        bvi.Bounds = Rectangle.Inflate(bounds, -1, -1);
+                        bvi.CalcViewInfo(g);
+                        var appearance = new AppearanceObject();
+                        appearance.Assign(bvi.PaintAppearance);
+                        var args = new Events.CustomDrawRowValueCellEventArgs(row, record, bounds, appearance, item.GetDisplayText(value));
+                        EventHelper.DrawnCell = new RowValueInfo
+                        {
+                            Bounds = bounds,
+                            EditorViewInfo = bvi,
+                            DrawFocusFrame = grid.Focused && row == grid.FocusedRow && record == grid.FocusedRecord
+                        };
+                        DrawRowValueCellCore(args, item.CreatePainter(), bvi, vi);
+                        g.DrawRectangle(SystemPens.ControlLight, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
+                    }
+                }
+                y += grid.RowHeight;
+            }
+        }
+
+        protected virtual void DrawRowValueCellCore(Events.CustomDrawRowValueCellEventArgs e, BaseEditPainter pb, BaseEditViewInfo bvi, BaseViewInfo vi)
+        {
+            bvi.PaintAppearance = e.Appearance;
+            bvi.SetDisplayText(e.CellText);
+            if (vi.Grid.FocusedRecord == e.RecordIndex)
+                bvi.PaintAppearance.BackColor = vi.PaintAppearance.FocusedRecord.BackColor;
+            pb.Draw(new ControlGraphicsInfoArgs(bvi, DrawInfo.Cache, EventHelper.DrawnCell.EditorViewInfo.Bounds));
+            if (EventHelper.DrawnCell.DrawFocusFrame)
+                ControlPaint.DrawFocusRectangle(Graphics, EventHelper.DrawnCell.Bounds);
+        }
+    }
+}
