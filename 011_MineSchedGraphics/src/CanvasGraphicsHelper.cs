@@ -381,7 +381,7 @@ namespace MineSched.Graphics
             return new System.Drawing.Imaging.ColorMatrix(ptsArray);
         }
 
-        private static void DrawTransparentImage(Graphics g, Image image, Rectangle r, float alpha)
+        private static void DrawTransparentImage(System.Drawing.Graphics g, Image image, Rectangle r, float alpha)
         {
             System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
 

@@ -14,6 +14,16 @@ namespace MineSched.Graphics3D
         /// <summary>
         /// Arrows will point from the end point to the start point.
         /// </summary>
-        Backward
+        Backward,
+
+        /// <summary>
+        /// Arrows will point from the start point to the end point.
+        /// </summary>
+        In = Forward,
+
+        /// <summary>
+        /// Arrows will point from the end point to the start point.
+        /// </summary>
+        Out = Backward
     }
 }

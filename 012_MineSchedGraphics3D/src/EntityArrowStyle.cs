@@ -29,6 +29,21 @@ namespace MineSched.Graphics3D
         /// <summary>
         /// Draw no arrow.
         /// </summary>
-        None
+        None,
+
+        /// <summary>
+        /// Draw a single head at the end of the line.
+        /// </summary>
+        AtEnd = End,
+
+        /// <summary>
+        /// Draw no arrow.
+        /// </summary>
+        NoHead = None,
+
+        /// <summary>
+        /// Draw a single solid (three-dimensional) head at the end of the line.
+        /// </summary>
+        ThreeDHead
     }
 }

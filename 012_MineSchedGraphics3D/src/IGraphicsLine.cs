@@ -39,6 +39,7 @@ namespace MineSched.Graphics3D
     public enum LineStyleType
     {
         Solid,
-        Dashed1
+        Dashed1,
+        Dashed = Dashed1
     }
 }

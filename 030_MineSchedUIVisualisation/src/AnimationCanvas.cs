@@ -253,10 +253,10 @@ namespace MineSched.UI.Visualisation
     private readonly Dictionary<Color, List<IGraphicsEntity>> locationEntitiesByColour = new Dictionary<Color, List<IGraphicsEntity>>();
     private readonly Dictionary<Color, List<IGraphicsEntity>> activityEntitiesByColour = new Dictionary<Color, List<IGraphicsEntity>>();
     private readonly List<IGraphicsEntity> dtmEntities = new List<IGraphicsEntity>();
-    private VisibilityEnum miningVisibility = VisibilityEnum.RemainingFromPeriod;
-    private VisibilityEnum fillingVisibility = VisibilityEnum.Remaining;
-    private VisibilityEnum developmentVisibility = VisibilityEnum.Remaining;
-    private VisibilityEnum activityVisibility = VisibilityEnum.Individual;
+    private VisibilityEnum miningVisibility = VisibilityEnum.NewPiecesAreRemoved;
+    private VisibilityEnum fillingVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
+    private VisibilityEnum developmentVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
+    private VisibilityEnum activityVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesOnSinglePeriod;
     private ColourMode locationColouring = ColourMode.ByPeriod;
     private ColourMode activityColouring = ColourMode.ByLocation;
     private readonly List<StaticMesh> staticMeshes = new List<StaticMesh>();
@@ -661,9 +661,9 @@ namespace MineSched.UI.Visualisation
 
     /// <summary>
     /// Selected period 0 is the start, before period 1. With period 3 selected,
-    /// RemainingUntilPeriod shows periods 0 to 3. Remaining shows 0 to 3, or everything at the
-    /// start. Individual shows only period 3, or everything at the start. RemainingFromPeriod shows
-    /// 4 onward. Under RemainingFromPeriod, period-0 entities are never shown.
+    /// NewPiecesAreAdded shows periods 0 to 3. VisibleAtStartWithNewPiecesAdded shows 0 to 3, or everything at the
+    /// start. VisibleAtStartWithNewPiecesOnSinglePeriod shows only period 3, or everything at the start. NewPiecesAreRemoved shows
+    /// 4 onward. Under NewPiecesAreRemoved, period-0 entities are never shown.
     /// </summary>
     private static bool ShouldItemBeVisible(int selectedPeriod, int entityPeriod, VisibilityEnum visibilityType)
     {
@@ -671,13 +671,13 @@ namespace MineSched.UI.Visualisation
       {
         case VisibilityEnum.None:
           return false;
-        case VisibilityEnum.RemainingUntilPeriod:
+        case VisibilityEnum.NewPiecesAreAdded:
           return entityPeriod <= selectedPeriod;
-        case VisibilityEnum.Remaining:
+        case VisibilityEnum.VisibleAtStartWithNewPiecesAdded:
           return !(selectedPeriod >= 1 && entityPeriod > selectedPeriod);
-        case VisibilityEnum.Individual:
+        case VisibilityEnum.VisibleAtStartWithNewPiecesOnSinglePeriod:
           return !(selectedPeriod >= 1 && entityPeriod != selectedPeriod);
-        default: // assume RemainingFromPeriod
+        default: // assume NewPiecesAreRemoved
           return entityPeriod > selectedPeriod;
       }
     }
@@ -877,13 +877,13 @@ namespace MineSched.UI.Visualisation
       itemCheckColourByLocation.Checked = locationColouring == ColourMode.ByLocation;
       menuDevelopment.Visibility = ShowDevelopmentOptions ? BarItemVisibility.Always : BarItemVisibility.Never;
       menuProduction.Visibility = ShowProductionOptions ? BarItemVisibility.Always : BarItemVisibility.Never;
-      itemCheckDevelopmentIndividual.Checked = developmentVisibility == VisibilityEnum.Individual;
-      itemCheckDevelopmentAdd.Checked = developmentVisibility == VisibilityEnum.Remaining;
-      itemCheckDevelopmentRemove.Checked = developmentVisibility == VisibilityEnum.RemainingFromPeriod;
+      itemCheckDevelopmentIndividual.Checked = developmentVisibility == VisibilityEnum.VisibleAtStartWithNewPiecesOnSinglePeriod;
+      itemCheckDevelopmentAdd.Checked = developmentVisibility == VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
+      itemCheckDevelopmentRemove.Checked = developmentVisibility == VisibilityEnum.NewPiecesAreRemoved;
       itemCheckDevelopmentNone.Checked = developmentVisibility == VisibilityEnum.None;
-      itemCheckProductionIndividual.Checked = miningVisibility == VisibilityEnum.Individual;
-      itemCheckProductionAdd.Checked = miningVisibility == VisibilityEnum.Remaining;
-      itemCheckProductionRemove.Checked = miningVisibility == VisibilityEnum.RemainingFromPeriod;
+      itemCheckProductionIndividual.Checked = miningVisibility == VisibilityEnum.VisibleAtStartWithNewPiecesOnSinglePeriod;
+      itemCheckProductionAdd.Checked = miningVisibility == VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
+      itemCheckProductionRemove.Checked = miningVisibility == VisibilityEnum.NewPiecesAreRemoved;
       itemCheckProductionNone.Checked = miningVisibility == VisibilityEnum.None;
       itemCheckActivitiesVisible.Checked = activitiesVisible;
       itemCheckStockpilesVisible.Checked = stockpilesVisible;
@@ -952,13 +952,13 @@ namespace MineSched.UI.Visualisation
 
     private void itemCheckDevelopmentAdd_ItemClick(object sender, ItemClickEventArgs e)
     {
-      developmentVisibility = VisibilityEnum.Remaining;
+      developmentVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
       UpdatePeriodVisibility();
     }
 
     private void itemCheckDevelopmentIndividual_ItemClick(object sender, ItemClickEventArgs e)
     {
-      developmentVisibility = VisibilityEnum.Individual;
+      developmentVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesOnSinglePeriod;
       UpdatePeriodVisibility();
     }
 
@@ -970,22 +970,22 @@ namespace MineSched.UI.Visualisation
 
     private void itemCheckDevelopmentRemove_ItemClick(object sender, ItemClickEventArgs e)
     {
-      developmentVisibility = VisibilityEnum.RemainingFromPeriod;
+      developmentVisibility = VisibilityEnum.NewPiecesAreRemoved;
       UpdatePeriodVisibility();
     }
 
     private void itemCheckProductionAdd_ItemClick(object sender, ItemClickEventArgs e)
     {
       // Production options also set filling. Add and None apply to both, while Individual and
-      // Remove keep filling as Remaining.
-      miningVisibility = fillingVisibility = VisibilityEnum.Remaining;
+      // Remove keep filling as VisibleAtStartWithNewPiecesAdded.
+      miningVisibility = fillingVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
       UpdatePeriodVisibility();
     }
 
     private void itemCheckProductionIndividual_ItemClick(object sender, ItemClickEventArgs e)
     {
-      miningVisibility = VisibilityEnum.Individual;
-      fillingVisibility = VisibilityEnum.Remaining;
+      miningVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesOnSinglePeriod;
+      fillingVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
       UpdatePeriodVisibility();
     }
 
@@ -997,8 +997,8 @@ namespace MineSched.UI.Visualisation
 
     private void itemCheckProductionRemove_ItemClick(object sender, ItemClickEventArgs e)
     {
-      miningVisibility = VisibilityEnum.RemainingFromPeriod;
-      fillingVisibility = VisibilityEnum.Remaining;
+      miningVisibility = VisibilityEnum.NewPiecesAreRemoved;
+      fillingVisibility = VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
       UpdatePeriodVisibility();
     }
 
@@ -1093,11 +1093,11 @@ namespace MineSched.UI.Visualisation
         locationColouring = ReadColouring(locations.Element("colouring")); // NULLABLE
 
       if (mining != null)
-        miningVisibility = VisibilityEnumHelper.LoadVisibility(mining.Element("visibility")) ?? VisibilityEnum.RemainingFromPeriod;
+        miningVisibility = VisibilityEnumHelper.LoadVisibility(mining.Element("visibility")) ?? VisibilityEnum.NewPiecesAreRemoved;
       if (filling != null)
-        fillingVisibility = VisibilityEnumHelper.LoadVisibility(filling.Element("visibility")) ?? VisibilityEnum.Remaining;
+        fillingVisibility = VisibilityEnumHelper.LoadVisibility(filling.Element("visibility")) ?? VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
       if (development != null)
-        developmentVisibility = VisibilityEnumHelper.LoadVisibility(development.Element("visibility")) ?? VisibilityEnum.Remaining;
+        developmentVisibility = VisibilityEnumHelper.LoadVisibility(development.Element("visibility")) ?? VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
       if (activities != null)
         activitiesVisible = (bool)activities.Element("visible");
 
