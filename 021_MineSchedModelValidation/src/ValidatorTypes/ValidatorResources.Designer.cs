@@ -1748,7 +1748,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The production attribute &apos;{0}&apos; at locations &apos;{1}&apos; with value &apos;{2}&apos; resolves to invalid material classes while the activities &apos;{3}&apos; are active..
+        ///   Looks up a localized string similar to ACTIVE_ACTIVITIES_ERROR.
         /// </summary>
         internal static string ACTIVE_ACTIVITIES_ERROR {
             get {
@@ -1757,7 +1757,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Chainage.
+        ///   Looks up a localized string similar to CSV_MODEL_CHAINAGE.
         /// </summary>
         internal static string CSV_MODEL_CHAINAGE {
             get {
@@ -1766,7 +1766,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Please select a column for &apos;{0}&apos;..
+        ///   Looks up a localized string similar to CSV_MODEL_PLEASE_SELECT.
         /// </summary>
         internal static string CSV_MODEL_PLEASE_SELECT {
             get {
@@ -1775,7 +1775,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Tonnage.
+        ///   Looks up a localized string similar to CSV_MODEL_TONNAGE.
         /// </summary>
         internal static string CSV_MODEL_TONNAGE {
             get {
@@ -1784,7 +1784,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Volume.
+        ///   Looks up a localized string similar to CSV_MODEL_VOLUME.
         /// </summary>
         internal static string CSV_MODEL_VOLUME {
             get {
@@ -1793,7 +1793,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The parameter value &apos;{0}&apos; is invalid..
+        ///   Looks up a localized string similar to INVALID_PARAM_VALUE.
         /// </summary>
         internal static string INVALID_PARAM_VALUE {
             get {
@@ -1802,7 +1802,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The unit &apos;{0}&apos; is neither a material quality nor a numeric user parameter..
+        ///   Looks up a localized string similar to LOCATION_CONSTRAINT_RULE_UNIT.
         /// </summary>
         internal static string LOCATION_CONSTRAINT_RULE_UNIT {
             get {
@@ -1811,7 +1811,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The destination &apos;{0}&apos; does not exist..
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND.
         /// </summary>
         internal static string MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND {
             get {
@@ -1820,7 +1820,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The source locations &apos;{0}&apos; match no location that can send material..
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID.
         /// </summary>
         internal static string MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID {
             get {
@@ -1829,7 +1829,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The material qualities &apos;{0}&apos; are unresolved..
+        ///   Looks up a localized string similar to MATERIAL_QUALITIES_ARE_INVALID.
         /// </summary>
         internal static string MATERIAL_QUALITIES_ARE_INVALID {
             get {
@@ -1838,7 +1838,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The location &apos;{1}&apos; defines no material class matching &apos;{0}&apos;..
+        ///   Looks up a localized string similar to MATERIAL_RATIO_INCOMPATIBLE.
         /// </summary>
         internal static string MATERIAL_RATIO_INCOMPATIBLE {
             get {
@@ -1847,7 +1847,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No from-location matches the filter &apos;{0}&apos;..
+        ///   Looks up a localized string similar to NO_FROM_LOCATIONS_MATCH_FILTER.
         /// </summary>
         internal static string NO_FROM_LOCATIONS_MATCH_FILTER {
             get {
@@ -1856,7 +1856,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The processes matching &apos;{0}&apos; define no material qualities..
+        ///   Looks up a localized string similar to NO_PROCESS_MATERIAL_QUALITIES.
         /// </summary>
         internal static string NO_PROCESS_MATERIAL_QUALITIES {
             get {
@@ -1865,7 +1865,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to No to-location matches the filter &apos;{0}&apos;..
+        ///   Looks up a localized string similar to NO_TO_LOCATIONS_MATCH_FILTER.
         /// </summary>
         internal static string NO_TO_LOCATIONS_MATCH_FILTER {
             get {
@@ -1874,7 +1874,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The production attribute &apos;{0}&apos; at locations &apos;{1}&apos; with filter &apos;{2}&apos; accepts the invalid material classes &apos;{3}&apos;..
+        ///   Looks up a localized string similar to PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES.
         /// </summary>
         internal static string PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES {
             get {
@@ -1883,7 +1883,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The Quality Target definition specifies an unresolved location &apos;{0}&apos;..
+        ///   Looks up a localized string similar to QUALITY_TARGET_RULE_INVALID_LOCATION.
         /// </summary>
         internal static string QUALITY_TARGET_RULE_INVALID_LOCATION {
             get {
@@ -1892,7 +1892,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The Quality Target definition specifies an unresolved destination &apos;{0}&apos;..
+        ///   Looks up a localized string similar to QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION.
         /// </summary>
         internal static string QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION {
             get {
@@ -1901,7 +1901,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The headings &apos;{0}&apos; match no heading..
+        ///   Looks up a localized string similar to RULE_HEADING.
         /// </summary>
         internal static string RULE_HEADING {
             get {
@@ -1910,7 +1910,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The locations &apos;{0}&apos; match no mining location..
+        ///   Looks up a localized string similar to RULE_LOCATION.
         /// </summary>
         internal static string RULE_LOCATION {
             get {
@@ -1919,7 +1919,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to A scope level target may refer to a single material only..
+        ///   Looks up a localized string similar to SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY.
         /// </summary>
         internal static string SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY {
             get {
@@ -1928,7 +1928,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The target refers to the undefined material &apos;{0}&apos;..
+        ///   Looks up a localized string similar to TARGET_MATERIAL_NOT_DEFINED.
         /// </summary>
         internal static string TARGET_MATERIAL_NOT_DEFINED {
             get {
@@ -1937,7 +1937,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The target may refer to materials only..
+        ///   Looks up a localized string similar to TARGET_MATERIAL_ONLY.
         /// </summary>
         internal static string TARGET_MATERIAL_ONLY {
             get {
@@ -1946,7 +1946,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The value of the target parameter &apos;{0}&apos; is not used..
+        ///   Looks up a localized string similar to TARGET_PARAMETER_UNUSED_VALUE.
         /// </summary>
         internal static string TARGET_PARAMETER_UNUSED_VALUE {
             get {
@@ -1955,7 +1955,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The scope levels value &apos;{0}&apos; is out of range..
+        ///   Looks up a localized string similar to TARGET_SCOPE_LEVELS_OUT_OF_RANGE.
         /// </summary>
         internal static string TARGET_SCOPE_LEVELS_OUT_OF_RANGE {
             get {
@@ -1964,7 +1964,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The property &apos;{0}&apos; is not supported at &apos;{1}&apos; of type &apos;{2}&apos;..
+        ///   Looks up a localized string similar to UNSUPPORTED_PROPERTY_HOLDER.
         /// </summary>
         internal static string UNSUPPORTED_PROPERTY_HOLDER {
             get {
