@@ -192,7 +192,7 @@ namespace MineSched.Model.IO.XML
             switch (d)
             {
                 case AnimationSettings.ProductionColourModeEnum.Elevation:
-                    return "elevation";
+                    return "elevaton";
                 case AnimationSettings.ProductionColourModeEnum.Group:
                     return "group";
                 case AnimationSettings.ProductionColourModeEnum.Location:

@@ -140,7 +140,6 @@ namespace MineSched.Model.IO.XML
                     new XElement("resourcecapacities", s.IsSpreadsheetDriven(AdvancedSettings.Category.ResourceCapacities)),
                     new XElement("spatialrelationsips", s.IsSpreadsheetDriven(AdvancedSettings.Category.SpatialRelationships)),
                     new XElement("tracking", s.IsSpreadsheetDriven(AdvancedSettings.Category.Tracking)),
-                    new XElement("rigidscheduling", s.IsSpreadsheetDriven(AdvancedSettings.Category.RigidScheduling)),
                     new XElement("activityanimation", s.IsSpreadsheetDriven(AdvancedSettings.Category.ActivityAnimation)),
                     new XElement("productionparameters", s.IsSpreadsheetDriven(AdvancedSettings.Category.ProductionParameters)),
                     new XElement("grouplocationconstraints", s.IsSpreadsheetDriven(AdvancedSettings.Category.GroupLocationConstraints)),

@@ -7,11 +7,406 @@ using System.Globalization;
 using MineSched.Model.Activities;
 using MineSched.Model.Development;
 using MineSched.Util;
+using System.Drawing;
+using System.Threading;
+using MineSched.Maths;
+using MineSched.Model.Haulage;
+using MineSched.Model.GeoData;
+using MineSched.Util.IO;
+using MineSched.Util.Localization;
+using MineSched.Util.MineSchedTasks;
+using SpreadsheetGear;
 
 namespace MineSched.Model.IO.XML
 {
     public partial class ScenarioWriter : IPathResolver
     {
+        /// <summary>
+        /// Two-way lookup between activities and numeric ids.
+        /// </summary>
+        internal class ActivityIdMap
+        {
+            private readonly Dictionary<Activity, int> activityToId = new Dictionary<Activity, int>(); 
+            private readonly Dictionary<int, Activity> idToActivity = new Dictionary<int, Activity>();
+
+            public int this[Activity activity]
+            {
+                // An unknown or null activity yields 0.
+                get
+                {
+                    int id = 0;
+                    if (activity != null)
+                    {
+                        activityToId.TryGetValue(activity, out id);
+                    }
+                    return id;
+                }
+            }
+
+            public int Count
+            {
+                get
+                {
+                    return this.activityToId.Count;
+                }
+            }
+
+            /// <summary>
+            /// Adding an existing activity or id overwrites the entry in that direction only, so the
+            /// two maps can stop mirroring each other.
+            /// </summary>
+            public void Add(Activity activity, int id)
+            {
+                this.activityToId[activity] = id;
+                this.idToActivity[id] = activity;
+            }
+        }
+
+        private readonly Scenario _Scenario;
+        private readonly IArchiveWriter _Archive;
+        private readonly WriteOptions options;
+        private readonly string _OldBasePath;
+        private readonly string _NewBasePath;
+        private readonly IProgressFeedback progress;
+        private readonly SynchronizationContext uiContext;
+
+        /// <summary>
+        /// Images already stored in the archive, with the number of their "image{n}.png" entry
+        /// </summary>
+        private readonly Dictionary<Image, int> _StoredImages = new Dictionary<Image, int>();
+
+        private ActivityIdMap activityToId = new ActivityIdMap();
+
+        /// <summary>
+        /// The profiles as written; heading parameters refer to them by index.
+        /// </summary>
+        private Profile[] developmentProfiles;
+
+        private bool IsV60
+        {
+            get { return (options & WriteOptions.V60) != 0; }
+        }
+
+        /// <summary>
+        /// Creates a scenario writer into the provided archive, which must be open for writing.
+        /// File paths are rewritten from the old base path to the new one.
+        /// </summary>
+        public ScenarioWriter(Scenario scenario, IArchiveWriter archive, WriteOptions options, string oldBasePath, string newBasePath, IProgressFeedback progress = null, SynchronizationContext uiContext = null)
+        {
+            _Scenario = scenario;
+            _Archive = archive;
+            this.options = options;
+            _OldBasePath = oldBasePath;
+            _NewBasePath = newBasePath;
+            this.progress = progress ?? new NoProgressFeedback();
+            this.uiContext = uiContext;
+        }
+
+        /// <summary>
+        /// Writes scenario.xml, haulage.xml, the heading centrelines and parameters and the
+        /// workbook into the archive. The XML sections follow the order the reader reads them in.
+        /// </summary>
+        public void Write()
+        {
+            progress.SubTask = Localizer.Format(() => Properties.Resources.SaveScenario_Progress_Writing_Scenario);
+            developmentProfiles = _Scenario.ScheduleDefinition.DevelopmentSetup.Design.Profiles.ToArray();
+
+            var document = new XDocument(
+                new XElement("scenario",
+                    new XAttribute("version", IsV60 ? ScenarioVersion.V60 : ScenarioVersion.Current),
+                    new XElement("schedule", WriteSchedule()),
+                    new XElement("settings", WriteSettings(options)),
+                    new XElement("summaries", WriteSummaries()),
+                    new XElement("reportedvalues", WriteDashboardChartValues())));
+            _Archive.WriteFile(ScenarioFileConstants.ScenarioXmlFileName, document.ToString());
+
+            if (!IsV60)
+            {
+                _Archive.WriteFile(ScenarioFileConstants.HaulageXmlFileName, new XDocument(new XElement("haulage", WriteHaulage())).ToString());
+            }
+
+            WriteHeadingCentrelines();
+            progress.SubTask = Localizer.Format(() => Properties.Resources.SaveScenario_Progress_Writing_Heading_Parameters);
+            WriteHeadingParameters();
+            WriteWorkbook();
+        }
+
+        private object[] WriteSchedule()
+        {
+            return new object[]
+            {
+                new XElement("scenarioconfiguration",
+                    new XAttribute("surface", _Scenario.Configuration != ScenarioConfigurations.Underground),
+                    new XAttribute("underground", _Scenario.Configuration != ScenarioConfigurations.Surface)),
+                new XElement("time", WriteTimeSetup()),
+                new XElement("geologysetup", WriteGeologicalSetup()),
+                new XElement("cutoffs", WriteCutoffs()),
+                new XElement("calculations", WriteUserCalculations()),
+                new XElement("userparameters", WriteUserDefinedParameters()),
+                new XElement("activitytypes", WriteActivityTypes()),
+                new XElement("resources", WriteResources()),
+                new XElement("dev_collections", WriteDevelopmentCollections()),
+                new XElement("prioritylevels", WritePriorityLevels()),
+                new XElement("development", WriteDevelopment()),
+                new XElement("collections", WriteProductionCollections()),
+                new XElement("locations", WriteLocations()),
+                new XElement("production", WriteProduction()),
+                new XElement("activitysetup", WriteActivitySetup()),
+                new XElement("targets", WriteTargets()),
+                new XElement("grouplocationconstraints", WriteGroupLocationConstraints())
+            };
+        }
+
+        private object[] WriteTimeSetup()
+        {
+            var sd = _Scenario.ScheduleDefinition;
+            return new object[]
+            {
+                new XElement("schedulestart", WriteDate(sd.SchedulingStartDate)),
+                new XElement("periods", WriteList(sd.PeriodDefinitions, "perioddefinition", WritePeriod)),
+                new XElement("calendars", WriteList(sd.Calendars, "calendar", WriteCalendar))
+            };
+        }
+
+        /// <summary>
+        /// The element names the reader picks the holiday's kind by: a one-off date, a day of the
+        /// week, a day of the month or a date each year.
+        /// </summary>
+        private object[] WriteHoliday(HolidayItem h)
+        {
+            object day;
+            switch (h.FrequencyUnit)
+            {
+                case RepeatingDateDefinition.FrequencyUnitEnum.Week:
+                    day = new XElement("dayofweek", h.DayForWeeklyHoliday == DayOfWeek.Thursday ? "thrusday" : h.DayForWeeklyHoliday.ToString().ToLowerInvariant());
+                    break;
+                case RepeatingDateDefinition.FrequencyUnitEnum.Month:
+                    day = new XElement("dayofmonth", h.DayForMonthlyHoliday);
+                    break;
+                case RepeatingDateDefinition.FrequencyUnitEnum.Year:
+                    day = new XElement("daymonthyear", WriteDateAndTime(h.DateForAnnualHoliday));
+                    break;
+                default:
+                    day = new XElement("date", WriteDateAndTime(h.DateForAnnualHoliday));
+                    break;
+            }
+            return new object[]
+            {
+                WriteRepeatingDate(h),
+                new XElement("duration", h.DurationInDays),
+                day
+            };
+        }
+
+        private object[] WriteWorkingTime(WorkingTimeDefinition w)
+        {
+            return new object[]
+            {
+                WriteRepeatingDate(w),
+                w.StartTime.HasValue ? new XElement("starttime", w.StartTime.Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture)) : null,
+                w.EndTime.HasValue ? new XElement("endtime", w.EndTime.Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture)) : null
+            };
+        }
+
+        private object[] WriteCollection(MiningLocationsCollection c)
+        {
+            return new object[]
+            {
+                new XAttribute("name", c.Name),
+                c.Comment != null ? new XAttribute("comment", c.Comment) : null,
+                new XElement("canvas", WriteCanvasItem(c))
+            };
+        }
+
+        private static XAttribute WriteNameAttr(INamedObject o)
+        {
+            return new XAttribute("name", o.Name ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Rewrites a file path held relative to the scenario's old folder so that it holds
+        /// relative to the folder being written to.
+        /// </summary>
+        public string ResolvePath(string path)
+        {
+            return ((FileReference)path).GetRelativeTo(_OldBasePath, _NewBasePath);
+        }
+
+        #region Haulage
+
+        private object[] WriteHaulage()
+        {
+            var sd = _Scenario.ScheduleDefinition;
+            return new object[]
+            {
+                new XElement("trucks", WriteList(sd.TruckDefinitions, "truck", WriteTruck)),
+                new XElement("collections", WriteList(sd.NonDefaultHaulLineCollections, "collection", WriteHaulLineCollection)),
+                new XElement("lines", WriteList(sd.HaulLines, "line", WriteHaulLine)),
+                new XElement("routes", WriteList(sd.HaulRoutes, "route", WriteHaulRoute))
+            };
+        }
+
+        private object[] WriteHaulLineCollection(HaulLineCollection c)
+        {
+            return new object[]
+            {
+                WriteNameAttr(c),
+                new XAttribute("type", c.CollectionType == HaulLineCollection.Types.Bench ? "bench" : "ramp")
+            };
+        }
+
+        private object[] WriteHaulLine(HaulLine l)
+        {
+            return new object[]
+            {
+                WriteNameAttr(l),
+                new XElement("length", WriteNumber(l.Length)),
+                new XElement("deltaz", WriteNumber(l.DeltaZ)),
+                new XElement("geometry", WriteList(l.Points, "point", WritePoint3)),
+                l.Collection != null ? new XElement("collection", WriteNameAttr(l.Collection)) : null,
+                new XElement("comments", l.Comments),
+                new XElement("sourcepath", l.SourcePath)
+            };
+        }
+
+        private static object[] WritePoint3(Point3 p)
+        {
+            return new object[]
+            {
+                new XAttribute("x", WriteNumber(p.X)),
+                new XAttribute("y", WriteNumber(p.Y)),
+                new XAttribute("z", WriteNumber(p.Z))
+            };
+        }
+
+        private object[] WriteHaulRoute(HaulRoute r)
+        {
+            return new object[]
+            {
+                WriteNameAttr(r),
+                r.TruckDefinition != null ? new XElement("truck", WriteNameAttr(r.TruckDefinition)) : null,
+                new XElement("fulllines", WriteList(r.FullHaulLines, "line", WriteNameAttr)),
+                new XElement("fullvelocities", WriteList(r.FullVelocities, "velocity", WriteHaulLineVelocity)),
+                new XElement("emptylines", WriteList(r.EmptyHaulLines, "line", WriteNameAttr)),
+                new XElement("emptyvelocities", WriteList(r.EmptyVelocities, "velocity", WriteHaulLineVelocity)),
+                new XElement("benchcollections", WriteList(r.BenchLineCollections, "collection", WriteNameAttr)),
+                new XElement("benchvelocities", WriteList(r.BenchVelocities, "velocity", WriteBenchVelocity))
+            };
+        }
+
+        private static object[] WriteHaulLineVelocity(HaulRouteVelocity v)
+        {
+            return new object[]
+            {
+                v.HaulLine != null ? new XAttribute("line", v.HaulLine.Name) : null,
+                new XAttribute("distance", WriteNumber(v.Distance)),
+                new XAttribute("value", WriteNumber(v.Velocity))
+            };
+        }
+
+        private static object[] WriteBenchVelocity(BenchVelocity v)
+        {
+            return new object[]
+            {
+                v.HaulLine != null ? new XAttribute("line", v.HaulLine.Name) : null,
+                new XAttribute("pointindex", v.PointIndex),
+                v.FullVelocity.HasValue ? new XAttribute("fullvelocity", WriteNumber(v.FullVelocity.Value)) : null,
+                v.EmptyVelocity.HasValue ? new XAttribute("emptyvelocity", WriteNumber(v.EmptyVelocity.Value)) : null
+            };
+        }
+
+        #endregion
+
+        #region Heading parameters and workbook
+
+        /// <summary>
+        /// Writes "initialparameters" and "parameters" in the layout the reader takes: version 2,
+        /// the numeric and text column names, then one row per parameter.
+        /// </summary>
+        private static void WriteHeadingParameters(IArchiveWriter archive, HeadingParametersBindingList initialParameters, HeadingParametersBindingList parameters,
+            Heading[] headings, Profile[] profiles, IList<GeologicalModelSource> models, IEnumerable<UserDefinedParameterDefinition> userParams, IProgressFeedback progress)
+        {
+            var numericUserParams = userParams.Where(p => p.Type == UserDefinedParameterType.Numeric).ToArray();
+            var textUserParams = userParams.Where(p => p.Type == UserDefinedParameterType.Text).ToArray();
+
+            if (initialParameters.Count > 0)
+            {
+                archive.WriteFile("initialparameters", WriteHeadingParameterRows(initialParameters, numericUserParams, textUserParams, headings, profiles, models));
+            }
+            if (parameters.Count > 0)
+            {
+                // Ordinary rows carry no text parameters.
+                archive.WriteFile("parameters", WriteHeadingParameterRows(parameters, numericUserParams, new UserDefinedParameterDefinition[0], headings, profiles, models));
+            }
+        }
+
+        private static byte[] WriteHeadingParameterRows(HeadingParametersBindingList rows, UserDefinedParameterDefinition[] numericUserParams, UserDefinedParameterDefinition[] textUserParams,
+            Heading[] headings, Profile[] profiles, IList<GeologicalModelSource> models)
+        {
+            var ms = new MemoryStream();
+            using (var w = new BinaryWriter(ms))
+            {
+                w.Write(2);
+                w.Write(numericUserParams.Length);
+                foreach (var p in numericUserParams)
+                {
+                    w.Write(p.Name);
+                }
+                w.Write(textUserParams.Length);
+                foreach (var p in textUserParams)
+                {
+                    w.Write(p.Name);
+                }
+                w.Write(rows.Count);
+                foreach (HeadingParameter row in rows)
+                {
+                    w.Write(Array.IndexOf(headings, row.Heading));
+                    w.Write((int)(row.LengthAlong * 1000));
+                    w.Write(row.Profile != null ? Array.IndexOf(profiles, row.Profile) : -1);
+                    w.Write(row.Model != null ? models.IndexOf(row.Model) : -1);
+                    w.Write(row.Density.HasValue ? (int)(row.Density.Value * 100000) : int.MaxValue);
+                    w.Write(row.Comments ?? string.Empty);
+                    foreach (var p in numericUserParams)
+                    {
+                        object value = row[p];
+                        w.Write(value != null ? Convert.ToDecimal(value, CultureInfo.InvariantCulture) : decimal.MaxValue);
+                    }
+                    foreach (var p in textUserParams)
+                    {
+                        w.Write(Convert.ToString(row[p], CultureInfo.InvariantCulture) ?? string.Empty);
+                    }
+                }
+            }
+            return ms.ToArray();
+        }
+
+        /// <summary>
+        /// Stores the workbook as workbook.xlsx (workbook.xls for the v6.0 layout). The workbook
+        /// is saved on the UI thread when there is one, since its views live there.
+        /// </summary>
+        private void WriteWorkbook()
+        {
+            IWorkbook workbook = _Scenario.ScheduleDefinition.Workbook;
+            if (workbook == null)
+            {
+                return;
+            }
+            progress.SubTask = Localizer.Format(() => Properties.Resources.SaveScenario_Progress_Writing_Spreadsheets);
+            FileFormat format = IsV60 ? FileFormat.Excel8 : FileFormat.OpenXMLWorkbook;
+            byte[] data = null;
+            if (uiContext != null)
+            {
+                uiContext.Send(_ => data = workbook.SaveToMemory(format), null);
+            }
+            else
+            {
+                data = workbook.SaveToMemory(format);
+            }
+            _Archive.WriteFile(IsV60 ? ScenarioFileConstants.WorkbookFileName : ScenarioFileConstants.WorkbookFileNameXLSX, data);
+        }
+
+        #endregion
+
         private object[] WriteDevelopment()
         {
             DevelopmentSetup devSetup = _Scenario.ScheduleDefinition.DevelopmentSetup;

@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using MineSched.Model;
+using MineSched.Model.Activities;
+using MineSched.Model.IO;
+using MineSched.Util.Localization;
+using Xunit;
+
+namespace MineSched.Tests
+{
+    public class ScenarioIOTests
+    {
+        private static string TempFile()
+        {
+            return Path.Combine(Path.GetTempPath(), "ScenarioIOTests_" + Guid.NewGuid().ToString("N") + ".msched");
+        }
+
+        [Fact]
+        public void OpensTheMinimalScenario()
+        {
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario");
+
+            var sd = ScenarioReader.ReadScenario(file, () => null).ScheduleDefinition;
+
+            Assert.Equal(ScenarioVersion.V90, ScenarioReader.ReadScenarioVersion(file));
+            Assert.Equal(new DateTime(2024, 1, 1), sd.SchedulingStartDate);
+            var period = Assert.Single(sd.PeriodDefinitions);
+            Assert.Equal(12, period.PeriodCount);
+            Assert.Equal(SchedulingPeriodDefinition.TimeUnitType.Months, period.TimeUnit);
+        }
+
+        [Fact]
+        public void SavedScenarioOpensAgainWithTheSameContent()
+        {
+            var scenario = new Scenario { Configuration = ScenarioConfigurations.SurfaceAndUnderground };
+            var sd = scenario.ScheduleDefinition;
+            sd.SchedulingStartDate = new DateTime(2025, 3, 1);
+            sd.PeriodDefinitions.Clear();
+            sd.PeriodDefinitions.Add(new SchedulingPeriodDefinition(4, SchedulingPeriodDefinition.TimeUnitType.Weeks, 1));
+            sd.PeriodDefinitions.Add(new SchedulingPeriodDefinition(6, SchedulingPeriodDefinition.TimeUnitType.Months, 2));
+            sd.Locations.Add(new LocationDefinition { Name = "Pit1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining });
+            sd.Locations.Add(new LocationDefinition { Name = "Pit2", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+            sd.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
+            var shutdown = new Calendar { Name = "Shutdown", Type = Calendar.CalendarType.Holiday };
+            shutdown.HolidayCalendar.Holidays.Add(new HolidayItem { FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Week, DayForWeeklyHoliday = DayOfWeek.Thursday, DurationInDays = 1 });
+            sd.Calendars.Add(shutdown);
+            var truck = new ProductionResource { Name = "Truck1" };
+            truck.Calendars.Add(shutdown);
+            sd.MiningResources.Add(truck);
+            sd.ActivitySetup.Activities.Add(new Activity { Type = ActivityType.Drilling, CustomName = "Drill" });
+            scenario.DefaultSettings.GraphicalOutputDateTimeFormat = "yyyy-MM";
+            var file = TempFile();
+            try
+            {
+                ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "secret");
+
+                var read = ScenarioReader.ReadScenario(file, () => "secret");
+
+                var rsd = read.ScheduleDefinition;
+                Assert.Equal(ScenarioConfigurations.SurfaceAndUnderground, read.Configuration);
+                Assert.Equal(sd.SchedulingStartDate, rsd.SchedulingStartDate);
+                Assert.Equal(new[] { "4 Weeks 1", "6 Months 2" }, rsd.PeriodDefinitions.Select(p => p.PeriodCount + " " + p.TimeUnit + " " + p.TimeUnitCount));
+                Assert.Equal(sd.MaterialHolders.Select(h => h.Name), rsd.MaterialHolders.Select(h => h.Name));
+                Assert.Equal(new[] { "SurfaceMining", "UndergroundMining" }, rsd.Locations.Select(l => l.TypeAndConfiguration.ToString()));
+                var calendar = Assert.Single(rsd.Calendars);
+                Assert.Equal(DayOfWeek.Thursday, Assert.Single(calendar.HolidayCalendar.Holidays).DayForWeeklyHoliday);
+                var resource = Assert.Single(rsd.MiningResources);
+                Assert.IsType<ProductionResource>(resource);
+                Assert.Same(calendar, Assert.Single(resource.Calendars));
+                Assert.Equal(new[] { "Mining", "Drill" }, rsd.ActivitySetup.Activities.Select(a => a.Name));
+                Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void NewerScenarioIsRefused()
+        {
+            var file = TempFile();
+            try
+            {
+                using (var archive = new ZipArchiveWriter(file))
+                {
+                    archive.WriteFile("scenario.xml", "<scenario version=\"99.0\"><schedule/></scenario>");
+                }
+
+                var e = Assert.Throws<MineSchedIOException>(() => ScenarioReader.ReadScenario(file, () => null));
+
+                var expected = Localizer.Format(() => MineSched.Model.Properties.Resources.OpenScenarioFailed_NewerVersion_Format, new ScenarioVersion("99.0"));
+                Assert.Equal(expected, e.InnerException.Message);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
