@@ -49,7 +49,10 @@ namespace MineSched.Tests
             truck.Calendars.Add(shutdown);
             sd.MiningResources.Add(truck);
             sd.ActivitySetup.Activities.Add(new Activity { Type = ActivityType.Drilling, CustomName = "Drill" });
+            sd.TruckDefinitions.Add(new TruckDefinition { Name = "CAT", MassPerLoad = 220 });
             scenario.DefaultSettings.GraphicalOutputDateTimeFormat = "yyyy-MM";
+            sd.Workbook = sd.WorkbookSet.Workbooks.Add();
+            sd.Workbook.Worksheets[0].Cells["B2"].Value = 42.5;
             var file = TempFile();
             try
             {
@@ -69,7 +72,9 @@ namespace MineSched.Tests
                 Assert.IsType<ProductionResource>(resource);
                 Assert.Same(calendar, Assert.Single(resource.Calendars));
                 Assert.Equal(new[] { "Mining", "Drill" }, rsd.ActivitySetup.Activities.Select(a => a.Name));
+                Assert.Equal(220m, Assert.Single(rsd.TruckDefinitions).MassPerLoad);
                 Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
+                Assert.Equal(42.5, rsd.Workbook.Worksheets[0].Cells["B2"].Value);
             }
             finally
             {
