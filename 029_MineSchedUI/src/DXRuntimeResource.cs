@@ -197,6 +197,7 @@ namespace MineSched.UI
                     new GroupBoxOperator(),
                     new TabPageOperator(),
                     new VGridRowOperator(),
+                    new WorkflowItemOperator(),
 
                     new BaseControlLabelOperator(),
                     //强制重载superTip

@@ -1,0 +1,124 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using MineSched.UI.Core;
+using MineSched.UI.DX;
+using MineSched.UI.DX.RunTimeCustomisation;
+using Xunit;
+
+namespace MineSched.Tests
+{
+    public class UiCoreTests
+    {
+        [Fact]
+        public void DialogFromXmlShowsItsTextsAndCommands()
+        {
+            var doc = VistaDialog.ParseXML(
+                "<!DOCTYPE dialog SYSTEM \"MineSchedDialog.dtd\">" +
+                "<dialog type=\"warning\"><parameter name=\"file\"/><title>Import</title>" +
+                "<maininstruction>Overwrite {file}?</maininstruction><body>{file} exists.</body>" +
+                "<command text=\"Overwrite\" result=\"yes\"/><command text=\"Keep\" result=\"n\"/>" +
+                "<command text=\"\" result=\"cancel\"/></dialog>");
+
+            using (var dlg = VistaDialog.LoadFromXML(doc, "plan.xml"))
+            {
+                Assert.Equal("Import", dlg.Title);
+                Assert.Equal("Overwrite plan.xml?", dlg.MainInstruction);
+                Assert.Equal("plan.xml exists.", dlg.Content);
+                // The command with no text is dropped.
+                Assert.Equal(new[] { "Overwrite", "Keep" }, dlg.Buttons.Select(b => b.Caption));
+                Assert.Equal(new[] { DialogResult.Yes, DialogResult.No }, dlg.Buttons.Select(b => b.Result).ToArray());
+                Assert.Equal(DialogResult.Yes, dlg.Buttons[0].Button.DialogResult);
+                Assert.Same(dlg.Buttons[0].Button, dlg.AcceptButton);
+                Assert.Same(dlg.Buttons[1].Button, dlg.CancelButton);
+                Assert.NotNull(dlg.MainInstructionIcon);
+            }
+        }
+
+        [Fact]
+        public void DialogWithoutCommandsCanStillBeClosed()
+        {
+            var doc = VistaDialog.ParseXML("<dialog><title>Note</title><maininstruction>Done</maininstruction></dialog>");
+
+            using (var dlg = VistaDialog.LoadFromXML(doc))
+            {
+                var button = Assert.Single(dlg.Buttons);
+                Assert.Equal(DialogResult.Cancel, button.Result);
+                Assert.Null(dlg.MainInstructionIcon);
+            }
+        }
+
+        public class Row
+        {
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void ListToolbarInsertsMovesAndDeletesRowsOfTheBoundList()
+        {
+            var rows = new BindingList<Row> { new Row { Name = "A" }, new Row { Name = "B" }, new Row { Name = "C" } };
+            using (var form = new Form())
+            {
+                var grid = new GridControl { Dock = DockStyle.Fill };
+                var view = new GridView(grid);
+                grid.MainView = view;
+                var toolbar = new CommonListControls { ShowCopyButton = false };
+                form.Controls.Add(grid);
+                form.Controls.Add(toolbar);
+                grid.DataSource = rows;
+                grid.ForceInitialize();
+
+                // The grid's list operations as a MineSched grid view joins them to its toolbar.
+                var connecterType = typeof(CommonListControls).Assembly.GetType("MineSched.UI.DX.Grids.CommonListControlsConnecter");
+                var connecter = Activator.CreateInstance(connecterType, (GridView)view);
+                connecterType.GetProperty("CommonControls").SetValue(connecter, toolbar);
+
+                view.FocusedRowHandle = 0;
+                view.SelectRow(0);
+                toolbar.barButtonItemAdd.PerformClick();
+                Assert.Equal(new[] { "A", null, "B", "C" }, rows.Select(r => r.Name));
+                var added = rows[1];
+
+                toolbar.barButtonItemMoveDown.PerformClick();
+                Assert.Same(added, rows[2]);
+                toolbar.barButtonItemMoveUp.PerformClick();
+                toolbar.barButtonItemMoveUp.PerformClick();
+                Assert.Same(added, rows[0]);
+
+                toolbar.barButtonItemRemove.PerformClick();
+                Assert.Equal(new[] { "A", "B", "C" }, rows.Select(r => r.Name));
+            }
+        }
+
+        [Fact]
+        public void WorkflowStepIsFoundByNameAndShownWhenSelected()
+        {
+            using (var form = new Form())
+            {
+                var workflow = new WorkflowControl { Name = "workflowControl1", Size = new Size(110, 400) };
+                form.Controls.Add(workflow);
+                var setup = workflow.Add(null, "Setup", "Set up schedule", null, true);
+                var calendars = workflow.Add(setup, "Calendars", "Calendars", null, false);
+                workflow.Add(null, "Results", "Results", null, true);
+
+                // A run-time text change names the step by control and item name.
+                new LabelResource { Text = "Working calendars" }.Apply(form, "workflowControl1.Calendars");
+                Assert.Equal("Working calendars", calendars.Caption);
+
+                var resource = new LabelResource();
+                Func<string[]> namesShown = () => Enumerable.Range(0, 40)
+                    .SelectMany(i => resource.GetPossibleTargetsAt(form, workflow, new Point(50, i * 10)))
+                    .Distinct().ToArray();
+                Assert.Equal(new[] { "Setup", "Results" }, namesShown());
+
+                // Selecting a step opens the section that holds it.
+                workflow.SelectedItem = calendars;
+                Assert.Equal(new[] { "Setup", "Calendars", "Results" }, namesShown());
+            }
+        }
+    }
+}
