@@ -345,7 +345,7 @@ namespace MineSched.UI.Spreadsheet
             {
                 if (selectedSheet.Active == false)
                 {
-                    messagePanel1.MessageType = MessagePanel.MessageTypes.Info;
+                    messagePanel1.MessageType = MessagePanel.MessageTypes.Information;
                     messagePanel1.MessageText = Localizer.Format(() => Resources.CustomiseWorkbooks_AdvSettingsDisabled, SelectedWorksheet.DisplayName);
                     showErrorPage = true;
                 }

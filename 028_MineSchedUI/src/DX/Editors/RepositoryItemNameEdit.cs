@@ -1,0 +1,65 @@
+using System.ComponentModel;
+using System.Text.RegularExpressions;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Registrator;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
+using MineSched.Model;
+
+namespace MineSched.UI.DX.Editors
+{
+    /// <summary>
+    /// Settings of a NameEdit, also used as an in-place editor for name columns. A value holding a
+    /// character that names may not contain is refused, so a name can only be typed or pasted in
+    /// its valid form (word characters and '-', and '/' for a location name).
+    /// </summary>
+    [UserRepositoryItem("RegisterNameEdit")]
+    public class RepositoryItemNameEdit : RepositoryItemTextEdit
+    {
+        public const string NameEditName = "NameEdit";
+
+        static RepositoryItemNameEdit()
+        {
+            RegisterNameEdit();
+        }
+
+        public RepositoryItemNameEdit()
+        {
+            this.EditValueChanging += new ChangingEventHandler(NameEdit_EditValueChanging);
+        }
+
+        public override string EditorTypeName { get { return NameEditName; } }
+
+        /// <summary>
+        /// Location names may also contain '/'.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool IsLocationName { get; set; }
+
+        public static void RegisterNameEdit()
+        {
+            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(NameEditName, typeof(NameEdit), typeof(RepositoryItemNameEdit), typeof(BaseEditViewInfo), new TextEditPainter(), true));
+        }
+
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            RepositoryItemNameEdit source = item as RepositoryItemNameEdit;
+            if (source != null)
+            {
+                IsLocationName = source.IsLocationName;
+            }
+        }
+
+        void NameEdit_EditValueChanging(object sender, ChangingEventArgs e)
+        {
+            string text = e.NewValue as string;
+            Regex invalid = IsLocationName ? ScheduleDefinition.InvalidLocationNameCharacters : ScheduleDefinition.InvalidNameCharacters;
+            if (text != null && invalid.IsMatch(text))
+            {
+                e.Cancel = true;
+            }
+        }
+    }
+}
