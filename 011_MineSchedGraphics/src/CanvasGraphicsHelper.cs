@@ -346,7 +346,7 @@ namespace MineSched.Graphics
 
 
             Bitmap b = new Bitmap(imageSize.Width * resources.Count(), imageSize.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(b))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
             {
                 int counter = 0;
                 foreach (MiningResource r in resources.Keys)
@@ -433,7 +433,7 @@ namespace MineSched.Graphics
             return point ?? new MineSched.Maths.Vector3();
         }
 
-        public static Vector3 GetTriangleMidPointNearestToCentre(TriangleMesh mesh)
+        public static Vector3 GetTriangleMidPointNearestToCentre(this TriangleMesh mesh)
         {
             Vector3 point = new Vector3();
             

@@ -95,7 +95,7 @@ namespace MineSched.Graphics
             {
                 startingRates = new Dictionary<LocationDefinition, MiningRateRule>();
                 foreach (var r in Scenario.ScheduleDefinition.ProductionRateRules.Where(r => r.Active && r.Parameter == "MAX_RATE" && Smidgen.Within0005.Equals(0m, r.Length)))
-                    foreach (var location in Scenario.ScheduleDefinition.Locations.Filter(r.LocationWildcard.ToString()))
+                    foreach (var location in Scenario.ScheduleDefinition.Locations.Filter(r.LocationWildcard))
                         startingRates[location] = r;
             }
         }
@@ -108,7 +108,7 @@ namespace MineSched.Graphics
                 // As with rates, a later active definition overrides an earlier one for the same
                 // location.
                 foreach (var p in Scenario.ScheduleDefinition.ProductionInitialPriorityDefinitions.Where(p => p.Active))
-                    foreach (var location in Scenario.ScheduleDefinition.Locations.Filter(p.LocationWildcard.ToString()))
+                    foreach (var location in Scenario.ScheduleDefinition.Locations.Filter(p.LocationWildcard))
                         startingPriorities[location] = p;
             }
         }

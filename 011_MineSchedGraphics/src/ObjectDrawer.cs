@@ -174,7 +174,7 @@ namespace MineSched.Graphics
 			// The frustum is rebuilt on every Draw so visibility tests follow the current camera;
 			// items touching a plane count as visible.
 			var frustumInWorldCoords = View.ScreenToFrustum(CoordinateSpace.World);
-			frustumFilter = new PlaneFilter(frustumInWorldCoords.Planes, includeIntersectingItems: true);
+			frustumFilter = new PlaneFilter(frustumInWorldCoords.Planes, selectCrossing: true);
 						
 			// DoDraw runs only after the layer exists and the frustum filter is current.
 			DoDraw();

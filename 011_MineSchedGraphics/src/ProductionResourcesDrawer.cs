@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using MineSched.Logic.ScheduleDefinitionHelpers;
+using MineSched.Graphics3D;
 using MineSched.Maths;
 using MineSched.Model;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using MineSched.Logic.Development;
+using MineSched.Graphics3D;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Development;
@@ -62,7 +63,7 @@ namespace MineSched.Graphics
         {
             // Placed 5% along from the heading start, e.g. 10 units along a 200-unit heading, near
             // its start but off the endpoint.
-            return heading.GetPointAlong(heading.Length / 20);
+            return DistanceHelpers.GetPointAlong(heading, heading.Length / 20);
         }
 
         private void ImageCacheUpdatedHeadingResources(object sender, EventArgs e)

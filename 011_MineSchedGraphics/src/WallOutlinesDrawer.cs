@@ -55,7 +55,7 @@ namespace MineSched.Graphics
 
             // Profile points are ensured before chunking, as wall generation depends on them.
             DevelopmentHelper.EnsureProfilePoints(this.Scenario);
-            var chunks = Chunking.CreateChunks(new[] { heading }, this.Scenario.ScheduleDefinition.DevelopmentSetup.Design.Parameters, ChunkSizing.All, method, centrelineCache);
+            var chunks = Chunking.CreateChunks(new[] { heading }, this.Scenario.ScheduleDefinition.DevelopmentSetup.Design.Parameters, ChunkSizing.LongAsPossible, method, centrelineCache);
             foreach (var chunk in chunks)
             {
                 var vectors = WallGeneration.CreateWall(this.Scenario, chunk);

@@ -88,7 +88,7 @@ namespace MineSched.Graphics
 			// headings keep full length.
 			foreach (var chunk in Chunking.CreateChunks(new[] { heading },
 														 Scenario.ScheduleDefinition.DevelopmentSetup.Design.Parameters,
-														 ChunkSizing.Automatic,
+														 ChunkSizing.UseProfileSize,
 														 Scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ?
 														   HeadingShortenMethod.Linear : HeadingShortenMethod.None, cache))
 			{
