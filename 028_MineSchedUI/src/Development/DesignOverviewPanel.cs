@@ -432,7 +432,7 @@ namespace MineSched.UI.Development
 			{
 				// When there are warnings or errors, the centrelines load only if ShowErrors
 				// returns true. With no warnings or errors they always load.
-				if (false == ImportExportManager.ShowErrors(importLogger.Messages, ImportContext.Import))
+				if (false == ImportExportManager.ShowErrors(importLogger.Messages, ImportContext.Centrelines61))
 				{
 					loadCentrelines = false;
 				}

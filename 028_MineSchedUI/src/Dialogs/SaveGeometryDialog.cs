@@ -485,7 +485,7 @@ namespace MineSched.UI.Dialogs
             // 
             this._errorProvider.SetIconAlignment(this._gemsWorkspaceUri, ErrorIconAlignment.MiddleRight);
             this._gemsWorkspaceUri.Location = new System.Drawing.Point(102, 84);
-            this._gemsWorkspaceUri.Margin = new Padding(3, 3, 23, 3);
+            this._gemsWorkspaceUri.Margin = new System.Windows.Forms.Padding(3, 3, 23, 3);
             this._gemsWorkspaceUri.Name = "_gemsWorkspaceUri";
             this._gemsWorkspaceUri.Properties.Buttons.AddRange(new EditorButton[] {
             new EditorButton()});
@@ -522,7 +522,7 @@ namespace MineSched.UI.Dialogs
             // 
             this._cancelButton.DialogResult = DialogResult.Cancel;
             this._cancelButton.Location = new System.Drawing.Point(366, 2);
-            this._cancelButton.Margin = new Padding(2);
+            this._cancelButton.Margin = new System.Windows.Forms.Padding(2);
             this._cancelButton.Name = "_cancelButton";
             this._cancelButton.Size = new System.Drawing.Size(75, 23);
             this._cancelButton.TabIndex = 1;

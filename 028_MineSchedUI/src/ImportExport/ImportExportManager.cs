@@ -327,7 +327,7 @@ namespace MineSched.UI.ImportExport
                 {
                     // If the user closes the error dialog without confirming, the errors are set
                     // aside and the scenario is kept.
-                    if (!host.RunOnUI(() => ShowErrors(importLogger.Messages, ImportContext.ExcelSpreadsheet)))
+                    if (!host.RunOnUI(() => ShowErrors(importLogger.Messages, ImportContext.Workbook51)))
                     {
                         message = false;
                     }

@@ -306,14 +306,6 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 			base.Dispose(disposing);
 		}
 
-		/// <summary>
-		/// Holds each field's original back colour so a field can be restored after showing pink;
-		/// the dictionary is static, so it keeps references to controls from every instance.
-		/// </summary>
-		private static Dictionary<object, Color> defaultColor = new Dictionary<object, Color>();
-
-		private static string PrevFirstConstraint = null;
-
 		private void checkEditUsePartialPercentages_CheckedChanged(object sender, EventArgs e)
 		{
 			UpdateDisplay();
