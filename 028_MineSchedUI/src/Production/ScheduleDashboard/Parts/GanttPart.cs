@@ -49,7 +49,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                     new TimeScale(TimeScaleType.Months),
                     new TimeScale(TimeScaleType.Weeks),
                     new TimeScale(TimeScaleType.Days),
-                    new TimeScale(TimeScaleType.Periods)
+                    new TimeScale(TimeScaleType.Period)
                 }
             );
         }
@@ -235,7 +235,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 case TimeScaleType.Weeks: return "weeks";
                 case TimeScaleType.Months: return "months";
                 case TimeScaleType.Years: return "years";
-                case TimeScaleType.Periods: return "periods";
+                case TimeScaleType.Period: return "periods";
                 // Empty results are filtered out when the scales are joined, so unsupported types
                 // are not saved.
                 default: return string.Empty;
@@ -284,7 +284,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             }
             else if (string.Equals(value, "periods", StringComparison.OrdinalIgnoreCase))
             {
-                return new TimeScale(TimeScaleType.Periods, drawSeparator);
+                return new TimeScale(TimeScaleType.Period, drawSeparator);
             }
             else
             {
@@ -390,7 +390,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 TimeScaleType.Weeks,
                 TimeScaleType.Months,
                 TimeScaleType.Years,
-                TimeScaleType.Periods,
+                TimeScaleType.Period,
                 TimeScaleType.Days
             );
 
@@ -634,7 +634,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             timeScale3.DrawSeparator = false;
             timeScale3.Scale = MineSched.UI.Gantt.TimeScaleType.Days;
             timeScale4.DrawSeparator = false;
-            timeScale4.Scale = MineSched.UI.Gantt.TimeScaleType.Periods;
+            timeScale4.Scale = MineSched.UI.Gantt.TimeScaleType.Period;
             this.ganttViewControl1.TimeScales.Add(timeScale1);
             this.ganttViewControl1.TimeScales.Add(timeScale2);
             this.ganttViewControl1.TimeScales.Add(timeScale3);
