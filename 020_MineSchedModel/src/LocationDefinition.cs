@@ -1046,6 +1046,15 @@ namespace MineSched.Model
 		/// </summary>
 		LocationParameter userParams;
 
+		/// <summary>
+		/// Whether this location takes the waste, preview, ore or reclaimed material that a
+		/// material movement rule sends to its typed destinations.
+		/// </summary>
+		public bool IsWasteDestination { get; set; }
+		public bool IsPreviewDestination { get; set; }
+		public bool IsOreDestination { get; set; }
+		public bool IsReclaimDestination { get; set; }
+
 		#region Runtime Values
 		private DTMDefinition dtm;
 		public DTMDefinition DTM

@@ -69,6 +69,10 @@ namespace MineSched.Model {
             FirePropertyChanged("CalculateGrades");
         }
     }
+    /// <summary>
+    /// Selling prices or costs of this class; a class with any counts as ore.
+    /// </summary>
+    public System.Collections.Generic.List<decimal> SellingPricesOrCosts { get; set; }
     private string _Comments;
     public string Comments {
         get { return _Comments; }

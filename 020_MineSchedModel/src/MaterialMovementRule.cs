@@ -104,6 +104,25 @@ namespace MineSched.Model
 
         public static readonly decimal DEFAULT_RATIO_OR_PRIORITY = 1m;
 
+        /// <summary>
+        /// The name of the destination holder, null when none is set.
+        /// </summary>
+        public string DestinationLocationName { get { return DestinationLocation == null ? null : DestinationLocation.Name; } }
+
+        /// <summary>
+        /// Names (or wildcards) of the holders that preview, ore, waste and reclaimed material of
+        /// this rule go to; blank means no destination for that material type.
+        /// </summary>
+        public string PreviewDestination { get; set; }
+        public string OreDestination { get; set; }
+        public string WasteDestination { get; set; }
+        public string ReclaimDestination { get; set; }
+
+        /// <summary>
+        /// Evaluates the material classes filter against a schedule's material classes.
+        /// </summary>
+        public MaterialClassesEvaluator MaterialClassesEvaluator { get { return new MaterialClassesEvaluator(MaterialClassesWildcard); } }
+
         #region IDXDataErrorInfo Members
 
         public void GetError(ErrorInfo info)

@@ -47,6 +47,24 @@ namespace MineSched.Model
             }
         }
 
+        /// <summary>
+        /// The first and last locations of the chain the target applies over; unset, the chain
+        /// starts and ends at the destination.
+        /// </summary>
+        public String ChainStart
+        {
+            get { return _ChainStart ?? DestinationLocationName; }
+            set { _ChainStart = value; }
+        }
+        private String _ChainStart;
+
+        public String ChainEnd
+        {
+            get { return _ChainEnd ?? DestinationLocationName; }
+            set { _ChainEnd = value; }
+        }
+        private String _ChainEnd;
+
         //Sample filters: *SAND*, NLI, *LIM,*SAND,*GRAVEL
         //PSTO[W,S,OS], "LIM, SAND", NLI,"CLAY SAND",*OS
         //PSTO[N,M,S],"QUARTZ SAND","CLAY SAND"

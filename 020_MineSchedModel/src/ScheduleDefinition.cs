@@ -426,6 +426,24 @@ namespace MineSched.Model
 			}
 		}
 
+		/// <summary>
+		/// Resolves a holder name or wildcard against the lookup to the holders it names, each named
+		/// collection followed by its member locations, keeping those the predicate accepts. When
+		/// nothing is resolved the text is added to unresolved, if given.
+		/// </summary>
+		public IEnumerable<IMaterialHolder> ResolveMaterialHolders(IDictionary<string, INamedObject> lookup, string wildcardOrName, bool caseSensitive,
+			ICollection<string> unresolved, Func<IMaterialHolder, bool> predicate, bool emptyMeansAll)
+		{
+			var holders = lookup.Filter(FilterHelper.WildcardToFilter(wildcardOrName,
+				emptyMeansAll ? FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll : FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, lookup, caseSensitive));
+			var resolved = holders.OfType<IMaterialHolder>()
+				.SelectMany(h => new[] { h }.Concat(Locations.Where(l => h is MiningLocationsCollection && l.Collection == h)))
+				.Where(predicate).Distinct().ToList();
+			if (unresolved != null && resolved.Count == 0)
+				unresolved.Add(wildcardOrName);
+			return resolved;
+		}
+
 		public IMaterialHolder GetMaterialHolderByName(string name)
 		{
 			INamedObject result;
@@ -545,6 +563,12 @@ namespace MineSched.Model
 		public FixedBindingList<MiningRateRule> ProductionRateRules { get { return productionRateRules; } }
 
 		public FixedBindingList<MaterialMovementRule> MaterialMovementRules { get { return materalMovementRules; } }
+
+		/// <summary>
+		/// Named material movement definitions; an absent name reads as null.
+		/// </summary>
+		public MaterialMovementDefinitions MaterialMovements { get { return materialMovements; } }
+		private readonly MaterialMovementDefinitions materialMovements = new MaterialMovementDefinitions();
 
 		public FixedBindingList<TruckDefinition> TruckDefinitions { get { return truckDefinitions; } }
 

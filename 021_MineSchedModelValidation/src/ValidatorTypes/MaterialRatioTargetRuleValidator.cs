@@ -67,7 +67,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             // Validate to filters and implicit material qualities
             // Get all holders that are destinations
-            var toHolders = from r in this.Schedule.MaterialMovements
+            var toHolders = from r in this.Schedule.MaterialMovementRules
                             where r.Active
                             select r.DestinationLocation;
             // Select the holders that correspond to the 'to locations' filter holders:

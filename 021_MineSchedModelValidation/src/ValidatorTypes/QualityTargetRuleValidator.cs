@@ -44,8 +44,13 @@ namespace MineSched.Model.Validation.ValidatorTypes
             var problemContext = GetProblemContext(Schedule, rule);
 
             var invalidLocations = new List<string>();
-            // A rule names no location besides its destination.
-            var locationNames = new string[] { };
+            // Both chain ends are checked, but one that equals a valid destination is dropped
+            // below so it is not reported again.
+            var locationNames = new string[]
+                    {
+                        rule.ChainStart,
+                        rule.ChainEnd
+                    };
 
             // The material holders form the set of location names a rule may refer to.
             IEnumerable<INamedObject> entities = Schedule.MaterialHoldersLookup.Values;

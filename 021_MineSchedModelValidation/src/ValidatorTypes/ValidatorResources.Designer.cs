@@ -1971,5 +1971,41 @@ namespace MineSched.Model.Validation.ValidatorTypes {
                 return ResourceManager.GetString("UNSUPPORTED_PROPERTY_HOLDER", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_WASTE_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_WASTE_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_WASTE_DESTINATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_PREVIEW_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_PREVIEW_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_PREVIEW_DESTINATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_ORE_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_ORE_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_ORE_DESTINATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_RECLAIM_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_RECLAIM_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_RECLAIM_DESTINATION_INVALID", resourceCulture);
+            }
+        }
     }
 }
