@@ -103,6 +103,17 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             return holder is DevelopmentDefinition;
         }
 
+        /// <summary>
+        /// The schedule's material holders the filter accepts. Fill locations are the dumps; the
+        /// schedule holds material qualities and cut-off definitions apart from its holders, so
+        /// they are never among them.
+        /// </summary>
+        public static IEnumerable<IMaterialHolder> GetMaterialHolders(ScheduleDefinition schedule, ItemFilter filter,
+            bool includeMaterialQualitiesHolders = true, bool includeCutoffDefinitions = true, bool includeDumps = true)
+        {
+            return schedule.MaterialHolders.Filter(filter).Where(holder => includeDumps || !holder.IsFillLocation());
+        }
+
         public static bool IsMaterialDestination(this IMaterialHolder holder)
         {
             return holder.IsFillLocation() || holder.IsProcess() || holder.IsStockpile();

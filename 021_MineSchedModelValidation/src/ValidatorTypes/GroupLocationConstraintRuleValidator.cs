@@ -24,7 +24,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             var problemContext = GetProblemContext(Schedule, rule);
 
-            var headingNames = Schedule.DevelopmentSetup.Design.Headings.Select(h => h.Name);
+            var headingNames = Schedule.GetDevelopmentLocations(All);
 
             List<string> headingResult;
             // The match-all filter is accepted for headings and locations.
@@ -35,8 +35,9 @@ namespace MineSched.Model.Validation.ValidatorTypes
             }
 
             List<string> locationResult;
-            // Only mining locations are candidates, so a dump name fails this check.
-            if (!CheckFilter(rule.Locations, ValidatorHelper.FilterBehaviour.AllowAll, Schedule.MaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)), out locationResult))
+            // Candidates exclude material qualities holders, cut-off definitions and dumps, and
+            // the predicate keeps only mining locations, so a dump name fails this check.
+            if (!CheckFilter(rule.Locations, ValidatorHelper.FilterBehaviour.AllowAll, MaterialMovementHelper.GetMaterialHolders(Schedule, All, includeMaterialQualitiesHolders: false, includeCutoffDefinitions: false, includeDumps: false), out locationResult, holder => MaterialMovementHelper.IsMiningLocation(holder)))
             {
                 yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.RULE_LOCATION, string.Join(",", rule.Locations.Flatten()));
             }

@@ -68,8 +68,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
         // Add a usable location such as a heading to the schedule context
         public static void AddLocation(this ScheduleContext scheduleContext, LocationDefinition location)
         {
-            // A production location is treated as a fill location, a mining location as a production location
-            if (location.LocationType == LocationDefinition.LocationTypes.Mining)
+            // A fill location is added as a fill location, a mining location as a production location
+            if (location.LocationType == LocationDefinition.LocationTypes.Fill)
                 scheduleContext.FillLocations.Add(location.Name);
             else if (location.LocationType == LocationDefinition.LocationTypes.Mining)
                 scheduleContext.ProductionLocations.Add(location.Name);

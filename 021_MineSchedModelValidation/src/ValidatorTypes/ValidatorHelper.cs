@@ -80,6 +80,14 @@ namespace MineSched.Model.Validation.ValidatorTypes
 		}
 
 		/// <summary>
+		/// Strict check against the holders the predicate keeps.
+		/// </summary>
+		public static bool CheckFilter(ItemFilter filter, FilterBehaviour filterBehaviour, IEnumerable<IMaterialHolder> validItems, out List<string> invalidItems, Func<IMaterialHolder, bool> predicate)
+		{
+			return CheckFilter(filter, filterBehaviour, validItems.Where(predicate), out invalidItems);
+		}
+
+		/// <summary>
 		/// Strict check, Does not Acknowledge model items that are missing.
 		/// </summary>
 		public static bool CheckFilter(ItemFilter filter, FilterBehaviour filterBehaviour, IEnumerable<string> validItems, out List<string> invalidFilterElements)
