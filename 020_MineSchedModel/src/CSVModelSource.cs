@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
 using System.Linq;
+using MineSched.Util.IO;
 using Diagram;
 using MineSched.Model.GeoData;
 
@@ -184,6 +188,59 @@ namespace MineSched.Model
 		}
 
 		/// <summary>
+		/// Whether the column names are read with ColumnPrefix in front
+		/// </summary>
+		public bool UseColumnPrefix { get; set; }
+
+		public string ColumnPrefix { get; set; }
+
+		/// <summary>
+		/// The optional chainage column
+		/// </summary>
+		public string ChainageColumn { get; set; }
+
+		/// <summary>
+		/// The columns that model properties are read from
+		/// </summary>
+		public List<CSVPropertyColumn> PropertyColumns { get; } = new List<CSVPropertyColumn>();
+
+		/// <summary>
+		/// An expression over the row's columns; a row is processed only where it is true. Blank
+		/// processes every row.
+		/// </summary>
+		public string ProcessingPredicate { get; set; }
+
+		/// <summary>
+		/// Loads the file from the header row on into a table whose column types are guessed from
+		/// their values; empty when the file cannot be read.
+		/// </summary>
+		public DataTable LoadDataTable()
+		{
+			int lineCount;
+			using (var reader = FileTools.ReadTextFileLines(Model.GeometrySource.FinalAddress, Math.Max(HeaderRow - 1, 0), int.MaxValue, out lineCount))
+				return reader == null ? new DataTable() : CSVTools.LoadCSV(reader, HeaderRow >= 1 ? CSVTools.ColumnCreationMethod.UseHeader : CSVTools.ColumnCreationMethod.UseRawCells);
+		}
+
+		/// <summary>
+		/// Evaluates the predicate with the row's values as its parameters, by column name.
+		/// </summary>
+		public static bool EvaluatePredicate(DataRow row, string predicate)
+		{
+			var expression = new NCalc.Expression(predicate);
+			foreach (DataColumn column in row.Table.Columns)
+				expression.Parameters[column.ColumnName] = row[column];
+			return Convert.ToBoolean(expression.Evaluate(), CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Converts a raw value to the column's type; throws when it cannot.
+		/// </summary>
+		public static object ConvertColumn(DataColumn column, object value)
+		{
+			return Convert.ChangeType(value, column.DataType, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
 		/// Assigns the property values from another instance to this instance of the same type
 		/// </summary>
 		/// <param name="other">The other instance of the same type to assign values from</param>
@@ -220,5 +277,17 @@ namespace MineSched.Model
 			result.AssignFrom(this);
 			return result;
 		}
+	}
+
+	/// <summary>
+	/// A model property read from a CSV column
+	/// </summary>
+	[Serializable]
+	public class CSVPropertyColumn
+	{
+		public string PropertyName { get; set; }
+		public string ColumnName { get; set; }
+		public bool IsReadOnly { get; set; }
+		public object DefaultValue { get; set; }
 	}
 }

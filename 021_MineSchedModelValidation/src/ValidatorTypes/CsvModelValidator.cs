@@ -25,7 +25,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 	        
 			//Used for later lookups
 	        var prefix = (csvModel.UseColumnPrefix && !string.IsNullOrWhiteSpace(csvModel.ColumnPrefix)) ? csvModel.ColumnPrefix : string.Empty;
-	        var tonModelColumn = table.Columns.Contains(prefix + csvModel.TonnageColumn) ? table.Columns[prefix + csvModel.TonnageColumn] : null;
+	        var tonModelColumn = table.Columns.Contains(prefix + csvModel.MassColumn) ? table.Columns[prefix + csvModel.MassColumn] : null;
 	        var volModelColumn = table.Columns.Contains(prefix + csvModel.VolumeColumn) ? table.Columns[prefix + csvModel.VolumeColumn] : null;
 	        // Chainage is optional. A blank name gives null here, and it is then left out of the
 	        // per-row checks below.
@@ -35,7 +35,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 			var validPropertyColumnMappings = csvModel.PropertyColumns.Where(c => c != null);
 	        var group = new Dictionary<string, Func<CSVModelSource, DataColumn>>
 	        {
-		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.TonnageColumn), m => tonModelColumn },
+		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.MassColumn), m => tonModelColumn },
 		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.VolumeColumn), m => volModelColumn },
 		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.ChainageColumn), m => chainageColumn }
 	        };
@@ -71,7 +71,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
 		        var validationMapping = new Dictionary<System.Tuple<string, DataColumn>, string>
 		        {
-			        { new System.Tuple<string, DataColumn>(ValidatorResources.CSV_MODEL_TONNAGE, tonModelColumn), csvModel.TonnageColumn },
+			        { new System.Tuple<string, DataColumn>(ValidatorResources.CSV_MODEL_TONNAGE, tonModelColumn), csvModel.MassColumn },
 			        { new Tuple<string, DataColumn>(ValidatorResources.CSV_MODEL_VOLUME, volModelColumn), csvModel.VolumeColumn }
 		        };
 
