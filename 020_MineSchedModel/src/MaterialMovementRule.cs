@@ -105,6 +105,13 @@ namespace MineSched.Model
         public static readonly decimal DEFAULT_RATIO_OR_PRIORITY = 1m;
 
         /// <summary>
+        /// Names of the production properties that limit the amount and load units a rule moves.
+        /// </summary>
+        public const string MIN_AMOUNT = "MIN_AMOUNT";
+        public const string LOAD_UNITS = "LOAD_UNITS";
+        public const string MAX_AMOUNT = "MAX_AMOUNT";
+
+        /// <summary>
         /// The name of the destination holder, null when none is set.
         /// </summary>
         public string DestinationLocationName { get { return DestinationLocation == null ? null : DestinationLocation.Name; } }

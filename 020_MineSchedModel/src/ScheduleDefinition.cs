@@ -404,6 +404,8 @@ namespace MineSched.Model
 
 		public IEnumerable<LocationDefinition> FillLocations { get { return Locations.Where(l => l.LocationType == LocationDefinition.LocationTypes.Fill); } }
 
+		public IEnumerable<BaseLocationDefinition> LocationsAndStockpiles { get { return Locations.Cast<BaseLocationDefinition>().Concat(Stockpiles); } }
+
 		public CombinedBindingList<IMaterialHolder> MaterialHolders
 		{
 			get

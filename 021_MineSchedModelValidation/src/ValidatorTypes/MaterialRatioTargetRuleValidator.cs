@@ -91,7 +91,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 // If locations that matched regex, but not the set of locations with movements, we need to know what they were:
                 var allMatches =
                     from p in this.Schedule.LocationsAndStockpiles
-                    where ratioToLocationsWildcard.IsMatch<IMaterialHolder>(p)
+                    where ratioToLocationsWildcard.AcceptItem(p)
                     select p.Name;
 
                 // If no locations matched the regex, give an error
@@ -123,9 +123,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // > Quality aggregation by name is reported in ValidatorResources.MATERIAL_QUALITIES_ARE_INVALID
 
                     // Filter namesIgnoringAggregation for the material class/quality combinations that the ratio references
-                    string materialClassWildcard = (rule.RatioFromLocation as MaterialRatioTargetRule.Ratio).MaterialClass;
-                    // Keeps only the material filters that match the from-side material class. A
-                    // null RatioFromLocation would throw here.
+                    string materialClassWildcard = rule.FromMaterialClassesWildcard.ToString();
+                    // Keeps only the material filters that match the from-side material class.
                     matchClasses = matchClasses.Where(p => ValidationHelper.MaterialClassesOrQualitiesMatch(materialClassWildcard, p));
                     if (!matchClasses.Any())
                     {
@@ -142,7 +141,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     }
 
                     // Exclude material classes that are aggregated
-                    var qualityNames = (from p in this.Schedule.MaterialQuality.Values
+                    var qualityNames = (from p in this.Schedule.MaterialQualityDefinitions
                                         where p.ReportBy == ValueAggregation.Name
                                         select p.Name);
 
