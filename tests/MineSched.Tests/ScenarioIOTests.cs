@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Activities;
+using MineSched.Model.Development;
 using MineSched.Model.IO;
 using MineSched.Util.Localization;
 using Xunit;
@@ -49,8 +51,12 @@ namespace MineSched.Tests
             truck.Calendars.Add(shutdown);
             sd.MiningResources.Add(truck);
             sd.ActivitySetup.Activities.Add(new Activity { Type = ActivityType.Drilling, CustomName = "Drill" });
+            var heading = new Heading { Name = "Drive", Direction = LineDirection.Backwards, Centreline = new Centreline("c", "d", new[] { new Vector3(10, 0, 0), new Vector3(10, 20, -5) }) };
+            sd.DevelopmentSetup.Design.Headings = new[] { heading };
+            sd.DevelopmentSetup.Design.Parameters.Add(new HeadingParameter { Heading = heading, LengthAlong = 5, Density = 2.65m });
             sd.TruckDefinitions.Add(new TruckDefinition { Name = "CAT", MassPerLoad = 220 });
             scenario.DefaultSettings.GraphicalOutputDateTimeFormat = "yyyy-MM";
+            scenario.DefaultSettings.AnimationSettings.ProductionColourMode = AnimationSettings.ProductionColourModeEnum.Elevation;
             sd.Workbook = sd.WorkbookSet.Workbooks.Add();
             sd.Workbook.Worksheets[0].Cells["B2"].Value = 42.5;
             var file = TempFile();
@@ -72,8 +78,15 @@ namespace MineSched.Tests
                 Assert.IsType<ProductionResource>(resource);
                 Assert.Same(calendar, Assert.Single(resource.Calendars));
                 Assert.Equal(new[] { "Mining", "Drill" }, rsd.ActivitySetup.Activities.Select(a => a.Name));
+                var readHeading = Assert.Single(rsd.DevelopmentSetup.Design.Headings);
+                Assert.Equal(LineDirection.Backwards, readHeading.Direction);
+                Assert.Equal(new Vector3(10, 20, -5), readHeading.Points[1]);
+                var parameter = Assert.Single(rsd.DevelopmentSetup.Design.Parameters);
+                Assert.Same(readHeading, parameter.Heading);
+                Assert.Equal(2.65m, parameter.Density);
                 Assert.Equal(220m, Assert.Single(rsd.TruckDefinitions).MassPerLoad);
                 Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
+                Assert.Equal(AnimationSettings.ProductionColourModeEnum.Elevation, read.DefaultSettings.AnimationSettings.ProductionColourMode);
                 Assert.Equal(42.5, rsd.Workbook.Worksheets[0].Cells["B2"].Value);
             }
             finally
