@@ -120,13 +120,9 @@ namespace MineSched.Model.IO.XML
                     new XElement("reportedvalues", WriteDashboardChartValues())));
             _Archive.WriteFile(ScenarioFileConstants.ScenarioXmlFileName, document.ToString());
 
-            if (!IsV60)
-            {
-                _Archive.WriteFile(ScenarioFileConstants.HaulageXmlFileName, new XDocument(new XElement("haulage", WriteHaulage())).ToString());
-            }
+            _Archive.WriteFile(ScenarioFileConstants.HaulageXmlFileName, new XDocument(new XElement("haulage", WriteHaulage())).ToString());
 
             WriteHeadingCentrelines();
-            progress.SubTask = Localizer.Format(() => Properties.Resources.SaveScenario_Progress_Writing_Heading_Parameters);
             WriteHeadingParameters();
             WriteWorkbook();
         }
@@ -329,6 +325,10 @@ namespace MineSched.Model.IO.XML
             var numericUserParams = userParams.Where(p => p.Type == UserDefinedParameterType.Numeric).ToArray();
             var textUserParams = userParams.Where(p => p.Type == UserDefinedParameterType.Text).ToArray();
 
+            if (initialParameters.Count > 0 || parameters.Count > 0)
+            {
+                progress.SubTask = Localizer.Format(() => Properties.Resources.SaveScenario_Progress_Writing_Heading_Parameters);
+            }
             if (initialParameters.Count > 0)
             {
                 archive.WriteFile("initialparameters", WriteHeadingParameterRows(initialParameters, numericUserParams, textUserParams, headings, profiles, models));
