@@ -182,8 +182,12 @@ namespace MineSched.Model.IO.XML
                 case RepeatingDateDefinition.FrequencyUnitEnum.Year:
                     day = new XElement("daymonthyear", WriteDateAndTime(h.DateForAnnualHoliday));
                     break;
-                default:
+                case RepeatingDateDefinition.FrequencyUnitEnum.Once:
                     day = new XElement("date", WriteDateAndTime(h.DateForAnnualHoliday));
+                    break;
+                default:
+                    // A daily holiday is told by its repeat element alone.
+                    day = null;
                     break;
             }
             return new object[]
