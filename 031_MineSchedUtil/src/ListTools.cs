@@ -480,7 +480,7 @@ namespace MineSched.Util
         /// Each item is compared with the last item kept, not its neighbour. With "differ by at
         /// most 1" as the equality, [1,2,3] gives [1,3].
         /// </summary>
-        public static T[] RemoveConsecutiveDuplicatesRetainFirst<T>(IList<T> items, Func<T, T, bool> equalityFunc)
+        public static T[] RemoveConsecutiveDuplicatesRetainFirst<T>(this IList<T> items, Func<T, T, bool> equalityFunc)
         {
             if (items == null || items.Count == 0)
             {
@@ -509,7 +509,7 @@ namespace MineSched.Util
         /// Each item is compared with its immediate neighbour, so with "differ by at most 1" as the
         /// equality, [1,2,3] collapses to [3].
         /// </summary>
-        public static T[] RemoveConsecutiveDuplicatesRetainLast<T>(IList<T> items, Func<T, T, bool> equalityFunc)
+        public static T[] RemoveConsecutiveDuplicatesRetainLast<T>(this IList<T> items, Func<T, T, bool> equalityFunc)
         {
             if (items == null || items.Count == 0)
             {

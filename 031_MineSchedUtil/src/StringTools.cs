@@ -23,6 +23,35 @@ namespace MineSched.Util
         }
 
         /// <summary>
+        /// Turns the \uXXXX escapes with which Tcl scripts return characters above 128 back into
+        /// those characters; other text is left as it is.
+        /// </summary>
+        public static string TCLStringToUnicode(this string value)
+        {
+            if (value == null || value.IndexOf("\\u", StringComparison.Ordinal) < 0)
+            {
+                return value;
+            }
+
+            var result = new StringBuilder(value.Length);
+            for (int i = 0; i < value.Length; i++)
+            {
+                int code;
+                if (value[i] == '\\' && i + 5 < value.Length && value[i + 1] == 'u'
+                    && int.TryParse(value.Substring(i + 2, 4), System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out code))
+                {
+                    result.Append((char)code);
+                    i += 5;
+                }
+                else
+                {
+                    result.Append(value[i]);
+                }
+            }
+            return result.ToString();
+        }
+
+        /// <summary>
         /// True when argument is the command-line switch name, written "-name", "--name" or
         /// "/name" in any case.
         /// </summary>

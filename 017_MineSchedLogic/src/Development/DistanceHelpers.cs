@@ -25,7 +25,7 @@ namespace MineSched.Logic.Development
         }
 
 
-        public static double GetLengthAlong(IList<ThreeDVector> points)
+        public static double GetLengthAlong(this IList<ThreeDVector> points)
         {
             return GetLengthAlong(points, 0, points.Count);
         }
@@ -73,7 +73,7 @@ namespace MineSched.Logic.Development
         /// Returns the index of the vertex lying at the target distance within tolerance, or -1
         /// when the target falls inside a segment or past the end.
         /// </summary>
-        public static int FindIndex(IList<ThreeDVector> points, double target)
+        public static int FindIndex(this IList<ThreeDVector> points, double target)
         {
             if (Smidgen.Equals(0, target))
                 return 0;
@@ -107,7 +107,7 @@ namespace MineSched.Logic.Development
         /// Returns the start index of the segment whose end reaches the target, so the target lies
         /// on segment i to i+1; past the end it returns the last index.
         /// </summary>
-        public static int FindIndexBefore(IPointsArray points, double target)
+        public static int FindIndexBefore(this IPointsArray points, double target)
         {
             var totalDistance = 0.0;
             var i = 0;
@@ -222,7 +222,7 @@ namespace MineSched.Logic.Development
         }
 
         //Merges the points passed in with points that were created every few meters along the line. This is a lot easier when doing work on a PointsArray then on a vector3[] hence the reason for 2 fucntions
-        public static TResult[] CreateExtraPointsOnDistances<TResult>(IList<ThreeDVector> items, double[] extraDistances, Func<ThreeDVector, int, TResult> createPointFunc, Func<ThreeDVector, int, TResult> createPointAtIndexFunc)
+        public static TResult[] CreateExtraPointsOnDistances<TResult>(this IList<ThreeDVector> items, double[] extraDistances, Func<ThreeDVector, int, TResult> createPointFunc, Func<ThreeDVector, int, TResult> createPointAtIndexFunc)
         {
             var resultPoints = new List<TResult>();
             // Extra distances must be ascending, since each segment consumes only a leading run of

@@ -257,7 +257,7 @@ namespace MineSched.Logic.Haulage
         /// source, destination and route expression fall into one group. This relies on the tuple
         /// comparing items by value.
         /// </summary>
-        private class HaulageGroup : Tuple<Period, MaterialClass, Location, MiningBlock, Location, FillBlock, HaulageRouteExpression>
+        private class HaulageGroup : Tuple<MineSched.Results.Types.Period, MaterialClass, MineSched.Results.Types.LocationTypes.Location, MiningBlock, MineSched.Results.Types.LocationTypes.Location, FillBlock, HaulageRouteExpression>
         {
             public HaulageGroup(MaterialMovement movement) : 
                 base(movement.Period, movement.MaterialClass, movement.SourceLocation, movement.SourceBlock,
@@ -298,11 +298,11 @@ namespace MineSched.Logic.Haulage
 
             foreach (var group in groups.Keys)
             {
-                Period period = group.Item1;
+                var period = group.Item1;
                 MaterialClass materialClass = group.Item2;
-                Location sourceLocation = group.Item3;
+                var sourceLocation = group.Item3;
                 MiningBlock sourceBlock = group.Item4;
-                Location destinationLocation = group.Item5;
+                var destinationLocation = group.Item5;
                 FillBlock destinationBlock = group.Item6;
                 HaulageRouteExpression haulRouteExpression = group.Item7;
 

@@ -271,7 +271,7 @@ namespace MineSched.Logic.Haulage
             // Empty-path velocities are looked up by the segment name of the full bench line's
             // first point.
             var emptypathVelocities = HaulageHelper.SetVelocityForPoints(reversedPointArray,
-                route.BenchVelocities.Where(b => NameComparer.Equals(b.HaulLineName, fullBenchHaulCentreline.VectorWithSegmentName[fullBenchHaulCentreline.Points.First()])),
+                route.BenchVelocities.Where(b => Scenario.NameComparer.Equals(b.HaulLineName, fullBenchHaulCentreline.VectorWithSegmentName[fullBenchHaulCentreline.Points.First()])),
                 HaulPathType.Empty);
 
             fullPoints.AddRange(emptypathVelocities.Select(v => v.Item1));

@@ -7,6 +7,7 @@ using MineSched.Util.Geometry;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 using System;

@@ -176,7 +176,7 @@ namespace MineSched.Logic.Haulage
                 double periodSecondsForTruckHours = (period.EndDate - period.StartDate).TotalSeconds / 3600.0;
                 foreach (var haul in hauls)
                 {
-                    var massPerLoad = (haul.Truck != null) ? haul.Truck.MassPerLoad : 0.0;
+                    var massPerLoad = (haul.Truck != null) ? (double)haul.Truck.MassPerLoad : 0.0;
                     var time = (haul.Truck != null) ? haul.TimeToHaul.TotalSeconds : 0.0;
 
                     // Hauls with no truck or a zero load size add nothing to hours or trucks,

@@ -15,6 +15,7 @@ using MineSched.Util.Localization;
 using MineSched.Util.IO;
 using MineSched.Logic.Haulage;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.Logic.Development;
 using MineSched.Logic.Scheduling;
 using MineSched.Model.Activities;

@@ -13,6 +13,7 @@ using MineSched.Model.Results;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
+using SpreadsheetGear;
 
 namespace MineSched.Logic.Scheduling
 {
@@ -185,9 +186,10 @@ namespace MineSched.Logic.Scheduling
         #region Engine parameters
 
         /// <summary>
-        /// Writes what the engine reads for this scenario: its schedule as the engine's model
-        /// (Parameters.xml) into the working files folder. Returns false when there is no
-        /// scenario.
+        /// Writes what the engine reads for this scenario into the working files folder: its
+        /// parameters as the legacy (5.1) parameters workbook that the scripts read from
+        /// LegacyParametersFolder (Parameters.xls), and its schedule as the engine's model
+        /// (Parameters.xml). Returns false when there is no scenario.
         /// </summary>
         public static bool PrepareParameters(Scenario scenario, PrepareParametersOptions options = null)
         {
@@ -196,8 +198,26 @@ namespace MineSched.Logic.Scheduling
                 return false;
             }
 
-            var definition = scenario.CreateEngineScheduleDefinition(options ?? PrepareParametersOptions.Default);
-            using (var serializer = new XMLEngineSerializer(new StreamWriter(EnsureTrashPath(scenario, "Parameters.xml"), false, Encoding.UTF8), "Parameters"))
+            options = options ?? PrepareParametersOptions.Default;
+            string trashPath = EnsureTrashPath(scenario);
+
+            IWorkbookSet workbookSet = Factory.GetWorkbookSet();
+            try
+            {
+                IWorkbook workbook = workbookSet.Workbooks.OpenFromMemory(Resources.Master_MineSched_sched_params);
+                using (var exporter = new WorkbookV51Exporter(scenario, workbookSet, workbook, trashPath, options))
+                {
+                    exporter.Export(string.Empty);
+                }
+                workbook.SaveAs(Path.Combine(trashPath, "Parameters.xls"), FileFormat.Excel8);
+            }
+            finally
+            {
+                workbookSet.Dispose();
+            }
+
+            var definition = scenario.CreateEngineScheduleDefinition(options);
+            using (var serializer = new XMLEngineSerializer(new StreamWriter(Path.Combine(trashPath, "Parameters.xml"), false, Encoding.UTF8), "Parameters"))
             {
                 serializer.Serialize("ScheduleDefinition", definition);
             }
