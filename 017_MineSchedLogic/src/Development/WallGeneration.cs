@@ -89,7 +89,7 @@ namespace MineSched.Logic.Development
         private static Image DrawProfilePreview(int size, Profile profile)
         {
             Image image = new Bitmap(size, size, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            using (Graphics graphics = Graphics.FromImage(image))
+            using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(image))
             {
                 Vector3 minPoint = Vector3.Min(new Vector3(0.0, 0.0, 0.0), profile.PointsMin);
                 Vector3 maxPoint = Vector3.Max(new Vector3(0.0, 0.0, 0.0), profile.PointsMax);

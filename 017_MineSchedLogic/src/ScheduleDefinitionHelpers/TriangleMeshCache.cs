@@ -174,7 +174,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 			if (geometrySource != null)
 			{
 				var combined = new TriangleMesh();
-				using (var reader = new GeometryFileReader(geometrySource, useMemoryCache: true))
+				using (var reader = new GeometryFileReader(geometrySource, true))
 				{
 					foreach (var entry in reader.ReadToTriangles())
 					{
@@ -211,7 +211,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 			{
 				using (var reader = new StreamReader(absoluteDtmFilePath))
 				{
-					var mesh = IO.Ply.PlyFileFormat.ReadPly(reader);
+					var mesh = MineSched.IO.Ply.PlyFileFormat.ReadPly(reader);
 					if (mesh != null && mesh.Triangles.Count > 0)
 					{
 						plyMesh = mesh;
