@@ -140,15 +140,15 @@ namespace MineSched.Logic.Outputs.CustomReports
                         // from outside only adds, and one out to outside only subtracts.
                         if (destinationIncluded && sourceIncluded)
                         {
-                            return HowToIncludeRow.AddAndSubtractRow;
+                            return HowToIncludeRow.AddWithSwellAndRemoveNoSwell;
                         }
                         if (destinationIncluded)
                         {
-                            return HowToIncludeRow.OnlyAddRow;
+                            return HowToIncludeRow.AddWithSwell;
                         }
                         if (sourceIncluded)
                         {
-                            return HowToIncludeRow.OnlySubtractRow;
+                            return HowToIncludeRow.RemoveNoSwell;
                         }
                         return HowToIncludeRow.Ignore;
                     },
@@ -216,7 +216,7 @@ namespace MineSched.Logic.Outputs.CustomReports
             var columnLocationSameAsGroupKeyLocation = groupKeyLocation == null || columnLocation == null || groupKeyLocation == columnLocation;
             var movementLocationSameAsGroupKeyLocation = groupKeyLocation == null || movementLocation == null || groupKeyLocation == movementLocation;
 
-            // All five conditions must hold. Subtract mode returns OnlyAddRow rather than AddRow.
+            // All five conditions must hold. Subtract mode returns AddNoSwell rather than AddWithSwell.
             // The movement is still counted as a positive amount here, while this method is told
             // the destination location instead of the source.
             if (materialIncluded
@@ -227,8 +227,8 @@ namespace MineSched.Logic.Outputs.CustomReports
             )
             {
                 return codeGroupAndColumn.Column.MaterialMovement == CustomReportMaterialMovement.Added
-                    ? HowToIncludeRow.AddRow
-                    : HowToIncludeRow.OnlyAddRow;
+                    ? HowToIncludeRow.AddWithSwell
+                    : HowToIncludeRow.AddNoSwell;
             }
             else
             {

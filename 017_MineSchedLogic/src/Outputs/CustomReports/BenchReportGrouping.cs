@@ -74,7 +74,7 @@ namespace MineSched.Logic.Outputs.CustomReports
 		public IEnumerable<Tuple<Period, Location, string, double, MaterialClass>> GetKeysForWork(LocationAncillaryActivityWork work)
 		{
 			// Location-level ancillary work never maps to a group in this report.
-			return Empty<Tuple<Period, Location, string, double, MaterialClass>>.Array;
+			return Array.Empty<Tuple<Period, Location, string, double, MaterialClass>>();
 		}
 
 		public IEnumerable<Tuple<Period, Location, string, double, MaterialClass>> GetKeysForWork(GroupAncillaryActivityWork work)

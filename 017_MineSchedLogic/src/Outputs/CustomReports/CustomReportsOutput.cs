@@ -228,7 +228,7 @@ namespace MineSched.Logic.Outputs.CustomReports
                 outputParams.Line2,
                 outputParams.DateFormat,
                 report.ComputeTotals,
-                report.DisplayPeriodOrder == CustomReportPeriodOrder.Row ? CSVOrientation.PivotTable : CSVOrientation.Sequential,
+                report.DisplayPeriodOrder == CustomReportPeriodOrder.Row ? CSVOrientation.TitlesHorizontal : CSVOrientation.TitlesVertical,
                 report.CSVOptions.TitleLine,
                 report.CSVOptions.DateLine,
                 report.CSVOptions.StartLine,
