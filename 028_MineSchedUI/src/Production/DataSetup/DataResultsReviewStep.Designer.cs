@@ -43,7 +43,7 @@ namespace MineSched.UI.Production.DataSetup {
             this.RefreshButtonEdit = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
             this.commonListControls = new MineSched.UI.DX.CommonListControls();
             this.butRefreshAllCharts = new DevExpress.XtraEditors.SimpleButton();
-            this.checkParametersPanelChartsTab = new MineSched.UI.Production.DataSetup.CheckParametersPanel();
+            this.checkParametersPanelChartsTab = new MineSched.UI.Production.CheckParametersPanel();
             this.chartDefinitionView = new MineSched.UI.DX.DataPresentation.ChartDefinitionView();
             this.xtraTabControl1 = new DevExpress.XtraTab.XtraTabControl();
             this.xtraTabPageCharts = new DevExpress.XtraTab.XtraTabPage();
@@ -51,7 +51,7 @@ namespace MineSched.UI.Production.DataSetup {
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.messagePanel1 = new MineSched.UI.Core.MessagePanel();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.checkParametersPanelLabelsTab = new MineSched.UI.Production.DataSetup.CheckParametersPanel();
+            this.checkParametersPanelLabelsTab = new MineSched.UI.Production.CheckParametersPanel();
             ((System.ComponentModel.ISupportInitialize)(this.runTimeCustomisationComponent1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).BeginInit();
             this.splitContainerControl1.SuspendLayout();

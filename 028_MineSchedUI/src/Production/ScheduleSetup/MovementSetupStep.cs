@@ -791,7 +791,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             this.LabelHelper = new System.Windows.Forms.Label();
             this.schema = new MineSched.UI.Canvas2D.LocationsCanvas2D();
             this.materialMovementSummary = new MineSched.UI.Production.ScheduleSetup.Detail.MaterialMovementSummary();
-            this.dynamicControlSwitcher1 = new MineSched.UI.Production.ScheduleSetup.DynamicControlSwitcher();
+            this.dynamicControlSwitcher1 = new MineSched.UI.DynamicControlSwitcher();
             this.locationToolBox1 = new MineSched.UI.Production.ScheduleSetup.Detail.LocationToolBox();
             this.tabControlAdvanced = new DevExpress.XtraTab.XtraTabControl();
             this.tabPageBasic = new DevExpress.XtraTab.XtraTabPage();

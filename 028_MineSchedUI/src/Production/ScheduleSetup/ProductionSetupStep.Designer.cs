@@ -57,7 +57,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             this.xtraTabPageProductionRates = new DevExpress.XtraTab.XtraTabPage();
             this.productionRatesSummary = new MineSched.UI.Production.ScheduleSetup.Detail.ProductionRatesSummary();
             this.xtraTabPageResourceCapacities = new DevExpress.XtraTab.XtraTabPage();
-            this.resourceRatesSummary1 = new MineSched.UI.Production.ScheduleSetup.Detail.ResourceCapacitiesSummary();
+            this.resourceRatesSummary1 = new MineSched.UI.ResourceCapacitiesSummary();
             this.xtraTabPageGroupConstraints = new DevExpress.XtraTab.XtraTabPage();
             this.groupLocationConstraintsSummary1 = new MineSched.UI.Production.ScheduleSetup.Detail.GroupLocationConstraintsSummary();
             this.dockManager1 = new DevExpress.XtraBars.Docking.DockManager(this.components);

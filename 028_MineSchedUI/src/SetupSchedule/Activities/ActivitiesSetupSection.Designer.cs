@@ -34,7 +34,7 @@ namespace MineSched.UI.SetupSchedule.Activities
             this.canvas = new MineSched.UI.SetupSchedule.Activities.ActivitiesCanvas2D();
             this.toolbox = new MineSched.UI.SetupSchedule.Activities.ActivitiesToolBox();
             this.sidePanel = new System.Windows.Forms.Panel();
-            this.dynamicControlSwitcher = new MineSched.UI.SetupSchedule.Activities.DynamicControlSwitcher(this.components);
+            this.dynamicControlSwitcher = new MineSched.UI.DynamicControlSwitcher(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.runTimeCustomisationComponent1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerMain)).BeginInit();
             this.splitContainerMain.SuspendLayout();
@@ -112,7 +112,7 @@ namespace MineSched.UI.SetupSchedule.Activities
             // dynamicControlSwitcher
             // 
             this.dynamicControlSwitcher.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dynamicControlSwitcher.FindControlType += new System.EventHandler<MineSched.UI.SetupSchedule.Activities.DynamicControlSwitcher.FindControlTypeEventArgs>(this.dynamicControlSwitcher_FindControlType);
+            this.dynamicControlSwitcher.FindControlType += new System.EventHandler<MineSched.UI.DynamicControlSwitcher.FindControlTypeEventArgs>(this.dynamicControlSwitcher_FindControlType);
             // 
             // ActivitiesSetupSection
             // 

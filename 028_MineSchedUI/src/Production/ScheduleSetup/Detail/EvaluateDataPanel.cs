@@ -303,7 +303,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.messagePanel1 = new MineSched.UI.Core.MessagePanel();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
-            this.checkParametersPanelLabelsTab = new MineSched.UI.Production.ScheduleSetup.Detail.CheckParametersPanel();
+            this.checkParametersPanelLabelsTab = new MineSched.UI.Production.CheckParametersPanel();
             ((System.ComponentModel.ISupportInitialize)(this.runTimeCustomisationComponent1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.xtraTabControl1)).BeginInit();
             this.xtraTabControl1.SuspendLayout();

@@ -154,7 +154,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 filterController = new EvaluateFilterModeController(Canvas, gridViewLocations, commonListControls);
                 filterController.DefaultPreset = filterController.AutoFilterPreset;
             }
-            MineSched.UI.Production.DataSetup.SchemaPanel.CheckForDefaultImages(this.CurrentScenario, false);
+            MineSched.UI.Production.ScheduleSetup.SchemaPanel.CheckForDefaultImages(this.CurrentScenario, false);
             AddVisibleScenarioListChanged(CurrentSchedule.Locations, LocationChangeCallback);
 
             UpdateLocations();
