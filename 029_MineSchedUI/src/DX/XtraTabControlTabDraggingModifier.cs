@@ -1,14 +1,14 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
+using DevExpress.XtraTab.ViewInfo;
 
 namespace MineSched.UI.DX
 {
     /// <summary>
-    /// Describes one step of a tab drag: the page being dragged and the page whose place it takes.
-    /// Handlers of TabPageDragging may cancel the step.
+    /// A tab page dragged over another tab and the page it would take the place of.
+    /// Cancel (in TabPageDragging) keeps both where they are.
     /// </summary>
     public class TabPageDraggedEventArgs : CancelEventArgs
     {
@@ -24,18 +24,15 @@ namespace MineSched.UI.DX
     }
 
     /// <summary>
-    /// Lets the user reorder the pages of a tab control by dragging their headers: while the left
-    /// button is held on a header, moving over another header puts the dragged page in its place.
+    /// Lets the user reorder the pages of a tab control by dragging their headers: a page dragged
+    /// over another header takes that page's place.
     /// </summary>
     public class XtraTabControlTabDraggingModifier
     {
         private readonly XtraTabControl tabControl;
         private XtraTabPage draggedPage;
 
-        /// <summary>Raised before a page is moved; set Cancel to keep the order.</summary>
         public event EventHandler<TabPageDraggedEventArgs> TabPageDragging;
-
-        /// <summary>Raised after a page has been moved.</summary>
         public event EventHandler<TabPageDraggedEventArgs> TabPageDragged;
 
         public XtraTabControlTabDraggingModifier(XtraTabControl tabControl)
@@ -46,55 +43,37 @@ namespace MineSched.UI.DX
             tabControl.MouseUp += TabControl_MouseUp;
         }
 
-        private XtraTabPage PageAt(Point point)
-        {
-            var hitInfo = tabControl.CalcHitInfo(point);
-            return hitInfo != null ? hitInfo.Page : null;
-        }
-
         private void TabControl_MouseDown(object sender, MouseEventArgs e)
         {
-            draggedPage = e.Button == MouseButtons.Left ? PageAt(e.Location) : null;
-        }
-
-        private void TabControl_MouseUp(object sender, MouseEventArgs e)
-        {
-            draggedPage = null;
+            XtraTabHitInfo hit = tabControl.CalcHitInfo(e.Location);
+            draggedPage = e.Button == MouseButtons.Left && hit.IsValid ? hit.Page : null;
         }
 
         private void TabControl_MouseMove(object sender, MouseEventArgs e)
         {
             if (draggedPage == null || e.Button != MouseButtons.Left)
-            {
                 return;
-            }
-
-            var displacedPage = PageAt(e.Location);
-            if (displacedPage == null || ReferenceEquals(displacedPage, draggedPage))
-            {
+            XtraTabHitInfo hit = tabControl.CalcHitInfo(e.Location);
+            if (!hit.IsValid || hit.Page == draggedPage)
                 return;
-            }
 
-            var args = new TabPageDraggedEventArgs(draggedPage, displacedPage);
+            var args = new TabPageDraggedEventArgs(draggedPage, hit.Page);
             if (TabPageDragging != null)
-            {
                 TabPageDragging(this, args);
-            }
             if (args.Cancel)
-            {
                 return;
-            }
 
-            // The dragged page takes the displaced page's index; the pages between shift by one.
-            int newIndex = tabControl.TabPages.IndexOf(displacedPage);
+            int index = tabControl.TabPages.IndexOf(hit.Page);
             tabControl.TabPages.Remove(draggedPage);
-            tabControl.TabPages.Insert(newIndex, draggedPage);
+            tabControl.TabPages.Insert(index, draggedPage);
             tabControl.SelectedTabPage = draggedPage;
-
             if (TabPageDragged != null)
-            {
                 TabPageDragged(this, args);
-            }
+        }
+
+        private void TabControl_MouseUp(object sender, MouseEventArgs e)
+        {
+            draggedPage = null;
         }
     }
 }
