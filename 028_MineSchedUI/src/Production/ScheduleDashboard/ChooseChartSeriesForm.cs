@@ -36,9 +36,21 @@ namespace MineSched.UI.Production.ScheduleDashboard
             Text = chartDefinition.Title;
             for (int i = 0; i < chartDefinition.Series.Count; ++i)
             {
-                checkedListSeries.Items.Add(chartDefinition.Series[i].GetFriendlyName(scenario.Configuration), i < InitiallyChosen);
+                checkedListSeries.Items.Add(new SeriesItem(chartDefinition.Series[i].GetFriendlyName(scenario.Configuration)), i < InitiallyChosen);
             }
+            // Listened to only once the series are in, so filling the list raises nothing.
+            checkedListSeries.ItemCheck += new ItemCheckEventHandler(this.checkedListSeries_ItemCheck);
             UpdateView();
+        }
+
+        /// <summary>
+        /// One list entry a series; series of the same name stay separate entries.
+        /// </summary>
+        private class SeriesItem
+        {
+            private readonly string name;
+            public SeriesItem(string name) { this.name = name; }
+            public override string ToString() { return name; }
         }
 
         private void UpdateView()
@@ -48,8 +60,11 @@ namespace MineSched.UI.Production.ScheduleDashboard
 
         private void checkedListSeries_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            // ItemCheck comes before the item changes, so the view is updated afterwards.
-            BeginInvoke(new MethodInvoker(UpdateView));
+            // ItemCheck comes before the item changes, so the count is corrected by the change.
+            int chosen = checkedListSeries.CheckedIndices.Count
+                + (e.NewValue == CheckState.Checked ? 1 : 0)
+                - (e.CurrentValue == CheckState.Checked ? 1 : 0);
+            butOK.Enabled = chosen > 0;
         }
 
         /// <summary>
@@ -99,7 +114,6 @@ namespace MineSched.UI.Production.ScheduleDashboard
             this.checkedListSeries.CheckOnClick = true;
             this.checkedListSeries.Dock = DockStyle.Fill;
             this.checkedListSeries.Name = "checkedListSeries";
-            this.checkedListSeries.ItemCheck += new ItemCheckEventHandler(this.checkedListSeries_ItemCheck);
             // 
             // panelButtons
             // 
