@@ -106,10 +106,10 @@ namespace MineSched.UI.Production
 			// to the unknown page.
 			switch (_Status)
 			{
-				case ResultsReporter.CheckInputStatus.Pass:
+				case ResultsReporter.CheckInputStatus.Passed:
 					XtraTabControlHelper.SetActivePage(this.xtraTabControl1, this.xtraTabPagePassed);
 					break;
-				case ResultsReporter.CheckInputStatus.Fail:
+				case ResultsReporter.CheckInputStatus.Failed:
 					XtraTabControlHelper.SetActivePage(this.xtraTabControl1, this.xtraTabPageFailed);
 					break;
 				default:
@@ -212,12 +212,12 @@ namespace MineSched.UI.Production
 		private void ReportResults(int nErrors, int nWarnings)
 		{
 			// If there were no errors
-			if (_Status == ResultsReporter.CheckInputStatus.Pass)
+			if (_Status == ResultsReporter.CheckInputStatus.Passed)
 			{
 				VistaDialog.ShowFromXML(() => PropertyResources.CheckInput_NoErrors);
 			}
 			else
-			if (_Status == ResultsReporter.CheckInputStatus.Fail)
+			if (_Status == ResultsReporter.CheckInputStatus.Failed)
 			{
 				// Errors, so offer to view checker results
 				CheckInputResultsForm form = new CheckInputResultsForm(this.ResultsFileFullPath, nErrors, nWarnings);
