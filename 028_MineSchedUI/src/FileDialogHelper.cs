@@ -15,6 +15,7 @@ using MineSched.Util.Localization;
 using SharedGeometryModelWrapper;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
+using GeometryDataType = MineSched.Util.Shared.Geometry.GeometrySourceTypes.GeometryDataType;
 
 namespace MineSched.UI
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 
 using System.Windows.Forms;
-using MineSched.UI.ImportExport;
 using System.Xml.Serialization;
 using MineSched.UI.Licencing;
 using MineSched.Graphics3D;
