@@ -516,12 +516,12 @@ namespace MineSched.Logic.DataPresentation
             }
             else if (schedule.MaterialQualityDefinitionsLookup.ContainsKey(name))
             {
-                IGenericValue quality = schedule.MaterialQualityDefinitionsLookup[name];
+                IGenericValue quality = (IGenericValue)schedule.MaterialQualityDefinitionsLookup[name];
                 data.SetQuantity(quality, value);
             }
             else if (schedule.UserDefinedParametersLookup.ContainsKey(name))
             {
-                IGenericValue quality = schedule.UserDefinedParametersLookup[name];
+                IGenericValue quality = (IGenericValue)schedule.UserDefinedParametersLookup[name];
                 data.SetQuantity(quality, value);
             }
         }

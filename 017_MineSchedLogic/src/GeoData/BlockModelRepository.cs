@@ -12,6 +12,7 @@ using MineSched.Util;
 using MineSched.Util.IO;
 
 using MineSched.Model.GeoData;
+using ScheduleDefinition = MineSched.Model.ScheduleDefinition;
 
 namespace MineSched.Logic.GeoData
 {

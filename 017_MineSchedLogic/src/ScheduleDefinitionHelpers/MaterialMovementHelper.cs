@@ -194,7 +194,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         /// Undefined. Without a scenario, stockpiles always count as plain stockpiles, because the
         /// additive check needs the scenario's rules.
         /// </summary>
-        public static ParametersManager.ParameterFlag GetFlagsForLocationTypes(IEnumerable<IMaterialHolder> holders, Scenario scenario = null)
+        public static ParametersManager.ParameterFlag GetFlagsForLocationTypes(this IEnumerable<IMaterialHolder> holders, Scenario scenario = null)
         {
             var flag = ParametersManager.ParameterFlag.Undefined;
             foreach (var holder in holders)

@@ -163,11 +163,11 @@ namespace MineSched.Logic.Spreadsheet
             var listsSheet = GetOrCreateListsSheet(workbook);
             var maker = new ValidationMaker(listsSheet, lists);
 
-            foreach (Category category in WorkbookInfo.PersistentSheets)
+            foreach (Category category in MineSched.Model.AdvancedSettings.PersistentSheets)
             {
                 SetupValidationForV6Worksheet(workbook, WorkbookInfo.GetDefaultSheetInfo(category), maker);
             }
-            foreach (Category category in WorkbookInfo.NonPersistentSheets)
+            foreach (Category category in MineSched.Model.AdvancedSettings.NonPersistentSheets)
             {
                 SetupValidationForV6Worksheet(workbook, WorkbookInfo.GetDefaultSheetInfo(category), maker);
             }
@@ -266,7 +266,7 @@ namespace MineSched.Logic.Spreadsheet
         {
             if (workbook != null)
             {
-                foreach (Category category in WorkbookInfo.PersistentSheets)
+                foreach (Category category in MineSched.Model.AdvancedSettings.PersistentSheets)
                 {
                     var sheetInfo = WorkbookInfo.GetDefaultSheetInfo(category);
                     var sheet = sheetInfo.GetSheet(workbook);

@@ -25,11 +25,6 @@ namespace MineSched.Util.Scripting
             this.functionName = functionName;
         }
 
-        /// <summary>
-        /// The folder relative files of the function are read against.
-        /// </summary>
-        public object WorkingDirectory { get; set; }
-
         public override string Script
         {
             get

@@ -41,11 +41,21 @@ namespace MineSched.Util.Scripting
             SetListParameter(name, paths.Select(p => ToTclPath(p)));
         }
 
+        /// <summary>
+        /// The folder the script works in and reads relative files against; it fills
+        /// %%WorkingDirectory%%.
+        /// </summary>
+        public object WorkingDirectory { get; set; }
+
         public virtual string Script
         {
             get
             {
                 var script = new StringBuilder(template);
+                if (WorkingDirectory != null)
+                {
+                    script.Replace("%%WorkingDirectory%%", ToTclPath(WorkingDirectory));
+                }
                 foreach (var p in parameters)
                 {
                     script.Replace("%%" + p.Key + "%%", p.Value);
