@@ -337,10 +337,23 @@ namespace DevExpress.XtraEditors
     /// <summary>Scroll bars of the suite: their WinForms namesakes.</summary>
     public class HScrollBar : System.Windows.Forms.HScrollBar
     {
+        /// <summary>A value outside Minimum..Maximum is brought within it, not refused.</summary>
+        public new int Value
+        {
+            get { return base.Value; }
+            set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
+        }
     }
 
     public class VScrollBar : System.Windows.Forms.VScrollBar
     {
         public bool ScrollBarAutoSize { get; set; }
+
+        /// <summary>A value outside Minimum..Maximum is brought within it, not refused.</summary>
+        public new int Value
+        {
+            get { return base.Value; }
+            set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
+        }
     }
 }
