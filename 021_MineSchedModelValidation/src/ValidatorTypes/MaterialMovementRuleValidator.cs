@@ -61,7 +61,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 {
                     locationsInMovementRule.Add(destination);
 
-                    if (!this.Schedule.AllMaterialHoldersLookup.ContainsKey(destination))
+                    if (!this.Schedule.MaterialHoldersLookup.ContainsKey(destination))
                     {
                         yield return new Problem(
                                             context,
@@ -74,14 +74,14 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             List<IMaterialHolder> sources = new List<IMaterialHolder>();
 
-            if (!string.IsNullOrWhiteSpace(rule.SourceLocationWildcard))
+            if (!string.IsNullOrWhiteSpace(rule.SourceLocationWildcard.ToString()))
             {
                 // Mining locations, mining location collections and development definitions are
                 // excluded, so a wildcard matching only those yields no source and is reported as
                 // invalid.
                 sources.AddRange(this.Schedule.ResolveMaterialHolders(
-                        Schedule.AllMaterialHoldersLookup,
-                        rule.SourceLocationWildcard,
+                        Schedule.MaterialHoldersLookup,
+                        rule.SourceLocationWildcard.ToString(),
                         true,
                         null,
                         (m) => !MaterialMovementHelper.IsMiningLocation(m)
@@ -102,12 +102,12 @@ namespace MineSched.Model.Validation.ValidatorTypes
             // Each typed destination check runs only when its name exists in the lookup; a missing
             // name was already reported as an error above, so no second warning follows.
             if (!string.IsNullOrWhiteSpace(rule.WasteDestination)
-                && Schedule.AllMaterialHoldersLookup.ContainsKey(rule.WasteDestination))
+                && Schedule.MaterialHoldersLookup.ContainsKey(rule.WasteDestination))
             {
                 // The destination may name a group, so it is resolved to all member holders and
                 // each location among them is checked on its own.
                 IEnumerable<IMaterialHolder> wasteDestinationMaterialHolders = Schedule.ResolveMaterialHolders(
-                    Schedule.AllMaterialHoldersLookup,
+                    Schedule.MaterialHoldersLookup,
                     rule.WasteDestination,
                     true,
                     null,
@@ -132,7 +132,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
             }
 
             if (!string.IsNullOrWhiteSpace(rule.PreviewDestination)
-                && Schedule.AllMaterialHoldersLookup.ContainsKey(rule.PreviewDestination))
+                && Schedule.MaterialHoldersLookup.ContainsKey(rule.PreviewDestination))
             {
                 MaterialMovementDefinition materialMovement;
                 // The preview check depends on the material movement named "internal"; if it is
@@ -145,14 +145,14 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     // from its evaluator or from its raw class list.
                     MaterialSelection selector = Configuration.Experimental("Material Movement Material Selector")
                                                  ? new MaterialSelection(rule.MaterialClassesEvaluator).WithMaterialClass(previewMaterialClass)
-                                                 : new MaterialSelection(rule.MaterialClasses).WithMaterialClass(previewMaterialClass);
+                                                 : new MaterialSelection(rule.MaterialClassesWildcard).WithMaterialClass(previewMaterialClass);
 
                     // A non-preview location is only flagged when this rule can actually select
                     // preview material.
                     if (selector.SelectsAnyAvailableMaterial())
                     {
                         IEnumerable<IMaterialHolder> previewDestinationMaterialHolders = Schedule.ResolveMaterialHolders(
-                                    Schedule.AllMaterialHoldersLookup,
+                                    Schedule.MaterialHoldersLookup,
                                     rule.PreviewDestination,
                                     true,
                                     null,
@@ -177,7 +177,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
             }
             
             if (!string.IsNullOrWhiteSpace(rule.OreDestination)
-                && Schedule.AllMaterialHoldersLookup.ContainsKey(rule.OreDestination))
+                && Schedule.MaterialHoldersLookup.ContainsKey(rule.OreDestination))
             {
                 // Ore here means classes with at least one selling price or cost; if the rule
                 // selects none, the ore destination is not checked.
@@ -186,7 +186,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 if (oreMaterialClasses.Any())
                 {
                     IEnumerable<IMaterialHolder> oreDestinationMaterialHolders = Schedule.ResolveMaterialHolders(
-                                    Schedule.AllMaterialHoldersLookup,
+                                    Schedule.MaterialHoldersLookup,
                                     rule.OreDestination,
                                     true,
                                     null,
@@ -210,10 +210,10 @@ namespace MineSched.Model.Validation.ValidatorTypes
             }
             
             if (!string.IsNullOrWhiteSpace(rule.ReclaimDestination)
-                && Schedule.AllMaterialHoldersLookup.ContainsKey(rule.ReclaimDestination))
+                && Schedule.MaterialHoldersLookup.ContainsKey(rule.ReclaimDestination))
             {
                 IEnumerable<IMaterialHolder> reclaimDestinationMaterialHolders = Schedule.ResolveMaterialHolders(
-                    Schedule.AllMaterialHoldersLookup,
+                    Schedule.MaterialHoldersLookup,
                     rule.ReclaimDestination,
                     true,
                     null,

@@ -20,7 +20,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             // Only mining, fill and stockpile holders are checked. A holder of more than one kind
             // appears once, and the query is lazy, so it is evaluated as the loop runs.
-            var locations = Schedule.IMaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)
+            var locations = Schedule.MaterialHolders.Where(holder => MaterialMovementHelper.IsMiningLocation(holder)
                                                                       || MaterialMovementHelper.IsFillLocation(holder)
                                                                       || MaterialMovementHelper.IsStockpile(holder));
 
@@ -28,30 +28,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             foreach (var location in locations)
             {
-                IList<string> invalidFilters;
-                IList<string> invalidPropertyNames;
-                IList<ParametersManager.ParameterFlag> invalidFlags;
-
-                // When the parameter lookup fails, every missing property, filter and flag is
-                // reported, and the material class check is skipped for this location.
-                if (!Schedule.ParametersManager.GetUserDefinedParameter(location.Name, rule.Property, rule.Value,
-                    out invalidFilters, out invalidPropertyNames, out invalidFlags))
-                {
-                    foreach (var p in invalidPropertyNames)
-                        yield return Problems.PropertyValueDoesNotOccurOnHolder(problemContext, p, location.Name, rule.Value);
-
-                    foreach (var x in invalidFilters)
-                        yield return Problems.FilterDoesNotOccurOnHolder(problemContext, x, location.Name, rule.Property);
-
-                    foreach (var f in invalidFlags)
-                        yield return Problems.FlagDoesNotOccurOnHolder(problemContext, f.ToString(), location.Name);
-
-                    continue;
-                }
-
-                // The filter is built from the rule's value, the same value that was just checked
-                // as a parameter for this location.
-                var itemFilter = new ItemFilter(rule.Value);
+                // The filter is built from the rule's value, read as material class names.
+                var itemFilter = FilterHelper.WildcardToFilter(rule.Value, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, Schedule.MaterialClassesLookup, true);
 
                 var invalidMaterialClasses = GetInvalidMaterialClassReturnedByFilter(itemFilter);
 
@@ -59,7 +37,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
                 // Random activities are left out, so only active non-random activities count for
                 // this report.
-                var activities = Schedule.IActivities.Where(a => a.Active && a.Type != ActivityType.Random).ToArray();
+                var activities = Schedule.ActivitySetup.Activities.Where(a => a.Active && a.Type != ActivityType.Random).ToArray();
                            
                     
                 // While any qualifying activity is active, the problem lists those activities
@@ -69,15 +47,15 @@ namespace MineSched.Model.Validation.ValidatorTypes
                     var formattedString = new FormattedString(() => ValidatorResources.ACTIVE_ACTIVITIES_ERROR, 
                         new object[] { rule.Property,rule.LocationsWildcard, rule.Value, string.Join(", ", activities.Select(a => a.Name)) }); 
 
-                    yield return new Problem(EventType.Logic, new ScheduleContext(), problemContext.Rule, formattedString);     
+                    yield return new Problem(new ScheduleContext(), problemContext.Rule, problemContext.SourceDescription, Severity.Error, formattedString);     
                 }
                 else
                 {
                     var formattedString = new FormattedString(() => ValidatorResources.PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES, 
                         new object[] { rule.Property, rule.LocationsWildcard, rule.Value, string.Join(", ", invalidMaterialClasses) });
                     
-                    yield return new Problem(EventType.Logic, new ScheduleContext() { Summary = "Rule <" + $"Rule: {problemContext.Rule}" + "> resolves to invalid Material Type Rule"}, 
-                        problemContext.Rule, formattedString);    
+                    yield return new Problem(new ScheduleContext() { Summary = "Rule <" + $"Rule: {problemContext.Rule}" + "> resolves to invalid Material Type Rule"}, 
+                        problemContext.Rule, problemContext.SourceDescription, Severity.Error, formattedString);    
                 }
                 
             }
@@ -92,7 +70,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             var formattedString = new FormattedString(
                 expression: () => ValidatorResources.PRODUCTION_PARAMETER_SUMMARY,
-                values: new object[] { rule.Property, rule.LocationsWildcard, rule.Value });
+                arguments: new object[] { rule.Property, rule.LocationsWildcard, rule.Value });
             var scheduleContext = new ScheduleContext
             {
                 ProductionLocations = { rule.LocationsWildcard.ToString() },

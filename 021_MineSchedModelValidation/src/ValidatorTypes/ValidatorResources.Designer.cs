@@ -1746,5 +1746,266 @@ namespace MineSched.Model.Validation.ValidatorTypes {
                 return ResourceManager.GetString("WORKING_TIMES_CALENDAR_SUMMARY", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ACTIVE_ACTIVITIES_ERROR.
+        /// </summary>
+        internal static string ACTIVE_ACTIVITIES_ERROR {
+            get {
+                return ResourceManager.GetString("ACTIVE_ACTIVITIES_ERROR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV_MODEL_CHAINAGE.
+        /// </summary>
+        internal static string CSV_MODEL_CHAINAGE {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_CHAINAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV_MODEL_PLEASE_SELECT.
+        /// </summary>
+        internal static string CSV_MODEL_PLEASE_SELECT {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_PLEASE_SELECT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV_MODEL_TONNAGE.
+        /// </summary>
+        internal static string CSV_MODEL_TONNAGE {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_TONNAGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CSV_MODEL_VOLUME.
+        /// </summary>
+        internal static string CSV_MODEL_VOLUME {
+            get {
+                return ResourceManager.GetString("CSV_MODEL_VOLUME", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to INVALID_PARAM_VALUE.
+        /// </summary>
+        internal static string INVALID_PARAM_VALUE {
+            get {
+                return ResourceManager.GetString("INVALID_PARAM_VALUE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to LOCATION_CONSTRAINT_RULE_UNIT.
+        /// </summary>
+        internal static string LOCATION_CONSTRAINT_RULE_UNIT {
+            get {
+                return ResourceManager.GetString("LOCATION_CONSTRAINT_RULE_UNIT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_DESTINATION_NOT_FOUND", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_SOURCE_LOCATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_QUALITIES_ARE_INVALID.
+        /// </summary>
+        internal static string MATERIAL_QUALITIES_ARE_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_QUALITIES_ARE_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_RATIO_INCOMPATIBLE.
+        /// </summary>
+        internal static string MATERIAL_RATIO_INCOMPATIBLE {
+            get {
+                return ResourceManager.GetString("MATERIAL_RATIO_INCOMPATIBLE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to NO_FROM_LOCATIONS_MATCH_FILTER.
+        /// </summary>
+        internal static string NO_FROM_LOCATIONS_MATCH_FILTER {
+            get {
+                return ResourceManager.GetString("NO_FROM_LOCATIONS_MATCH_FILTER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to NO_PROCESS_MATERIAL_QUALITIES.
+        /// </summary>
+        internal static string NO_PROCESS_MATERIAL_QUALITIES {
+            get {
+                return ResourceManager.GetString("NO_PROCESS_MATERIAL_QUALITIES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to NO_TO_LOCATIONS_MATCH_FILTER.
+        /// </summary>
+        internal static string NO_TO_LOCATIONS_MATCH_FILTER {
+            get {
+                return ResourceManager.GetString("NO_TO_LOCATIONS_MATCH_FILTER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES.
+        /// </summary>
+        internal static string PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES {
+            get {
+                return ResourceManager.GetString("PRODUCTION_FILTER_INVALID_MATERIAL_CLASSES", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to QUALITY_TARGET_RULE_INVALID_LOCATION.
+        /// </summary>
+        internal static string QUALITY_TARGET_RULE_INVALID_LOCATION {
+            get {
+                return ResourceManager.GetString("QUALITY_TARGET_RULE_INVALID_LOCATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION.
+        /// </summary>
+        internal static string QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION {
+            get {
+                return ResourceManager.GetString("QUALITY_TARGET_RULE_INVALID_LOCATION_DESTINATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to RULE_HEADING.
+        /// </summary>
+        internal static string RULE_HEADING {
+            get {
+                return ResourceManager.GetString("RULE_HEADING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to RULE_LOCATION.
+        /// </summary>
+        internal static string RULE_LOCATION {
+            get {
+                return ResourceManager.GetString("RULE_LOCATION", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY.
+        /// </summary>
+        internal static string SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY {
+            get {
+                return ResourceManager.GetString("SCOPE_LEVEL_TARGET_SINGLE_MATERIAL_ONLY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TARGET_MATERIAL_NOT_DEFINED.
+        /// </summary>
+        internal static string TARGET_MATERIAL_NOT_DEFINED {
+            get {
+                return ResourceManager.GetString("TARGET_MATERIAL_NOT_DEFINED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TARGET_MATERIAL_ONLY.
+        /// </summary>
+        internal static string TARGET_MATERIAL_ONLY {
+            get {
+                return ResourceManager.GetString("TARGET_MATERIAL_ONLY", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TARGET_PARAMETER_UNUSED_VALUE.
+        /// </summary>
+        internal static string TARGET_PARAMETER_UNUSED_VALUE {
+            get {
+                return ResourceManager.GetString("TARGET_PARAMETER_UNUSED_VALUE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TARGET_SCOPE_LEVELS_OUT_OF_RANGE.
+        /// </summary>
+        internal static string TARGET_SCOPE_LEVELS_OUT_OF_RANGE {
+            get {
+                return ResourceManager.GetString("TARGET_SCOPE_LEVELS_OUT_OF_RANGE", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to UNSUPPORTED_PROPERTY_HOLDER.
+        /// </summary>
+        internal static string UNSUPPORTED_PROPERTY_HOLDER {
+            get {
+                return ResourceManager.GetString("UNSUPPORTED_PROPERTY_HOLDER", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_WASTE_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_WASTE_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_WASTE_DESTINATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_PREVIEW_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_PREVIEW_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_PREVIEW_DESTINATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_ORE_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_ORE_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_ORE_DESTINATION_INVALID", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to MATERIAL_MOVEMENT_RULE_RECLAIM_DESTINATION_INVALID.
+        /// </summary>
+        internal static string MATERIAL_MOVEMENT_RULE_RECLAIM_DESTINATION_INVALID {
+            get {
+                return ResourceManager.GetString("MATERIAL_MOVEMENT_RULE_RECLAIM_DESTINATION_INVALID", resourceCulture);
+            }
+        }
     }
 }
