@@ -163,6 +163,25 @@ namespace DevExpress.XtraVerticalGrid
             return pd != null ? pd.GetValue(record) : null;
         }
 
+        /// <summary>The text a cell shows: its value through the row's format, else its editor's display text.</summary>
+        public string GetCellDisplayText(BaseRow row, int recordIndex)
+        {
+            object value = GetCellValue(row, recordIndex);
+            if (row.Properties.Format.FormatType != FormatType.None)
+                return row.Properties.Format.GetDisplayText(value);
+            return (row.Properties.RowEdit ?? new RepositoryItemTextEdit()).GetDisplayText(value);
+        }
+
+        /// <summary>Sizes the row header column to its widest caption.</summary>
+        public void BestFit()
+        {
+            int width = 30;
+            foreach (BaseRow row in VisibleRows)
+                width = Math.Max(width, TextRenderer.MeasureText(row.Properties.Caption ?? row.Name ?? string.Empty, Font).Width + 12);
+            RowHeaderWidth = width;
+            Invalidate();
+        }
+
         public void SetCellValue(BaseRow row, int recordIndex, object value)
         {
             object record = GetRecordObject(recordIndex);
@@ -385,7 +404,15 @@ namespace DevExpress.XtraVerticalGrid.Rows
 {
     public class RowProperties
     {
+        public RowProperties()
+        {
+            Format = new FormatInfo();
+        }
+
         public string Caption { get; set; }
+
+        /// <summary>How the row's values are turned into text.</summary>
+        public FormatInfo Format { get; private set; }
 
         public string FieldName { get; set; }
 
@@ -400,8 +427,20 @@ namespace DevExpress.XtraVerticalGrid.Rows
         {
             Properties = new RowProperties();
             ChildRows = new VGridRows(null);
+            Appearance = new AppearanceObject();
             Visible = true;
             Expanded = true;
+        }
+
+        public AppearanceObject Appearance { get; private set; }
+
+        internal VGridRows Owner { get; set; }
+
+        /// <summary>The row's place among its neighbours; setting it moves the row there.</summary>
+        public int Index
+        {
+            get { return Owner != null ? Owner.IndexOf(this) : -1; }
+            set { if (Owner != null) Owner.Move(this, value); }
         }
 
         public string Name { get; set; }
@@ -444,7 +483,35 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public void Add(BaseRow row)
         {
             row.Grid = grid;
+            row.Owner = this;
             rows.Add(row);
+            if (grid != null)
+                grid.Invalidate();
+        }
+
+        public void Insert(BaseRow row, int index)
+        {
+            Add(row);
+            Move(row, index);
+        }
+
+        public void Remove(BaseRow row)
+        {
+            rows.Remove(row);
+            row.Owner = null;
+            if (grid != null)
+                grid.Invalidate();
+        }
+
+        public int IndexOf(BaseRow row)
+        {
+            return rows.IndexOf(row);
+        }
+
+        internal void Move(BaseRow row, int index)
+        {
+            if (rows.Remove(row))
+                rows.Insert(Math.Max(0, Math.Min(index, rows.Count)), row);
             if (grid != null)
                 grid.Invalidate();
         }
@@ -610,7 +677,7 @@ namespace DevExpress.XtraVerticalGrid.Painters
                         bvi.CalcViewInfo(g);
                         var appearance = new AppearanceObject();
                         appearance.Assign(bvi.PaintAppearance);
-                        var args = new Events.CustomDrawRowValueCellEventArgs(row, record, bounds, appearance, item.GetDisplayText(value));
+                        var args = new Events.CustomDrawRowValueCellEventArgs(row, record, bounds, appearance, grid.GetCellDisplayText(row, record));
                         EventHelper.DrawnCell = new RowValueInfo
                         {
                             Bounds = bounds,

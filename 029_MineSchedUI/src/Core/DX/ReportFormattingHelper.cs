@@ -14,6 +14,8 @@ using MineSched.Util.Localization;
 
 namespace MineSched.UI.Core.DX
 {
+    using Graphics = System.Drawing.Graphics;
+
     /// <summary>
     /// A wide set of extension methods to make standard report formatting much simpler.
     /// </summary>
