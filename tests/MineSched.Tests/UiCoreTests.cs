@@ -105,8 +105,8 @@ namespace MineSched.Tests
                 var calendars = workflow.Add(setup, "Calendars", "Calendars", null, false);
                 workflow.Add(null, "Results", "Results", null, true);
 
-                // A run-time text change names the step by control and item name.
-                new LabelResource { Text = "Working calendars" }.Apply(form, "workflowControl1.Calendars");
+                // A run-time text change names the step by its item name, as a click on it keys it.
+                new LabelResource { Text = "Working calendars" }.Apply(form, "Calendars");
                 Assert.Equal("Working calendars", calendars.Caption);
 
                 var resource = new LabelResource();

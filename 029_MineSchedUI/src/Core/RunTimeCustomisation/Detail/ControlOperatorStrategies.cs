@@ -290,10 +290,13 @@ namespace MineSched.UI.Core.RunTimeCustomisation.Detail
         }
         public override WorkflowItem GetPossibleTarget(Control container, object target, IEnumerable<string> subtargets)
         {
-            if (target is WorkflowControl && subtargets.Any())
+            // A key of the item name alone reaches here with the container as the target, so the
+            // container's workflow control is looked in as well.
+            var workflow = target as WorkflowControl ?? (target as Control)?.Controls.OfType<WorkflowControl>().FirstOrDefault();
+            if (workflow != null && subtargets.Any())
             {
                 var wname = subtargets.First();
-                var witem = ((WorkflowControl)target).GetItemByName(wname);
+                var witem = workflow.GetItemByName(wname);
                 return witem;
             }
             return null;
