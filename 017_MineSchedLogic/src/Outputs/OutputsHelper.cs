@@ -312,7 +312,7 @@ namespace MineSched.Logic.Outputs
 			MiningLocationBlockCreator creator = new MiningLocationBlockCreator(scenario, outputFolder, fileType, dateFormat, host);
 			IEnumerable<LocationDefinition> locations = FilterHelper.Filter(scenario.ScheduleDefinition.Locations, scenario.DefaultSettings.GraphicalOutputBlocks.Locations);
 			// The progress reporter is taken from the host.
-			creator.CreateBlocks(locations, isProcessingSchedule: true, progress : host.Progress);
+			creator.CreateBlocks(locations, copyToOutputFolder: true, progress : host.Progress);
         }
 
         public static IList<string> ValidateGemsBenchPlans(Scenario scenario)

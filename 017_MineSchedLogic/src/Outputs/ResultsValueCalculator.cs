@@ -166,7 +166,7 @@ namespace MineSched.Logic.Outputs
                 }
                 else if (Schedule.UserCalculationsLookup.ContainsKey(qualityName))
                 {
-                    f = GetFunctionForUserCalc(Schedule.UserCalculationsLookup[qualityName]); 
+                    f = GetFunctionForUserCalc((UserCalculationDefinition)Schedule.UserCalculationsLookup[qualityName]); 
                 }
                 else
                 {
