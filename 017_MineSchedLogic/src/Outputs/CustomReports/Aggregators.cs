@@ -216,7 +216,8 @@ namespace MineSched.Logic.Outputs.CustomReports
             var columnLocationSameAsGroupKeyLocation = groupKeyLocation == null || columnLocation == null || groupKeyLocation == columnLocation;
             var movementLocationSameAsGroupKeyLocation = groupKeyLocation == null || movementLocation == null || groupKeyLocation == movementLocation;
 
-            // All five conditions must hold. Subtract mode returns AddNoSwell rather than AddWithSwell.
+            // All five conditions must hold. Added columns count the source side without swell and
+            // subtract mode the destination side with swell, as the balance does.
             // The movement is still counted as a positive amount here, while this method is told
             // the destination location instead of the source.
             if (materialIncluded
@@ -227,8 +228,8 @@ namespace MineSched.Logic.Outputs.CustomReports
             )
             {
                 return codeGroupAndColumn.Column.MaterialMovement == CustomReportMaterialMovement.Added
-                    ? HowToIncludeRow.AddWithSwell
-                    : HowToIncludeRow.AddNoSwell;
+                    ? HowToIncludeRow.AddNoSwell
+                    : HowToIncludeRow.AddWithSwell;
             }
             else
             {
