@@ -7,6 +7,7 @@ namespace MineSched.Logic.Outputs
     using Logic.Scheduling;
     using Maths;
     using Model;
+    using Model.Charting;
     using Model.GraphicalOutput;
     using Model.Results.Material;
     using Results;
@@ -169,7 +170,7 @@ namespace MineSched.Logic.Outputs
                     {
                         // The returned path always points into the results animation folder, even
                         // when copies were also written to the output folder.
-                        var dtmPath = outputGraphicalResultsFolder.GetAbsolutePath(this.GetSolidsGraphicaResultsBaseFilename(location) + this.geometrySourceType.Extension);
+                        var dtmPath = FileTools.GetAbsolutePath(outputGraphicalResultsFolder, this.GetSolidsGraphicaResultsBaseFilename(location) + this.geometrySourceType.Extension);
                         createdLocations.Add(new LocationDefinitionAndFile(location, dtmPath));
                     }
                 }
@@ -617,7 +618,7 @@ namespace MineSched.Logic.Outputs
             if (result != null)
             {
                 result.Canonicalize();
-                geometryFileWriter.AddSolid(result, id);
+                geometryFileWriter.AddSolid(result, id, 1, null, null);
             }
         }
 
