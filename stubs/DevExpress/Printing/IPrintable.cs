@@ -10,3 +10,19 @@ namespace DevExpress.XtraPrinting
         void Print(Graphics graphics, Rectangle bounds);
     }
 }
+
+namespace DevExpress.XtraPrinting
+{
+    /// <summary>Prints a control as it shows on screen, drawn at its size into the page bounds.</summary>
+    public static class PrintableImage
+    {
+        public static void Draw(System.Windows.Forms.Control control, Graphics graphics, Rectangle bounds)
+        {
+            using (var bitmap = new Bitmap(System.Math.Max(1, control.Width), System.Math.Max(1, control.Height)))
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
+                graphics.DrawImage(bitmap, bounds);
+            }
+        }
+    }
+}

@@ -44,7 +44,7 @@ namespace DevExpress.XtraVerticalGrid
         public AppearanceObject FocusedRecord { get; private set; }
     }
 
-    public class VGridControl : Control, ISupportInitialize
+    public partial class VGridControl : Control, ISupportInitialize
     {
         private object dataSource;
         private object selectedObject;
