@@ -51,6 +51,8 @@ namespace DevExpress.XtraCharts
             BorderOptions = new BorderOptions();
             CrosshairOptions = new CrosshairOptions();
             SeriesTemplate = new SeriesTemplate();
+            CrosshairEnabled = DefaultBoolean.Default;
+            ToolTipEnabled = DefaultBoolean.Default;
             Padding = new ChartPadding();
         }
 
@@ -262,13 +264,14 @@ namespace DevExpress.XtraCharts
 
             using (var font = new Font("Tahoma", 8f))
             {
-                if (Legend.Visible && shown.Count > 0) { area = DrawLegend(g, font, area, shown, colors); }
-                if (area.Width < 20 || area.Height < 20) { return; }
-                DrawDiagram(g, font, area, shown, colors);
+                var diagramArea = Legend.Visible && shown.Count > 0 ? DrawLegend(g, font, area, shown, colors, false) : area;
+                if (diagramArea.Width >= 20 && diagramArea.Height >= 20) { DrawDiagram(g, font, diagramArea, shown, colors); }
+                if (Legend.Visible && shown.Count > 0) { DrawLegend(g, font, area, shown, colors, true); }
             }
         }
 
-        private Rectangle DrawLegend(Graphics g, Font font, Rectangle area, List<Series> shown, Dictionary<Series, Color> colors)
+        /// <summary>Draws the legend (over the diagram) when asked; returns the room left for the diagram.</summary>
+        private Rectangle DrawLegend(Graphics g, Font font, Rectangle area, List<Series> shown, Dictionary<Series, Color> colors, bool draw)
         {
             var texts = shown.Select(s => string.IsNullOrEmpty(s.LegendText) ? s.Name : s.LegendText).ToList();
             int lineHeight = font.Height + 4;
@@ -295,17 +298,15 @@ namespace DevExpress.XtraCharts
                 default: y = area.Bottom - height; break;
             }
             var box = new Rectangle(x, y, width, height);
-            g.FillRectangle(Brushes.White, box);
-            g.DrawRectangle(Pens.Gray, box);
-            int cx = x + 3, cy = y + 3;
-            for (int i = 0; i < texts.Count; i++)
+            for (int i = 0; draw && i < texts.Count; i++)
             {
+                if (i == 0) { g.FillRectangle(Brushes.White, box); g.DrawRectangle(Pens.Gray, box); }
+                int cx = x + 3 + (across ? widths.Take(i).Sum() : 0), cy = y + 3 + (across ? 0 : i * lineHeight);
                 using (var brush = new SolidBrush(colors[shown[i]]))
                 {
                     g.FillRectangle(brush, cx, cy + 2, 14, lineHeight - 6);
                 }
                 g.DrawString(texts[i], font, Brushes.Black, cx + 18, cy + 1);
-                if (across) { cx += widths[i]; } else { cy += lineHeight; }
             }
 
             // An outside legend takes its room from the diagram.

@@ -209,7 +209,7 @@ namespace DevExpress.XtraCharts
 
     public class LineSeriesView : XYDiagramSeriesViewBase
     {
-        public LineSeriesView() { PointMarkerOptions = new MarkerOptions(); LineStyle = new LineStyle(); }
+        public LineSeriesView() { PointMarkerOptions = new MarkerOptions(); LineStyle = new LineStyle(); MarkerVisibility = DefaultBoolean.Default; }
 
         public DefaultBoolean MarkerVisibility { get; set; }
 
@@ -308,6 +308,8 @@ namespace DevExpress.XtraCharts
         {
             Name = name;
             Visible = true;
+            LabelsVisibility = DefaultBoolean.Default;
+            ToolTipEnabled = DefaultBoolean.Default;
             View = CreateView(viewType);
             Label = view.IsBar ? (SeriesLabelBase)new SideBySideBarSeriesLabel() : new PointSeriesLabel();
             Points = new SeriesPointCollection(() => { if (Changed != null) Changed(); });

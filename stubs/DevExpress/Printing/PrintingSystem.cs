@@ -222,6 +222,47 @@ namespace DevExpress.XtraPrinting
             return !commands.TryGetValue(command, out visibility) || visibility != CommandVisibility.None;
         }
 
+        internal int PageCount { get { return Math.Max(1, Graph.Pages.Count); } }
+
+        /// <summary>Draws one laid-out page, with the header and footer, inside the page's margins.</summary>
+        internal void DrawPage(Graphics g, Rectangle margin, int page)
+        {
+            var headerFooter = PageHeaderFooter ?? new PageHeaderFooter();
+            PageHeaderFooter.Draw(g, headerFooter.Header, new RectangleF(margin.X, margin.Y, margin.Width, PageHeaderFooter.BandHeight));
+            PageHeaderFooter.Draw(g, headerFooter.Footer, new RectangleF(margin.X, margin.Bottom - PageHeaderFooter.BandHeight, margin.Width, PageHeaderFooter.BandHeight));
+            if (page >= Graph.Pages.Count) { return; }
+            foreach (var brick in Graph.Pages[page])
+            {
+                var r = brick.Bounds;
+                var target = new Rectangle((int)(margin.X + r.X), (int)(margin.Y + PageHeaderFooter.BandHeight + r.Y), (int)r.Width, (int)r.Height);
+                var state = g.Save();
+                g.SetClip(target);
+                brick.Paint(g, target);
+                g.Restore(state);
+            }
+        }
+
+        /// <summary>The pages as images at 100 dpi, for a preview where no printer is installed to print through.</summary>
+        internal List<Bitmap> DrawPageImages()
+        {
+            var settings = PageSettings;
+            var paper = settings.Landscape ? new Size(settings.PaperSize.Height, settings.PaperSize.Width) : settings.PaperSize;
+            var margin = new Rectangle(settings.Margins.Left, settings.Margins.Top, paper.Width - settings.Margins.Left - settings.Margins.Right,
+                                       paper.Height - settings.Margins.Top - settings.Margins.Bottom);
+            var images = new List<Bitmap>();
+            for (int page = 0; page < PageCount; page++)
+            {
+                var image = new Bitmap(paper.Width, paper.Height);
+                using (var g = Graphics.FromImage(image))
+                {
+                    g.Clear(Color.White);
+                    DrawPage(g, margin, page);
+                }
+                images.Add(image);
+            }
+            return images;
+        }
+
         /// <summary>A print document that draws the laid-out pages with their header and footer.</summary>
         internal PrintDocument CreatePrintDocument()
         {
@@ -232,23 +273,7 @@ namespace DevExpress.XtraPrinting
             document.BeginPrint += (s, e) => page = 0;
             document.PrintPage += (s, e) =>
             {
-                var g = e.Graphics;
-                var margin = e.MarginBounds;
-                var headerFooter = PageHeaderFooter ?? new PageHeaderFooter();
-                PageHeaderFooter.Draw(g, headerFooter.Header, new RectangleF(margin.X, margin.Y, margin.Width, PageHeaderFooter.BandHeight));
-                PageHeaderFooter.Draw(g, headerFooter.Footer, new RectangleF(margin.X, margin.Bottom - PageHeaderFooter.BandHeight, margin.Width, PageHeaderFooter.BandHeight));
-                if (page < Graph.Pages.Count)
-                {
-                    foreach (var brick in Graph.Pages[page])
-                    {
-                        var r = brick.Bounds;
-                        var target = new Rectangle((int)(margin.X + r.X), (int)(margin.Y + PageHeaderFooter.BandHeight + r.Y), (int)r.Width, (int)r.Height);
-                        var state = g.Save();
-                        g.SetClip(target);
-                        brick.Paint(g, target);
-                        g.Restore(state);
-                    }
-                }
+                DrawPage(e.Graphics, e.MarginBounds, page);
                 page++;
                 e.HasMorePages = page < Graph.Pages.Count;
             };
@@ -322,12 +347,34 @@ namespace DevExpress.XtraPrinting
 
     public class PrintTool
     {
+        /// <summary>Shows the pages one under the other in a scrolling window.</summary>
+        private void ShowPageImages()
+        {
+            var images = PrintingSystem.DrawPageImages();
+            using (var form = new Form { Text = "Print Preview", Width = 900, Height = 700, StartPosition = FormStartPosition.CenterScreen })
+            {
+                var pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.Gray };
+                foreach (var image in images)
+                {
+                    pages.Controls.Add(new PictureBox { Image = image, SizeMode = PictureBoxSizeMode.AutoSize, Margin = new Padding(10) });
+                }
+                form.Controls.Add(pages);
+                form.ShowDialog();
+            }
+            images.ForEach(i => i.Dispose());
+        }
+
         public PrintTool(PrintingSystem ps) { PrintingSystem = ps; }
 
         public PrintingSystem PrintingSystem { get; private set; }
 
         public void ShowPreviewDialog()
         {
+            if (PrinterSettings.InstalledPrinters.Count == 0)
+            {
+                ShowPageImages();
+                return;
+            }
             using (var document = PrintingSystem.CreatePrintDocument())
             using (var dialog = new PrintPreviewDialog { Document = document, Width = 900, Height = 700 })
             {
