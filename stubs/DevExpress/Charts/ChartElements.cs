@@ -102,43 +102,36 @@ namespace DevExpress.XtraCharts
         public Color Color2 { get; set; }
     }
 
-    public class RectangleFillStyle
+    /// <summary>A fill mode and the options that go with it (gradient options for a gradient fill).</summary>
+    public class FillStyleBase<TMode>
     {
-        private FillMode fillMode;
+        private readonly Func<TMode, object> createOptions;
+        private TMode fillMode;
 
-        public FillMode FillMode
+        protected FillStyleBase(Func<TMode, object> createOptions) { this.createOptions = createOptions; }
+
+        public TMode FillMode
         {
             get { return fillMode; }
-            set { fillMode = value; Options = value == FillMode.Gradient ? new RectangleGradientFillOptions() : null; }
+            set { fillMode = value; Options = createOptions(value); }
         }
 
         public object Options { get; private set; }
     }
 
-    public class RectangleFillStyle3D
+    public class RectangleFillStyle : FillStyleBase<FillMode>
     {
-        private FillMode3D fillMode;
-
-        public FillMode3D FillMode
-        {
-            get { return fillMode; }
-            set { fillMode = value; Options = value == FillMode3D.Gradient ? new RectangleGradientFillOptions() : null; }
-        }
-
-        public object Options { get; private set; }
+        public RectangleFillStyle() : base(m => m == FillMode.Gradient ? new RectangleGradientFillOptions() : null) { }
     }
 
-    public class PolygonFillStyle
+    public class RectangleFillStyle3D : FillStyleBase<FillMode3D>
     {
-        private FillMode fillMode;
+        public RectangleFillStyle3D() : base(m => m == FillMode3D.Gradient ? new RectangleGradientFillOptions() : null) { }
+    }
 
-        public FillMode FillMode
-        {
-            get { return fillMode; }
-            set { fillMode = value; Options = value == FillMode.Gradient ? new PolygonGradientFillOptions() : null; }
-        }
-
-        public object Options { get; private set; }
+    public class PolygonFillStyle : FillStyleBase<FillMode>
+    {
+        public PolygonFillStyle() : base(m => m == FillMode.Gradient ? new PolygonGradientFillOptions() : null) { }
     }
 
     public class MarkerOptions
@@ -412,21 +405,8 @@ namespace DevExpress.XtraCharts
         public Font Font { get; set; }
     }
 
-    public class ChartTitleCollection : IEnumerable<ChartTitle>
+    public class ChartTitleCollection : List<ChartTitle>
     {
-        private readonly List<ChartTitle> items = new List<ChartTitle>();
-
-        public int Count { get { return items.Count; } }
-
-        public int Add(ChartTitle title) { items.Add(title); return items.Count - 1; }
-
-        public void AddRange(ChartTitle[] titles) { items.AddRange(titles); }
-
-        public void Clear() { items.Clear(); }
-
-        public IEnumerator<ChartTitle> GetEnumerator() { return items.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
     public class Legend
@@ -632,21 +612,8 @@ namespace DevExpress.XtraCharts
         public AxisY3D() : base("Primary AxisY") { }
     }
 
-    public class SecondaryAxisYCollection : IEnumerable<SecondaryAxisY>
+    public class SecondaryAxisYCollection : List<SecondaryAxisY>
     {
-        private readonly List<SecondaryAxisY> items = new List<SecondaryAxisY>();
-
-        public int Count { get { return items.Count; } }
-
-        public SecondaryAxisY this[int index] { get { return items[index]; } }
-
-        public int Add(SecondaryAxisY axis) { items.Add(axis); return items.Count - 1; }
-
-        public void Clear() { items.Clear(); }
-
-        public IEnumerator<SecondaryAxisY> GetEnumerator() { return items.GetEnumerator(); }
-
-        IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
     public class Diagram
