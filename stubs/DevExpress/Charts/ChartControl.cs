@@ -94,19 +94,16 @@ namespace DevExpress.XtraCharts
 
         public DefaultBoolean ToolTipEnabled { get; set; }
 
-        /// <summary>The diagram; an XY diagram is made on first read when the series are flat, a 3D one otherwise.</summary>
+        /// <summary>The diagram: a 3D one while all series have 3D views, else an XY one, made anew when the kind changes.</summary>
         public Diagram Diagram
         {
             get
             {
-                if (diagram == null)
+                bool is3D = Series.Count > 0 && Series.All(s => s.View is XYDiagram3DSeriesViewBase);
+                bool flat = Series.Count > 0 && !is3D;
+                if (diagram == null || (is3D && diagram is XYDiagram) || (flat && diagram is XYDiagram3D))
                 {
-                    bool is3D = Series.Count > 0 && Series.All(s => s.View is XYDiagram3DSeriesViewBase);
                     diagram = is3D ? (Diagram)new XYDiagram3D() : new XYDiagram();
-                }
-                else if (diagram is XYDiagram && Series.Count > 0 && Series.All(s => s.View is XYDiagram3DSeriesViewBase))
-                {
-                    diagram = new XYDiagram3D();
                 }
                 return diagram;
             }
