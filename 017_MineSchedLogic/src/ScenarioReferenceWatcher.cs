@@ -13,7 +13,7 @@ namespace MineSched.Logic
     {
         #region Fields
         IScenarioReference scenarioReference;
-        readonly BeginEndUpdater scenarioReferenceChanging = new BeginEndUpdater();
+        readonly BeginEndUpdater scenarioReferenceChanging = new BeginEndUpdater(null);
         #endregion
 
         #region Events
