@@ -23,7 +23,13 @@ namespace MineSched.Engine.Model
 		Polygons,
 		Solids,
 		Whole,
-		SlopingFaces
+		SlopingFaces,
+		Floor,
+		Path,
+		Solid1,
+		Solid2,
+		Solid3,
+		Seam
 	}
 
 	/// <summary>
@@ -54,7 +60,17 @@ namespace MineSched.Engine.Model
 		Constraint3,
 		Constraint4,
 		Constraint5,
-		Constraint6
+		Constraint6,
+		None,
+		Millions,
+		Mass,
+		Thousands,
+		Hundreds,
+		Tens,
+		Units,
+		Tenths,
+		Hundredths,
+		Thousandths
 	}
 
 	/// <summary>

@@ -91,7 +91,10 @@ namespace MineSched.Engine.Model
 	{
 		Top = 0,
 		Middle,
-		Bottom
+		Bottom,
+		Flooring,
+		Floating,
+		Centre
 	}
 
 	/// <summary>
@@ -116,6 +119,9 @@ namespace MineSched.Engine.Model
 		/// </summary>
 		X = 0,
 		Y,
-		Z
+		Z,
+		None,
+		Start,
+		End
 	}
 }

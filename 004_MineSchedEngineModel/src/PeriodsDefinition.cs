@@ -17,7 +17,8 @@ namespace MineSched.Engine.Model
 			Days,
 			Weeks,
 			Months,
-			Years
+			Years,
+			Shift
 		};
 		
 		public int TimeUnitCount;

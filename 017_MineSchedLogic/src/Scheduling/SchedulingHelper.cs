@@ -4,15 +4,18 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.IO.Serializer;
 using MineSched.Logic.Properties;
+using MineSched.Logic.Spreadsheet;
 using MineSched.Model;
 using MineSched.Model.Results;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.Scripting;
 using SpreadsheetGear;
 
 namespace MineSched.Logic.Scheduling
@@ -181,6 +184,18 @@ namespace MineSched.Logic.Scheduling
             schedule.Workbook = schedule.WorkbookSet.Workbooks.OpenFromMemory(Resources.Master_MineSched_sched_params);
         }
 
+        private static readonly ConditionalWeakTable<ScheduleDefinition, DynamicListsForSpreadsheet> workbookLists = new ConditionalWeakTable<ScheduleDefinition, DynamicListsForSpreadsheet>();
+
+        /// <summary>
+        /// Gives the columns of the schedule's workbook their checks and drop-down lists; the lists
+        /// of names come from the schedule and follow its changes. A schedule keeps one set of
+        /// lists however often it is set up.
+        /// </summary>
+        public static void SetupWorkbookValidation(ScheduleDefinition schedule)
+        {
+            WorkbookHelper.SetupValidationForV6Workbook(schedule.Workbook, workbookLists.GetValue(schedule, s => new DynamicListsForSpreadsheet(s)));
+        }
+
         #endregion
 
         #region Engine parameters
@@ -222,6 +237,30 @@ namespace MineSched.Logic.Scheduling
                 serializer.Serialize("ScheduleDefinition", definition);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Has the scripts work out the block precedences into the Precedences folder of the
+        /// results when their inputs changed since the last time or none were worked out yet.
+        /// </summary>
+        public static void CalculatePrecedencesInTclIfNeeded(Scenario scenario, IScriptedTaskHost host)
+        {
+            using (var checker = new BlockPrecedencesDependencyChecker(scenario, host))
+            {
+                if (!checker.NeedsToUpdatedPrecedences)
+                {
+                    return;
+                }
+
+                var builder = new FunctionScriptBuilder("Calculate Block Precedences");
+                string legacyParametersFolder = EnsureTrashPath(scenario);
+                builder.WorkingDirectory = scenario.WorkingDirectory;
+                builder.SetFileParameter("LegacyParametersFolder", legacyParametersFolder);
+                builder.SetFileParameter("TrashFolder", legacyParametersFolder);
+                builder.SetFileParameter("ResultsFolder", EnsureResultsPath(scenario));
+                host.Scripts.RunScript(builder.Script);
+                checker.StoreDependencies();
+            }
         }
 
         #endregion

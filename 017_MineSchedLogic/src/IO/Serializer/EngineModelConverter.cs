@@ -37,6 +37,7 @@ namespace MineSched.Logic.IO.Serializer {
 	using MaterialMovementRule = MineSched.Engine.Model.MaterialMovementRule;
 	using FillLocation = MineSched.Engine.Model.FillLocation;
 	using MiningLocation = MineSched.Results.Types.LocationTypes.MiningLocation;
+	using MiningResource = MineSched.Results.Types.ResourceTypes.MiningResource;
 	using ProductionLocation = MineSched.Engine.Model.ProductionLocation;
 
 	public static class EngineModelConverter {
@@ -355,7 +356,7 @@ namespace MineSched.Logic.IO.Serializer {
 		private static IEnumerable<LocationCollectionDefinition> CreateEngineLocationCollectionDefinitions(Scenario scenario, PrepareParametersOptions options) {
 			// Development collections are emitted only when development is written. Mining
 			// location collections are always emitted, after them.
-			foreach (DevelopmentDefinition collection in options.WriteDevelopment ? scenario.ScheduleDefinition.DevelopmentCollections : new DevelopmentDefinition[] { }) {
+			foreach (DevelopmentDefinition collection in options.WriteDevelopment ? scenario.ScheduleDefinition.DevelopmentCollections : Enumerable.Empty<DevelopmentDefinition>()) {
 				yield return new LocationCollectionDefinition {
 					Name = collection.Name,
 					DevelopmentLocationNameFilter = MaterialHolderHelper.Join(LocationHelper.GetHeadingsInCollections(scenario.ScheduleDefinition, new[] { collection }), " ")
@@ -476,12 +477,12 @@ namespace MineSched.Logic.IO.Serializer {
 			constraint.Type = ConstraintType.Block;
 			constraint.BlockAttributeName = blockConstraint.AttributeName;
 			switch (blockConstraint.Operator) {
-				case BlockConstraint.Operators.Equal: constraint.Operator = ConstraintOperatorType.EqualTo; break;
-				case BlockConstraint.Operators.NotEqual: constraint.Operator = ConstraintOperatorType.NotEqualTo; break;
-				case BlockConstraint.Operators.Less: constraint.Operator = ConstraintOperatorType.LessThan; break;
-				case BlockConstraint.Operators.LessOrEqual: constraint.Operator = ConstraintOperatorType.LessThanEqualTo; break;
-				case BlockConstraint.Operators.Greater: constraint.Operator = ConstraintOperatorType.GreaterThan; break;
-				case BlockConstraint.Operators.GreaterOrEqual: constraint.Operator = ConstraintOperatorType.GreaterThanEqualTo; break;
+				case BlockConstraint.Operators.Equal: constraint.Operator = ConstraintOperatorType.Equal; break;
+				case BlockConstraint.Operators.NotEqual: constraint.Operator = ConstraintOperatorType.NotEqual; break;
+				case BlockConstraint.Operators.Less: constraint.Operator = ConstraintOperatorType.Less; break;
+				case BlockConstraint.Operators.LessOrEqual: constraint.Operator = ConstraintOperatorType.LessOrEqual; break;
+				case BlockConstraint.Operators.Greater: constraint.Operator = ConstraintOperatorType.Greater; break;
+				case BlockConstraint.Operators.GreaterOrEqual: constraint.Operator = ConstraintOperatorType.GreaterOrEqual; break;
 				// An operator without a mapping stops the conversion rather than producing a
 				// constraint with no operator.
 				default: throw new Exception(String.Format("Unknown block constraint operator type: {0}", blockConstraint.Operator.ToString()));
@@ -501,6 +502,9 @@ namespace MineSched.Logic.IO.Serializer {
 			constraint.LowerBound = stringConstraint.LowerBound.HasValue ? stringConstraint.LowerBound.ToString() : String.Empty;
 			constraint.UpperBound = stringConstraint.UpperBound.HasValue ? stringConstraint.UpperBound.ToString() : String.Empty;
 			switch (stringConstraint.ExtendDirection) {
+				case StringConstraint.Directions.X: constraint.ExtendDirection = StringConstraintExtensionType.X; break;
+				case StringConstraint.Directions.Y: constraint.ExtendDirection = StringConstraintExtensionType.Y; break;
+				case StringConstraint.Directions.Z: constraint.ExtendDirection = StringConstraintExtensionType.Z; break;
 				case StringConstraint.Directions.None: constraint.ExtendDirection = StringConstraintExtensionType.None; break;
 				case StringConstraint.Directions.Start: constraint.ExtendDirection = StringConstraintExtensionType.Start; break;
 				case StringConstraint.Directions.End: constraint.ExtendDirection = StringConstraintExtensionType.End; break;
@@ -531,7 +535,7 @@ namespace MineSched.Logic.IO.Serializer {
 
 		private static Constraint CreateXPlaneConstraint(XPlaneConstraint xPlaneConstraint) {
 			return new Constraint {
-				Type = ConstraintType.PlaneX,
+				Type = ConstraintType.XPlane,
 				Above = xPlaneConstraint.Above,
 				XYZValue = xPlaneConstraint.Value
 			};
@@ -539,7 +543,7 @@ namespace MineSched.Logic.IO.Serializer {
 
 		private static Constraint CreateYPlaneConstraint(YPlaneConstraint yPlaneConstraint) {
 			return new Constraint {
-				Type = ConstraintType.PlaneY,
+				Type = ConstraintType.YPlane,
 				Above = yPlaneConstraint.Above,
 				XYZValue = yPlaneConstraint.Value
 			};
@@ -547,7 +551,7 @@ namespace MineSched.Logic.IO.Serializer {
 
 		private static Constraint CreateZPlaneConstraint(ZPlaneConstraint zPlaneConstraint) {
 			return new Constraint {
-				Type = ConstraintType.PlaneZ,
+				Type = ConstraintType.ZPlane,
 				Above = zPlaneConstraint.Above,
 				XYZValue = zPlaneConstraint.Value
 			};
@@ -566,7 +570,7 @@ namespace MineSched.Logic.IO.Serializer {
 
 		private static Constraint CreateConstraintFileConstraint(ConstraintFileConstraint constraintFileConstraint) {
 			return new Constraint {
-				Type = ConstraintType.Constraint,
+				Type = ConstraintType.ConstraintFile,
 				Inside = constraintFileConstraint.Inside,
 				ConstraintFilePath = constraintFileConstraint.Filename
 			};
