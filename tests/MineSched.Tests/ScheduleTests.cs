@@ -3,8 +3,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using MineSched.Logic.ScheduleEngineConverter;
+using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Results.Types.MaterialTypes;
+using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;
 using Xunit;
@@ -27,10 +29,19 @@ namespace MineSched.Tests
         private class Host : IScriptedTaskHost
         {
             public IProgressFeedback Progress { get; } = new NoProgressFeedback();
-            public IScriptRunner Scripts => null;
+            public IScriptRunner Scripts { get; } = new NoTcl();
             public void RunOnUI(Action action) => action();
             public T RunOnUI<T>(Func<T> action) => action();
             public void Cancel() { }
+        }
+
+        /// <summary>
+        /// The Tcl scripts of the engine are not here: the block precedence step does nothing.
+        /// </summary>
+        private class NoTcl : IScriptRunner
+        {
+            public string RunScript(string tcl) => string.Empty;
+            public void Dispose() { }
         }
 
         /// <summary>
@@ -39,13 +50,12 @@ namespace MineSched.Tests
         /// </summary>
         private Scenario MakeScenario(bool secondAfterFirst)
         {
-            Directory.CreateDirectory(Path.Combine(folder, "results", "Model"));
-            File.WriteAllText(Path.Combine(folder, "results", "Model", "material_summary_PitA.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,240\nORE,MASS,600\n");
-            File.WriteAllText(Path.Combine(folder, "results", "Model", "material_summary_PitB.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,400\nORE,MASS,1000\n");
-
             var scenario = new Scenario();
             var schedule = scenario.ScheduleDefinition;
+            scenario.Filename = Path.Combine(folder, "Pits" + FileTools.MineSchedExtension);
             scenario.WorkingDirectory = new DirectoryReference(folder);
+            File.WriteAllText(scenario.EnsureResultsPath("Model", "material_summary_PitA.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,240\nORE,MASS,600\n");
+            File.WriteAllText(scenario.EnsureResultsPath("Model", "material_summary_PitB.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,400\nORE,MASS,1000\n");
             schedule.SchedulingStartDate = new DateTime(2026, 1, 1);
             schedule.PeriodDefinitions.Clear();
             schedule.PeriodDefinitions.Add(new SchedulingPeriodDefinition(3, SchedulingPeriodDefinition.TimeUnitType.Days, 1));
@@ -85,9 +95,9 @@ namespace MineSched.Tests
             // 240 t a day, all from PitB, the pit added first.
             Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
             Assert.Equal(new[] { 0.0, 0, 0 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
-            var report = File.ReadAllLines(Path.Combine(folder, "results", "production_summary.csv"));
+            var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv"));
             Assert.Contains(report, l => l.Contains("PitB") && l.Contains("240"));
-            Assert.True(File.Exists(Path.Combine(folder, "results", "schedule.results")));
+            Assert.True(File.Exists(scenario.EnsureResultsPath("schedule.results")));
         }
 
         [Fact]
