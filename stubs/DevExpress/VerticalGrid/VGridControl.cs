@@ -9,6 +9,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
@@ -55,6 +56,17 @@ namespace DevExpress.XtraVerticalGrid
         private VGridPainter painter;
 
         public event IndexChangedEventHandler FocusedRecordChanged;
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+        /// <summary>Asks for (and hands over) the values of rows with an UnboundType.</summary>
+        public event CustomDataEventHandler CustomUnboundData;
+
+        /// <summary>Lets the owner change a value cell's appearance before it is painted.</summary>
+        public event GetCustomRowCellStyleEventHandler RecordCellStyle;
+
+        /// <summary>Lets the owner give one cell another editor than its row's RowEdit.</summary>
+        public event GetCustomRowCellEditEventHandler CustomRecordCellEdit;
 
         public VGridControl()
         {
@@ -120,7 +132,15 @@ namespace DevExpress.XtraVerticalGrid
         public BaseRow FocusedRow
         {
             get { return focusedRow; }
-            set { CloseEditor(); focusedRow = value; Invalidate(); }
+            set
+            {
+                CloseEditor();
+                BaseRow old = focusedRow;
+                focusedRow = value;
+                if (old != value && FocusedRowChanged != null)
+                    FocusedRowChanged(this, new FocusedRowChangedEventArgs(value, old));
+                Invalidate();
+            }
         }
 
         public int LeftVisibleRecord
@@ -158,6 +178,13 @@ namespace DevExpress.XtraVerticalGrid
 
         public object GetCellValue(BaseRow row, int recordIndex)
         {
+            if (row != null && row.Properties.UnboundType != UnboundColumnType.Bound)
+            {
+                var e = new CustomDataEventArgs(row, recordIndex, true, null);
+                if (CustomUnboundData != null)
+                    CustomUnboundData(this, e);
+                return e.Value;
+            }
             object record = GetRecordObject(recordIndex);
             PropertyDescriptor pd = FindProperty(record, row);
             return pd != null ? pd.GetValue(record) : null;
@@ -169,7 +196,7 @@ namespace DevExpress.XtraVerticalGrid
             object value = GetCellValue(row, recordIndex);
             if (row.Properties.Format.FormatType != FormatType.None)
                 return row.Properties.Format.GetDisplayText(value);
-            return (row.Properties.RowEdit ?? new RepositoryItemTextEdit()).GetDisplayText(value);
+            return GetRowCellEdit(row, recordIndex).GetDisplayText(value);
         }
 
         /// <summary>Sizes the row header column to its widest caption.</summary>
@@ -184,6 +211,13 @@ namespace DevExpress.XtraVerticalGrid
 
         public void SetCellValue(BaseRow row, int recordIndex, object value)
         {
+            if (row != null && row.Properties.UnboundType != UnboundColumnType.Bound)
+            {
+                if (CustomUnboundData != null)
+                    CustomUnboundData(this, new CustomDataEventArgs(row, recordIndex, false, value));
+                InvalidateRow(row);
+                return;
+            }
             object record = GetRecordObject(recordIndex);
             PropertyDescriptor pd = FindProperty(record, row);
             if (pd != null && !pd.IsReadOnly)
@@ -191,6 +225,21 @@ namespace DevExpress.XtraVerticalGrid
                 pd.SetValue(record, value);
                 InvalidateRow(row);
             }
+        }
+
+        /// <summary>The editor of a cell: its row's RowEdit unless CustomRecordCellEdit gives another.</summary>
+        internal RepositoryItem GetRowCellEdit(BaseRow row, int recordIndex)
+        {
+            var e = new GetCustomRowCellEditEventArgs(row, recordIndex, row.Properties.RowEdit ?? new RepositoryItemTextEdit());
+            if (CustomRecordCellEdit != null)
+                CustomRecordCellEdit(this, e);
+            return e.RepositoryItem;
+        }
+
+        internal void RaiseRecordCellStyle(GetCustomRowCellStyleEventArgs e)
+        {
+            if (RecordCellStyle != null)
+                RecordCellStyle(this, e);
         }
 
         protected virtual void RaiseFocusedRecordChanged(IndexChangedEventArgs e)
@@ -282,11 +331,12 @@ namespace DevExpress.XtraVerticalGrid
                 return;
             object record = GetRecordObject(focusedRecord);
             PropertyDescriptor pd = FindProperty(record, focusedRow);
-            if (pd == null || pd.IsReadOnly)
+            bool unbound = focusedRow.Properties.UnboundType != UnboundColumnType.Bound;
+            if (!unbound && (pd == null || pd.IsReadOnly))
                 return;
-            RepositoryItem item = focusedRow.Properties.RowEdit ?? new RepositoryItemTextEdit();
+            RepositoryItem item = GetRowCellEdit(focusedRow, focusedRecord);
             BaseEdit editor = item.CreateEditor();
-            editor.EditValue = pd.GetValue(record);
+            editor.EditValue = GetCellValue(focusedRow, focusedRecord);
             editor.IsModified = false;
             editor.Bounds = GetCellBounds(focusedRow, focusedRecord);
             editor.KeyDown += OnEditorKeyDown;
@@ -419,6 +469,9 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public RepositoryItem RowEdit { get; set; }
 
         public bool ReadOnly { get; set; }
+
+        /// <summary>Other than Bound: the values come from the grid's CustomUnboundData event.</summary>
+        public UnboundColumnType UnboundType { get; set; }
     }
 
     public class BaseRow : Component
@@ -580,6 +633,81 @@ namespace DevExpress.XtraVerticalGrid.Events
         public int OldIndex { get; private set; }
     }
 
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(BaseRow row, BaseRow oldRow)
+        {
+            Row = row;
+            OldRow = oldRow;
+        }
+
+        public BaseRow Row { get; private set; }
+
+        public BaseRow OldRow { get; private set; }
+    }
+
+    public delegate void CustomDataEventHandler(object sender, CustomDataEventArgs e);
+
+    /// <summary>An unbound cell's value: the handler sets Value when IsGetData, stores it when IsSetData.</summary>
+    public class CustomDataEventArgs : EventArgs
+    {
+        public CustomDataEventArgs(BaseRow row, int listSourceRowIndex, bool isGetData, object value)
+        {
+            Row = row;
+            ListSourceRowIndex = listSourceRowIndex;
+            IsGetData = isGetData;
+            Value = value;
+        }
+
+        public BaseRow Row { get; private set; }
+
+        public int ListSourceRowIndex { get; private set; }
+
+        public bool IsGetData { get; private set; }
+
+        public bool IsSetData { get { return !IsGetData; } }
+
+        public object Value { get; set; }
+    }
+
+    public delegate void GetCustomRowCellStyleEventHandler(object sender, GetCustomRowCellStyleEventArgs e);
+
+    public class GetCustomRowCellStyleEventArgs : EventArgs
+    {
+        public GetCustomRowCellStyleEventArgs(BaseRow row, int recordIndex, AppearanceObject appearance)
+        {
+            Row = row;
+            RecordIndex = recordIndex;
+            Appearance = appearance;
+        }
+
+        public BaseRow Row { get; private set; }
+
+        public int RecordIndex { get; private set; }
+
+        public AppearanceObject Appearance { get; private set; }
+    }
+
+    public delegate void GetCustomRowCellEditEventHandler(object sender, GetCustomRowCellEditEventArgs e);
+
+    public class GetCustomRowCellEditEventArgs : EventArgs
+    {
+        public GetCustomRowCellEditEventArgs(BaseRow row, int recordIndex, RepositoryItem repositoryItem)
+        {
+            Row = row;
+            RecordIndex = recordIndex;
+            RepositoryItem = repositoryItem;
+        }
+
+        public BaseRow Row { get; private set; }
+
+        public int RecordIndex { get; private set; }
+
+        public RepositoryItem RepositoryItem { get; set; }
+    }
+
     public class CustomDrawRowValueCellEventArgs : EventArgs
     {
         public CustomDrawRowValueCellEventArgs(BaseRow row, int recordIndex, Rectangle bounds, AppearanceObject appearance, string cellText)
@@ -664,12 +792,12 @@ namespace DevExpress.XtraVerticalGrid.Painters
                     TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 if (!(row is CategoryRow))
                 {
-                    RepositoryItem item = row.Properties.RowEdit ?? new RepositoryItemTextEdit();
                     for (int record = grid.LeftVisibleRecord; record < grid.RecordCount; record++)
                     {
                         var bounds = new Rectangle(grid.RowHeaderWidth + (record - grid.LeftVisibleRecord) * grid.RecordWidth, y, grid.RecordWidth, grid.RowHeight);
                         if (bounds.X > grid.ClientSize.Width)
                             break;
+                        RepositoryItem item = grid.GetRowCellEdit(row, record);
                         object value = grid.GetCellValue(row, record);
                         BaseEditViewInfo bvi = item.CreateViewInfo();
                         bvi.EditValue = value;
@@ -677,6 +805,7 @@ namespace DevExpress.XtraVerticalGrid.Painters
                         bvi.CalcViewInfo(g);
                         var appearance = new AppearanceObject();
                         appearance.Assign(bvi.PaintAppearance);
+                        grid.RaiseRecordCellStyle(new Events.GetCustomRowCellStyleEventArgs(row, record, appearance));
                         var args = new Events.CustomDrawRowValueCellEventArgs(row, record, bounds, appearance, grid.GetCellDisplayText(row, record));
                         EventHelper.DrawnCell = new RowValueInfo
                         {
