@@ -171,7 +171,7 @@ namespace MineSched.UI
                 checkSpreadsheetResourceCapacities.Tag = AdvancedSettings.Category.ResourceCapacities;
                 checkSpreadsheetSpatialRelationships.Tag = AdvancedSettings.Category.SpatialRelationships;
                 checkSpreadSheetProductionParameters.Tag = AdvancedSettings.Category.ProductionParameters;
-                checkSpreadsheetPrecedences.Tag = AdvancedSettings.Category.TaskDependencies;
+                checkSpreadsheetPrecedences.Tag = AdvancedSettings.Category.Precedences;
                 checkSpreadsheetAllPriorityDefinitions.Tag = AdvancedSettings.Category.AllPriorityDefinitions;
 
                 // This sets a global editor setting: every repository item in the process waits
@@ -347,7 +347,7 @@ namespace MineSched.UI
     /// </summary>
     void MSLog_MessageLogged(MSLog.Msg message, int indentLevel)
     {
-      if (message.Level == MSLog.Level.Error)
+      if (message.Level == MSLog.LevelError)
       {
         if (InvokeRequired)
         {
@@ -417,7 +417,7 @@ namespace MineSched.UI
     {
       WorkbookSync.TransferAll(
         CurrentScenario,
-        WorkbookSync.Source.DataOnly,
+        WorkbookSync.Source.None,
         e.Categories);
     }
 
@@ -425,7 +425,7 @@ namespace MineSched.UI
     {
       WorkbookSync.TransferAll(
         CurrentScenario,
-        WorkbookSync.Source.DataOnly,
+        WorkbookSync.Source.None,
         e.Categories);
     }
 

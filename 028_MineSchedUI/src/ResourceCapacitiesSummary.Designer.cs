@@ -398,7 +398,7 @@ namespace MineSched.UI
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.GridCapacity;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.ResourceCapacities;
             this.advancedModeController1.NormalControlBindingSource = this.resourceCapacityRuleBindingSource;
             this.advancedModeController1.NormalPage = this.tabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;

@@ -210,7 +210,7 @@ namespace MineSched.UI
 
 		protected virtual MineSched.Model.AdvancedSettings.Category? SpreadsheetCategory
 		{
-			get { return MineSched.Model.AdvancedSettings.Category.GridCapacity; }
+			get { return MineSched.Model.AdvancedSettings.Category.ResourceCapacities; }
 		}
 
 		protected override void OnDisconnectScenario()

@@ -430,7 +430,7 @@ namespace MineSched.UI
             buttons = new List<WorkflowSectionButton>();
 
             var setupHaulageResources = Make(
-                EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Haulage),
+                EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Movement),
                 Resources._20task_lags48,
 
                 Make(WorkflowSections.MaterialMovement, Resources._58_canvas_material_movement48),
@@ -457,14 +457,14 @@ namespace MineSched.UI
                 Make(EnumLocalizer.GetEnumValue(WorkflowCategories.SetupSchedule), Resources._16step_setup_schedule64,
 
                     Make(WorkflowSections.Activities, Resources._02task_activities48),
-                    Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.SetupLocations), Resources._11_task_locations48,
+                    Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Locations), Resources._11_task_locations48,
 
                         Make(WorkflowSections.Locations3D, Resources._21canvas_mining_location_stope48),
                         Make(WorkflowSections.Locations2D, Resources._05_canvas_mining_location_pit48)
                     ),
                     Make(WorkflowSections.GraphicalSequencing, Resources._10polygonsequence48),
                     setupHaulageResources,
-                    Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Evaluate2D), Resources._26task_evaluate48,
+                    Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Evaluate), Resources._26task_evaluate48,
 
                         Make(WorkflowSections.Evaluate3D, Resources._26task_evaluate48),
                         Make(WorkflowSections.Evaluate2D, Resources._26task_evaluate48)
@@ -475,7 +475,7 @@ namespace MineSched.UI
                         Make(WorkflowSections.Precedences2D, Resources._02precedencessurface48)
                     ),
                     Make(WorkflowSections.ResourcesDevelopment, Resources._48developmentresources48),
-                    Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.Production2D), Resources._12task_resources48,
+                    Make(EnumLocalizer.GetEnumValue(WorkflowSectionGroups.ProductionResources), Resources._12task_resources48,
 
                         Make(WorkflowSections.ResourcesProduction3D, Resources._09undergroundproductionresource48),
                         Make(WorkflowSections.ResourcesDevelopmentStockpiles, Resources._12task_resources48),

@@ -21,6 +21,7 @@ using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 
 namespace MineSched.UI.App
 {
@@ -797,6 +798,17 @@ namespace MineSched.UI.App
             }
         }
 
+        /// <summary>
+        /// The scenario's file name as a save dialog can take it: empty for a scenario not yet saved,
+        /// and without characters a path may not hold.
+        /// </summary>
+        private static string GetSafePath(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+                return string.Empty;
+            return new string(path.Where(c => !Path.GetInvalidPathChars().Contains(c)).ToArray());
+        }
+
         private static bool GetLock(string filename)
         {
             int tries = 0;
@@ -1041,7 +1053,7 @@ namespace MineSched.UI.App
                 // scenario and before the write, so that their changes are included in the file.
                 ScenarioReference.RaiseScenarioSaving();
 
-                WorkbookSync.TransferAll(CurrentScenario, WorkbookSync.Source.Scenario);
+                WorkbookSync.TransferAll(CurrentScenario, WorkbookSync.Source.Workbook);
 
                 // Both results paths are worked out before the tasks are queued. The old path
                 // comes from the scenario's current location, and the new one is derived from the

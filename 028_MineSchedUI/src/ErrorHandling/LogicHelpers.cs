@@ -27,7 +27,7 @@ namespace MineSched.UI.ErrorHandling
                 // The && short-circuits, so PrepareParameters runs only when the setup check
                 // passes or the user chooses to continue anyway; after a cancel no output files
                 // are written.
-                return scenario.ScheduleDefinition.CheckScheduleSetup() && scenario.PrepareParameters(options);
+                return scenario.ScheduleDefinition.CheckScheduleSetup() && SchedulingHelper.PrepareParameters(scenario, options);
             }
             catch (PrepareParametersException ex)
             {

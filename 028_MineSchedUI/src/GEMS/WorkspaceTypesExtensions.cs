@@ -9,10 +9,7 @@ namespace MineSched.UI.GEMS
 	{
 		public static bool IsPolygonWorkspaceType(this WorkspaceSubtype workspaceSubtype)
 		{
-			return workspaceSubtype == WorkspaceSubtype.Polygon || workspaceSubtype == WorkspaceSubtype.PolygonClosed ||
-			       workspaceSubtype == WorkspaceSubtype.PolygonOpen || workspaceSubtype == WorkspaceSubtype.Geology ||
-			       workspaceSubtype == WorkspaceSubtype.Mining || workspaceSubtype == WorkspaceSubtype.Area ||
-			       workspaceSubtype == WorkspaceSubtype.Suprock;
+			return WorkspaceHelper.IsPolygonSubtype(workspaceSubtype);
 		}
 
 		public static bool Contains(this WorkspaceTypes workspaceTypes, WorkspaceType workspaceType, WorkspaceSubtype? workspaceSubtype)

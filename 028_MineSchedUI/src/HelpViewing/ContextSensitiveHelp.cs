@@ -159,9 +159,9 @@ namespace MineSched.UI.HelpViewing
             if (rtc != null)
             {
                 string resourceName = GetTargetAtPoint(rtc, mousePos);
-                // Controls under the "dialogs" container are looked up in the Scenarios section,
+                // Controls under the "dialogs" container are looked up in every section (None),
                 // whatever workflow step is current.
-                WorkflowSections currentWorkflowSection = rtc.ParentControlName == "dialogs" ? WorkflowSections.Scenarios : this.CurrentWorkflowSection;
+                WorkflowSections currentWorkflowSection = rtc.ParentControlName == "dialogs" ? WorkflowSections.None : this.CurrentWorkflowSection;
                 return helpLinks.Find(ScenarioConfiguration, currentWorkflowSection, rtc.ParentControlName, resourceName, HelpLinkMatchingMode.LooseContainerOrWorkflowMatch);
             }
 
@@ -177,7 +177,7 @@ namespace MineSched.UI.HelpViewing
             // the "dialogs" container.
             if (form != null && form is VistaDialog)
             {
-                return helpLinks.Find(ScenarioConfiguration, WorkflowSections.Scenarios, "dialogs", form.Name, HelpLinkMatchingMode.LooseContainerOrWorkflowMatch);
+                return helpLinks.Find(ScenarioConfiguration, WorkflowSections.None, "dialogs", form.Name, HelpLinkMatchingMode.LooseContainerOrWorkflowMatch);
             }
 
             return null;

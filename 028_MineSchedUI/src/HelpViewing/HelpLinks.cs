@@ -44,7 +44,7 @@ namespace MineSched.UI.HelpViewing
             // TIER THREE: Base on Container/Resource
 
             var tierOne = GetContextMenuLinks().Where(link =>
-                workflowSection == WorkflowSections.Any ||
+                workflowSection == WorkflowSections.None ||
                 string.Equals(workflowSection.ToString(), link.WorkflowSection ?? string.Empty, StringComparison.OrdinalIgnoreCase)).Where(link => !configuration.HasValue || configuration == link.Configuration).ToArray();
 
             // Narrows the tier-one links to those whose container equals the requested one,

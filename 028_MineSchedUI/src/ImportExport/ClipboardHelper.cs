@@ -205,7 +205,7 @@ namespace MineSched.UI.ImportExport
 
 		public static void SetCSV(this IDataObject data, DataTable values, IEnumerable<DataColumn> columns)
 		{
-			string csv = CSVTools.TableToCSV(values, columns);
+			string csv = CSVTools.TableToCSV(values, columns, CSVTools.CSVOptions.QuoteOnlyWhenNeeded);
 
 			// Add CSV to clipboard. Although MS text claim the format to be Csv or CSV. In reality it's CSV in MS Excel.
 			data.SetData("CSV", new MemoryStream(Encoding.UTF8.GetBytes(csv)));

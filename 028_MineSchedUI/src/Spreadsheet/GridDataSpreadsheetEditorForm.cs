@@ -88,7 +88,7 @@ namespace MineSched.UI.Spreadsheet
                 var validationResult = ValidateWorksheet();
 
                 // A failed result with any other action lets the form close despite being invalid.
-                if (!validationResult.Valid && validationResult.FormAction == WorksheetValidationResult.FormActionOnFailure.TryAgain)
+                if (!validationResult.Valid && validationResult.FormAction == WorksheetValidationResult.FormActionOnFailure.KeepOpen)
                 {
                     e.Cancel = true;
                 }

@@ -257,7 +257,7 @@ namespace MineSched.UI.Spreadsheet
             // when the button was created.
             EventHandler buttonClick = (s, e) => SaveWorkbook(SelectedWorkbook);
             this.commonListControlsWorkbooks.AddCustomItem("SaveActiveWorkbook", this.barButtonSaveActiveWorkbook,
-                                                           buttonClick, 3, translate: true, separator: true);
+                                                           buttonClick, 3, beginGroup: true);
 
             this.barButtonReloadActiveWorkbook = new BarButtonItem();
             this.barButtonReloadActiveWorkbook.Caption = Properties.Resources.Dialog_Button_Save;
@@ -268,7 +268,7 @@ namespace MineSched.UI.Spreadsheet
             this.barButtonReloadActiveWorkbook.SuperTip = SuperTipHelper.CreateSuperTip(Properties.Resources.CustomiseWorkbooks_ReloadWorkbookButton_Tooltip);
             buttonClick = (s, e) => ConfirmReloadWorkbook(SelectedWorkbook);
             this.commonListControlsWorkbooks.AddCustomItem("ReloadActiveWorkbook", this.barButtonReloadActiveWorkbook,
-                                                           buttonClick, 4, translate: true, separator: false);
+                                                           buttonClick, 4, beginGroup: false);
 
             barCheckBoxAutoReloadLinks = new BarButtonItem()
             {
@@ -282,7 +282,7 @@ namespace MineSched.UI.Spreadsheet
             };
             // No click handler is given. The check button only flips Down, and
             // AutoReloadExternalWorkbook reads that state.
-            this.commonListControlsWorkbooks.AddCustomItem("AutoReloadLinks", this.barCheckBoxAutoReloadLinks, null, 5, translate: true, separator: false); 
+            this.commonListControlsWorkbooks.AddCustomItem("AutoReloadLinks", this.barCheckBoxAutoReloadLinks, null, 5, beginGroup: false); 
             
         }
 

@@ -367,7 +367,7 @@ namespace MineSched.UI.Spreadsheet
                     // how the worksheet has defined ranges displayed within a visible spreadsheet
                     WorkbookSync.TransferAdvancedSettings(
                         CurrentScenario,
-                        WorkbookSync.Source.Excel,
+                        WorkbookSync.Source.Workbook,
                         (Category)c);
                 }
             }
@@ -448,7 +448,7 @@ namespace MineSched.UI.Spreadsheet
                 // into the settings.
                 if (_Category != null && !CurrentScenario.IsUpdating)
                 {
-                    WorkbookSync.TransferAdvancedSettings(CurrentScenario, WorkbookSync.Source.Spreadsheet, (Category)_Category);
+                    WorkbookSync.TransferAdvancedSettings(CurrentScenario, WorkbookSync.Source.Workbook, (Category)_Category);
                 }
 
                 // Listeners are notified for every viewable change, even when no settings were

@@ -387,7 +387,7 @@ namespace MineSched.UI.Spreadsheet
                 CurrentScenario.AdvancedSettings.AssignFrom(SnapshotScenario.AdvancedSettings);
                 // This runs after the sheet copy and settings assignment, so the transfer reads
                 // the updated schedule definition.
-                WorkbookSync.TransferAll(CurrentScenario, WorkbookSync.Source.ScheduleDefinition);
+                WorkbookSync.TransferAll(CurrentScenario, WorkbookSync.Source.Model);
 
                 // Close reopened worksheet
                 foreach (var workbook in regretOpenedWorkbooks)
@@ -741,7 +741,7 @@ namespace MineSched.UI.Spreadsheet
 			}
 
             // This runs whether or not any workbook failed to open.
-            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.ScheduleDefinition, Category.Workbooks);
+            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.Model, Category.Workbooks);
 
             if (couldntOpenFiles.Any())
             {

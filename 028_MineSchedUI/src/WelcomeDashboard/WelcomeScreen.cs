@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using MineSched.Model;
 using MineSched.Reflection;
 using MineSched.Util.IO;
+using MineSched.UI.Licencing;
 using MineSched.Util.Shared.Licensing;
 
 namespace MineSched.UI.WelcomeDashboard

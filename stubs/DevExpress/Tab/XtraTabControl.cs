@@ -115,9 +115,23 @@ namespace DevExpress.XtraTab
         }
     }
 
+    /// <summary>The pages of an XtraTabControl; Add() makes a new page at the end and returns it.</summary>
+    public class XtraTabPageCollection : TabControl.TabPageCollection
+    {
+        public XtraTabPageCollection(XtraTabControl owner) : base(owner) { }
+
+        public XtraTabPage Add()
+        {
+            var page = new XtraTabPage();
+            Add(page);
+            return page;
+        }
+    }
+
     public class XtraTabControl : TabControl, ISupportInitialize, ISupportLookAndFeel
     {
         private readonly List<XtraTabPage> allPages = new List<XtraTabPage>();
+        private XtraTabPageCollection tabPages;
         private readonly UserLookAndFeel lookAndFeel;
         private XtraTabPage lastSelected;
         private DefaultBoolean showTabHeader = DefaultBoolean.Default;
@@ -144,6 +158,8 @@ namespace DevExpress.XtraTab
         public event TabPageChangedEventHandler SelectedPageChanged;
 
         public new AppearanceObject Appearance { get; private set; }
+
+        public new XtraTabPageCollection TabPages { get { return tabPages ?? (tabPages = new XtraTabPageCollection(this)); } }
 
         public PageAppearance AppearancePage { get; private set; }
 

@@ -15,6 +15,7 @@ namespace MineSched.UI.DX.Editors
     public class AttributeLookupEdit : PopupContainerEdit
     {
         private System.ComponentModel.IContainer components;
+        private RepositoryItemPopupContainerEdit fProperties;
 
         public override string EditorTypeName
         {

@@ -47,7 +47,6 @@ namespace DevExpress.XtraEditors.Repository
             AutoHeight = true;
             AllowFocused = true;
             AllowNullInput = DefaultBoolean.Default;
-            EditValueChangedFiringDelay = 0;
             Name = string.Empty;
             appearance.Changed += (s, e) => OnPropertiesChanged();
             displayFormat.Changed += (s, e) => OnPropertiesChanged();
@@ -129,7 +128,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 
-        public int EditValueChangedFiringDelay { get; set; }
+        /// <summary>The delay, in ms, of buffered EditValueChanged events; one setting for every item.</summary>
+        public static int EditValueChangedFiringDelay { get; set; }
 
         public bool AllowMouseWheel { get; set; }
 
@@ -183,7 +183,6 @@ namespace DevExpress.XtraEditors.Repository
                 nullText = item.nullText;
                 borderStyle = item.borderStyle;
                 EditValueChangedFiringMode = item.EditValueChangedFiringMode;
-                EditValueChangedFiringDelay = item.EditValueChangedFiringDelay;
                 AllowMouseWheel = item.AllowMouseWheel;
                 ContextMenuStrip = item.ContextMenuStrip;
                 Events.AddHandlers(item.Events);
