@@ -10,7 +10,6 @@ using MineSched.Model;
 using MineSched.Model.Development;
 using static MineSched.Model.DisplayOptions;
 using MineSched.UI.Development.Tools;
-using MineSched.UI.Orbit;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using MineSched.Graphics3D;
-using MineSched.Logic.Helpers;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Maths;

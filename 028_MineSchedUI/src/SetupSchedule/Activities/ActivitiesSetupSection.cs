@@ -19,7 +19,6 @@ using MineSched.UI.Production.ScheduleSetup;
 using MineSched.Util.Localization;
 using MineSched.Graphics3D;
 using MineSched.Maths;
-using MineSched.Results3D.DirectX;
 using DevExpress.XtraVerticalGrid.Events;
 using System.Xml.Linq;
 using SharedGeometryModelWrapper;

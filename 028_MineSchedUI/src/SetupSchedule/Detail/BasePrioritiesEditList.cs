@@ -7,15 +7,12 @@ namespace MineSched.UI.SetupSchedule.Detail {
   using System.Linq.Expressions;
   using System.Windows.Forms;
   using global::MineSched.Logic.IO.ExcelWorkbook;
-  using global::MineSched.Logic.Models.Schedule;
   using global::MineSched.Model;
   using global::MineSched.UI.DX;
   using global::MineSched.UI.DX.Editors;
   using global::MineSched.UI.DX.Grids;
   using global::MineSched.UI.Spreadsheet;
   using global::MineSched.Util;
-  using global::MineSched.Util.Comparers;
-  using global::MineSched.Util.Extensions;
   using global::MineSched.Util.Localization;
   using global::MineSched.Util.MineSchedTasks;
   using DevExpress.Utils;

@@ -13,7 +13,6 @@ using MineSched.Util.Localization;
 using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.Properties;
-using MineSched.Logic.ScheduleEngineConverter.Utils;
 using System.Xml.Linq;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;

@@ -19,7 +19,7 @@ using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Properties;
 using MineSched.Util;
 using MineSched.Util.Localization;
-using DiagramForm;
+using Diagram;
 using System.Xml.Linq;
 
 namespace MineSched.UI.SetupSchedule.Detail

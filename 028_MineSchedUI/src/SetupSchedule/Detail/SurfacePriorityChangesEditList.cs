@@ -7,6 +7,7 @@ using static MineSched.Model.AdvancedSettings;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Grids;
 using MineSched.UI.Production.ScheduleSetup;
+using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.Properties;
 using MineSched.Util;
 using MineSched.Util.Localization;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MineSched.UI.Development;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;
-using MineSched.Util.Collections;
 
 namespace MineSched.UI.SetupSchedule.Haulage
 {

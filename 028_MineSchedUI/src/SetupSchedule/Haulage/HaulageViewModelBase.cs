@@ -1,4 +1,5 @@
 using System;
+using JetBrains.Annotations;
 using MineSched.Logic;
 using MineSched.Logic.Haulage;
 using MineSched.Model;
