@@ -378,6 +378,26 @@ namespace MineSched.WinForms.TimeSlider
         }
 
         /// <summary>
+        /// Gets or sets the number of the first period of the reschedule range.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int RescheduleStartPeriod
+        {
+            get { return this.rescheduleRange.StartPeriodNumber; }
+            set { this.rescheduleRange.StartPeriodNumber = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the number of the last period of the reschedule range.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int RescheduleEndPeriod
+        {
+            get { return this.rescheduleRange.EndPeriodNumber; }
+            set { this.rescheduleRange.EndPeriodNumber = value; }
+        }
+
+        /// <summary>
         /// Gets the left and right ends of the timeline in client coordinates.
         /// </summary>
         private float TimelineLeft

@@ -29,7 +29,6 @@ using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared.Licensing;
-using ScheduleEngine;
 using DialogResources = MineSched.UI.Properties.DialogResources;
 using ModelResource = MineSched.Model.Properties.Resources;
 using LogicResources = MineSched.Logic.Properties.Resources;

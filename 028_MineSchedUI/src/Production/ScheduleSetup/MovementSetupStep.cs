@@ -7,7 +7,6 @@ using MineSched.UI.Canvas2D;
 using Diagram;
 using System.ComponentModel;
 using Diagram.Tools;
-using Diagram.Styles;
 using DevExpress.XtraBars;
 using DevExpress.Utils.Menu;
 using MineSched.Logic;

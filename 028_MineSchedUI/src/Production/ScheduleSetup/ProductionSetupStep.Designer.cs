@@ -159,7 +159,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             this.schema.DiagramSynchronised += new System.EventHandler(this.schema_DiagramSynchronised);
             this.schema.SelectedObjectChanged += new System.EventHandler(this.schema_SelectedObjectChanged);
             this.schema.SelectedObjectChanging += new System.EventHandler<Diagram.SelectedObjectsChangingArgs>(this.schema_SelectedObjectChanging);
-            this.schema.ShowingPopup += new System.EventHandler<MineSched.UI.Canvas2D.ShowingPopupEventArgs>(this.schema_ShowingPopup);
+            this.schema.ShowingPopup += new System.EventHandler<MineSched.UI.Production.ScheduleSetup.ShowingPopupEventArgs>(this.schema_ShowingPopup);
             // 
             // xtraTabControl1
             // 

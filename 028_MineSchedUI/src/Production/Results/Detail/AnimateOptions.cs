@@ -18,7 +18,7 @@ using ModelProperties = MineSched.Model.Properties;
 
 namespace MineSched.UI.Production.Results.Detail
 {
-  public partial class AnimateOptions : MineSched.UI.Core.ScenarioAwareControl
+  public partial class AnimateOptions : ScenarioAwareControl
   {
     private bool initialised = false;
 

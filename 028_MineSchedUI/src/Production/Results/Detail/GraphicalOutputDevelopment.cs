@@ -12,6 +12,7 @@ using DevExpress.XtraGrid.Columns;
 using MineSched.UI.DX;
 using MineSched.UI.DX.Editors;
 using MineSched.Util.Shared.Geometry;
+using GeometrySourceTypes = MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 
 namespace MineSched.UI.Production.Results.Detail
 {

@@ -14,7 +14,6 @@ using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 
-using FilePickerItem = MineSched.WinForms.FilePicker.FilePicker.Item;
 using System.Collections.Generic;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;

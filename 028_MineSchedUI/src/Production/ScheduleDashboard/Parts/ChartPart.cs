@@ -25,6 +25,7 @@ using System.Text;
 using System.Globalization;
 using MineSched.Util.Localization;
 using MineSched.Util;
+using ChartDefinition = MineSched.Model.Charting.ChartDefinition;
 
 namespace MineSched.UI.Production.ScheduleDashboard.Parts
 {

@@ -9,7 +9,6 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
     using System.Linq;
     using System.Xml.Linq;
     using Diagram;
-    using Diagram.Diagrams.Primitives;
     using DX;
     using DX.Grids;
     using Model;

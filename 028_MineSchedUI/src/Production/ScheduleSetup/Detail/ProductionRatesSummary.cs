@@ -10,7 +10,6 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
     using MineSched.Model;
     using MineSched.Util;
     using MineSched.UI.DX.Grids;
-    using MineSched.Util.Collections;
     using Diagram;
     using DevExpress.XtraGrid.Views.Grid;
     using System.ComponentModel;

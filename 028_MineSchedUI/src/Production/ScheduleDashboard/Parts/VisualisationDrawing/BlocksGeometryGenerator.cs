@@ -16,7 +16,6 @@ using MineSched.UI.Properties;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
 using Color = System.Drawing.Color;
-using FilterItemStore = MineSched.UI.Core.Filtering.FilterItemStore;
 
 namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
 {

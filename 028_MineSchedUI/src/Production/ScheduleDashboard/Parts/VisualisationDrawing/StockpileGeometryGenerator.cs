@@ -17,7 +17,6 @@ using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Shared.Geometry;
 
 using IGeometrySource = MineSched.Util.Shared.Geometry.IGeometrySource;
-using SourceType = MineSched.Results3D.SourceType;
 using Tuple = System.Tuple;
 
 namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
