@@ -344,7 +344,7 @@ namespace MineSched.Model
         /// with what might looks like wildcards inside.
         /// option to make wildcard comparisons case sensitive
         /// </summary>
-        public static ItemFilter WildcardToFilter<T>(string wildcard, EmptyWildcardBehaviour emptyBehaviour, 
+        public static ItemFilter WildcardToFilter<T>(this string wildcard, EmptyWildcardBehaviour emptyBehaviour, 
             IDictionary<string, T> items, bool caseSensitiveComparisons) where T : INamedObject
         {
             // A null or whitespace-only wildcard counts as empty and gives All or Nothing by the

@@ -115,5 +115,21 @@ namespace MineSched.Util
 
             return FromCurrentCulture(text) ?? DateTime.MinValue;
         }
+
+        /// <summary>
+        /// A table cell as a date: a DateTime as it is, else its text read in dateFormat, a date
+        /// pattern written in any case ("dd/mm/yyyy" is day, month, year), with or without the
+        /// time of day that reports add (" HH:mm:ss").
+        /// </summary>
+        public static DateTime ToDateTime(this object value, string dateFormat)
+        {
+            if (value is DateTime)
+            {
+                return (DateTime)value;
+            }
+
+            string format = dateFormat.ToLowerInvariant().Replace('m', 'M');
+            return ToDateTime(value == null || value is DBNull ? null : value.ToString(), format, format + " HH:mm:ss");
+        }
     }
 }

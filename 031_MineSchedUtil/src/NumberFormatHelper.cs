@@ -87,7 +87,7 @@ namespace MineSched.Util
         /// Null and DBNull give null. Decimal and double are converted directly; anything else goes
         /// through its ToString and the string parser.
         /// </summary>
-        public static double? ToDouble(object o)
+        public static double? ToDouble(this object o)
         {
             if (o == null || o is DBNull || DBNull.Value.Equals(o))
             {
@@ -134,7 +134,7 @@ namespace MineSched.Util
             return (ok) ? (value) : ((double?)null);
         }
 
-        public static decimal? ToDecimal(object o)
+        public static decimal? ToDecimal(this object o)
         {
             if (o == null || o is DBNull || DBNull.Value.Equals(o))
             {

@@ -207,7 +207,7 @@ namespace MineSched.Logic.Haulage
                     foreach (var polyline in polylines)
                     {
                         string name = ScheduleDefinition.GetUniqueName(existingHaulLineNames,
-                            string.Format("{0}_{1}_{2}", lineNamePrefix, currentStringId, polyIndex));
+                            string.Format("{0}_{1}_{2}", lineNamePrefix, currentStringId, polyIndex), null, false, -1, 1);
                         polyIndex++;
 
                         var haulLine = new HaulLine

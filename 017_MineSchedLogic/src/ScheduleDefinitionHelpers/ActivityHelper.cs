@@ -210,9 +210,9 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             // ToString on the empty decimal? gives an empty string.
             rule.Value = schedule.GetMaximumCapacityForResource(resource).ToString();
 
-            // With any option other than Add, the rule is only built and returned, and the
+            // With any option other than AddToList, the rule is only built and returned, and the
             // schedule is not changed.
-            if (addBehaviour == RuleCreationOption.Add)
+            if (addBehaviour == RuleCreationOption.AddToList)
             {
                 schedule.ActivitySetup.Rates.Add(rule);
             }

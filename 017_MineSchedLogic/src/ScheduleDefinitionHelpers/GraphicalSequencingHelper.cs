@@ -279,7 +279,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             {
                 // For FromFloor the step uses the next bench's height, so the height list is
                 // reversed to keep the pattern in the same order when walking from the other end.
-                heights = heights.Reverse().ToArray();
+                heights = Enumerable.Reverse(heights).ToArray();
             }
             // The sign lets the subtraction below move current towards last in either direction.
             // When first == last the sign is 1 but the count condition ends the loop.

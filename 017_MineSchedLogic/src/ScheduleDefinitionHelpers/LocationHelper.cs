@@ -28,7 +28,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             copy.CanvasLocation += offset;
             // The unique name is checked against all material holders, not just locations, with
             // "_" as the suffix separator.
-            copy.Name = schedule.GetUniqueName(schedule.MaterialHolders, src.Name, "_");
+            copy.Name = ScheduleDefinition.GetUniqueName(schedule.MaterialHolders, src.Name, "_", -1);
             schedule.Locations.Add(copy);
             return copy;
         }

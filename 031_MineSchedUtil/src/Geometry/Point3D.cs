@@ -89,6 +89,11 @@ namespace MineSched.Util.Geometry
             return new Vector3(X, Y, Z);
         }
 
+        public Point3 ToPoint3()
+        {
+            return new Point3(X, Y, Z);
+        }
+
         /// <summary>
         /// A copy with its own attributes.
         /// </summary>

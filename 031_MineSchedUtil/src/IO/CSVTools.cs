@@ -55,14 +55,27 @@ namespace MineSched.Util.IO
             /// output.
             /// </summary>
             QuoteOnlyWhenNeeded = 4,
-            QuoteAlways = 8
+            QuoteAlways = 8,
+            /// <summary>
+            /// A missing file loads as no rows rather than an error; LoadCSVAsArray always checks.
+            /// </summary>
+            FileExistsCheck = 16,
+            /// <summary>
+            /// An empty (DBNull) cell is written as an empty string; TableToCSV always does so.
+            /// </summary>
+            EmptyTypeEmptyString = 32
         }
 
         [NonLocalised]
         public enum ColumnCreationMethod
         {
             UseHeader,
-            UseRawCells
+            UseRawCells,
+            /// <summary>
+            /// The first row's cells name the columns, as UseHeader.
+            /// </summary>
+            HeadingNamesInFirstRow = UseHeader,
+            ByCell = UseHeader
         }
 
         public enum ColumnTypeDetectMethod

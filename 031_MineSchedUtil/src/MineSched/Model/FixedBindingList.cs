@@ -47,9 +47,9 @@ namespace MineSched.Model
 
         /// <summary>
         /// Turns change events off until the block is disposed; with notifyReset a single Reset is
-        /// then raised for the whole batch.
+        /// then raised for the whole batch (the default).
         /// </summary>
-        public IDisposable UpdateBlock(bool notifyReset)
+        public IDisposable UpdateBlock(bool notifyReset = true)
         {
             bool wasRaising = RaiseListChangedEvents;
             return new DisposableAction(
