@@ -309,5 +309,13 @@ namespace MineSched.Logic.Parameters
         }
 
         #endregion
+
+        /// <summary>
+        /// Joins the parts of a flag name with underscores, e.g. OP_MIN_AMOUNT_MAX_CAPACITY.
+        /// </summary>
+        public static string BuildFlagName(params string[] parts)
+        {
+            return string.Join("_", parts);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MineSched.Model.Validation.ValidatorTypes
 {
@@ -13,6 +14,16 @@ namespace MineSched.Model.Validation.ValidatorTypes
         public static IEnumerable<IMaterialHolder> FindMatchedHolders(this ScheduleDefinition schedule, ItemFilter filter)
         {
             return schedule.MaterialHolders.Filter(filter);
+        }
+
+        /// <summary>
+        /// The schedule's material holders that the wildcard names, leaving out the names of
+        /// material movement definitions; no wildcard matches nothing.
+        /// </summary>
+        public static IEnumerable<IMaterialHolder> FindMatchedHolders(this ScheduleDefinition schedule, string wildcard, IEnumerable<string> movementNames)
+        {
+            var filter = FilterHelper.WildcardToFilter(wildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialHoldersLookup, true);
+            return schedule.FindMatchedHolders(filter).Where(holder => !movementNames.Contains(holder.Name));
         }
     }
 }

@@ -87,7 +87,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                             if (quotedString.Length >= 2)
                             {
                                 var matName = quotedString.Substring(1, quotedString.Length - 2);
-                                var material = this.Schedule.GetMaterial(matName);
+                                var material = this.Schedule.GetMaterialClass(matName);
                                 if (material == null)
                                 {
                                     undefinedMaterial = matName;
@@ -165,7 +165,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
             {
                 // Property is not for scope levels
                 // Check that the user does not target material containers
-                var mmdVars = this.Schedule.MaterialMovementPropertyDefinitionVariableNames;
+                var mmdVars = this.Schedule.MaterialMovements.Keys;
 
                 // Location wildcard priority is:
                 // - LocationsWildcard
@@ -205,7 +205,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                                                  () => ValidatorResources.UNSUPPORTED_PROPERTY_HOLDER,
                                                  rule.Property,
                                                  holder.Name,
-                                                 holder.ProductionLocationType);
+                                                 new[] { holder }.GetFlagsForLocationTypes());
                     }
                 }
             }

@@ -24,7 +24,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 			StrictMatch, //Empty expressions fails
 			StrictMatchWithEmptyExpressionAllowed, //Empty expressions passes
 			OnlyEmptyExpressionsAllowed, //Any non empty string fails
-			AllowAll //Empty expressions and the match-all filter pass
+			AllowAll, //Empty expressions and the match-all filter pass
+			StrictMatchAllowWildcard //Empty expressions fails, elements with wildcards pass
 		}
 
 		private static readonly DoubleRange AllowablePriorityRange = DoubleRange.GreaterThanOrEqual(0);
@@ -88,6 +89,23 @@ namespace MineSched.Model.Validation.ValidatorTypes
 		}
 
 		/// <summary>
+		/// Checks the names of the given items as the elements of one filter.
+		/// </summary>
+		public static bool CheckFilter(IEnumerable<INamedObject> filterItems, FilterBehaviour filterBehaviour, IEnumerable<string> validItems, out List<string> invalidFilterElements)
+		{
+			var filter = new OrFilter(filterItems.Select(item => (ItemFilter)new WildcardFilter(item.Name)));
+			return CheckFilter(filter, filterBehaviour, validItems, out invalidFilterElements);
+		}
+
+		/// <summary>
+		/// True when the material class or quality wildcard accepts the item.
+		/// </summary>
+		public static bool MaterialClassesOrQualitiesMatch(string wildcard, INamedObject item)
+		{
+			return FilterHelper.WildcardToFilter<INamedObject>(wildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, null, true).AcceptItem(item);
+		}
+
+		/// <summary>
 		/// Strict check, Does not Acknowledge model items that are missing.
 		/// </summary>
 		public static bool CheckFilter(ItemFilter filter, FilterBehaviour filterBehaviour, IEnumerable<string> validItems, out List<string> invalidFilterElements)
@@ -102,6 +120,11 @@ namespace MineSched.Model.Validation.ValidatorTypes
 					// non-empty filter goes through the same element check.
 					if (string.IsNullOrEmpty(filter.ToString())) return false;
 					break;
+				case FilterBehaviour.StrictMatchAllowWildcard:
+					if (string.IsNullOrEmpty(filter.ToString())) return false;
+					invalidFilterElements = GetFilterElementsMatchingNoItems(filter, validItems)
+						.Where(element => element.IndexOfAny(new[] { '*', '?' }) < 0).ToList();
+					return !invalidFilterElements.Any();
 				case FilterBehaviour.StrictMatchWithEmptyExpressionAllowed:
 					if (string.IsNullOrEmpty(filter.ToString())) return true;
 					break;
