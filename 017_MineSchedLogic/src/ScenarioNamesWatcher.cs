@@ -116,7 +116,7 @@ namespace MineSched.Logic
 
         private void HaulLines_ListChanged(object sender, ListChangedEventArgs listChangedEventArgs)
         {
-            NamedElement_ListChanged<HaulLineDefinition>(sender, listChangedEventArgs, "haul_line_1", (mc, name) => mc.Name = name);
+            NamedElement_ListChanged<HaulLine>(sender, listChangedEventArgs, "haul_line_1", (mc, name) => mc.Name = name);
         }
 
         private void UserCalculations_ListChanged(object sender, ListChangedEventArgs e)
@@ -126,7 +126,7 @@ namespace MineSched.Logic
 
         private void UserDefinedParameters_ListChanged(object sender, ListChangedEventArgs e)
         {
-            NamedElement_ListChanged<UserDefinedParameter>(sender, e, "user_1", (u, name) => u.Code = name);
+            NamedElement_ListChanged<UserDefinedParameterDefinition>(sender, e, "user_1", (u, name) => u.Code = name);
         }
 
         private void MaterialQualityDefinitions_ListChanged(object sender, ListChangedEventArgs e)
@@ -136,7 +136,7 @@ namespace MineSched.Logic
 
         private void MaterialClasses_ListChanged(object sender, ListChangedEventArgs e)
         {
-            NamedElement_ListChanged<MaterialClass>(sender, e, "class_1", (mc, name) => mc.Code = name);
+            NamedElement_ListChanged<MaterialClassDefinition>(sender, e, "class_1", (mc, name) => mc.Code = name);
         }
 
         private void Collections_ListChanged(object sender, ListChangedEventArgs e)

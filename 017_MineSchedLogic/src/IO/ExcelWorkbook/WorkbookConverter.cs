@@ -8,6 +8,7 @@ using MineSched.Logic.Spreadsheet;
 using MineSched.Model;
 using MineSched.Model.IO;
 using MineSched.Model.IO.XML;
+using ScenarioReader = MineSched.Model.IO.XML.ScenarioReader;
 using SpreadsheetGear;
 using MineSched.Util.Shared.Geometry;
 using Category = MineSched.Model.AdvancedSettings.Category;
@@ -110,15 +111,15 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                         case Category.Locations:
                             UpdateLocationsSheet(scenario);
                             break;
-                        case Category.Development:
+                        case Category.DevelopmentRates:
                             addedDevelopmentOrPrecedence = true;
                             UpdateDevelopmentRates(scenario);
-                            EnsureHasCustomOrderColumn(workbook, Category.Development);
+                            EnsureHasCustomOrderColumn(workbook, Category.DevelopmentRates);
                             break;
-                        case Category.Production:
+                        case Category.ProductionRates:
                             addedDevelopmentOrPrecedence = true;
                             UpdateProductionRates(scenario);
-                            EnsureHasCustomOrderColumn(workbook, Category.Production);
+                            EnsureHasCustomOrderColumn(workbook, Category.ProductionRates);
                             break;
                         case Category.ActivityAnimation:
                             UpdateActivityAnimationSheet(scenario);
@@ -130,8 +131,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                         case Category.ResourceCapacities:
                             EnsureHasCustomOrderColumn(workbook, Category.ResourceCapacities);
                             break;
-                        case Category.HeadingGroup:
-                            EnsureHasCustomOrderColumn(workbook, Category.HeadingGroup);
+                        case Category.GroupLocationConstraints:
+                            EnsureHasCustomOrderColumn(workbook, Category.GroupLocationConstraints);
                             break;
                         case Category.Precedences:
                             UpdatePrecedences(scenario);
@@ -139,10 +140,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
                         //note - these sheets have no updates
                         case Category.Cutoffs:
-                        case Category.StockpileCapacity:
                         case Category.SpatialRelationships:
-                        case Category.PolygonalConstraints:
-                        case Category.SiteClusterSettings:
+                        case Category.PolygonPrecedences:
                             break;
                     }
 
@@ -166,9 +165,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 if (addedDevelopmentOrPrecedence)
                 {
                     WorkbookV6Exporter wbType = new WorkbookV6Exporter(scenario, scenario.ScheduleDefinition.WorkbookSet, scenario.ScheduleDefinition.Workbook);
-                    wbType.ExportSheetForAdvancedSettings(Category.HeadwayMatching);
-                    wbType.ExportSheetForAdvancedSettings(Category.ParametersForPreprocessing);
-                    wbType.ExportSheetForAdvancedSettings(Category.XPress);
+                    wbType.ExportSheetForAdvancedSettings(Category.DevelopmentPriorityDefinitions);
+                    wbType.ExportSheetForAdvancedSettings(Category.ProductionPriorityDefinitions);
+                    wbType.ExportSheetForAdvancedSettings(Category.SurfacePriorityDefinitions);
                 }
             }
             finally
@@ -257,7 +256,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void UpdateDevelopmentRates(Scenario scenario)
         {
             IWorkbook workbook = scenario.ScheduleDefinition.Workbook;
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.Development);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.DevelopmentRates);
             IWorksheet sheet = info.GetSheet(workbook);
 
             // Only scenarios loaded from before V80 are migrated. Newer ones already lack the
@@ -265,11 +264,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             if (scenario.LoadedScenarioVersion < ScenarioVersion.V80)
             {
                 WorkbookV6Importer wbType = new WorkbookV6Importer(scenario, scenario.ScheduleDefinition.WorkbookSet, scenario.ScheduleDefinition.Workbook);
-                if (scenario.AdvancedSettings.IsSpreadsheetDriven(Category.Development))
+                if (scenario.AdvancedSettings.IsSpreadsheetDriven(Category.DevelopmentRates))
                 {
                     // The import must run while column H still exists, because the importer reads
                     // the old layout.
-                    wbType.ImportSheetForAdvancedSettings(Category.Development);
+                    wbType.ImportSheetForAdvancedSettings(Category.DevelopmentRates);
                     //now transform other parts of the model
                     ScenarioReader.ConvertDevelopmentPriorities(scenario);
                 }
@@ -282,16 +281,16 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void UpdateProductionRates(Scenario scenario)
         {
             IWorkbook workbook = scenario.ScheduleDefinition.Workbook;
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.Production);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.ProductionRates);
             IWorksheet sheet = info.GetSheet(workbook);
             // Follows the same rule as development rates. The import happens before column G is
             // deleted.
             if (scenario.LoadedScenarioVersion < ScenarioVersion.V80)
             {
                 WorkbookV6Importer wbType = new WorkbookV6Importer(scenario, scenario.ScheduleDefinition.WorkbookSet, scenario.ScheduleDefinition.Workbook);
-                if (scenario.AdvancedSettings.IsSpreadsheetDriven(Category.Production))
+                if (scenario.AdvancedSettings.IsSpreadsheetDriven(Category.ProductionRates))
                 {
-                    wbType.ImportSheetForAdvancedSettings(Category.Production);
+                    wbType.ImportSheetForAdvancedSettings(Category.ProductionRates);
                     //now transform other parts of the model
                     ScenarioReader.ConvertAllProductionPriorities(scenario);
                 }
@@ -546,7 +545,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyProductionRates(IWorkbook v51, IWorkbook v60)
         {
             IWorksheet srcSheet = v51.Worksheets["ms_production"];
-            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.Production);
+            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.ProductionRates);
             // Unlike the location copy, this call has no row count limit.
             WorkbookHelper.CopyRange(srcSheet, "B30:J1048575", destSheet, "B11:J1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
         }
@@ -586,7 +585,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyPolygonPrecedences(IWorkbook v51, IWorkbook v60)
         {
             IWorksheet srcSheet = v51.Worksheets["ms_production"];
-            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.PolygonalConstraints);
+            IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.PolygonPrecedences);
 
             WorkbookHelper.CopyRange(srcSheet, "AG30:AH1048575", destSheet, "B11:C1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
         }
@@ -624,7 +623,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyDevelopmentRates61To70(IWorkbook v61, IWorkbook v70)
         {
             IWorksheet srcSheet = v61.Worksheets["ms_development"];
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.Development);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.DevelopmentRates);
             IWorksheet destSheet = info.GetSheet(v70);
 
             //copy development rates, 10 columns from L across
@@ -634,7 +633,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         private static void CopyHeadingGroupConstraints61To70(IWorkbook v61, IWorkbook v70)
         {
             IWorksheet srcSheet = v61.Worksheets["ms_development"];
-            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.HeadingGroup);
+            WorksheetInfo info = WorkbookInfo.GetDefaultSheetInfo(Category.GroupLocationConstraints);
             IWorksheet destSheet = info.GetSheet(v70);
 
             //copy heading group constraints, 9 columns from B across

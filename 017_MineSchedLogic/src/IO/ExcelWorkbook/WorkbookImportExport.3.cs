@@ -262,7 +262,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             ScheduleDefinition schedule,
             IWorkbook workbook)
         {
-            WorksheetInfo sheetInfo = WorkbookInfo.GetDefaultSheetInfo(Category.GeneralDisplayOptions);
+            WorksheetInfo sheetInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ActivityAnimation);
             IWorksheet worksheet = sheetInfo.GetSheet(workbook);
 
             // Existing rules are cleared first, so the sheet replaces the activity rules instead
@@ -320,7 +320,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_activity_animation_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo sheetInfo = WorkbookInfo.GetDefaultSheetInfo(Category.GeneralDisplayOptions);
+            WorksheetInfo sheetInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ActivityAnimation);
             IWorksheet worksheet = sheetInfo.GetSheet(workbook);
             // This writes version 8.0.0 on the sheet, even though the method name says 6.0.
             SetVersion(worksheet, new WorkbookVersion(8, 0, 0));

@@ -159,7 +159,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 				{
 					var grid = geoModel as Model.GridModelSource;
 					var cats = Logic.GeoData.GridModelHelper.GetMaterialClassesForModel(schedule, grid);
-					grid.Model.SetMaterialClasses(cats);
+					grid.Model.SetMaterialClasses(cats, FileState.Get(schedule.WorkingDirectory, grid.Model.SeamSequenceFile));
 				}
 			}
 		}

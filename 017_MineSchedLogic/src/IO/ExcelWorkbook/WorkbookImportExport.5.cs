@@ -146,7 +146,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             // The sheet location and data range come from the default sheet info for this
             // category, so reading and writing use the same range.
-            WorksheetInfo mrRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_MR_Rules);
+            WorksheetInfo mrRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ProductionRates);
 
             IWorksheet worksheet = mrRulesBlockInfo.GetSheet(workbook);
             productionRatesSheetVersion = GetVersion(worksheet);
@@ -167,7 +167,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_process_rates_6_1(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo prRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_PR_Rules);
+            WorksheetInfo prRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ProcessRates);
 
             IWorksheet worksheet = prRulesBlockInfo.GetSheet(workbook);
             WorkbookVersion version = GetVersion(worksheet);
@@ -188,7 +188,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_material_movement_6_1(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo mmRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_MM_Rules);
+            WorksheetInfo mmRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.MaterialMovement);
 
             IWorksheet worksheet = mmRulesBlockInfo.GetSheet(workbook);
             WorkbookVersion version = GetVersion(worksheet);
@@ -206,7 +206,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
       
         internal void ReadWorksheet_ms_spatial_relationships_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo srRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_SR_Rules);
+            WorksheetInfo srRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.SpatialRelationships);
 
             IWorksheet worksheet = srRulesBlockInfo.GetSheet(workbook);
             WorkbookVersion version = GetVersion(worksheet);
@@ -221,7 +221,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_production_parameters_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo ppRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_PP_Rules);
+            WorksheetInfo ppRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ProductionParameters);
 
             IWorksheet worksheet = ppRulesBlockInfo.GetSheet(workbook);
             WorkbookVersion version = GetVersion(worksheet);
@@ -240,7 +240,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         /// </summary>
         internal void WriteWorksheet_ms_production_parameters_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo ppRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_PP_Rules);
+            WorksheetInfo ppRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ProductionParameters);
 
             IWorksheet worksheet = ppRulesBlockInfo.GetSheet(workbook);
             WriteRows(schedule,
@@ -251,7 +251,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_spatial_relationships_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo srRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_SR_Rules);
+            WorksheetInfo srRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.SpatialRelationships);
 
             IWorksheet worksheet = srRulesBlockInfo.GetSheet(workbook);
             WriteRows(schedule,
@@ -262,7 +262,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_polygon_precedences_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo psRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_PS_Rules);
+            WorksheetInfo psRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.PolygonPrecedences);
 
             IWorksheet worksheet = psRulesBlockInfo.GetSheet(workbook);
 
@@ -278,7 +278,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_polygon_precedences_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo psRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_PS_Rules);
+            WorksheetInfo psRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.PolygonPrecedences);
 
             IWorksheet worksheet = psRulesBlockInfo.GetSheet(workbook);
             WriteRows(schedule,
@@ -289,7 +289,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_material_movement_6_1(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo mmRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_MM_Rules);
+            WorksheetInfo mmRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.MaterialMovement);
 
             IWorksheet worksheet = mmRulesBlockInfo.GetSheet(workbook);
             WriteRows(schedule,
@@ -300,7 +300,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_production_rates_6_1(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo mrRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_MR_Rules);
+            WorksheetInfo mrRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ProductionRates);
 
             IWorksheet worksheet = mrRulesBlockInfo.GetSheet(workbook);
             IRange newLocation = worksheet.Cells[mrRulesBlockInfo.DataRange];
@@ -312,7 +312,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_process_rates_6_1(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo prRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.Ruleset_PR_Rules);
+            WorksheetInfo prRulesBlockInfo = WorkbookInfo.GetDefaultSheetInfo(Category.ProcessRates);
 
             IWorksheet worksheet = prRulesBlockInfo.GetSheet(workbook);
             // Of the 6.x writers shown here, this is the only one that stamps a version on its
@@ -375,7 +375,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             // Properties whose user-defined parameter is a Formula are left out. Properties
             // without an entry in the lookup are still written.
             productionPropertyRange = WriteRows(schedule,
-                                                schedule.ProductionProperties.Where(r => !schedule.UserDefinedParametersLookup.ContainsKey(r.Property) || schedule.UserDefinedParametersLookup[r.Property].Type != UserDefinedParameterType.Formula).ToList(), 
+                                                schedule.ProductionProperties.Where(r => !schedule.UserDefinedParametersLookup.ContainsKey(r.Property) || ((UserDefinedParameterDefinition)schedule.UserDefinedParametersLookup[r.Property]).Type != UserDefinedParameterType.Formula).ToList(), 
                                                productionPropertyRange, WriteProductionPropertyRule);
 
 

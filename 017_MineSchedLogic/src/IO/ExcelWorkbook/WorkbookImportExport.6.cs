@@ -534,7 +534,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
                     // The version is taken from the logistics sheet in the workbook, not passed
                     // in, so every row reads the same layout.
-                    var _info = WorkbookInfo.GetDefaultSheetInfo(Category.Logistics);
+                    var _info = WorkbookInfo.GetDefaultSheetInfo(Category.MaterialMovement);
                     var sheet = _info.GetSheet(_Workbook);
                     var sheetVersion = GetVersion(sheet);
 

@@ -575,7 +575,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_resource_capacities_6_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo sheetinfo = WorkbookInfo.GetDefaultSheetInfo(Category.Resources);
+            WorksheetInfo sheetinfo = WorkbookInfo.GetDefaultSheetInfo(Category.ResourceCapacities);
             IWorksheet sheet = sheetinfo.GetSheet(workbook);
 
             // Only sheets at major version 6 or later carry these capacity rules. Existing rules

@@ -81,7 +81,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 if (!calendarsWritten.ContainsKey(holidayCalendarName)) holidayCalendarName = string.Empty;
 
                 // write the working times (for either (Any All or the user) and any user holiday calendar
-                foreach (var calendar in GetActiveCalendars(schedule.Calendars, user, Calendar.CalendarType.WorkingTime))
+                foreach (var calendar in GetActiveCalendars(schedule.Calendars, user, Calendar.CalendarType.Working))
                 {
                     range = WriteRows<WorkingTimeDefinition>(
                         schedule,
@@ -161,7 +161,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // each combined calendar is written only once.
                 if (name != string.Empty && !calendarsWritten.ContainsKey(name))
                 {
-                    foreach (var userCalendar in GetActiveCalendars(schedule.Calendars, user, Calendar.CalendarType.HolidayCalendar))
+                    foreach (var userCalendar in GetActiveCalendars(schedule.Calendars, user, Calendar.CalendarType.Holiday))
                     {
                         if (!userCalendar.Active) continue;
                         range = WriteRows<HolidayItem>(

@@ -73,7 +73,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // The name is treated as a wildcard, so one row can attach the same calendars to
                 // many resources; a resource matched by several rows collects every calendar, with
                 // duplicates if rows share a key.
-                foreach (var resource in FilterHelper.Filter(schedule.AllResources, resourceNameWildcard))
+                foreach (var resource in FilterHelper.Filter(schedule.AllResources, resourceNameWildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone))
                 {
                     resource.Calendars.Add(cal);
                     if (holidayCal != null)

@@ -110,7 +110,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
                     cutoff.LocationsWildcard = FilterHelper.WildcardToFilter(GetStringValue(values[1]),
                         FilterHelper.EmptyWildcardBehaviour.EmptyFilter,
-                        schedule.LocationsLookup);
+                        schedule.LocationsLookup, true);
                     cutoff.ModelValue = GetStringValue(values[2]);
                     MaterialClassDefinition mat = schedule.MaterialClasses.FirstOrDefault(
                         mat2 => mat2.ModelValue == cutoff.ModelValue);
@@ -284,7 +284,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void WriteWorksheet_ms_development_rates_7_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ProductionRates);
+            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.DevelopmentRates);
             IWorksheet ratesSheet = ratesSheetInfo.GetSheet(workbook);
             IRange sheetData = ratesSheet.Cells[ratesSheetInfo.DataRange];
                 sheetData = WriteRows(schedule, schedule.DevelopmentSetup.DevelopmentRateRules, sheetData, this.writeDevelopmentRates);
@@ -309,7 +309,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         internal void ReadWorksheet_ms_development_rates_7_0(ScheduleDefinition schedule, IWorkbook workbook)
         {
-            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.ProductionRates);
+            WorksheetInfo ratesSheetInfo = WorkbookInfo.GetDefaultSheetInfo(MineSched.Model.AdvancedSettings.Category.DevelopmentRates);
             IWorksheet ratesSheet = ratesSheetInfo.GetSheet(workbook);
             developmentRatesSheetVersion = GetVersion(ratesSheet);
             // Sheets of version 6.1 and any major version above 6 are accepted; 6.0 and lower, or
@@ -377,7 +377,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
                 rule.Active = GetBooleanValue(values[0], defaultValue: true);
                 rule.Headings = FilterHelper.WildcardToFilter(GetStringValue(values[1]),
-                        FilterHelper.EmptyWildcardBehaviour.EmptyFilter, schedule.DevelopmentSetup.Design.HeadingsLookup);
+                        FilterHelper.EmptyWildcardBehaviour.EmptyFilter, schedule.DevelopmentSetup.Design.HeadingsLookup, true);
                 rule.Value = GetNullableDecimalValue(values[4]);
                 rule.Unit = GetStringValue(values[5]);
                 rule.DateOrEvent = GetDateOrEventValue(values[7]);
@@ -417,7 +417,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 var rule = new DevelopmentRateRule();
 
                 rule.Active = GetBooleanValue(values[0], defaultValue: true);
-                rule.LocationWildcard = FilterHelper.WildcardToFilter(locs, FilterHelper.EmptyWildcardBehaviour.EmptyFilter, schedule.DevelopmentSetup.Design.HeadingsLookup);
+                rule.LocationWildcard = FilterHelper.WildcardToFilter(locs, FilterHelper.EmptyWildcardBehaviour.EmptyFilter, schedule.DevelopmentSetup.Design.HeadingsLookup, true);
                 rule.Length = 0; // Mandatory value
                 var ss = GetNullableDecimalValue(values[6]); // Single Round Quantity
                 var sunit = GetStringValue(values[7]);// SingleRoundUnit
@@ -442,7 +442,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 rule.ResourceWildcard = FilterHelper.WildcardToFilter(
                     GetStringValue(values[10]),
                     FilterHelper.EmptyWildcardBehaviour.EmptyFilter,
-                    schedule.MiningResourcesLookup);
+                    schedule.MiningResourcesLookup, true);
 
                 rule.DateOrEvent = GetDateOrEventValue(values[11]);
                 rule.Delay = GetDecimalValue(values[12], 0);

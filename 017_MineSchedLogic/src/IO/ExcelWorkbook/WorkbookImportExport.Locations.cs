@@ -34,7 +34,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
                 var locationsReadIn = new List<LocationDefinition>();
                 ReadRows(schedule, sheet.Cells[location.DataRange], delegate(ScheduleDefinition sDef, object[] values)
-                { return ReadLocation_5_0(sDef, values, locationsReadIn); });
+                { return ReadLocation_7_1(sDef, values, locationsReadIn); });
 
                 Image imageToUse = null;
                 Color? imageColorToUse = null;

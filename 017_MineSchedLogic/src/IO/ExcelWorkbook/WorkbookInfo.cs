@@ -20,25 +20,25 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             sheetInfoMap = new Dictionary<Category, WorksheetInfo>()
             {
-                { Category.ProductionRates, new WorksheetInfo(Category.ProductionRates, "B7:BU10", "B11:BU1048575") },
-                { Category.Locations, new WorksheetInfo(Category.Locations, "B7:K10", "B11:K1048575") },
-                { Category.HaulNetwork, new WorksheetInfo(Category.HaulNetwork, "B7:I10", "B11:I1048575") },
-                { Category.LocationQuantityRestrictions, new WorksheetInfo(Category.LocationQuantityRestrictions, "B7:J10", "B11:J1048575") },
-                { Category.LocationProductionRestrictions, new WorksheetInfo(Category.LocationProductionRestrictions, "B7:J10", "B11:J1048575") },
-                { Category.LocationGradeMaterialOverrides, new WorksheetInfo(Category.LocationGradeMaterialOverrides, "B7:K10", "B11:K1048575") },
-                { Category.LocationGradeMaterials, new WorksheetInfo(Category.LocationGradeMaterials, "B7:C10", "B11:C1048575") },
-                { Category.Gradings, new WorksheetInfo(Category.Gradings, "B7:C10", "B11:C1048575") },
-                { Category.Attributes, new WorksheetInfo(Category.Attributes, "B7:M10", "B11:M1048575") },
-                { Category.General, new WorksheetInfo(Category.General, "B7:P10", "B11:P1048575") },
-                { Category.Crushing, new WorksheetInfo(Category.Crushing, "B7:H10", "B11:H1048575") },
-                { Category.Stockpiles, new WorksheetInfo(Category.Stockpiles, "B7:F10", "B11:F1048575") },
-                { Category.Reclaimers, new WorksheetInfo(Category.Reclaimers, "B7:K10", "B11:K1048575") },
-                { Category.PeriodsAndFrequencies, new WorksheetInfo(Category.PeriodsAndFrequencies, "B7:I10", "B11:I1048575") },
-                { Category.PushbackPeriodConstraints, new WorksheetInfo(Category.PushbackPeriodConstraints, "B7:K10", "B11:K1048575") },
-                { Category.OptimizationParameters, new WorksheetInfo(Category.OptimizationParameters, "B7:H10", "B11:H1048575") },
-                { Category.OptimizationDefinition, new WorksheetInfo(Category.OptimizationDefinition, "B7:Q10", "B11:Q1048575") },
-                { Category.ProcessingDefinition, new WorksheetInfo(Category.ProcessingDefinition, "B7:Q10", "B11:Q1048575") },
-                { Category.ScheduleDefinition, new WorksheetInfo(Category.ScheduleDefinition, "B7:Q10", "B11:Q1048575") }
+                { Category.Locations, new WorksheetInfo(Category.Locations, "B7:BU10", "B11:BU1048575") },
+                { Category.Cutoffs, new WorksheetInfo(Category.Cutoffs, "B7:P10", "B11:P1048575") },
+                { Category.MaterialMovement, new WorksheetInfo(Category.MaterialMovement, "B7:K10", "B11:K1048575") },
+                { Category.ProcessRates, new WorksheetInfo(Category.ProcessRates, "B7:I10", "B11:I1048575") },
+                { Category.ResourceCapacities, new WorksheetInfo(Category.ResourceCapacities, "B7:J10", "B11:J1048575") },
+                { Category.ProductionRates, new WorksheetInfo(Category.ProductionRates, "B7:J10", "B11:J1048575") },
+                { Category.DevelopmentRates, new WorksheetInfo(Category.DevelopmentRates, "B7:K10", "B11:K1048575") },
+                { Category.GroupLocationConstraints, new WorksheetInfo(Category.GroupLocationConstraints, "B7:K10", "B11:K1048575") },
+                { Category.SpatialRelationships, new WorksheetInfo(Category.SpatialRelationships, "B7:C10", "B11:C1048575") },
+                { Category.PolygonPrecedences, new WorksheetInfo(Category.PolygonPrecedences, "B7:C10", "B11:C1048575") },
+                { Category.ProductionParameters, new WorksheetInfo(Category.ProductionParameters, "B7:H10", "B11:H1048575") },
+                { Category.ActivityAnimation, new WorksheetInfo(Category.ActivityAnimation, "B7:M10", "B11:M1048575") },
+                { Category.Tracking, new WorksheetInfo(Category.Tracking, "B7:F10", "B11:F1048575") },
+                { Category.HeadingNames, new WorksheetInfo(Category.HeadingNames, "B7:C10", "B11:C1048575") },
+                { Category.HeadingParameters, new WorksheetInfo(Category.HeadingParameters, "B7:G10", "B11:G1048575") },
+                { Category.Precedences, new WorksheetInfo(Category.Precedences, "B7:H10", "B11:H1048575") },
+                { Category.DevelopmentPriorityDefinitions, new WorksheetInfo(Category.DevelopmentPriorityDefinitions, "B7:G10", "B11:Q1048575") },
+                { Category.ProductionPriorityDefinitions, new WorksheetInfo(Category.ProductionPriorityDefinitions, "B7:G10", "B11:Q1048575") },
+                { Category.SurfacePriorityDefinitions, new WorksheetInfo(Category.SurfacePriorityDefinitions, "B7:G10", "B11:Q1048575") }
             };
             // Runs in the static constructor, so a missing category makes every use of this class
             // fail with a type initialization error.

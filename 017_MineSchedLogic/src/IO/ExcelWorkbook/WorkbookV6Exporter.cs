@@ -46,53 +46,53 @@ namespace MineSched.Logic.IO.ExcelWorkbook {
         case Category.Locations:
           worker.WriteWorksheet_ms_location_7_1(worker.ScheduleDefinition, worker._Workbook);
           return;
-        case Category.CutOff:
+        case Category.Cutoffs:
           worker.WriteWorksheet_ms_cutoff_6_0(worker.ScheduleDefinition, worker._Workbook);
           return;
-        case Category.Production:
+        case Category.ProductionRates:
           worker.WriteWorksheet_ms_production_rates_6_1(worker.ScheduleDefinition, worker._Workbook);
           return;
-        case Category.Development:
+        case Category.DevelopmentRates:
           worker.WriteWorksheet_ms_development_rates_7_0(worker.ScheduleDefinition, worker._Workbook);
           return;
-        case Category.Process:
+        case Category.ProcessRates:
           worker.WriteWorksheet_ms_process_rates_6_1(worker.ScheduleDefinition, worker._Workbook);
           return;
-        case Category.Materials:
+        case Category.MaterialMovement:
           worker.WriteWorksheet_ms_material_movement_6_1(worker.ScheduleDefinition, worker._Workbook);
           return;
-        case Category.Resources:
+        case Category.ResourceCapacities:
           worker.WriteWorksheet_ms_resource_capacities_6_0(worker.ScheduleDefinition, worker._Workbook);
           return;
 				
-				case Category.Spatial:
+				case Category.SpatialRelationships:
 					worker.WriteWorksheet_ms_spatial_relationships_6_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.Adjacency:
+				case Category.PolygonPrecedences:
 					worker.WriteWorksheet_ms_polygon_precedences_6_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
 				case Category.Tracking:
 					worker.WriteWorksheet_ms_tracking_7_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.Animation:
+				case Category.ActivityAnimation:
 					worker.WriteWorksheet_ms_activity_animation_6_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
 				case Category.ProductionParameters:
 					worker.WriteWorksheet_ms_production_parameters_6_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.GroupLocation:
+				case Category.GroupLocationConstraints:
 					worker.WriteWorksheet_ms_group_location_constraints_7_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.RoadTaskActivity:
+				case Category.Precedences:
 					worker.WriteWorksheet_ms_development_precedences_7_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.RoadTaskResource:
+				case Category.DevelopmentPriorityDefinitions:
 					worker.WriteWorksheet_ms_development_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.DrawpointActivity:
+				case Category.ProductionPriorityDefinitions:
 					worker.WriteWorksheet_ms_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
-				case Category.DrawpointResource:
+				case Category.SurfacePriorityDefinitions:
 					worker.WriteWorksheet_ms_surface_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
 					return;
 			}

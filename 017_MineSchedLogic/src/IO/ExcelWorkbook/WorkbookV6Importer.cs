@@ -45,7 +45,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 case Category.ProductionRates:
                     worker.ReadWorksheet_ms_production_rates_6_1(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.SurfaceProductionRates:
+                case Category.DevelopmentRates:
                     worker.ReadWorksheet_ms_development_rates_7_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
                 case Category.ProcessRates:
@@ -60,13 +60,13 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 case Category.SpatialRelationships:
                     worker.ReadWorksheet_ms_spatial_relationships_6_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.Precedence:
+                case Category.PolygonPrecedences:
                     worker.ReadWorksheet_ms_polygon_precedences_6_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
                 case Category.ActivityAnimation:
                     worker.ReadWorksheet_ms_activity_animation_6_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.Extraction:
+                case Category.ProductionParameters:
                     worker.ReadWorksheet_ms_production_parameters_6_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
                 case Category.Tracking:
@@ -84,7 +84,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 case Category.ProductionPriorityDefinitions:
                     worker.ReadWorksheet_ms_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
-                case Category.SurfaceProductionPriorities:
+                case Category.SurfacePriorityDefinitions:
                     worker.ReadWorksheet_ms_surface_production_priorities_8_0(worker.ScheduleDefinition, worker._Workbook);
                     break;
                 default:

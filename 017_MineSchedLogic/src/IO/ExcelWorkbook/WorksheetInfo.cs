@@ -142,8 +142,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         /// </summary>
         private static Dictionary<Category, string> categoryToNameMap = new Dictionary<Category, string>
         {
-            {Category.Location, "ms_location"}, 
-            {Category.Cutoff, "ms_cutoff"}, 
+            {Category.Locations, "ms_location"}, 
+            {Category.Cutoffs, "ms_cutoff"}, 
             {Category.MaterialMovement, "ms_material_movement"}, 
             {Category.ResourceCapacities, "ms_resource_capacities"},
             {Category.ProcessRates, "ms_process_rates"}, 
@@ -154,13 +154,13 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             {Category.ProductionParameters, "ms_production_parameters"}, 
             {Category.ActivityAnimation, "ms_activity_animation"}, 
             {Category.Tracking, "ms_tracking"}, 
-            {Category.LocationConstraints, "ms_group_location_constraints"}, 
-            {Category.DevelopmentPrecedences, "ms_development_precedences"}, 
-            {Category.DevelopmentPriorities, "ms_development_priority_changes"}, 
-            {Category.ProductionPriorities, "ms_production_priority_changes"}, 
-            {Category.SurfacePriorities, "ms_surface_priority_changes"},
+            {Category.GroupLocationConstraints, "ms_group_location_constraints"}, 
+            {Category.Precedences, "ms_development_precedences"}, 
+            {Category.DevelopmentPriorityDefinitions, "ms_development_priority_changes"}, 
+            {Category.ProductionPriorityDefinitions, "ms_production_priority_changes"}, 
+            {Category.SurfacePriorityDefinitions, "ms_surface_priority_changes"},
             {Category.HeadingNames, "temp_heading_names"}, 
-            {Category.TempHeadingParameters, "temp_heading_parameters"}
+            {Category.HeadingParameters, "temp_heading_parameters"}
         };
     }
 }
