@@ -173,12 +173,12 @@ namespace MineSched.Logic.Scheduling
         }
 
         /// <summary>
-        /// The schedule's workbook becomes a fresh copy of the master scheduling parameters
-        /// workbook.
+        /// The schedule's workbook becomes a fresh copy of the master workbook of settings sheets
+        /// (the one WorkbookConverter upgrades scenarios to).
         /// </summary>
         public static void SetWorkbookFromMaster(ScheduleDefinition schedule)
         {
-            schedule.Workbook = schedule.WorkbookSet.Workbooks.OpenFromMemory(Resources.Master_MineSched_sched_params);
+            schedule.Workbook = schedule.WorkbookSet.Workbooks.OpenFromMemory(Resources.Master_MineSched_prod_params_71);
         }
 
         #endregion
