@@ -1,0 +1,76 @@
+using System.IO;
+using System.Linq;
+using MineSched.Logic.IO.ExcelWorkbook;
+using MineSched.Logic.Scheduling;
+using MineSched.Model;
+using Xunit;
+using Category = MineSched.Model.AdvancedSettings.Category;
+
+namespace MineSched.Tests
+{
+    public class WorkbookTests
+    {
+        private static Scenario NewScenario()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "WorkbookTests.msched"), ScenarioConfigurations.SurfaceAndUnderground, true);
+            // As the application does for a scenario it creates.
+            scenario.LoadedScenarioVersion = scenario.Version;
+            var sd = scenario.ScheduleDefinition;
+            sd.Locations.Add(new LocationDefinition { Name = "Pit1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, Comments = "north wall" });
+            sd.MiningResources.Add(new ProductionResource { Name = "Truck1" });
+            sd.ResourceCapacityRules.Add(new ResourceCapacityRule
+            {
+                ResourcesWildcard = FilterHelper.WildcardToFilter("Truck1", FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, sd.MiningResourcesLookup, true),
+                Capacity = 1250m, ProductionUnit = "t", UserOrder = 3m, Comments = "fleet"
+            });
+            sd.ProductionRateRules.Add(new ProductionRateRule
+            {
+                LocationWildcard = FilterHelper.WildcardToFilter("Pit1", FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, sd.MaterialHoldersLookup, true),
+                ResourceWildcard = FilterHelper.WildcardToFilter("Truck1", FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, sd.MiningResourcesLookup, true),
+                Parameter = "MAX_RATE", Value = "500", Comments = "pit rate"
+            });
+            return scenario;
+        }
+
+        [Fact]
+        public void SettingsWrittenToTheWorkbookAndReadBackKeepTheirValues()
+        {
+            var scenario = NewScenario();
+            var sd = scenario.ScheduleDefinition;
+            scenario.AdvancedSettings.AdvancedMode = true;
+            foreach (var category in AdvancedSettings.PersistentSheets)
+                scenario.AdvancedSettings.SetSpreadsheetDriven(true, category);
+
+            WorkbookSync.TransferAll(scenario, WorkbookSync.Source.Model);
+            sd.ResourceCapacityRules.Clear();
+            sd.ProductionRateRules.Clear();
+            sd.Locations[0].Comments = "changed";
+            WorkbookSync.TransferAll(scenario, WorkbookSync.Source.Workbook);
+
+            var location = Assert.Single(sd.Locations);
+            Assert.Equal("north wall", location.Comments);
+            Assert.Equal(LocationDefinition.LocationTypeAndConfig.SurfaceMining, location.TypeAndConfiguration);
+            var capacity = Assert.Single(sd.ResourceCapacityRules);
+            Assert.Equal("Truck1", capacity.ResourcesWildcard.ToString());
+            Assert.Equal(new[] { "1250", "t", "3", "fleet" }, new[] { capacity.Capacity.ToString(), capacity.ProductionUnit, capacity.UserOrder.ToString(), capacity.Comments });
+            var rate = Assert.Single(sd.ProductionRateRules);
+            Assert.Equal(new[] { "Pit1", "Truck1", "MAX_RATE", "500", "pit rate" }, new[] { rate.LocationWildcard.ToString(), rate.ResourceWildcard.ToString(), rate.Parameter, rate.Value, rate.Comments });
+        }
+
+        [Fact]
+        public void SheetsNotDrivingTheModelAreRewrittenFromIt()
+        {
+            var scenario = NewScenario();
+            var sd = scenario.ScheduleDefinition;
+            var sheet = WorkbookInfo.GetDefaultSheetInfo(Category.ResourceCapacities).GetSheet(sd.Workbook);
+
+            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.None, Category.ResourceCapacities);
+            sheet.Cells["D11"].Value = 99;
+            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.Workbook, Category.ResourceCapacities);
+
+            Assert.Equal(1250m, Assert.Single(sd.ResourceCapacityRules).Capacity);
+            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.None, Category.ResourceCapacities);
+            Assert.Equal("1250", sheet.Cells["D11"].Text);
+        }
+    }
+}
