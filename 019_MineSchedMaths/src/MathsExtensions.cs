@@ -103,7 +103,7 @@ namespace MineSched.Maths
             return value;
         }
 
-        public static double EnsureNotNaN(double value, double replacementValue = 0)
+        public static double EnsureNotNaN(this double value, double replacementValue = 0)
         {
             if (!double.IsNaN(value))
             {
@@ -120,7 +120,7 @@ namespace MineSched.Maths
         /// <param name="value">The value to process.</param>
         /// <param name="replacementValue">The ValueToReuse</param>
         /// <returns>The replacement value if the value is NaN otherwise the value</returns>
-        public static double? EnsureNotNaN(double? value, double replacementValue = 0)
+        public static double? EnsureNotNaN(this double? value, double replacementValue = 0)
         {
             // Null stays a null
             if (!value.HasValue)

@@ -13,6 +13,22 @@ namespace MineSched.Util
     public static class XMLHelper
     {
         /// <summary>
+        /// Removes every descendant element with no attributes, no child elements and no text,
+        /// leaves first, so an element emptied by the removal goes too. The element itself stays.
+        /// </summary>
+        public static void StripEmptyElements(this XElement element)
+        {
+            foreach (var child in element.Elements().ToList())
+            {
+                child.StripEmptyElements();
+                if (!child.HasAttributes && !child.HasElements && string.IsNullOrEmpty(child.Value))
+                {
+                    child.Remove();
+                }
+            }
+        }
+
+        /// <summary>
         /// Reads xml and validates it against the DTD it names; a reference to dtdName is served
         /// from dtd, so no file is needed. Invalid xml throws an XmlSchemaException.
         /// </summary>

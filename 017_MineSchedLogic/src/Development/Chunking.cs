@@ -281,7 +281,7 @@ namespace MineSched.Logic.Development
             for (int i = chunks.Count - 1; i >= 0; --i)
             {
                 var chunk = chunks[i];
-                var profileMaxLength = Math.Max(1d, chunk.Profile.MaximumChunkLength);
+                var profileMaxLength = Math.Max(1d, (double)chunk.Profile.MaximumChunkLength);
                 if (DistanceHelpers.Smidgen.Greater(chunk.Length, profileMaxLength))
                 {
                     // Example: an 11 m chunk with a limit of 4 m splits into ceil(2.75) = 3 pieces
@@ -1346,7 +1346,7 @@ namespace MineSched.Logic.Development
 
                 // The points are reversed so that FindIntersection measures its distance from the
                 // chunk end. The result is then converted back to a distance from the chunk start.
-                var reversedPoints = chunk.Points.Reverse().ToArray();
+                var reversedPoints = chunk.Points.AsEnumerable().Reverse().ToArray();
                 var loc = FindIntersection(left, right, reversedPoints, diff);
                 var loc2 = FindIntersection(top, bottom, reversedPoints, diff);
 

@@ -1184,7 +1184,7 @@ namespace MineSched.Logic.Development
             {
                 if (ReferenceEquals(heading, h.Key))
                     continue;
-                var pointOnMatch = HeadingHelper.GetClosestPoint(h, @from) as PointOnHeading;
+                var pointOnMatch = (PointOnHeading)HeadingHelper.GetClosestPoint(h, @from);
                 var endPoint = h.Key[0];
                 // The reverse check measures from the other heading's first point back onto this
                 // heading, to find which of the two branches off the other.
@@ -1227,7 +1227,7 @@ namespace MineSched.Logic.Development
                 {
                     if (ReferenceEquals(heading, h.Key))
                         continue;
-                    var pointOnMatch = HeadingHelper.GetClosestPoint(h, to) as PointOnHeading;
+                    var pointOnMatch = (PointOnHeading)HeadingHelper.GetClosestPoint(h, to);
                     if (pointOnMatch != null)
                     {
                         if ((pointOnMatch.Point - to).Length <= tolerance)
@@ -1254,7 +1254,7 @@ namespace MineSched.Logic.Development
             {
                 if (ReferenceEquals(heading, h.Key))
                     continue;
-                var pointOnMatch = HeadingHelper.GetClosestPoint(h, to) as PointOnHeading;
+                var pointOnMatch = (PointOnHeading)HeadingHelper.GetClosestPoint(h, to);
                 if (pointOnMatch != null)
                 {
                     // near the end of the other heading and near our end

@@ -39,7 +39,7 @@ namespace MineSched.Logic.Development
 
         public GemsChunkingSolidsHelper(string workspaceUrl, GemsDevelopmentSolidsNameMappingEnum solidsName1, GemsDevelopmentSolidsNameMappingEnum solidsName2, GemsDevelopmentSolidsNameMappingEnum solidsName3, IList<GemsFieldMapping> fieldMappings, string tag, GemsSolidVariant variant)
         {
-            var Workspace = new Gems.Workspace(workspaceUrl);
+            var Workspace = new SharedGeometryModelWrapper.Gems.Workspace(workspaceUrl);
 
             // An unnamed workspace marks the helper invalid, and MapChunkSolids then writes
             // nothing.

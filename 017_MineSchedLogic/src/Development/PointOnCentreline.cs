@@ -19,6 +19,8 @@ namespace MineSched.Logic.Development
 
         public static implicit operator PointOnHeading(PointOnCentreline point)
         {
+            if (point == null)
+                return null;
             PointOnHeading result = new PointOnHeading();
             result.Heading = point.Heading;
             // Heading positions run from the heading's start; for a reversed heading, centreline

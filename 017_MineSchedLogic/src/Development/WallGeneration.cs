@@ -14,6 +14,7 @@ using Point3D = MineSched.Util.Geometry.Point3D;
 using Plane = MineSched.Maths.Plane;
 using Line = MineSched.Maths.Line;
 using Polygon2D = MineSched.Maths.Polygon2D;
+using Intersections = MineSched.Maths.Intersections;
 
 namespace MineSched.Logic.Development
 {

@@ -148,7 +148,7 @@ namespace MineSched.Logic.GeoData
             {
                 if (reader != null && lineCount >= 1)
                 {
-                    DataTable headerData = CSVTools.LoadCSV(reader, CSVTools.ColumnCreationMethod.CreateAllColumnsAsStrings);
+                    DataTable headerData = CSVTools.LoadCSV(reader, CSVTools.ColumnCreationMethod.UseHeader);
 
                     // Material columns and columns that are not double are typed "character", and
                     // all others are typed "real".

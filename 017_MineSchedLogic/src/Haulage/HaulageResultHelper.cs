@@ -49,7 +49,7 @@ namespace MineSched.Logic.Haulage
         {
             // The field mappings are applied per string as each one is added, through the mapping
             // callback below.
-            var gemsHaulageResultStringHelper = new GemsHaulageResultStringHelper(target.FinalAddress, string.Empty, GemsPolylineVariant.Standard, gemsFieldMappings);
+            var gemsHaulageResultStringHelper = new GemsHaulageResultStringHelper(target.FinalAddress, string.Empty, GemsPolylineVariant.Generic, gemsFieldMappings);
 
             using (var stringFileWriter = new StringFileWriter("writehaulageresults", true))
             {

@@ -219,7 +219,7 @@ namespace MineSched.Logic.PrepareModel
 
         // set headings to be all headings if we're just outputting a development model file
         // or explicit
-        if (inputs == DevelopmentPrepareModelFiltering.OutputFullDevelopment)
+        if (inputs == DevelopmentPrepareModelFiltering.UseOnlyGivenHeadings)
         {
           // For full output, a null list becomes empty. An empty list later makes the script cover
           // the whole design.
@@ -236,7 +236,7 @@ namespace MineSched.Logic.PrepareModel
           return SchedulingHelper.PrepareParameters(scenario);
         });
 
-        if (behaviour == DevelopmentPrepareModelBehaviour.ForceUpdateModelAndChunkAllHeadings)
+        if (behaviour == DevelopmentPrepareModelBehaviour.AlwaysPrepareHeadings)
         {
           // add all headings in the list to the pending list
           prepareModelHeadings = new List<Heading>(headings);

@@ -55,7 +55,11 @@ namespace MineSched.Util.IO
             /// output.
             /// </summary>
             QuoteOnlyWhenNeeded = 4,
-            QuoteAlways = 8
+            QuoteAlways = 8,
+            /// <summary>
+            /// OptionalM is checked nowhere in this file; blank lines are dropped as without it.
+            /// </summary>
+            OptionalM = 16
         }
 
         [NonLocalised]

@@ -28,15 +28,16 @@ namespace MineSched.Shared.Native.GeometryModel
     }
 
     /// <summary>
-    /// The VARIANTEX numbers of GEMS TIN records.
+    /// The VARIANTEX numbers of GEMS TIN records; a new header row's 0 is a plain TIN.
     /// </summary>
     public enum GEMSTinVariantEx
     {
-        GeologySolid = 0,
-        ExcavationSolid = 1,
-        ExcavationSurface = 2,
-        SeamSolid = 3,
-        SeamSurface = 4,
-        TopographicSurface = 5
+        NotAWireframe = 0,
+        GeologySolid = 1,
+        ExcavationSolid = 2,
+        ExcavationSurface = 3,
+        SeamSolid = 4,
+        SeamSurface = 5,
+        TopographicSurface = 6
     }
 }

@@ -7,7 +7,11 @@ namespace MineSched.Util.Shared.Geometry
     public enum GemsPolylineVariant
     {
         Generic = 0,
+        // A closed ring round each development chunk: the GEMS 3D ring.
+        WallChunking = 3,
         Polygon = 5,
+        // The centreline of a development heading: the GEMS tunnel.
+        CenterlinePaths = 7,
     }
 
     /// <summary>
@@ -17,5 +21,7 @@ namespace MineSched.Util.Shared.Geometry
     {
         Excavation = 1,
         Surface = 2,
+        // A development chunk's solid, which carries no material of its own.
+        NonMaterialCause = 3,
     }
 }

@@ -44,8 +44,8 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 			bool isPoly = WorkspaceHelper.IsPolygonSubtype(workspace.Subtype);
 			var applyPolyline = new ApplyValuesToGEMSPolyline(gemsInfo,
 															isPoly
-															? GEMSPolylineWorkspaceType.PolygonWithElevation
-															: GEMSPolylineWorkspaceType.Polyline3dWithElevation,
+															? GEMSPolylineWorkspaceType.Polygon
+															: GEMSPolylineWorkspaceType.Polyline,
 															GEMSPolylineVariantType.Default,
 															GetFieldMapping(scenario),
 															tag);

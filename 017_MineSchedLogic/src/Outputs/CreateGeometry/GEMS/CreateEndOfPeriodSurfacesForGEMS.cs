@@ -11,6 +11,7 @@ using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.Shared.Geometry.GEMS;
+using GeometrySourceTypes = MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 using SharedGeometryModelWrapper;
 
 namespace MineSched.Logic.Outputs.CreateGeometry.GEMS

@@ -63,6 +63,7 @@ namespace MineSched.Util.Shared.Geometry.GEMS
         Geology = GEMSTinVariant.Geology,
         Excavation = GEMSTinVariant.Excavation,
         Surface = GEMSTinVariant.Surface,
+        Default = Geology,
     }
 
     /// <summary>
@@ -77,6 +78,7 @@ namespace MineSched.Util.Shared.Geometry.GEMS
         SeamSolid = GEMSTinVariantEx.SeamSolid,
         SeamSurface = GEMSTinVariantEx.SeamSurface,
         TopoSurface = GEMSTinVariantEx.TopographicSurface,
+        Tin = GEMSTinVariantEx.NotAWireframe,
     }
 
     #endregion
