@@ -55,11 +55,7 @@ namespace MineSched.Util.IO
             /// output.
             /// </summary>
             QuoteOnlyWhenNeeded = 4,
-            QuoteAlways = 8,
-            /// <summary>
-            /// OptionalM is checked nowhere in this file; blank lines are dropped as without it.
-            /// </summary>
-            OptionalM = 16
+            QuoteAlways = 8
         }
 
         [NonLocalised]
