@@ -63,7 +63,11 @@ namespace MineSched.Util.IO
             /// <summary>
             /// An empty (DBNull) cell is written as an empty string; TableToCSV always does so.
             /// </summary>
-            EmptyTypeEmptyString = 32
+            EmptyTypeEmptyString = 32,
+            /// <summary>
+            /// OptionalM is checked nowhere in this file; blank lines are dropped as without it.
+            /// </summary>
+            OptionalM = 64
         }
 
         [NonLocalised]
