@@ -5,9 +5,8 @@ using MineSched.Model.Results.Material;
 namespace MineSched.Model
 {
     /// <summary>
-    /// Reads a chartable value of a material container: its mass, volume or length, or the value a
-    /// quality reports. Averaged qualities are held weighted (mass x grade, volume x grade), so
-    /// their grade is the quantity over the weight.
+    /// Reads a chartable value of a material container: its mass, volume or length, or the value it
+    /// holds for a quality (as reports show it); 0 where it holds none.
     /// </summary>
     public static class GenericValueGetters
     {
@@ -37,25 +36,7 @@ namespace MineSched.Model
             return container =>
             {
                 var quantity = container[value];
-                if (quantity == null)
-                {
-                    return 0.0;
-                }
-
-                double weight = 1.0;
-                if (value.ReportBy == ValueAggregation.Average)
-                {
-                    if (value.WeightBy == ValueWeighting.Mass)
-                    {
-                        weight = container.Mass;
-                    }
-                    else if (value.WeightBy == ValueWeighting.Volume)
-                    {
-                        weight = container.Volume;
-                    }
-                }
-
-                return weight > 0.0 ? quantity.Value / weight : 0.0;
+                return quantity == null ? 0.0 : quantity.Value;
             };
         }
     }
