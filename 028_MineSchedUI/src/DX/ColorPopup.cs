@@ -114,7 +114,7 @@ namespace MineSched.UI.DX
 			// The glyph bitmap is drawn on in place and assigned back; it must be a Bitmap or the
 			// cast throws.
 			Bitmap source = (Bitmap)itemFontColor.Glyph;
-			Graphics graphics = Graphics.FromImage(source);
+			System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(source);
 			// A strip 16 wide and 4 high at y 12 covers the bottom quarter of a 16 by 16 icon.
 			Rectangle rectangle = new Rectangle(0, 12, 16, 4);
 			graphics.FillRectangle(new SolidBrush(clr), rectangle);

@@ -16,7 +16,7 @@ namespace MineSched.UI.DX.Grids
         /// <summary>
         /// The caller's minimum is ignored and the reduced MinRowHeight is always used.
         /// </summary>
-        public override int CalcRowHeight(Graphics graphics, int rowHandle, int min, int level, bool useCache, GridColumnsInfo columns)
+        public override int CalcRowHeight(System.Drawing.Graphics graphics, int rowHandle, int min, int level, bool useCache, GridColumnsInfo columns)
         {
             return base.CalcRowHeight(graphics, rowHandle, MinRowHeight, level, useCache, columns);
         }

@@ -72,7 +72,7 @@ namespace MineSched.UI.Production.DataSetup
         /// </summary>
         internal static void SetRefreshButtonCaption(Control control, GridColumn col, EditorButton but, string text) {
             but.Caption = text;
-            using (Graphics graph = control.CreateGraphics()) {
+            using (System.Drawing.Graphics graph = control.CreateGraphics()) {
                 SizeF size = but.Appearance.CalcTextSize(graph, but.Caption, 300);
                 size.Width += but.Image.Width + 30;
                 col.Width = (int)size.Width;

@@ -199,7 +199,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             }
         }
 
-        private void DrawCheckBox(Graphics g, Rectangle r, bool check)
+        private void DrawCheckBox(System.Drawing.Graphics g, Rectangle r, bool check)
         {
             // The check box editor's own view info and painter are reused so the header box looks
             // like the row check boxes.
