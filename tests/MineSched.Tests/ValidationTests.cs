@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using MineSched.Exceptions;
+using MineSched.Model;
+using MineSched.Model.Validation;
+using Xunit;
+
+namespace MineSched.Tests
+{
+    public class ValidationTests
+    {
+        private static readonly HashSet<ValidationElement> AllElements =
+            new HashSet<ValidationElement>(ValidationClasses.PrepareModelValidationElements.Concat(ValidationClasses.ScheduleCreationValidationElements));
+
+        /// <summary>
+        /// One pit of ore on a model, mined by a shovel at 100 t with a capacity of 10 t.
+        /// </summary>
+        private static Scenario MakeScenario()
+        {
+            var scenario = new Scenario();
+            var schedule = scenario.ScheduleDefinition;
+            schedule.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE", ModelValue = "ORE" });
+            var model = new BlockModelSource(schedule) { Name = "Model" };
+            schedule.GeologicalModels.Add(model);
+            schedule.Locations.Add(new LocationDefinition { Name = "PitA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = model });
+            schedule.MiningResources.Add(new ProductionResource { Name = "Shovel" });
+            schedule.ProductionRateRules.Add(new ProductionRateRule { Parameter = "MAX_RATE", LocationWildcard = new WildcardFilter("PitA"), ResourceWildcard = new WildcardFilter("Shovel"), Value = "100" });
+            schedule.ResourceCapacityRules.Add(new ResourceCapacityRule { ResourcesWildcard = new WildcardFilter("Shovel"), Capacity = 10, ProductionUnit = "mass" });
+            return scenario;
+        }
+
+        private static string Key(Problem problem)
+        {
+            return ((MemberExpression)problem.ProblemDescription.Expression.Body).Member.Name;
+        }
+
+        [Fact]
+        public void ValidScenarioHasNoProblems()
+        {
+            var problems = new ScheduleValidator(MakeScenario()).Validate(AllElements).ToList();
+
+            Assert.Empty(problems.Select(Key));
+        }
+
+        [Fact]
+        public void RateForAMissingLocationAndResourceWithoutCapacityAreReportedWithTheirContext()
+        {
+            var scenario = MakeScenario();
+            var rate = scenario.ScheduleDefinition.ProductionRateRules.Single();
+            rate.LocationWildcard = new WildcardFilter("PitZ");
+            var capacity = scenario.ScheduleDefinition.ResourceCapacityRules.Single();
+            capacity.Capacity = null;
+
+            var problems = new ScheduleValidator(scenario).Validate(AllElements).ToList();
+
+            Assert.Equal(new[] { "RESOURCE_CAPACITY_RULE_NO_VALUE_DEFINED", "INVALID_LOCATIONS" }, problems.Select(Key));
+            Assert.All(problems, p => Assert.Equal(Severity.Error, p.Severity));
+            Assert.Same(capacity, problems[0].ProblemContext.Source);
+            Assert.Equal(new[] { "Shovel" }, problems[0].ProblemContext.ScheduleContext.Resources);
+            Assert.Same(rate, problems[1].ProblemContext.Source);
+            Assert.Equal(new[] { "PitZ" }, problems[1].ProblemContext.ScheduleContext.ProductionLocations);
+            Assert.Equal(new object[] { "PitZ" }, problems[1].ProblemDescription.Arguments);
+        }
+
+        [Fact]
+        public void ValidateScenarioThrowsOnTheFirstError()
+        {
+            var scenario = MakeScenario();
+            Assert.True(ScheduleValidator.ValidateScenario(scenario, AllElements));
+
+            scenario.ScheduleDefinition.ProductionRateRules.Single().LocationWildcard = new WildcardFilter("PitZ");
+            scenario.ScheduleDefinition.ResourceCapacityRules.Single().Capacity = null;
+
+            // The capacity rule is checked before the rates, so its error is the one thrown.
+            var error = Assert.Throws<UserHandleableException>(() => ScheduleValidator.ValidateScenario(scenario, AllElements));
+            Assert.Contains("RESOURCE_CAPACITY_RULE_NO_VALUE_DEFINED", error.Message);
+            Assert.DoesNotContain("PitZ", error.Message);
+        }
+    }
+}
