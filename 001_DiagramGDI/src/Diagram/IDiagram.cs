@@ -40,7 +40,7 @@ namespace Diagram
 
         void RemoveNode(IDiagramNode node);
 
-        ILink AddLink(IDiagramNode from, IDiagramNode to, object userObject, LinkStyle style);
+        ILink AddLink(IDiagramNode from, IDiagramNode to, object userObject, LinkStyle style = LinkStyle.Straight);
 
         void RemoveLink(ILink link);
 

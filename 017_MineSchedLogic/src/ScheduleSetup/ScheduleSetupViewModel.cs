@@ -105,6 +105,20 @@ namespace MineSched.Logic.ScheduleSetup
         }
 
         /// <summary>
+        /// Steps back through mining order: the predecessors of the selection are selected and
+        /// leave the mined list, so stepping forward again reaches the same nodes.
+        /// </summary>
+        public void SelectPredecessors()
+        {
+            var currentlySelectedNodes = FilteredSelection.SelectedObjects.OfType<ISequenceNode>().ToArray();
+            var allSequences = DevelopmentHelper.GetAllSequences(CurrentDevelopment).ToArray();
+            var predecessors = DevelopmentHelper.GetPredecessors(CurrentDevelopment, currentlySelectedNodes, allSequences).ToList();
+
+            CumulativeMinedNodes.RemoveAll(predecessors.Contains);
+            FilteredSelection.SetSelection(predecessors.Cast<Object>().ToArray(), SelectionAction.Set);
+        }
+
+        /// <summary>
         /// Child objects are disposed before the fields are nulled, then the base class
         /// disconnects.
         /// </summary>

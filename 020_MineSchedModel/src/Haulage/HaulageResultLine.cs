@@ -10,20 +10,7 @@ namespace MineSched.Model.Haulage
     /// </summary>
     public class HaulageResultLine : INamedObject
     {
-        public class ResultPoint
-        {
-            public ResultPoint(Point3 point, double velocity)
-            {
-                Point = point;
-                Velocity = velocity;
-            }
-
-            public Point3 Point { get; private set; }
-
-            public double Velocity { get; private set; }
-        }
-
-        private readonly List<ResultPoint> points = new List<ResultPoint>();
+        private readonly List<HaulageResultPoint> points = new List<HaulageResultPoint>();
 
         public int Period { get; set; }
 
@@ -45,7 +32,7 @@ namespace MineSched.Model.Haulage
 
         public double Mass { get; set; }
 
-        public IList<ResultPoint> Points { get { return points; } }
+        public IList<HaulageResultPoint> Points { get { return points; } }
 
         /// <summary>The mean speed over the points; 0 for a line without points.</summary>
         public double Velocity
@@ -58,7 +45,7 @@ namespace MineSched.Model.Haulage
 
         public void AddPoint(double x, double y, double z, double velocity)
         {
-            points.Add(new ResultPoint(new Point3(x, y, z), velocity));
+            points.Add(new HaulageResultPoint(this, new Point3(x, y, z), velocity));
         }
     }
 }

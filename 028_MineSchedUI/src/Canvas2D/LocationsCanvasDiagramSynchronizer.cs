@@ -264,7 +264,7 @@ namespace MineSched.UI.Canvas2D
                     // A wildcard source can expand to many holders, which gives one link per
                     // matching active source node.
                     var sources = CurrentScenario.ScheduleDefinition.MaterialHolders.Filter(rule.SourceLocationWildcard);
-                    var eventualMaterials = CurrentSchedule.GetEventualMaterials(rule).ToArray();
+                    var eventualMaterials = MaterialMovementHelper.GetEventualMaterials(CurrentSchedule, rule).ToArray();
                     var colors = eventualMaterials.Select(m => m.Color).ToArray();
                     foreach (IMaterialHolder source in sources)
                     {
@@ -373,13 +373,13 @@ namespace MineSched.UI.Canvas2D
 
         private void UpdateResourceAllocationNodes()
         {
-            var locationRules = CurrentSchedule.GetProductionRulesForLocations();
+            var locationRules = MiningResourceHelper.GetProductionRulesForLocations(CurrentSchedule);
             foreach (var kvp in locationRules)
             {
                  var holder = kvp.Key;
                 if (CurrentSchedule.CanAcceptResourceAllocation(holder))
                 {
-                    var rates = kvp.Value.GetHighestResourceRates(CurrentSchedule.MiningResources);
+                    var rates = MiningResourceHelper.GetHighestResourceRates(kvp.Value, CurrentSchedule.MiningResources);
                     foreach (var resourceRate in rates)
                     {
                         this.CreateResourceAllocationIcon(holder, resourceRate.Key, resourceRate.Value);

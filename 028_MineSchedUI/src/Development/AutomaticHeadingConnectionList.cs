@@ -90,7 +90,7 @@ namespace MineSched.UI.Development {
     protected override void OnWorkflowChanging(WorkflowStateChangingArgs e) {
       // The correction tool is closed only when leaving the sequence editor section.
       if (CurrentScenario != null && autoToleranceForm != null && autoToleranceForm.Visible) {
-        if (e.OldSection == WorkflowSections.SequenceEditor) {
+        if (e.OldSection == WorkflowSections.Connections) {
           autoToleranceForm.Close();
         }
       }

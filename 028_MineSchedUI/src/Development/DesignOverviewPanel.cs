@@ -185,22 +185,22 @@ namespace MineSched.UI.Development
 			// Merge stays in effect only when there are old headings and the file has no extra
 			// data. For example, a file with no extra data loaded over existing headings merges
 			// without asking.
-			MergeBehaviour merge = MergeBehaviour.Merge;
+			MergeBehaviour merge = MergeBehaviour.MergeParameters;
 			bool goOn = true;
 			if (haveOldHeadings)
 			{
 				// The user is asked to merge or replace only when both the old headings and the
 				// new file carry data.
-				if (haveOldParameters && extraData != DevelopmentHelper.ExtraData.None)
+				if (haveOldParameters && extraData != DevelopmentHelper.ExtraData.NoExtraData)
 				{
 					// there is data to replace, and a new file with data, so ask
 					goOn = ChooseMergeBehaviour(owner, path, out merge);
 				}
 
-				if (!haveOldParameters && extraData != DevelopmentHelper.ExtraData.None)
+				if (!haveOldParameters && extraData != DevelopmentHelper.ExtraData.NoExtraData)
 				{
 					// old file stored no data, so don't ask, just discard the data
-					merge = MergeBehaviour.Replace;
+					merge = MergeBehaviour.UseNewParameters;
 				}
 
 
@@ -221,7 +221,7 @@ namespace MineSched.UI.Development
 			{
 				// no old headings, so don't ask, just load everything
 				goOn = true;
-				merge = MergeBehaviour.Replace;
+				merge = MergeBehaviour.UseNewParameters;
 			}
 
 			// If field mappings are needed, ask the user what mapping they prefer
@@ -270,15 +270,15 @@ namespace MineSched.UI.Development
 			switch (resBut)
 			{
 				case 0:		// 1st Button that was pressed (yes, merge)
-					merge = MergeBehaviour.Merge;
+					merge = MergeBehaviour.MergeParameters;
 					return true;
 				case 1:		// 2nd Button that was pressed (no, replace)
-					merge = MergeBehaviour.Replace;
+					merge = MergeBehaviour.UseNewParameters;
 					return true;
 				// On cancel, merge is still assigned because it is an out parameter. The false
 				// return stops the load.
 				default:
-					merge = MergeBehaviour.Merge;
+					merge = MergeBehaviour.MergeParameters;
 					return false;
 			}
 		}
@@ -311,7 +311,7 @@ namespace MineSched.UI.Development
             bool haveData;
 
             // first determine if user can define data itself
-            if ((extraData & DevelopmentHelper.ExtraData.NonDOrAttr) > 0)
+            if ((extraData & DevelopmentHelper.ExtraData.HasExtraDFields) > 0)
             {
                 // Show task dialog asking to define field mappings
                 var dialogTitle = Localizer.Format(() => Properties.Resources.DefineImportMappingForm_Title);
@@ -343,11 +343,11 @@ namespace MineSched.UI.Development
 			// If the user defines data itself, only attributes still need mapping. Otherwise non-D
 			// fields or attributes do. For example, with NonD only and the user answering yes, the
 			// form is skipped and the default mappings are used.
-			bool ask = (extraData & (DevelopmentHelper.ExtraData.NonD | DevelopmentHelper.ExtraData.Attributes)) > 0;
+			bool ask = (extraData & DevelopmentHelper.ExtraData.HasExtraDFields) > 0;
 
             if (haveData)
             {
-                ask = (extraData & (DevelopmentHelper.ExtraData.Attributes)) > 0;
+                ask = (extraData & DevelopmentHelper.ExtraData.HasExtraDFields) > 0;
             }
 
 			// if there are field mappings to define, show Field Mapping Form

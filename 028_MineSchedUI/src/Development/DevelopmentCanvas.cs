@@ -804,7 +804,7 @@ namespace MineSched.UI.Development
 			var zoomed = graphics3DEyeShotControl1.CancelTool();
 			if (!zoomed)
 			{
-				Selection.SetSelection(null, SelectionAction.SelectNew); // deselect all
+				Selection.SetSelection(null, SelectionAction.Set); // deselect all
 			}
 			graphics3DEyeShotControl1.RepaintViewLater();
 		}
@@ -1115,7 +1115,7 @@ namespace MineSched.UI.Development
 						// A single unselected target becomes the new selection, so the edited rate
 						// relates to what is highlighted.
 						if (targets.Count() == 1 && !IsSelected(targets[0]))
-							Selection.SetSelectionSingle(targets[0], SelectionAction.SelectNew);
+							Selection.SetSelectionSingle(targets[0], SelectionAction.Set);
 
 						if (dragDropMiningRates.Any())
 						{

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Threading;
+using MineSched.Logic.ScheduleSetup;
+using MineSched.Model.Development;
 using MineSched.Util.RuntimeResources;
 
 namespace MineSched.UI.Development
@@ -48,6 +50,30 @@ namespace MineSched.UI.Development
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The selection of the connected canvas.
+        /// </summary>
+        protected FilteredSelection Selection
+        {
+            get { return canvas.Selection; }
+        }
+
+        /// <summary>
+        /// The filtered view of the schedule that the connected canvas shows.
+        /// </summary>
+        protected FilteredScheduleSetup FilteredScheduleSetup
+        {
+            get { return canvas.FilteredScheduleSetup; }
+        }
+
+        /// <summary>
+        /// The headings the canvas filter shows.
+        /// </summary>
+        protected Heading[] FilteredHeadings
+        {
+            get { return FilteredScheduleSetup.Headings; }
         }
 
         public bool IsInitialized

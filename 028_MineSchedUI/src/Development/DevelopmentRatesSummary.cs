@@ -297,7 +297,7 @@ namespace MineSched.UI.Development
                     else if (r.LocationWildcard != FilterHelper.Nothing)
                     {
                         match = Canvas.CurrentSchedule.DevelopmentSetup.Design.Headings.Filter(r.LocationWildcard);
-                        filteredMatch = Canvas.FilteredScheduleSetup.Headings.Filter(r.LocationWildcard.ToString());
+                        filteredMatch = Canvas.FilteredScheduleSetup.Headings.Filter(r.LocationWildcard.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone);
                     }
 
                     // Materialized with ToArray so later Any() calls do not re-run the filter over

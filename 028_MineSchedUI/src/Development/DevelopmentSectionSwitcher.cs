@@ -93,7 +93,7 @@ namespace MineSched.UI.Development
 
         WorkflowSectionDefinition workflowStep;
         private DevelopmentSection currentSection;
-        private BeginEndUpdater sectionChanging = new BeginEndUpdater();
+        private BeginEndUpdater sectionChanging = new BeginEndUpdater(null);
 
         /// <summary>
         /// The workflow step to switch to. Setting causes a switch in the controls

@@ -278,7 +278,7 @@ namespace MineSched.UI.Development
 
             if (sectionSwitcher.CurrentSection != null)
             {
-                sectionSwitcher.CurrentSection.Over(drgevent);
+                ((IDropHandler)sectionSwitcher.CurrentSection).Over(drgevent);
             }
         }
 
@@ -288,7 +288,7 @@ namespace MineSched.UI.Development
 
             if (sectionSwitcher.CurrentSection != null)
             {
-                sectionSwitcher.CurrentSection.Drop(drgevent);
+                ((IDropHandler)sectionSwitcher.CurrentSection).Drop(drgevent);
             }
         }
 
@@ -666,12 +666,11 @@ namespace MineSched.UI.Development
             // sets; any section not listed uses the combined icons.
             switch (CurrentSection)
             {
-                case WorkflowSections.Production:
-                case WorkflowSections.ProductionRequirementsCheck:
-                case WorkflowSections.Findings:
-                case WorkflowSections.Results:
+                case WorkflowSections.ResourcesDevelopment:
+                case WorkflowSections.EvaluateDevelopment:
+                case WorkflowSections.ParametersDevelopment:
+                case WorkflowSections.Tracking:
                 case WorkflowSections.HaulageResults:
-                case WorkflowSections.EquipmentUtilisationResults:
                     itemSelectAll.Glyph = IconHeadingsSelectAll;
                     itemSelectNone.Glyph = IconHeadingsSelectNone;
                     itemSelectionPrevious.Glyph = IconHeadingsSelectPrevious;
@@ -679,9 +678,9 @@ namespace MineSched.UI.Development
                     itemFilterClear.Glyph = IconHeadingsSelectNone;
                     break;
 
-                case WorkflowSections.EquipmentAssignment:
-                case WorkflowSections.HaulageLocations:
-                case WorkflowSections.LocationResults:
+                case WorkflowSections.ResourcesProduction3D:
+                case WorkflowSections.Haulage:
+                case WorkflowSections.Evaluate3D:
                     itemSelectAll.Glyph = IconLocationsSelectAll;
                     itemSelectNone.Glyph = IconLocationsSelectNone;
                     itemSelectionPrevious.Glyph = IconLocationsSelectPrevious;
@@ -976,7 +975,7 @@ namespace MineSched.UI.Development
             // Preparing the model is queued as a scenario task and then started through the queue
             // under the same label.
             var manager = new PrepareModelManager(CurrentScenario);
-            string label = Localizer.Format(() => Resources.ScriptProgress_PrepareModelDevelopment);
+            string label = Localizer.Format(() => MineSched.Logic.Properties.Resources.ScriptProgress_PrepareModelDevelopment);
             ScenarioReference.TaskQueue.Add(label, manager.PrepareModelDevelopment);
             TaskQueue.ProcessAll(label);
         }
@@ -1206,7 +1205,7 @@ namespace MineSched.UI.Development
                 }
                 else
                 {
-                    action = SelectionAction.Replace;
+                    action = SelectionAction.Set;
                 }
 
                 scheduleSetupViewModel.ApplySelectionWildcard(wildcard, action);
@@ -1402,7 +1401,7 @@ namespace MineSched.UI.Development
                 string filter = edit.Text;
                 // The new text is combined with the current filter using Or. It is then added to
                 // the recent list, which lets the user pick it again later.
-                FilteredScheduleSetup.AddFilter(filter, FilteredScheduleSetup.Operator.Or);
+                FilteredScheduleSetup.AddFilter(ScheduleItemFilterHelper.Parse<INamedObject>(CurrentSchedule, filter, null), FilteredScheduleSetup.Operator.Or);
 
                 // The filter edit box is also cleared.
                 edit.EditValue = null;

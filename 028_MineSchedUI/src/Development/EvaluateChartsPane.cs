@@ -178,7 +178,7 @@ namespace MineSched.UI.Development
         {
             try
             {
-                pmm.PrepareModelDevelopment(headings, DevelopmentPrepareModelBehaviour.Always, DevelopmentPrepareModelFiltering.RequiredHeadings, host);
+                pmm.PrepareModelDevelopment(headings, DevelopmentPrepareModelBehaviour.AlwaysPrepareHeadings, DevelopmentPrepareModelFiltering.UseOnlyGivenHeadings, host);
                 // Uses the selection at the time the task runs, which may differ from the headings
                 // just prepared.
                 RefreshChartsAndReportsScripted(SelectedHeadings, host);
@@ -222,13 +222,13 @@ namespace MineSched.UI.Development
             // from the UI thread and from scripted tasks.
             Invoke(new MethodInvoker(() =>
             {
-                // Charts are built from Mass-format data. The format must be set before
+                // Charts are built from Summary-format data. The format must be set before
                 // RebuildChartDefinitions reads the provider.
-                provider.DataFormat = SummaryDataFormat.Mass;
+                provider.DataFormat = SummaryDataFormat.Summary;
                 RebuildChartDefinitions(provider);
-                // The same provider is switched to Length afterwards. Reordering these two steps
-                // would give the charts Length data.
-                provider.DataFormat = SummaryDataFormat.Length; //Reports can only use Length
+                // The same provider is switched to Detail afterwards. Reordering these two steps
+                // would give the charts Detail data.
+                provider.DataFormat = SummaryDataFormat.Detail; //Reports can only use Length
                 RebuildReportDefinition(provider);
                 UpdateVisibleComponents();
             }));
@@ -548,13 +548,13 @@ namespace MineSched.UI.Development
                 IEnumerable<MaterialClassDefinition> allClasses = DataPresentationHelper.GetChartingMaterials(CurrentSchedule, dataValues);
 
                 //both tonnes and volume are happening off the same 'length'/reconstituted length data
-                ChartDefinition massDefinition = new ChartDefinition(massString, massString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Length, allClasses));
+                ChartDefinition massDefinition = new ChartDefinition(massString, Localizer.Format(() => Properties.Resources.MaterialCode), massString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Length, allClasses));
                 yield return massDefinition;
 
-                ChartDefinition volumeDefinition = new ChartDefinition(volumeString, volumeString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Mass, allClasses));
+                ChartDefinition volumeDefinition = new ChartDefinition(volumeString, Localizer.Format(() => Properties.Resources.MaterialCode), volumeString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Mass, allClasses));
                 yield return volumeDefinition;
 
-                ChartDefinition unitsDefinition = new ChartDefinition(unitsString, unitsString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Volume, allClasses));
+                ChartDefinition unitsDefinition = new ChartDefinition(unitsString, Localizer.Format(() => Properties.Resources.MaterialCode), unitsString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Volume, allClasses));
                 yield return unitsDefinition;
 
                 //by chart definition by quality
@@ -564,6 +564,20 @@ namespace MineSched.UI.Development
                     yield return qpc;
                 }
 
+            }
+        }
+
+        /// <summary>
+        /// One chart per quality that has a name and a code, over the material classes that
+        /// calculate grades, in the order of the schedule's quality definitions.
+        /// </summary>
+        private IEnumerable<ChartDefinition> CreateChartDefinitionsFromQualities(SummaryDataProvider provider)
+        {
+            var materialClasses = CurrentSchedule.MaterialClasses;
+            foreach (var q in CurrentSchedule.MaterialQualityDefinitions.Where(q => !string.IsNullOrEmpty(q.Name) && !string.IsNullOrEmpty(q.Code)))
+            {
+                yield return new ChartDefinition(q.Code, Localizer.Format(() => Properties.Resources.MaterialCode), q.Code, ChartDefinition.ChartType.Quality,
+                    q.DecimalPlaces, GeologicalSourceHelper.UpdateChartDataMaterialClassesWithGrades(provider, q, materialClasses));
             }
         }
 

@@ -216,6 +216,25 @@ namespace MineSched.UI.Development
 			extraColumns.Add(col);
 			gridView1.Columns.Add(col);
 		}
+
+		/// <summary>
+		/// Rebuilds the extra columns: one per text user-defined parameter of the schedule.
+		/// </summary>
+		private void RefreshColumns ()
+		{
+			foreach (var col in extraColumns)
+			{
+				gridView1.Columns.Remove(col);
+			}
+			extraColumns.Clear();
+			columnToParameters.Clear();
+
+			foreach (var udtParam in CurrentSchedule.UserDefinedParameters.Where(p => p.Type == UserDefinedParameterType.Text))
+			{
+				AddColumn("UDP_" + udtParam.Code, udtParam.Name);
+				columnToParameters[extraColumns[extraColumns.Count - 1]] = udtParam;
+			}
+		}
         
         private void UserDefinedTextParameters_ListChanged (object sender, EventArgs e)
         {
@@ -252,8 +271,8 @@ namespace MineSched.UI.Development
 				    var heading = e.Row as Heading;
 				    if (heading != null)
                     {
-                        e.Value = DevelopmentHelper.GetGeneralDirection(heading)
-                            .GetEnumDisplayValue(
+                        e.Value = EnumLocalizer.GetEnumDisplayValue(
+                                DevelopmentHelper.GetGeneralDirection(heading),
                                 Thread.CurrentThread.CurrentUICulture,
                                 Resources.ResourceManager,
                                 runTimeCustomisationComponent1.ResourceManager);
@@ -694,7 +713,7 @@ namespace MineSched.UI.Development
 			private HeadingNamesAssignmentPanel headingNamesAssignmentPanel;
 
 			public HeadingNamesSheetEditingController (GridView gridView, GridColumn colName, GridColumn colString, GridColumn colSegment, CommonListControls listControls, HeadingNamesAssignmentPanel headingNamesAssignmentPanel) :
-				base (gridView, listControls, true, GridEditorAppearance.AutoNewRowSelect)
+				base (gridView, listControls, true)
 			{
 				this.colName = colName;
 				this.colString = colString;

@@ -75,11 +75,11 @@ namespace MineSched.UI.Development
             // Any section other than Development or UndergroundProduction falls through to a
             // surface production resource, so a new workflow section would silently get surface
             // resources.
-            if (Workflow.CurrentSection == Logic.WorkflowSections.Development)
+            if (Workflow.CurrentSection == Logic.WorkflowSections.ResourcesDevelopment)
             {
                 newResource = MiningResourceHelper.CreateDevelopmentResource(CurrentSchedule, "resource_");
             }
-            else if (Workflow.CurrentSection == Logic.WorkflowSections.UndergroundProduction)
+            else if (Workflow.CurrentSection == Logic.WorkflowSections.ResourcesProduction3D)
             {
                 newResource = MiningResourceHelper.CreateUndergroundProductionResource(CurrentSchedule, "resource_");
             }

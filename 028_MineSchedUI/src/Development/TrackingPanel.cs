@@ -65,7 +65,7 @@ namespace MineSched.UI.Development
             gridViewActuals.EndSorting += gridViewActuals_EndSorting;
 
             mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
-            mineSchedSpreadsheet1.Category = Category.Reporting;
+            mineSchedSpreadsheet1.Category = Category.Tracking;
 
             // The grid must build its columns before best-fit and sort settings can apply to them.
             mineschedGridControl.ForceInitialize();
@@ -723,7 +723,7 @@ namespace MineSched.UI.Development
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.xtraTabPage2;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.Reporting;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.Tracking;
             this.advancedModeController1.NormalPage = this.xtraTabPage1;
             this.advancedModeController1.ScenarioAwareControl = this;
             // 

@@ -135,9 +135,9 @@ namespace MineSched.UI.SetupSchedule
             {
                 var allValues = provider.DataValues;
                 provider.DataValues = FilteredDataValues;
-                provider.DataFormat = SummaryDataFormat.Mass;
+                provider.DataFormat = SummaryDataFormat.Summary;
                 chartDefinitionView.RefreshCharts(GetChartDefinitions(provider));
-                provider.DataFormat = SummaryDataFormat.Length;
+                provider.DataFormat = SummaryDataFormat.Detail;
                 reportDefinitionView.RefreshView(provider, new LocationDetailReportDefinition(selectedLocations));
                 provider.DataValues = allValues;
             }
@@ -175,7 +175,7 @@ namespace MineSched.UI.SetupSchedule
             foreach (var value in new[] { CommonGenericValues.Length, CommonGenericValues.Mass, CommonGenericValues.Volume })
             {
                 string title = value.ToString();
-                yield return new ChartDefinition(title, title, ChartDefinition.ChartType.Mandatory, 3,
+                yield return new ChartDefinition(title, Localizer.Format(() => Properties.Resources.MaterialCode), title, ChartDefinition.ChartType.Mandatory, 3,
                     LocationHelper.GetDataForAllMaterialClasses(dataValues, value, allClasses));
             }
         }

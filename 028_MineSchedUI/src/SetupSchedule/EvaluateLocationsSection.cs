@@ -45,8 +45,8 @@ namespace MineSched.UI.SetupSchedule
 		{
 			get
 			{
-				// Filter that matches nothing, so this section applies no item filtering.
-				return new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.None);
+				// Filter that matches everything, so this section applies no item filtering.
+				return new NameFilter(FilterHelper.All, ScheduleItemFilterOption.Both);
 			}
 		}
 

@@ -82,8 +82,8 @@ namespace MineSched.UI.SetupSchedule
 			{
 				return new AndFilter(new IScheduleItemFilter[]
 				{
-					new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.None), 
-					new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.FullPath)
+					new NameFilter(FilterHelper.All, ScheduleItemFilterOption.Both), 
+					new NameFilter(FilterHelper.All, ScheduleItemFilterOption.Both)
 				});
 			}
 		}
@@ -138,7 +138,7 @@ namespace MineSched.UI.SetupSchedule
 			base.Canvas.View.OrbitTool.ToolFeedback = string.Empty;
 			base.Canvas.CurrentToolChanged += new System.EventHandler(this.Canvas_CurrentToolChanged);
 			base.Canvas.CustomiseLayersForm += new System.EventHandler<Development.LayersFormCustomisationEventArgs>(this.Canvas_CustomiseLayersForm);
-			((NestedSelectionList<WorkflowSelection>)base.Canvas.Selection).SetSelection((object[])null, SelectionAction.Replace);
+			((NestedSelectionList<WorkflowSelection>)base.Canvas.Selection).SetSelection((object[])null, SelectionAction.Set);
 			// Clears any selection carried over from another section and asks the drawer to zoom
 			// to the sequenced items on its next update.
 			base.Canvas.Graphics.GraphicalSequencingDrawer.SetZoomOnNextUpdate();
@@ -148,7 +148,7 @@ namespace MineSched.UI.SetupSchedule
 		{
 			base.OnWorkflowChanged();
 			// Zoom again only when returning to this section, not on every workflow change.
-			if (base.ScenarioReference.Workflow.CurrentSection == WorkflowSections.SetupSchedule_PolygonSequences)
+			if (base.ScenarioReference.Workflow.CurrentSection == WorkflowSections.GraphicalSequencing)
 			{
 				base.Canvas.Graphics.GraphicalSequencingDrawer.SetZoomOnNextUpdate();
 			}
@@ -194,7 +194,7 @@ namespace MineSched.UI.SetupSchedule
 			// add to an old selection.
 			if (base.Canvas.CurrentTool is PolygonSequenceTool)
 			{
-				((NestedSelectionList<WorkflowSelection>)base.Canvas.Selection).SetSelection((object[])null, SelectionAction.Replace);
+				((NestedSelectionList<WorkflowSelection>)base.Canvas.Selection).SetSelection((object[])null, SelectionAction.Set);
 			}
 		}
 

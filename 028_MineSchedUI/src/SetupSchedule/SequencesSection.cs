@@ -140,7 +140,7 @@ namespace MineSched.UI.SetupSchedule
             }
             set
             {
-                Selection.SetSelectionSingle(value, SelectionAction.Replace);
+                Selection.SetSelectionSingle(value, SelectionAction.Set);
             }
         }
 
@@ -204,8 +204,8 @@ namespace MineSched.UI.SetupSchedule
 
         private  bool CheckAdvancedSettings(object sender, out bool reasonsToDisableCreateManualSequences, out bool reasonsToDisableSelect)
         {
-            bool reasonsToDisableCreateManualSeqAction = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ActionSequenceConstraints);
-            bool reasonsToDisableCreateManualSeqDev = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.DevelopmentManualPrecedence);
+            bool reasonsToDisableCreateManualSeqAction = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Precedences);
+            bool reasonsToDisableCreateManualSeqDev = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Precedences);
 
             // With no sender the current panel visibility decides; with a sender only the panel
             // that raised the event counts, so a panel that is hiding is not read from its stale

@@ -42,7 +42,7 @@ namespace MineSched.UI.SetupSchedule
                 // Select is disabled only when a spreadsheet-driven category's tab is visible.
                 // Hidden tabs leave manual selection available even with spreadsheet settings on.
                 bool spreadsheetHidesManualResourceCapacityEntry = 
-                    ( CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.UndergroundResourceCapacities) && RatesList.Visible ) || 
+                    ( CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ProductionRates) && RatesList.Visible ) || 
                     ( CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ResourceCapacities) && ResourcesCapacitiesList.Visible );
 
                 // Builds new tool instances on every read, so a setting applied to one returned
@@ -60,7 +60,7 @@ namespace MineSched.UI.SetupSchedule
 
         protected override IScheduleItemFilter SectionFilter
         {
-            get { return new LocationFilter(LocationTypes.Stope, LocationConfiguration.Stope); }
+            get { return new LocationFilter(LocationDefinition.LocationTypes.Mining, LocationDefinition.LocationConfiguration.Underground); }
         }
 
         protected override Option[] AvailableDisplayOptions
@@ -183,7 +183,7 @@ namespace MineSched.UI.SetupSchedule
             if (!CanvasIsAvailable)
             {
                 var spreadsheetManualResourcesRates =
-                    CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.UndergroundResourceCapacities);
+                    CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ProductionRates);
                 var spreadsheetManualResourcesCapacities =
                     CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ResourceCapacities);
 

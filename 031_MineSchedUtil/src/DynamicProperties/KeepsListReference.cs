@@ -25,6 +25,14 @@ namespace MineSched.Util.DynamicProperties
             get { return list ?? storage; }
         }
 
+        /// <summary>
+        /// True while the row is in a list.
+        /// </summary>
+        public bool IsInList
+        {
+            get { return list != null; }
+        }
+
         public ValueType this[PropertyType property]
         {
             get { return storage.GetValue(property, Row); }

@@ -418,7 +418,7 @@ namespace DevExpress.XtraBars
 
         public bool ShowCaptionOnBar { get; set; } = true;
 
-        public int MinSize { get; set; }
+        public Size MinSize { get; set; }
 
         protected override Image ViewGlyph { get { return largeGlyph ?? Glyph; } }
 
@@ -434,7 +434,7 @@ namespace DevExpress.XtraBars
             view.TextImageRelation = TextImageRelation.ImageAboveText;
             view.DisplayStyle = ShowCaptionOnBar && view.Image != null ? ToolStripItemDisplayStyle.ImageAndText
                 : view.Image != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
-            if (MinSize > 0)
+            if (!MinSize.IsEmpty)
                 view.AutoSize = true;
         }
     }

@@ -231,7 +231,7 @@ namespace MineSched.UI.Development.Sections
 
             if (conns.Length > 0)
             {
-                Canvas.Selection.SetSelection(conns, SelectionAction.Remove);
+                Canvas.Selection.SetSelection(conns, SelectionAction.Subtract);
             }
         }
         #endregion

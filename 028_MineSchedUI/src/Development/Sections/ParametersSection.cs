@@ -298,7 +298,7 @@ namespace MineSched.UI.Development.Sections
                 //If the selected heading is null or we aren't in the process of moving the selected heading
                 //through the heading tap tool then create a new selected row so just set the selection to null..
                 SelectedRow = FindParameterRow(point);
-                Selection.SetSelectionSingle(SelectedRow, SelectionAction.Replace);
+                Selection.SetSelectionSingle(SelectedRow, SelectionAction.Set);
 
                 if (MovingPoint)
                 {
@@ -323,7 +323,7 @@ namespace MineSched.UI.Development.Sections
                         parameterTapped = true;
                     }
 
-                    Selection.SetSelection(null, SelectionAction.Replace);
+                    Selection.SetSelection(null, SelectionAction.Set);
                     SelectedRow = null;
                     SelectedRowWorldPos = null;
                 }

@@ -30,7 +30,7 @@ namespace MineSched.UI.Development.Sections {
 		public override Tool3D[] AllowedTools {
 			get {
 				// disable all selection capability if outputs are spreadsheet driven
-				bool tabsEnabled = (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ScheduleOutputStatistics)
+				bool tabsEnabled = (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.DevelopmentRates)
 					&& DevelopmentRatesSummary.Visible) || (CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ResourceCapacities)
 					&& ResourcesCapacitiesList.Visible);
 
@@ -74,8 +74,8 @@ namespace MineSched.UI.Development.Sections {
 			get {
 				// This filter includes everything, then excludes nothing.
 				return new AndFilter(new IScheduleItemFilter[] {
-					new NameFilter(FilterHelper.All, ScheduleItemFilterOption.Include),
-					new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.Exclude)
+					new NameFilter(FilterHelper.All, ScheduleItemFilterOption.Both),
+					new NameFilter(FilterHelper.All, ScheduleItemFilterOption.Both)
 				});
 			}
 		}
@@ -118,7 +118,7 @@ namespace MineSched.UI.Development.Sections {
 		protected override void OnDisconnectCanvas() {
 			// if we deselect this section, clear the selected mining rate rule so that
 			// when/if we return to this section, we have a clean slate
-			Canvas.Selection.SetSelectionSingle(SelectedMiningRateRule, MineSched.Logic.ScheduleSetup.SelectionAction.Remove);
+			Canvas.Selection.SetSelectionSingle(SelectedMiningRateRule, MineSched.Logic.ScheduleSetup.SelectionAction.Subtract);
 
 			Canvas.DevelopmentRatesAdded -= Canvas_DevelopmentRatesAdded;
 			Canvas.Selection.SelectionChanged -= Selection_SelectionChanged;
@@ -177,7 +177,7 @@ namespace MineSched.UI.Development.Sections {
 			// Nothing is updated while the canvas is available.
 			if (!CanvasIsAvailable) {
 				// disable all selection capability if outputs are spreadsheet driven
-				bool developmentRatesFrozen = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ScheduleOutputStatistics);
+				bool developmentRatesFrozen = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.DevelopmentRates);
 				bool capacitiesFrozen = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ResourceCapacities);
 				// some events supposedly occur before OnConnectScenario sets up 
 				// the signaling event handlers, so don't let the state be 
@@ -268,7 +268,7 @@ namespace MineSched.UI.Development.Sections {
 		/// </summary>
 		internal MiningRateRule SelectedMiningRateRule {
 			set {
-				Selection.SetSelectionSingle(value, MineSched.Logic.ScheduleSetup.SelectionAction.Replace);
+				Selection.SetSelectionSingle(value, MineSched.Logic.ScheduleSetup.SelectionAction.Set);
 			}
 			get {
 				var rules = Canvas.Selection.SelectedObjects.OfType<MiningRateRule>();

@@ -127,7 +127,7 @@ namespace MineSched.UI.Development.Sections
         protected override void OnDisconnectCanvas()
         {
             // Update list with last created actual
-            Canvas.Selection.SetSelectionSingle(SelectedTrackedActual, SelectionAction.Silent);
+            Canvas.Selection.SetSelectionSingle(SelectedTrackedActual, SelectionAction.Set);
 
             // Clear selection events
             Canvas.Selection.SelectionChanged -= Selection_SelectionChanged;
@@ -322,7 +322,7 @@ namespace MineSched.UI.Development.Sections
             set
             {
                 // Setting null clears the selection and leaves the grid row as it was.
-                Selection.SetSelectionSingle(value);
+                Selection.SetSelectionSingle(value, SelectionAction.Set);
 
                 // Select row in grid, update panel if necessary
                 if (value != null)

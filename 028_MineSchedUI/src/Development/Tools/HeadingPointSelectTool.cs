@@ -301,7 +301,7 @@ namespace MineSched.UI.Development.Tools {
 			// A press that found nothing deselects everything on release.
 			if (!foundSelection) {
 				// found nothing, so deselect anything that might have been selected before
-				Selection.SetSelection((object[])null, MineSched.Logic.ScheduleSetup.SelectionAction.Replace);
+				Selection.SetSelection((object[])null, MineSched.Logic.ScheduleSetup.SelectionAction.Set);
 				args.SelectionChanged = true;
 			}
 

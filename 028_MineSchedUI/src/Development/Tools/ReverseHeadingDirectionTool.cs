@@ -46,7 +46,7 @@ namespace MineSched.UI.Development.Tools
 
             // Starts with an empty selection, so headings selected before activation are not
             // reversed by the first click.
-            this.Selection.SetSelection((object[])null, SelectionAction.ClearAll);
+            this.Selection.SetSelection((object[])null, SelectionAction.Set);
             // Arrows show heading direction while the tool is active. Cleanup switches them off,
             // checking Graphics first because it may already be null.
             this.Canvas.Graphics.HeadingsDrawer.ForceShowHeadingArrows = true;
@@ -86,7 +86,7 @@ namespace MineSched.UI.Development.Tools
 
                 // Precedences are recalculated once for the whole batch, after all headings are
                 // reversed.
-                DevelopmentHelper.CalculatePrecedences(this.CurrentDevelopment, true, new MineSchedTasks.NoProgressFeedback());
+                DevelopmentHelper.CalculatePrecedences(this.CurrentDevelopment, true, new MineSched.Util.MineSchedTasks.NoProgressFeedback());
 
                 // Broadcast
                 this.Canvas.CurrentDevelopment.Design.BroadcastHeadingsChanged(this, headings);
@@ -94,7 +94,7 @@ namespace MineSched.UI.Development.Tools
 
             // Cleared even when nothing was reversed, so the next click never reverses the same
             // headings again.
-            this.Selection.SetSelection((object[])null, SelectionAction.ClearAll);
+            this.Selection.SetSelection((object[])null, SelectionAction.Set);
         }
 
         #endregion implemented abstract members of Tool3D

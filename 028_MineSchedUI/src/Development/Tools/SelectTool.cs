@@ -137,7 +137,7 @@ namespace MineSched.UI.Development.Tools
             if (Selection.SelectedObjects.Any())
             {
                 // Deselect everything
-                Selection.SetSelection(null, SelectionAction.New);
+                Selection.SetSelection(null, SelectionAction.Set);
                 return true;
             }
 
@@ -219,11 +219,11 @@ namespace MineSched.UI.Development.Tools
                     }
                     else if (args.ShiftDown)
                     {
-                        Selection.SetSelection(toBeSelected, SelectionAction.Remove);
+                        Selection.SetSelection(toBeSelected, SelectionAction.Subtract);
                     }
                     else
                     {
-                        Selection.SetSelection(toBeSelected, SelectionAction.New);
+                        Selection.SetSelection(toBeSelected, SelectionAction.Set);
                     }
                 }
 
@@ -237,22 +237,22 @@ namespace MineSched.UI.Development.Tools
                 // do the same data type filtering as in the select-object operation
                 bool hit = entityUnderMouseDown != null && CanSelect(entityUnderMouseDown.Data);
                 // A miss passes null, so a plain click on empty space clears the selection via
-                // New.
+                // Set.
                 object toBeSelected = hit ? entityUnderMouseDown .Data : null;
 
                 if (args.ControlDown)
                 {
-                    // Ctrl-click uses List whereas Ctrl-drag uses Add; the two paths deliberately
+                    // Ctrl-click uses Toggle whereas Ctrl-drag uses Add; the two paths deliberately
                     // differ.
-                    Selection.SetSelectionSingle(toBeSelected, SelectionAction.List);
+                    Selection.SetSelectionSingle(toBeSelected, SelectionAction.Toggle);
                 }
                 else if (args.ShiftDown)
                 {
-                    Selection.SetSelectionSingle(toBeSelected, SelectionAction.Remove);
+                    Selection.SetSelectionSingle(toBeSelected, SelectionAction.Subtract);
                 }
                 else
                 {
-                    Selection.SetSelectionSingle(toBeSelected, SelectionAction.New);
+                    Selection.SetSelectionSingle(toBeSelected, SelectionAction.Set);
                 }
             }
 
@@ -296,7 +296,7 @@ namespace MineSched.UI.Development.Tools
                 max.Y += 1;
             }
 
-            FrustumExtents f = graphics.ScreenToFrustum(min, max, CoordinateSpace.World);
+            Frustum f = graphics.ScreenToFrustum(min, max, CoordinateSpace.World);
             return f.Planes;
         }
 

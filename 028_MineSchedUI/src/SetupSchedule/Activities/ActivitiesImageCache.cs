@@ -55,35 +55,35 @@ namespace MineSched.UI.SetupSchedule.Activities
                     // Any configuration other than Surface gets the underground icon.
                     if (scenario.Configuration == ScenarioConfigurations.Surface)
                     {
-                        return cache.GetImage(miningSurface, miningSurfaceColorMask, imageColor ?? DefaultMiningColor);
+                        return cache.GetImage(miningSurface, miningSurfaceColorMask, imageColor ?? DefaultMiningColor, null);
                     }
 
-                    return cache.GetImage(miningUnderground, miningUndergroundColorMask, imageColor ?? DefaultMiningColor);
+                    return cache.GetImage(miningUnderground, miningUndergroundColorMask, imageColor ?? DefaultMiningColor, null);
                 }
 
                 if (type == ActivityType.Drilling)
                 {
-                    return cache.GetImage(drilling, drillingColorMask, imageColor ?? DefaultDrillingActivityColor);
+                    return cache.GetImage(drilling, drillingColorMask, imageColor ?? DefaultDrillingActivityColor, null);
                 }
 
                 if (type == ActivityType.Blasting)
                 {
-                    return cache.GetImage(blasting, blastingColorMask, imageColor ?? DefaultBlastingActivityColor);
+                    return cache.GetImage(blasting, blastingColorMask, imageColor ?? DefaultBlastingActivityColor, null);
                 }
 
                 if (type == ActivityType.Barricade)
                 {
-                    return cache.GetImage(barricading, barricadingColorMask, imageColor ?? DefaultBarricadingActivityColor);
+                    return cache.GetImage(barricading, barricadingColorMask, imageColor ?? DefaultBarricadingActivityColor, null);
                 }
 
                 if (type == ActivityType.Backfill)
                 {
-                    return cache.GetImage(backfilling, backfillingColorMask, imageColor ?? DefaultBackfillingActivityColor);
+                    return cache.GetImage(backfilling, backfillingColorMask, imageColor ?? DefaultBackfillingActivityColor, null);
                 }
 
                 if (type == ActivityType.Custom)
                 {
-                    return cache.GetImage(custom, customColorMask, imageColor ?? DefaultCustomActivityColor);
+                    return cache.GetImage(custom, customColorMask, imageColor ?? DefaultCustomActivityColor, null);
                 }
 
                 // An ActivityType with no branch here, such as a newly added value, throws instead

@@ -270,10 +270,10 @@ namespace MineSched.UI.SetupSchedule.Activities {
                 // A blank name is replaced with the default name for the activity's type before
                 // EnsureValidName checks it against the current schedule.
                 var name = string.IsNullOrWhiteSpace(activity.Name)
-                               ? ScheduleDefinitionHelpers.ActivityHelper.GetDefaultActivityName(activity.Type)
+                               ? MineSched.Logic.ScheduleDefinitionHelpers.ActivityHelper.GetDefaultActivityName(activity.Type)
                                : activity.Name;
 
-                ScheduleDefinitionHelpers.ActivityHelper.EnsureValidName(activity, CurrentSchedule, name);
+                MineSched.Logic.ScheduleDefinitionHelpers.ActivityHelper.EnsureValidName(activity, CurrentSchedule, name);
             }
         }
     }

@@ -87,7 +87,7 @@ namespace MineSched.UI.SetupSchedule.Activities
         {
             // Passes the resource only when SingleOrNothing yields one, so a setup with several
             // resources gives no default resource.
-            return ActivityHelper.CreateActivityRateRule(CurrentSchedule, null, CurrentSchedule.ActivitySetup.Resources.SingleOrNothing(), RuleCreationOption.Distribute);
+            return ActivityHelper.CreateActivityRateRule(CurrentSchedule, null, CurrentSchedule.ActivitySetup.Resources.SingleOrNothing(), RuleCreationOption.DontAddToList);
         }
 
         protected override GridFilterModeController<MiningRateRule> CreateFilterController()

@@ -181,7 +181,7 @@ namespace MineSched.UI.SetupSchedule.Activities
             {
                 // The rule is created before the diagram sync, so the sync can add an element for
                 // it and the lookup below can find it.
-                var rate = ActivityHelper.CreateActivityRateRule(CurrentSchedule, target, resource, RuleCreationOption.None);
+                var rate = ActivityHelper.CreateActivityRateRule(CurrentSchedule, target, resource, RuleCreationOption.AddToList);
                 e.Effect = DragDropEffects.Link;
 
                 // We are not using the synchronisation system to create the diagram entries for the new

@@ -1076,7 +1076,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
       advancedModeController.UpdateActiveTab();
       // Only the SchedulePrioritySelection setting controls the level editor, whatever category
       // this grid uses. The editor is disabled while that setting is driven from the spreadsheet.
-      bool spreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.SchedulePrioritySelection);
+      bool spreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.AllPriorityDefinitions);
       PriorityLevelsEditorEnabled = !spreadsheetDriven;
     }
 

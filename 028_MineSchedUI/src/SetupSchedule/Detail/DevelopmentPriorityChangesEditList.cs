@@ -61,7 +61,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         protected override Category AdvancedSettingsCategory
         {
-            get { return Category.Development; }
+            get { return Category.DevelopmentPriorityDefinitions; }
         }
 
         protected override bool RequireCanvas
@@ -335,7 +335,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                     allHeadingsMatchingPriorityDefinition = Canvas.CurrentSchedule.DevelopmentSetup.Design.Headings.Filter(priorityDefinition.LocationWildcard);
                     // Filtered headings are matched on the wildcard's text, while all headings are
                     // matched on the wildcard object itself.
-                    filteredHeadingsMatchingPriorityDefinition = Canvas.FilteredScheduleSetup.Headings.Filter(priorityDefinition.LocationWildcard.ToString());
+                    filteredHeadingsMatchingPriorityDefinition = Canvas.FilteredScheduleSetup.Headings.Filter(priorityDefinition.LocationWildcard.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone);
                 }
             }
         }

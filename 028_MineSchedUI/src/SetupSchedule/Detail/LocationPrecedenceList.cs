@@ -271,7 +271,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 // A wildcard predecessor expands into keys from NamedWildcardHelper against the
                 // surface location names. This lets a wildcard row collide with an explicit row
                 // that covers the same pair.
-                if (prec.Predecessor.Name.ContainsWildcard())
+                if (NamedWildcardHelper.ContainsWildcard(prec.Predecessor.Name))
                 {
                     matches.AddRange(NamedWildcardHelper.GetPrecedenceKeys(prec.Predecessor, prec.Successor, locationNames));
                 }
@@ -380,7 +380,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 var text = editArgs.Value.ToString();
                 text = text.Trim();
 
-                if (text.ContainsWildcard())
+                if (NamedWildcardHelper.ContainsWildcard(text))
                 {
                     // Text with a wildcard becomes a named wildcard location definition.
                     editArgs.Value = NamedWildcardHelper.CreateNamedWildcardLocationDefinition(CurrentScenario.ScheduleDefinition.DevelopmentSetup.Design.NamedWildcardLocationDefinitions, CurrentSchedule.LocationsLookup, false, text);

@@ -108,7 +108,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             DevExpress.XtraTab.XtraTabPage xtraTabPageToShow = xtraTabPageSpreadsheet;
             // This needs a connected scenario, because CurrentScenario is used here without a null
             // check.
-            bool spreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.Mining);
+            bool spreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.Locations);
 
             // When the spreadsheet drives mining, only the read-only spreadsheet page is shown,
             // whatever is selected on the canvas. Otherwise the properties page is shown for a
@@ -142,7 +142,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             dynamicControlSwitcher1.ScenarioReference = ScenarioReference;
             locationsSpreadsheet.ScenarioReference = ScenarioReference;
-            locationsSpreadsheet.Category = AdvancedSettings.Category.Mining;
+            locationsSpreadsheet.Category = AdvancedSettings.Category.Locations;
             locationParametersPanel1.ScenarioReference = ScenarioReference;
         }
 
@@ -224,7 +224,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             IEnumerable<LocationDefinition> locationDefinitions = GetSelectedLocationDefinitions();
             // When the spreadsheet drives mining, or nothing is selected, the switcher receives
             // null and shows no property editor.
-            if (CurrentScenario != null && locationDefinitions.Any() && !CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.Mining))
+            if (CurrentScenario != null && locationDefinitions.Any() && !CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.Locations))
             {
                 multiple = new MultipleLocations(locationDefinitions);
                 // A new wrapper is built on every selection change. The handler is attached to

@@ -76,7 +76,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         protected override void OnConnectScenario()
         {
             mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
-            mineSchedSpreadsheet1.Category = Category.ManualPrecedences;
+            mineSchedSpreadsheet1.Category = Category.Precedences;
 
             bindingSourceManualSequences.DataSource = CurrentDevelopment.ManualPrecedences;
 
@@ -791,7 +791,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.xtraTabPageSheet;
-            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.ManualPrecedences;
+            this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.Precedences;
             this.advancedModeController1.NormalPage = this.xtraTabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;
             // 

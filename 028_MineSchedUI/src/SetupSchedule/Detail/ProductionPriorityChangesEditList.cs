@@ -48,7 +48,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         protected override Category AdvancedSettingsCategory
         {
-            get { return Category.SchedulePhase2UIProductionPriorityChanges; }
+            get { return Category.ProductionPriorityDefinitions; }
         }
 
         protected override bool RequireCanvas
@@ -257,7 +257,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                         // wildcard object, unlike the unfiltered list above.
                         filteredLocationsMatchingPriorityDefinition =
                             baseLocationDefinitions.Filter(
-                                priorityDefinition.LocationWildcard.ToString());
+                                priorityDefinition.LocationWildcard.ToString(), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone);
                     }
                 }
             }

@@ -514,8 +514,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 				SuperTip = SuperTipHelper.CreateSuperTip("Move polygon forward in sequence"),
 			};
 			this.commonListControls.AddCustomItem("SequenceForward", barButtonSequenceForward,
-				this.BarButtonSequenceForward_ItemClick, this.commonListControls.ItemCount,
-				isRadioItem: true, isDownByDefault: true);
+				this.BarButtonSequenceForward_ItemClick, this.commonListControls.ItemCount);
 
 			this.barButtonSequenceBack = new BarButtonItem
 			{
@@ -527,21 +526,20 @@ namespace MineSched.UI.SetupSchedule.Detail
 				SuperTip = SuperTipHelper.CreateSuperTip("Move polygon backward in sequence"),
 			};
 			this.commonListControls.AddCustomItem("SequenceBackward", barButtonSequenceBack,
-				this.BarButtonSequenceBack_ItemClick, this.commonListControls.ItemCount,
-				isRadioItem: true, isDownByDefault: false);
+				this.BarButtonSequenceBack_ItemClick, this.commonListControls.ItemCount);
 
 			this.barButtonShowSequencedObjects = new BarButtonItem
 			{
 				Name = "barButtonShowSequencedPolys",
 				Glyph = Resources.poly_show_sequenced_16,
 				ButtonStyle = BarButtonStyle.Check,
+				Down = true,
 				PaintStyle = BarItemPaintStyle.CaptionGlyph,
 				Visibility = BarItemVisibility.Always,
 				SuperTip = SuperTipHelper.CreateSuperTip("Show sequenced polygons in canvas"),
 			};
 			this.commonListControls.AddCustomItem("ShowSequencedPolygons", barButtonShowSequencedObjects,
-				this.BarButtonShowSequencedPolys_ItemClick, this.commonListControls.ItemCount,
-				isRadioItem: false, isDownByDefault: true);
+				this.BarButtonShowSequencedPolys_ItemClick, this.commonListControls.ItemCount);
 		}
 		#endregion
 

@@ -54,7 +54,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         /// </summary>
         protected override INamedObject[] LocationWildcardSource => new List<INamedObject>(this.CurrentSchedule.SortedSurfaceLocationsAndStockpiles).ToArray();
 
-        protected override Category AdvancedSettingsCategory => Category.SurfaceEdit;
+        protected override Category AdvancedSettingsCategory => Category.SurfacePriorityDefinitions;
 
         protected override bool RequireCanvas => false;
 

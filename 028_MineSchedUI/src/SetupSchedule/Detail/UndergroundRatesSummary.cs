@@ -343,7 +343,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         protected override AdvancedSettings.Category? AdvancedSettingsCategory
         {
-            get { return AdvancedSettings.Category.Rates; }
+            get { return AdvancedSettings.Category.ProductionRates; }
         }
 
         public override string ControlTitle

@@ -84,7 +84,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 Localizer.Format(() => Resources.Haulage_FilterBenchVelocities_Tooltip_Title), null);
             filter.Enabled = true;
             // ItemCount as the position places the filter button after the existing toolbar items.
-            this.listControls.AddCustomItem(FilterButtonName, filter, this.FilterRows, this.listControls.ItemCount, allowClick: true, allowUpdate: true);
+            this.listControls.AddCustomItem(FilterButtonName, filter, this.FilterRows, this.listControls.ItemCount);
         }
         
         private void QueueUpdateBinding()

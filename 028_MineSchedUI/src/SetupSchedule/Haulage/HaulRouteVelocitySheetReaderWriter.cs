@@ -220,7 +220,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                                 result.Valid = false;
                                 // Invalid input keeps the form open; points already updated on
                                 // earlier rows keep their new speeds.
-                                result.FormAction = WorksheetValidationResult.FormActionOnFailure.StayOnForm;
+                                result.FormAction = WorksheetValidationResult.FormActionOnFailure.KeepOpen;
                                 return result;
                             }
 
@@ -229,7 +229,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                         else
                         {
                             result.Valid = false;
-                            result.FormAction = WorksheetValidationResult.FormActionOnFailure.StayOnForm;
+                            result.FormAction = WorksheetValidationResult.FormActionOnFailure.KeepOpen;
                             return result;
                         }
 
@@ -255,7 +255,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                     // just those collected at the between-line transitions
                     // set starting velocities on the line required
                     // drop velocities at the rest of the points on the lines where practical
-                    var routeVelocities = lines.GenerateHaulRouteVelocitiesFromHaulPathPoints(haulagePathLines).ToArray();
+                    var routeVelocities = HaulageHelper.GenerateHaulRouteVelocitiesFromHaulPathPoints(lines, haulagePathLines).ToArray();
                     // Neighbouring entries whose speeds agree within the tolerance collapse to the
                     // first, so a run of equal speeds across many points stores one entry.
                     var utilities = routeVelocities.RemoveConsecutiveDuplicatesRetainFirst((v1, v2) => Smidgen.Within0005.Equals(v1.Velocity, v2.Velocity)); // preferentially keep those which are at line transitions (which we collected first), so the lines are proper
@@ -264,8 +264,8 @@ namespace MineSched.UI.SetupSchedule.Haulage
                     vels.Clear();
                     vels.AddRange(utilities);
 
-                    // Ensures the first line has a starting velocity and reports any issues found.
-                    vels.UpdateVelocitiesList(lines, LinesRequiringStartPoint.FirstLine, reportAnyIssues: true);
+                    // Ensures the first line has a starting velocity.
+                    HaulageGeometryHelper.UpdateVelocitiesList(vels, lines, LinesRequiringStartPoint.First);
                 }
             }
             finally

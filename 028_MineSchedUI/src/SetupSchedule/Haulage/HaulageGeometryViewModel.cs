@@ -5,6 +5,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
     using MineSched.Model;
     using MineSched.Model.Haulage;
     using MineSched.Graphics3D;
+    using MineSched.Util;
 
     /// <summary>
     /// A view model for managing haulage geometry.

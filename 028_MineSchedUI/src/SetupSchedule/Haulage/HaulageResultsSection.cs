@@ -110,9 +110,9 @@ namespace MineSched.UI.SetupSchedule.Haulage
         {
             get
             {
-                // Accepts every haulage result line. The name filter uses FilterHelper.Nothing but
-                // allows unknown schedule items.
-                return new AndFilter(HaulageResultLineFilter.AcceptAll, new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.AllowUnknownScheduleItems)); 
+                // Accepts every haulage result line. The name filters use FilterHelper.Nothing for
+                // headings and for locations only, so other schedule items pass.
+                return new AndFilter(HaulageResultLineFilter.AcceptAll, new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.Development), new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.Production)); 
             }
         }
 

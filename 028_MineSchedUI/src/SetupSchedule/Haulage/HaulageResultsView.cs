@@ -137,7 +137,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 // The task only fills the captured variable. Lines stay null until ProcessAll
                 // below runs the queue, so lines must not be read before it.
                 TaskQueue.Add(Localizer.Format(() => Resources.ProgressFeedback_HaulageResults_PopulateGrid),
-                    host => lines = viewModel.GetHaulageResultLines());
+                    (ITaskHost host) => lines = viewModel.GetHaulageResultLines());
 
                 TaskQueue.ProcessAll(Localizer.Format(() => Resources.ProgressFeedback_HaulageResults_LoadStringFile));
 

@@ -258,7 +258,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 string stringFilePath = HaulageHelper.GetReportFilename(
                     this.scenario,
                     SchedulingHelper.EnsureResultsPath(this.scenario),
-                    HaulageHelper.ReportTypes.ResultStringFile);
+                    HaulageHelper.ReportTypes.ResultsString);
 
                 FileGeometrySource file = new FileGeometrySource(this.scenario.WorkingDirectory, stringFilePath);
                 if (file.Exists())

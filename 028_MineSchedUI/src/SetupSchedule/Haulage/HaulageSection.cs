@@ -108,7 +108,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
         }
         protected override IScheduleItemFilter SectionFilter
         {
-            get { return new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.Include); }
+            get { return new NameFilter(FilterHelper.Nothing, ScheduleItemFilterOption.Both); }
         }
         /// <summary>
         /// These subscriptions are undone in OnDisconnectCanvas. Both lists must stay paired, or

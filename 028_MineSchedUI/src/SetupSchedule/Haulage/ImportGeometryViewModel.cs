@@ -68,10 +68,9 @@ namespace MineSched.UI.SetupSchedule.Haulage
                  throw new MineSchedReservedWordException(() => Properties.Resources.Validation_LineName_ErrorText); 
             }
 
-            // The file is embedded and the working directory is updated without asking. A null
-            // result means nothing was created, and the method then returns null instead of a
+            // A null result means nothing was created, and the method then returns null instead of a
             // list.
-            var geometryReference = FileDialogHelper.CreateGeometrySourceFromFile(scenario.WorkingDirectory, filePath,  WorkspaceTypes.Polyline, updateWorkingDirectory: true, askToCopy: false, embedInDf6: true);
+            var geometryReference = FileDialogHelper.CreateGeometrySourceFromFile(scenario.WorkingDirectory, filePath,  WorkspaceTypes.Polyline);
 
             if (geometryReference != null)
             {

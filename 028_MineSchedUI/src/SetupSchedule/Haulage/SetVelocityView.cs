@@ -264,7 +264,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             this.gridView.PostEditor();
             // Each selection change commits the open edit and recalculates the velocities for the
             // selected route step by step.
-            this.viewModel.UpdateVelocitiesList(LinesRequiringStartPoint.RecalculateSelectedRoutePerStep, true);
+            this.viewModel.UpdateVelocitiesList(LinesRequiringStartPoint.Each, true);
             this.QueueUpdateEnabledControls();
         }
 
@@ -277,7 +277,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             if (!isGridControlFocus)
             {
                 this.gridView.PostEditor();
-                this.viewModel.UpdateVelocitiesList(LinesRequiringStartPoint.RecalculateSelectedRoutePerStep, true);
+                this.viewModel.UpdateVelocitiesList(LinesRequiringStartPoint.Each, true);
             }
         }
 

@@ -278,7 +278,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                     Velocities.Add(h);
                 }
 
-                UpdateVelocitiesList(LinesRequiringStartPoint.AtStart, true);
+                UpdateVelocitiesList(LinesRequiringStartPoint.None, true);
             }
         }
 
@@ -324,10 +324,10 @@ namespace MineSched.UI.SetupSchedule.Haulage
                         }
 
                         // Segments have changed so update accordingly;
-                        UpdateVelocitiesList(LinesRequiringStartPoint.AtStart, false);
+                        UpdateVelocitiesList(LinesRequiringStartPoint.None, false);
                         break;
                     case "Distance":
-                        UpdateVelocitiesList(LinesRequiringStartPoint.AtStart, false);
+                        UpdateVelocitiesList(LinesRequiringStartPoint.None, false);
                         break;
                 }
             }

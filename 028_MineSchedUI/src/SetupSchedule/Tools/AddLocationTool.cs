@@ -15,6 +15,7 @@ using MineSched.UI.SetupSchedule.Detail;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
+using GeometrySourceTypes = MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 using Devs = global::DevExpress.Utils;
 using MineSched.UI.Development;
 using System.Globalization;
@@ -43,7 +44,7 @@ namespace MineSched.UI.SetupSchedule.Tools
         public override void ClickAction()
         {
             var geometrySources = FileDialogHelper.OpenGeometrySources(Canvas.CurrentScenario.WorkingDirectory, null,
-                                                                    Properties.Resources.Solid_FileDialog_Title, WorkspaceTypes.Tin, GeometrySourceTypes.GeometryDataType.Solid);
+                                                                    Properties.Resources.Solid_FileDialog_Title, WorkspaceTypes.Tin, GeometrySourceTypes.GeometryDataType.Triangulation);
 
             // Null means the file dialog was cancelled.
             if(geometrySources == null)
@@ -210,7 +211,7 @@ namespace MineSched.UI.SetupSchedule.Tools
             this.Canvas.CurrentScenario.ScheduleDefinition.Locations.AddRange(locationsToAdd);
 
             // Select only the locations
-            Canvas.Selection.SetSelection(locationsToAdd.ToArray<object>(), MineSched.Logic.ScheduleSetup.SelectionAction.Select);
+            Canvas.Selection.SetSelection(locationsToAdd.ToArray<object>(), MineSched.Logic.ScheduleSetup.SelectionAction.Add);
 
             // Do our best to refresh the screen asynchronously
             UpdateGraphicsLater();
@@ -297,7 +298,7 @@ namespace MineSched.UI.SetupSchedule.Tools
 
         public void UnselectLocations()
         {
-            Canvas.Selection.SetSelection(SelectedLocations, MineSched.Logic.ScheduleSetup.SelectionAction.Unselect);
+            Canvas.Selection.SetSelection(SelectedLocations, MineSched.Logic.ScheduleSetup.SelectionAction.Subtract);
         }
 
         public void UpdateGraphicsLater()

@@ -42,7 +42,7 @@ namespace MineSched.UI.SetupSchedule.Tools
             var sequenceCurve = CanvasGraphicsHelper.CreateSequenceCurve(primaryPoint, secondaryPoint);
             var retval = Canvas.View.CreatePolyLineEntity(sequenceCurve, false, "Default");
             
-            retval.ShowArrows = EntityArrowStyle.Both;
+            retval.ShowArrows = EntityArrowStyle.AtEnd;
 
             return retval;
         }
@@ -123,7 +123,7 @@ namespace MineSched.UI.SetupSchedule.Tools
         /// </summary>
         public override void UpdateToolFeedback()
         {
-            if (CurrentState == State.StartSequence || CurrentState == State.EditingSequence)
+            if (CurrentState == State.Start || CurrentState == State.EditingSequence)
             {
                 ToolFeedback = Localizer.Format(() => Resources.Development_Manual_Sequence_Initial_Feedback);
             }

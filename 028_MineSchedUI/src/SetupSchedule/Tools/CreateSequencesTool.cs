@@ -221,7 +221,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                     }
                 }
 
-                Tool.Selection.SetSelectionSingle(sequenceNode, SelectionAction.Normal);
+                Tool.Selection.SetSelectionSingle(sequenceNode, SelectionAction.Set);
                 UpdateGraphicalFeedback();
                 Tool.UpdateToolFeedback();
             }
@@ -362,7 +362,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                     // Reset.
                     ISequence newSequence = Tool.AddNewSequence(PrimaryPoint, SecondaryPoint);
                     Reset();
-                    Tool.Selection.SetSelectionSingle(newSequence, SelectionAction.Normal);
+                    Tool.Selection.SetSelectionSingle(newSequence, SelectionAction.Set);
                 }
 
                 Tool.UpdateToolFeedback();
@@ -405,7 +405,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                 PrimaryPoint = null;
                 SecondarySequenceNode = null;
                 SecondaryPoint = null;
-                Tool.Selection.SetSelection(null, SelectionAction.Normal);
+                Tool.Selection.SetSelection(null, SelectionAction.Set);
                 Painter.Reset();
             }
 
@@ -674,7 +674,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                     // Only the distance is stored. The point is recomputed from it each time it is
                     // read.
                     DistanceAlong = closestPoint.DistanceAlong;
-                    Tool.Selection.SetSelectionSingle(Sequence, SelectionAction.Normal);
+                    Tool.Selection.SetSelectionSingle(Sequence, SelectionAction.Set);
                 }
                 UpdateGraphicalFeedback();
                 args.DisplayChanged = true;
@@ -688,7 +688,7 @@ namespace MineSched.UI.SetupSchedule.Tools
                 // after the edit ends.
                 ISequence undermouse = Sequence;
                 Reset();
-                Tool.Selection.SetSelectionSingle(undermouse, SelectionAction.Normal);
+                Tool.Selection.SetSelectionSingle(undermouse, SelectionAction.Set);
             }
 
             public void DrawElastic(IGraphics3DOverlay g)
@@ -711,7 +711,7 @@ namespace MineSched.UI.SetupSchedule.Tools
             {
                 State = EditingState.Start;
                 Sequence = null;
-                Tool.Selection.SetSelection(null, SelectionAction.Normal);
+                Tool.Selection.SetSelection(null, SelectionAction.Set);
                 Painter.Reset();
             }
 
@@ -819,7 +819,7 @@ namespace MineSched.UI.SetupSchedule.Tools
             // origin. Any other node type gives null.
             if (sequenceNode is Heading)
             {
-                result = HeadingHelper.GetClosestPoint((Heading)sequenceNode, args.CurrentWorld);
+                result = (PointOnHeading)HeadingHelper.GetClosestPoint((Heading)sequenceNode, args.CurrentWorld);
             }
             else if (sequenceNode is LocationDefinition)
             {
@@ -856,7 +856,7 @@ namespace MineSched.UI.SetupSchedule.Tools
             // centre. Otherwise it uses the closest point on the location to the given point.
             PointOnLocation result = new PointOnLocation(locationDefinition)
             {
-                Point = otherPoint == null ? (CanvasGraphicsHelper.GetTriangleMidPointNearestToCentre(ScheduleDefinitionHelpers.TriangleMeshCache.Get(locationDefinition))) : CanvasGraphicsHelper.GetClosestPointOnLocation(locationDefinition, otherPoint.Value)
+                Point = otherPoint == null ? (CanvasGraphicsHelper.GetTriangleMidPointNearestToCentre(MineSched.Logic.ScheduleDefinitionHelpers.TriangleMeshCache.Get(locationDefinition))) : CanvasGraphicsHelper.GetClosestPointOnLocation(locationDefinition, otherPoint.Value)
             };
 
             return result;
@@ -958,7 +958,7 @@ namespace MineSched.UI.SetupSchedule.Tools
         {
             CreatingContext.Reset();
             EditingContext.Reset();
-            Selection.SetSelection(null, SelectionAction.Normal);
+            Selection.SetSelection(null, SelectionAction.Set);
             UpdateToolFeedback();
             Canvas.EntityPicker.FocusedEntityChanged += new EventHandler(EntityPicker_FocusedEntityChanged);
             Canvas.EntityPicker.PopulatingMenuItems += new EventHandler<PopulatingNamedListArgs<IGraphicsEntity>>(EntityPicker_PopulatingMenuItems);

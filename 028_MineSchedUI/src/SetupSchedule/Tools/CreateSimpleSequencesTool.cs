@@ -101,7 +101,7 @@ namespace MineSched.UI.SetupSchedule.Tools
         {
             // The secondary hint also shows while idle or editing, because the secondary heading
             // is picked first.
-            if (CurrentState == State.StartSequence
+            if (CurrentState == State.Start
                 || CurrentState == State.EditingSequence
                 || CurrentCreateState == CreateSequenceContext.CreateState.SelectingSecondarySequenceNode)
             {

@@ -47,8 +47,8 @@ namespace MineSched.UI.SetupSchedule.Tools
 
                 curve.ArrowDirection = heading.Direction == LineDirection.Forwards
                                            ? EntityArrowDirection.Forward
-                                           : EntityArrowDirection.Reverse;
-                curve.ShowArrows = EntityArrowStyle.Forward;
+                                           : EntityArrowDirection.Backward;
+                curve.ShowArrows = EntityArrowStyle.Multiple;
 
                 curve.LineThickness = 4f;
                 curve.Selectable = false;

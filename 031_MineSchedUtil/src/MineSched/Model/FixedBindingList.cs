@@ -49,7 +49,7 @@ namespace MineSched.Model
         /// Turns change events off until the block is disposed; with notifyReset a single Reset is
         /// then raised for the whole batch.
         /// </summary>
-        public IDisposable UpdateBlock(bool notifyReset)
+        public IDisposable UpdateBlock(bool notifyReset = true)
         {
             bool wasRaising = RaiseListChangedEvents;
             return new DisposableAction(
