@@ -47,7 +47,7 @@ namespace MineSched.Model
 
         /// <summary>
         /// Turns change events off until the block is disposed; with notifyReset a single Reset is
-        /// then raised for the whole batch.
+        /// then raised for the whole batch (the default).
         /// </summary>
         public IDisposable UpdateBlock(bool notifyReset = true)
         {
