@@ -197,6 +197,21 @@ namespace MineSched.UI.SetupSchedule.Haulage
             return int.TryParse(text, out period) && period >= 1;
         }
 
+        /// <summary>
+        /// Places one labelled input at the given row; every edit restarts the apply timer.
+        /// </summary>
+        private void AddInput(LabelControl label, string caption, BaseEdit edit, int x, int y, int width)
+        {
+            label.Location = new Point(x == 80 ? 9 : x - 67, y + 3);
+            label.Text = caption;
+            edit.Location = new Point(x, y);
+            edit.Size = new Size(width, 20);
+            edit.TabIndex = this.Controls.Count / 2;
+            edit.EditValueChanged += this.InputControl_EditValueChanged;
+            this.Controls.Add(label);
+            this.Controls.Add(edit);
+        }
+
         private void InitializeComponent()
         {
             this.wildcardEditRoute = new WildcardEdit();
@@ -211,109 +226,28 @@ namespace MineSched.UI.SetupSchedule.Haulage
             this.labelControlMaterial = new LabelControl();
             this.labelControlPeriodStart = new LabelControl();
             this.labelControlPeriodEnd = new LabelControl();
-            ((ISupportInitialize)(this.wildcardEditRoute.Properties)).BeginInit();
-            ((ISupportInitialize)(this.wildcardEditSource.Properties)).BeginInit();
-            ((ISupportInitialize)(this.wildcardEditDestination.Properties)).BeginInit();
-            ((ISupportInitialize)(this.wildcardEditMaterial.Properties)).BeginInit();
-            ((ISupportInitialize)(this.textEditPeriodStart.Properties)).BeginInit();
-            ((ISupportInitialize)(this.textEditPeriodEnd.Properties)).BeginInit();
             this.SuspendLayout();
-            // 
-            // labelControlRoute
-            // 
-            this.labelControlRoute.Location = new Point(9, 12);
-            this.labelControlRoute.Name = "labelControlRoute";
-            this.labelControlRoute.Text = "Haul route";
-            // 
-            // wildcardEditRoute
-            // 
-            this.wildcardEditRoute.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.wildcardEditRoute.Location = new Point(80, 9);
-            this.wildcardEditRoute.Name = "wildcardEditRoute";
-            this.wildcardEditRoute.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo), new EditorButton() });
-            this.wildcardEditRoute.Properties.ShowWildcardNothing = false;
-            this.wildcardEditRoute.Size = new Size(316, 20);
-            this.wildcardEditRoute.TabIndex = 0;
-            this.wildcardEditRoute.EditValueChanged += this.InputControl_EditValueChanged;
-            // 
-            // labelControlSource
-            // 
-            this.labelControlSource.Location = new Point(9, 40);
-            this.labelControlSource.Name = "labelControlSource";
-            this.labelControlSource.Text = "Source";
-            // 
-            // wildcardEditSource
-            // 
-            this.wildcardEditSource.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.wildcardEditSource.Location = new Point(80, 37);
-            this.wildcardEditSource.Name = "wildcardEditSource";
-            this.wildcardEditSource.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo), new EditorButton() });
-            this.wildcardEditSource.Properties.ShowWildcardNothing = false;
-            this.wildcardEditSource.Size = new Size(316, 20);
-            this.wildcardEditSource.TabIndex = 1;
-            this.wildcardEditSource.EditValueChanged += this.InputControl_EditValueChanged;
-            // 
-            // labelControlDestination
-            // 
-            this.labelControlDestination.Location = new Point(9, 68);
-            this.labelControlDestination.Name = "labelControlDestination";
-            this.labelControlDestination.Text = "Destination";
-            // 
-            // wildcardEditDestination
-            // 
-            this.wildcardEditDestination.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.wildcardEditDestination.Location = new Point(80, 65);
-            this.wildcardEditDestination.Name = "wildcardEditDestination";
-            this.wildcardEditDestination.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo), new EditorButton() });
-            this.wildcardEditDestination.Properties.ShowWildcardNothing = false;
-            this.wildcardEditDestination.Size = new Size(316, 20);
-            this.wildcardEditDestination.TabIndex = 2;
-            this.wildcardEditDestination.EditValueChanged += this.InputControl_EditValueChanged;
-            // 
-            // labelControlMaterial
-            // 
-            this.labelControlMaterial.Location = new Point(9, 96);
-            this.labelControlMaterial.Name = "labelControlMaterial";
-            this.labelControlMaterial.Text = "Material";
-            // 
-            // wildcardEditMaterial
-            // 
-            this.wildcardEditMaterial.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.wildcardEditMaterial.Location = new Point(80, 93);
-            this.wildcardEditMaterial.Name = "wildcardEditMaterial";
-            this.wildcardEditMaterial.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo), new EditorButton() });
-            this.wildcardEditMaterial.Properties.ShowWildcardNothing = false;
-            this.wildcardEditMaterial.Size = new Size(316, 20);
-            this.wildcardEditMaterial.TabIndex = 3;
-            this.wildcardEditMaterial.EditValueChanged += this.InputControl_EditValueChanged;
-            // 
-            // labelControlPeriodStart
-            // 
-            this.labelControlPeriodStart.Location = new Point(9, 124);
-            this.labelControlPeriodStart.Name = "labelControlPeriodStart";
-            this.labelControlPeriodStart.Text = "From period";
-            // 
-            // textEditPeriodStart
-            // 
-            this.textEditPeriodStart.Location = new Point(80, 121);
-            this.textEditPeriodStart.Name = "textEditPeriodStart";
-            this.textEditPeriodStart.Size = new Size(85, 20);
-            this.textEditPeriodStart.TabIndex = 4;
-            this.textEditPeriodStart.EditValueChanged += this.InputControl_EditValueChanged;
-            // 
-            // labelControlPeriodEnd
-            // 
-            this.labelControlPeriodEnd.Location = new Point(193, 124);
-            this.labelControlPeriodEnd.Name = "labelControlPeriodEnd";
-            this.labelControlPeriodEnd.Text = "To period";
-            // 
-            // textEditPeriodEnd
-            // 
-            this.textEditPeriodEnd.Location = new Point(260, 121);
-            this.textEditPeriodEnd.Name = "textEditPeriodEnd";
-            this.textEditPeriodEnd.Size = new Size(85, 20);
-            this.textEditPeriodEnd.TabIndex = 5;
-            this.textEditPeriodEnd.EditValueChanged += this.InputControl_EditValueChanged;
+
+            var wildcards = new[] { this.wildcardEditRoute, this.wildcardEditSource, this.wildcardEditDestination, this.wildcardEditMaterial };
+            foreach (var wildcard in wildcards)
+            {
+                ((ISupportInitialize)(wildcard.Properties)).BeginInit();
+                wildcard.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+                wildcard.Properties.Buttons.AddRange(new EditorButton[] { new EditorButton(ButtonPredefines.Combo), new EditorButton() });
+                wildcard.Properties.ShowWildcardNothing = false;
+            }
+
+            this.AddInput(this.labelControlRoute, "Haul route", this.wildcardEditRoute, 80, 9, 316);
+            this.AddInput(this.labelControlSource, "Source", this.wildcardEditSource, 80, 37, 316);
+            this.AddInput(this.labelControlDestination, "Destination", this.wildcardEditDestination, 80, 65, 316);
+            this.AddInput(this.labelControlMaterial, "Material", this.wildcardEditMaterial, 80, 93, 316);
+            this.AddInput(this.labelControlPeriodStart, "From period", this.textEditPeriodStart, 80, 121, 85);
+            this.AddInput(this.labelControlPeriodEnd, "To period", this.textEditPeriodEnd, 260, 121, 85);
+
+            foreach (var wildcard in wildcards)
+            {
+                ((ISupportInitialize)(wildcard.Properties)).EndInit();
+            }
             // 
             // HaulageVisibilityConstraintEditor
             // 
@@ -321,27 +255,9 @@ namespace MineSched.UI.SetupSchedule.Haulage
             this.Appearance.Options.UseBackColor = true;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.labelControlRoute);
-            this.Controls.Add(this.wildcardEditRoute);
-            this.Controls.Add(this.labelControlSource);
-            this.Controls.Add(this.wildcardEditSource);
-            this.Controls.Add(this.labelControlDestination);
-            this.Controls.Add(this.wildcardEditDestination);
-            this.Controls.Add(this.labelControlMaterial);
-            this.Controls.Add(this.wildcardEditMaterial);
-            this.Controls.Add(this.labelControlPeriodStart);
-            this.Controls.Add(this.textEditPeriodStart);
-            this.Controls.Add(this.labelControlPeriodEnd);
-            this.Controls.Add(this.textEditPeriodEnd);
             this.Margin = new Padding(0);
             this.Name = "HaulageVisibilityConstraintEditor";
             this.Size = new Size(408, 155);
-            ((ISupportInitialize)(this.wildcardEditRoute.Properties)).EndInit();
-            ((ISupportInitialize)(this.wildcardEditSource.Properties)).EndInit();
-            ((ISupportInitialize)(this.wildcardEditDestination.Properties)).EndInit();
-            ((ISupportInitialize)(this.wildcardEditMaterial.Properties)).EndInit();
-            ((ISupportInitialize)(this.textEditPeriodStart.Properties)).EndInit();
-            ((ISupportInitialize)(this.textEditPeriodEnd.Properties)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
