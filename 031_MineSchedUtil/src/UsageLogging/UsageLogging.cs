@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -84,6 +85,14 @@ namespace MineSched.Util.UsageLogging
         public static void WriteFunctionStart(string function)
         {
             Write("START", function);
+        }
+
+        /// <summary>
+        /// Writes the start line followed by the properties as name=value pairs.
+        /// </summary>
+        public static void WriteFunctionStart(string function, IDictionary<string, string> properties)
+        {
+            Write(new[] { "START", function }.Concat(properties.Select(p => p.Key + "=" + p.Value)).ToArray());
         }
 
         /// <summary>

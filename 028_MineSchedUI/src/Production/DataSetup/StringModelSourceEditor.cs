@@ -170,7 +170,7 @@ namespace MineSched.UI.Production.DataSetup
 			{
 				VistaDialog.ShowFromXML(
 					new VistaDialogResource(() => DialogResources.Generic_CouldntOpenFiles),
-					StringModel.Model.GeometrySource.ToAbsolutePathSerialized());
+					GeometrySourceFactory.ToAbsolutePathSerialized(StringModel.Model.GeometrySource));
 			}
 
 			return result;

@@ -6,6 +6,7 @@ using MineSched.Logic.Outputs;
 using MineSched.Model;
 using MineSched.UI.DX.Editors;
 using MineSched.Util.Shared.Licensing;
+using MineSched.UI.Licencing;
 
 namespace MineSched.UI.Production.Results
 {

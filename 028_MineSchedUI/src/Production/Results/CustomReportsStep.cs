@@ -13,6 +13,7 @@ using MineSched.UI.Properties;
 using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Shared.Licensing;
+using MineSched.UI.Licencing;
 using MineSched.Util.UsageLogging;
 
 namespace MineSched.UI.Production.Results

@@ -21,12 +21,14 @@ using MineSched.Util;
 using Exceptions=MineSched.Exceptions;
 using MineSched.Util.Shared.Licensing;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.GanttChartConverter;
 using MineSched.GanttChartConverter.MicrosoftProjectImpl;
 using MineSched.GanttChartConverter.MicrosoftProjectImpl.Exceptions;
 using MineSched.GanttChartConverter.GanttChart;
 using MineSched.GanttChartConverter.GanttChartConverterImpl;
 using MineSched.GanttChartConverter.Schedule;
+using ActivityType = MineSched.Results.Types.ActivityTypes.ActivityType;
 namespace MineSched.UI.Production.Results {
     [ToolboxItem(false)]
     public partial class GanttChartsStep : TaskPanel {
@@ -273,16 +275,16 @@ namespace MineSched.UI.Production.Results {
 
         private GanttChartConverter.GanttChartConverterImpl.LevelOfDetail GetGanttChartConverterLevelOfDetail() {
             MSProjectOutputSettings currentMSProjectOutputSettings = this.Datasource;
-            // MiningLocations is the default for any LOD value not handled below.
-            GanttChartConverter.GanttChartConverterImpl.LevelOfDetail lod = GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningLocations;
+            // Locations only is the default for any LOD value not handled below.
+            GanttChartConverter.GanttChartConverterImpl.LevelOfDetail lod = GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.LocationsOnly;
             if (currentMSProjectOutputSettings.LOD == MSProjectOutputSettings.LevelOfDetail.MiningLocations) {
-                lod = GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningLocations;
+                lod = GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.LocationsOnly;
             }
             else if (currentMSProjectOutputSettings.LOD == MSProjectOutputSettings.LevelOfDetail.BenchPolygonSolids) {
                 // Summary tasks apply only at bench level. This matches the check box being
                 // disabled for the locations level.
                 lod = currentMSProjectOutputSettings.ShowSummaryTasks ?
-                    GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.MiningBenchesWithSummary : GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.BenchPolygonSolids;
+                    GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.SubLocationsWithSummaries : GanttChartConverter.GanttChartConverterImpl.LevelOfDetail.SubLocationsOnly;
             }
             return lod;
         }
@@ -431,11 +433,11 @@ namespace MineSched.UI.Production.Results {
             }
 
             public void Message(string key, params string[] args) {               
-                this.scenario.Log(MineSched.Model.Enumerations.LogMessageSeverity.Info, null, key, args);
+                this.scenario.Log(0, null, key, args);
             }
 
             public void Warning(string key, params string[] args) {              
-                this.scenario.Log(MineSched.Model.Enumerations.LogMessageSeverity.Info, null, key, args);
+                this.scenario.Log(0, null, key, args);
             }
 
             public void Error(string key, params string[] args) {

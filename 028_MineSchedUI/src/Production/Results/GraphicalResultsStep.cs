@@ -159,7 +159,7 @@ namespace MineSched.UI.Production.Results
         {
             // Gems output uses a tag value in place of a folder and date format, so the two sets
             // of fields are shown exclusively.
-            if (SelectedProduct == ProductType.Gems)
+            if (SelectedProduct == ProductType.GEMS)
             {
                 this.layoutControlItemOutputFolder.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
                 this.layoutControlItemOutputDateFormat.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
@@ -213,10 +213,10 @@ namespace MineSched.UI.Production.Results
             developmentResultsAvailable = developmentResultsAvailable &&
                                           settings.GraphicalOutputDevelopment.IsCompatibleWithSelectedProduct();
 
-            blockGemsResultsAvailable = blockGemsResultsAvailable && SelectedProduct == ProductType.Gems;
-            benchPlansGemsResultsAvailable = benchPlansGemsResultsAvailable && SelectedProduct == ProductType.Gems;
-            endOfPeriodSurfacesGemsResultsAvailable = endOfPeriodSurfacesGemsResultsAvailable && SelectedProduct == ProductType.Gems;
-            developmentGemsResultsAvailable = developmentGemsResultsAvailable && SelectedProduct == ProductType.Gems;
+            blockGemsResultsAvailable = blockGemsResultsAvailable && SelectedProduct == ProductType.GEMS;
+            benchPlansGemsResultsAvailable = benchPlansGemsResultsAvailable && SelectedProduct == ProductType.GEMS;
+            endOfPeriodSurfacesGemsResultsAvailable = endOfPeriodSurfacesGemsResultsAvailable && SelectedProduct == ProductType.GEMS;
+            developmentGemsResultsAvailable = developmentGemsResultsAvailable && SelectedProduct == ProductType.GEMS;
 
             // The button enables when at least one output is switched on, has results and suits
             // the product. It matches the per-output conditions used when queuing in

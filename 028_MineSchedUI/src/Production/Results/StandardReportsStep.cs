@@ -22,6 +22,7 @@ using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.Util.Shared.Licensing;
 using System.Drawing;
 using DevExpress.Utils;

@@ -6,6 +6,7 @@ using MineSched.Model.Charting;
 using MineSched.UI.Core.Properties;
 using MineSched.UI.Properties;
 using DialogResult=System.Windows.Forms.DialogResult;
+using Resources = MineSched.UI.Core.Properties.Resources;
 
 namespace MineSched.UI.Production.ScheduleDashboard
 {

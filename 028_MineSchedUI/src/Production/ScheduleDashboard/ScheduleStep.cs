@@ -28,6 +28,7 @@ using MineSched.UI.Utils;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.Util.Shared.Licensing;
 using DialogResources = MineSched.UI.Properties.DialogResources;
 using ModelResource = MineSched.Model.Properties.Resources;
@@ -359,7 +360,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
             ReschedulingHelper.SavePreviousScenario(CurrentScenario);
             CurrentScenario.CachedResults.ClearReportedValues();
 
-            ScheduleEngineConverter.NewSchedulingHelper.RunSchedule(CurrentScenario, host);
+            Logic.ScheduleEngineConverter.NewSchedulingHelper.RunSchedule(CurrentScenario, host);
 
             //Notify subscribers schedule completed
             scheduleRun.OnNext(new SchedulingRunningEventArgs { Type = SchedulingRunningEventType.Ended });

@@ -8,6 +8,7 @@ using MineSched.UI.Canvas2D;
 using MineSched.UI.DX;
 using MineSched.UI.SetupSchedule;
 using MineSched.Util.Shared.Licensing;
+using MineSched.UI.Licencing;
 
 namespace MineSched.UI.Production.ScheduleSetup
 {

@@ -50,9 +50,9 @@ namespace MineSched.UI.Production.Results.Detail
         public GraphicalOutputBlocks()
         {
             this.InitializeComponent();
-            // BCPL is the default product until SelectedProduct is set. No scenario is connected
+            // Dratato is the default product until SelectedProduct is set. No scenario is connected
             // at this point, so CreatingSolidsOnly returns false and every row stays visible.
-            this.productType = ProductType.BCPL;
+            this.productType = ProductType.Dratato;
             this.UpdateView();
             this.CreateSuperTip();
         }
@@ -254,7 +254,7 @@ namespace MineSched.UI.Production.Results.Detail
 
         private void butLocationGeometry_Click(object sender, EventArgs e)
         {
-            GraphicalOutputEOP.EditLocationGeometry(this.ScenarioReference);
+            GraphicalOutputGemsEOP.EditLocationGeometry(this.ScenarioReference);
         }
 
         private void editActive_CheckedChanged(object sender, EventArgs e)

@@ -76,7 +76,7 @@ namespace MineSched.UI.Production.Results.Detail
         {
             // Resetting to the type detaches the scenario's data while the bindings keep the
             // Development schema.
-            bindingSourceDevelopment.DataSource = typeof (Development);
+            bindingSourceDevelopment.DataSource = typeof (MineSched.Model.GraphicalOutput.Development);
             // Clearing the fetchers stops the wildcard editors from reading a scenario that is no
             // longer connected.
             wildcardEditHeadings.Properties.DataSourceFetcher = null;
@@ -309,7 +309,7 @@ namespace MineSched.UI.Production.Results.Detail
             // 
             // bindingSourceDevelopment
             // 
-            bindingSourceDevelopment.DataSource = typeof(Development);
+            bindingSourceDevelopment.DataSource = typeof(MineSched.Model.GraphicalOutput.Development);
             // 
             // layoutControl1
             // 

@@ -12,6 +12,7 @@ using MineSched.UI.GEMS;
 using MineSched.UI.Properties;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
+using GeometrySourceTypes = MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 using MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 
 using System.Collections.Generic;
@@ -112,7 +113,7 @@ namespace MineSched.UI.Production.Results.Detail
       {
         var value = editor.Text;
         var source = GeometrySourceFactory.FromSerialized(CurrentScenario.WorkingDirectory, value);
-        var newSource = FileDialogHelper.OpenGeometrySource(CurrentScenario.WorkingDirectory, source, Localizer.Format(() => Resources.ChooseDTM_Title), WorkspaceTypes.Tin, false, GeometrySourceTypes.GeometryDataType.Geometry);
+        var newSource = FileDialogHelper.OpenGeometrySource(CurrentScenario.WorkingDirectory, source, Localizer.Format(() => Resources.ChooseDTM_Title), WorkspaceTypes.Tin, false, GeometrySourceTypes.GeometryDataType.Triangulation);
         // Null means no source was chosen, and the cell keeps its value.
         if (newSource != null)
         {

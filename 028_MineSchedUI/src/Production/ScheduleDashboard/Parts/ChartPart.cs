@@ -308,7 +308,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         {
             // NONE is tested as a flag, so it hides the legend even when other position bits are
             // set too.
-            if ((def.LegendPosition & ChartDefinition.LegendPositions.NONE) != 0)
+            if ((def.LegendPosition & ChartDefinition.LegendPositions.Hidden) != 0)
             {
                 chartControl.Legend.Visible = false;
             }
@@ -320,8 +320,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 // A legend at the top or bottom runs left to right across the full width, capped
                 // at 20% of the height; otherwise it runs top to bottom, capped at 20% of the
                 // width.
-                if ((def.LegendPosition & ChartDefinition.LegendPositions.TOP) != 0 ||
-                    (def.LegendPosition & ChartDefinition.LegendPositions.BOTTOM) != 0)
+                if ((def.LegendPosition & ChartDefinition.LegendPositions.Top) != 0 ||
+                    (def.LegendPosition & ChartDefinition.LegendPositions.Bottom) != 0)
                 {
                     chartControl.Legend.MaxHorizontalPercentage = 100;
                     chartControl.Legend.MaxVerticalPercentage = 20;
@@ -475,7 +475,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         {
             // Fixed colour schemes are left alone; other schemes are recomputed because they
             // depend on the loaded scenario and its targets.
-            if (ChartDef != null && ChartDef.SeriesColourScheme != ChartDefinition.SeriesColourAssignmentScheme.Fixed)
+            if (ChartDef != null && ChartDef.SeriesColourScheme != ChartDefinition.SeriesColourAssignmentScheme.Custom)
             {
                 // Another scenario is loaded or the scheduled quality targets have changed so refresh the 
                 // series colours.
@@ -661,13 +661,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 	    {
 			// This is sort of opposite to the way you'd expect. These alignment things are saying which edge of the 
 			// chart should the legend be aligned to?
-			if ((p & ChartDefinition.LegendPositions.OUTSIDE) != 0 && (p & ChartDefinition.LegendPositions.LEFTHALF) != 0)
+			if ((p & ChartDefinition.LegendPositions.Outside) != 0 && (p & ChartDefinition.LegendPositions.Left) != 0)
 				return LegendAlignmentHorizontal.LeftOutside;
-			if ((p & ChartDefinition.LegendPositions.OUTSIDE) != 0 && (p & ChartDefinition.LegendPositions.RIGHTHALF) != 0)
+			if ((p & ChartDefinition.LegendPositions.Outside) != 0 && (p & ChartDefinition.LegendPositions.Right) != 0)
 				return LegendAlignmentHorizontal.RightOutside;
-			if ((p & ChartDefinition.LegendPositions.LEFTHALF) != 0)
+			if ((p & ChartDefinition.LegendPositions.Left) != 0)
 				return LegendAlignmentHorizontal.Left;
-			if ((p & ChartDefinition.LegendPositions.RIGHTHALF) != 0)
+			if ((p & ChartDefinition.LegendPositions.Right) != 0)
 				return LegendAlignmentHorizontal.Right;
 			return LegendAlignmentHorizontal.Center; // whole width (top or bottom)
 		}
@@ -678,13 +678,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 		/// </summary>
 		private LegendAlignmentVertical GetHorizAlignment(ChartDefinition.LegendPositions p)
 		{
-			if ((p & ChartDefinition.LegendPositions.OUTSIDE) != 0 && (p & ChartDefinition.LegendPositions.TOP) != 0)
+			if ((p & ChartDefinition.LegendPositions.Outside) != 0 && (p & ChartDefinition.LegendPositions.Top) != 0)
 				return LegendAlignmentVertical.TopOutside;
-			if ((p & ChartDefinition.LegendPositions.OUTSIDE) != 0 && (p & ChartDefinition.LegendPositions.BOTTOM) != 0)
+			if ((p & ChartDefinition.LegendPositions.Outside) != 0 && (p & ChartDefinition.LegendPositions.Bottom) != 0)
 				return LegendAlignmentVertical.BottomOutside;
-			if ((p & ChartDefinition.LegendPositions.TOP) != 0)
+			if ((p & ChartDefinition.LegendPositions.Top) != 0)
 				return LegendAlignmentVertical.Top;
-			if ((p & ChartDefinition.LegendPositions.BOTTOM) != 0)
+			if ((p & ChartDefinition.LegendPositions.Bottom) != 0)
 				return LegendAlignmentVertical.Bottom;
 			return LegendAlignmentVertical.Center; // whole height (left or right)
 		}
@@ -895,13 +895,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         {
             if (t.IsValidResultQualityTarget(schedule))
             {
-                var seriesDef = chartDef.FindSeriesForQualityTarget(t);
+                var seriesDef = OutputsHelper.FindSeriesForQualityTarget(chartDef, t);
                 if (seriesDef != null)
                 {
                     var targetSeries = FindChartSeriesForDefinition(chartControl, seriesDef);
                     // Target lines use the flat line view unless the chart style is not Flat, in
                     // which case the 3D line view is used.
-                    if (chartDef.Style == ChartDefinition.ChartStyle.Flat)
+                    if (chartDef.Style == ChartDefinition.ChartStyle.Chart2D)
                         CreateTargetSeries(chartControl, t, targetSeries, seriesDef);
                     else
                         CreateTargetSeries3D(chartControl, t, targetSeries, seriesDef);
@@ -1085,7 +1085,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 			    {
                     b.AppendLine(
                         Localizer.Format(() => Properties.Resources.ChartToolTips_Movement, 
-                            seriesDef.Movement.GetEnumDisplayValue(Properties.Resources.Culture, Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager)));
+                            EnumLocalizer.GetEnumDisplayValue(seriesDef.Movement, Properties.Resources.Culture, Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager)));
 			    }
 				// The hint text follows the DevExpress control's own hot tracking because built-in
 				// tooltips are disabled on the chart.
@@ -1462,11 +1462,11 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 				// number with a date and allow vertical text.
 				switch (ChartDef.PeriodLabellingMethod)
 				{
-					case ChartDefinition.ChartPeriodLabelMethod.Start:
+					case ChartDefinition.ChartPeriodLabelMethod.StartDate:
 						e.Item.Text = CurrentSchedule.GetPeriodStart(n).ToShortDateString();
 						vertical = ChartDef.VerticalPeriodDates;
 						break;
-					case ChartDefinition.ChartPeriodLabelMethod.End:
+					case ChartDefinition.ChartPeriodLabelMethod.EndDate:
 						e.Item.Text = CurrentSchedule.GetPeriodEnd(n).ToShortDateString();
 						vertical = ChartDef.VerticalPeriodDates;
 						break;

@@ -25,6 +25,7 @@ using MineSched.UI.SetupSchedule.Detail;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.Shared.Geometry;
+using GeometrySourceTypes = MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 
 namespace MineSched.UI.Production.ScheduleSetup.Detail
 {
@@ -294,7 +295,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 CurrentLocation.StringGeometrySource,
                 Resources.Solid_FileDialog_Title,
                 WorkspaceTypes.StringTypesForWriteBack,
-                GeometrySourceTypes.GeometryDataType.String);
+                GeometrySourceTypes.GeometryDataType.Polyline);
 
             if (tin != null)
             {
@@ -309,7 +310,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 CurrentLocation.SolidsGeometrySource,
                 Resources.Solid_FileDialog_Title,
                 WorkspaceTypes.Tin,
-                GeometrySourceTypes.GeometryDataType.Object);
+                GeometrySourceTypes.GeometryDataType.Triangulation);
 
             // The solids file is assigned only when the dialog returns a source and it passes
             // solids validation. A cancel or a rejected file leaves the previous source in place.
@@ -326,7 +327,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                                   CurrentLocation.StringGeometrySource,
                                                   Resources.SolidStringFile_FileDialog_Title,
                                                   WorkspaceTypes.StringTypes,
-                                                  GeometrySourceTypes.GeometryDataType.String, GeometrySourceTypes.ProductType.Unknown);
+                                                  GeometrySourceTypes.GeometryDataType.Polyline, null);
 
             if (solidsString != null)
             {

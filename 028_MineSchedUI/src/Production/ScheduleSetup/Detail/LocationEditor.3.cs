@@ -16,6 +16,7 @@ using MineSched.Model.Constraints;
 using MineSched.UI.DX;
 using MineSched.Util;
 using MineSched.Util.Shared.Geometry;
+using GeometrySourceTypes = MineSched.Util.Shared.Geometry.GeometrySourceTypes;
 using MineSched.Model.Validation;
 using System.Drawing;
 using MineSched.UI.Dialogs;
@@ -204,7 +205,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 			{
 				var saveGeometryDlg = new SaveGeometryDialog
 				{
-					GeometryDataType = GeometrySourceTypes.GeometryDataType.GeometrySource
+					GeometryDataType = GeometrySourceTypes.GeometryDataType.PolylineAndTriangulation
 				};
 
 				using (saveGeometryDlg)
@@ -372,7 +373,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 		{
 			IGeometrySource geometrySource = FileDialogHelper.OpenGeometrySource(this.CurrentScenario.WorkingDirectory, this.CurrentLocation.GeometrySource,
 																			MineSched.UI.Properties.Resources.Solid_FileDialog_Title,
-																			WorkspaceTypes.Tin, GeometrySourceTypes.GeometryDataType.GeometrySource);
+																			WorkspaceTypes.Tin, GeometrySourceTypes.GeometryDataType.PolylineAndTriangulation);
 
 			if (geometrySource != null)
 			{

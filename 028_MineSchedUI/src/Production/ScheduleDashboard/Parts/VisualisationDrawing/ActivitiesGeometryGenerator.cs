@@ -134,7 +134,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                 if (mesh != null && mesh.Points.Count > 0 && mesh.Triangles.Count > 0)
                 {
                     var animationTag = CreateAnimationTag(period, location, activity, groupNumbers);
-                    var item = new MeshForPeriod(period, mesh, AnimationTypeEnum.ACTIVITIES, animationTag, GetActivityColor(activity, animDef), GetDisplay(animDef));
+                    var item = new MeshForPeriod(period, mesh, AnimationTypeEnum.Activity, animationTag, GetActivityColor(activity, animDef), GetDisplay(animDef));
                     OnNext(item);
                     anyMeshesWritten = true;
                 }
@@ -172,7 +172,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                     if (mesh != null && mesh.Points.Count > 0 && mesh.Triangles.Count > 0)
                     {
                         var animationTag = CreateAnimationTag(period, location, activity, groupNumbers);
-                        var item = new MeshForPeriod(period, mesh, AnimationTypeEnum.ACTIVITIES, animationTag, GetActivityColor(activity, animDef), GetDisplay(animDef));
+                        var item = new MeshForPeriod(period, mesh, AnimationTypeEnum.Activity, animationTag, GetActivityColor(activity, animDef), GetDisplay(animDef));
                         OnNext(item);
                     }
                 }
@@ -197,7 +197,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                     if (trianglemeshes.TryGetValue(id, out mesh) && mesh != null)
                     {
                         result.Add(Tuple.Create(
-                            animDef.StringGeometrySource.ToSerialized(),
+                            GeometrySourceFactory.ToSerialized(animDef.StringGeometrySource),
                             mesh.ToPolyhedron()));
                     }
                 }
@@ -216,8 +216,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
             var profile = new Profile
             {
                 Type = ProfileType.Circle,
-                Width = animDef.LineThickness,
-                Height = animDef.LineThickness,
+                Width = (double)animDef.LineThickness,
+                Height = (double)animDef.LineThickness,
                 CirclePointCount = 9,
             };
             if (animDef.StringGeometrySource == null || !animDef.StringGeometrySource.Exists())
@@ -303,7 +303,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
             {
                 var scenarioActivity = GetScenarioActivity(activityName);
                 var animationTag = CreateAnimationTag(periodNumber, miningLocation, scenarioActivity, groupNumbers);
-                var item = new MeshForPeriod(periodNumber, meshToRender, AnimationTypeEnum.ACTIVITIES, animationTag, color, visibility);
+                var item = new MeshForPeriod(periodNumber, meshToRender, AnimationTypeEnum.Activity, animationTag, color, visibility);
                 OnNext(item);
             }
         }
@@ -394,12 +394,12 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
         {
             switch (direction)
             {
-                case ActivityAnimationDefinition.DisplayDirection.East: // East
+                case ActivityAnimationDefinition.DisplayDirection.Up: // Up
                     x = V(1, 0, 0);
                     y = V(0, 1, 0);
                     z = V(0, 0, 1);
                     break;
-                case ActivityAnimationDefinition.DisplayDirection.West: // West
+                case ActivityAnimationDefinition.DisplayDirection.Down: // Down
                     x = V(-1, 0, 0);
                     y = V(0, 1, 0);
                     z = V(0, 0, -1);
@@ -419,9 +419,9 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                     y = V(0, 0, 1);
                     z = V(1, 0, 0);
                     break;
-                // Any unlisted direction falls through to the Global_Z_Axis mapping.
+                // Any unlisted direction falls through to the West mapping.
                 default:
-                case ActivityAnimationDefinition.DisplayDirection.Up:
+                case ActivityAnimationDefinition.DisplayDirection.West:
                     x = V(0, 1, 0);
                     y = V(0, 0, -1);
                     z = V(-1, 0, 0);
@@ -459,11 +459,11 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
         private VisibilityEnum? GetDisplay(ActivityAnimationDefinition animDef)
         {
             if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.Add)
-                return VisibilityEnum.BeforeState;
+                return VisibilityEnum.NewPiecesAreAdded;
             else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.Remove)
-                return VisibilityEnum.AfterState;
+                return VisibilityEnum.NewPiecesAreRemoved;
             else if (animDef.Mode == ActivityAnimationDefinition.DisplayMode.AlwaysVisible)
-                return VisibilityEnum.Visible;
+                return VisibilityEnum.VisibleAtStartWithNewPiecesAdded;
             else
                 return null;
         }

@@ -156,7 +156,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
             var tag = CreateAnimationTag(value.Period.Number, value.Place.BlockSubset);
             // Any location that is not a ProductionLocation is drawn as a development block.
             var type = value.Place.Location is ProductionLocation
-                    ? AnimationTypeEnum.ProductionBlocks : AnimationTypeEnum.DevelopmentBlocks;
+                    ? AnimationTypeEnum.Mining : AnimationTypeEnum.Development;
             base.OnNext(new MeshForPeriod(value.Period.Number, value.Mesh, type, tag, color));
         }
         #endregion

@@ -65,7 +65,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                 // The end distance is start plus length, so the tooltip length equals
                 // chunk.Length. For example, start 12.5 and length 4 give end 16.5 and length
                 // 4.000. All headings share the wall solids colour.
-                OnNext(new MeshForPeriod(period, solid, AnimationTypeEnum.Headings, CreateAnimationTag(period, chunk.Heading, chunk.StartDistanceAlongHeading, chunk.Length + chunk.StartDistanceAlongHeading), CurrentSchedule.DevelopmentSetup.WallSolidsDTMDefinition.Colour1));
+                OnNext(new MeshForPeriod(period, solid, AnimationTypeEnum.Development, CreateAnimationTag(period, chunk.Heading, chunk.StartDistanceAlongHeading, chunk.Length + chunk.StartDistanceAlongHeading), CurrentSchedule.DevelopmentSetup.WallSolidsDTMDefinition.Colour1));
             }
             
         }

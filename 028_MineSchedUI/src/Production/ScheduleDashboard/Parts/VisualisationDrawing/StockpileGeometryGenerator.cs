@@ -18,6 +18,7 @@ using MineSched.Util.Shared.Geometry;
 
 using IGeometrySource = MineSched.Util.Shared.Geometry.IGeometrySource;
 using Tuple = System.Tuple;
+using static MineSched.Model.StockpileAnimationOptions;
 
 namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
 {
