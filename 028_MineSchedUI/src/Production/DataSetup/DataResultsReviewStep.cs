@@ -52,7 +52,7 @@ namespace MineSched.UI.Production.DataSetup
             this.InitializeComponent();
 
             SetRefreshButtonCaption(gridDataSources, colRefreshButton, RefreshButtonEdit.Buttons[0], Localizer.Format(() => Properties.Resources.ReviewCharts_Update_Button));
-            gridViewDataSources.SetDefaultColours();
+            gridViewDataSources.SetDefaultColours(true, true, true);
 
             // The designer turns on multi-select; it is turned off here so the focused row is the
             // only model the row refresh button acts on.

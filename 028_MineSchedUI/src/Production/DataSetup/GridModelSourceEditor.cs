@@ -51,7 +51,8 @@ namespace MineSched.UI.Production.DataSetup
         /// </summary>
         private void InitValidationRules()
         {
-            TextValidationRule nameValidation, directoryValidation;
+            TextValidationRule nameValidation;
+            ValidationRule directoryValidation;
 
             nameValidation = new TextValidationRule("");
             nameValidation.ErrorText = Localizer.Format(() => Resources.Validation_DataSourceName_ErrorText);

@@ -182,7 +182,7 @@ namespace MineSched.UI.Production.Results
             if (excludeGroup)
                 othergroups.Remove(group);
 
-            return ScheduleDefinition.GetUniqueName(othergroups.Select(t => t.Name), baseName, " ", allowSpaces);
+            return ScheduleDefinition.GetUniqueName(othergroups.Select(t => t.Name), baseName, " ", allowSpaces, -1, 1);
 
         }
 

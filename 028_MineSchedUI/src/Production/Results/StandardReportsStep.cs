@@ -619,7 +619,7 @@ namespace MineSched.UI.Production.Results
                 return;
 
             Validate();
-            TaskQueue.Add(Logic.Properties.Resources.ScriptProgress_ExportHaulageReports, host =>
+            TaskQueue.Add(Logic.Properties.Resources.ScriptProgress_ExportHaulageReports, (ITaskHost host) =>
             {
                 // The haulage folder is passed as stored, without resolving it against the working
                 // directory here.

@@ -34,11 +34,11 @@ namespace MineSched.UI.Production.ScheduleDashboard
             run.Subscribe(
                 args =>
                 {
-                    if (args.Type == SchedulingRunningEventType.Period)
+                    if (args.Type == SchedulingRunningEventType.PeriodFinished)
                     {
                         QueuePeriodToChart(args.Period);
                     }
-                    else if (args.Type == SchedulingRunningEventType.Aborted)
+                    else if (args.Type == SchedulingRunningEventType.Stopped)
                     {
                         QueuePeriodToChart(REFRESH_LAST_PERIOD);
                     }

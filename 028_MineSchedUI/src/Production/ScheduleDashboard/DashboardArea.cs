@@ -198,7 +198,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
             SaveLayout(CurrentScenario.DashboardSettings);
 
             // Load series colours in case they've changed
-            if (this.CurrentSection == WorkflowSections.Scheduling_Dashboard)
+            if (this.CurrentSection == WorkflowSections.CreateSchedule)
             {
                 var chartParts =
                     from item in dockPanel1.Contents.OfType<DockableContent>()
@@ -610,7 +610,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
                 if ( unknownColumns.Any() )
                 {
                     TaskQueue.Add(
-                        Localizer.Format( () => Properties.Resources.Dashboard_Updating_Chart ), delegate { UpdateSeriesValues( unknownColumns ); } );
+                        Localizer.Format( () => Properties.Resources.Dashboard_Updating_Chart ), delegate( ITaskHost host ) { UpdateSeriesValues( unknownColumns ); } );
                     TaskQueue.ProcessAll( Localizer.Format( () => Properties.Resources.Dashboard_Updating ) );
                 }
                 // This runs even when nothing was computed, so the parts are always refreshed from

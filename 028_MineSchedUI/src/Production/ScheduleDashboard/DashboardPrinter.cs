@@ -34,7 +34,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
 		public void ShowPrintPreview(ITaskQueue queue, string subtaskCaption)
 		{
 			LinkBase rootLink = null;
-			queue.Add(subtaskCaption, host =>
+			queue.Add(subtaskCaption, (ITaskHost host) =>
 			{
 				host.RunOnUI(() => rootLink = this.CreateDocument());
 			});

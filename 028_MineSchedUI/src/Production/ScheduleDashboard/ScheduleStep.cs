@@ -113,7 +113,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
                     case SchedulingRunningEventType.Started:
                         butRunSchedule.Image = Resources._56Pause64;
                         break;
-                    case SchedulingRunningEventType.Ended:
+                    case SchedulingRunningEventType.Stopped:
                         butRunSchedule.Image = Resources._17_create_schedule64;
                         break;
                 }
@@ -363,7 +363,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
             Logic.ScheduleEngineConverter.NewSchedulingHelper.RunSchedule(CurrentScenario, host);
 
             //Notify subscribers schedule completed
-            scheduleRun.OnNext(new SchedulingRunningEventArgs { Type = SchedulingRunningEventType.Ended });
+            scheduleRun.OnNext(new SchedulingRunningEventArgs { Type = SchedulingRunningEventType.Stopped });
             host.Progress.CancelImage = null;
         }
 

@@ -127,7 +127,7 @@ namespace MineSched.UI.Production.ScheduleSetup
         {
             if (CurrentScenario != null)
             {
-                if (e.NewSection == WorkflowSections.MovementSetup)
+                if (e.NewSection == WorkflowSections.MaterialMovement)
                 {
                     UpdateView();
                 }

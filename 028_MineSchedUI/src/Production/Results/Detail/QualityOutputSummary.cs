@@ -47,7 +47,7 @@ namespace MineSched.UI.Production.Results.Detail
                 };
 
             // Placed after all existing items rather than before the delete button.
-            commonListControls1.AddCustomItem("AutoFillOptions", _butAutoFillOptions, butAutoFillOptions_ItemClick, commonListControls1.ItemCount, insertBeforeDelete: false);
+            commonListControls1.AddCustomItem("AutoFillOptions", _butAutoFillOptions, butAutoFillOptions_ItemClick, commonListControls1.ItemCount);
         }
 
         #region ScenarioAwareControl members
@@ -115,7 +115,7 @@ namespace MineSched.UI.Production.Results.Detail
                 Action<string> action = t => edit.SelectedText = string.Format("{0}", t);
                 
                 ctx.AddMaterialQualities(CurrentSchedule, action);
-                ctx.AddUserCalculations(CurrentSchedule, action);
+                ctx.AddUserCalculations(CurrentSchedule, action, null);
                 ctx.AddAllUserParameters(CurrentScenario.ScheduleDefinition, action);
                 ctx.AddQualityReportingTypes(CurrentSchedule, action);
 

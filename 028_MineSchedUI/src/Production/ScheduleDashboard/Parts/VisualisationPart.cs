@@ -402,7 +402,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 var added = false;
                 if (dtm.Visible)
                 {
-                    var dtmMesh = ScheduleDefinitionHelpers.TriangleMeshCache.GetNoThrow(dtm);
+                    var dtmMesh = Logic.ScheduleDefinitionHelpers.TriangleMeshCache.GetNoThrow(dtm);
                     if (dtmMesh != null)
                     {                        
                         var appearance = Graphics.CanvasGraphicsHelper.GetAppearance(dtm);
@@ -436,13 +436,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         /// </summary>
         protected override void OnWorkflowChanging(WorkflowStateChangingArgs e)
         {
-            if (e.NewSection != WorkflowSections.ResultsCanvas)
+            if (e.NewSection != WorkflowSections.CreateSchedule)
                 StopResultsCreation();
         }
 
         protected override void OnWorkflowChanged()
         {
-            if (CurrentSection == WorkflowSections.ResultsCanvas)
+            if (CurrentSection == WorkflowSections.CreateSchedule)
                 UpdateResultsIfNeeded();
         }
 

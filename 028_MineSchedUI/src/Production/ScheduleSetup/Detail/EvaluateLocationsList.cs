@@ -48,7 +48,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             InitializeComponent();
             SettingsName = "EvaluateLocationsList";
             MineSched.UI.Production.DataSetup.DataResultsReviewStep.SetRefreshButtonCaption(gridLocations, this.colRefreshButton, this.RefreshButtonEdit.Buttons[0], Localizer.Format(() => Resources.ReviewCharts_Update_Button));
-            gridViewLocations.SetDefaultColours();
+            gridViewLocations.SetDefaultColours(true, true, true);
         }
 
         public event EventHandler SyncronisedSelectionChanged;
@@ -123,7 +123,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         {
             get
             {
-                return this.ScenarioReference != null && this.ScenarioReference.Workflow.CurrentSection == WorkflowSections.Chart;
+                return this.ScenarioReference != null && this.ScenarioReference.Workflow.CurrentSection == WorkflowSections.Evaluate2D;
             }
         }
 

@@ -589,7 +589,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 
                 if (scenario.ScheduleDefinition.SequencedObjects.Any())
                 {
-                    workflow.ChangeToModal(WorkflowSections.GraphicalHoleSequencer, sequencableLocation);
+                    workflow.ChangeToModal(WorkflowSections.GraphicalSequencing, sequencableLocation);
                 }
                 else
                 {

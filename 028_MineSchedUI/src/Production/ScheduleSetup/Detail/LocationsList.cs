@@ -32,7 +32,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         public LocationsList()
 		{
 			InitializeComponent();			
-            gridViewLocations.SetDefaultColours();
+            gridViewLocations.SetDefaultColours(true, true, true);
             // Selection changes from either side are coalesced; only the last one within 400ms
             // reaches BufferedSelection_Fire, so the two-step canvas change (clear, then select)
             // syncs once.

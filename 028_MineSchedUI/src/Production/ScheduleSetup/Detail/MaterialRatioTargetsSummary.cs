@@ -121,9 +121,9 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             get
             {
                 return CurrentSchedule.MaterialHolders.Where(h =>
-                    !ScheduleDefinitionHelpers.MaterialMovementHelper.IsMiningLocation(h)
-                &&  !ScheduleDefinitionHelpers.MaterialMovementHelper.IsDevelopmentDefinition(h)
-                &&  !ScheduleDefinitionHelpers.MaterialMovementHelper.IsMiningLocationsCollection(h)).ToList();
+                    !Logic.ScheduleDefinitionHelpers.MaterialMovementHelper.IsMiningLocation(h)
+                &&  !Logic.ScheduleDefinitionHelpers.MaterialMovementHelper.IsDevelopmentDefinition(h)
+                &&  !Logic.ScheduleDefinitionHelpers.MaterialMovementHelper.IsMiningLocationsCollection(h)).ToList();
             }
         }
 

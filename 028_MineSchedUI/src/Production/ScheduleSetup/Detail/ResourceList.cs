@@ -117,11 +117,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				// In the Operations and Mining sections, dragging is turned off when that
 				// section's resources are driven by a spreadsheet. Every other section always
 				// allows it.
-				if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.Operations )
+				if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.ResourcesActivities2D )
 				{
 					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourcesOperations );
 				}
-				else if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.Mining )
+				else if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.ResourcesProduction2D )
 				{
 					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourcesMining );
 				}
