@@ -180,7 +180,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             // from the schedule, then a selection change is raised so the property editor and
             // summary reflect the rebuilt nodes.
             ScenarioImageMaker.CreateCollectionImages(CurrentScenario);
-            schema.SyncDiagram(updateViewData: false);
+            schema.SyncDiagram(false);
             schema.RaiseSelectedObjectChanged();
 
         }
@@ -467,7 +467,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                 {
                     // The diagram must be synced before the lookup, or the new item would have no
                     // wrapper node yet and the position would be lost.
-                    this.Schema.SyncDiagram(updateViewData: false);
+                    this.Schema.SyncDiagram(false);
                     var node = SchemaPanel.GetWrapper<IDiagramNode>(this.Schema.Diagram.Nodes, item);
 
                     if (node != null)
@@ -738,7 +738,7 @@ namespace MineSched.UI.Production.ScheduleSetup
 
                 // The copies exist in the schedule but not yet in the diagram, so the diagram is
                 // synced before their wrappers are looked up.
-                schema.SyncDiagram(updateViewData: false);
+                schema.SyncDiagram(false);
 
                 var wrappers = SchemaPanel.GetWrapper<IDiagramNode, LocationDefinition>(schema.Diagram.Nodes, locations);
                 Diagram.SelectedElements = wrappers.OfType<IDiagramElement>();

@@ -124,7 +124,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         private void InitLocationsList()
         {
-            CheckForDefaultImages(CurrentScenario);
+            SchemaPanel.CheckForDefaultImages(CurrentScenario);
             locationDefinitionBindingSource.DataSource = CurrentSchedule.Locations;            
         }
 

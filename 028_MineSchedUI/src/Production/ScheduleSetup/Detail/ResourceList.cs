@@ -46,7 +46,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 			this.ResourceBindingList.ListChanged += new ListChangedEventHandler(this.Resources_ListChanged);
 			// Resources that already exist get their default images here, because the list-change
 			// handler only covers items added later.
-			this.SchemaPanel.CheckForDefaultResourceImages(this.CurrentScenario);
+			SchemaPanel.CheckForDefaultResourceImages(this.CurrentScenario);
 			this.UpdateButtonStates();
 		}
 
@@ -172,7 +172,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				// so the changes go through the list's update block rather than as separate edits.
 				using( this.ResourceUpdateBlock() )
 				{
-					this.SchemaPanel.CheckForDefaultImage( resource );
+					SchemaPanel.CheckForDefaultImage( resource );
 				}
 			}
 
