@@ -43,6 +43,43 @@ namespace DevExpress.XtraVerticalGrid
         }
 
         public AppearanceObject FocusedRecord { get; private set; }
+
+        /// <summary>The area with no rows or records.</summary>
+        public AppearanceObject Empty { get; private set; } = new AppearanceObject();
+
+        public AppearanceObject RecordValue { get; private set; } = new AppearanceObject();
+
+        public AppearanceObject RowHeaderPanel { get; private set; } = new AppearanceObject();
+    }
+
+    public enum HitInfoTypeEnum { None, Empty, HeaderCell, ValueCell, ExpandButton, RecordImage, OutLeftSide, OutRightSide, OutTopSide, OutBottomSide }
+
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedRecord, ShowForFocusedCell, ShowOnlyInEditor }
+
+    public class VGridOptionsBehavior
+    {
+        public bool AutoFocusNewRecord { get; set; }
+
+        public bool ResizeHeaderPanel { get; set; } = true;
+
+        public bool ResizeRowHeaders { get; set; } = true;
+
+        public bool ResizeRowValues { get; set; } = true;
+    }
+
+    public class VGridOptionsView
+    {
+        public int FixedLineWidth { get; set; } = 2;
+
+        public bool ShowButtons { get; set; } = true;
+
+        public bool ShowFocusedFrame { get; set; } = true;
+
+        public bool ShowHorzLines { get; set; } = true;
+
+        public bool ShowRootCategories { get; set; } = true;
+
+        public bool ShowRows { get; set; } = true;
     }
 
     public partial class VGridControl : Control, ISupportInitialize
@@ -54,6 +91,8 @@ namespace DevExpress.XtraVerticalGrid
         private int leftVisibleRecord;
         private BaseEdit activeEditor;
         private VGridPainter painter;
+        private int updateCount;
+        private ToolTipController toolTipController;
 
         public event IndexChangedEventHandler FocusedRecordChanged;
 
@@ -68,6 +107,14 @@ namespace DevExpress.XtraVerticalGrid
         /// <summary>Lets the owner give one cell another editor than its row's RowEdit.</summary>
         public event GetCustomRowCellEditEventHandler CustomRecordCellEdit;
 
+        /// <summary>Lets the owner change a value cell's text or appearance as it is painted.</summary>
+        public event CustomDrawRowValueCellEventHandler CustomDrawRowValueCell;
+
+        public event EventHandler ShownEditor;
+
+        /// <summary>Key presses in the active cell editor.</summary>
+        public event KeyEventHandler EditorKeyDown;
+
         public VGridControl()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.Selectable, true);
@@ -80,6 +127,56 @@ namespace DevExpress.XtraVerticalGrid
         }
 
         public VGridRows Rows { get; private set; }
+
+        public VGridOptionsBehavior OptionsBehavior { get; } = new VGridOptionsBehavior();
+
+        public VGridOptionsView OptionsView { get; } = new VGridOptionsView();
+
+        /// <summary>The editors the rows' RowEdit and CustomRecordCellEdit hand out.</summary>
+        public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+
+        public ShowButtonModeEnum ShowButtonMode { get; set; }
+
+        public bool UseDisabledStatePainter { get; set; }
+
+        /// <summary>The controller whose GetActiveObjectInfo gives this grid's tooltips.</summary>
+        public ToolTipController ToolTipController
+        {
+            get { return toolTipController; }
+            set
+            {
+                if (toolTipController != null)
+                    toolTipController.RemoveClientControl(this);
+                toolTipController = value;
+                if (value != null)
+                    value.AddClientControl(this);
+            }
+        }
+
+        /// <summary>Stops repainting until the matching EndUpdate.</summary>
+        public void BeginUpdate()
+        {
+            updateCount++;
+        }
+
+        public void EndUpdate()
+        {
+            if (updateCount > 0 && --updateCount == 0)
+                Invalidate();
+        }
+
+        /// <summary>Like BeginUpdate, while the data source changes; EndDataUpdate re-reads the records.</summary>
+        public void BeginDataUpdate()
+        {
+            CloseEditor();
+            BeginUpdate();
+        }
+
+        public void EndDataUpdate()
+        {
+            focusedRecord = RecordCount > 0 ? Math.Max(0, Math.Min(focusedRecord, RecordCount - 1)) : 0;
+            EndUpdate();
+        }
 
         public VGridAppearanceCollection Appearance { get; private set; }
 
@@ -250,9 +347,15 @@ namespace DevExpress.XtraVerticalGrid
 
         #region Layout and hit test
 
-        internal IEnumerable<BaseRow> VisibleRows
+        /// <summary>The rows shown, top to bottom, children of expanded rows included.</summary>
+        public List<BaseRow> VisibleRows
         {
-            get { return AllRows(Rows).Where(r => r.Visible); }
+            get { return AllRows(Rows).Where(r => r.Visible).ToList(); }
+        }
+
+        internal int GetRowHeight(BaseRow row)
+        {
+            return row.Height > 0 ? row.Height : RowHeight;
         }
 
         private static IEnumerable<BaseRow> AllRows(VGridRows rows)
@@ -268,21 +371,36 @@ namespace DevExpress.XtraVerticalGrid
 
         private Rectangle GetRowBounds(BaseRow row)
         {
-            int index = VisibleRows.TakeWhile(r => r != row).Count();
-            return new Rectangle(0, index * RowHeight, ClientSize.Width, RowHeight);
+            int y = VisibleRows.TakeWhile(r => r != row).Sum(r => GetRowHeight(r));
+            return new Rectangle(0, y, ClientSize.Width, GetRowHeight(row));
         }
 
         private Rectangle GetCellBounds(BaseRow row, int recordIndex)
         {
             Rectangle r = GetRowBounds(row);
-            return new Rectangle(RowHeaderWidth + (recordIndex - leftVisibleRecord) * RecordWidth, r.Y, RecordWidth, RowHeight);
+            return new Rectangle(RowHeaderWidth + (recordIndex - leftVisibleRecord) * RecordWidth, r.Y, RecordWidth, r.Height);
         }
 
         public VGridHitInfo CalcHitInfo(Point point)
         {
             var hit = new VGridHitInfo { RecordIndex = -1, HitInfoType = HitInfoTypeEnum.None };
-            int index = point.Y / RowHeight;
-            BaseRow row = point.Y >= 0 ? VisibleRows.Skip(index).FirstOrDefault() : null;
+            if (point.X < 0 || point.X >= ClientSize.Width || point.Y < 0 || point.Y >= ClientSize.Height)
+            {
+                hit.HitInfoType = point.X < 0 ? HitInfoTypeEnum.OutLeftSide : point.X >= ClientSize.Width ? HitInfoTypeEnum.OutRightSide
+                    : point.Y < 0 ? HitInfoTypeEnum.OutTopSide : HitInfoTypeEnum.OutBottomSide;
+                return hit;
+            }
+            BaseRow row = null;
+            int top = 0;
+            foreach (BaseRow visible in VisibleRows)
+            {
+                top += GetRowHeight(visible);
+                if (point.Y < top)
+                {
+                    row = visible;
+                    break;
+                }
+            }
             hit.Row = row;
             if (row == null)
             {
@@ -327,7 +445,7 @@ namespace DevExpress.XtraVerticalGrid
 
         public void ShowEditor()
         {
-            if (activeEditor != null || focusedRow == null || focusedRow is CategoryRow || focusedRow.Properties.ReadOnly)
+            if (activeEditor != null || focusedRow == null || focusedRow is CategoryRow || focusedRow.Properties.ReadOnly || !focusedRow.Enabled)
                 return;
             object record = GetRecordObject(focusedRecord);
             PropertyDescriptor pd = FindProperty(record, focusedRow);
@@ -344,6 +462,8 @@ namespace DevExpress.XtraVerticalGrid
             activeEditor = editor;
             Controls.Add(editor);
             editor.Focus();
+            if (ShownEditor != null)
+                ShownEditor(this, EventArgs.Empty);
         }
 
         /// <summary>Writes the active editor's value into the focused cell; false when it is invalid.</summary>
@@ -380,6 +500,10 @@ namespace DevExpress.XtraVerticalGrid
 
         private void OnEditorKeyDown(object sender, KeyEventArgs e)
         {
+            if (EditorKeyDown != null)
+                EditorKeyDown(this, e);
+            if (e.Handled)
+                return;
             if (e.KeyCode == Keys.Enter)
             {
                 CloseEditor();
@@ -431,8 +555,16 @@ namespace DevExpress.XtraVerticalGrid
             return new VGridPainter(eventHelper);
         }
 
+        internal void RaiseCustomDrawRowValueCell(CustomDrawRowValueCellEventArgs e)
+        {
+            if (CustomDrawRowValueCell != null)
+                CustomDrawRowValueCell(this, e);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (updateCount > 0)
+                return;
             if (painter == null)
                 painter = CreatePainterCore(new PaintEventHelper(this));
             using (var cache = new GraphicsCache(e))
@@ -507,6 +639,31 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public bool Expanded { get; set; }
 
         public VGridControl Grid { get; internal set; }
+
+        public object Tag { get; set; }
+
+        /// <summary>The row's height; 0 or less takes the grid's RowHeight.</summary>
+        public int Height { get; set; }
+
+        /// <summary>A disabled row's cells can't be edited.</summary>
+        public bool Enabled { get; set; } = true;
+
+        public VGridOptionsRow OptionsRow { get; } = new VGridOptionsRow();
+
+        /// <summary>The row's place among the grid's visible rows; -1 when it isn't shown.</summary>
+        public int VisibleIndex
+        {
+            get { return Grid != null ? Grid.VisibleRows.IndexOf(this) : -1; }
+        }
+    }
+
+    public class VGridOptionsRow
+    {
+        public bool AllowMove { get; set; } = true;
+
+        public bool AllowMoveToCustomizationForm { get; set; } = true;
+
+        public bool AllowSize { get; set; } = true;
     }
 
     public class EditorRow : BaseRow
@@ -590,8 +747,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
 namespace DevExpress.XtraVerticalGrid.ViewInfo
 {
-    public enum HitInfoTypeEnum { None, Empty, HeaderCell, ValueCell, ExpandButton, RecordImage }
-
     public class BaseViewInfo
     {
         internal BaseViewInfo(VGridControl grid)
@@ -603,6 +758,34 @@ namespace DevExpress.XtraVerticalGrid.ViewInfo
         public VGridControl Grid { get; private set; }
 
         public VGridAppearanceCollection PaintAppearance { get; private set; }
+    }
+
+    /// <summary>The object a value cell's tooltip is for.</summary>
+    public class VGridCellToolTipInfo
+    {
+        public VGridCellToolTipInfo(int recordIndex, BaseRow row, object cellInfo)
+        {
+            RecordIndex = recordIndex;
+            Row = row;
+            CellInfo = cellInfo;
+        }
+
+        public int RecordIndex { get; private set; }
+
+        public BaseRow Row { get; private set; }
+
+        public object CellInfo { get; private set; }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as VGridCellToolTipInfo;
+            return other != null && other.RecordIndex == RecordIndex && other.Row == Row;
+        }
+
+        public override int GetHashCode()
+        {
+            return RecordIndex ^ (Row != null ? Row.GetHashCode() : 0);
+        }
     }
 
     /// <summary>What is known about the value cell being painted.</summary>
@@ -708,6 +891,8 @@ namespace DevExpress.XtraVerticalGrid.Events
         public RepositoryItem RepositoryItem { get; set; }
     }
 
+    public delegate void CustomDrawRowValueCellEventHandler(object sender, CustomDrawRowValueCellEventArgs e);
+
     public class CustomDrawRowValueCellEventArgs : EventArgs
     {
         public CustomDrawRowValueCellEventArgs(BaseRow row, int recordIndex, Rectangle bounds, AppearanceObject appearance, string cellText)
@@ -780,11 +965,12 @@ namespace DevExpress.XtraVerticalGrid.Painters
             DrawInfo = new VGridDrawInfo(cache);
             VGridControl grid = vi.Grid;
             Graphics g = cache.Graphics;
-            g.Clear(grid.BackColor);
+            g.Clear(grid.Appearance.Empty.Options.UseBackColor ? grid.Appearance.Empty.BackColor : grid.BackColor);
             int y = 0;
             foreach (BaseRow row in grid.VisibleRows)
             {
-                var header = new Rectangle(0, y, grid.RowHeaderWidth, grid.RowHeight);
+                int height = grid.GetRowHeight(row);
+                var header = new Rectangle(0, y, grid.RowHeaderWidth, height);
                 g.FillRectangle(SystemBrushes.Control, header);
                 g.DrawRectangle(SystemPens.ControlDark, header.X, header.Y, header.Width - 1, header.Height - 1);
                 Font font = row is CategoryRow ? new Font(grid.Font, FontStyle.Bold) : grid.Font;
@@ -794,7 +980,7 @@ namespace DevExpress.XtraVerticalGrid.Painters
                 {
                     for (int record = grid.LeftVisibleRecord; record < grid.RecordCount; record++)
                     {
-                        var bounds = new Rectangle(grid.RowHeaderWidth + (record - grid.LeftVisibleRecord) * grid.RecordWidth, y, grid.RecordWidth, grid.RowHeight);
+                        var bounds = new Rectangle(grid.RowHeaderWidth + (record - grid.LeftVisibleRecord) * grid.RecordWidth, y, grid.RecordWidth, height);
                         if (bounds.X > grid.ClientSize.Width)
                             break;
                         RepositoryItem item = grid.GetRowCellEdit(row, record);
@@ -807,6 +993,7 @@ namespace DevExpress.XtraVerticalGrid.Painters
                         appearance.Assign(bvi.PaintAppearance);
                         grid.RaiseRecordCellStyle(new Events.GetCustomRowCellStyleEventArgs(row, record, appearance));
                         var args = new Events.CustomDrawRowValueCellEventArgs(row, record, bounds, appearance, grid.GetCellDisplayText(row, record));
+                        grid.RaiseCustomDrawRowValueCell(args);
                         EventHelper.DrawnCell = new RowValueInfo
                         {
                             Bounds = bounds,
@@ -817,7 +1004,7 @@ namespace DevExpress.XtraVerticalGrid.Painters
                         g.DrawRectangle(SystemPens.ControlLight, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
                     }
                 }
-                y += grid.RowHeight;
+                y += height;
             }
         }
 
