@@ -41,7 +41,7 @@ namespace MineSched.UI.Dialogs
         private int _filePathChangingIncrementer;
         private Scenario _scenario;
 
-        private GeometryDataType _geometryDataType = GeometryDataType.Spatial;
+        private GeometryDataType _geometryDataType = GeometryDataType.PolylineAndTriangulation;
 
         #region .ctor
         public SaveGeometryDialog()
@@ -254,9 +254,9 @@ namespace MineSched.UI.Dialogs
                 ProductType = s.Key,
                 Formats = s.ToList(),
             }).OrderBy(o => o.ProductType).ToArray();
-            // Mine is preselected. If it is absent the selection is null, no formats are listed
+            // Minex is preselected. If it is absent the selection is null, no formats are listed
             // and OK stays disabled.
-            var defaultItem = orderedProducts.FirstOrDefault(f => f.ProductType == ProductType.Mine);
+            var defaultItem = orderedProducts.FirstOrDefault(f => f.ProductType == ProductType.Minex);
 
             _outputProductComboBox.Properties.Items.Clear();
             _outputProductComboBox.Properties.Items.AddRange(orderedProducts);
@@ -282,7 +282,7 @@ namespace MineSched.UI.Dialogs
             {
                 // The Gems product has no format choice. Its first format is used, and the target
                 // comes from the saved workspace default if there is one.
-                if (selectedItem.ProductType == ProductType.Gems)
+                if (selectedItem.ProductType == ProductType.GEMS)
                 {
                     //show gems controls and remove file based controls
                     _gemsWorkspaceLayoutControl.Visibility = _gemsFieldMappingsLayoutControl.Visibility = LayoutVisibility.Always;
@@ -336,7 +336,7 @@ namespace MineSched.UI.Dialogs
 
             switch (exportProduct.ProductType)
             {
-                case ProductType.Gems:
+                case ProductType.GEMS:
                     // Gems requires a chosen workspace target. Anything else, including null, is
                     // an error.
                     if (!(_selectedTarget is GemsGeometrySource))

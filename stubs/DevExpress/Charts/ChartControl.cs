@@ -326,7 +326,7 @@ namespace DevExpress.XtraCharts
             {
                 foreach (SeriesPoint p in s.Points)
                 {
-                    if (!arguments.Any(a => Equals(a, p.Argument))) { arguments.Add(p.Argument); }
+                    if (!arguments.Any(a => Equals(a, p.ArgumentValue))) { arguments.Add(p.ArgumentValue); }
                 }
             }
             if (arguments.All(a => a is IConvertible && !(a is string))) { arguments = arguments.OrderBy(a => Convert.ToDouble(a)).ToList(); }
@@ -378,7 +378,7 @@ namespace DevExpress.XtraCharts
                 foreach (SeriesPoint p in s.Points)
                 {
                     if (p.Values.Length == 0 || double.IsNaN(p.Values[0])) { continue; }
-                    int index = arguments.FindIndex(a => Equals(a, p.Argument));
+                    int index = arguments.FindIndex(a => Equals(a, p.ArgumentValue));
                     var options = s.View.IsBar ? new BarDrawOptions() : (DrawOptions)new LineDrawOptions();
                     options.Color = colors[s];
                     string label = s.Label.PointOptions.ValueNumericOptions.Format_(p.Values[0]);

@@ -250,23 +250,27 @@ namespace DevExpress.XtraCharts
     {
         public SeriesPoint(object argument)
         {
-            Argument = argument;
+            ArgumentValue = argument;
             Values = new double[0];
         }
 
         public SeriesPoint(object argument, params object[] values)
         {
-            Argument = argument;
+            ArgumentValue = argument;
             Values = (values ?? new object[0]).Select(v => Convert.ToDouble(v)).ToArray();
         }
 
         public SeriesPoint(object argument, params double[] values)
         {
-            Argument = argument;
+            ArgumentValue = argument;
             Values = values ?? new double[0];
         }
 
-        public object Argument { get; private set; }
+        /// <summary>The point's argument as text.</summary>
+        public string Argument { get { return Convert.ToString(ArgumentValue, System.Globalization.CultureInfo.CurrentCulture); } }
+
+        /// <summary>The argument as given (a number, date or text), which places the point on the axis.</summary>
+        internal object ArgumentValue { get; private set; }
 
         public double[] Values { get; private set; }
     }

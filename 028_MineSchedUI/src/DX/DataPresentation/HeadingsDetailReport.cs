@@ -54,18 +54,18 @@ namespace MineSched.UI.DX.DataPresentation
 		}
 
 		/// <summary>
-		/// Only Heading and Material columns still set to Auto are resolved, as Integer when the
-		/// table holds whole numbers and FixedPoint otherwise.
+		/// Only Heading and Material columns still without a format (None) are resolved, as Integer
+		/// when the table holds whole numbers and Real3DP otherwise.
 		/// </summary>
 		protected override IDictionary<GridColumn, ReportFormattingHelper.ColumnFormat> GetColumnFormats()
 		{
 			IDictionary<GridColumn, ReportFormattingHelper.ColumnFormat> cf = base.GetColumnFormats();
 			string[] colNames = new string[] { "Heading", "Material" };
 			foreach (GridColumn c in gridViewDataTable.Columns.OfType<GridColumn>().Where(c => colNames.Contains(c.FieldName)))
-				if (cf[c] == ReportFormattingHelper.ColumnFormat.Auto)
+				if (cf[c] == ReportFormattingHelper.ColumnFormat.None)
 					cf[c] = ReportFormattingHelper.ContainsIntDataValues(ReportDataTable, c.FieldName)
 						? ReportFormattingHelper.ColumnFormat.Integer
-						: ReportFormattingHelper.ColumnFormat.FixedPoint;
+						: ReportFormattingHelper.ColumnFormat.Real3DP;
 			return cf;
 		}
 		protected override void VerifyReportDefinitionType(ReportDefinition def)

@@ -48,17 +48,17 @@ namespace MineSched.UI.DX.DataPresentation
 		}
 		/// <summary>
 		/// Same as the headings report but also resolves Location, Bench and Group columns left at
-		/// Auto.
+		/// None.
 		/// </summary>
 		protected override IDictionary<GridColumn, ReportFormattingHelper.ColumnFormat> GetColumnFormats()
 		{
 			IDictionary<GridColumn, ReportFormattingHelper.ColumnFormat> cf = base.GetColumnFormats();
 			string[] colNames = new string[] { "Location", "Bench", "Group", "Material" };
 			foreach (GridColumn c in gridViewDataTable.Columns.OfType<GridColumn>().Where(c => colNames.Contains(c.FieldName)))
-				if (cf[c] == ReportFormattingHelper.ColumnFormat.Auto)
+				if (cf[c] == ReportFormattingHelper.ColumnFormat.None)
 					cf[c] = ReportFormattingHelper.ContainsIntDataValues(ReportDataTable, c.FieldName)
 						? ReportFormattingHelper.ColumnFormat.Integer
-						: ReportFormattingHelper.ColumnFormat.FixedPoint;
+						: ReportFormattingHelper.ColumnFormat.Real3DP;
 			return cf;
 		}
 		protected override void VerifyReportDefinitionType(ReportDefinition def)
@@ -118,7 +118,7 @@ namespace MineSched.UI.DX.DataPresentation
 
 				// Walking the list backwards and placing each visible column at index 0 leaves
 				// them ordered Location, Group, Bench at the left of the grid.
-				foreach (string col in columns.Reverse())
+				foreach (string col in Enumerable.Reverse(columns))
 				{
 					GridColumn gc = gridViewDataTable.Columns[col];
 					if (gc != null)

@@ -28,7 +28,8 @@ namespace MineSched.UI.Core.DX
             Real3DP,
             RealDPFromRange,
             SpecialPeriodNo,
-            SpecialPercentMined
+            SpecialPercentMined,
+            Integer
         }
 
         public static IDictionary<GridColumn, ColumnFormat> GetStandardColumnFormats(this GridView view, DataTable dataTable)
@@ -96,6 +97,10 @@ namespace MineSched.UI.Core.DX
                             break;
                         case ColumnFormat.Real3DP:
                             gridCol.ApplyRealDataFixedColumnFormat();
+                            break;
+                        case ColumnFormat.Integer:
+                            gridCol.DisplayFormat.FormatType = FormatType.Numeric;
+                            gridCol.DisplayFormat.FormatString = "N0";
                             break;
                     }
 
