@@ -1,13 +1,13 @@
-using System;
+using System.ComponentModel;
 using DevExpress.Utils.Menu;
 
 namespace MineSched.UI.Production.ScheduleSetup
 {
     /// <summary>
-    /// Raised by a schema canvas before its context menu opens. The canvas sets the defaults; handlers
-    /// may add items to Menu and change which of the canvas's own sections are built afterwards.
+    /// Raised by SchemaPanel.ShowingPopup before its context menu is filled. The panel sets the
+    /// defaults; handlers may add items to Menu, switch the built-in sections on or off, or cancel the menu.
     /// </summary>
-    public class ShowingPopupEventArgs : EventArgs
+    public class ShowingPopupEventArgs : CancelEventArgs
     {
         public ShowingPopupEventArgs(DXPopupMenu menu)
         {
