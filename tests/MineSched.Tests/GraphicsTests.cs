@@ -1,10 +1,20 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using MineSched.Graphics;
+using MineSched.Graphics3D;
+using MineSched.Graphics3DEyeshot;
+using MineSched.Logic;
+using MineSched.Logic.ScheduleSetup;
+using MineSched.Logic.Scheduling;
 using MineSched.Maths;
+using MineSched.Model;
+using MineSched.Model.Development;
+using MineSched.Util;
 using MineSched.Results3D;
 using MineSched.UI.Visualisation;
 using Xunit;
@@ -52,6 +62,63 @@ namespace MineSched.Tests
                 Assert.Equal(Color.FromArgb(128, 0, 255, 0).ToArgb(), colours["piece 1"]);
                 Assert.Equal(Color.FromArgb(128, 0, 0, 255).ToArgb(), colours["piece 2"]);
                 Assert.Equal(Color.FromArgb(128, 255, 0, 0).ToArgb(), colours["piece 3"]);
+            }
+        }
+
+        /// <summary>
+        /// The development canvas's part of a canvas view: the scenario, its filtered setup and a 3-D view;
+        /// no resource images.
+        /// </summary>
+        class SceneCanvas : ICanvasView, IResourceAllocationImageCache
+        {
+            public SceneCanvas(Scenario scenario)
+            {
+                var reference = new ScenarioReference(null, new Workflow());
+                reference.CurrentScenario = scenario;
+                ScenarioReference = reference;
+                FilteredScheduleSetup = new FilteredScheduleSetup(reference, new NonDuplicatingPrioritisedActionQueue());
+                View = new Graphics3DEyeshotControl();
+            }
+
+            public IScenarioReference ScenarioReference { get; }
+            public IGraphics3D View { get; }
+            public Scenario Scenario => ScenarioReference.CurrentScenario;
+            public Workflow Workflow => null;
+            public DevelopmentSetup DevelopmentSetup => Scenario.ScheduleDefinition.DevelopmentSetup;
+            public FilteredScheduleSetup FilteredScheduleSetup { get; }
+            public ISelectionList Selection { get; } = new SelectionWithHistory();
+            public bool IsSelected(IGraphicsEntity entity) => false;
+            public void RepaintLaterWithAction(Action action) => action();
+            public IDisposable RetainedSelectionUpdater() => null;
+            public void UpdateDisplayMenuItems() { }
+            public void UpdateSelection() { }
+            public Bitmap Get(ISequenceNode node) => null;
+            public event EventHandler UpdatedHeadingResources { add { } remove { } }
+            public event EventHandler UpdatedLocationResources { add { } remove { } }
+        }
+
+        /// <summary>
+        /// Two headings of an underground scenario, drawn by the scene into its canvas's 3-D view.
+        /// </summary>
+        [Fact]
+        public void SceneDrawsEachHeadingsCentreline()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "scene.msx"), ScenarioConfigurations.Underground, true);
+            var design = scenario.ScheduleDefinition.DevelopmentSetup.Design;
+            design.Headings = new[]
+            {
+                new Heading { Name = "Drive", Centreline = new Centreline("c", "d", new[] { new Vector3(0, 0, 0), new Vector3(0, 20, -5) }) },
+                new Heading { Name = "Cross", Centreline = new Centreline("c", "x", new[] { new Vector3(0, 10, -2), new Vector3(15, 10, -2) }) },
+            };
+            var canvas = new SceneCanvas(scenario);
+
+            using (var scene = new ScenarioScene(canvas, canvas))
+            {
+                scene.Draw();
+
+                var lines = canvas.View.Entities.Where(e => e.Data is Heading).ToList();
+                Assert.Equal(new[] { "Cross", "Drive" }, lines.Select(e => ((Heading)e.Data).Name).OrderBy(n => n));
+                Assert.All(design.Headings, h => Assert.Same(h, Assert.Single(scene.GetEntities(h)).Data));
             }
         }
     }
