@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using MineSched.Logic.Development;
+using MineSched.Logic.PrepareModel;
+using MineSched.Logic.Scheduling;
+using MineSched.Maths;
+using MineSched.Model;
+using MineSched.Model.Development;
+using MineSched.Util.MineSchedTasks;
+using MineSched.Util.Scripting;
+using Xunit;
+
+namespace MineSched.Tests
+{
+    /// <summary>
+    /// Underground development: headings chunked for prepare model, precedence loops, and which
+    /// headings prepare model for headings runs again.
+    /// </summary>
+    public class DevelopmentTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "minesched-development-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static Heading MakeHeading(string name, double length, Profile profile, GeologicalModelSource model = null)
+        {
+            var heading = new Heading { Name = name, Centreline = new Centreline(new[] { new Vector3(0, 0, 0), new Vector3(length, 0, 0) }) };
+            heading.InitialParameters.Profile = profile;
+            heading.InitialParameters.Model = model;
+            return heading;
+        }
+
+        [Fact]
+        public void HeadingIsCutIntoChunksNoLongerThanItsProfileAllows()
+        {
+            var profile = new Profile { Name = "4x4", Type = ProfileType.Rectangle, Width = 4, Height = 4, MaximumChunkLength = 10 };
+            var design = new DevelopmentDesign { Headings = new[] { MakeHeading("H1", 25, profile) } };
+
+            using (var cache = new CentrelineCache())
+            {
+                var chunks = Chunking.CreateChunks(design.Headings, design.Parameters, ChunkSizing.UseProfileSize, HeadingShortenMethod.None, cache).ToArray();
+
+                // 25 m at no more than 10 m: three chunks of 8.333 m, numbered along the heading.
+                Assert.Equal(new[] { 1, 2, 3 }, chunks.Select(c => c.SegmentID));
+                Assert.All(chunks, c => Assert.Equal(25.0 / 3, c.Length, 3));
+                Assert.Equal(new[] { 0, 25.0 / 3, 50.0 / 3 }, chunks.Select(c => Math.Round(c.StartDistanceAlongHeading, 3)), new RoundedComparer());
+                Assert.All(chunks, c => Assert.Equal(1, c.StringID));
+            }
+        }
+
+        [Fact]
+        public void PrecedenceLoopIsReportedOnlyOnceItCloses()
+        {
+            var setup = new DevelopmentSetup();
+            var profile = new Profile { Name = "4x4" };
+            var a = MakeHeading("A", 10, profile);
+            var b = MakeHeading("B", 10, profile);
+            var c = MakeHeading("C", 10, profile);
+            setup.Design.Headings = new[] { a, b, c };
+            setup.ManualPrecedences.Add(new ManualPrecedence { Active = true, Primary = a, Secondary = b });
+            setup.ManualPrecedences.Add(new ManualPrecedence { Active = true, Primary = b, Secondary = c });
+
+            Assert.Empty(PrecedenceLoopDetector.CheckForPrecedencesLoop(setup));
+
+            setup.ManualPrecedences.Add(new ManualPrecedence { Active = true, Primary = c, Secondary = a });
+
+            var loop = PrecedenceLoopDetector.CheckForPrecedencesLoop(setup);
+            Assert.Equal(new[] { "A>B", "B>C", "C>A" }, loop.Select(s => s.Primary.Name + ">" + s.Secondary.Name).OrderBy(k => k));
+        }
+
+        private class RecordingScripts : IScriptRunner
+        {
+            public readonly List<string> Scripts = new List<string>();
+            public string RunScript(string tcl)
+            {
+                Scripts.Add(tcl);
+                return string.Empty;
+            }
+            public void Dispose() { }
+        }
+
+        private class Host : IScriptedTaskHost
+        {
+            public readonly RecordingScripts Recorder = new RecordingScripts();
+            public IProgressFeedback Progress { get; } = new NoProgressFeedback();
+            public IScriptRunner Scripts => Recorder;
+            public void RunOnUI(Action action) => action();
+            public T RunOnUI<T>(Func<T> action) => action();
+            public void Cancel() { }
+        }
+
+        [Fact]
+        public void PrepareModelForHeadingsRunsAgainOnlyForHeadingsWhoseProfileChanged()
+        {
+            var scenario = new Scenario { WorkingDirectory = new DirectoryReference(folder) };
+            var schedule = scenario.ScheduleDefinition;
+            var model = new CSVModelSource(schedule) { Name = "Model" };
+            schedule.GeologicalModels.Add(model);
+            var narrow = new Profile { Name = "Narrow", Width = 4, Height = 4 };
+            var wide = new Profile { Name = "Wide", Width = 6, Height = 5 };
+            schedule.DevelopmentSetup.Design.Profiles.Add(narrow);
+            schedule.DevelopmentSetup.Design.Profiles.Add(wide);
+            schedule.DevelopmentSetup.Design.Headings = new[] { MakeHeading("H1", 20, narrow, model), MakeHeading("H2", 20, wide, model) };
+            // The model strings the prepare-model script leaves for each heading.
+            var modelFolder = SchedulingHelper.EnsureResultsPath(scenario, "Model");
+            foreach (var name in new[] { "H1", "H2" })
+            {
+                File.WriteAllText(Path.Combine(modelFolder, "msi_model_" + name + "_1.str"), string.Empty);
+            }
+            var manager = new PrepareModelManager(scenario);
+            var host = new Host();
+
+            manager.PrepareModelDevelopment(host);
+            manager.PrepareModelDevelopment(host);
+            wide.Width = 7;
+            manager.PrepareModelDevelopment(host);
+
+            // First run: the whole design, sent as no list; second: nothing changed; third: H2 only.
+            Assert.Equal(2, host.Recorder.Scripts.Count);
+            Assert.DoesNotContain("DevelopmentLocationNames", host.Recorder.Scripts[0]);
+            Assert.Contains("DevelopmentLocationNames", host.Recorder.Scripts[1]);
+            Assert.Contains("H2", host.Recorder.Scripts[1]);
+            Assert.DoesNotContain("H1", host.Recorder.Scripts[1]);
+            Assert.True(File.Exists(SchedulingHelper.EnsureTrashPath(scenario, "heading_chunks.csv")));
+        }
+
+        private class RoundedComparer : IEqualityComparer<double>
+        {
+            public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-3;
+            public int GetHashCode(double obj) => 0;
+        }
+    }
+}
