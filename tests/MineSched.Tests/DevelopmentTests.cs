@@ -57,6 +57,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void HeadingStartingOnAnotherWaitsForItUpToTheJoin()
+        {
+            var setup = new DevelopmentSetup();
+            var profile = new Profile { Name = "4x4" };
+            var drive = MakeHeading("Drive", 20, profile);
+            var crosscut = new Heading { Name = "Crosscut", Centreline = new Centreline(new[] { new Vector3(8, 0.05, 0), new Vector3(8, 10, 0) }) };
+            setup.Design.Headings = new[] { drive, crosscut };
+
+            DevelopmentHelper.CalculatePrecedences(setup, false, new NoProgressFeedback());
+
+            // The crosscut starts 8 m along the drive, within the 0.1 m tolerance; the drive starts on nothing.
+            var predecessor = Assert.Single(crosscut.AutoPredecessors);
+            Assert.Same(drive, predecessor.First);
+            Assert.Equal(8, predecessor.Second, 3);
+            Assert.Empty(drive.AutoPredecessors);
+            Assert.Same(crosscut, Assert.Single(setup.AutomaticConnections).Secondary);
+        }
+
+        [Fact]
         public void PrecedenceLoopIsReportedOnlyOnceItCloses()
         {
             var setup = new DevelopmentSetup();
