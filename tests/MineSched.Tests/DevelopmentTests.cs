@@ -39,20 +39,30 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void HeadingIsCutIntoChunksNoLongerThanItsProfileAllows()
+        public void HeadingIsCutIntoChunksNoLongerThanItsProfileAllowsWithSquareEnds()
         {
+            var scenario = new Scenario();
             var profile = new Profile { Name = "4x4", Type = ProfileType.Rectangle, Width = 4, Height = 4, MaximumChunkLength = 10 };
-            var design = new DevelopmentDesign { Headings = new[] { MakeHeading("H1", 25, profile) } };
+            var heading = MakeHeading("H1", 25, profile);
+            heading.Centreline = new Centreline(new[] { new Vector3(0, 0, 0), new Vector3(25, 0, 0), new Vector3(25, 10, 0) });
+            var design = scenario.ScheduleDefinition.DevelopmentSetup.Design;
+            design.Headings = new[] { heading };
 
             using (var cache = new CentrelineCache())
             {
                 var chunks = Chunking.CreateChunks(design.Headings, design.Parameters, ChunkSizing.UseProfileSize, HeadingShortenMethod.None, cache).ToArray();
 
-                // 25 m at no more than 10 m: three chunks of 8.333 m, numbered along the heading.
-                Assert.Equal(new[] { 1, 2, 3 }, chunks.Select(c => c.SegmentID));
-                Assert.All(chunks, c => Assert.Equal(25.0 / 3, c.Length, 3));
-                Assert.Equal(new[] { 0, 25.0 / 3, 50.0 / 3 }, chunks.Select(c => Math.Round(c.StartDistanceAlongHeading, 3)), new RoundedComparer());
+                // 35 m at no more than 10 m: four pieces of 8.75 m, the third ending at the bend
+                // 1.25 m short, within half the profile's width.
+                Assert.Equal(new[] { 1, 2, 3, 4 }, chunks.Select(c => c.SegmentID));
+                Assert.Equal(new[] { 8.75, 8.75, 7.5, 10 }, chunks.Select(c => c.Length), new RoundedComparer());
+                Assert.Equal(new[] { 0, 8.75, 17.5, 25 }, chunks.Select(c => c.StartDistanceAlongHeading), new RoundedComparer());
                 Assert.All(chunks, c => Assert.Equal(1, c.StringID));
+                // A cut on the straight stands square to it: the second chunk's walls are a 4 m wide
+                // rectangle from 8.75 m to 17.5 m.
+                var wall = WallGeneration.CreateWall(scenario, chunks[1]);
+                Assert.All(wall, p => Assert.True(Math.Abs(p.X - 8.75) < 1e-6 || Math.Abs(p.X - 17.5) < 1e-6, p.X.ToString()));
+                Assert.All(wall, p => Assert.Equal(2, Math.Abs(p.Y), 6));
             }
         }
 

@@ -391,14 +391,8 @@ namespace MineSched.Logic.Development
                     else if (!done && (lassen.Greater(newTotal, nextTotal)))
                     {
                         var fraction = ((nextTotal - total) / (newTotal - total));
-                        points.Add(new PointOnPath()
-                        {
-                            Forward = this_.Forward,
-                            MitreFactor = next.MitreFactor,
-                            Right = next.Right,
-                            Up = next.Up,
-                            Position = Vector3.Mix(fraction, this_.Position, next.Position)
-                        });
+                        // A cut inside a segment stands square to that segment.
+                        points.Add(PointOnPath.FromPoints(this_.Position, Vector3.Mix(fraction, this_.Position, next.Position), next.Position));
 
                         total = nextTotal;
                         j = k - 1;
