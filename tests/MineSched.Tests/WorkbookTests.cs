@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using MineSched.Logic;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
@@ -71,6 +73,40 @@ namespace MineSched.Tests
             Assert.Equal(1250m, Assert.Single(sd.ResourceCapacityRules).Capacity);
             WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.None, Category.ResourceCapacities);
             Assert.Equal("1250", sheet.Cells["D11"].Text);
+        }
+
+        [Fact]
+        public void AnOlderSheetIsUpgradedToTheCurrentLayoutBeforeItIsRead()
+        {
+            var scenario = NewScenario();
+            var sd = scenario.ScheduleDefinition;
+            var sheet = WorkbookInfo.GetDefaultSheetInfo(Category.ResourceCapacities).GetSheet(sd.Workbook);
+            // An 8.0.1 resource capacities sheet has no custom order column: comments follow the delay.
+            sheet.Cells["B2"].Value = "V8.0.1";
+            sheet.Cells["B11:I11"].Value = new object[,] { { "yes", "Truck1", 800, "t", "", "", 0, "old fleet" } };
+
+            scenario.UpdateMineSchedWorkbook();
+            Assert.Equal(new[] { "V8.0.2", "Custom Order", "Comments", "old fleet" }, new[] { "B2", "I8", "J8", "J11" }.Select(c => sheet.Cells[c].Text));
+            scenario.AdvancedSettings.AdvancedMode = true;
+            scenario.AdvancedSettings.SetSpreadsheetDriven(true, Category.ResourceCapacities);
+            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.Workbook, Category.ResourceCapacities);
+
+            var capacity = Assert.Single(sd.ResourceCapacityRules);
+            Assert.Equal(800m, capacity.Capacity);
+            Assert.Null(capacity.UserOrder);
+            Assert.Equal("old fleet", capacity.Comments);
+        }
+
+        [Fact]
+        public void AnOpenedScenarioIsModifiedOnlyOnceItChanges()
+        {
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario");
+            var reference = new ScenarioReference(null, new Workflow());
+            reference.CurrentScenario = SchedulingHelper.ReadMineSchedScenario(file, null, () => null);
+
+            Assert.False(reference.IsScenarioModified());
+            reference.CurrentScenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "Pit2" });
+            Assert.True(reference.IsScenarioModified());
         }
     }
 }

@@ -170,9 +170,19 @@ namespace MineSched.Logic.Scheduling
             return scenario;
         }
 
+        /// <summary>
+        /// The scenario read from filename, its workbook brought to the current sheet layouts (a
+        /// scenario saved without one starts from the master).
+        /// </summary>
         public static Scenario ReadMineSchedScenario(string filename, IProgressFeedback progress, Func<string> askForPassword)
         {
-            return MineSched.Model.IO.ScenarioReader.ReadScenario(filename, askForPassword, progress);
+            Scenario scenario = MineSched.Model.IO.ScenarioReader.ReadScenario(filename, askForPassword, progress);
+            if (scenario.ScheduleDefinition.Workbook == null)
+            {
+                SetWorkbookFromMaster(scenario.ScheduleDefinition);
+            }
+            scenario.UpdateMineSchedWorkbook();
+            return scenario;
         }
 
         /// <summary>
