@@ -46,7 +46,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 			this.ResourceBindingList.ListChanged += new ListChangedEventHandler(this.Resources_ListChanged);
 			// Resources that already exist get their default images here, because the list-change
 			// handler only covers items added later.
-			this.SchemaPanel.CheckForDefaultResourceImages(this.CurrentScenario);
+			SchemaPanel.CheckForDefaultResourceImages(this.CurrentScenario);
 			this.UpdateButtonStates();
 		}
 
@@ -117,11 +117,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				// In the Operations and Mining sections, dragging is turned off when that
 				// section's resources are driven by a spreadsheet. Every other section always
 				// allows it.
-				if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.Operations )
+				if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.ResourcesActivities2D )
 				{
 					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourcesOperations );
 				}
-				else if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.Mining )
+				else if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.ResourcesProduction2D )
 				{
 					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourcesMining );
 				}
@@ -172,7 +172,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				// so the changes go through the list's update block rather than as separate edits.
 				using( this.ResourceUpdateBlock() )
 				{
-					this.SchemaPanel.CheckForDefaultImage( resource );
+					SchemaPanel.CheckForDefaultImage( resource );
 				}
 			}
 
