@@ -30,6 +30,8 @@ namespace SpreadsheetGear
         internal int ActiveSheetIndex { get; set; }
         /// <summary>Counts sheet additions, removals and renames, so views know to rebuild their tabs.</summary>
         internal int StructureVersion { get; set; }
+        /// <summary>When this workbook was made; its saved .xlsx carries this time, so saving the same content gives the same bytes.</summary>
+        internal DateTime Created { get; private set; } = DateTime.UtcNow;
 
         private readonly Worksheets worksheets;
         private readonly WorkbookWindowInfo windowInfo;

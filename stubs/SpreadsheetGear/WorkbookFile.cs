@@ -11,6 +11,7 @@ using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
+using ICSharpCode.SharpZipLib.Zip;
 using NpoiWorkbook = NPOI.SS.UserModel.IWorkbook;
 using NpoiSheet = NPOI.SS.UserModel.ISheet;
 using NpoiName = NPOI.SS.UserModel.IName;
@@ -333,7 +334,27 @@ namespace SpreadsheetGear
                     wb.RemoveName(nn);
                 }
             }
-            wb.Write(stream);
+            var xwb = wb as XSSFWorkbook;
+            if (xwb == null)
+            {
+                wb.Write(stream);
+                return;
+            }
+            // NPOI stamps the package and each of its entries with the moment of writing; the workbook's own time
+            // is written instead.
+            xwb.GetProperties().CoreProperties.Created = book.Created;
+            var written = new MemoryStream();
+            xwb.Write(written);
+            using (var zin = new ZipInputStream(new MemoryStream(written.ToArray())))
+            using (var zout = new ZipOutputStream(stream) { IsStreamOwner = false })
+            {
+                ZipEntry entry;
+                while ((entry = zin.GetNextEntry()) != null)
+                {
+                    zout.PutNextEntry(new ZipEntry(entry.Name) { DateTime = book.Created.ToLocalTime() });
+                    zin.CopyTo(zout);
+                }
+            }
         }
 
         private static readonly System.Text.RegularExpressions.Regex ExternalBook =
