@@ -46,7 +46,7 @@ namespace MineSched.Tests
             WorkbookSync.TransferAll(scenario, WorkbookSync.Source.Model);
             sd.ResourceCapacityRules.Clear();
             sd.ProductionRateRules.Clear();
-            sd.Locations[0].Comments = "changed";
+            sd.Locations.Clear();
             WorkbookSync.TransferAll(scenario, WorkbookSync.Source.Workbook);
 
             var location = Assert.Single(sd.Locations);

@@ -383,25 +383,38 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         }
 
         /// <summary>
-        /// The location's type from the cell: a fill location, or a mining one (a fill location
-        /// becoming a mining one mines at the surface); an unknown type leaves it as it is.
+        /// The location's type and configuration from the cell: "surface" mining (the legacy sheets'
+        /// "mining"), "underground" mining, or another kind by name ("fill"); anything else leaves
+        /// it as it is.
         /// </summary>
         internal static void GetLocationDefinitionLocationTypesValue(LocationDefinition location, object value)
         {
-            var type = GetEnumValue(value, location.LocationType);
-            if (type == LocationDefinition.LocationTypes.Fill)
-            {
-                location.TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.Fill;
-            }
-            else if (type == LocationDefinition.LocationTypes.Mining && location.LocationType == LocationDefinition.LocationTypes.Fill)
+            string key = Simplify(GetStringValue(value));
+            if (key == "surface" || key == "mining")
             {
                 location.TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining;
+            }
+            else if (key == "underground")
+            {
+                location.TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining;
+            }
+            else
+            {
+                location.TypeAndConfiguration = GetEnumValue(value, location.TypeAndConfiguration);
             }
         }
 
         internal static object SetLocationDefinitionLocationTypesValue(LocationDefinition location)
         {
-            return SetEnumValue(location.LocationType);
+            switch (location.TypeAndConfiguration)
+            {
+                case LocationDefinition.LocationTypeAndConfig.SurfaceMining:
+                    return "surface";
+                case LocationDefinition.LocationTypeAndConfig.UndergroundMining:
+                    return "underground";
+                default:
+                    return location.TypeAndConfiguration.ToString().ToLowerInvariant();
+            }
         }
 
         /// <summary>
