@@ -108,5 +108,20 @@ namespace MineSched.Tests
             reference.CurrentScenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "Pit2" });
             Assert.True(reference.IsScenarioModified());
         }
+
+        [Fact]
+        public void ListsOfTheOpenScenarioKeepTheirNamesUnique()
+        {
+            var reference = new ScenarioReference(null, new Workflow());
+            new ScenarioNamesWatcher().ScenarioReference = reference;
+            reference.CurrentScenario = NewScenario();
+            var classes = reference.CurrentScenario.ScheduleDefinition.MaterialClasses;
+
+            classes.Add(new MaterialClassDefinition { Code = "ore" });
+            classes.Add(new MaterialClassDefinition { Code = "ore" });
+            classes.Add(new MaterialClassDefinition { Code = "" });
+
+            Assert.Equal(new[] { "ore", "ore_1", "class_1" }, classes.Select(c => c.Code));
+        }
     }
 }
