@@ -52,7 +52,7 @@ namespace MineSched.UI.Production.DataSetup
             this.InitializeComponent();
 
             SetRefreshButtonCaption(gridDataSources, colRefreshButton, RefreshButtonEdit.Buttons[0], Localizer.Format(() => Properties.Resources.ReviewCharts_Update_Button));
-            gridViewDataSources.SetDefaultColours();
+            gridViewDataSources.SetDefaultColours(true, true, true);
 
             // The designer turns on multi-select; it is turned off here so the focused row is the
             // only model the row refresh button acts on.
@@ -72,7 +72,7 @@ namespace MineSched.UI.Production.DataSetup
         /// </summary>
         internal static void SetRefreshButtonCaption(Control control, GridColumn col, EditorButton but, string text) {
             but.Caption = text;
-            using (Graphics graph = control.CreateGraphics()) {
+            using (System.Drawing.Graphics graph = control.CreateGraphics()) {
                 SizeF size = but.Appearance.CalcTextSize(graph, but.Caption, 300);
                 size.Width += but.Image.Width + 30;
                 col.Width = (int)size.Width;

@@ -28,6 +28,7 @@ using MineSched.UI.Utils;
 using MineSched.Util;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.Util.Shared.Licensing;
 using DialogResources = MineSched.UI.Properties.DialogResources;
 using ModelResource = MineSched.Model.Properties.Resources;
@@ -112,7 +113,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
                     case SchedulingRunningEventType.Started:
                         butRunSchedule.Image = Resources._56Pause64;
                         break;
-                    case SchedulingRunningEventType.Ended:
+                    case SchedulingRunningEventType.Stopped:
                         butRunSchedule.Image = Resources._17_create_schedule64;
                         break;
                 }
@@ -359,10 +360,10 @@ namespace MineSched.UI.Production.ScheduleDashboard
             ReschedulingHelper.SavePreviousScenario(CurrentScenario);
             CurrentScenario.CachedResults.ClearReportedValues();
 
-            ScheduleEngineConverter.NewSchedulingHelper.RunSchedule(CurrentScenario, host);
+            Logic.ScheduleEngineConverter.NewSchedulingHelper.RunSchedule(CurrentScenario, host);
 
             //Notify subscribers schedule completed
-            scheduleRun.OnNext(new SchedulingRunningEventArgs { Type = SchedulingRunningEventType.Ended });
+            scheduleRun.OnNext(new SchedulingRunningEventArgs { Type = SchedulingRunningEventType.Stopped });
             host.Progress.CancelImage = null;
         }
 
