@@ -38,9 +38,7 @@ namespace MineSched.Model
         Location,
         Group,
         Elevation,
-        Material,
-        Polygon,
-        GeoSection,
+        Material
     }
 
     #region HeadingShortenMethod

@@ -152,6 +152,34 @@ namespace MineSched.Tests
             Assert.Equal("01/01/2026,\"1,000.0000\"", lines[5]);
         }
 
+        private string[] WriteCustomReport(CustomReportType type, CustomReportMaterialMovement movement, params string[] moreCodes)
+        {
+            var scenario = MakeScenario();
+            var report = new CustomReportDefinition { CSVFilename = (FileReference)"report.csv", ReportType = type };
+            var group = new CustomReportCodeGroup();
+            foreach (var code in new[] { "MASS" }.Concat(moreCodes))
+                group.Columns.Add(new CustomReportColumnDefinition { Code = ChartableQuality.Measure(code), MaterialMovement = movement });
+            report.CodeGroups.Add(group);
+            scenario.ScheduleDefinition.CustomReports.Add(report);
+            scenario.CreateCustomReports("reports", "Mining", "Line 2", "DD/MM/YYYY", null);
+            return File.ReadAllLines(Path.Combine(folder, "reports", "report.csv")).Skip(4).Where(l => l != "").ToArray();
+        }
+
+        [Fact]
+        public void LocationReportsCountRemovedMaterialAtTheSourceAndAddedAtTheDestination()
+        {
+            Assert.Equal(new[] { "01/01/2026,\"1,000.0000\",Pit" }, WriteCustomReport(CustomReportType.Location, CustomReportMaterialMovement.Removed, "LOCATION"));
+            Assert.Equal(new[] { "01/01/2026,\"1,000.0000\",Mill" }, WriteCustomReport(CustomReportType.Location, CustomReportMaterialMovement.Added, "LOCATION"));
+        }
+
+        [Fact]
+        public void BenchReportsGroupByLocationGroupElevationAndMaterial()
+        {
+            var lines = WriteCustomReport(CustomReportType.Bench, CustomReportMaterialMovement.Removed);
+
+            Assert.Equal("Pit,1,100,Ore,,\"1,000.0000\",\"1,000.0000\"", lines[0]);
+        }
+
         [Fact]
         public void UpgradedScenarioModelSummariesGetAZeroLengthAfterEachMass()
         {

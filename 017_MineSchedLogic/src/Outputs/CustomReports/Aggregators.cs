@@ -107,15 +107,15 @@ namespace MineSched.Logic.Outputs.CustomReports
         {
             var codeGroupAndColumn = new CodeGroupAndColumn(codeGroup, column);
             AddAndSubtractGroupedValueAggregator<TKey> ret = null;
-            // Add counts a movement by its source location and Subtract by its destination. Delta
+            // Removed counts a movement by its source location and Added by its destination. Delta
             // keeps a running balance. Any other mode returns null and registers nothing.
-            if (column.MaterialMovement == CustomReportMaterialMovement.Added)
+            if (column.MaterialMovement == CustomReportMaterialMovement.Removed)
             {
                 var an = new NonCumulativeGroupedValueAggregator<TKey>(keyTransformer);
                 ret = an as AddAndSubtractGroupedValueAggregator<TKey>;
                 an.SetFilter((gk, m) => DecideHowToIncludeRow(codeGroupAndColumn, location, m.SourceLocation, m, gk));
             }
-            else if (column.MaterialMovement == CustomReportMaterialMovement.Removed)
+            else if (column.MaterialMovement == CustomReportMaterialMovement.Added)
             {
                 var sn = new NonCumulativeGroupedValueAggregator<TKey>(keyTransformer);
                 ret = sn as AddAndSubtractGroupedValueAggregator<TKey>;
@@ -216,10 +216,10 @@ namespace MineSched.Logic.Outputs.CustomReports
             var columnLocationSameAsGroupKeyLocation = groupKeyLocation == null || columnLocation == null || groupKeyLocation == columnLocation;
             var movementLocationSameAsGroupKeyLocation = groupKeyLocation == null || movementLocation == null || groupKeyLocation == movementLocation;
 
-            // All five conditions must hold. Added columns count the source side without swell and
-            // subtract mode the destination side with swell, as the balance does.
-            // The movement is still counted as a positive amount here, while this method is told
-            // the destination location instead of the source.
+            // All five conditions must hold. Removed columns count the source side without swell and
+            // added columns the destination side with swell, as the balance does.
+            // The movement is counted as a positive amount either way; for added columns this
+            // method is told the destination location instead of the source.
             if (materialIncluded
                 && resourceIncluded
                 && locationIncluded
@@ -227,7 +227,7 @@ namespace MineSched.Logic.Outputs.CustomReports
                 && movementLocationSameAsGroupKeyLocation
             )
             {
-                return codeGroupAndColumn.Column.MaterialMovement == CustomReportMaterialMovement.Added
+                return codeGroupAndColumn.Column.MaterialMovement == CustomReportMaterialMovement.Removed
                     ? HowToIncludeRow.AddNoSwell
                     : HowToIncludeRow.AddWithSwell;
             }

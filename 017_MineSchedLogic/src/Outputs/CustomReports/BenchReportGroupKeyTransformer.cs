@@ -46,7 +46,7 @@ namespace MineSched.Logic.Outputs.CustomReports
             // key takes the same placeholder period.
             var period = usePeriodField && grouping.GetGroupColumns().First().Visible ? key.Item1 : EmptyPeriod;
             var location = grouping[GroupingFields.Location].Visible ? key.Item2: EmptyLocation;
-            var polygon = grouping[GroupingFields.GeoSection].Visible ? key.Item3: EmptyPolygon;
+            var polygon = grouping[GroupingFields.Group].Visible ? key.Item3: EmptyPolygon;
             var elevation = grouping[GroupingFields.Elevation].Visible ? key.Item4 : EmptyElevation;
             var materialClass = grouping[GroupingFields.Material].Visible ? key.Item5 : EmptyMaterial;
             return new BenchReportKey(period, location, polygon, elevation, materialClass);

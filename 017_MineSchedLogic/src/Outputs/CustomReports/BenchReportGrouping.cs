@@ -171,7 +171,7 @@ namespace MineSched.Logic.Outputs.CustomReports
 			var groupFieldsToComparerType = new Dictionary<GroupingFields, IComparer<Tuple<Period, Location, string, double, MaterialClass>>>
 			{
 				{ GroupingFields.Location, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>,string>(key => key.Item2.Name, NaturalComparer.CurrentCultureIgnoreCase) },
-				{ GroupingFields.Polygon, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>,string>(key => key.Item3, Comparer<string>.Default) },
+				{ GroupingFields.Group, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>,string>(key => key.Item3, Comparer<string>.Default) },
 				{ GroupingFields.Elevation, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>, double>(key => key.Item4, Comparer<double>.Default) },
 				{ GroupingFields.Material, new DelegateEqualityComparer<Tuple<Period, Location, string, double, MaterialClass>, string>(key => key.Item5.Name, NaturalComparer.CurrentCultureIgnoreCase)}
 			};
@@ -209,9 +209,9 @@ namespace MineSched.Logic.Outputs.CustomReports
 				var locationColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>( p => p.Item2, () => null, keys, columnsGroupInfo[GroupingFields.Location].Include ) { GapAfter = 0,
 					Title = new[] { "Location" } };
 				groupColumnsLookup.Add(GroupingFields.Location, locationColumn);
-				var polygonColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item3, () => string.Empty, keys, columnsGroupInfo[GroupingFields.Polygon].Include) { GapAfter = 0,
+				var polygonColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item3, () => string.Empty, keys, columnsGroupInfo[GroupingFields.Group].Include) { GapAfter = 0,
 					Title = new[] { "Group" } };
-				groupColumnsLookup.Add(GroupingFields.Polygon, polygonColumn);
+				groupColumnsLookup.Add(GroupingFields.Group, polygonColumn);
 				var benchColumn = new FixedDataByKey<Tuple<Period, Location, string, double, MaterialClass>>(p => p.Item4, () => 0, keys, columnsGroupInfo[GroupingFields.Elevation].Include) { GapAfter = 0,
 					Title = new[] { "Elevation" } };
 				groupColumnsLookup.Add(GroupingFields.Elevation, benchColumn);
