@@ -22,6 +22,7 @@ using MineSched.Util;
 using MineSched.Util.IO;
 using MineSched.Util.Localization;
 using MineSched.Util.MineSchedTasks;
+using MineSched.Util.UsageLogging;
 using MineSched.Util.Shared.Licensing;
 using System.Drawing;
 using DevExpress.Utils;
@@ -618,7 +619,7 @@ namespace MineSched.UI.Production.Results
                 return;
 
             Validate();
-            TaskQueue.Add(Logic.Properties.Resources.ScriptProgress_ExportHaulageReports, host =>
+            TaskQueue.Add(Logic.Properties.Resources.ScriptProgress_ExportHaulageReports, (ITaskHost host) =>
             {
                 // The haulage folder is passed as stored, without resolving it against the working
                 // directory here.
