@@ -243,5 +243,30 @@ namespace MineSched.Tests
             Assert.Equal(12, lines[0].DeltaZ);
             Assert.Equal(new Point3(30, 40, 112), lines[0].Points[2]);
         }
+    
+        [Fact]
+        public void LegacyHaulageDefinitionsBecomeRoutesWithTheStringsVelocities()
+        {
+            var scenario = MakeScenario();
+            Directory.CreateDirectory(folder);
+            var line = new Polyline();
+            line.AddPoint(0, 0, 100).SetAttributes(new[] { "D1", "D2" }, new[] { "20", "40" });
+            line.AddPoint(1000, 0, 150).SetAttributes(new[] { "D1", "D2" }, new[] { "30", "50" });
+            line.AddPoint(2000, 0, 150);
+            var layer = new Layer();
+            layer.PolylineGroups[1] = new PolylineGroup();
+            layer.PolylineGroups[1].Polylines.Add(line);
+            StringFileWriter.Save(layer, Path.Combine(folder, "haul.str"));
+            scenario.ScheduleDefinition.LegacyHaulageConfiguration.LegacyHaulageRouteDefinitions.Add(new LegacyHaulageRouteDefinition
+                { Name = "Old", StringFile = (FileReference)"haul.str", RampStringId = "1", FullVelocityDField = "D1", EmptyVelocityDField = "D2" });
+
+            Assert.True(new HaulageImporter(new FileTools(), new StringFileReader(), new GeometrySourceProvider()).ImportLegacyHaulageRoutes(scenario));
+
+            var route = scenario.ScheduleDefinition.HaulRoutes.Single(r => r.Name == "Old");
+            Assert.Equal(Math.Sqrt(1000 * 1000 + 50 * 50) + 1000, route.FullHaulLines.Single().Length, 6);
+            Assert.Equal(new[] { "0@20", "1001.249@30" }, route.FullVelocities.Select(v => v.Distance.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + "@" + v.Velocity));
+            // the empty trip runs the line backwards; its start takes the speed that follows it
+            Assert.Equal(new[] { "0@0", "1000@50", "2001.249@40" }, route.EmptyVelocities.Select(v => v.Distance.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + "@" + v.Velocity));
+        }
     }
 }
