@@ -5,6 +5,7 @@ using MineSched.Logic.Haulage;
 using MineSched.Logic.IO;
 using MineSched.Logic.Outputs;
 using MineSched.Logic.Outputs.SeriesCollectors;
+using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Scheduling;
 using MineSched.Maths;
 using MineSched.Model;
@@ -267,6 +268,33 @@ namespace MineSched.Tests
             Assert.Equal(new[] { "0@20", "1001.249@30" }, route.FullVelocities.Select(v => v.Distance.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + "@" + v.Velocity));
             // the empty trip runs the line backwards; its start takes the speed that follows it
             Assert.Equal(new[] { "0@0", "1000@50", "2001.249@40" }, route.EmptyVelocities.Select(v => v.Distance.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) + "@" + v.Velocity));
+        }
+    
+        [Fact]
+        public void PillarBenchPolygonsGetTheirBenchesFromTheFirstElevationDown()
+        {
+            var scenario = new Scenario();
+            Directory.CreateDirectory(folder);
+            var outline = new Polyline();
+            foreach (var corner in new[] { new[] { 0, 0 }, new[] { 10, 0 }, new[] { 10, 10 }, new[] { 0, 0 } })
+                outline.AddPoint(corner[0], corner[1], 130);
+            var layer = new Layer();
+            layer.PolylineGroups[4] = new PolylineGroup();
+            layer.PolylineGroups[4].Polylines.Add(outline);
+            StringFileWriter.Save(layer, Path.Combine(folder, "stope.str"));
+            var stope = new LocationDefinition
+            {
+                Name = "Stope", MiningMethod = LocationDefinition.MiningMethods.PillarBench, BenchHeight = "5;10",
+                BenchElevation = LocationDefinition.BenchElevations.Bottom, FirstBenchElevation = "130", LastBenchElevation = "100",
+                StringGeometrySource = new FileGeometrySource(folder, Path.Combine(folder, "stope.str")),
+            };
+
+            scenario.RebuildLocationPolygonsFromStringFile(stope);
+
+            var benches = ((SequencedPolygon)scenario.ScheduleDefinition.SequencedObjects.Single()).Benches;
+            // from the floor at 130 down: each bench sits on the floor of the one above
+            Assert.Equal(new[] { 130m, 125, 115, 110, 100 }, benches.Select(b => b.BottomElevation));
+            Assert.Equal(new[] { 10m, 5, 10, 5, 10 }, benches.Select(b => b.BenchHeight));
         }
     }
 }

@@ -275,9 +275,9 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         private static List<BenchSpec> GenerateBenches(LocationDefinition location, decimal[] heights, decimal first, decimal last)
         {
             // build up the full list of benches to make
-            if (location.BenchElevation == LocationDefinition.BenchElevations.FromFloor)
+            if (location.BenchElevation == LocationDefinition.BenchElevations.Bottom)
             {
-                // For FromFloor the step uses the next bench's height, so the height list is
+                // For Bottom the step uses the next bench's height, so the height list is
                 // reversed to keep the pattern in the same order when walking from the other end.
                 heights = Enumerable.Reverse(heights).ToArray();
             }
@@ -290,8 +290,8 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             // Loop runs from first towards last, one bench per step. With first == last it makes
             // exactly one bench per height in the list. With first above last, current falls by
             // the step; with first below last, sign is -1 so current rises. Example: heights
-            // {5,10}, FromCeiling, first 100, last 80 gives benches at 100, 95, 85 and then stops
-            // because 75 < 80.
+            // {5,10}, Top, first 100, last 80 gives benches at 100, 95, 85 and 80, then stops
+            // because 70 < 80.
             while ((first == last && benches.Count < heights.Length) || (first > last && current >= last) || (first < last && current <= last))
             {
                 // Heights are used cyclically. lower is this bench's height, upper is the next
@@ -301,17 +301,17 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
                 benches.Add(new BenchSpec(current, lower, location.BenchElevation, null));
                 switch (location.BenchElevation)
                 {
-                    case LocationDefinition.BenchElevations.FromCeiling:
+                    case LocationDefinition.BenchElevations.Top:
                         current -= lower*sign;
                         break;
 
-                    case LocationDefinition.BenchElevations.FromFloor:
+                    case LocationDefinition.BenchElevations.Bottom:
                         current -= upper*sign;
                         break;
 
-                    case LocationDefinition.BenchElevations.FromMiddle:
+                    case LocationDefinition.BenchElevations.Middle:
                     default:
-                        // FromMiddle steps by half of this bench's height plus half of the next
+                        // Middle steps by half of this bench's height plus half of the next
                         // one. Example: heights 4 and 6 give a step of 5.
                         current -= (upper + lower)*sign/2;
                         break;
