@@ -1365,7 +1365,7 @@ namespace MineSched.Logic.Outputs
                 // Chunks are rebuilt per heading from the design and the centreline cache each
                 // time. The enumeration is lazy and runs only when the caller iterates it.
                 List<Chunk> allChunks = ChunkingUncut.CreateUncutChunks(h, headingParams, lineCleaner).ToList();
-                Chunking.ShortenChunksForHeading(allChunks, h, headingParams, scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Line : HeadingShortenMethod.DeadEnd, lineCleaner);
+                Chunking.ShortenChunksForHeading(allChunks, h, headingParams, scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Flush : HeadingShortenMethod.None, lineCleaner);
                 // If no chunks, skip creating anything for this heading
                 if (allChunks.Count <= 0)
                     continue;

@@ -121,7 +121,7 @@ namespace MineSched.Logic.DataPresentation.Location
                     heading,
                     Scenario.ScheduleDefinition.DevelopmentSetup.Design.Parameters,
                     ChunkSizing.LongAsPossible,
-                    Scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.AllowShortening : HeadingShortenMethod.None,
+                    Scenario.ScheduleDefinition.DevelopmentSetup.ShortenHeadings ? HeadingShortenMethod.Flush : HeadingShortenMethod.None,
                     cache
                 ).ToArray();
                 // Centreline totals carry no material class, so every chunk accumulates under
