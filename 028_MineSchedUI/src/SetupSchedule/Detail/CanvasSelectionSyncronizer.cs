@@ -52,7 +52,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         public CanvasSelectionSyncronizer(
             DevelopmentCanvas canvas,
             GridView grid,
-            IGridFilterModeController filterController
+            IGridFilterModeController filterController = null
         ) : base(grid)
         {
             this.canvas = canvas;
