@@ -76,7 +76,9 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor
 
         protected CheckEdit AddCheckRow(string caption, string member)
         {
-            return AddRow("", new CheckEdit { Text = caption }, member);
+            var check = new CheckEdit();
+            check.Properties.Caption = caption;
+            return AddRow("", check, member);
         }
 
         /// <summary>
