@@ -167,7 +167,7 @@ namespace MineSched.UI.Production.ScheduleSetup
 
 
             var spreadsheetDrivenMovement = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Cutoffs);
-            var spreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Restrictions);
+            var spreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.MaterialMovement);
             // The tab header appears only when cutoffs are spreadsheet driven. Otherwise the basic
             // page is the only reachable page, so the control looks like a plain panel.
             tabControlAdvanced.ShowTabHeader = spreadsheetDrivenMovement ? DefaultBoolean.True : DefaultBoolean.False;
@@ -227,7 +227,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                 if (obj is StockpileDefinition)
                     return true;
 
-                if (useSpreadsheet.IsSpreadsheetDriven(Category.Movement) &&
+                if (useSpreadsheet.IsSpreadsheetDriven(Category.MaterialMovement) &&
                     obj is MaterialMovementRule)
                     return false;
 

@@ -57,7 +57,7 @@ namespace MineSched.UI.Production.ScheduleSetup
             lagsPropertiesSummary.ScenarioReference = ScenarioReference;
             spatialRelationshipsSummary1.ScenarioReference = ScenarioReference;
             polygonPrecedencesSummary1.ScenarioReference = ScenarioReference;
-            parametersSummary.SetAdvancedSettingsCategory( Category.Precedence );
+            parametersSummary.SetAdvancedSettingsCategory( Category.Precedences );
             parametersSummary.ScenarioReference = ScenarioReference;
         }
 

@@ -84,7 +84,7 @@ namespace MineSched.UI.Production.ScheduleSetup
 
         void UpdateView(object sender = null)
         {
-            bool productionSpreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.SurfaceProduction);
+            bool productionSpreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ProductionRates);
             bool resourceCapacitySpreadsheetDriven = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ResourceCapacities);
             // With no sender the current visibility of both rate tabs decides; with a sender only
             // that tab decides, because the VisibleChanged event fires before the other tab's

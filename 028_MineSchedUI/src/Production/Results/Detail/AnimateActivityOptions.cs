@@ -99,7 +99,7 @@ namespace MineSched.UI.Production.Results.Detail
 
 		protected override void OnConnectScenarioReference()
 		{
-			mineSchedSpreadsheet1.Category = Category.ActivityAnimations;
+			mineSchedSpreadsheet1.Category = Category.ActivityAnimation;
 			mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
 		}
 
@@ -140,7 +140,7 @@ namespace MineSched.UI.Production.Results.Detail
 		/// </summary>
 		private void ActivityDefinitionsListChanged(object sender, ListChangedEventArgs e)
 		{
-			var advanced = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ActivityAnimations);
+			var advanced = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ActivityAnimation);
 
 			if (e.ListChangedType == ListChangedType.ItemDeleted)
 			{
@@ -161,7 +161,7 @@ namespace MineSched.UI.Production.Results.Detail
 				// a removed activity name.
 				WorkbookSync.TransferAll(CurrentScenario,
 				                         WorkbookSync.Source.SchedConversion,
-				                         new List<Category> {Category.ActivityAnimations});
+				                         new List<Category> {Category.ActivityAnimation});
 			}
 			else if (!CurrentScenario.IsUpdating)
 			{
@@ -178,7 +178,7 @@ namespace MineSched.UI.Production.Results.Detail
 					// for ItemChanged events.
 					WorkbookSync.TransferAll(
 						CurrentScenario, WorkbookSync.Source.SchedConversion,
-						new List<Category> {Category.ActivityAnimations});
+						new List<Category> {Category.ActivityAnimation});
 				}
 
 				#endregion
@@ -1073,7 +1073,7 @@ namespace MineSched.UI.Production.Results.Detail
 			// advancedModeController1
 			//
 			advancedModeController1.AdvancedPage = tabPageSpreadsheet;
-			advancedModeController1.Category = Category.ActivityAnimations;
+			advancedModeController1.Category = Category.ActivityAnimation;
 			advancedModeController1.NormalPage = tabPageGrid;
 			advancedModeController1.ScenarioAwareControl = this;
 			//

@@ -263,7 +263,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             LocationDefinition[] allLocationDefinitions;
             if (this.CurrentSchedule != null && this.FilteredScheduleSetup != null)
             {
-                allLocationDefinitions = this.FilteredScheduleSetup.AllLocations;
+                allLocationDefinitions = this.FilteredScheduleSetup.AllLocations.ToArray();
             }
             else if (this.CurrentSchedule != null)
             {

@@ -190,7 +190,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
                     // If mining setup is spreadsheet-driven, every field becomes read-only. This
                     // runs after the visibility changes so they do not undo it.
-                    SetAllReadOnly(CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.MiningSetup));
+                    SetAllReadOnly(CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations));
                     if (CurrentLocation != null)
                     {
                         ValidateValues();

@@ -110,7 +110,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         {
             // When schedule setup is spreadsheet-driven, only the surface mining and fill buttons
             // are disabled. Stockpile and process stay enabled.
-            bool setupToolsActive = !CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ScheduleSetup);
+            bool setupToolsActive = !CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.Locations);
             itemSurfaceMiningLocation.Enabled = setupToolsActive;
             itemFillLocation.Enabled = setupToolsActive;
 

@@ -63,7 +63,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         protected override void OnInitialized()
         {
-            focusSyncronizer = new CanvasSelectionSyncronizer(Canvas, gridViewLocations);
+            focusSyncronizer = new CanvasSelectionSyncronizer(Canvas, gridViewLocations, null);
 
             Canvas.FilteredScheduleSetup.FilterChanged += FilteredScheduleSetup_FilterChanged;
             InitLocationsList();

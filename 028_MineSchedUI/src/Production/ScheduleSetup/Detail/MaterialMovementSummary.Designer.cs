@@ -475,7 +475,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 			// advancedModeController1
 			// 
 			this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-			this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.TabularData;
+			this.advancedModeController1.Category = MineSched.Model.AdvancedSettings.Category.MaterialMovement;
 			this.advancedModeController1.NormalControlBindingSource = null;
 			this.advancedModeController1.NormalPage = this.tabPageGrid;
 			this.advancedModeController1.ScenarioAwareControl = this;

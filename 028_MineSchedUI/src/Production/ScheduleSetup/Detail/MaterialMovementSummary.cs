@@ -300,7 +300,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
 		protected override void  OnConnectScenarioReference()
 		{
-			mineSchedSpreadsheet1.Category = MineSched.Model.AdvancedSettings.Category.TabularData;
+			mineSchedSpreadsheet1.Category = MineSched.Model.AdvancedSettings.Category.MaterialMovement;
 			mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
 		}
 

@@ -808,7 +808,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             // advancedModeController1
             // 
             this.advancedModeController1.AdvancedPage = this.tabPageSpreadsheet;
-            this.advancedModeController1.Category =  AdvancedSettings.Category.Parameters;
+            this.advancedModeController1.Category =  AdvancedSettings.Category.ProductionParameters;
             this.advancedModeController1.NormalPage = this.tabPageGrid;
             this.advancedModeController1.ScenarioAwareControl = this;
             // 

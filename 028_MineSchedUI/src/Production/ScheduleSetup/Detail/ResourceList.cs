@@ -119,11 +119,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				// allows it.
 				if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.ResourcesActivities2D )
 				{
-					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourcesOperations );
+					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourceCapacities );
 				}
 				else if( this.ScenarioReference.Workflow.CurrentSection == Logic.WorkflowSections.ResourcesProduction2D )
 				{
-					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourcesMining );
+					return !this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven( Model.AdvancedSettings.Category.ResourceCapacities );
 				}
 
 				return true;

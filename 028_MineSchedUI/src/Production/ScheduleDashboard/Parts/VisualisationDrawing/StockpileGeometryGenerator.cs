@@ -87,13 +87,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                 // fallback below.
                 switch (stockpileFromSchedule.AnimationOptions.Type)
                 {
-                    case StockpileDisplayType.StockpileDTM:
+                    case StockpileDisplayType.UserDTM:
                         mesh = GetStockpileDTM(stockpileFromSchedule, out objectVolume);
                         break;
                     case StockpileDisplayType.Cone:
                         mesh = TriangleMeshCreator.CreateFlatRoundedCone(diameterFactor);
                         break;
-                    case StockpileDisplayType.ConicalFrustum:
+                    case StockpileDisplayType.FlatCone:
                         mesh = TriangleMeshCreator.CreateRoundedCone(diameterFactor);
                         break;
                 }
