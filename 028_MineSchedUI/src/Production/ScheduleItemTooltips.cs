@@ -7,6 +7,7 @@ namespace MineSched.UI.Production
     using MineSched.Logic.DataPresentation.Location;
     using MineSched.Logic.ScheduleDefinitionHelpers;
     using MineSched.Model;
+    using MineSched.Model.Development;
     using MineSched.Model.Haulage;
     using MineSched.Model.Results.Material;
     using MineSched.Results3D;

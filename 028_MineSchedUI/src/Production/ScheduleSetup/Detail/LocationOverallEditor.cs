@@ -306,6 +306,42 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             }
         }
 
+        /// <summary>
+        /// Keeps a tab for every activity of the schedule. The designer's mining page stands for
+        /// the first mining activity and holds the location editor; every other activity gets a
+        /// page with its own properties editor, and pages whose activity has gone are removed.
+        /// The tab selected before the rebuild is selected again afterwards.
+        /// </summary>
+        private void UpdateActivityTabs()
+        {
+            using (selectedPagePersistor.UpdateBlock())
+            {
+                var miningActivity = GetMiningActivity();
+                tabPageMiningActivity.Tag = miningActivity;
+                if (miningActivity != null)
+                    tabPageMiningActivity.Text = miningActivity.Name;
+
+                var otherActivities = ActivitySetup.Activities.Where(a => a != miningActivity).ToList();
+                RemovePages(GetNonMiningPages().Where(p => !otherActivities.Contains(p.Tag as Activity)).ToList());
+                foreach (var activity in otherActivities)
+                {
+                    var page = GetNonMiningPages().FirstOrDefault(p => p.Tag == activity);
+                    if (page == null)
+                    {
+                        page = new DevExpress.XtraTab.XtraTabPage { Tag = activity };
+                        var editor = new ActivityLocationPropertiesEditor { Dock = DockStyle.Fill, ScenarioReference = ScenarioReference, ActivityType = activity };
+                        page.Controls.Add(editor);
+                        activitiesTabControl.TabPages.Add(page);
+                        tabPageToActivityEditor[page] = editor;
+                    }
+                    page.Text = activity.Name;
+                }
+
+                EnsureTabPagesConnectedToActivities();
+                UpdateSelectedActivityEditor();
+            }
+        }
+
         private readonly Dictionary<DevExpress.XtraTab.XtraTabPage, ActivityLocationPropertiesEditor>
             tabPageToActivityEditor = new Dictionary
                 <DevExpress.XtraTab.XtraTabPage, ActivityLocationPropertiesEditor>();
