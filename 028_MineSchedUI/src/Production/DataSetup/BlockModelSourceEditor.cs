@@ -310,7 +310,7 @@ namespace MineSched.UI.Production.DataSetup {
                         {
                             // A float material attribute is accepted only when the block model
                             // reports that it supports one.
-                            result = !attribute.IsFloatType || (attribute.IsFloatType && BlockModel.BlockModelSupportsFloatMaterialAttribute());
+                            result = !attribute.IsFloatType || (attribute.IsFloatType && GeologicalSourceHelper.BlockModelSupportsFloatMaterialAttribute(BlockModel));
                             break;
                         }
                     }

@@ -671,7 +671,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
 
         public void UpdateDashboardAfterScheduling()
         {
-            HaulageHelper.CreateHaulageReportIfNeeded( CurrentScenario, HaulageHelper.ReportTypes.CombinedReport );
+            HaulageHelper.CreateHaulageReportIfNeeded( CurrentScenario, HaulageHelper.ReportTypes.DetailedCsv );
 
             var allColumns = GetColumns( GetPartsOfType<IHasSeriesDefinitions>() ).ToArray();
             if ( allColumns.Any() )

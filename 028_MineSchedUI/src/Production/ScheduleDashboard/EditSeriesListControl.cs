@@ -212,7 +212,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
             repositoryItemComboBoxMaterialQuality.Items.Clear();
             // Items are cleared first so reconnecting to another scenario does not append
             // duplicates.
-            repositoryItemComboBoxMaterialQuality.Items.AddRange(OutputsHelper.GetChartableQualities(CurrentSchedule, OutputsHelper.QualitiesFlags.All).ToArray());
+            repositoryItemComboBoxMaterialQuality.Items.AddRange(OutputsHelper.GetChartableQualities(CurrentSchedule, OutputsHelper.QualitiesFlags.IncludeAll).ToArray());
 
             repositoryItemWildcardEditProductionLocations.DataSourceFetcher = GetProductionLocations;
 

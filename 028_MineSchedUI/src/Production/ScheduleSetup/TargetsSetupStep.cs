@@ -144,11 +144,11 @@ namespace MineSched.UI.Production.ScheduleSetup
                     var flags = MaterialMovementHelper.GetFlagsForLocationTypes(holders, scenario);
                     ancestors.AddRange(ParametersManager.GetParametersOfType(names, flags));
 
-                    // The all-locations wildcard also offers the main parameters on top of those
+                    // The all-locations wildcard also offers the global parameters on top of those
                     // for the matched location types.
                     if (rule.LocationsWildcard.Equals(FilterHelper.All))
                     {
-                        ancestors.AddRange(ParametersManager.GetParametersOfType(names, ParametersManager.ParameterFlag._MAIN_));
+                        ancestors.AddRange(ParametersManager.GetParametersOfType(names, ParametersManager.ParameterFlag.Global));
                     }
                 }
 

@@ -123,7 +123,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                          editEnable[LocationHelper.LocationSchedulingAttributes.DTMObject]);
 
                     SetLayoutItemVisible(layoutControlItemAzimuth,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.Azimuth]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.DirectionNumber]);
 
                     SetLayoutItemVisible(layoutControlItemDirectionDField,
                                          editEnable[LocationHelper.LocationSchedulingAttributes.Direction]);
@@ -135,30 +135,28 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                                          editEnable[LocationHelper.LocationSchedulingAttributes.StringPosition]);
 
                     SetLayoutItemVisible(layoutControlItemStartPosition,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ShiftControlMethod]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.StartPosition]);
 
                     SetLayoutItemVisible(layoutControlItemStartPositionStringNumber,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ShiftControlSpecificString]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.StartPositionStringNumber]);
 
                     SetLayoutItemVisible(layoutControlItemStartPositionX,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ShiftControlX]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.StartPositionX]);
 
                     SetLayoutItemVisible(layoutControlItemStartPositionY,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ShiftControlY]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.StartPositionY]);
 
                     SetLayoutItemVisible(layoutControlItemStartPositionCSVFile,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ShiftControlCSVFile]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.StartPositionCSVFile]);
 
-                    // The start-position string-file item follows BenchPositionsCSVFile, not a
-                    // ShiftControl attribute.
                     SetLayoutItemVisible(layoutControlItemStartPositionStringFile,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.BenchPositionsCSVFile]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.StartPositionStringFile]);
 
                     SetLayoutItemVisible(layoutControlItemConsolidateBlocks,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ConsolidateBlocks]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.AllowConsolidateBlocks]);
 
                     SetLayoutItemVisible(layoutControlItemConsolidatedBenchStringFile,
-                                         editEnable[LocationHelper.LocationSchedulingAttributes.ConsolidatedBenchesPositionsFile]);
+                                         editEnable[LocationHelper.LocationSchedulingAttributes.ConsolidateBlocksBenchStringFile]);
             
                     // The partial-constraint and precision editors are only usable while partial
                     // percentages are switched on.
@@ -167,7 +165,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                     spinEditPartialPrecision.Enabled = checkEditUsePartialPercentages.Checked;
                     RefreshDelaysGroupVisibility();
 
-                    if (editEnable[LocationHelper.LocationSchedulingAttributes.UsePartialPercentages])
+                    if (editEnable[LocationHelper.LocationSchedulingAttributes.AllowPartialPercentages])
                     {
                         layoutControlGroupPartialPercentages.Visibility = LayoutVisibility.Always;
 
