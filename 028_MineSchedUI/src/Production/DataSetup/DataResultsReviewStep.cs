@@ -191,9 +191,9 @@ namespace MineSched.UI.Production.DataSetup
                 var weightStr = EnumLocalizer.GetEnumDisplayValue(ValueWeighting.OpEx, Properties.Resources.Culture, Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 
                 result.Add(new ChartDefinition(Localizer.Format(() => Properties.Resources.Format_ChartAttrByMaterial, measureStr),
-                    Localizer.Format(() => Properties.Resources.MaterialCode), measureStr, ChartDefinition.ChartType.Mandatory, 3, provider.GetDataForAllMaterialClasses(CommonValueName.MASS, materialClasses)));
+                    Localizer.Format(() => Properties.Resources.MaterialCode), measureStr, ChartDefinition.ChartType.Mandatory, 3, GeologicalSourceHelper.GetDataForAllMaterialClasses(provider, CommonValueName.Mass, materialClasses)));
                 result.Add(new ChartDefinition(Localizer.Format(() => Properties.Resources.Format_ChartAttrByMaterial, weightStr),
-                    Localizer.Format(() => Properties.Resources.MaterialCode), weightStr, ChartDefinition.ChartType.Mandatory, 3, provider.GetDataForAllMaterialClasses(CommonValueName.OPEX, materialClasses)));
+                    Localizer.Format(() => Properties.Resources.MaterialCode), weightStr, ChartDefinition.ChartType.Mandatory, 3, GeologicalSourceHelper.GetDataForAllMaterialClasses(provider, CommonValueName.OPEX, materialClasses)));
 
                 CreateChartDefinitionsFromQualities(provider, result, CurrentModel);
                 return result;
@@ -218,7 +218,7 @@ namespace MineSched.UI.Production.DataSetup
                             q.Code,
                             ChartDefinition.ChartType.Quality,
                             q.DecimalPlaces,
-                            provider.UpdateChartDataMaterialClassesWithGrades(q, materialClasses));
+                            GeologicalSourceHelper.UpdateChartDataMaterialClassesWithGrades(provider, q, materialClasses));
                         defs.Add(def);
                     }
                 }
