@@ -54,7 +54,7 @@ namespace MineSched.UI.DX.Editors
 			runtimeResourceComponent = new RuntimeResourceComponent();
 			runtimeResourceComponent.ParentControl = this;
 
-			_Container.VisibleChanged += Container_VisibleChanged;
+			_Container.RepositoryItem.Popup += RepositoryItem_Popup;
 		}
 
 		#endregion
@@ -96,10 +96,9 @@ namespace MineSched.UI.DX.Editors
 
 		#region Methods
 
-		private void Container_VisibleChanged(object sender, EventArgs e)
+		private void RepositoryItem_Popup(object sender, EventArgs e)
 		{
-			if (_Container.Visible)
-				_Container.RepositoryItem.DoUpdateDataSource();
+			_Container.RepositoryItem.DoUpdateDataSource();
 		}
 
 		private void AcceptFocusedRow()
