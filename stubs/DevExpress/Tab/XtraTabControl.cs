@@ -115,7 +115,7 @@ namespace DevExpress.XtraTab
         }
     }
 
-    /// <summary>The pages of an XtraTabControl; Add() makes a new page at the end and returns it.</summary>
+    /// <summary>The pages of an XtraTabControl; Add() and Insert(index) make a new page there and return it.</summary>
     public class XtraTabPageCollection : TabControl.TabPageCollection
     {
         public XtraTabPageCollection(XtraTabControl owner) : base(owner) { }
@@ -124,6 +124,13 @@ namespace DevExpress.XtraTab
         {
             var page = new XtraTabPage();
             Add(page);
+            return page;
+        }
+
+        public XtraTabPage Insert(int index)
+        {
+            var page = new XtraTabPage();
+            Insert(index, page);
             return page;
         }
     }
