@@ -25,5 +25,13 @@ namespace MineSched.Model.Validation.ValidatorTypes
             var filter = FilterHelper.WildcardToFilter(wildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, schedule.MaterialHoldersLookup, true);
             return schedule.FindMatchedHolders(filter).Where(holder => !movementNames.Contains(holder.Name));
         }
+
+        /// <summary>
+        /// The material class filters of the active material movements into the holder.
+        /// </summary>
+        public static IEnumerable<ItemFilter> GetDefinedMaterialFilters(this ScheduleDefinition schedule, IMaterialHolder holder)
+        {
+            return schedule.MaterialMovementRules.Where(r => r.Active && r.DestinationLocation == holder).Select(r => r.MaterialClassesWildcard);
+        }
     }
 }

@@ -117,7 +117,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 else
                 {
                     // Ensure at least one shared quality
-                    var matchClasses = matches.SelectMany(p => MaterialMovementHelper.GetEventualMaterials(this.Schedule, p));
+                    var matchClasses = matches.SelectMany(p => this.Schedule.GetDefinedMaterialFilters(p));
 
                     // PropertyTracking is not used to validate material qualities
                     // > Quality aggregation by name is reported in ValidatorResources.MATERIAL_QUALITIES_ARE_INVALID

@@ -89,20 +89,21 @@ namespace MineSched.Model.Validation.ValidatorTypes
 		}
 
 		/// <summary>
-		/// Checks the names of the given items as the elements of one filter.
+		/// Checks the given filters as the elements of one filter.
 		/// </summary>
-		public static bool CheckFilter(IEnumerable<INamedObject> filterItems, FilterBehaviour filterBehaviour, IEnumerable<string> validItems, out List<string> invalidFilterElements)
+		public static bool CheckFilter(IEnumerable<ItemFilter> filters, FilterBehaviour filterBehaviour, IEnumerable<string> validItems, out List<string> invalidFilterElements)
 		{
-			var filter = new OrFilter(filterItems.Select(item => (ItemFilter)new WildcardFilter(item.Name)));
-			return CheckFilter(filter, filterBehaviour, validItems, out invalidFilterElements);
+			return CheckFilter(new OrFilter(filters), filterBehaviour, validItems, out invalidFilterElements);
 		}
 
 		/// <summary>
-		/// True when the material class or quality wildcard accepts the item.
+		/// True when the material class or quality wildcard and the filter have a name in common:
+		/// one accepts an element of the other.
 		/// </summary>
-		public static bool MaterialClassesOrQualitiesMatch(string wildcard, INamedObject item)
+		public static bool MaterialClassesOrQualitiesMatch(string wildcard, ItemFilter filter)
 		{
-			return FilterHelper.WildcardToFilter<INamedObject>(wildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, null, true).AcceptItem(item);
+			var wildcardFilter = FilterHelper.WildcardToFilter<INamedObject>(wildcard, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, null, true);
+			return wildcardFilter.Flatten().Any(w => filter.AcceptItem(w.ToString())) || filter.Flatten().Any(f => wildcardFilter.AcceptItem(f.ToString()));
 		}
 
 		/// <summary>
