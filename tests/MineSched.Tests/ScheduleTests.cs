@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using MineSched.Logic;
+using MineSched.Logic.PrepareModel;
 using MineSched.Logic.ScheduleEngineConverter;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
@@ -26,27 +28,21 @@ namespace MineSched.Tests
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// Runs the scripts in the engine stand-in's Tcl, found in Engine/tcl beside the tests.
+        /// </summary>
         private class Host : IScriptedTaskHost
         {
             public IProgressFeedback Progress { get; } = new NoProgressFeedback();
-            public IScriptRunner Scripts { get; } = new NoTcl();
+            public IScriptRunner Scripts { get; } = new MineSchedScriptRunner(AppDomain.CurrentDomain.BaseDirectory, ScriptExecutionMode.UnitTesting);
             public void RunOnUI(Action action) => action();
             public T RunOnUI<T>(Func<T> action) => action();
             public void Cancel() { }
         }
 
         /// <summary>
-        /// The Tcl scripts of the engine are not here: the block precedence step does nothing.
-        /// </summary>
-        private class NoTcl : IScriptRunner
-        {
-            public string RunScript(string tcl) => string.Empty;
-            public void Dispose() { }
-        }
-
-        /// <summary>
-        /// Three daily periods; one shovel at 10 t an hour; two pits of ore on one CSV model, 600 t and
-        /// 1000 t as the Tcl prepare-model step summarises them in the results folder.
+        /// Three daily periods; one shovel at 10 t an hour; two pits of ore, each on its CSV model
+        /// (600 t in two rows, 1000 t).
         /// </summary>
         private Scenario MakeScenario(bool secondAfterFirst)
         {
@@ -54,16 +50,15 @@ namespace MineSched.Tests
             var schedule = scenario.ScheduleDefinition;
             scenario.Filename = Path.Combine(folder, "Pits" + FileTools.MineSchedExtension);
             scenario.WorkingDirectory = new DirectoryReference(folder);
-            File.WriteAllText(scenario.EnsureResultsPath("Model", "material_summary_PitA.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,240\nORE,MASS,600\n");
-            File.WriteAllText(scenario.EnsureResultsPath("Model", "material_summary_PitB.csv"), "MATERIAL CLASS,PROPERTY,VALUE\nORE,VOLUME,400\nORE,MASS,1000\n");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.csv"), "MAT,VOL,MASS\nORE,100,250\nORE,140,350\n");
+            File.WriteAllText(Path.Combine(folder, "b.csv"), "MAT,VOL,MASS\nORE,400,1000\n");
             schedule.SchedulingStartDate = new DateTime(2026, 1, 1);
             schedule.PeriodDefinitions.Clear();
             schedule.PeriodDefinitions.Add(new SchedulingPeriodDefinition(3, SchedulingPeriodDefinition.TimeUnitType.Days, 1));
             schedule.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE" });
-            var model = new CSVModelSource(schedule) { Name = "Model" };
-            schedule.GeologicalModels.Add(model);
-            var pitA = new LocationDefinition { Name = "PitA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = model };
-            var pitB = new LocationDefinition { Name = "PitB", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = model };
+            var pitB = new LocationDefinition { Name = "PitB", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = Model(schedule, "b.csv") };
+            var pitA = new LocationDefinition { Name = "PitA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = Model(schedule, "a.csv") };
             schedule.Locations.Add(pitB);
             schedule.Locations.Add(pitA);
             var shovel = new ProductionResource { Name = "Shovel" };
@@ -74,6 +69,23 @@ namespace MineSched.Tests
                 schedule.LocationPrecedences.Add(new LocationPrecedence { Predecessor = pitA, Successor = pitB });
             }
             return scenario;
+        }
+
+        private static CSVModelSource Model(ScheduleDefinition schedule, string file)
+        {
+            var model = new CSVModelSource(schedule) { Name = file, MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS" };
+            model.Model.File = file;
+            schedule.GeologicalModels.Add(model);
+            return model;
+        }
+
+        /// <summary>
+        /// As Simulate > Run schedule: the model prepared, then scheduled.
+        /// </summary>
+        private static bool Run(Scenario scenario)
+        {
+            var host = new Host();
+            return new PrepareModelManager(scenario).PrepareModel(host) && NewSchedulingHelper.RunSchedule(scenario, host);
         }
 
         private static double[] Tonnes(Scenario scenario, string location)
@@ -90,7 +102,7 @@ namespace MineSched.Tests
         {
             var scenario = MakeScenario(false);
 
-            Assert.True(NewSchedulingHelper.RunSchedule(scenario, new Host()));
+            Assert.True(Run(scenario));
 
             // 240 t a day, all from PitB, the pit added first.
             Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
@@ -105,10 +117,35 @@ namespace MineSched.Tests
         {
             var scenario = MakeScenario(true);
 
-            NewSchedulingHelper.RunSchedule(scenario, new Host());
+            Run(scenario);
 
             Assert.Equal(new[] { 240.0, 240, 120 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
             Assert.Equal(new[] { 0.0, 0, 120 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+        }
+
+        [Fact]
+        public void CheckInputPassesACleanScenarioAndHandsAMissingModelBackAsItsMessage()
+        {
+            var scenario = MakeScenario(false);
+            var host = new Host();
+            var results = scenario.EnsureResultsPath(CheckInputHelper.CreateResultsFilename("Setup_Schedule"));
+            var status = CheckInputHelper.CheckInputStatus.Unknown;
+            int errors = -1;
+            Action check = () =>
+            {
+                SchedulingHelper.PrepareParameters(scenario);
+                CheckInputHelper.CreateScript_CheckInput(scenario, results, "Setup_Schedule", (s, e, w, m) => { status = s; errors = e; }, host);
+            };
+
+            check();
+            Assert.Equal(CheckInputHelper.CheckInputStatus.Passed, status);
+            Assert.Equal(0, errors);
+
+            File.Delete(Path.Combine(folder, "b.csv"));
+            check();
+            Assert.Equal(CheckInputHelper.CheckInputStatus.Failed, status);
+            Assert.Equal(1, errors);
+            Assert.Contains("Error #1: Model \"b_csv\": the file " + Path.Combine(folder, "b.csv") + " does not exist", ((MineSchedScriptRunner)host.Scripts).LastMessages);
         }
 
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>

@@ -72,9 +72,9 @@ namespace MineSched.Logic.IO.Serializer {
 			// each production location carries a label for each of them in
 			// CreateProductionLocations.
 			definition.LocationLabelNames = scenario.ScheduleDefinition.UserDefinedParameters.OrderBy(up => up.Code).Where(up => up.Type == UserDefinedParameterType.Location).Select(up => up.Code).ToList();
-			// The name lists are sorted by name. Block model locations count as production
-			// locations, and fill block model locations count as fill locations.
-			definition.ProductionLocationNames = scenario.ScheduleDefinition.MiningLocations.Where(no => no.LocationType == LocationDefinition.LocationTypes.BlockModel).OrderBy(no => no.Name).Select(no => no.Name).ToList();
+			// The name lists are sorted by name. Mining locations count as production
+			// locations, and fill locations count as fill locations.
+			definition.ProductionLocationNames = scenario.ScheduleDefinition.MiningLocations.Where(no => no.LocationType == LocationDefinition.LocationTypes.Mining).OrderBy(no => no.Name).Select(no => no.Name).ToList();
 			definition.StockpileNames = scenario.ScheduleDefinition.Stockpiles.OrderBy(no => no.Name).Select(no => no.Name).ToList();
 			definition.FillLocationNames = scenario.ScheduleDefinition.MiningLocations.Where(no => no.LocationType == LocationDefinition.LocationTypes.Fill).OrderBy(no => no.Name).Select(no => no.Name).ToList();
 			definition.ProcessNames = scenario.ScheduleDefinition.Processes.OrderBy(no => no.Name).Select(no => no.Name).ToList();
@@ -684,7 +684,7 @@ namespace MineSched.Logic.IO.Serializer {
 			var locations = new List<ProductionLocation>();
 			ScheduleDefinition schedule = scenario.ScheduleDefinition;
 			foreach (LocationDefinition l in schedule.Locations) {
-				if (l.LocationType == LocationDefinition.LocationTypes.BlockModel) {
+				if (l.LocationType == LocationDefinition.LocationTypes.Mining) {
 					var engineLocation = new ProductionLocation(l.Name);
 					engineLocation.Active = l.Active;
 					engineLocation.SpatialProperties = CreateSpatialProperties(l);
