@@ -108,7 +108,7 @@ namespace MineSched.UI.ImportExport
                 bool success = false;
                 // The same category list is used for the options dialog and for copying the
                 // choices back onto the scenario, so both stay in step.
-                var devCategories = new AdvancedSettings.Category[] { AdvancedSettings.Category.Tolerances, AdvancedSettings.Category.Settings, AdvancedSettings.Category.Material, AdvancedSettings.Category.Equipment };
+                var devCategories = new AdvancedSettings.Category[] { AdvancedSettings.Category.ResourceCapacities, AdvancedSettings.Category.DevelopmentRates, AdvancedSettings.Category.GroupLocationConstraints };
                 // The dialog is modal, so it has to run on the UI thread. The lambda writes its
                 // result back into this method's local variable.
                 host.RunOnUI(() => success = AskImportOptions(adv, FileTypes.MineSched200, devCategories));
@@ -244,9 +244,9 @@ namespace MineSched.UI.ImportExport
                         settings.AdvancedMode = true;
                         foreach (var category in categories)
                         {
-                            // The Workbook category is never marked as spreadsheet driven,
-                            // whatever the form reports for it.
-                            if (category != AdvancedSettings.Category.Workbook)
+                            // A combined category is no worksheet of its own and is never marked
+                            // as spreadsheet driven, whatever the form reports for it.
+                            if (!AdvancedSettings.IsCombinedCategory(category))
                             {
                                 settings.SetSpreadsheetDriven(form.RetainFormattingForSection(category), category);
                             }

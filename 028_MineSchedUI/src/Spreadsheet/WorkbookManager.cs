@@ -741,7 +741,7 @@ namespace MineSched.UI.Spreadsheet
 			}
 
             // This runs whether or not any workbook failed to open.
-            WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.Model, Category.Workbooks);
+            WorkbookSync.TransferAll(scenario, WorkbookSync.Source.Model);
 
             if (couldntOpenFiles.Any())
             {
