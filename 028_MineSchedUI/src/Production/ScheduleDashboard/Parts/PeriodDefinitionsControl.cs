@@ -78,17 +78,21 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         /// </summary>
         protected override void OnConnectScenario()
         {
+            // The saved results range is read first: laying out the periods resets the slider's
+            // ranges, which the dashboard writes back to the settings.
+            var dashboard = CurrentScenario.DashboardSettings;
+            int resultsStart = dashboard.ResultsStartPeriod;
+            int resultsEnd = dashboard.ResultsEndPeriod;
             UpdatePeriods();
             AddVisibleScenarioListChanged(CurrentSchedule.PeriodDefinitions, UpdatePeriods);
             if (CurrentScenario.RescheduleStart > 0)
                 RescheduleStart = CurrentScenario.RescheduleStart;
             if (CurrentScenario.RescheduleEnd > 0)
                 RescheduleEnd = CurrentScenario.RescheduleEnd;
-            var dashboard = CurrentScenario.DashboardSettings;
-            if (dashboard.ResultsStartPeriod > 0 && dashboard.ResultsEndPeriod > 0)
+            if (resultsStart > 0 && resultsEnd > 0)
             {
-                timeSlider.ResultsStartPeriod = dashboard.ResultsStartPeriod;
-                timeSlider.ResultsEndPeriod = dashboard.ResultsEndPeriod;
+                timeSlider.ResultsStartPeriod = resultsStart;
+                timeSlider.ResultsEndPeriod = resultsEnd;
             }
         }
 
