@@ -338,9 +338,9 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
 		private void gridView1_DoubleClick(object sender, EventArgs e)
 		{
-			// In spreadsheet-driven development, constraints come from the spreadsheet and cannot
+			// With spreadsheet-driven locations, constraints come from the spreadsheet and cannot
 			// be edited by double-click.
-			if (!CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Development))
+			if (!CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.Locations))
 			{
 				if (this.constraintGridView.GetRow(this.constraintGridView.FocusedRowHandle) is ConstraintReference cr)
 				{

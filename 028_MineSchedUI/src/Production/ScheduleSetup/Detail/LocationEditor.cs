@@ -234,12 +234,12 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail {
         }
 
         /// <summary>
-        /// Category.None is the category checked against spreadsheet-driven advanced settings
+        /// Category.Locations is the category checked against spreadsheet-driven advanced settings
         /// before refreshing.
         /// </summary>
         protected MineSched.Model.AdvancedSettings.Category AdvancedSettingsCategory {
             get {
-                return MineSched.Model.AdvancedSettings.Category.None;
+                return MineSched.Model.AdvancedSettings.Category.Locations;
             }
         }
 
