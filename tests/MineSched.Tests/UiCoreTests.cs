@@ -8,6 +8,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using MineSched.UI.Core;
 using MineSched.UI.DX;
 using MineSched.UI.DX.RunTimeCustomisation;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace MineSched.Tests
@@ -118,6 +119,35 @@ namespace MineSched.Tests
                 // Selecting a step opens the section that holds it.
                 workflow.SelectedItem = calendars;
                 Assert.Equal(new[] { "Setup", "Calendars", "Results" }, namesShown());
+            }
+        }
+
+        [Fact]
+        public void DockLayoutSavedAsXmlIsRestoredWithItsContents()
+        {
+            Func<string, DockContent> content = name =>
+            {
+                var c = new DockContent { Name = name, TabText = name };
+                c.DockHandler.GetPersistStringCallback = () => name;
+                return c;
+            };
+            using (var form = new Form { Size = new Size(600, 400) })
+            {
+                var panel = new DockPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                panel.SetMineSchedLookAndFeel();
+                form.Show();
+                content("Chart").Show(panel, DockState.Document);
+                content("Report").Show(panel, DockState.DockLeft);
+
+                var layout = panel.GetDockingPersistInfo();
+                Assert.True(panel.CreateDockContentFromPersistInfo(layout, content));
+                Assert.Equal(new[] { "Chart:Document", "Report:DockLeft" },
+                    panel.Contents.Select(c => ((Form)c).Name + ":" + c.DockHandler.DockState));
+
+                // No layout: every content is closed.
+                Assert.False(panel.CreateDockContentFromPersistInfo(null, content));
+                Assert.Empty(panel.Contents);
             }
         }
     }

@@ -52,7 +52,7 @@ namespace MineSched.UI.Core
         skinInfo.ImageIndex = 0;
       }
 
-      bool hasImage = tab.Content.DockHandler.Image != null;
+      bool hasImage = tab.Content.DockHandler.Icon != null;
 
       using (GraphicsCache cache = new GraphicsCache(g))
       {
@@ -94,7 +94,7 @@ namespace MineSched.UI.Core
           rectImage.Y += 3;
           rectImage.Height -= 6;
           rectImage.Width = rectImage.Height;
-          g.DrawImage(tab.Content.DockHandler.Image, rectImage);
+          g.DrawIcon(tab.Content.DockHandler.Icon, rectImage);
         }
       }
     }

@@ -14,7 +14,8 @@ namespace MineSched.UI.Core
     {
         public static void SetMineSchedLookAndFeel(this WeifenLuo.WinFormsUI.Docking.DockPanel dockPanel)
         {
-            dockPanel.Extender.DockPaneStripFactory = new DashboardDockPaneStripFactory();
+            dockPanel.Theme = new VS2005Theme();
+            dockPanel.Theme.Extender.DockPaneStripFactory = new DashboardDockPaneStripFactory();
         }
         
         public static XElement GetDockingPersistInfo(this DockPanel dockPanel)

@@ -230,17 +230,6 @@ namespace DevExpress.Skins
         }
     }
 
-    public static class DrawHelper
-    {
-        /// <summary>Mirrors a rectangle of a right-to-left control.</summary>
-        public static Rectangle RtlTransform(Control control, Rectangle rect)
-        {
-            if (control == null || control.RightToLeft != RightToLeft.Yes)
-                return rect;
-            return new Rectangle(control.ClientSize.Width - rect.Right, rect.Y, rect.Width, rect.Height);
-        }
-    }
-
     public static class SkinManager
     {
         public static bool AllowFormSkins { get; private set; }
