@@ -38,9 +38,7 @@ namespace MineSched.Model
         Location,
         Group,
         Elevation,
-        Material,
-        Polygon,
-        GeoSection,
+        Material
     }
 
     #region HeadingShortenMethod
@@ -55,10 +53,7 @@ namespace MineSched.Model
         Flush,
         Centreline,
         Linear,
-        AllowShortening,
         Simple,
-        DeadEnd,
-        Line,
         Shortened,
         Standard,
         HeadingUsingRfg,
