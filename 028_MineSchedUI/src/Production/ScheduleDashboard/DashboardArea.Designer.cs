@@ -445,7 +445,6 @@ namespace MineSched.UI.Production.ScheduleDashboard
             // dockPanel1
             // 
             this.dockPanel1.ActiveAutoHideContent = null;
-            this.dockPanel1.CloseButtonToolTip = null;
             resources.ApplyResources( this.dockPanel1, "dockPanel1" );
             this.dockPanel1.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
             this.dockPanel1.Name = "dockPanel1";

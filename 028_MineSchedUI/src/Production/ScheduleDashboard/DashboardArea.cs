@@ -224,7 +224,6 @@ namespace MineSched.UI.Production.ScheduleDashboard
             WeifenLuoDockingHelper.SetMineSchedLookAndFeel(dockPanel1);
             dockPanel1.ContentAdded += dockPanel1_ContentAdded;
             dockPanel1.ContentRemoved += dockPanel1_ContentRemoved;
-            dockPanel1.CloseButtonToolTip = "Remove";
             dockPanel1.DocumentStyle = DocumentStyle.DockingWindow;
             dockPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Controls.Add(dockPanel1);
@@ -474,7 +473,6 @@ namespace MineSched.UI.Production.ScheduleDashboard
             // Parts are removed through the context menu, which asks for confirmation, rather than
             // through the pane close button.
             content.CloseButton = false;
-            content.WindowListButton = WeifenLuo.WinFormsUI.Docking.DockContentHandler.WindowListButtonState.WhenMultipleContentsInPane;
 
             return content;
         }
