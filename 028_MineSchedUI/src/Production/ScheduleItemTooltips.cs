@@ -299,7 +299,7 @@ namespace MineSched.UI.Production
                 }
             }
 
-            var locationDataProvider = new LocationDataProvider(schedule.Scenario, item, Logic.DataPresentation.SummaryDataFormat.TimedShort);
+            var locationDataProvider = new LocationDataProvider(schedule.Scenario, item, Logic.DataPresentation.SummaryDataFormat.Summary);
 
             // Totals are built only from material classes defined in the schedule that also appear
             // in this location's data. Grades are accumulated only for classes that calculate

@@ -310,7 +310,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
             try
             {
                 finishedPMD = pmm.PrepareModelDevelopment(
-                    invalidHeadings, DevelopmentPrepareModelBehaviour.GeosetSelectionPatternsOnly, DevelopmentPrepareModelFiltering.None, host);
+                    invalidHeadings, DevelopmentPrepareModelBehaviour.OnlyPrepareInvalidatedHeadings, DevelopmentPrepareModelFiltering.UseOnlyGivenHeadings, host);
             }
             catch (GeometryReaderException ex)
             {

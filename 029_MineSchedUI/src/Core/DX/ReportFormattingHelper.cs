@@ -29,7 +29,8 @@ namespace MineSched.UI.Core.DX
             RealDPFromRange,
             SpecialPeriodNo,
             SpecialPercentMined,
-            Integer
+            Integer,
+            Real1DP
         }
 
         public static IDictionary<GridColumn, ColumnFormat> GetStandardColumnFormats(this GridView view, DataTable dataTable)
@@ -101,6 +102,10 @@ namespace MineSched.UI.Core.DX
                         case ColumnFormat.Integer:
                             gridCol.DisplayFormat.FormatType = FormatType.Numeric;
                             gridCol.DisplayFormat.FormatString = "N0";
+                            break;
+                        case ColumnFormat.Real1DP:
+                            gridCol.DisplayFormat.FormatType = FormatType.Numeric;
+                            gridCol.DisplayFormat.FormatString = "N1";
                             break;
                     }
 
@@ -230,7 +235,7 @@ namespace MineSched.UI.Core.DX
         /// A null table returns false. A double column counts as whole numbers only if it has at
         /// least one non-null value and every value fits its int cast exactly.
         /// </summary>
-        public static bool ContainsIntDataValues(DataTable table, string colName)
+        public static bool ContainsIntDataValues(this DataTable table, string colName)
         {
             bool IntValues = false;
             if (table != null)

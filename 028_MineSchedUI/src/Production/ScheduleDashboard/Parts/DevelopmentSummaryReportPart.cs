@@ -84,13 +84,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             {
                 // Only columns the base still leaves as Precise are narrowed. Any other format
                 // chosen by the base is kept as it is.
-                if (formats[c] == ColumnFormat.Precise)
+                if (formats[c] == ColumnFormat.RealDPFromRange)
                 {
                     // A listed column holding only whole values shows as integers. If any value
                     // has a fraction, the column shows as decimals.
                     formats[c] = this.DevelopmentSummaryResources.ContainsIntDataValues(c.FieldName)
-                                     ? ColumnFormat.IntValues
-                                     : ColumnFormat.DoubleValues;
+                                     ? ColumnFormat.Integer
+                                     : ColumnFormat.Real3DP;
                 }
             }
 

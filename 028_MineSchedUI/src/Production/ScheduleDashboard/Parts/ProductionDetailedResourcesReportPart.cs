@@ -81,11 +81,11 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 // Columns the base reports as Double become Int when every value is whole, else
                 // one decimal place, e.g. 1200.0 and 35.0 show as 1200 and 35, while 12.34 shows
                 // 12.3.
-                if (colFormats[col] == Core.DX.ReportFormattingHelper.ColumnFormat.Double)
+                if (colFormats[col] == Core.DX.ReportFormattingHelper.ColumnFormat.RealDPFromRange)
                 {
                     colFormats[col] = (Core.DX.ReportFormattingHelper.ContainsIntDataValues(this.ProductionDetailedResources, col.FieldName))
-                        ? Core.DX.ReportFormattingHelper.ColumnFormat.Int
-                        : Core.DX.ReportFormattingHelper.ColumnFormat.Double1DP;
+                        ? Core.DX.ReportFormattingHelper.ColumnFormat.Integer
+                        : Core.DX.ReportFormattingHelper.ColumnFormat.Real1DP;
                 }
             }
 

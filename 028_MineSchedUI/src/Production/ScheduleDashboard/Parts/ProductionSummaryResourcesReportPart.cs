@@ -80,11 +80,11 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             {
                 // A Double column shows as Int when all values are whole, otherwise with one
                 // decimal place, e.g. 7.25 shows 7.3.
-                if (colFormats[col] == Core.DX.ReportFormattingHelper.ColumnFormat.Double)
+                if (colFormats[col] == Core.DX.ReportFormattingHelper.ColumnFormat.RealDPFromRange)
                 {
                     colFormats[col] = (Core.DX.ReportFormattingHelper.ContainsIntDataValues(this.ProductionSummaryResources, col.FieldName))
-                        ? Core.DX.ReportFormattingHelper.ColumnFormat.Int
-                        : Core.DX.ReportFormattingHelper.ColumnFormat.Double1DP;
+                        ? Core.DX.ReportFormattingHelper.ColumnFormat.Integer
+                        : Core.DX.ReportFormattingHelper.ColumnFormat.Real1DP;
                 }
             }
 

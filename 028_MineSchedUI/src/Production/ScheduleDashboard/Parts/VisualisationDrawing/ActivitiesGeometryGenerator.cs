@@ -281,7 +281,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                 // and fraction 0.1 give from = 50 and until = 70.
                 var from = startFraction * totalLength;
                 var until = from + fractionForPeriod * totalLength;
-                var chunks = Chunking.SplitChunk(chunk, new[] { from, until });
+                var chunks = Chunking.SplitChunk(chunk, new[] { from, until }, GeometrySettings.CHUNKING_TOLERANCE);
                 WallGeneration.EnsureProfilePoints(CurrentScenario, profile);
                 foreach (var currentChunk in chunks)
                 {
