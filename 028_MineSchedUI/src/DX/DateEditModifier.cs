@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace MineSched.UI.DX
@@ -29,6 +30,12 @@ namespace MineSched.UI.DX
 		{
 			container.Add(this);
 		}
+
+		/// <summary>
+		/// Raised when an empty editor with UseDefaultDate opens; a handler may set Value and
+		/// Handled to give another date than today.
+		/// </summary>
+		public event EventHandler<ConvertEditValueEventArgs> DefaultEditValue;
 
 		private static string DatePattern
 		{
@@ -110,7 +117,12 @@ namespace MineSched.UI.DX
 			DateEdit edit = sender as DateEdit;
 			if (edit != null && edit.EditValue == null)
 			{
-				edit.EditValue = DateTime.Today;
+				ConvertEditValueEventArgs args = new ConvertEditValueEventArgs(DateTime.Today);
+				if (DefaultEditValue != null)
+				{
+					DefaultEditValue(this, args);
+				}
+				edit.EditValue = args.Handled ? args.Value : DateTime.Today;
 			}
 		}
 	}

@@ -274,7 +274,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public event SpinEventHandler Spin { add { Events.AddHandler(SpinKey, value); } remove { Events.RemoveHandler(SpinKey, value); } }
 
-        public event EventHandler BeforeShowMenu { add { Events.AddHandler(BeforeShowMenuKey, value); } remove { Events.RemoveHandler(BeforeShowMenuKey, value); } }
+        public event BeforeShowMenuEventHandler BeforeShowMenu { add { Events.AddHandler(BeforeShowMenuKey, value); } remove { Events.RemoveHandler(BeforeShowMenuKey, value); } }
 
         public ComboBoxItemCollection Items
         {

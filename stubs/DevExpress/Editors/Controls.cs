@@ -646,6 +646,19 @@ namespace DevExpress.XtraEditors.Controls
         public bool Handled { get; set; }
     }
 
+    public delegate void BeforeShowMenuEventHandler(object sender, BeforeShowMenuEventArgs e);
+
+    /// <summary>Before an editor's context menu opens; handlers may change its items.</summary>
+    public class BeforeShowMenuEventArgs : EventArgs
+    {
+        public BeforeShowMenuEventArgs(DevExpress.Utils.Menu.DXPopupMenu menu)
+        {
+            Menu = menu;
+        }
+
+        public DevExpress.Utils.Menu.DXPopupMenu Menu { get; private set; }
+    }
+
     public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
 
     public class ChangingEventArgs : CancelEventArgs

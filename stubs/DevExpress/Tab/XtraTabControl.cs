@@ -116,9 +116,15 @@ namespace DevExpress.XtraTab
     }
 
     /// <summary>The pages of an XtraTabControl; Add() and Insert(index) make a new page there and return it.</summary>
-    public class XtraTabPageCollection : TabControl.TabPageCollection
+    public class XtraTabPageCollection : TabControl.TabPageCollection, IEnumerable<XtraTabPage>
     {
         public XtraTabPageCollection(XtraTabControl owner) : base(owner) { }
+
+        IEnumerator<XtraTabPage> IEnumerable<XtraTabPage>.GetEnumerator()
+        {
+            foreach (object page in (System.Collections.IList)this)
+                yield return (XtraTabPage)page;
+        }
 
         public XtraTabPage Add()
         {

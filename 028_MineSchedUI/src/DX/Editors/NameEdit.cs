@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 namespace MineSched.UI.DX.Editors
@@ -12,6 +13,10 @@ namespace MineSched.UI.DX.Editors
         {
             RepositoryItemNameEdit.RegisterNameEdit();
         }
+
+        /// <summary>The manager of the editor's first binding, to cancel an uncommitted edit.</summary>
+        [Browsable(false)]
+        public BindingManagerBase BindingManager { get { return DataBindings.Count > 0 ? DataBindings[0].BindingManagerBase : null; } }
 
         public override string EditorTypeName { get { return RepositoryItemNameEdit.NameEditName; } }
 

@@ -275,7 +275,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                 {
                     // Entering spreadsheet mode clears the selection and switches to orbit, so no
                     // editing tool stays active on a locked canvas.
-                    Canvas.Selection.SetSelection();
+                    Canvas.Selection.SetSelection(null, SelectionAction.Set);
                     Canvas.CurrentTool = Canvas.View.OrbitTool;
                 }
             }

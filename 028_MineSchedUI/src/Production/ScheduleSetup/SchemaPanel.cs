@@ -287,12 +287,13 @@ namespace MineSched.UI.Production.ScheduleSetup
         }
 
         /// <summary>
-        /// When equipment is spreadsheet-driven, a newly added holder is added to the current
-        /// selection. DoSyncDiagram then keeps it selected through the user-object match.
+        /// When material movement is spreadsheet-driven (its sheet makes the holders it names), a
+        /// newly added holder is added to the current selection. DoSyncDiagram then keeps it
+        /// selected through the user-object match.
         /// </summary>
         private void MaterialHolderChanged(object sender, ListChangedEventArgs e)
         {
-            if (this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.Equipment) &&
+            if (this.CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.MaterialMovement) &&
                 e.ListChangedType == ListChangedType.ItemAdded)
             {
                 int index = e.NewIndex;

@@ -160,7 +160,7 @@ namespace MineSched.UI.Production.Results.Detail
 				// The spreadsheet is rebuilt after a deletion whatever the mode, so it never shows
 				// a removed activity name.
 				WorkbookSync.TransferAll(CurrentScenario,
-				                         WorkbookSync.Source.SchedConversion,
+				                         WorkbookSync.Source.Model,
 				                         new List<Category> {Category.ActivityAnimation});
 			}
 			else if (!CurrentScenario.IsUpdating)
@@ -177,7 +177,7 @@ namespace MineSched.UI.Production.Results.Detail
 					// property changes are ignored here. This assumes PropertyDescriptor is set
 					// for ItemChanged events.
 					WorkbookSync.TransferAll(
-						CurrentScenario, WorkbookSync.Source.SchedConversion,
+						CurrentScenario, WorkbookSync.Source.Model,
 						new List<Category> {Category.ActivityAnimation});
 				}
 

@@ -376,7 +376,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             // grid.
             if (selectInGrid)
             {
-                this.Canvas.Selection.SetSelection(indexes.Where(pair => pair.Value.Value).Select(pair => pair.Key).ToArray());
+                this.Canvas.Selection.SetSelection(indexes.Where(pair => pair.Value.Value).Select(pair => pair.Key).ToArray(), SelectionAction.Set);
             }
             else
             {

@@ -185,7 +185,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             if (selectInGrid) // Sync Canvas selection with grid
             {
                 var selectedWorkflows = rowMap.Where(pair => pair.Value.Value).Select(pair => pair.Key);
-                Canvas.Selection.SetSelection(selectedWorkflows.ToArray());
+                Canvas.Selection.SetSelection(selectedWorkflows.ToArray(), SelectionAction.Set);
             }
             else // Sync Grid selection with selection in canvas
             {
