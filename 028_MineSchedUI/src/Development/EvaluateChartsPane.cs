@@ -418,14 +418,14 @@ namespace MineSched.UI.Development
                 dockContent = new ChartDockContent();
                 dockContent.Text = Localizer.Format(() => Properties.Resources.EvaluateSection_ChartsTabLabel);
                 dockContent.Controls.Add(chartDefinitionView);
-                dockContent.DockHandler.Image = Properties.Resources.chart_bar;
+                dockContent.Icon = Icon.FromHandle(Properties.Resources.chart_bar.GetHicon());
             }
             else if (persistString == "ReportDockContent")
             {
                 dockContent = new ReportDockContent();
                 dockContent.Text = Localizer.Format(() => Properties.Resources.EvaluateSection_ReportTabLabel);
                 dockContent.Controls.Add(reportDefinitionView);
-                dockContent.DockHandler.Image = Properties.Resources.report;
+                dockContent.Icon = Icon.FromHandle(Properties.Resources.report.GetHicon());
             }
             else
             {
@@ -434,7 +434,6 @@ namespace MineSched.UI.Development
 
             // Contents can be neither closed nor floated out of the document area. The panel
             // therefore always holds both tabs.
-            dockContent.WindowListButton = DockContentHandler.WindowListButtonState.List;
             dockContent.CloseButton = false;
             dockContent.DockAreas = DockAreas.Document;
 
@@ -766,7 +765,6 @@ namespace MineSched.UI.Development
             // dockPanelChartsAndReports
             // 
             this.dockPanelChartsAndReports.ActiveAutoHideContent = null;
-            this.dockPanelChartsAndReports.CloseButtonToolTip = null;
             resources.ApplyResources(this.dockPanelChartsAndReports, "dockPanelChartsAndReports");
             this.dockPanelChartsAndReports.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
             this.dockPanelChartsAndReports.Name = "dockPanelChartsAndReports";
