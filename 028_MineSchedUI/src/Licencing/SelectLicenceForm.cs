@@ -1231,6 +1231,10 @@ namespace MineSched.UI.Licencing
             // tableLayoutPanel
             // 
             resources.ApplyResources(this.tableLayoutPanel, "tableLayoutPanel");
+            // Mono's TableLayoutPanel refuses LayoutSettings from resources, so its styles are set here.
+            this.tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            this.tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel.Controls.Add(this.panelContent, 0, 1);
             this.tableLayoutPanel.Controls.Add(this.panelNotificationMessage, 0, 0);
             this.tableLayoutPanel.Name = "tableLayoutPanel";
