@@ -21,13 +21,13 @@ namespace MineSched.Logic {
             ScenarioConfigurations[] allowedConfigurations, Modality modal = Modality.NotModal) {
             Section = section;
             Modal = modal;
-            // A null or empty list means the section is allowed in the Development, PreSchedule
-            // and Scheduled setups.
+            // A null or empty list means the section is allowed in every configuration a new
+            // scenario can take (surface, underground, both).
             if (allowedConfigurations != null && allowedConfigurations.Length > 0)
                 AllowedConfigurations = allowedConfigurations;
             else
                 AllowedConfigurations = new[] {
-                    ScenarioConfigurations.Underground, ScenarioConfigurations.PreSchedule, ScenarioConfigurations.Scheduled
+                    ScenarioConfigurations.Surface, ScenarioConfigurations.Underground, ScenarioConfigurations.SurfaceAndUnderground
                 };
             SectionUIType = type;
         }
