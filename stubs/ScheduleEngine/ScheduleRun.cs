@@ -4,7 +4,7 @@
 // and scaled by nominal availability, capacity factor and production factor. A mining task takes
 // the blocks of its location in load order; each block's material goes to the first movement that
 // takes its class, else to the default stockpile. Everything done is written into the results
-// writer, with the length developed for headings.
+// writer, with the length developed for headings and the mining resources' capacities.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +19,7 @@ using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.MaterialMovementTypes;
 using MineSched.Results.Types.MaterialTypes;
+using MineSched.Results.Types.ResourceTypes;
 using MineSched.ScheduleEngine.Public.Loaders;
 
 namespace MineSched.ScheduleEngine.Public.Scheduling
@@ -29,6 +30,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         private readonly IScheduleResultsWriter writer;
         private readonly Dictionary<TaskCategorySetup, ActivityType> activityTypes = new Dictionary<TaskCategorySetup, ActivityType>();
         private readonly Dictionary<MiningLocationSetup, EngineBlock> lastBlocks = new Dictionary<MiningLocationSetup, EngineBlock>();
+        private readonly Dictionary<Tuple<ActivityType, MiningLocation>, Tuple<DateTime, DateTime>> dateRanges = new Dictionary<Tuple<ActivityType, MiningLocation>, Tuple<DateTime, DateTime>>();
 
         public ScheduleRun(ScheduleSetup setup)
         {
@@ -39,6 +41,15 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         public void ProcessAll()
         {
             LoadBlocks();
+            // The mining resources' capacities, each from the date it holds from.
+            foreach (var resource in setup.resources.Where(r => r.ResultsResource is MiningResource))
+            {
+                foreach (var capacity in resource.capacities.Where(c => c.Item2 is MiningTaskCategorySetup))
+                {
+                    writer.ResourceTable.AddMiningResourceCapacity(new MiningResourceCapacity((MiningResource)resource.ResultsResource, capacity.Item3,
+                        capacity.Item1.Value, capacity.Item1.Units, capacity.Item4.HoldsFrom() ?? setup.ScheduleStart));
+                }
+            }
             foreach (var predecessor in setup.blockPredecessors)
             {
                 foreach (var block in predecessor.Item1.Blocks)
@@ -67,6 +78,20 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                 }
                 setup.feedback.PeriodComplete(period.Number);
             }
+            // One date range for each activity at a location, from its first work to its last.
+            foreach (var range in dateRanges)
+            {
+                writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(range.Key.Item1, range.Key.Item2, range.Value.Item1, range.Value.Item2));
+            }
+        }
+
+        private void AddDateRange(ActivityType type, MiningLocation location, DateTime start, DateTime end)
+        {
+            var key = Tuple.Create(type, location);
+            Tuple<DateTime, DateTime> range;
+            dateRanges[key] = dateRanges.TryGetValue(key, out range)
+                ? Tuple.Create(range.Item1 < start ? range.Item1 : start, range.Item2 > end ? range.Item2 : end)
+                : Tuple.Create(start, end);
         }
 
         private void LoadBlocks()
@@ -265,7 +290,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             }
             lastBlocks[location] = block;
             writer.ActivityTable.AddMiningBlockFraction(new MiningBlockFraction(period, block.Results, resource.ResultsResource, fraction));
-            writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(ActivityTypeOf(task), location.MiningLocation, start, end));
+            AddDateRange(ActivityTypeOf(task), location.MiningLocation, start, end);
             var heading = location.ResultsLocation as DevelopmentLocation;
             if (heading != null)
             {
@@ -319,7 +344,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             task.progress.Add(Tuple.Create(time, task.MaterialClass, Quantity.FromAggregate(work, task.Quantity.Units)));
             if (task.Location != null)
             {
-                writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(ActivityTypeOf(task), task.Location.MiningLocation, start, time));
+                AddDateRange(ActivityTypeOf(task), task.Location.MiningLocation, start, time);
             }
             return time;
         }
