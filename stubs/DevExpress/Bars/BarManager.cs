@@ -456,10 +456,10 @@ namespace DevExpress.XtraBars
         {
             Dock = new AppearanceObject();
             MainMenuAppearance = new BarItemAppearances();
-            ItemsFont = null;
+            ItemsFont = Control.DefaultFont;
         }
 
-        /// <summary>The font of every bar item; null leaves the strips' own font.</summary>
+        /// <summary>The font of every bar item: the default font until set (callers derive fonts from it).</summary>
         public Font ItemsFont { get; set; }
 
         public AppearanceObject Dock { get; private set; }
