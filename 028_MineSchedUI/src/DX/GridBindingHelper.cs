@@ -29,6 +29,20 @@ namespace MineSched.UI.DX
 {
     public static class GridBindingHelper
     {
+        /// <summary>
+        /// A visible column bound to <paramref name="fieldName"/>, named "col" + the field, at the given visible index.
+        /// </summary>
+        public static GridColumn NewColumn(string fieldName, string caption, int index)
+        {
+            var column = new GridColumn();
+            column.Caption = caption;
+            column.FieldName = fieldName;
+            column.Name = "col" + fieldName;
+            column.Visible = true;
+            column.VisibleIndex = index;
+            return column;
+        }
+
         #region User Parameters
 
         /// <summary>

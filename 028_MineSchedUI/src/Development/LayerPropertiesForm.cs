@@ -6,6 +6,7 @@ using MineSched.Logic;
 using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.UI.DX.Grids;
+using MineSched.UI.DX;
 
 namespace MineSched.UI.Development
 {
@@ -114,17 +115,6 @@ namespace MineSched.UI.Development
             base.Dispose(disposing);
         }
 
-        private DevExpress.XtraGrid.Columns.GridColumn NewColumn(string fieldName, string caption, int index)
-        {
-            var column = new DevExpress.XtraGrid.Columns.GridColumn();
-            column.Caption = caption;
-            column.FieldName = fieldName;
-            column.Name = "col" + fieldName;
-            column.Visible = true;
-            column.VisibleIndex = index;
-            return column;
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -163,12 +153,12 @@ namespace MineSched.UI.Development
             // gridViewDTMs
             // 
             this.gridViewDTMs.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
-            NewColumn("Visible", "Visible", 0),
-            NewColumn("DisplayName", "Surface", 1),
-            NewColumn("ColourMode", "Colouring", 2),
-            NewColumn("Colour1", "Colour", 3),
-            NewColumn("Colour2", "Second colour", 4),
-            NewColumn("TransparencyPercent", "Transparency %", 5)});
+            GridBindingHelper.NewColumn("Visible", "Visible", 0),
+            GridBindingHelper.NewColumn("DisplayName", "Surface", 1),
+            GridBindingHelper.NewColumn("ColourMode", "Colouring", 2),
+            GridBindingHelper.NewColumn("Colour1", "Colour", 3),
+            GridBindingHelper.NewColumn("Colour2", "Second colour", 4),
+            GridBindingHelper.NewColumn("TransparencyPercent", "Transparency %", 5)});
             this.gridViewDTMs.GridControl = this.gridControlDTMs;
             this.gridViewDTMs.Name = "gridViewDTMs";
             this.gridViewDTMs.OptionsView.ShowGroupPanel = false;

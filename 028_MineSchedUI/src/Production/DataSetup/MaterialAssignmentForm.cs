@@ -60,17 +60,6 @@ namespace MineSched.UI.Production.DataSetup
             base.Dispose(disposing);
         }
 
-        private DevExpress.XtraGrid.Columns.GridColumn NewColumn(string fieldName, string caption, int index)
-        {
-            var column = new DevExpress.XtraGrid.Columns.GridColumn();
-            column.Caption = caption;
-            column.FieldName = fieldName;
-            column.Name = "col" + fieldName;
-            column.Visible = true;
-            column.VisibleIndex = index;
-            return column;
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -102,13 +91,13 @@ namespace MineSched.UI.Production.DataSetup
             // gridView1
             // 
             this.gridView1.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
-            NewColumn("Active", "Active", 0),
-            NewColumn("MaterialClass", "Material class", 1),
-            NewColumn("ModelValue", "Model value", 2),
-            NewColumn("GradeAttrName", "Grade attribute", 3),
-            NewColumn("MinValue", "Minimum", 4),
-            NewColumn("MaxValue", "Maximum", 5),
-            NewColumn("AdditionalConstraintFile", "Constraint file", 6)});
+            GridBindingHelper.NewColumn("Active", "Active", 0),
+            GridBindingHelper.NewColumn("MaterialClass", "Material class", 1),
+            GridBindingHelper.NewColumn("ModelValue", "Model value", 2),
+            GridBindingHelper.NewColumn("GradeAttrName", "Grade attribute", 3),
+            GridBindingHelper.NewColumn("MinValue", "Minimum", 4),
+            GridBindingHelper.NewColumn("MaxValue", "Maximum", 5),
+            GridBindingHelper.NewColumn("AdditionalConstraintFile", "Constraint file", 6)});
             this.gridView1.CommonControls = this.commonListControls1;
             this.gridView1.GridControl = this.gridControl1;
             this.gridView1.Name = "gridView1";

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MineSched.Model;
 using MineSched.UI.DX.Grids;
+using MineSched.UI.DX;
 
 namespace MineSched.UI.Production.Results
 {
@@ -60,17 +61,6 @@ namespace MineSched.UI.Production.Results
             base.Dispose(disposing);
         }
 
-        private DevExpress.XtraGrid.Columns.GridColumn NewColumn(string fieldName, string caption, int index)
-        {
-            var column = new DevExpress.XtraGrid.Columns.GridColumn();
-            column.Caption = caption;
-            column.FieldName = fieldName;
-            column.Name = "col" + fieldName;
-            column.Visible = true;
-            column.VisibleIndex = index;
-            return column;
-        }
-
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -97,14 +87,14 @@ namespace MineSched.UI.Production.Results
             // gridView1
             // 
             this.gridView1.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
-            NewColumn("Code", "Quality", 0),
-            NewColumn("Materials", "Materials", 1),
-            NewColumn("ProductionStockpileAndFillLocationFilter", "Locations", 2),
-            NewColumn("MaterialMovement", "Material movement", 3),
-            NewColumn("Factor", "Factor", 4),
-            NewColumn("GapAfter", "Gap after", 5),
-            NewColumn("DisplayTitle", "Show title", 6),
-            NewColumn("FirstTitleLine", "Title", 7)});
+            GridBindingHelper.NewColumn("Code", "Quality", 0),
+            GridBindingHelper.NewColumn("Materials", "Materials", 1),
+            GridBindingHelper.NewColumn("ProductionStockpileAndFillLocationFilter", "Locations", 2),
+            GridBindingHelper.NewColumn("MaterialMovement", "Material movement", 3),
+            GridBindingHelper.NewColumn("Factor", "Factor", 4),
+            GridBindingHelper.NewColumn("GapAfter", "Gap after", 5),
+            GridBindingHelper.NewColumn("DisplayTitle", "Show title", 6),
+            GridBindingHelper.NewColumn("FirstTitleLine", "Title", 7)});
             this.gridView1.GridControl = this.gridControl1;
             this.gridView1.Name = "gridView1";
             this.gridView1.OptionsCustomization.AllowSort = false;
