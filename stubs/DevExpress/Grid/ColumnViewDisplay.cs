@@ -83,7 +83,7 @@ namespace DevExpress.XtraGrid.Views.Base
             display.ColumnHeadersVisible = true;
             display.Font = GridControl.Font;
             display.RowTemplate.Height = Math.Max(display.Font.Height + 6, 18);
-            display.BackgroundColor = Appearance.Empty.Options.UseBackColor ? Appearance.Empty.BackColor : SystemColors.Window;
+            display.BackgroundColor = Appearance.Empty.Options.UseBackColor && !Appearance.Empty.BackColor.IsEmpty ? Appearance.Empty.BackColor : SystemColors.Window;
         }
 
         public override void LayoutChanged()
