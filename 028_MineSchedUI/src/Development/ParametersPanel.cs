@@ -57,6 +57,13 @@ namespace MineSched.UI.Development
         private ParametersSheetEditingController sheetEditingController;
         private BeginEndUpdater gridUpdater;
 
+        public ParametersPanel()
+        {
+            InitializeComponent();
+            gridUpdater = new BeginEndUpdater(gridViewParameters.BeginUpdate, gridViewParameters.EndUpdate);
+            sheetEditingController = new ParametersSheetEditingController(this);
+        }
+
         public RepositoryItemComboBox CollectionsItemComboBox { get => collectionsItemComboBox; set => collectionsItemComboBox = value; }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
