@@ -609,7 +609,7 @@ namespace DevExpress.XtraGrid.Views.Base
             bindingList = list as IBindingList;
             if (bindingList != null)
                 bindingList.ListChanged += OnListChanged;
-            properties = list != null ? ListBindingHelper.GetListItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+            properties = list != null ? GetItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
             selectedRows.Clear();
             expandedGroups.Clear();
             focusedRowHandle = GridControl.InvalidRowHandle;
@@ -632,8 +632,18 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
                 || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ListBindingHelper.GetListItemProperties(list);
+                properties = GetItemProperties(list);
             RefreshData();
+        }
+
+        // Mono's BindingSource bound to a list source type (a designer's typeof(DataTable)) lists that type's own
+        // properties; .NET lists those of the empty list the type gives, which has none.
+        private static PropertyDescriptorCollection GetItemProperties(IList list)
+        {
+            Type type = list is BindingSource ? ((BindingSource)list).DataSource as Type : null;
+            if (type != null && typeof(IListSource).IsAssignableFrom(type))
+                return ListBindingHelper.GetListItemProperties(((IListSource)Activator.CreateInstance(type)).GetList());
+            return ListBindingHelper.GetListItemProperties(list);
         }
 
         public override object DataSource { get { return list ?? base.DataSource; } }
