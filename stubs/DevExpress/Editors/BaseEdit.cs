@@ -295,7 +295,7 @@ namespace DevExpress.XtraEditors
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && errorText.Length > 0)
                 ErrorIcons.SetError(this, string.Empty);
             base.Dispose(disposing);
         }
