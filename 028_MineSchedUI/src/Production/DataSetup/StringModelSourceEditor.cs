@@ -17,6 +17,7 @@ using MineSched.Util.MineSchedTasks;
 
 namespace MineSched.UI.Production.DataSetup
 {
+	[DetailEditor(SourceType = typeof(StringModelSource))]
 	public class StringModelSourceEditor : ScenarioAwareControl, IMaterialDataExtractionSource
 	{
 		#region Controls and Data Sources
