@@ -12,11 +12,13 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
     {
         private readonly Func<DateTime?> holdsFrom;
         private readonly string description;
+        private readonly Func<TaskSetup> waitsOn;
 
-        internal Precedence(Func<DateTime?> holdsFrom, string description)
+        internal Precedence(Func<DateTime?> holdsFrom, string description, Func<TaskSetup> waitsOn = null)
         {
             this.holdsFrom = holdsFrom;
             this.description = description;
+            this.waitsOn = waitsOn ?? (() => null);
         }
 
         internal DateTime? HoldsFrom()
@@ -30,9 +32,17 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             return from.HasValue && from.Value <= at;
         }
 
+        /// <summary>
+        /// The task whose finish this condition waited on last, or null when that was no task's finish.
+        /// </summary>
+        internal TaskSetup WaitsOn()
+        {
+            return waitsOn();
+        }
+
         public Precedence AndAfter(TimeSpan delay)
         {
-            return new Precedence(() => holdsFrom() + delay, string.Format("{0} + {1}", description, delay));
+            return new Precedence(() => holdsFrom() + delay, string.Format("{0} + {1}", description, delay), waitsOn);
         }
 
         internal static Precedence All(Precedence[] precedences)
@@ -42,13 +52,15 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                     var dates = precedences.Select(p => p.HoldsFrom()).ToArray();
                     return dates.Any(d => !d.HasValue) ? null : dates.Length == 0 ? DateTime.MinValue : dates.Max();
                 },
-                "all of (" + string.Join(", ", precedences.Select(p => p.ToString())) + ")");
+                "all of (" + string.Join(", ", precedences.Select(p => p.ToString())) + ")",
+                () => precedences.OrderBy(p => p.HoldsFrom()).Select(p => p.WaitsOn()).LastOrDefault());
         }
 
         internal static Precedence Any(Precedence[] precedences)
         {
             return new Precedence(() => precedences.Select(p => p.HoldsFrom()).Where(d => d.HasValue).Min(),
-                "any of (" + string.Join(", ", precedences.Select(p => p.ToString())) + ")");
+                "any of (" + string.Join(", ", precedences.Select(p => p.ToString())) + ")",
+                () => precedences.Where(p => p.HoldsFrom().HasValue).OrderBy(p => p.HoldsFrom()).Select(p => p.WaitsOn()).FirstOrDefault());
         }
 
         public override string ToString()

@@ -4,7 +4,8 @@
 // and scaled by nominal availability, capacity factor and production factor. A mining task takes
 // the blocks of its location in load order; each block's material goes to the first movement that
 // takes its class, else to the default stockpile. Everything done is written into the results
-// writer, with the length developed for headings and the mining resources' capacities.
+// writer, with the length developed for headings and the mining resources' capacities, and for
+// each activity at a location that waited on another's finish, the one it waited on last.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,7 @@ using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
 using MineSched.Results.Types.MaterialMovementTypes;
 using MineSched.Results.Types.MaterialTypes;
+using MineSched.Results.Types.PrecedenceTypes;
 using MineSched.Results.Types.ResourceTypes;
 using MineSched.ScheduleEngine.Public.Loaders;
 
@@ -83,6 +85,21 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             {
                 writer.ActivityTable.AddActivityDateRange(new LocationActivityDateRange(range.Key.Item1, range.Key.Item2, range.Value.Item1, range.Value.Item2));
             }
+            foreach (var pair in setup.tasks.Select(t => Tuple.Create(Worked(t.WhenCanStart.WaitsOn()), Worked(t))).Where(p => p.Item1 != null && p.Item2 != null && !p.Item1.Equals(p.Item2)).Distinct())
+            {
+                writer.PrecedenceTable.AddActivityPrecedence(new ActivityPrecedence(pair.Item1.Item1, pair.Item1.Item2, pair.Item2.Item1, pair.Item2.Item2));
+            }
+        }
+
+        /// <summary>
+        /// The activity and location of a task that did work, or null.
+        /// </summary>
+        private Tuple<ActivityType, MiningLocation> Worked(TaskSetup task)
+        {
+            ActivityType type;
+            var location = task is MiningTask ? ((MiningTask)task).Location : task is AncillaryTaskSetup ? ((AncillaryTaskSetup)task).Location : null;
+            var key = location != null && activityTypes.TryGetValue(task.Category, out type) ? Tuple.Create(type, location.MiningLocation) : null;
+            return key != null && dateRanges.ContainsKey(key) ? key : null;
         }
 
         private void AddDateRange(ActivityType type, MiningLocation location, DateTime start, DateTime end)

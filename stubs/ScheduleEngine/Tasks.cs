@@ -43,7 +43,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
         public Precedence WhenFinished
         {
-            get { return new Precedence(() => Finished, Name + " finished"); }
+            get { return new Precedence(() => Finished, Name + " finished", () => this); }
         }
 
         /// <summary>

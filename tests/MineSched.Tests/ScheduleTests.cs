@@ -121,6 +121,9 @@ namespace MineSched.Tests
 
             Assert.Equal(new[] { 240.0, 240, 120 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
             Assert.Equal(new[] { 0.0, 0, 120 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+            // The results hold the precedence the schedule used, PitA before PitB.
+            var precedence = scenario.ResultsReader.PrecedenceTable.ActivityPrecedences.Single();
+            Assert.Equal(new[] { "PitA", "PitB" }, new[] { precedence.PrimaryLocation.Name, precedence.SecondaryLocation.Name });
         }
 
         [Fact]
