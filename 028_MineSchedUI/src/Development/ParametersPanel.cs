@@ -312,7 +312,7 @@ namespace MineSched.UI.Development
             {
                 // Profiles without a name are left out of the lookup because they cannot be shown
                 // or matched by name.
-                profiles = dev.Profiles.Where(p => p != null && !string.IsNullOrEmpty(p.Name));
+                profiles = dev.Profiles.Where(p => p != null && !string.IsNullOrEmpty(p.Name)).ToList();
             }
             return profiles;
         }
