@@ -292,8 +292,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             display.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
             if (ColumnPanelRowHeight > 0)
                 display.ColumnHeadersHeight = ColumnPanelRowHeight;
+            // Mono's DataGridView draws no text in a row under 18 pixels.
             using (Graphics g = display.CreateGraphics())
-                display.RowTemplate.Height = rowHeight > 0 ? rowHeight : GridViewInfo.CalcRowHeight(g, GridControl.InvalidRowHandle, GridViewInfo.MinRowHeight, 0, false, null);
+                display.RowTemplate.Height = Math.Max(18, rowHeight > 0 ? rowHeight : GridViewInfo.CalcRowHeight(g, GridControl.InvalidRowHandle, GridViewInfo.MinRowHeight, 0, false, null));
             bool vertical = optionsView.ShowVerticalLines != DefaultBoolean.False;
             bool horizontal = optionsView.ShowHorizontalLines != DefaultBoolean.False;
             display.CellBorderStyle = vertical && horizontal ? DataGridViewCellBorderStyle.Single
