@@ -444,10 +444,10 @@ namespace DevExpress.XtraGrid.Views.Base
             get { return new GridColumnReadOnlyCollection(OrderVisibleColumns(columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex)).ToList()); }
         }
 
-        /// <summary>The order the visible columns are shown in.</summary>
+        /// <summary>The order the visible columns are shown in: columns fixed left first, fixed right last.</summary>
         internal virtual IEnumerable<GridColumn> OrderVisibleColumns(IEnumerable<GridColumn> visible)
         {
-            return visible;
+            return visible.OrderBy(c => c.Fixed == FixedStyle.Left ? 0 : c.Fixed == FixedStyle.Right ? 2 : 1);
         }
 
         public GridColumnReadOnlyCollection SortedColumns
