@@ -609,7 +609,7 @@ namespace DevExpress.XtraGrid.Views.Base
             bindingList = list as IBindingList;
             if (bindingList != null)
                 bindingList.ListChanged += OnListChanged;
-            properties = list != null ? ListBindingHelper.GetListItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+            properties = list != null ? ItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
             selectedRows.Clear();
             expandedGroups.Clear();
             focusedRowHandle = GridControl.InvalidRowHandle;
@@ -632,8 +632,21 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
                 || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ListBindingHelper.GetListItemProperties(list);
+                properties = ItemProperties(list);
             RefreshData();
+        }
+
+        /// <summary>
+        /// The list's item properties. A binding source over an IListSource type (a designer's
+        /// typeof(DataTable)) gives those of that type's own empty list, as on .NET; Mono's
+        /// BindingSource would list the type's properties instead.
+        /// </summary>
+        private static PropertyDescriptorCollection ItemProperties(IList list)
+        {
+            var type = list is BindingSource ? ((BindingSource)list).DataSource as Type : null;
+            if (type != null && typeof(IListSource).IsAssignableFrom(type))
+                return ListBindingHelper.GetListItemProperties(((IListSource)Activator.CreateInstance(type)).GetList());
+            return ListBindingHelper.GetListItemProperties(list);
         }
 
         public override object DataSource { get { return list ?? base.DataSource; } }
