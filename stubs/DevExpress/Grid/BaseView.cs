@@ -609,7 +609,7 @@ namespace DevExpress.XtraGrid.Views.Base
             bindingList = list as IBindingList;
             if (bindingList != null)
                 bindingList.ListChanged += OnListChanged;
-            properties = list != null ? ItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+            properties = list != null ? GetItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
             selectedRows.Clear();
             expandedGroups.Clear();
             focusedRowHandle = GridControl.InvalidRowHandle;
@@ -632,18 +632,15 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
                 || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
-                properties = ItemProperties(list);
+                properties = GetItemProperties(list);
             RefreshData();
         }
 
-        /// <summary>
-        /// The list's item properties. A binding source over an IListSource type (a designer's
-        /// typeof(DataTable)) gives those of that type's own empty list, as on .NET; Mono's
-        /// BindingSource would list the type's properties instead.
-        /// </summary>
-        private static PropertyDescriptorCollection ItemProperties(IList list)
+        // Mono's BindingSource bound to a list source type (a designer's typeof(DataTable)) lists that type's own
+        // properties; .NET lists those of the empty list the type gives, which has none.
+        private static PropertyDescriptorCollection GetItemProperties(IList list)
         {
-            var type = list is BindingSource ? ((BindingSource)list).DataSource as Type : null;
+            Type type = list is BindingSource ? ((BindingSource)list).DataSource as Type : null;
             if (type != null && typeof(IListSource).IsAssignableFrom(type))
                 return ListBindingHelper.GetListItemProperties(((IListSource)Activator.CreateInstance(type)).GetList());
             return ListBindingHelper.GetListItemProperties(list);
