@@ -37,6 +37,13 @@ namespace MineSched.UI.SetupSchedule.Detail
 	[ToolboxItem(true)]
 	public class LocationParametersPanel : DevelopmentPanel
 	{
+		public LocationParametersPanel()
+		{
+			InitializeComponent();
+			gridUpdater = new BeginEndUpdater(gridViewParameters.BeginUpdate, gridViewParameters.EndUpdate);
+			sheetEditingController = new LocationParametersSheetEditingController(this);
+		}
+
 		#region Public Properties
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
