@@ -610,6 +610,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (bindingList != null)
                 bindingList.ListChanged += OnListChanged;
             properties = list != null ? ListBindingHelper.GetListItemProperties(list) : new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+            // Mono's BindingSource bound to a list-source type (a DataTable) lists the type's own
+            // properties; .NET lists those of a new empty one's rows, which gives no columns.
+            Type sourceType = dataSource is BindingSource ? ((BindingSource)dataSource).DataSource as Type : null;
+            if (sourceType != null && typeof(IListSource).IsAssignableFrom(sourceType))
+                properties = ListBindingHelper.GetListItemProperties(((IListSource)Activator.CreateInstance(sourceType)).GetList());
             selectedRows.Clear();
             expandedGroups.Clear();
             focusedRowHandle = GridControl.InvalidRowHandle;
