@@ -297,7 +297,14 @@ namespace DevExpress.XtraTab
             try
             {
                 if (!page.PageVisible && TabPages.Contains(page))
+                {
+                    // Mono lays out and paints with the old selected index while it removes the
+                    // selected page, so the selection moves to a neighbour first.
+                    int index = TabPages.IndexOf(page);
+                    if (selected == page && TabCount > 1)
+                        SelectedIndex = index == 0 ? 1 : index - 1;
                     TabPages.Remove(page);
+                }
                 else if (page.PageVisible && !TabPages.Contains(page))
                 {
                     int index = allPages.Where(p => p.PageVisible).ToList().IndexOf(page);
