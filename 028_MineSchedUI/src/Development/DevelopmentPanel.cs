@@ -146,6 +146,17 @@ namespace MineSched.UI.Development
         {
         }
 
+        /// <summary>
+        /// The section switcher pre-disposes each panel as it leaves a section; once the panel has
+        /// saved its settings and left the scenario it lets go of the canvas, so its handlers on
+        /// the canvas selection and filter do not outlive it.
+        /// </summary>
+        internal override void OnPreDispose()
+        {
+            base.OnPreDispose();
+            Canvas = null;
+        }
+
         private void Selection_SelectionChanged(object sender, EventArgs e)
         {
             OnCanvasSelectionChanged();

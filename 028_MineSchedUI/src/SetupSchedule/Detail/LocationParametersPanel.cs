@@ -125,6 +125,9 @@ namespace MineSched.UI.SetupSchedule.Detail
 		{
 			syncronizer.Dispose();
 			syncronizer = null;
+			// Kept after disposal: the locations panel lets go of this panel's canvas before this
+			// panel saves its settings, which read the filter mode from it.
+			modeController.Dispose();
 		}
 
 		protected override void OnLoadSettings(ApplicationSettings settings)

@@ -183,6 +183,8 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             Canvas.Selection.SelectionChanged -= Selection_SelectionChanged;
             locationParametersPanel1.Canvas = null;
+            modeController.Dispose();
+            modeController = null;
         }
 
         protected override void OnInitialized()

@@ -171,6 +171,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             FilteredScheduleSetup.FilterChanged -= LocationChangeCallback;
             focusSyncronizer.Dispose();
             focusSyncronizer = null;
+            if (filterController != null)
+            {
+                filterController.Dispose();
+                filterController = null;
+            }
         }
 
         protected override void OnDeferredLoadSettings(ApplicationSettings settings)

@@ -107,6 +107,15 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             syncronizer = new GroupLocationsCanvasSelectionSyncronizer(Canvas, GridView, modeController);
         }
 
+        protected override void OnDisconnectCanvas()
+        {
+            modeController.Dispose();
+            modeController = null;
+
+            syncronizer.Dispose();
+            syncronizer = null;
+        }
+
         protected override void OnAfterInitialized()
         {
             base.OnAfterInitialized();
