@@ -444,7 +444,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
 
         private void UpdateView()
         {
-            dockPanel1.AllowEndUserDocking = true;
+            dockPanel1.AllowEndUserDocking = !Win32Helper.IsRunningOnMono;
 
             // Controls are present if there are some contained in the dock panel, else we view our friendly label
             this.layoutControl1.Visible = dockPanel1.Contents.Count == 0;
