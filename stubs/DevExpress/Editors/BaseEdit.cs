@@ -63,7 +63,7 @@ namespace DevExpress.XtraEditors
             get { return editValue; }
             set
             {
-                if (Equals(editValue, value))
+                if (Equals(editValue, value) || (editValue == null && value is DBNull))
                 {
                     editValue = value;
                     return;
