@@ -1766,7 +1766,7 @@ namespace MineSched.Model.Validation.ValidatorTypes {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to CSV_MODEL_PLEASE_SELECT.
+        ///   Looks up a localized string similar to CSV_MODEL_PLEASE_SELECT {0}.
         /// </summary>
         internal static string CSV_MODEL_PLEASE_SELECT {
             get {
