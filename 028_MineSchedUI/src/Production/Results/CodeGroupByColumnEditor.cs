@@ -46,6 +46,9 @@ namespace MineSched.UI.Production.Results
         protected override void OnConnectCodeGroup()
         {
             customReportCodeGroupBindingSource.DataSource = CodeGroup;
+            // The columns are bound directly: Mono's BindingSource does not follow a data member
+            // through another binding source.
+            columnsBindingSource1.DataSource = CodeGroup.Columns;
             
             // The empty-row check runs first so the new definition also has its title lines sized
             // by CheckForTitleColumns.
@@ -57,6 +60,7 @@ namespace MineSched.UI.Production.Results
         {
             // Resetting to the type keeps the grid's column schema while dropping the code group.
             customReportCodeGroupBindingSource.DataSource = typeof(CustomReportCodeGroup);
+            columnsBindingSource1.DataSource = typeof(CustomReportColumnDefinition);
 
         }
         

@@ -120,8 +120,7 @@ namespace MineSched.UI.Production.Results
 			// 
 			// columnsBindingSource1
 			// 
-			this.columnsBindingSource1.DataMember = "Columns";
-			this.columnsBindingSource1.DataSource = this.customReportCodeGroupBindingSource;
+			this.columnsBindingSource1.DataSource = typeof(MineSched.Model.CustomReportColumnDefinition);
 			// 
 			// buttonEditColumnActions
 			// 

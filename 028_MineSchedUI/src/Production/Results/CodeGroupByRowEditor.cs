@@ -62,6 +62,9 @@ namespace MineSched.UI.Production.Results
 		protected override void OnConnectCodeGroup()
 		{
 			this.customReportCodeGroupBindingSource.DataSource = this.CodeGroup;
+			// The columns are bound directly: Mono's BindingSource does not follow a data member
+			// through another binding source.
+			this.columnsBindingSource1.DataSource = this.CodeGroup.Columns;
 			this.CheckForEmptyColumn();
 
 			CheckForTitleColumns();
@@ -70,6 +73,7 @@ namespace MineSched.UI.Production.Results
 		protected override void OnDisconnectCodeGroup()
 		{
 			this.customReportCodeGroupBindingSource.DataSource = typeof(CustomReportCodeGroup);
+			this.columnsBindingSource1.DataSource = typeof(CustomReportColumnDefinition);
 		}
 
 		private void Report_PropertyChanged(object sender, PropertyChangedEventArgs e)
