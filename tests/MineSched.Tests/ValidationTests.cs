@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using MineSched.Exceptions;
@@ -42,6 +43,28 @@ namespace MineSched.Tests
             var problems = new ScheduleValidator(MakeScenario()).Validate(AllElements).ToList();
 
             Assert.Empty(problems.Select(Key));
+        }
+
+        [Fact]
+        public void CsvModelWithItsColumnsHasNoProblems()
+        {
+            var scenario = MakeScenario();
+            var schedule = scenario.ScheduleDefinition;
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            File.WriteAllText(file, "MAT,VOL,MASS,CH\nORE,100,250,0\n");
+            try
+            {
+                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS", ChainageColumn = "CH" };
+                model.Model.File = file;
+                schedule.GeologicalModels.Add(model);
+                schedule.Locations.Single().GeologicalSource = model;
+
+                Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
