@@ -95,7 +95,7 @@ namespace MineSched.Util.Localization
             {
                 // Runtime text is looked up in the global container for the current UI culture.
                 ITextResource runtimeResource = rrm.GetResource(RuntimeResourcesContainer.GLOBAL, name, "label", Thread.CurrentThread.CurrentUICulture) as ITextResource;
-                localizedFormat = (runtimeResource != null) ? runtimeResource.Text : rm.GetString(name);
+                localizedFormat = (runtimeResource != null) ? runtimeResource.Text : null;
             }
             if (string.IsNullOrEmpty (localizedFormat) && rm != null)
             {
