@@ -283,7 +283,8 @@ namespace MineSched.UI
 
 		protected override void Dispose(bool disposing)
 		{
-			DoDispose();
+			if (disposing)
+				DoDispose();
 			if (disposing && (components != null))
 			{
 				components.Dispose();
