@@ -714,7 +714,10 @@ namespace DevExpress.XtraBars
             }
             if (Item.EditHeight > 0)
                 editor.Height = Item.EditHeight;
-            return new ToolStripControlHost(hosted) { AutoSize = false, Size = hosted.Size };
+            var host = new ToolStripControlHost(hosted) { AutoSize = false, Size = hosted.Size };
+            // Mono's ToolStripControlHost disposes its control even when finalized, off the UI thread.
+            GC.SuppressFinalize(host);
+            return host;
         }
 
         internal void SetWidth(ToolStripItem view, int width)
