@@ -118,7 +118,9 @@ namespace DevExpress.XtraTab
     /// <summary>The pages of an XtraTabControl; Add() and Insert(index) make a new page there and return it.</summary>
     public class XtraTabPageCollection : TabControl.TabPageCollection, IEnumerable<XtraTabPage>
     {
-        public XtraTabPageCollection(XtraTabControl owner) : base(owner) { }
+        private readonly XtraTabControl owner;
+
+        public XtraTabPageCollection(XtraTabControl owner) : base(owner) { this.owner = owner; }
 
         IEnumerator<XtraTabPage> IEnumerable<XtraTabPage>.GetEnumerator()
         {
@@ -136,7 +138,15 @@ namespace DevExpress.XtraTab
         public XtraTabPage Insert(int index)
         {
             var page = new XtraTabPage();
+            TabPage selected = owner.SelectedTab;
             Insert(index, page);
+            // Mono's tab control keeps the selected index; the selection stays on the page it was on.
+            if (selected != null && owner.SelectedTab != selected)
+            {
+                owner.SelectedTab = selected;
+                selected.Visible = true;
+                page.Visible = false;
+            }
             return page;
         }
     }
