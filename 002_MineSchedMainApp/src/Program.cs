@@ -213,8 +213,8 @@ namespace MineSched.MainApp
 
         static void HandleException(Exception exception)
         {
-            // Skipped when no user can see the error dialog.
-            if (System.Windows.Forms.SystemInformation.UserInteractive)
+            // Skipped when no user can see the error dialog (Mono's UserInteractive is false even on a desktop).
+            if (System.Windows.Forms.SystemInformation.UserInteractive || WeifenLuo.WinFormsUI.Docking.Win32Helper.IsRunningOnMono)
             {
                 // The current scenario goes with the crash report only when the main window, not
                 // the editor, is running.

@@ -51,7 +51,8 @@ namespace MineSched.UI.App
 
         public static void HandleException(Exception exception, Scenario scenario)
         {
-            if (SystemInformation.UserInteractive)
+            // Mono's UserInteractive is false even on a desktop.
+            if (SystemInformation.UserInteractive || WeifenLuo.WinFormsUI.Docking.Win32Helper.IsRunningOnMono)
             {
                 using (var captureExceptionData = new ErrorLogBuilder(scenario, exception))
                 {
