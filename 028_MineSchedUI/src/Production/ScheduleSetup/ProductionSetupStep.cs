@@ -203,7 +203,7 @@ namespace MineSched.UI.Production.ScheduleSetup
                     !MiningResourceHelper.ResourceAllocationExists(CurrentSchedule, target, resource) &&
                     !MiningResourceHelper.ProductionRateRuleExistsBetween(CurrentSchedule, target, resource))
                 {
-                    var rule = MiningResourceHelper.CreateProductionRateRule(CurrentSchedule, target, resource, RuleCreationOption.DontAddToList);
+                    var rule = MiningResourceHelper.CreateProductionRateRule(CurrentSchedule, target, resource, RuleCreationOption.AddToList);
                     e.Effect = DragDropEffects.Link;
 
                     // The diagram must be synced before looking up the wrapper, otherwise the new
