@@ -80,7 +80,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         public override object CreateDataRow()
         {
-            return MiningResourceHelper.CreateProductionRateRule(CurrentSchedule, null, CurrentSchedule.MiningResources.SingleOrNothing(), RuleCreationOption.AddToList);
+            return MiningResourceHelper.CreateProductionRateRule(CurrentSchedule, null, CurrentSchedule.MiningResources.SingleOrNothing(), RuleCreationOption.DontAddToList);
         }
 
         #endregion
