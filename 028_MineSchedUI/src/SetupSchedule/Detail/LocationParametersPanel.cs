@@ -37,6 +37,13 @@ namespace MineSched.UI.SetupSchedule.Detail
 	[ToolboxItem(true)]
 	public class LocationParametersPanel : DevelopmentPanel
 	{
+		public LocationParametersPanel()
+		{
+			InitializeComponent();
+			gridUpdater = new BeginEndUpdater(gridViewParameters.BeginUpdate, gridViewParameters.EndUpdate);
+			sheetEditingController = new LocationParametersSheetEditingController(this);
+		}
+
 		#region Public Properties
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -118,6 +125,9 @@ namespace MineSched.UI.SetupSchedule.Detail
 		{
 			syncronizer.Dispose();
 			syncronizer = null;
+			// Kept after disposal: the locations panel lets go of this panel's canvas before this
+			// panel saves its settings, which read the filter mode from it.
+			modeController.Dispose();
 		}
 
 		protected override void OnLoadSettings(ApplicationSettings settings)
