@@ -98,7 +98,8 @@ namespace MineSched.Tests
         }
 
         /// <summary>
-        /// Two headings of an underground scenario, drawn by the scene into its canvas's 3-D view.
+        /// Two headings of an underground scenario, drawn by the scene into its canvas's 3-D view, and a
+        /// heading loaded after it.
         /// </summary>
         [Fact]
         public void SceneDrawsEachHeadingsCentreline()
@@ -119,6 +120,12 @@ namespace MineSched.Tests
                 var lines = canvas.View.Entities.Where(e => e.Data is Heading).ToList();
                 Assert.Equal(new[] { "Cross", "Drive" }, lines.Select(e => ((Heading)e.Data).Name).OrderBy(n => n));
                 Assert.All(design.Headings, h => Assert.Same(h, Assert.Single(scene.GetEntities(h)).Data));
+
+                // A design loaded while the scene is connected is drawn with it.
+                var decline = new Heading { Name = "Decline", Centreline = new Centreline("c", "e", new[] { new Vector3(0, 20, -5), new Vector3(0, 40, -15) }) };
+                design.Headings = design.Headings.Concat(new[] { decline }).ToArray();
+                scene.Draw();
+                Assert.Same(decline, Assert.Single(scene.GetEntities(decline)).Data);
             }
         }
     }

@@ -224,11 +224,13 @@ namespace MineSched.Logic.ScheduleSetup
 		protected override void OnConnectScenario()
 		{
 			base.OnConnectScenario();
+			CurrentDevelopment.Design.HeadingsChanged += Design_HeadingsChanged;
 			InvalidateCaches();
 		}
 
 		protected override void OnDisconnectScenario()
 		{
+			CurrentDevelopment.Design.HeadingsChanged -= Design_HeadingsChanged;
 			history.Clear();
 			permanentFilter = null;
 			InvalidateCaches();
@@ -242,6 +244,18 @@ namespace MineSched.Logic.ScheduleSetup
 			var invalidated = Invalidated;
 			if (invalidated != null)
 				invalidated();
+		}
+
+		/// <summary>
+		/// A design loaded or unloaded changes the headings there are, so what the filter shows
+		/// changes with it.
+		/// </summary>
+		private void Design_HeadingsChanged(object sender, EventArgs e)
+		{
+			var invalidated = Invalidated;
+			if (invalidated != null)
+				invalidated();
+			OnFilterChanged();
 		}
 
 		private void InvalidateCaches()
