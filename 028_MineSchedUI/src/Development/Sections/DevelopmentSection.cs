@@ -331,7 +331,7 @@ namespace MineSched.UI.Development.Sections
             Canvas.FilteredScheduleSetup.PermanentFilter = null;
 
             Canvas.PopulatingDisplayOptions -= Canvas_PopulatingDisplayOptions;
-            Canvas.CurrentDevelopment.Design.HeadingsChanged -= Design_HeadingsChanged;
+            CurrentDevelopment.Design.HeadingsChanged -= Design_HeadingsChanged;
         }
 
         //-------------------------------------------------------------------------------------------------
