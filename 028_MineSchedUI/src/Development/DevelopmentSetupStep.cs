@@ -1327,7 +1327,7 @@ namespace MineSched.UI.Development
                 }
                 else
                 {
-                    text = Localizer.Format(() => Resources.Canvas_Visibility_Showing_X_Headings, headingsCache.VisibleItems.Length);
+                    text = Localizer.Format(() => Resources.Canvas_Visibility_Showing_X_Headings, headingsCache.VisibleItems.Length, headingsCache.VisibleItems.Length + headingsCache.HiddenItems.Length);
                 }
             }
             else if (isCaringAboutLocations && !isCaringAboutHauilageOnly)
@@ -1338,7 +1338,7 @@ namespace MineSched.UI.Development
                 }
                 else
                 {
-                    text = Localizer.Format(() => Resources.Canvas_Visibility_Showing_X_Locations, locationsCache.VisibleItems.Length);
+                    text = Localizer.Format(() => Resources.Canvas_Visibility_Showing_X_Locations, locationsCache.VisibleItems.Length, locationsCache.VisibleItems.Length + locationsCache.HiddenItems.Length);
                 }
             }
             else
@@ -1350,9 +1350,11 @@ namespace MineSched.UI.Development
                 else
                 {
                     // The combined count adds the visible headings, locations and haulage lines;
-                    // for example 10 headings, 3 locations and 2 haulage lines give 15.
-                    text = Localizer.Format(() => Resources.Canvas_Visibility_Showing_X_Items,
-                                            headingsCache.VisibleItems.Length + locationsCache.VisibleItems.Length + haulageCache.VisibleItems.Length);
+                    // for example 10 headings, 3 locations and 2 haulage lines give 15, of all of
+                    // them shown or not.
+                    int visible = headingsCache.VisibleItems.Length + locationsCache.VisibleItems.Length + haulageCache.VisibleItems.Length;
+                    text = Localizer.Format(() => Resources.Canvas_Visibility_Showing_X_Items, visible,
+                                            visible + headingsCache.HiddenItems.Length + locationsCache.HiddenItems.Length + haulageCache.HiddenItems.Length);
                 }
             }
 
