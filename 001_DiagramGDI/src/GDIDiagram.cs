@@ -2219,7 +2219,7 @@ namespace Diagram.GDI
             else
             {
                 // With no nodes, the view goes back to the origin at 100%.
-                MoveCamera(new PointD(0, 0), 100, options);
+                MoveCamera(new PointD(0, 0), () => 100, options);
             }
         }
 
@@ -2230,15 +2230,19 @@ namespace Diagram.GDI
 
             var target = 0.5 * (l + u);
             // Fits the bounds exactly, with no margin. A 652x412 control and bounds 200 wide by
-            // 100 tall give min(326, 412), so the zoom is 326%.
-            var xscale = 100 * (this.Width / (u.X - l.X));
-            var yscale = 100 * (this.Height / (u.Y - l.Y));
-            // The zoom is floored to a whole percent and kept at 5 or above.
-            var zoom = (float)Math.Max(5, Math.Floor(Math.Min(xscale, yscale)));
-            MoveCamera(target, zoom, options);
+            // 100 tall give min(326, 412), so the zoom is 326%. The size is read as each frame is
+            // drawn, so a fit asked for before the control is laid out (a step panel still being
+            // built at its design size) fits the size it is shown at.
+            MoveCamera(target, () =>
+            {
+                var xscale = 100 * (this.Width / (u.X - l.X));
+                var yscale = 100 * (this.Height / (u.Y - l.Y));
+                // The zoom is floored to a whole percent and kept at 5 or above.
+                return (float)Math.Max(5, Math.Floor(Math.Min(xscale, yscale)));
+            }, options);
         }
 
-        private void MoveCamera(PointD newPos, float newZoom, CameraOptions options)
+        private void MoveCamera(PointD newPos, Func<float> newZoom, CameraOptions options)
         {
             {
                 // Start values are captured once. Each animation frame interpolates from them, and
@@ -2253,7 +2257,7 @@ namespace Diagram.GDI
                         new DelegateAnimator(600, null,
                             (time, param) =>
                             {
-                                CameraZoomPercent = (float)mix(startZoom, newZoom, time);
+                                CameraZoomPercent = (float)mix(startZoom, newZoom(), time);
                             }));
                 }
                 if ((options & CameraOptions.Move) != 0)

@@ -139,6 +139,26 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ZoomToFitAllFitsTheSizeTheDiagramIsShownAt()
+        {
+            IDiagramNode pit, mill;
+            var diagram = CreateDiagram(out pit, out mill);
+            diagram.AnimationManager.Enabled = true;
+
+            // Asked for at the size the diagram is built with, as a step panel does while it is
+            // built, then shown 326 wide: the nodes' bounds, 280 by 80, fit the 326 it is shown at.
+            diagram.ZoomToFitAll();
+            diagram.Width = 326;
+            foreach (var animation in diagram.AnimationManager.Animations.ToArray())
+            {
+                animation.Update(animation.Duration);
+            }
+
+            Assert.Equal(116f, diagram.CameraZoomPercent);
+            Assert.Equal(new PointD(0, 0), diagram.CameraTarget);
+        }
+
+        [Fact]
         public void EasingAnimatorFollowsItsCurveAndStopsAtTheEnd()
         {
             var target = new Target { Value = 10 };
