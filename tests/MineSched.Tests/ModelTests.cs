@@ -98,7 +98,7 @@ namespace MineSched.Tests
             Assert.Equal(25, total.Mass);
             Assert.Equal(10, total.Volume);
             Assert.True(double.IsNaN(total.Length));
-            Assert.Equal(1200, total[iron].Value);
+            Assert.Equal(600, total[iron].Value);
             Assert.Equal(new[] { "Fe" }, total.Qualities.Select(q => q.Name));
         }
 

@@ -3,10 +3,13 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using MineSched.Logic;
+using MineSched.Logic.Outputs;
+using MineSched.Logic.Outputs.SeriesCollectors;
 using MineSched.Logic.PrepareModel;
 using MineSched.Logic.ScheduleEngineConverter;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
+using MineSched.Model.Charting;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
@@ -42,7 +45,7 @@ namespace MineSched.Tests
 
         /// <summary>
         /// Three daily periods; one shovel at 10 t an hour; two pits of ore, each on its CSV model
-        /// (600 t in two rows, 1000 t).
+        /// (500 t in two rows at 60 FE, 1000 t at 40 FE).
         /// </summary>
         private Scenario MakeScenario(bool secondAfterFirst)
         {
@@ -51,8 +54,8 @@ namespace MineSched.Tests
             scenario.Filename = Path.Combine(folder, "Pits" + FileTools.MineSchedExtension);
             scenario.WorkingDirectory = new DirectoryReference(folder);
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "a.csv"), "MAT,VOL,MASS\nORE,100,250\nORE,140,350\n");
-            File.WriteAllText(Path.Combine(folder, "b.csv"), "MAT,VOL,MASS\nORE,400,1000\n");
+            File.WriteAllText(Path.Combine(folder, "a.csv"), "MAT,VOL,MASS,FE\nORE,100,250,60\nORE,100,250,60\n");
+            File.WriteAllText(Path.Combine(folder, "b.csv"), "MAT,VOL,MASS,FE\nORE,400,1000,40\n");
             schedule.SchedulingStartDate = new DateTime(2026, 1, 1);
             schedule.PeriodDefinitions.Clear();
             schedule.PeriodDefinitions.Add(new SchedulingPeriodDefinition(3, SchedulingPeriodDefinition.TimeUnitType.Days, 1));
@@ -116,11 +119,20 @@ namespace MineSched.Tests
         public void LocationPrecedenceDelaysTheSecondPitUntilTheFirstIsMined()
         {
             var scenario = MakeScenario(true);
+            var fe = new MaterialQualityDefinition { Code = "FE" };
+            foreach (var model in scenario.ScheduleDefinition.GeologicalModels)
+                fe.ModelAttributes[model] = "FE";
+            scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(fe);
 
             Run(scenario);
 
-            Assert.Equal(new[] { 240.0, 240, 120 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
-            Assert.Equal(new[] { 0.0, 0, 120 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+            Assert.Equal(new[] { 240.0, 240, 20 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
+            Assert.Equal(new[] { 0.0, 0, 220 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+            // The dashboard's grade of the last period is the mass-weighted average of both pits'.
+            var grade = new SeriesDefinition { ChartedQuality = "FE" };
+            var series = new System.Collections.Generic.Dictionary<CachedReportingColumn, string[]>();
+            new DotNetSeriesValuesCollector(scenario, new[] { grade }, new ResultsAggregator(scenario, 1, 3)).GetValues(series);
+            Assert.Equal((20 * 60 + 220 * 40) / 240.0, double.Parse(series[new CachedReportingColumn(grade)][3], CultureInfo.InvariantCulture), 3);
             // The results hold the precedence the schedule used, PitA before PitB.
             var precedence = scenario.ResultsReader.PrecedenceTable.ActivityPrecedences.Single();
             Assert.Equal(new[] { "PitA", "PitB" }, new[] { precedence.PrimaryLocation.Name, precedence.SecondaryLocation.Name });

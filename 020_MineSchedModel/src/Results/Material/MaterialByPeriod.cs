@@ -21,8 +21,8 @@ namespace MineSched.Model.Results.Material
         public int Period { get; set; }
 
         /// <summary>
-        /// Adds the mass, volume, length and quantities of another container to this one; the
-        /// period stays this one's.
+        /// Adds the mass, volume and length of another container to this one and averages their
+        /// grades by weight; the period stays this one's.
         /// </summary>
         public void CumulateFrom(MaterialContainer other)
         {

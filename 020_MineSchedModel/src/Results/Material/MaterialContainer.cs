@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace MineSched.Model.Results.Material
 {
     /// <summary>
-    /// An amount of material: its mass, volume and length, and the quantity of each quality or
-    /// user defined parameter it carries (weighted values, e.g. mass x grade, so that they add up).
+    /// An amount of material: its mass, volume and length, and the value of each quality or user
+    /// defined parameter it carries (a grade as reports show it, e.g. 2.5 % over its mass).
     /// Mass, volume and length are NaN until set.
     /// </summary>
     [Serializable]
@@ -69,11 +69,14 @@ namespace MineSched.Model.Results.Material
         }
 
         /// <summary>
-        /// Adds another container's amounts, and when asked its quantities, to this one's. A NaN
-        /// (unset) amount counts as nothing, so the sum is NaN only where both are unset.
+        /// Adds another container's amounts, and when asked its qualities, to this one's. A NaN
+        /// (unset) amount counts as nothing, so the sum is NaN only where both are unset. An
+        /// averaged quality takes the average of both, weighted by what each held before (e.g.
+        /// 20 t at 60 and 220 t at 40 give 41.67); others add up.
         /// </summary>
         protected void AddFrom(MaterialContainer other, bool withQualities)
         {
+            var before = new MaterialContainer { Mass = Mass, Volume = Volume, Length = Length };
             Mass = Add(Mass, other.Mass);
             Volume = Add(Volume, other.Volume);
             Length = Add(Length, other.Length);
@@ -85,10 +88,28 @@ namespace MineSched.Model.Results.Material
             {
                 Quantity quantity;
                 if (quantities.TryGetValue(pair.Key, out quantity))
-                    quantity.Value = Add(quantity.Value, pair.Value.Value);
+                    quantity.Value = before.Combine(qualities[pair.Key] as IGenericValue, quantity.Value, other, pair.Value.Value);
                 else
                     quantities[pair.Key] = new Quantity { Value = pair.Value.Value };
             }
+        }
+
+        /// <summary>
+        /// As the engine's qualities: one reported as an aggregate or weighted by nothing adds up;
+        /// any other is averaged by volume, length or else mass. No weight at all gives NaN.
+        /// </summary>
+        private double Combine(IGenericValue quality, double value, MaterialContainer other, double otherValue)
+        {
+            if (quality == null || quality.ReportBy == ValueAggregation.Aggregate || quality.WeightBy == ValueWeighting.None)
+                return Add(value, otherValue);
+            double weight = Weight(quality.WeightBy), otherWeight = other.Weight(quality.WeightBy);
+            return Add(value * weight, otherValue * otherWeight) / (weight + otherWeight);
+        }
+
+        private double Weight(ValueWeighting weightBy)
+        {
+            double weight = weightBy == ValueWeighting.Volume ? Volume : weightBy == ValueWeighting.Length ? Length : Mass;
+            return double.IsNaN(weight) ? 0 : weight;
         }
 
         private static double Add(double a, double b)
