@@ -349,6 +349,17 @@ namespace MineSched.UI.Development
 			base.Dispose(disposing);
 		}
 
+		/// <summary>
+		/// The canvas pre-disposes before the step that shares its filter and scenario, so the scene
+		/// lets go of them here, while the canvas still has its scenario; Dispose then destroys it.
+		/// </summary>
+		internal override void OnPreDispose()
+		{
+			if (scene != null)
+				scene.Dispose();
+			base.OnPreDispose();
+		}
+
 		private void DestroyScene()
 		{
 			if (scene != null)
