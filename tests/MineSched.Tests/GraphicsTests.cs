@@ -99,7 +99,7 @@ namespace MineSched.Tests
 
         /// <summary>
         /// Two headings of an underground scenario, drawn by the scene into its canvas's 3-D view, and a
-        /// heading loaded after it.
+        /// heading and a location added after it.
         /// </summary>
         [Fact]
         public void SceneDrawsEachHeadingsCentreline()
@@ -126,6 +126,19 @@ namespace MineSched.Tests
                 design.Headings = design.Headings.Concat(new[] { decline }).ToArray();
                 scene.Draw();
                 Assert.Same(decline, Assert.Single(scene.GetEntities(decline)).Data);
+
+                // So is a location added after it, and it goes once the location is removed.
+                var file = Path.Combine(Path.GetTempPath(), "scene-stope.dtm");
+                File.WriteAllText(file, "MINESCHED-GEOMETRY\t1\nTRIOBJECT\t1\nTRISOLATION\t1\nTRIANGLE\t0\t0\t-5\t10\t0\t-5\t10\t10\t-5\n");
+                var stope = new LocationDefinition { Name = "Stope", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining };
+                stope.GeometrySource = new Util.Shared.Geometry.FileGeometrySource(Path.GetTempPath(), file);
+                scenario.ScheduleDefinition.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Locations] = true;
+                scenario.ScheduleDefinition.Locations.Add(stope);
+                scene.Draw();
+                Assert.Same(stope, Assert.Single(scene.GetEntities(stope)).Data);
+                scenario.ScheduleDefinition.Locations.Remove(stope);
+                scene.Draw();
+                Assert.Empty(scene.GetEntities(stope));
             }
         }
     }

@@ -224,13 +224,15 @@ namespace MineSched.Logic.ScheduleSetup
 		protected override void OnConnectScenario()
 		{
 			base.OnConnectScenario();
-			CurrentDevelopment.Design.HeadingsChanged += Design_HeadingsChanged;
+			CurrentDevelopment.Design.HeadingsChanged += ScheduleItems_Changed;
+			CurrentSchedule.LocationsWithGraphicsChanged += ScheduleItems_Changed;
 			InvalidateCaches();
 		}
 
 		protected override void OnDisconnectScenario()
 		{
-			CurrentDevelopment.Design.HeadingsChanged -= Design_HeadingsChanged;
+			CurrentDevelopment.Design.HeadingsChanged -= ScheduleItems_Changed;
+			CurrentSchedule.LocationsWithGraphicsChanged -= ScheduleItems_Changed;
 			history.Clear();
 			permanentFilter = null;
 			InvalidateCaches();
@@ -247,10 +249,10 @@ namespace MineSched.Logic.ScheduleSetup
 		}
 
 		/// <summary>
-		/// A design loaded or unloaded changes the headings there are, so what the filter shows
-		/// changes with it.
+		/// A design loaded or unloaded, or a location added, removed or renamed, changes the items
+		/// there are, so what the filter shows changes with it.
 		/// </summary>
-		private void Design_HeadingsChanged(object sender, EventArgs e)
+		private void ScheduleItems_Changed(object sender, EventArgs e)
 		{
 			var invalidated = Invalidated;
 			if (invalidated != null)
