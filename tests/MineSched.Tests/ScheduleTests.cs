@@ -123,6 +123,11 @@ namespace MineSched.Tests
             foreach (var model in scenario.ScheduleDefinition.GeologicalModels)
                 fe.ModelAttributes[model] = "FE";
             scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(fe);
+            // The data setup's summary of PitA's model (two 250 t rows at 60 FE) holds its grade.
+            var modelA = scenario.ScheduleDefinition.Locations.Single(l => l.Name == "PitA").GeologicalSource;
+            Logic.GeoData.GeologicalModelHelper.UpdateAttributes(modelA, null);
+            new Logic.DataPresentation.GeoData.CSVModelSummaryDataProvider((CSVModelSource)modelA).RefreshData(new Host());
+            Assert.Equal(60, modelA.GetSummaryData()["ORE"][fe].Value, 6);
 
             Run(scenario);
 

@@ -126,12 +126,12 @@ namespace MineSched.Logic.GeoData
                 string qualAttrib = qualDef.ModelAttributes[model];
                 if (qualAttrib != null && point.Attributes.ContainsKey(qualAttrib))
                 {
-                    // Non-weighted qualities and unknown weightings keep a weight of 1, so the raw
-                    // value is stored.
+                    // An aggregated quality weighted by volume or mass is stored as value x weight;
+                    // any other keeps a weight of 1, so the raw value (a grade) is stored.
                     double weightAdjust = 1;
                     switch (qualDef.ReportBy)        //Aggregate to Weight/Volume or Allof
                     {
-                        case ValueAggregation.Average:
+                        case ValueAggregation.Aggregate:
                             switch (qualDef.WeightBy)        //Aggregate to Weight/Volume or Allof
                             {
                                 case ValueWeighting.Volume:
@@ -246,7 +246,7 @@ namespace MineSched.Logic.GeoData
                     double aggregate;
                     switch (qualDef.ReportBy)        //Aggregate to Weight/Volume or Allof
                     {
-                        case ValueAggregation.Average:
+                        case ValueAggregation.Aggregate:
                             switch (qualDef.WeightBy)        //Aggregate to Weight/Volume or Allof
                             {
                                 case ValueWeighting.Volume:
