@@ -99,7 +99,7 @@ namespace MineSched.Tests
 
         /// <summary>
         /// Two headings of an underground scenario, drawn by the scene into its canvas's 3-D view, and a
-        /// heading and a location added after it.
+        /// heading, a location and a haulage result added after it.
         /// </summary>
         [Fact]
         public void SceneDrawsEachHeadingsCentreline()
@@ -139,6 +139,15 @@ namespace MineSched.Tests
                 scenario.ScheduleDefinition.Locations.Remove(stope);
                 scene.Draw();
                 Assert.Empty(scene.GetEntities(stope));
+
+                // And haulage results loaded after it.
+                var haul = new Model.Haulage.HaulageResultLine { Period = 1 };
+                haul.AddPoint(0, 0, 0, 20);
+                haul.AddPoint(40, 0, 0, 20);
+                scenario.ScheduleDefinition.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HaulageResults] = true;
+                scenario.ScheduleDefinition.HaulageResultLines.Add(haul);
+                scene.Draw();
+                Assert.Single(canvas.View.Entities, e => e.Data == haul);
             }
         }
     }

@@ -226,6 +226,7 @@ namespace MineSched.Logic.ScheduleSetup
 			base.OnConnectScenario();
 			CurrentDevelopment.Design.HeadingsChanged += ScheduleItems_Changed;
 			CurrentSchedule.LocationsWithGraphicsChanged += ScheduleItems_Changed;
+			CurrentSchedule.HaulageResultLines.ListChanged += ScheduleItems_Changed;
 			InvalidateCaches();
 		}
 
@@ -233,6 +234,7 @@ namespace MineSched.Logic.ScheduleSetup
 		{
 			CurrentDevelopment.Design.HeadingsChanged -= ScheduleItems_Changed;
 			CurrentSchedule.LocationsWithGraphicsChanged -= ScheduleItems_Changed;
+			CurrentSchedule.HaulageResultLines.ListChanged -= ScheduleItems_Changed;
 			history.Clear();
 			permanentFilter = null;
 			InvalidateCaches();
@@ -249,8 +251,8 @@ namespace MineSched.Logic.ScheduleSetup
 		}
 
 		/// <summary>
-		/// A design loaded or unloaded, or a location added, removed or renamed, changes the items
-		/// there are, so what the filter shows changes with it.
+		/// A design loaded or unloaded, a location added, removed or renamed, or haulage results
+		/// loaded change the items there are, so what the filter shows changes with it.
 		/// </summary>
 		private void ScheduleItems_Changed(object sender, EventArgs e)
 		{
