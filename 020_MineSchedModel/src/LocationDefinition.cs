@@ -39,7 +39,6 @@ namespace MineSched.Model
 			DevelopmentByActivity,
 			TemporaryStorage,
 			UG,
-			Material,
 			Location,
 		}
 
@@ -264,7 +263,6 @@ namespace MineSched.Model
 			Rectangle,
 			Both,
 			OreBin,
-			Location3D,
 			Horizontal,
 			HeadingConfiguration,
 			ExternallyCrushed,

@@ -108,9 +108,9 @@ namespace MineSched.UI.Production.ScheduleSetup
                 return
                     new Option[] 
                     {
-                        Option.Area,
+                        Option.Locations,
                         Option.Connections,
-                        Option.Label,
+                        Option.LocationNames,
                     };
             }
         }
@@ -119,7 +119,7 @@ namespace MineSched.UI.Production.ScheduleSetup
         {
             get
             {
-                return new Option[] {Option.Text, Option.Area};
+                return new Option[] {Option.LocationNames, Option.Locations};
             }
         }
         #endregion AvailableDisplayOptions
@@ -215,7 +215,7 @@ namespace MineSched.UI.Production.ScheduleSetup
         protected override IScheduleItemFilter SectionFilter
         {
             // The canvas shows only 3D material locations while this section is active.
-            get { return new LocationFilter(LocationDefinition.LocationTypes.Material, LocationDefinition.LocationConfiguration.Location3D); }
+            get { return new LocationFilter(LocationDefinition.LocationTypes.Mining, LocationDefinition.LocationConfiguration.Underground); }
         }
 
         protected override void OnConnectCanvas()
