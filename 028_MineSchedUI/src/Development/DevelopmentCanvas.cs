@@ -1307,12 +1307,12 @@ namespace MineSched.UI.Development
 				CreateInfo(barCheckItemLocationRates, Model.DisplayOptions.Option.LocationRates, funcVisLocations),
 				CreateInfo(barCheckItemLocationPriorities, Model.DisplayOptions.Option.LocationPriorities, funcVisLocations),
 				// Sequenced Objects
-				CreateInfo(barCheckItemSequencedObjects, Model.DisplayOptions.Option.SequencedObjects, funcVisObjects),
-				CreateInfo(barCheckItemSequencedSeqNumbers, Model.DisplayOptions.Option.SequencedObjectSeqNumber, funcVisObjects),
-				CreateInfo(barCheckItemSequencedStringNumbers, Model.DisplayOptions.Option.SequencedObjectNumber, funcVisObjects),
+				CreateInfo(barCheckItemSequencedObjects, Model.DisplayOptions.Option.GraphicalSequenceObjects, funcVisObjects),
+				CreateInfo(barCheckItemSequencedSeqNumbers, Model.DisplayOptions.Option.GraphicalSequenceNumbers, funcVisObjects),
+				CreateInfo(barCheckItemSequencedStringNumbers, Model.DisplayOptions.Option.GraphicalSequenceStringNumbers, funcVisObjects),
 				// Haulage
-				CreateInfo(barCheckItemLineGeometry, Model.DisplayOptions.Option.LineGeometry, funcVisLines),
-				CreateInfo(barCheckItemLineNames, Model.DisplayOptions.Option.LineNames, funcVisLines),
+				CreateInfo(barCheckItemLineGeometry, Model.DisplayOptions.Option.HaulLines, funcVisLines),
+				CreateInfo(barCheckItemLineNames, Model.DisplayOptions.Option.HaulLineNames, funcVisLines),
 				CreateInfo(barCheckItemHaulageResults, Model.DisplayOptions.Option.HaulageResults, funcVisResultsLines),
 				// layer menu
 				CreateInfo(barCheckItemHeadings, Model.DisplayOptions.Option.LevelHeadings, funcVisUnderground),

@@ -94,8 +94,8 @@ namespace MineSched.UI.SetupSchedule
 			{
 				return new Option[]
 				{
-					Option.SortingAndDesignBlocks, 
-					Option.PolygonLabels, 
+					Option.GraphicalSequenceNumbers, 
+					Option.GraphicalSequenceStringNumbers, 
 					Option.DesignData
 				};
 			}
@@ -107,8 +107,8 @@ namespace MineSched.UI.SetupSchedule
 			{
 				return new Option[]
 				{
-					Option.SequencedPolygons, 
-					Option.SortingAndDesignBlocks
+					Option.GraphicalSequenceObjects, 
+					Option.GraphicalSequenceNumbers
 				};
 			}
 		}

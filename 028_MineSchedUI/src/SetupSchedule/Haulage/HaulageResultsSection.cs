@@ -87,7 +87,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             get
             {
                 // The display options shown when in this view.
-                return new[] { Option.HaulageResultSections, Option.LoadingNodes, Option.DumpingNodes, Option.Velocities,  };
+                return new[] { Option.HaulageResults, Option.LoadingNodes, Option.DumpingNodes, Option.Velocities,  };
             }
         }
 
@@ -103,7 +103,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
         protected override Option[] AutoDisplayOptions
         {
-            get { return new[] { Option.HaulageResultSections }; }
+            get { return new[] { Option.HaulageResults }; }
         }
 
         protected override IScheduleItemFilter SectionFilter

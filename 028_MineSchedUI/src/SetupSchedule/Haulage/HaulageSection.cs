@@ -76,9 +76,9 @@ namespace MineSched.UI.SetupSchedule.Haulage
             {
                 return new Model.DisplayOptions.Option[]
                     {
-                        Model.DisplayOptions.Option.DisplayHauls,
+                        Model.DisplayOptions.Option.HaulLines,
                         Model.DisplayOptions.Option.DisplayDots,
-                        Model.DisplayOptions.Option.ShowHaulageLabels,
+                        Model.DisplayOptions.Option.HaulLineNames,
                         Model.DisplayOptions.Option.ShowDots,
                         Model.DisplayOptions.Option.ShowData,
                     }; 
@@ -102,7 +102,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             {
                 return new Model.DisplayOptions.Option[]
                     {
-                        Model.DisplayOptions.Option.DisplayHauls,
+                        Model.DisplayOptions.Option.HaulLines,
                     };
             }
         }
