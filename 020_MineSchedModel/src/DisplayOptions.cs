@@ -150,7 +150,6 @@ namespace MineSched.Model
 			ZoomToFilteredArea,
 			ZoomToCurrentTime,
 			FilterPanel,
-			ZoomToAll,
 		}
 		public enum StandardParameter 
 		{

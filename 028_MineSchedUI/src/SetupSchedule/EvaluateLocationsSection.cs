@@ -57,8 +57,8 @@ namespace MineSched.UI.SetupSchedule
 				return new Option[]
 				{
 					Option.Solids, 
-					Option.DesignCubes, 
-					Option.DesignData
+					Option.Locations, 
+					Option.LocationNames
 				};
 			}
 		}
@@ -69,8 +69,8 @@ namespace MineSched.UI.SetupSchedule
 			{
 				return new Option[]
 				{
-					Option.DesignDataLabels, 
-					Option.DesignCubes
+					Option.LocationNames, 
+					Option.Locations
 				};
 			}
 		}

@@ -85,7 +85,7 @@ namespace MineSched.UI.SetupSchedule
             {
                 return new Option[]
                 {
-                    Option.ZoomToAll,
+                    Option.Locations,
                     Option.ZoomToSelectionArea,
                     Option.ZoomToFilteredArea
                 };
