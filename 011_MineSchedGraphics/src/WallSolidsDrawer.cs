@@ -49,7 +49,7 @@ namespace MineSched.Graphics
 
 		protected override bool IsEntityDisplayEnabled
 		{
-			get { return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.WallSolidsMesh]; }
+			get { return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.WallSolids]; }
 		}
 
 		protected override bool TryUpdateEntities(Heading item, GraphicsItems graphics)

@@ -1286,10 +1286,10 @@ namespace MineSched.UI.Development
 			displayMenuInfo = new List<DisplayMenuItemInfo>
 			{
 				// Heading menu
-				CreateInfo(barCheckItemHeadingNames, Model.DisplayOptions.Option.Names, funcVisHeadings),
+				CreateInfo(barCheckItemHeadingNames, Model.DisplayOptions.Option.HeadingNames, funcVisHeadings),
 				CreateInfo(barCheckItemDirection, Model.DisplayOptions.Option.Directions, funcVisHeadings),
 				CreateInfo(barCheckItemWalls, Model.DisplayOptions.Option.WallOutlines, funcVisHeadings),
-				CreateInfo(barCheckItemSolids, Model.DisplayOptions.Option.Solids, funcVisHeadings),
+				CreateInfo(barCheckItemSolids, Model.DisplayOptions.Option.WallSolids, funcVisHeadings),
 				CreateInfo(barCheckItemStartPoints, Model.DisplayOptions.Option.StartPoints, funcVisHeadings),
 				CreateInfo(barCheckItemParameterChanges, Model.DisplayOptions.Option.ParameterChanges, funcVisHeadings),
 				CreateInfo(barCheckItemTrackingDates, Model.DisplayOptions.Option.TrackingDates, funcVisHeadings),

@@ -56,7 +56,7 @@ namespace MineSched.UI.SetupSchedule
 			{
 				return new Option[]
 				{
-					Option.Solids, 
+					Option.WallSolids, 
 					Option.Locations, 
 					Option.LocationNames
 				};
