@@ -212,6 +212,8 @@ namespace DevExpress.XtraEditors.ViewInfo
         public override void CalcViewInfo(Graphics g)
         {
             base.CalcViewInfo(g);
+            // The items draw their own captions; the edit value's text is not drawn over them.
+            SetDisplayText(string.Empty);
             var props = Item as RepositoryItemRadioGroup;
             int count = props != null ? props.Items.Count : 0;
             ItemRects = new Rectangle[count];
