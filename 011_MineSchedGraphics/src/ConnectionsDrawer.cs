@@ -32,7 +32,7 @@ namespace MineSched.Graphics
 
         protected override bool IsEntityDisplayEnabled
         {
-            get { return this.Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.ManualSequences]; }
+            get { return this.Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Connections]; }
         }
 
         public override void OnHeadingPropertiesChanged(Heading[] headings)

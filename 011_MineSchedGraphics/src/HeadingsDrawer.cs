@@ -59,7 +59,7 @@ namespace MineSched.Graphics
         {
             // Arrows are set on the existing entities in place, so only an update is needed, not a
             // full redraw.
-            if (option == DisplayOptions.Option.HeadingArrows)
+            if (option == DisplayOptions.Option.Directions)
             {
                 MarkAllItemsForUpdate();
             }
@@ -194,7 +194,7 @@ namespace MineSched.Graphics
 
         private void UpdateHeadingArrows(Heading heading, IEnumerable<IGraphicsLineEntity> lineEntities)
         {
-            var showHeadingArrows = DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HeadingArrows] || ForceShowHeadingArrows;
+            var showHeadingArrows = DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Directions] || ForceShowHeadingArrows;
             foreach (var entity in lineEntities)
             {
                 if (showHeadingArrows && selectableHeadings.ContainsKey(heading))

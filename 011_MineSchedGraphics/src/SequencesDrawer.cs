@@ -63,7 +63,7 @@ namespace MineSched.Graphics
         {
             get
             {
-                return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Manual_Sequences];
+                return Canvas.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.Precedences];
             }
         }
 

@@ -47,7 +47,7 @@ namespace MineSched.UI.Development.Sections
                            {
                                Option.DigPolygons,
                                Option.Centrelines,
-                               Option.HeadingArrows,
+                               Option.Directions,
                                Option.HeadingNames,
                                Option.Connections,
                                Option.Profiles,
