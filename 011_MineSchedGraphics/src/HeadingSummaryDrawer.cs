@@ -99,8 +99,8 @@ namespace MineSched.Graphics
                 // labels are never generated.
                 if (options.HasDisplayedParameters && (options[DisplayOptions.Option.Parameters]) // Note: This is if ShowParameters label option is enabled
                  || options[DisplayOptions.Option.HeadingNames] 
-                 || options[DisplayOptions.Option.LocationRates]
-                 || options[DisplayOptions.Option.LocationPriorities]
+                 || options[DisplayOptions.Option.HeadingRates]
+                 || options[DisplayOptions.Option.HeadingPriorities]
                 )
                     any = true;
                 return any;
@@ -178,12 +178,12 @@ namespace MineSched.Graphics
                 {
                     var labelText = CanvasGraphicsHelper.GetInitialParameterLabelText(heading, this.Scenario.ScheduleDefinition);
                     MiningRateRule rule;
-                    if (this.startingRates.TryGetValue(heading, out rule) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.LocationRates])
+                    if (this.startingRates.TryGetValue(heading, out rule) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HeadingRates])
                     {
                         labelText.Add(rule.Value);
                     }
                     PriorityDefinition rule2;
-                    if (this.startingPriorities.TryGetValue(heading, out rule2) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.LocationPriorities])
+                    if (this.startingPriorities.TryGetValue(heading, out rule2) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HeadingPriorities])
                     {
                         // Invariant culture keeps the priority from picking up locale-specific
                         // formatting.

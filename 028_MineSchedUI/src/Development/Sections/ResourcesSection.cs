@@ -45,7 +45,7 @@ namespace MineSched.UI.Development.Sections {
 		protected override Option[] AvailableDisplayOptions {
 			get {
 				return new[]{
-					Option.Resources,
+					Option.HeadingResources,
 					Option.Task,
 					Option.Unit,
 					Option.ShutdownSingleResource,
@@ -54,7 +54,7 @@ namespace MineSched.UI.Development.Sections {
 					Option.ElementNumbers,
 					Option.Numbers,
 					Option.Links,
-					Option.DevelopmentRates,
+					Option.HeadingRates,
 					Option.GroupHeadingConstraints,
 					Option.ConveyorRouting,
 					Option.Multiplexers,
@@ -66,7 +66,7 @@ namespace MineSched.UI.Development.Sections {
 
 		protected override Option[] AutoDisplayOptions {
 			get {
-				return new Option[] { Option.DevelopmentRates, Option.GroupHeadingConstraints, Option.Multiplexers };
+				return new Option[] { Option.HeadingRates, Option.GroupHeadingConstraints, Option.Multiplexers };
 			}
 		}
 
