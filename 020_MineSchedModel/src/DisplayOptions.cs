@@ -97,8 +97,6 @@ namespace MineSched.Model
 			ShowHeadings,
 			ShowHaulage,
 			ShowHeadingDetails,
-			ShowLocations,
-			ShowHaulageHeadings,
 			None,
 			Task,
 			Unit,

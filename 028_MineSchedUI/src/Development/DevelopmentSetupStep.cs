@@ -1378,12 +1378,12 @@ namespace MineSched.UI.Development
 
         private bool IsSectionCaringAboutLocations
         {
-            get { return FilteredScheduleSetup.PermanentFilter is LocationFilter || developmentCanvas1.IsDisplayOptionChecked(Option.ShowLocations); }
+            get { return FilteredScheduleSetup.PermanentFilter is LocationFilter || developmentCanvas1.IsDisplayOptionChecked(Option.Locations); }
         }
 
         private bool IsSectionCaringAboutHaulage
         {
-        get { return FilteredScheduleSetup.PermanentFilter is HaulageResultLineFilter || developmentCanvas1.IsDisplayOptionChecked(Option.ShowHaulageHeadings); }
+        get { return FilteredScheduleSetup.PermanentFilter is HaulageResultLineFilter || developmentCanvas1.IsDisplayOptionChecked(Option.HaulageResults); }
         }
 
         private void repositoryItemButtonEditFilter_KeyDown(object sender, KeyEventArgs e)
