@@ -76,22 +76,23 @@ namespace MineSched.Model.Results.Material
         /// </summary>
         protected void AddFrom(MaterialContainer other, bool withQualities)
         {
-            var before = new MaterialContainer { Mass = Mass, Volume = Volume, Length = Length };
+            // Qualities first, while this container still holds its own amounts to weight by.
+            if (withQualities)
+            {
+                foreach (var pair in other.qualities)
+                    qualities[pair.Key] = pair.Value;
+                foreach (var pair in other.quantities)
+                {
+                    Quantity quantity;
+                    if (quantities.TryGetValue(pair.Key, out quantity))
+                        quantity.Value = Combine(qualities[pair.Key] as IGenericValue, quantity.Value, other, pair.Value.Value);
+                    else
+                        quantities[pair.Key] = new Quantity { Value = pair.Value.Value };
+                }
+            }
             Mass = Add(Mass, other.Mass);
             Volume = Add(Volume, other.Volume);
             Length = Add(Length, other.Length);
-            if (!withQualities)
-                return;
-            foreach (var pair in other.qualities)
-                qualities[pair.Key] = pair.Value;
-            foreach (var pair in other.quantities)
-            {
-                Quantity quantity;
-                if (quantities.TryGetValue(pair.Key, out quantity))
-                    quantity.Value = before.Combine(qualities[pair.Key] as IGenericValue, quantity.Value, other, pair.Value.Value);
-                else
-                    quantities[pair.Key] = new Quantity { Value = pair.Value.Value };
-            }
         }
 
         /// <summary>
