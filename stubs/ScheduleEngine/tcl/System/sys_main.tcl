@@ -11,6 +11,8 @@
 
 namespace eval ::MineSchedEngine {}
 
+source -encoding utf-8 [file join [file dirname [info script]] geometry.tcl]
+
 # A message of the engine: printed (so it comes back as a message) and added to the run's log file.
 proc ::MineSchedEngine::Message { text } {
     puts $text
