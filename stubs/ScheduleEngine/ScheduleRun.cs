@@ -5,7 +5,9 @@
 // the blocks of its location in load order; each block's material goes to the first movement that
 // takes its class, else to the default stockpile. Everything done is written into the results
 // writer, with the length developed for headings and the mining resources' capacities, and for
-// each activity at a location that waited on another's finish, the one it waited on last.
+// each activity at a location that waited on another's finish, the one it waited on last, and the
+// resources' working times. The locations of each kind, with the properties the run used, are
+// written to Setup/locations_<kind>.csv in the results folder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +45,13 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         public void ProcessAll()
         {
             LoadBlocks();
+            foreach (var resource in setup.resources)
+            {
+                foreach (var range in resource.workingTimes)
+                {
+                    writer.ResourceTable.AddResourceWorkingTime(new ResourceWorkingTime { Resource = resource.ResultsResource, Start = range.Item1, End = range.Item2 });
+                }
+            }
             // The mining resources' capacities, each from the date it holds from.
             foreach (var resource in setup.resources.Where(r => r.ResultsResource is MiningResource))
             {
@@ -88,6 +97,37 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             foreach (var pair in setup.tasks.Select(t => Tuple.Create(Worked(t.WhenCanStart.WaitsOn()), Worked(t))).Where(p => p.Item1 != null && p.Item2 != null && !p.Item1.Equals(p.Item2)).Distinct())
             {
                 writer.PrecedenceTable.AddActivityPrecedence(new ActivityPrecedence(pair.Item1.Item1, pair.Item1.Item2, pair.Item2.Item1, pair.Item2.Item2));
+            }
+            WriteSetupFiles();
+        }
+
+        /// <summary>
+        /// The locations the run used, a file each kind: mining locations with their method and
+        /// blocks, fill locations with their method, stockpiles and processes with their position.
+        /// </summary>
+        private void WriteSetupFiles()
+        {
+            var locations = setup.Locations;
+            WriteSetupFile("locations_mining.csv", "NAME,TYPE,MINING METHOD,BLOCKS,VOLUME", setup.miningLocations.Select(l => new object[]
+            {
+                l.Name, l.ResultsLocation is DevelopmentLocation ? "Development" : "Production", Method(((SpatialLocation)l.ResultsLocation).Description),
+                l.Blocks.Count, l.Blocks.Sum(b => b.Results.Volume)
+            }));
+            WriteSetupFile("locations_fill.csv", "NAME,MINING METHOD", locations.FillLocations.Select(l => new object[] { l.Name, Method(l.Description) }));
+            WriteSetupFile("locations_stockpile.csv", "NAME,X,Y,Z,HIDDEN", locations.Stockpiles.Select(l => new object[] { l.Name, l.X, l.Y, l.Z, l.Hidden }));
+            WriteSetupFile("locations_process.csv", "NAME,X,Y,Z", locations.Processes.Select(l => new object[] { l.Name, l.X, l.Y, l.Z }));
+        }
+
+        private static string Method(SpatialLocationDescription description)
+        {
+            return description == null || description.MiningMethod == null ? string.Empty : description.MiningMethod.GetType().Name;
+        }
+
+        private void WriteSetupFile(string name, string header, IEnumerable<object[]> rows)
+        {
+            using (var file = setup.ResultsFolder.GetTextWriter(System.IO.Path.Combine("Setup", name), MineSched.PublishResults.TextWriterMode.Create, System.Text.Encoding.UTF8))
+            {
+                MineSched.Util.IO.CSVTools.SaveCSV(file, new[] { header.Split(',') }.Concat(rows.Select(r => r.Select(v => System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray())));
             }
         }
 

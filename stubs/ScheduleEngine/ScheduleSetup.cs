@@ -66,6 +66,11 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             get { return reader.MaterialTable; }
         }
 
+        internal ILocationTableReader Locations
+        {
+            get { return reader.LocationTable; }
+        }
+
         internal StockpileSetup DefaultStockpile { get; private set; }
 
         internal int ForcedRounding { get; private set; }

@@ -113,6 +113,9 @@ namespace MineSched.Tests
             var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv"));
             Assert.Contains(report, l => l.Contains("PitB") && l.Contains("240"));
             Assert.True(File.Exists(scenario.EnsureResultsPath("schedule.results")));
+            // The InSite budget forecast zips the run's results and the locations it set up.
+            Assert.True(OutputsHelper.GenerateInSiteBudgetForecastContent(Path.Combine(folder, "forecast.zip"), scenario));
+            Assert.Contains("PitA,Production,", File.ReadAllText(scenario.EnsureResultsPath(Path.Combine("Setup", "locations_mining.csv"))));
         }
 
         [Fact]
