@@ -20,7 +20,19 @@ proc ::MineSchedEngine::GeometryFields { fields } {
 # The strings of a geometry file: a list of dicts with "name" and "segments" (a list of lists of points,
 # each point a list x y z [descriptions...]).
 proc ::MineSchedEngine::ReadStrings { path } {
+    return [dict get [ReadGeometry $path] strings]
+}
+
+# The triobjects of a geometry file, as WriteGeometry takes them: a list of dicts with "name" and
+# "triangles" (each triangle a list of nine coordinates), the triangles of all its trisolations together.
+proc ::MineSchedEngine::ReadTriobjects { path } {
+    return [dict get [ReadGeometry $path] triobjects]
+}
+
+# The strings and the triobjects of a geometry file (a dict of the two lists).
+proc ::MineSchedEngine::ReadGeometry { path } {
     set strings {}
+    set triobjects {}
     set lines [split [ReadFile $path] \n]
     if { [lindex [split [lindex $lines 0] \t] 0] ne "MINESCHED-GEOMETRY" } {
         error "$path is not a geometry file of the host stand-in"
@@ -41,9 +53,15 @@ proc ::MineSchedEngine::ReadStrings { path } {
                 dict set s segments $segments
                 lset strings end $s
             }
+            TRIOBJECT { lappend triobjects [dict create name [lindex $f 1] triangles {}] }
+            TRIANGLE {
+                set t [lindex $triobjects end]
+                dict lappend t triangles [lrange $f 1 9]
+                lset triobjects end $t
+            }
         }
     }
-    return $strings
+    return [dict create strings $strings triobjects $triobjects]
 }
 
 # Writes strings (as ReadStrings gives them) and triobjects (a list of dicts with "name" and "triangles",

@@ -7,11 +7,13 @@
 #   Check Parameters             writes the check report (lines "Error #n: ...") and prints each error
 #   Calculate Block Precedences  writes Precedences/blocks.bin: one block a prepared location, no
 #                                block precedences
-# Any other function is not provided by the stand-in and fails.
+# The geometry output functions (blocks, bench plans, end of period surfaces, periods into block models) are
+# in geometry_functions.tcl. Any other function is not provided by the stand-in and fails.
 
 namespace eval ::MineSchedEngine {}
 
 source -encoding utf-8 [file join [file dirname [info script]] geometry.tcl]
+source -encoding utf-8 [file join [file dirname [info script]] geometry_functions.tcl]
 
 # A message of the engine: printed (so it comes back as a message) and added to the run's log file.
 proc ::MineSchedEngine::Message { text } {
@@ -251,6 +253,10 @@ proc MineSchedRunFunction { name parameters } {
         "Prepare_Model" { return [::MineSchedEngine::PrepareModel $parameters] }
         "Check Parameters" { return [::MineSchedEngine::CheckParameters $parameters] }
         "Calculate Block Precedences" { return [::MineSchedEngine::CalculateBlockPrecedences $parameters] }
+        "Create Production Block Graphical Results" { return [::MineSchedEngine::CreateBlockGraphicalResults $parameters] }
+        "Create Production Bench Plans" { return [::MineSchedEngine::CreateBenchPlans $parameters] }
+        "Create Production End Of Period Surfaces" { return [::MineSchedEngine::CreateEndOfPeriodSurfaces $parameters] }
+        "Write Periods to Production Block Model" { return [::MineSchedEngine::WritePeriodsToBlockModel $parameters] }
         default { error "The stand-in scheduling engine does not provide the function \"$name\"" }
     }
 }
