@@ -45,7 +45,7 @@ namespace MineSched.Logic.Outputs
         {
             this.periodCount = scenario.ScheduleDefinition.TotalPeriodCount;
             this.scenario = scenario;
-            this.outputFolder = scenario.WorkingDirectory.GetAbsolutePath(outputFolder);
+            this.outputFolder = FileTools.GetAbsolutePath(scenario.WorkingDirectory, outputFolder);
             this.geometrySourceType = geometrySourceType;
             this.dateFormat = dateFormat;
             this.host = host;
