@@ -76,11 +76,12 @@ namespace MineSched.Util.Scripting
 
         /// <summary>
         /// A Tcl list of the items, each one braced so spaces and brackets in it stay literal,
-        /// e.g. {Pit A} {Ore} {5}.
+        /// e.g. {Pit A} {Ore} {5}; an item that is itself such a list stays one (its braces pair
+        /// up), and an item whose braces do not pair up has each special character escaped.
         /// </summary>
         public static string CreateTCLList(IEnumerable<string> items)
         {
-            return string.Join(" ", items.Select(i => "{" + EscapeBraces(i ?? string.Empty) + "}"));
+            return string.Join(" ", items.Select(i => ToTclWord(i ?? string.Empty)));
         }
 
         /// <summary>
@@ -106,9 +107,31 @@ namespace MineSched.Util.Scripting
             return result.ToString();
         }
 
-        private static string EscapeBraces(string s)
+        private static string ToTclWord(string s)
         {
-            return s.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}");
+            int depth = 0;
+            foreach (char c in s)
+            {
+                depth += c == '{' ? 1 : c == '}' ? -1 : 0;
+                if (depth < 0)
+                {
+                    break;
+                }
+            }
+            if (depth == 0 && !s.EndsWith("\\"))
+            {
+                return "{" + s + "}";
+            }
+            var result = new StringBuilder(s.Length * 2);
+            foreach (char c in s)
+            {
+                if ("\\{}[]$\" ;".IndexOf(c) >= 0)
+                {
+                    result.Append('\\');
+                }
+                result.Append(c);
+            }
+            return result.ToString();
         }
 
         private static string ToTclPath(object path)
