@@ -2,8 +2,11 @@
 # runs the functions whose files the program reads next, from the Parameters.xml that preparing the
 # parameters wrote into the trash folder and the scenario's model files:
 #   Prepare_Model                writes Model/material_summary_<location>.csv (material class, property,
-#                                value) in the results folder for each location: its CSV model's rows
-#                                summed by class (volume, mass; qualities weighted by mass)
+#                                value) in the results folder for each production location: its model
+#                                (of any kind, model_functions.tcl) summed by class (volume, mass,
+#                                qualities); a fill location's Model/volume_bench_and_group_summary_
+#                                <location>.csv
+#   the model functions          model_functions.tcl
 #   Check Parameters             writes the check report (lines "Error #n: ...") and prints each error
 #   Calculate Block Precedences  writes Precedences/blocks.bin: one block a prepared location, no
 #                                block precedences
@@ -12,6 +15,7 @@
 namespace eval ::MineSchedEngine {}
 
 source -encoding utf-8 [file join [file dirname [info script]] geometry.tcl]
+source -encoding utf-8 [file join [file dirname [info script]] model_functions.tcl]
 
 # A message of the engine: printed (so it comes back as a message) and added to the run's log file.
 proc ::MineSchedEngine::Message { text } {
@@ -130,48 +134,6 @@ proc ::MineSchedEngine::CheckModel { parameters name model } {
     return $problems
 }
 
-# Material class -> property -> value of the CSV model's rows: VOLUME and MASS summed, each quality
-# weighted by mass.
-proc ::MineSchedEngine::SummariseModel { parameters name model } {
-    set problems [CheckModel $parameters $name $model]
-    if { [llength $problems] > 0 } {
-        error [lindex $problems 0]
-    }
-    set lines [split [ReadFile [ModelFile $parameters $model]] \n]
-    set header [SplitCsvLine [lindex $lines 0]]
-    foreach key { material volume mass } {
-        set index($key) [lsearch -exact -nocase $header [dict get $model $key]]
-    }
-    set sums [dict create]
-    foreach line [lrange $lines 1 end] {
-        if { [string trim $line] eq "" } {
-            continue
-        }
-        set row [SplitCsvLine $line]
-        set class [lindex $row $index(material)]
-        set mass [Number $row $index(mass)]
-        Add sums $class,VOLUME [Number $row $index(volume)]
-        Add sums $class,MASS $mass
-        dict for { quality column } [dict get $model qualities] {
-            Add sums $class,$quality [expr { $mass * [Number $row [lsearch -exact -nocase $header $column]] }]
-        }
-    }
-    set text "MATERIAL CLASS,PROPERTY,VALUE\n"
-    dict for { key value } $sums {
-        lassign [split $key ,] class property
-        if { $property ni { VOLUME MASS } } {
-            set mass [dict get $sums $class,MASS]
-            set value [expr { $mass == 0 ? 0.0 : $value / $mass }]
-        }
-        append text "$class,$property,$value\n"
-    }
-    return $text
-}
-
-proc ::MineSchedEngine::Number { row index } {
-    return [expr { $index < 0 ? 0.0 : double([lindex $row $index]) }]
-}
-
 proc ::MineSchedEngine::Add { sumsName key value } {
     upvar $sumsName sums
     if { ![dict exists $sums $key] } {
@@ -185,8 +147,7 @@ proc ::MineSchedEngine::SafeFilename { name } {
 }
 
 proc ::MineSchedEngine::PrepareModel { parameters } {
-    set schedule [ReadParameters $parameters]
-    set locations [dict get $schedule locations]
+    set locations [ReadLocations $parameters]
     set names [dict keys $locations]
     if { [dict exists $parameters PrepareLocations] && [dict get $parameters PrepareLocations] ne "" } {
         set names [split [dict get $parameters PrepareLocations] ";"]
@@ -194,14 +155,15 @@ proc ::MineSchedEngine::PrepareModel { parameters } {
     foreach location $names {
         Message "Preparing the model of location \"$location\""
         if { ![dict exists $locations $location] } {
-            error "Location \"$location\" is not a production location of the parameters"
+            error "Location \"$location\" is not a location of the parameters"
         }
-        set source [dict get $locations $location]
-        if { ![dict exists $schedule models $source] } {
-            error "Location \"$location\": the stand-in engine prepares CSV models only, not \"$source\""
+        set l [dict get $locations $location]
+        if { [dict get $l kind] eq "fill" } {
+            WriteFillSummary $parameters [ReadModelDefinitions $parameters] [ReadModelSetup $parameters] $location $l
+        } else {
+            WriteFile [file join [dict get $parameters ResultsFolder] Model "material_summary_[SafeFilename $location].csv"] \
+                [ModelSummary $parameters [Field $l GeologicalSourceName]]
         }
-        WriteFile [file join [dict get $parameters ResultsFolder] Model "material_summary_[SafeFilename $location].csv"] \
-            [SummariseModel $parameters $source [dict get $schedule models $source]]
     }
     return [llength $names]
 }
@@ -251,6 +213,13 @@ proc MineSchedRunFunction { name parameters } {
         "Prepare_Model" { return [::MineSchedEngine::PrepareModel $parameters] }
         "Check Parameters" { return [::MineSchedEngine::CheckParameters $parameters] }
         "Calculate Block Precedences" { return [::MineSchedEngine::CalculateBlockPrecedences $parameters] }
+        "Prepare Model For Headings" { return [::MineSchedEngine::PrepareModelForHeadings $parameters] }
+        "Create Mining Location Bench And Group Material Class Report" { return [::MineSchedEngine::BenchAndGroupReport $parameters] }
+        "Create Block Model Attributes Report" { return [::MineSchedEngine::BlockModelAttributesReport $parameters] }
+        "Create Material Class Report" { return [::MineSchedEngine::BlockModelMaterialClassReport $parameters 0] }
+        "Create Partial Percentages Material Class Report" { return [::MineSchedEngine::BlockModelMaterialClassReport $parameters 1] }
+        "BM_Apply_Material_Class_Values" { return [::MineSchedEngine::ApplyMaterialClassValues $parameters] }
+        "Create Grid Model Summary Report" { return [::MineSchedEngine::GridModelSummaryReport $parameters] }
         default { error "The stand-in scheduling engine does not provide the function \"$name\"" }
     }
 }
