@@ -168,6 +168,86 @@ namespace MineSched.Tests
             Assert.Contains("Error #1: Model \"b_csv\": the file " + Path.Combine(folder, "b.csv") + " does not exist", ((MineSchedScriptRunner)host.Scripts).LastMessages);
         }
 
+        /// <summary>
+        /// A block model of four 10 m blocks in two benches (class values 1 and 2, FE, density SG) under
+        /// Pit1 (benches 10 m from 95 m) and heading H1 along its upper bench, 20 m of a 4 m square
+        /// profile at 2 t/m3.
+        /// </summary>
+        private Scenario MakeBlockModelScenario()
+        {
+            var scenario = MakeScenario(false);
+            var schedule = scenario.ScheduleDefinition;
+            File.WriteAllText(Path.Combine(folder, "pit.mdl"), "X,Y,Z,DX,DY,DZ,MAT,FE,SG\n5,5,95,10,10,10,1,60,2.5\n15,5,95,10,10,10,1,50,2.5\n5,5,85,10,10,10,2,20,2.0\n15,5,85,10,10,10,1,40,3.0\n");
+            var model = Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.AddBlockModel(schedule, "pit.mdl");
+            model.MaterialAttribute = "MAT";
+            model.DensityType = BlockModelSource.DensityTypeEnum.DensityAttribute;
+            model.DensityAttribute = "SG";
+            Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.AddMaterialClassesFromValues(schedule, new[] { "1", "2" });
+            var fe = new MaterialQualityDefinition { Code = "FE" };
+            fe.ModelAttributes[model] = "FE";
+            schedule.MaterialQualityDefinitions.Add(fe);
+            schedule.Locations.Clear();
+            schedule.Locations.Add(new LocationDefinition { Name = "Pit1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = model, BenchHeight = "10", FirstBenchElevation = "95" });
+            var profile = new MineSched.Model.Development.Profile { Name = "4x4", Type = MineSched.Model.Development.ProfileType.Rectangle, RectangleWidth = 4, RectangleHeight = 4, Width = 4, Height = 4, MaximumChunkLength = 10 };
+            var heading = new MineSched.Model.Development.Heading { Name = "H1", Centreline = new MineSched.Model.Development.Centreline(new[] { new Maths.Vector3(0, 5, 95), new Maths.Vector3(20, 5, 95) }) };
+            heading.InitialParameters.Profile = profile;
+            heading.InitialParameters.Model = model;
+            heading.InitialParameters.Density = 2;
+            schedule.DevelopmentSetup.Design.Profiles.Add(profile);
+            schedule.DevelopmentSetup.Design.Headings = new[] { heading };
+            return scenario;
+        }
+
+        private static string Values(System.Collections.Generic.IDictionary<string, SummaryData> data, string key)
+        {
+            var d = data[key];
+            return string.Join(" ", new[] { d.Volume, d.Mass }.Concat(d.Qualities.Select(q => d[q].Value)).Select(v => v.ToString("0.###", CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
+        public void ABlockModelPitIsPreparedByItsClassesAndScheduled()
+        {
+            var scenario = MakeBlockModelScenario();
+
+            Assert.True(Run(scenario));
+
+            // Value 1 is Class_1: three blocks, 3000 m3 and 2500 + 2500 + 3000 t at FE 60, 50, 40 by mass.
+            var summary = File.ReadAllLines(scenario.EnsureResultsPath("Model", "material_summary_Pit1.csv"));
+            Assert.Contains("Class_1,MASS,8000.0", summary);
+            Assert.Contains("Class_1,FE,49.375", summary);
+            Assert.Contains("Class_2,VOLUME,1000.0", summary);
+            Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "Pit1"), new ToleranceComparer());
+        }
+
+        [Fact]
+        public void PrepareModelForHeadingsGivesEachChunkTheClassOfTheBlockAtItsCentre()
+        {
+            var scenario = MakeBlockModelScenario();
+            var headings = scenario.ScheduleDefinition.DevelopmentSetup.Design.Headings;
+            new PrepareModelManager(scenario).PrepareModelDevelopment(new Host());
+            var provider = (Logic.DataPresentation.Location.HeadingsDataProvider)Logic.DataPresentation.DataPresentationHelper.GetHeadingsDataProvider(scenario, headings);
+
+            Assert.True(Logic.DataPresentation.DataPresentationHelper.UpdateHeadingsDetailData(scenario, provider));
+
+            // Two 10 m chunks of 160 m3, 320 t, in the FE 60 and FE 50 blocks of Class_1.
+            Assert.Equal("320 640 55", Values(provider.DataValues, "H1:Class_1"));
+        }
+
+        [Fact]
+        public void EvaluateUpdateReportsThePitByBenchGroupAndClass()
+        {
+            var scenario = MakeBlockModelScenario();
+            var provider = new Logic.DataPresentation.Location.LocationDataProvider(scenario, scenario.ScheduleDefinition.Locations);
+            SchedulingHelper.PrepareParameters(scenario);
+
+            Logic.DataPresentation.DataPresentationHelper.UpdateDetailDataFromLocationReports(scenario, provider, new Host());
+
+            // Bench 1 at 95 m holds the two upper blocks; bench 2 the FE 40 block of Class_1 and the Class_2 block.
+            Assert.Equal(new[] { "Pit1:1:1:Class_1", "Pit1:2:1:Class_1", "Pit1:2:1:Class_2" }, provider.DataValues.Keys.OrderBy(k => k));
+            Assert.Equal("2000 5000 55", Values(provider.DataValues, "Pit1:1:1:Class_1"));
+            Assert.Equal("1000 2000 20", Values(provider.DataValues, "Pit1:2:1:Class_2"));
+        }
+
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>
         {
             public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-6;
