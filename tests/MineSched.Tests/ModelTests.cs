@@ -82,7 +82,7 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void MaterialByPeriodCumulatesAmountsAndGradesAndLeavesUnsetAmountsOut()
+        public void MaterialByPeriodCumulatesAmountsAndGradesWithUnsetAmountsAtZero()
         {
             var iron = new MaterialQualityDefinition { Code = "Fe" };
             var ore = new MaterialByPeriod { Period = 2, Mass = 10, Volume = 4 };
@@ -97,7 +97,7 @@ namespace MineSched.Tests
 
             Assert.Equal(25, total.Mass);
             Assert.Equal(10, total.Volume);
-            Assert.True(double.IsNaN(total.Length));
+            Assert.Equal(0, total.Length);
             Assert.Equal(600, total[iron].Value);
             Assert.Equal(new[] { "Fe" }, total.Qualities.Select(q => q.Name));
         }

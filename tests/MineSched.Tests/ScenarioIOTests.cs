@@ -60,8 +60,16 @@ namespace MineSched.Tests
             sd.Workbook = sd.WorkbookSet.Workbooks.Add();
             sd.Workbook.Worksheets[0].Cells["B2"].Value = 42.5;
             var file = TempFile();
+            var csv = Path.ChangeExtension(file, ".csv");
             try
             {
+                // A CSV model's summary as Geological validate refreshes it (a CSV model has no length).
+                File.WriteAllText(csv, "MAT,VOL,MASS\nORE,100,250\n");
+                var model = new CSVModelSource(sd) { Name = "pit", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS" };
+                model.Model.File = csv;
+                sd.GeologicalModels.Add(model);
+                MineSched.Logic.GeoData.GeologicalModelHelper.UpdateAttributes(model, null);
+                new MineSched.Logic.DataPresentation.GeoData.CSVModelSummaryDataProvider(model).RefreshData(new ScheduleTests.Host());
                 ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "secret");
 
                 var read = ScenarioReader.ReadScenario(file, () => "secret");
@@ -88,10 +96,13 @@ namespace MineSched.Tests
                 Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
                 Assert.Equal(AnimationSettings.ProductionColourModeEnum.Elevation, read.DefaultSettings.AnimationSettings.ProductionColourMode);
                 Assert.Equal(42.5, rsd.Workbook.Worksheets[0].Cells["B2"].Value);
+                var summary = Assert.Single(rsd.GeologicalModels).GetSummaryData()["ORE"];
+                Assert.Equal(new[] { 250.0, 100, 0 }, new[] { summary.Mass, summary.Volume, summary.Length });
             }
             finally
             {
                 File.Delete(file);
+                File.Delete(csv);
             }
         }
 

@@ -34,7 +34,7 @@ namespace MineSched.Tests
         /// <summary>
         /// Runs the scripts in the engine stand-in's Tcl, found in Engine/tcl beside the tests.
         /// </summary>
-        private class Host : IScriptedTaskHost
+        internal class Host : IScriptedTaskHost
         {
             public IProgressFeedback Progress { get; } = new NoProgressFeedback();
             public IScriptRunner Scripts { get; } = new MineSchedScriptRunner(AppDomain.CurrentDomain.BaseDirectory, ScriptExecutionMode.UnitTesting);

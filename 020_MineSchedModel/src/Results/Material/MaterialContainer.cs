@@ -6,7 +6,7 @@ namespace MineSched.Model.Results.Material
     /// <summary>
     /// An amount of material: its mass, volume and length, and the value of each quality or user
     /// defined parameter it carries (a grade as reports show it, e.g. 2.5 % over its mass).
-    /// Mass, volume and length are NaN until set.
+    /// Mass, volume and length are 0 until set.
     /// </summary>
     [Serializable]
     public class MaterialContainer
@@ -23,7 +23,6 @@ namespace MineSched.Model.Results.Material
 
         public MaterialContainer()
         {
-            Mass = Volume = Length = double.NaN;
         }
 
         /// <summary>Copies the amounts and quantities of another container.</summary>
@@ -70,7 +69,7 @@ namespace MineSched.Model.Results.Material
 
         /// <summary>
         /// Adds another container's amounts, and when asked its qualities, to this one's. A NaN
-        /// (unset) amount counts as nothing, so the sum is NaN only where both are unset. An
+        /// amount counts as nothing, so the sum is NaN only where both are NaN. An
         /// averaged quality takes the average of both, weighted by what each held before (e.g.
         /// 20 t at 60 and 220 t at 40 give 41.67); others add up.
         /// </summary>
