@@ -107,7 +107,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         Precedence ToPrecedence(SchedulingEvent e, INamedObject defaultLocation)
         {
-            if (e.Type == SchedulingEventType.ActivityStart)
+            if (e.Type == SchedulingEventType.ScheduleStart)
             {
                 return ss.AtStart;
             }

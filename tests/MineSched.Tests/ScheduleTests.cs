@@ -10,6 +10,7 @@ using MineSched.Logic.ScheduleEngineConverter;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Charting;
+using MineSched.Model.IO;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
@@ -83,6 +84,15 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// As Scenario > Save, then the saved file opened again.
+        /// </summary>
+        private static Scenario SaveAndReopen(Scenario scenario)
+        {
+            ScenarioWriter.Write(scenario.Filename, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, null);
+            return SchedulingHelper.ReadMineSchedScenario(scenario.Filename, new NoProgressFeedback(), () => null);
+        }
+
+        /// <summary>
         /// As Simulate > Run schedule: the model prepared, then scheduled.
         /// </summary>
         private static bool Run(Scenario scenario)
@@ -103,7 +113,7 @@ namespace MineSched.Tests
         [Fact]
         public void RunScheduleMinesAtTheResourceRateAndWritesTheReports()
         {
-            var scenario = MakeScenario(false);
+            var scenario = SaveAndReopen(MakeScenario(false));
 
             Assert.True(Run(scenario));
 
@@ -128,6 +138,7 @@ namespace MineSched.Tests
             Logic.GeoData.GeologicalModelHelper.UpdateAttributes(modelA, null);
             new Logic.DataPresentation.GeoData.CSVModelSummaryDataProvider((CSVModelSource)modelA).RefreshData(new Host());
             Assert.Equal(60, modelA.GetSummaryData()["ORE"][fe].Value, 6);
+            scenario = SaveAndReopen(scenario);
 
             Run(scenario);
 
