@@ -311,7 +311,7 @@ namespace MineSched.UI.Development
             bool haveData;
 
             // first determine if user can define data itself
-            if ((extraData & DevelopmentHelper.ExtraData.HasExtraDFields) > 0)
+            if ((extraData & (DevelopmentHelper.ExtraData.HasMineSchedDFields | DevelopmentHelper.ExtraData.HasExtraDFields)) > 0)
             {
                 // Show task dialog asking to define field mappings
                 var dialogTitle = Localizer.Format(() => Properties.Resources.DefineImportMappingForm_Title);
@@ -341,9 +341,9 @@ namespace MineSched.UI.Development
 
 
 			// If the user defines data itself, only attributes still need mapping. Otherwise non-D
-			// fields or attributes do. For example, with NonD only and the user answering yes, the
+			// fields or attributes do. For example, with MineSched D fields only and the user answering yes, the
 			// form is skipped and the default mappings are used.
-			bool ask = (extraData & DevelopmentHelper.ExtraData.HasExtraDFields) > 0;
+			bool ask = (extraData & (DevelopmentHelper.ExtraData.HasMineSchedDFields | DevelopmentHelper.ExtraData.HasExtraDFields)) > 0;
 
             if (haveData)
             {
