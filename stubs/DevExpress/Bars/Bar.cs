@@ -458,6 +458,10 @@ namespace DevExpress.XtraBars
             shown.Closed += (s, e) =>
             {
                 OpenMenus.Remove(this);
+                // As the real menu, its open editor is hidden before CloseUp is raised.
+                BarEditItemLink editing = Manager?.ActiveEditItemLink;
+                if (editing != null && itemLinks.Contains(editing))
+                    editing.HideEditor(Manager.ActiveEditor);
                 CloseUp?.Invoke(this, EventArgs.Empty);
             };
             OpenMenus.Add(this);

@@ -684,16 +684,7 @@ namespace DevExpress.XtraBars
                     Item.EditValue = editor.EditValue;
             };
             editor.Enter += (s, e) => Activate(editor);
-            editor.Leave += (s, e) =>
-            {
-                BarManager manager = Item.Manager;
-                if (manager != null && manager.ActiveEditor == editor)
-                {
-                    manager.ActiveEditor = null;
-                    manager.ActiveEditItemLink = null;
-                }
-                Item.RaiseHiddenEditor(this);
-            };
+            editor.Leave += (s, e) => HideEditor(editor);
             editors.Add(editor);
             editor.Disposed += (s, e) => editors.Remove(editor);
             Control hosted = editor;
@@ -744,6 +735,23 @@ namespace DevExpress.XtraBars
             {
                 settingValue = false;
             }
+        }
+
+        /// <summary>
+        /// The editor stops being the manager's active one and HiddenEditor is raised, once: when
+        /// it loses focus or when the popup menu holding it closes, whichever comes first.
+        /// </summary>
+        internal void HideEditor(BaseEdit editor)
+        {
+            BarManager manager = Item.Manager;
+            if (manager != null)
+            {
+                if (manager.ActiveEditor != editor)
+                    return;
+                manager.ActiveEditor = null;
+                manager.ActiveEditItemLink = null;
+            }
+            Item.RaiseHiddenEditor(this);
         }
 
         /// <summary>Makes the editor the manager's active one (at once, as callers read it right after).</summary>
