@@ -46,7 +46,7 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void CsvModelWithItsColumnsHasNoProblems()
+        public void CsvModelWithItsColumnsHasNoProblemsAndAMissingOneIsNamed()
         {
             var scenario = MakeScenario();
             var schedule = scenario.ScheduleDefinition;
@@ -60,6 +60,11 @@ namespace MineSched.Tests
                 schedule.Locations.Single().GeologicalSource = model;
 
                 Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+
+                // A column the file lacks is named in the problem the user reads.
+                model.VolumeColumn = "V";
+                var error = Assert.Throws<UserHandleableException>(() => ScheduleValidator.ValidateScenario(scenario, AllElements));
+                Assert.Contains("CSV_MODEL_PLEASE_SELECT V", error.Message);
             }
             finally
             {

@@ -31,6 +31,10 @@ namespace MineSched.Util.Localization
             string name;
             if (GetResourceFromExpression (e, out mgr, out name))
             {
+                // A member of no resource class (a variable's, a message property) names no
+                // resource: its value is the text.
+                if (mgr == null)
+                    return string.Format (e.Compile () () ?? string.Empty, args);
                 return Format (rrm, mgr, name, args);
             }
             return string.Empty;
