@@ -102,7 +102,9 @@ namespace MineSched.MainApp
                     // environment variable and the switch is given.
                     if (RuntimeResourceManager.AllowEditing && args.Contains("-editresources"))
                     {
-                        startupForm = new UI.RunTimeCustomisation.RuntimeResourceEditorForm(RuntimeResourceManager.Default);
+                        // The manager as the customisation components set it up (search paths, the user's
+                        // folder), as the main window's Localisation menu hands it on.
+                        startupForm = new UI.RunTimeCustomisation.RuntimeResourceEditorForm(new WinForms.RunTimeCustomisation.RuntimeResourceComponent().ResourceManager);
                     }
                     else
                     {
