@@ -736,7 +736,8 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
         {
         }
 
-        /// <summary>Focuses the clicked cell, updates the selection (Ctrl toggles, Shift extends) and opens the editor.</summary>
+        /// <summary>Focuses the clicked cell, updates the selection (Ctrl toggles, Shift extends) and opens the editor
+        /// of the clicked cell (none when its column takes no focus).</summary>
         public override bool OnMouseDown(GridHitInfo hitInfo, DXMouseEventArgs e)
         {
             showOnMouseUp = false;
@@ -786,7 +787,7 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
                     view.EndSelection();
                 }
             }
-            if (e.Button != MouseButtons.Left || hitInfo.HitTest != GridHitTest.RowCell || (modifiers & (Keys.Control | Keys.Shift)) != 0)
+            if (e.Button != MouseButtons.Left || hitInfo.HitTest != GridHitTest.RowCell || hitInfo.Column != view.FocusedColumn || (modifiers & (Keys.Control | Keys.Shift)) != 0)
                 return true;
             EditorShowMode mode = view.OptionsBehavior.EditorShowMode;
             if (mode == EditorShowMode.Default)
