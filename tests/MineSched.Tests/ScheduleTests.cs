@@ -113,6 +113,16 @@ namespace MineSched.Tests
             var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv"));
             Assert.Contains(report, l => l.Contains("PitB") && l.Contains("240"));
             Assert.True(File.Exists(scenario.EnsureResultsPath("schedule.results")));
+
+            // Results > Standard reports > CSV: the run's tables, with the prefix, into the report folder;
+            // a surface scenario's without the development reports.
+            Directory.CreateDirectory(Path.Combine(folder, "Reports"));
+            scenario.StandardReportsSettings.CSVOutputFolder = "Reports";
+            scenario.StandardReportsSettings.CSVPrefix = "Pits";
+            OutputsHelper.CreateScript_ExportStandardReportsToCSV(scenario, new Host());
+            Assert.Equal(report, File.ReadAllLines(Path.Combine(folder, "Reports", "Pits_production_summary.csv")));
+            Assert.True(File.Exists(Path.Combine(folder, "Reports", "Pits_material_balances.csv")));
+            Assert.False(File.Exists(Path.Combine(folder, "Reports", "Pits_development_summary.csv")));
         }
 
         [Fact]

@@ -12,6 +12,7 @@
 namespace eval ::MineSchedEngine {}
 
 source -encoding utf-8 [file join [file dirname [info script]] geometry.tcl]
+source -encoding utf-8 [file join [file dirname [info script]] report_functions.tcl]
 
 # A message of the engine: printed (so it comes back as a message) and added to the run's log file.
 proc ::MineSchedEngine::Message { text } {
@@ -251,6 +252,7 @@ proc MineSchedRunFunction { name parameters } {
         "Prepare_Model" { return [::MineSchedEngine::PrepareModel $parameters] }
         "Check Parameters" { return [::MineSchedEngine::CheckParameters $parameters] }
         "Calculate Block Precedences" { return [::MineSchedEngine::CalculateBlockPrecedences $parameters] }
+        "Create Standard Production Report" { return [::MineSchedEngine::CreateStandardProductionReport $parameters] }
         default { error "The stand-in scheduling engine does not provide the function \"$name\"" }
     }
 }
