@@ -1,8 +1,8 @@
 /*
- * Stand-in for the Windows system libraries the program calls (kernel32, user32, advapi32, odbc32).
+ * Stand-in for the Windows system libraries the program calls (kernel32, user32, advapi32).
  * Mono has no such libraries; MineSched.exe.config maps them here with <dllmap>. Each entry point
  * answers as a plain Windows without the feature would: no console to attach, no file mappings,
- * no registry keys, no ODBC data sources, no user location. Window calls do nothing.
+ * no registry keys, no user location. Window calls do nothing.
  * Error codes are left in errno, where Mono reads the last Win32 error from.
  */
 #include <errno.h>
@@ -15,9 +15,6 @@ typedef uint32_t DWORD;
 #define ERROR_FILE_NOT_FOUND 2
 #define ERROR_INVALID_HANDLE 6
 #define GEOID_NOT_AVAILABLE ((DWORD)-1)
-#define SQL_SUCCESS 0
-#define SQL_INVALID_HANDLE (-2)
-#define SQL_NO_DATA 100
 
 /* kernel32 */
 
@@ -86,25 +83,4 @@ int32_t RegQueryValueExW(uintptr_t key, const void *valueName, int32_t reserved,
 {
     errno = ERROR_FILE_NOT_FOUND;
     return ERROR_FILE_NOT_FOUND;
-}
-
-/* odbc32: a driver manager with no data sources */
-
-#define ENVIRONMENT_HANDLE 1
-
-int32_t SQLAllocEnv(int32_t *environment)
-{
-    *environment = ENVIRONMENT_HANDLE;
-    return SQL_SUCCESS;
-}
-
-int32_t SQLDataSources(int32_t environment, int32_t direction, char *serverName, int32_t serverNameLength, int32_t *serverNameLengthOut,
-                       char *driver, int32_t driverLength, int32_t *driverLengthOut)
-{
-    return environment == ENVIRONMENT_HANDLE ? SQL_NO_DATA : SQL_INVALID_HANDLE;
-}
-
-int32_t SQLFreeEnv(int32_t environment)
-{
-    return environment == ENVIRONMENT_HANDLE ? SQL_SUCCESS : SQL_INVALID_HANDLE;
 }

@@ -20,14 +20,14 @@ namespace MineSched.Logic.Outputs
         }
 
         [DllImport("odbc32.dll")]
-        static extern int SQLDataSources(int EnvHandle, int Direction, StringBuilder ServerName, int ServerNameBufferLenIn, ref int ServerNameBufferLenOut, StringBuilder Driver, int DriverBufferLenIn, ref int DriverBufferLenOut);
+        static extern int SQLDataSources(IntPtr EnvHandle, int Direction, StringBuilder ServerName, int ServerNameBufferLenIn, ref int ServerNameBufferLenOut, StringBuilder Driver, int DriverBufferLenIn, ref int DriverBufferLenOut);
 
 
         [DllImport("odbc32.dll")]
-        static extern int SQLAllocEnv(ref int EnvHandle);
+        static extern int SQLAllocEnv(ref IntPtr EnvHandle);
 
         [DllImport("odbc32.dll")]
-        static extern int SQLFreeEnv(int EnvHandle);
+        static extern int SQLFreeEnv(IntPtr EnvHandle);
 
         /// <summary>
         /// Calls the native win32 functions to retrieve active ODBC connections. Updates the internally defined list of cached ODBC sources.
@@ -35,7 +35,7 @@ namespace MineSched.Logic.Outputs
 		/// <returns> Current list of ODBC sources</returns>
         public static IEnumerable<ODBCSource> ListODBCSources()
         {
-            int EnvHandle = 0;
+            IntPtr EnvHandle = IntPtr.Zero;
             var odbcList = new List<ODBCSource>();
 
             // A return of -1 means no environment handle could be allocated; an empty list is then

@@ -6,6 +6,11 @@
 #                                                   kind's prefix (ProductionLocationReportPrefix, ...) as
 #                                                   WriteCSVs names them; development tables only when
 #                                                   CreateDevelopmentLocationReports is yes
+#   Export Production to ODBC Database              every table into the ODBC data source ServerName
+#                                                   (Tcl's tdbc::odbc), named <TableNamePrefix>_<table>:
+#                                                   an earlier table of that name is dropped; each
+#                                                   column is named by its report title (quoted), DOUBLE
+#                                                   PRECISION where every value is a number, else VARCHAR
 
 namespace eval ::MineSchedEngine {
     # The report tables of each kind, in the order WriteCSVs writes them.
@@ -60,6 +65,12 @@ proc ::MineSchedEngine::PrefixedName { prefix name } {
     return [expr { $prefix eq "" ? $name : "${prefix}_$name" }]
 }
 
+# A name quoted for SQL: in backticks for a MySQL or MariaDB driver, else in double quotes (SQL's own).
+proc ::MineSchedEngine::SqlName { driver name } {
+    set quote [expr { [regexp -nocase {mysql|mariadb} $driver] ? "`" : "\"" }]
+    return $quote[string map [list $quote $quote$quote] $name]$quote
+}
+
 proc ::MineSchedEngine::ReportCsvText { table } {
     set text ""
     foreach row [linsert [dict get $table rows] 0 [dict get $table columns]] {
@@ -92,4 +103,71 @@ proc ::MineSchedEngine::CreateStandardProductionReport { parameters } {
         Message "Wrote $file"
     }
     return [llength $tables]
+}
+
+# Writes each table into the tdbc connection db of the driver as a table of its own, named with the prefix.
+proc ::MineSchedEngine::WriteDatabaseTables { db driver tables prefix } {
+    set existing [dict keys [$db tables]]
+    foreach table $tables {
+        set name [PrefixedName $prefix [dict get $table name]]
+        set rows [dict get $table rows]
+        set definitions {}
+        set columns {}
+        set markers {}
+        set numeric {}
+        set i 0
+        foreach title [dict get $table columns] {
+            incr i
+            # A number column: some values, each a number or empty.
+            set values [lsearch -all -inline -not -exact [lmap row $rows { lindex $row $i-1 }] ""]
+            set number [expr { [llength $values] > 0 }]
+            set width 255
+            foreach value $values {
+                set number [expr { $number && [string is double -strict $value] }]
+                set width [expr { max($width, [string length $value]) }]
+            }
+            lappend columns [SqlName $driver $title]
+            lappend definitions "[SqlName $driver $title] [expr { $number ? {DOUBLE PRECISION} : "VARCHAR($width)" }]"
+            lappend markers :p$i
+            if { $number } {
+                lappend numeric p$i
+            }
+        }
+        $db transaction {
+            if { $name in $existing } {
+                $db allrows "DROP TABLE [SqlName $driver $name]"
+            }
+            $db allrows "CREATE TABLE [SqlName $driver $name] ([join $definitions {, }])"
+            set statement [$db prepare "INSERT INTO [SqlName $driver $name] ([join $columns {, }]) VALUES ([join $markers {, }])"]
+            foreach parameter $numeric {
+                $statement paramtype $parameter double
+            }
+            foreach row $rows {
+                # An empty value is left out, so the column takes NULL.
+                set values [dict create]
+                set i 0
+                foreach value $row {
+                    incr i
+                    if { $value ne "" } {
+                        dict set values p$i $value
+                    }
+                }
+                $statement execute $values
+            }
+            $statement close
+        }
+        Message "Wrote table $name ([llength $rows] rows)"
+    }
+    return [llength $tables]
+}
+
+proc ::MineSchedEngine::ExportProductionToODBC { parameters } {
+    package require tdbc::odbc
+    set tables [ReadReportTables $parameters { production development materialmovement }]
+    set db [tdbc::odbc::connection new "DSN=[dict get $parameters ServerName]"]
+    try {
+        return [WriteDatabaseTables $db [dict get $parameters DriverName] $tables [dict get $parameters TableNamePrefix]]
+    } finally {
+        $db close
+    }
 }

@@ -253,6 +253,7 @@ proc MineSchedRunFunction { name parameters } {
         "Check Parameters" { return [::MineSchedEngine::CheckParameters $parameters] }
         "Calculate Block Precedences" { return [::MineSchedEngine::CalculateBlockPrecedences $parameters] }
         "Create Standard Production Report" { return [::MineSchedEngine::CreateStandardProductionReport $parameters] }
+        "Export Production to ODBC Database" { return [::MineSchedEngine::ExportProductionToODBC $parameters] }
         default { error "The stand-in scheduling engine does not provide the function \"$name\"" }
     }
 }
