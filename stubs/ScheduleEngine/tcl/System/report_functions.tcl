@@ -11,6 +11,10 @@
 #                                                   an earlier table of that name is dropped; each
 #                                                   column is named by its report title (quoted), DOUBLE
 #                                                   PRECISION where every value is a number, else VARCHAR
+#   Export Production to Microsoft Access Database  every table into DatabaseFileName, a text file of the
+#                                                   stand-in's own (Access can't be had): a line
+#                                                   "MINESCHED-TABLES 1", then for each table a line
+#                                                   "TABLE <name> <rows>", its CSV header and rows
 
 namespace eval ::MineSchedEngine {
     # The report tables of each kind, in the order WriteCSVs writes them.
@@ -170,4 +174,16 @@ proc ::MineSchedEngine::ExportProductionToODBC { parameters } {
     } finally {
         $db close
     }
+}
+
+proc ::MineSchedEngine::ExportProductionToAccess { parameters } {
+    set tables [ReadReportTables $parameters { production development materialmovement }]
+    set text "MINESCHED-TABLES 1\n"
+    foreach table $tables {
+        set name [PrefixedName [dict get $parameters TableNamePrefix] [dict get $table name]]
+        append text "TABLE $name [llength [dict get $table rows]]\n" [ReportCsvText $table]
+    }
+    WriteFile [dict get $parameters DatabaseFileName] $text
+    Message "Wrote [llength $tables] tables into [dict get $parameters DatabaseFileName]"
+    return [llength $tables]
 }

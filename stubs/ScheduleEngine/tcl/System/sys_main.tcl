@@ -254,6 +254,7 @@ proc MineSchedRunFunction { name parameters } {
         "Calculate Block Precedences" { return [::MineSchedEngine::CalculateBlockPrecedences $parameters] }
         "Create Standard Production Report" { return [::MineSchedEngine::CreateStandardProductionReport $parameters] }
         "Export Production to ODBC Database" { return [::MineSchedEngine::ExportProductionToODBC $parameters] }
+        "Export Production to Microsoft Access Database" { return [::MineSchedEngine::ExportProductionToAccess $parameters] }
         default { error "The stand-in scheduling engine does not provide the function \"$name\"" }
     }
 }
