@@ -1029,6 +1029,7 @@ namespace MineSched.UI.Production.Results
             lookUpEditODBCSources.Properties.ValidateOnEnterKey = true;
             helpProviderComponent.SetShowHelp(lookUpEditODBCSources, (bool)resources.GetObject("lookUpEditODBCSources.ShowHelp"));
             lookUpEditODBCSources.QueryPopUp += new CancelEventHandler(lookUpEditODBCSources_QueryPopUp);
+            lookUpEditODBCSources.EditValueChanged += new EventHandler(exportField_EditValueChanged);
             lookUpEditODBCSources.MouseWheel += new MouseEventHandler(IgnoreMouseWheel_EventHandler);
             // 
             // standardReportSettingsbindingSource
