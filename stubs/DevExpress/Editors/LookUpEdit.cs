@@ -111,6 +111,8 @@ namespace DevExpress.XtraEditors.Popup
                 list.Items[index].Focused = true;
                 list.EnsureVisible(index);
             }
+            if (props.BestFitMode != BestFitMode.None && list.Items.Count > 0)
+                list.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
             list.EndUpdate();
         }
 
