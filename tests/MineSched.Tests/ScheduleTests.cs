@@ -126,6 +126,16 @@ namespace MineSched.Tests
             // The InSite budget forecast zips the run's results and the locations it set up.
             Assert.True(OutputsHelper.GenerateInSiteBudgetForecastContent(Path.Combine(folder, "forecast.zip"), scenario));
             Assert.Contains("PitA,Production,", File.ReadAllText(scenario.EnsureResultsPath(Path.Combine("Setup", "locations_mining.csv"))));
+
+            // Results > Standard reports > CSV: the run's tables, with the prefix, into the report folder;
+            // a surface scenario's without the development reports.
+            Directory.CreateDirectory(Path.Combine(folder, "Reports"));
+            scenario.StandardReportsSettings.CSVOutputFolder = "Reports";
+            scenario.StandardReportsSettings.CSVPrefix = "Pits";
+            OutputsHelper.CreateScript_ExportStandardReportsToCSV(scenario, new Host());
+            Assert.Equal(report, File.ReadAllLines(Path.Combine(folder, "Reports", "Pits_production_summary.csv")));
+            Assert.True(File.Exists(Path.Combine(folder, "Reports", "Pits_material_balances.csv")));
+            Assert.False(File.Exists(Path.Combine(folder, "Reports", "Pits_development_summary.csv")));
         }
 
         [Fact]

@@ -18,6 +18,7 @@ namespace eval ::MineSchedEngine {}
 source -encoding utf-8 [file join [file dirname [info script]] geometry.tcl]
 source -encoding utf-8 [file join [file dirname [info script]] geometry_functions.tcl]
 source -encoding utf-8 [file join [file dirname [info script]] model_functions.tcl]
+source -encoding utf-8 [file join [file dirname [info script]] report_functions.tcl]
 
 # A message of the engine: printed (so it comes back as a message) and added to the run's log file.
 proc ::MineSchedEngine::Message { text } {
@@ -230,6 +231,9 @@ proc MineSchedRunFunction { name parameters } {
         "Create Partial Percentages Material Class Report" { return [::MineSchedEngine::BlockModelMaterialClassReport $parameters 1] }
         "BM_Apply_Material_Class_Values" { return [::MineSchedEngine::ApplyMaterialClassValues $parameters] }
         "Create Grid Model Summary Report" { return [::MineSchedEngine::GridModelSummaryReport $parameters] }
+        "Create Standard Production Report" { return [::MineSchedEngine::CreateStandardProductionReport $parameters] }
+        "Export Production to ODBC Database" { return [::MineSchedEngine::ExportProductionToODBC $parameters] }
+        "Export Production to Microsoft Access Database" { return [::MineSchedEngine::ExportProductionToAccess $parameters] }
         default { error "The stand-in scheduling engine does not provide the function \"$name\"" }
     }
 }
