@@ -17,14 +17,16 @@ namespace MineSched.Model.GeoData
     {
     }
 
+    /// <summary>The model's file: the geometry source's, where one is set (the editors show and change it here).</summary>
     public FileReference File
     {
-      get { return file; }
+      get { return geometrySource != null ? new FileReference(GeometrySourceFactory.ToSerialized(geometrySource)) : file; }
       set
       {
-        if (!Equals(file, value))
+        if (!Equals(File, value))
         {
           file = value ?? FileReference.Empty;
+          geometrySource = null;
           RaisePropertyChanged("File");
         }
       }
@@ -42,6 +44,7 @@ namespace MineSched.Model.GeoData
       {
         geometrySource = value;
         RaisePropertyChanged("GeometrySource");
+        RaisePropertyChanged("File");
       }
     }
 
