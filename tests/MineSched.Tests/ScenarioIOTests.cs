@@ -68,6 +68,10 @@ namespace MineSched.Tests
                 var model = new CSVModelSource(sd) { Name = "pit", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS" };
                 model.Model.File = csv;
                 sd.GeologicalModels.Add(model);
+                // A grid model: the data step adds its seam parameters (LowerSeam, UpperSeam) to the headings' parameters.
+                MineSched.Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.AddGridModel(sd, "seams.b35");
+                MineSched.Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.EnsureGridSeamUserParamsExist(sd);
+                sd.DevelopmentSetup.Design.AdjustParameterStorage(sd.UserDefinedParameters);
                 MineSched.Logic.GeoData.GeologicalModelHelper.UpdateAttributes(model, null);
                 new MineSched.Logic.DataPresentation.GeoData.CSVModelSummaryDataProvider(model).RefreshData(new ScheduleTests.Host());
                 ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "secret");
@@ -96,7 +100,8 @@ namespace MineSched.Tests
                 Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
                 Assert.Equal(AnimationSettings.ProductionColourModeEnum.Elevation, read.DefaultSettings.AnimationSettings.ProductionColourMode);
                 Assert.Equal(42.5, rsd.Workbook.Worksheets[0].Cells["B2"].Value);
-                var summary = Assert.Single(rsd.GeologicalModels).GetSummaryData()["ORE"];
+                Assert.Equal(new[] { "LowerSeam", "UpperSeam" }, rsd.UserDefinedParameters.Select(p => p.Name));
+                var summary = rsd.GeologicalModels[0].GetSummaryData()["ORE"];
                 Assert.Equal(new[] { 250.0, 100, 0 }, new[] { summary.Mass, summary.Volume, summary.Length });
             }
             finally

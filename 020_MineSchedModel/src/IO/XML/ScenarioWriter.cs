@@ -326,7 +326,8 @@ namespace MineSched.Model.IO.XML
         private static void WriteHeadingParameters(IArchiveWriter archive, HeadingParametersBindingList initialParameters, HeadingParametersBindingList parameters,
             Heading[] headings, Profile[] profiles, IList<GeologicalModelSource> models, IEnumerable<UserDefinedParameterDefinition> userParams, IProgressFeedback progress)
         {
-            var numericUserParams = userParams.Where(p => p.Type == UserDefinedParameterType.Numeric).ToArray();
+            // Every type but text is saved as numeric (WriteUserDefinedParameterType) and read back so.
+            var numericUserParams = userParams.Where(p => p.Type != UserDefinedParameterType.Text).ToArray();
             var textUserParams = userParams.Where(p => p.Type == UserDefinedParameterType.Text).ToArray();
 
             if (initialParameters.Count > 0 || parameters.Count > 0)
