@@ -36,8 +36,9 @@ namespace MineSched.UI.Production.DataSetup
 
         protected override void OnConnectScenarioReference()
         {
-            dataSourceListEditor.ScenarioReference = ScenarioReference;
+            // The switcher first: the list's connection selects a source, whose editor the switcher makes.
             switcherSourceEditors.ScenarioReference = ScenarioReference;
+            dataSourceListEditor.ScenarioReference = ScenarioReference;
         }
 
         protected override void OnConnectScenario()
