@@ -31,6 +31,13 @@ namespace DevExpress.XtraEditors
             properties.SetOwnerEdit(this);
             TabStop = true;
             Size = new Size(100, 20);
+            // Mono's Binding parses an emptied editor as DBNull also for a nullable property, which .NET sets to null.
+            DataBindings.CollectionChanged += (s, e) =>
+            {
+                var binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding != null)
+                    binding.Parse += (b, c) => { if (c.Value is DBNull && Nullable.GetUnderlyingType(c.DesiredType) != null) c.Value = null; };
+            };
         }
 
         /// <summary>The registered name of this editor; the repository item comes from the registry entry.</summary>
