@@ -312,6 +312,8 @@ namespace DevExpress.XtraLayout
     public class LayoutControlItem : BaseLayoutItem
     {
         private Control control;
+        private Size ownSize;
+        private bool placing;
 
         public LayoutControlItem() { }
 
@@ -320,11 +322,25 @@ namespace DevExpress.XtraLayout
             get { return control; }
             set
             {
+                if (control != null)
+                    control.SizeChanged -= OnControlSizeChanged;
                 control = value;
+                if (control != null)
+                {
+                    ownSize = control.Size;
+                    control.SizeChanged += OnControlSizeChanged;
+                }
                 if (control != null && Owner != null && control.Parent != Owner)
                     Owner.Controls.Add(control);
                 RequestLayout();
             }
+        }
+
+        /// <summary>The control's own size is what it was given (designer, resources, code), not what a narrow layout left it.</summary>
+        private void OnControlSizeChanged(object sender, EventArgs e)
+        {
+            if (!placing)
+                ownSize = control.Size;
         }
 
         public ContentAlignment ControlAlignment { get; set; } = ContentAlignment.MiddleCenter;
@@ -357,6 +373,14 @@ namespace DevExpress.XtraLayout
                 Size textSize = MeasureCaption();
                 if (TextLocation != Locations.Top && TextLocation != Locations.Bottom && TextAlignMode != TextAlignModeItem.CustomSize && Owner != null)
                     textSize.Width = TextAlignMode == TextAlignModeItem.AutoSize ? textSize.Width : Owner.AlignedCaptionWidth(this);
+                // A side caption wider than the designer's TextSize grows only into room the item has beyond its
+                // designed size, so the control keeps the width it was designed with (half the room where no size was given).
+                if (TextLocation != Locations.Top && TextLocation != Locations.Bottom && textSize.Width > TextSize.Width)
+                {
+                    int room = Math.Max(0, client.Width - TextSize.Width - TextToControlDistance);
+                    int designedRoom = Size.Width > 0 ? Math.Max(0, Size.Width - Padding.Width - TextSize.Width - TextToControlDistance) : room / 2;
+                    textSize.Width = Math.Min(textSize.Width, TextSize.Width + Math.Max(0, room - designedRoom));
+                }
                 int distance = TextToControlDistance;
                 switch (TextLocation)
                 {
@@ -382,8 +406,8 @@ namespace DevExpress.XtraLayout
             if (!FillControlToClientArea || IsFixed(false))
             {
                 // The control keeps its own size in the directions it cannot stretch, aligned as asked.
-                int height = FillControlToClientArea && !IsFixed(false) ? client.Height : Math.Min(client.Height, control.Height);
-                int width = FillControlToClientArea ? client.Width : Math.Min(client.Width, control.Width);
+                int height = FillControlToClientArea && !IsFixed(false) ? client.Height : Math.Min(client.Height, ownSize.Height);
+                int width = FillControlToClientArea ? client.Width : Math.Min(client.Width, ownSize.Width);
                 int x = client.X, y = client.Y;
                 if (ControlAlignment == ContentAlignment.TopCenter || ControlAlignment == ContentAlignment.MiddleCenter || ControlAlignment == ContentAlignment.BottomCenter)
                     x += (client.Width - width) / 2;
@@ -397,7 +421,9 @@ namespace DevExpress.XtraLayout
             }
             if (control.Parent != Owner && Owner != null)
                 Owner.Controls.Add(control);
+            placing = true;
             control.Bounds = target;
+            placing = false;
             control.Visible = true;
         }
 
