@@ -123,6 +123,8 @@ namespace MineSched.Tests
             var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv"));
             Assert.Contains(report, l => l.Contains("PitB") && l.Contains("240"));
             Assert.True(File.Exists(scenario.EnsureResultsPath("schedule.results")));
+            // The run's results come back with the scenario when it is opened again.
+            Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(SaveAndReopen(scenario), "PitB"), new ToleranceComparer());
             // The InSite budget forecast zips the run's results and the locations it set up.
             Assert.True(OutputsHelper.GenerateInSiteBudgetForecastContent(Path.Combine(folder, "forecast.zip"), scenario));
             Assert.Contains("PitA,Production,", File.ReadAllText(scenario.EnsureResultsPath(Path.Combine("Setup", "locations_mining.csv"))));

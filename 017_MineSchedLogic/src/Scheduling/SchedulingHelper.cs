@@ -177,6 +177,15 @@ namespace MineSched.Logic.Scheduling
         public static Scenario ReadMineSchedScenario(string filename, IProgressFeedback progress, Func<string> askForPassword)
         {
             Scenario scenario = MineSched.Model.IO.ScenarioReader.ReadScenario(filename, askForPassword, progress);
+            // The results of the scenario's last schedule run, saved in its results folder, come back with it.
+            string results = Path.Combine(FileTools.GetAbsolutePath(scenario.WorkingDirectory, GetResultsFolder(filename)), "schedule.results");
+            if (File.Exists(results))
+            {
+                using (var archive = new MineSched.IO.Zip.ZipArchiveReader(results, askForPassword))
+                {
+                    scenario.ResultsReader = MineSched.Results.ScheduleResultsFactory.Load(archive, new ProgressWrapper(progress));
+                }
+            }
             if (scenario.ScheduleDefinition.Workbook == null)
             {
                 SetWorkbookFromMaster(scenario.ScheduleDefinition);
