@@ -430,8 +430,8 @@ namespace MineSched.Model
 
 		/// <summary>
 		/// Resolves a holder name or wildcard against the lookup to the holders it names, each named
-		/// collection followed by its member locations, keeping those the predicate accepts. When
-		/// nothing is resolved the text is added to unresolved, if given.
+		/// collection followed by its member locations when the predicate accepts the collection.
+		/// When nothing is resolved the text is added to unresolved, if given.
 		/// </summary>
 		public IEnumerable<IMaterialHolder> ResolveMaterialHolders(IDictionary<string, INamedObject> lookup, string wildcardOrName, bool caseSensitive,
 			ICollection<string> unresolved, Func<IMaterialHolder, bool> predicate, bool emptyMeansAll)
@@ -439,8 +439,8 @@ namespace MineSched.Model
 			var holders = lookup.Filter(FilterHelper.WildcardToFilter(wildcardOrName,
 				emptyMeansAll ? FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll : FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, lookup, caseSensitive));
 			var resolved = holders.OfType<IMaterialHolder>()
-				.SelectMany(h => new[] { h }.Concat(Locations.Where(l => h is MiningLocationsCollection && l.Collection == h)))
-				.Where(predicate).Distinct().ToList();
+				.SelectMany(h => new[] { h }.Concat(Locations.Where(l => h is MiningLocationsCollection && l.Collection == h && predicate(h))))
+				.Distinct().ToList();
 			if (unresolved != null && resolved.Count == 0)
 				unresolved.Add(wildcardOrName);
 			return resolved;

@@ -10,6 +10,7 @@ using MineSched.Logic.ScheduleEngineConverter;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Charting;
+using MineSched.Model.Validation;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
@@ -59,7 +60,7 @@ namespace MineSched.Tests
             schedule.SchedulingStartDate = new DateTime(2026, 1, 1);
             schedule.PeriodDefinitions.Clear();
             schedule.PeriodDefinitions.Add(new SchedulingPeriodDefinition(3, SchedulingPeriodDefinition.TimeUnitType.Days, 1));
-            schedule.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE" });
+            schedule.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE", ModelValue = "ORE" });
             var pitB = new LocationDefinition { Name = "PitB", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = Model(schedule, "b.csv") };
             var pitA = new LocationDefinition { Name = "PitA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = Model(schedule, "a.csv") };
             schedule.Locations.Add(pitB);
@@ -104,12 +105,18 @@ namespace MineSched.Tests
         public void RunScheduleMinesAtTheResourceRateAndWritesTheReports()
         {
             var scenario = MakeScenario(false);
+            // PitB -> Stockpile1 as the Material movement step's link tool makes it.
+            var stockpile = new StockpileDefinition { Name = "Stockpile1" };
+            scenario.ScheduleDefinition.Stockpiles.Add(stockpile);
+            Logic.ScheduleDefinitionHelpers.MaterialMovementHelper.CreateMaterialMovement(scenario, scenario.ScheduleDefinition.Locations[0], stockpile);
 
+            Assert.True(ScheduleValidator.ValidateScenario(scenario, ValidationClasses.ScheduleCreationValidationElements));
             Assert.True(Run(scenario));
 
-            // 240 t a day, all from PitB, the pit added first.
+            // 240 t a day, all from PitB, the pit added first, to the stockpile.
             Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
             Assert.Equal(new[] { 0.0, 0, 0 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
+            Assert.All(scenario.ResultsReader.MaterialMovementTable.MaterialMovement, m => Assert.Equal("Stockpile1", m.DestinationLocation.Name));
             var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv"));
             Assert.Contains(report, l => l.Contains("PitB") && l.Contains("240"));
             Assert.True(File.Exists(scenario.EnsureResultsPath("schedule.results")));

@@ -76,8 +76,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
             if (!string.IsNullOrWhiteSpace(rule.SourceLocationWildcard.ToString()))
             {
-                // Mining locations, mining location collections and development definitions are
-                // excluded, so a wildcard matching only those yields no source and is reported as
+                // Mining location collections are taken as named, not resolved into their
+                // locations; a wildcard naming no holder yields no source and is reported as
                 // invalid.
                 sources.AddRange(this.Schedule.ResolveMaterialHolders(
                         Schedule.MaterialHoldersLookup,
