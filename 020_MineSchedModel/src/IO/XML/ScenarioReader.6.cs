@@ -472,10 +472,11 @@ namespace MineSched.Model.IO.XML {
         }
 
         /// <summary>
-        /// Method names are required and must match exactly; any other value, or a missing element,
-        /// throws.
+        /// Method names are required and must match a keyword exactly or name another method;
+        /// any other value, or a missing element, throws.
         /// </summary>
         private LocationDefinition.MiningMethods ReadMiningMethod(XElement x) {
+            LocationDefinition.MiningMethods method;
             switch ((string)x) {
                 case "benches": return LocationDefinition.MiningMethods.Benches;
                 case "bench polygons": return LocationDefinition.MiningMethods.BenchPolygons;
@@ -484,6 +485,8 @@ namespace MineSched.Model.IO.XML {
                 case "solids": return LocationDefinition.MiningMethods.Solids;
                 case "whole": return LocationDefinition.MiningMethods.Whole;
                 default:
+                    if (Enum.TryParse((string)x, true, out method))
+                        return method;
                     throw new InvalidDataException("unexpected data");
             }
         }

@@ -724,9 +724,7 @@ namespace MineSched.Model.IO.XML
 
             // Grouprange is written for every method except Benches. BenchPolygons therefore gets
             // both "grouprange" and the "benches" block.
-            if (loc.MiningMethod == LocationDefinition.MiningMethods.Polygons || loc.MiningMethod == LocationDefinition.MiningMethods.BenchPolygons
-                || loc.MiningMethod == LocationDefinition.MiningMethods.Solids || loc.MiningMethod == LocationDefinition.MiningMethods.SlopingFaces
-                || loc.MiningMethod == LocationDefinition.MiningMethods.Whole)
+            if (loc.MiningMethod != LocationDefinition.MiningMethods.Benches)
             {
                 data.Add(new XElement("grouprange", loc.GroupRange));
             }
@@ -998,8 +996,8 @@ namespace MineSched.Model.IO.XML
         }
 
         /// <summary>
-        /// Method keywords may contain spaces, for example "bench polygons". Unknown methods give
-        /// an empty "method" element.
+        /// Method keywords may contain spaces, for example "bench polygons". Other methods are
+        /// written by their name in lower case, for example "pillarbench".
         /// </summary>
         private object WriteMiningMethod(LocationDefinition.MiningMethods v)
         {
@@ -1018,7 +1016,7 @@ namespace MineSched.Model.IO.XML
                 case LocationDefinition.MiningMethods.Whole:
                     return "whole";
                 default:
-                    return null;
+                    return v.ToString().ToLowerInvariant();
             }
         }
     }
