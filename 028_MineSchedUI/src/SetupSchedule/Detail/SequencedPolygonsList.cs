@@ -141,10 +141,10 @@ namespace MineSched.UI.SetupSchedule.Detail
 			IDictionary<string, SequencedObject> activeItemsSafeDict =
 				ListTools.SafeToDictionary(this.CurrentSchedule.SequencedObjects, p => p.StringNumber.ToString());
 
-			// Format is numbers separated by ';'. Empty entries are dropped, so "3;;1;" gives item
+			// Format is numbers separated by ';' or ','. Empty entries are dropped, so "3;;1;" gives item
 			// 3 = 1, item 1 = 2, and every other item stays 0 (unsequenced). An empty string
 			// leaves all items at 0.
-			string[] sequenceArr = sequence.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] sequenceArr = sequence.Split(new char[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
 
 			int i = 1;
 			foreach (string polyNumber in sequenceArr)
