@@ -462,14 +462,17 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 						var polygonModel = model as StringPolygonModelSource;
 						polygonModel.Name = GetStringValue(values[0]);
 						polygonModel.MaterialDField = GetStringValue(values[2]);
+						polygonModel.HeightDField = GetStringValue(values[3]);
 						var density = GetStringValue(values[5]);
 						try
 						{
 							polygonModel.Density = Convert.ToDecimal(density);
+							polygonModel.DensityType = StringPolygonModelSource.DensityTypeEnum.DensityValue;
 						}
 						catch (FormatException)
 						{
 							polygonModel.DensityDField = density;
+							polygonModel.DensityType = StringPolygonModelSource.DensityTypeEnum.DensityDField;
 						}
 
 						polygonModel.VolumeAdjustmentDField = GetStringValue(values[6]);
