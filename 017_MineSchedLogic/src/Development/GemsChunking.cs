@@ -64,20 +64,20 @@ namespace MineSched.Logic.Development
         {
             switch ((GemsDevelopmentFieldMappingEnum)fieldMapping.Key)
             {
-                case GemsDevelopmentFieldMappingEnum.Period:
+                case GemsDevelopmentFieldMappingEnum.PeriodNumber:
                     row[fieldMapping.ColumnName] = developmentProgressInfo.Period;
                     break;
 
-                case GemsDevelopmentFieldMappingEnum.StartTime:
+                case GemsDevelopmentFieldMappingEnum.PeriodStartDate:
                     // Dates are stored in UTC so values do not depend on the machine's time zone.
                     row[fieldMapping.ColumnName] = developmentProgressInfo.StartDate.ToUniversalTime();
                     break;
 
-                case GemsDevelopmentFieldMappingEnum.EndTime:
+                case GemsDevelopmentFieldMappingEnum.PeriodEndDate:
                     row[fieldMapping.ColumnName] = developmentProgressInfo.EndDate.ToUniversalTime();
                     break;
 
-                case GemsDevelopmentFieldMappingEnum.Heading:
+                case GemsDevelopmentFieldMappingEnum.HeadingName:
                     row[fieldMapping.ColumnName] = developmentProgressInfo.HeadingName;
                     break;
 

@@ -56,7 +56,7 @@ namespace MineSched.Logic.Development
             _tag = tag ?? string.Empty;
             _variant = variant;
             // One GUID per export, combined with the TIN counter, gives each solid a distinct
-            // TINName within that export.
+            // generated name within that export.
             _guid = Guid.NewGuid();
             _tinCounter = 1;
             _periodColorMap = new Dictionary<int, int>();
@@ -85,13 +85,13 @@ namespace MineSched.Logic.Development
         {
             switch (nameMapping)
             {
-                case GemsDevelopmentSolidsNameMappingEnum.HeadingName:
+                case GemsDevelopmentSolidsNameMappingEnum.Location:
                     return chunk.DevelopmentProgressInfo.HeadingName;
 
                 case GemsDevelopmentSolidsNameMappingEnum.Period:
                     return chunk.DevelopmentProgressInfo.Period.ToString(CultureInfo.InvariantCulture);
 
-                case GemsDevelopmentSolidsNameMappingEnum.TINName:
+                case GemsDevelopmentSolidsNameMappingEnum.Generated:
                     // Uses the counter before MapChunkSolids increments it, so the first solid is
                     // "guid|1", the next "guid|2".
                     return string.Format("{0}|{1}", _guid, _tinCounter);

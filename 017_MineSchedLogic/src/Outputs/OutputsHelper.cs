@@ -1528,9 +1528,9 @@ namespace MineSched.Logic.Outputs
             GemsDevelopment settings = scenario.DefaultSettings.GraphicalOutputGemsDevelopment;
 
 			// In GEMS, solids need unique names to differentiate them
-			if (settings.SolidsName1 != GemsDevelopmentSolidsNameMappingEnum.StartOrEndPeriodGeneratedName &&
-				settings.SolidsName2 != GemsDevelopmentSolidsNameMappingEnum.StartOrEndPeriodGeneratedName &&
-				settings.SolidsName3 != GemsDevelopmentSolidsNameMappingEnum.StartOrEndPeriodGeneratedName)
+			if (settings.SolidsName1 != GemsDevelopmentSolidsNameMappingEnum.Generated &&
+				settings.SolidsName2 != GemsDevelopmentSolidsNameMappingEnum.Generated &&
+				settings.SolidsName3 != GemsDevelopmentSolidsNameMappingEnum.Generated)
 			{
 				errors.Add(Resources.OutputsHelper_Validation_GemsDevelopmentRequiresGeneratedName);
 			}

@@ -86,16 +86,6 @@ namespace MineSched.Model.GraphicalOutput
         HeadingName,
         StartLength,
         EndLength,
-        Period,
-        StartTime,
-        EndTime,
-        Heading,
-        FrontActivationName,
-        BackActivationName,
-        Second,
-        EndDay,
-        PlannedStart,
-        PlannedEnd,
     }
     #endregion
 
@@ -108,10 +98,7 @@ namespace MineSched.Model.GraphicalOutput
         /// <summary>
         /// Generated uses a name produced automatically rather than a location or period.
         /// </summary>
-        Generated,
-        HeadingName,
-        TINName,
-        StartOrEndPeriodGeneratedName,
+        Generated
     }
     #endregion
 

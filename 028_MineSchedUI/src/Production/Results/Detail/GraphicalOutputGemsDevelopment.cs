@@ -238,8 +238,8 @@ namespace MineSched.UI.Production.Results.Detail
 
         /// <summary>
         /// Each call builds a new dictionary, so the four mapping editors never share one instance.
-        /// Each key maps to the value types that field accepts, for example EndDay to int and
-        /// PlannedStart to DateTime.
+        /// Each key maps to the value types that field accepts, for example PeriodNumber to int and
+        /// PeriodStartDate to DateTime.
         /// </summary>
         private Dictionary<object, IEnumerable<Type>> GetFieldMappingTypes()
         {
@@ -248,12 +248,12 @@ namespace MineSched.UI.Production.Results.Detail
             // at the UI location, this function injects the value types to make it easier to keep them bundled together
             Dictionary<object, IEnumerable<Type>> result = new Dictionary<object, IEnumerable<Type>>
             {
-                {GemsDevelopmentFieldMappingEnum.FrontActivationName, new Type[] {typeof(double)}},
-                {GemsDevelopmentFieldMappingEnum.BackActivationName, new Type[] {typeof(double)}},
-                {GemsDevelopmentFieldMappingEnum.Second, new Type[] {typeof(string)}},
-                {GemsDevelopmentFieldMappingEnum.EndDay, new Type[] {typeof(int)}},
-                {GemsDevelopmentFieldMappingEnum.PlannedStart, new Type[] {typeof(DateTime)}},
-                {GemsDevelopmentFieldMappingEnum.PlannedEnd, new Type[] {typeof(DateTime)}}
+                {GemsDevelopmentFieldMappingEnum.StartLength, new Type[] {typeof(double)}},
+                {GemsDevelopmentFieldMappingEnum.EndLength, new Type[] {typeof(double)}},
+                {GemsDevelopmentFieldMappingEnum.HeadingName, new Type[] {typeof(string)}},
+                {GemsDevelopmentFieldMappingEnum.PeriodNumber, new Type[] {typeof(int)}},
+                {GemsDevelopmentFieldMappingEnum.PeriodStartDate, new Type[] {typeof(DateTime)}},
+                {GemsDevelopmentFieldMappingEnum.PeriodEndDate, new Type[] {typeof(DateTime)}}
             };
             return result;
         }
