@@ -1050,6 +1050,10 @@ namespace MineSched.UI.App
                     CurrentScenario.Version = ScenarioVersion.Current;
                 }
 
+                // A modal step is left with its changes kept, as its section does on saving, before
+                // any listener records the step, so the file reopens on the step it went back to.
+                modalSectionController.ExitModalSection(true);
+
                 // Listeners are told about the save before the workbook data is pulled into the
                 // scenario and before the write, so that their changes are included in the file.
                 ScenarioReference.RaiseScenarioSaving();
