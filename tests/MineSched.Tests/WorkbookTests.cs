@@ -2,9 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using MineSched.Logic;
+using MineSched.Logic.IO;
+using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
+using MineSched.Util.MineSchedTasks;
 using Xunit;
 using Category = MineSched.Model.AdvancedSettings.Category;
 
@@ -73,6 +76,25 @@ namespace MineSched.Tests
             Assert.Equal(1250m, Assert.Single(sd.ResourceCapacityRules).Capacity);
             WorkbookSync.TransferAdvancedSettings(scenario, WorkbookSync.Source.None, Category.ResourceCapacities);
             Assert.Equal("1250", sheet.Cells["D11"].Text);
+        }
+
+        [Fact]
+        public void TheEnginesLegacyWorkbookReadsBackItsLocations()
+        {
+            var scenario = NewScenario();
+            var sd = scenario.ScheduleDefinition;
+            var pit = sd.Locations.Single();
+            pit.GeologicalSource = sd.AddBlockModel("pit.mdl");
+            pit.BlockSizeY = 30;
+            sd.ProductionRateRules.Clear();
+            SchedulingHelper.PrepareParameters(scenario);
+
+            var imported = new Scenario();
+            using (var importer = new WorkbookV51Importer(imported, Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls"), new NoProgressFeedback()))
+                importer.Import(false, new ImportLogger(true));
+
+            var location = Assert.Single(imported.ScheduleDefinition.Locations);
+            Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
         }
 
         [Fact]

@@ -99,9 +99,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             // legacy sheet lacks.
             object[] data = new object[values.Length + 4];
             Array.Copy(values, 0, data, 0, 2);    // Active and Name
-            Array.Copy(values, 4, data, 2, 13);   // Collection through Comments
-            // The legacy tail starting at column 15 lands at index 19. Indices 15 to 18 of the new
-            // array stay null, so the current reader sees empty values there.
+            Array.Copy(values, 2, data, 4, 13);   // Location type through the string file, as WriteLocation_5_0 writes them
+            // The legacy tail starting at column 15 lands at index 19. Indices 2, 3, 17 and 18 of
+            // the new array stay null, so the current reader sees empty values there.
             Array.Copy(values, 15, data, 19, values.Length - 15);     // The 4 Geological through BlockConstraints3
 
             var didImport = ReadLocation_7_1(schedule, data, locationsReadIn);
