@@ -131,7 +131,8 @@ namespace DevExpress.XtraEditors
                 r = Rectangle.FromLTRB(r.X + image.Width + 2, r.Y, r.Right, r.Bottom);
             }
             Color fore = appearance.Options.UseForeColor ? appearance.ForeColor : Enabled ? ForeColor : SystemColors.GrayText;
-            TextRenderer.DrawText(e.Graphics, PlainText, TextFont, r, fore, Flags);
+            // The suite's label draws its text through GDI, which ignores the colour's alpha.
+            TextRenderer.DrawText(e.Graphics, PlainText, TextFont, r, Color.FromArgb(255, fore), Flags);
             if (LineVisible || LineLocation != LineLocation.Default)
             {
                 Size text = TextRenderer.MeasureText(PlainText, TextFont);
