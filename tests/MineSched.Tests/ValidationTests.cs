@@ -51,10 +51,11 @@ namespace MineSched.Tests
             var scenario = MakeScenario();
             var schedule = scenario.ScheduleDefinition;
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
-            File.WriteAllText(file, "MAT,VOL,MASS,CH\nORE,100,250,0\n");
+            // No chainage column: chainage is optional.
+            File.WriteAllText(file, "MAT,VOL,MASS\nORE,100,250\n");
             try
             {
-                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS", ChainageColumn = "CH" };
+                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS" };
                 model.Model.File = file;
                 schedule.GeologicalModels.Add(model);
                 schedule.Locations.Single().GeologicalSource = model;

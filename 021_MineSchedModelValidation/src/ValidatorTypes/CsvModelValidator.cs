@@ -36,9 +36,11 @@ namespace MineSched.Model.Validation.ValidatorTypes
 	        var group = new Dictionary<string, Func<CSVModelSource, DataColumn>>
 	        {
 		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.MassColumn), m => tonModelColumn },
-		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.VolumeColumn), m => volModelColumn },
-		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.ChainageColumn), m => chainageColumn }
+		        { string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.VolumeColumn), m => volModelColumn }
 	        };
+	        // The optional chainage column is asked for only when one is named.
+	        if (!string.IsNullOrWhiteSpace(csvModel.ChainageColumn))
+		        group[string.Format(ValidatorResources.CSV_MODEL_PLEASE_SELECT, csvModel.ChainageColumn)] = m => chainageColumn;
 	        foreach (var propertyMapping in validPropertyColumnMappings)
 	        {
 		        // The lambda captures this local copy, so each dictionary entry reads its own
