@@ -1048,6 +1048,16 @@ namespace DevExpress.XtraLayout
             RequestLayout();
         }
 
+        /// <summary>
+        /// Placed in a parent, the editors it holds bind through the parent's binding context at once, as they do
+        /// under .NET (Mono's controls pass a new parent's context on only once they have a handle).
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            OnBindingContextChanged(EventArgs.Empty);
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
