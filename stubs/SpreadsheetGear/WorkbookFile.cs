@@ -1,6 +1,7 @@
 // Stand-in for SpreadsheetGear (not served here): reading and writing .xls and .xlsx workbooks, handed on to
-// NPOI. Sheets, values, formulas (with their last values), number formats, fonts, fills, borders, alignment,
-// protection, column widths, row heights, merged cells, validation, frozen panes and defined names go both ways.
+// NPOI. Sheets, values, formulas (with their last values; one naming another workbook links it), number formats,
+// fonts, fills, borders, alignment, protection, column widths, row heights, merged cells, validation, frozen panes
+// and defined names go both ways.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -273,7 +274,7 @@ namespace SpreadsheetGear
             NpoiWorkbook wb = xls ? (NpoiWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
             int maxRow = xls ? 65535 : WorkbookSet.RowLimit - 1, maxColumn = xls ? 255 : WorkbookSet.ColumnLimit - 1;
             var writer = new StyleWriter(wb);
-            var linked = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            var linked = new List<KeyValuePair<string, string[]>>();
 
             // Every sheet exists before any is filled, so references to later sheets resolve.
             foreach (var sheet in book.Sheets) wb.CreateSheet(sheet.Name);
@@ -352,9 +353,58 @@ namespace SpreadsheetGear
                 while ((entry = zin.GetNextEntry()) != null)
                 {
                     zout.PutNextEntry(new ZipEntry(entry.Name) { DateTime = book.Created.ToLocalTime() });
-                    zin.CopyTo(zout);
+                    var part = new MemoryStream();
+                    zin.CopyTo(part);
+                    byte[] bytes = LinkExternalBooks(entry.Name, part.ToArray(), linked);
+                    zout.Write(bytes, 0, bytes.Length);
+                }
+                // Each workbook the formulas name is an external link part, with the sheets it holds and its file.
+                for (int i = 1; i <= linked.Count; i++)
+                {
+                    string target = System.Security.SecurityElement.Escape(linked[i - 1].Key);
+                    string sheets = string.Concat(linked[i - 1].Value.Select(n => "<sheetName val=\"" + System.Security.SecurityElement.Escape(n) + "\"/>"));
+                    foreach (var link in new[]
+                    {
+                        new[] { "xl/externalLinks/externalLink" + i + ".xml", "<externalLink xmlns=\"" + MainNs + "\" xmlns:r=\"" + RelNs + "\"><externalBook r:id=\"rId1\"><sheetNames>" + sheets + "</sheetNames></externalBook></externalLink>" },
+                        new[] { "xl/externalLinks/_rels/externalLink" + i + ".xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + RelNs + "/externalLinkPath\" Target=\"" + target + "\" TargetMode=\"External\"/></Relationships>" },
+                    })
+                    {
+                        zout.PutNextEntry(new ZipEntry(link[0]) { DateTime = book.Created.ToLocalTime() });
+                        byte[] bytes = System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + link[1]);
+                        zout.Write(bytes, 0, bytes.Length);
+                    }
                 }
             }
+        }
+
+        private const string MainNs = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+        private const string RelNs = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+
+        /// <summary>The workbook's part, relationships and content types name the external link parts; other parts stay.</summary>
+        private static byte[] LinkExternalBooks(string part, byte[] data, List<KeyValuePair<string, string[]>> linked)
+        {
+            var range = Enumerable.Range(1, linked.Count);
+            string end, entries;
+            switch (linked.Count == 0 ? null : part)
+            {
+                case "xl/workbook.xml":
+                    end = "</sheets>";
+                    entries = "<externalReferences>" + string.Concat(range.Select(i => "<externalReference r:id=\"rIdLink" + i + "\"/>")) + "</externalReferences>";
+                    break;
+                case "xl/_rels/workbook.xml.rels":
+                    end = "</Relationships>";
+                    entries = string.Concat(range.Select(i => "<Relationship Id=\"rIdLink" + i + "\" Type=\"" + RelNs + "/externalLink\" Target=\"externalLinks/externalLink" + i + ".xml\"/>"));
+                    break;
+                case "[Content_Types].xml":
+                    end = "</Types>";
+                    entries = string.Concat(range.Select(i => "<Override PartName=\"/xl/externalLinks/externalLink" + i + ".xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.externalLink+xml\"/>"));
+                    break;
+                default:
+                    return data;
+            }
+            string xml = System.Text.Encoding.UTF8.GetString(data);
+            int at = end.StartsWith("</sheets") ? xml.IndexOf(end) + end.Length : xml.LastIndexOf(end);
+            return System.Text.Encoding.UTF8.GetBytes(xml.Insert(at, entries));
         }
 
         private static readonly System.Text.RegularExpressions.Regex ExternalBook =
@@ -362,9 +412,10 @@ namespace SpreadsheetGear
 
         /// <summary>
         /// Writes a formula; one naming another workbook ("[report.csv]report!$A$1") links that workbook first,
-        /// which the .xls format can hold. A formula the file can't hold is left out and its value kept.
+        /// which both formats hold (NPOI links it in .xls; in .xlsx the formula names the workbook by its place
+        /// among the links Save adds). A formula the file can't hold is left out and its value kept.
         /// </summary>
-        private static bool TrySetFormula(ICell cell, string formula, Workbook book, HashSet<string> linked)
+        private static bool TrySetFormula(ICell cell, string formula, Workbook book, List<KeyValuePair<string, string[]>> linked)
         {
             try
             {
@@ -374,17 +425,29 @@ namespace SpreadsheetGear
             catch (Exception)
             {
                 var hwb = cell.Sheet.Workbook as HSSFWorkbook;
+                var xcell = cell as XSSFCell;
+                Func<string, int> place = name => linked.FindIndex(l => string.Equals(l.Key, name, StringComparison.OrdinalIgnoreCase)) + 1;
                 var books = ExternalBook.Matches(formula).Cast<System.Text.RegularExpressions.Match>()
-                    .GroupBy(m => m.Groups[1].Value, StringComparer.OrdinalIgnoreCase).Where(g => !linked.Contains(g.Key)).ToList();
-                if (hwb == null || books.Count == 0) return false;
+                    .GroupBy(m => m.Groups[1].Value, StringComparer.OrdinalIgnoreCase).Where(g => place(g.Key) == 0).ToList();
+                if ((hwb == null && xcell == null) || !ExternalBook.IsMatch(formula)) return false;
                 foreach (var g in books)
                 {
-                    var external = new HSSFWorkbook();
                     var open = book.Set.FindWorkbook(g.Key);
-                    var sheetNames = open != null ? open.Sheets.Select(x => x.Name) : g.Select(m => m.Groups[2].Value.Replace("''", "'"));
-                    foreach (string sheetName in sheetNames.Distinct(StringComparer.OrdinalIgnoreCase)) external.CreateSheet(sheetName);
-                    hwb.LinkExternalWorkbook(g.Key, external);
-                    linked.Add(g.Key);
+                    var sheetNames = (open != null ? open.Sheets.Select(x => x.Name) : g.Select(m => m.Groups[2].Value.Replace("''", "'"))).Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+                    if (hwb != null)
+                    {
+                        var external = new HSSFWorkbook();
+                        foreach (string sheetName in sheetNames) external.CreateSheet(sheetName);
+                        hwb.LinkExternalWorkbook(g.Key, external);
+                    }
+                    linked.Add(new KeyValuePair<string, string[]>(g.Key, sheetNames));
+                }
+                if (xcell != null)
+                {
+                    string at = new CellReference(xcell).FormatAsString();
+                    ((XSSFRow)xcell.Row).GetCTRow().c.First(c => c.r == at).f = new NPOI.OpenXmlFormats.Spreadsheet.CT_CellFormula
+                        { Value = ExternalBook.Replace(formula, m => m.Value.Replace("[" + m.Groups[1].Value + "]", "[" + place(m.Groups[1].Value) + "]")) };
+                    return true;
                 }
                 try
                 {
