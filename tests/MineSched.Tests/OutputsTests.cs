@@ -202,18 +202,20 @@ namespace MineSched.Tests
         {
             Directory.CreateDirectory(folder);
             string csv = Path.Combine(folder, "mined.csv");
-            File.WriteAllText(csv, "Mining\nPeriod Start,Tonnes\n01/01/2026,1000\n");
+            // blank lines as the report writer puts them: the data starts on line 5
+            File.WriteAllText(csv, "Mining\n\nPeriod Start,Tonnes\n\n01/01/2026,1000\n");
             string template = Path.Combine(folder, "mined_template.xls");
 
-            OutputsHelper.CreateExcelTemplate(csv, template, "DD/MM/YYYY", 2);
+            OutputsHelper.CreateExcelTemplate(csv, template, "DD/MM/YYYY", 4);
 
             var book = SpreadsheetGear.Factory.GetWorkbookSet().Workbooks.Open(template);
             var sheet = book.Worksheets["mined"];
             Assert.Equal("=IF([mined.csv]mined!$A$1<>\"\",[mined.csv]mined!$A$1,\"\")", sheet.Cells[0, 0].Formula);
-            Assert.Equal("=IF([mined.csv]mined!$B$3<>\"\",[mined.csv]mined!$B$3,\"\")", sheet.Cells[2, 1].Formula);
+            Assert.Equal("=IF([mined.csv]mined!$B$5<>\"\",[mined.csv]mined!$B$5,\"\")", sheet.Cells[4, 1].Formula);
             // only the date cells take the report's date format
-            Assert.Equal("dd/MM/yyyy", sheet.Cells[2, 0].NumberFormat);
-            Assert.Equal("General", sheet.Cells[2, 1].NumberFormat);
+            Assert.Equal("dd/MM/yyyy", sheet.Cells[4, 0].NumberFormat);
+            Assert.Equal("General", sheet.Cells[2, 0].NumberFormat);
+            Assert.Equal("General", sheet.Cells[4, 1].NumberFormat);
         }
     
         [Fact]

@@ -594,8 +594,9 @@ namespace MineSched.Logic.Outputs
         public static void CreateExcelTemplate(string csvFilename, string templateFilename, string reportDateTimeFormat, int headingRowCount)
         {
             // An empty result covers both a missing file and a file that could not be read. The
-            // template is not created in either case.
-            var rows = CSVTools.LoadCSVAsArray(csvFilename, System.Text.Encoding.Default, CSVTools.CSVOptions.FileExistsCheck);
+            // template is not created in either case. Blank lines are rows of the CSV as Excel opens
+            // it, so they are kept and each template row mirrors the CSV row of its number.
+            var rows = CSVTools.LoadCSVAsArray(csvFilename, System.Text.Encoding.Default, CSVTools.CSVOptions.FileExistsCheck | CSVTools.CSVOptions.KeepEmptyLines);
             if (rows.Length == 0)
             {
                 MSLog.Error("Create Template", "Unable to load the CSV report", string.Format("Please esnure the CSV report file '{0}' has been created and is not open in Excel.", csvFilename));
