@@ -42,7 +42,8 @@ namespace MineSched.Tests
             sd.PeriodDefinitions.Add(new SchedulingPeriodDefinition(4, SchedulingPeriodDefinition.TimeUnitType.Weeks, 1));
             sd.PeriodDefinitions.Add(new SchedulingPeriodDefinition(6, SchedulingPeriodDefinition.TimeUnitType.Months, 2));
             sd.Locations.Add(new LocationDefinition { Name = "Pit1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining });
-            sd.Locations.Add(new LocationDefinition { Name = "Pit2", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+            sd.Locations.Add(new LocationDefinition { Name = "Pit2", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining, MiningMethod = LocationDefinition.MiningMethods.UG });
+            sd.Locations.Add(new LocationDefinition { Name = "Pillar", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining, MiningMethod = LocationDefinition.MiningMethods.PillarBench, GroupRange = "11,10" });
             sd.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
             var shutdown = new Calendar { Name = "Shutdown", Type = Calendar.CalendarType.Holiday };
             shutdown.HolidayCalendar.Holidays.Add(new HolidayItem { FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Week, DayForWeeklyHoliday = DayOfWeek.Thursday, DurationInDays = 1 });
@@ -60,8 +61,16 @@ namespace MineSched.Tests
             sd.Workbook = sd.WorkbookSet.Workbooks.Add();
             sd.Workbook.Worksheets[0].Cells["B2"].Value = 42.5;
             var file = TempFile();
+            var csv = Path.ChangeExtension(file, ".csv");
             try
             {
+                // A CSV model's summary as Geological validate refreshes it (a CSV model has no length).
+                File.WriteAllText(csv, "MAT,VOL,MASS\nORE,100,250\n");
+                var model = new CSVModelSource(sd) { Name = "pit", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS" };
+                model.Model.File = csv;
+                sd.GeologicalModels.Add(model);
+                MineSched.Logic.GeoData.GeologicalModelHelper.UpdateAttributes(model, null);
+                new MineSched.Logic.DataPresentation.GeoData.CSVModelSummaryDataProvider(model).RefreshData(new ScheduleTests.Host());
                 ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "secret");
 
                 var read = ScenarioReader.ReadScenario(file, () => "secret");
@@ -71,7 +80,8 @@ namespace MineSched.Tests
                 Assert.Equal(sd.SchedulingStartDate, rsd.SchedulingStartDate);
                 Assert.Equal(new[] { "4 Weeks 1", "6 Months 2" }, rsd.PeriodDefinitions.Select(p => p.PeriodCount + " " + p.TimeUnit + " " + p.TimeUnitCount));
                 Assert.Equal(sd.MaterialHolders.Select(h => h.Name), rsd.MaterialHolders.Select(h => h.Name));
-                Assert.Equal(new[] { "SurfaceMining", "UndergroundMining" }, rsd.Locations.Select(l => l.TypeAndConfiguration.ToString()));
+                Assert.Equal(new[] { "SurfaceMining", "UndergroundMining", "UndergroundMining" }, rsd.Locations.Select(l => l.TypeAndConfiguration.ToString()));
+                Assert.Equal(new[] { "Benches ", "UG ", "PillarBench 11,10" }, rsd.Locations.Select(l => l.MiningMethod + " " + l.GroupRange));
                 var calendar = Assert.Single(rsd.Calendars);
                 Assert.Equal(DayOfWeek.Thursday, Assert.Single(calendar.HolidayCalendar.Holidays).DayForWeeklyHoliday);
                 var resource = Assert.Single(rsd.MiningResources);
@@ -88,10 +98,13 @@ namespace MineSched.Tests
                 Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
                 Assert.Equal(AnimationSettings.ProductionColourModeEnum.Elevation, read.DefaultSettings.AnimationSettings.ProductionColourMode);
                 Assert.Equal(42.5, rsd.Workbook.Worksheets[0].Cells["B2"].Value);
+                var summary = Assert.Single(rsd.GeologicalModels).GetSummaryData()["ORE"];
+                Assert.Equal(new[] { 250.0, 100, 0 }, new[] { summary.Mass, summary.Volume, summary.Length });
             }
             finally
             {
                 File.Delete(file);
+                File.Delete(csv);
             }
         }
 

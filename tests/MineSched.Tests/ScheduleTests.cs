@@ -10,6 +10,8 @@ using MineSched.Logic.ScheduleEngineConverter;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Charting;
+using MineSched.Model.IO;
+using MineSched.Model.Validation;
 using MineSched.Results.Types.MaterialTypes;
 using MineSched.Util.IO;
 using MineSched.Util.MineSchedTasks;
@@ -34,7 +36,7 @@ namespace MineSched.Tests
         /// <summary>
         /// Runs the scripts in the engine stand-in's Tcl, found in Engine/tcl beside the tests.
         /// </summary>
-        private class Host : IScriptedTaskHost
+        internal class Host : IScriptedTaskHost
         {
             public IProgressFeedback Progress { get; } = new NoProgressFeedback();
             public IScriptRunner Scripts { get; } = new MineSchedScriptRunner(AppDomain.CurrentDomain.BaseDirectory, ScriptExecutionMode.UnitTesting);
@@ -59,7 +61,7 @@ namespace MineSched.Tests
             schedule.SchedulingStartDate = new DateTime(2026, 1, 1);
             schedule.PeriodDefinitions.Clear();
             schedule.PeriodDefinitions.Add(new SchedulingPeriodDefinition(3, SchedulingPeriodDefinition.TimeUnitType.Days, 1));
-            schedule.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE" });
+            schedule.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE", ModelValue = "ORE" });
             var pitB = new LocationDefinition { Name = "PitB", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = Model(schedule, "b.csv") };
             var pitA = new LocationDefinition { Name = "PitA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = Model(schedule, "a.csv") };
             schedule.Locations.Add(pitB);
@@ -80,6 +82,15 @@ namespace MineSched.Tests
             model.Model.File = file;
             schedule.GeologicalModels.Add(model);
             return model;
+        }
+
+        /// <summary>
+        /// As Scenario > Save, then the saved file opened again.
+        /// </summary>
+        private static Scenario SaveAndReopen(Scenario scenario)
+        {
+            ScenarioWriter.Write(scenario.Filename, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, null);
+            return SchedulingHelper.ReadMineSchedScenario(scenario.Filename, new NoProgressFeedback(), () => null);
         }
 
         /// <summary>
@@ -104,15 +115,37 @@ namespace MineSched.Tests
         public void RunScheduleMinesAtTheResourceRateAndWritesTheReports()
         {
             var scenario = MakeScenario(false);
+            // PitB -> Stockpile1 as the Material movement step's link tool makes it.
+            var stockpile = new StockpileDefinition { Name = "Stockpile1" };
+            scenario.ScheduleDefinition.Stockpiles.Add(stockpile);
+            Logic.ScheduleDefinitionHelpers.MaterialMovementHelper.CreateMaterialMovement(scenario, scenario.ScheduleDefinition.Locations[0], stockpile);
+            scenario = SaveAndReopen(scenario);
 
+            Assert.True(ScheduleValidator.ValidateScenario(scenario, ValidationClasses.ScheduleCreationValidationElements));
             Assert.True(Run(scenario));
 
-            // 240 t a day, all from PitB, the pit added first.
+            // 240 t a day, all from PitB, the pit added first, to the stockpile.
             Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
             Assert.Equal(new[] { 0.0, 0, 0 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
+            Assert.All(scenario.ResultsReader.MaterialMovementTable.MaterialMovement, m => Assert.Equal("Stockpile1", m.DestinationLocation.Name));
             var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv"));
             Assert.Contains(report, l => l.Contains("PitB") && l.Contains("240"));
             Assert.True(File.Exists(scenario.EnsureResultsPath("schedule.results")));
+            // The run's results come back with the scenario when it is opened again.
+            Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(SaveAndReopen(scenario), "PitB"), new ToleranceComparer());
+            // The InSite budget forecast zips the run's results and the locations it set up.
+            Assert.True(OutputsHelper.GenerateInSiteBudgetForecastContent(Path.Combine(folder, "forecast.zip"), scenario));
+            Assert.Contains("PitA,Production,", File.ReadAllText(scenario.EnsureResultsPath(Path.Combine("Setup", "locations_mining.csv"))));
+
+            // Results > Standard reports > CSV: the run's tables, with the prefix, into the report folder;
+            // a surface scenario's without the development reports.
+            Directory.CreateDirectory(Path.Combine(folder, "Reports"));
+            scenario.StandardReportsSettings.CSVOutputFolder = "Reports";
+            scenario.StandardReportsSettings.CSVPrefix = "Pits";
+            OutputsHelper.CreateScript_ExportStandardReportsToCSV(scenario, new Host());
+            Assert.Equal(report, File.ReadAllLines(Path.Combine(folder, "Reports", "Pits_production_summary.csv")));
+            Assert.True(File.Exists(Path.Combine(folder, "Reports", "Pits_material_balances.csv")));
+            Assert.False(File.Exists(Path.Combine(folder, "Reports", "Pits_development_summary.csv")));
         }
 
         [Fact]
@@ -128,6 +161,7 @@ namespace MineSched.Tests
             Logic.GeoData.GeologicalModelHelper.UpdateAttributes(modelA, null);
             new Logic.DataPresentation.GeoData.CSVModelSummaryDataProvider((CSVModelSource)modelA).RefreshData(new Host());
             Assert.Equal(60, modelA.GetSummaryData()["ORE"][fe].Value, 6);
+            scenario = SaveAndReopen(scenario);
 
             Run(scenario);
 
@@ -166,6 +200,86 @@ namespace MineSched.Tests
             Assert.Equal(CheckInputHelper.CheckInputStatus.Failed, status);
             Assert.Equal(1, errors);
             Assert.Contains("Error #1: Model \"b_csv\": the file " + Path.Combine(folder, "b.csv") + " does not exist", ((MineSchedScriptRunner)host.Scripts).LastMessages);
+        }
+
+        /// <summary>
+        /// A block model of four 10 m blocks in two benches (class values 1 and 2, FE, density SG) under
+        /// Pit1 (benches 10 m from 95 m) and heading H1 along its upper bench, 20 m of a 4 m square
+        /// profile at 2 t/m3.
+        /// </summary>
+        private Scenario MakeBlockModelScenario()
+        {
+            var scenario = MakeScenario(false);
+            var schedule = scenario.ScheduleDefinition;
+            File.WriteAllText(Path.Combine(folder, "pit.mdl"), "X,Y,Z,DX,DY,DZ,MAT,FE,SG\n5,5,95,10,10,10,1,60,2.5\n15,5,95,10,10,10,1,50,2.5\n5,5,85,10,10,10,2,20,2.0\n15,5,85,10,10,10,1,40,3.0\n");
+            var model = Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.AddBlockModel(schedule, "pit.mdl");
+            model.MaterialAttribute = "MAT";
+            model.DensityType = BlockModelSource.DensityTypeEnum.DensityAttribute;
+            model.DensityAttribute = "SG";
+            Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.AddMaterialClassesFromValues(schedule, new[] { "1", "2" });
+            var fe = new MaterialQualityDefinition { Code = "FE" };
+            fe.ModelAttributes[model] = "FE";
+            schedule.MaterialQualityDefinitions.Add(fe);
+            schedule.Locations.Clear();
+            schedule.Locations.Add(new LocationDefinition { Name = "Pit1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, GeologicalSource = model, BenchHeight = "10", FirstBenchElevation = "95" });
+            var profile = new MineSched.Model.Development.Profile { Name = "4x4", Type = MineSched.Model.Development.ProfileType.Rectangle, RectangleWidth = 4, RectangleHeight = 4, Width = 4, Height = 4, MaximumChunkLength = 10 };
+            var heading = new MineSched.Model.Development.Heading { Name = "H1", Centreline = new MineSched.Model.Development.Centreline(new[] { new Maths.Vector3(0, 5, 95), new Maths.Vector3(20, 5, 95) }) };
+            heading.InitialParameters.Profile = profile;
+            heading.InitialParameters.Model = model;
+            heading.InitialParameters.Density = 2;
+            schedule.DevelopmentSetup.Design.Profiles.Add(profile);
+            schedule.DevelopmentSetup.Design.Headings = new[] { heading };
+            return scenario;
+        }
+
+        private static string Values(System.Collections.Generic.IDictionary<string, SummaryData> data, string key)
+        {
+            var d = data[key];
+            return string.Join(" ", new[] { d.Volume, d.Mass }.Concat(d.Qualities.Select(q => d[q].Value)).Select(v => v.ToString("0.###", CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
+        public void ABlockModelPitIsPreparedByItsClassesAndScheduled()
+        {
+            var scenario = MakeBlockModelScenario();
+
+            Assert.True(Run(scenario));
+
+            // Value 1 is Class_1: three blocks, 3000 m3 and 2500 + 2500 + 3000 t at FE 60, 50, 40 by mass.
+            var summary = File.ReadAllLines(scenario.EnsureResultsPath("Model", "material_summary_Pit1.csv"));
+            Assert.Contains("Class_1,MASS,8000.0", summary);
+            Assert.Contains("Class_1,FE,49.375", summary);
+            Assert.Contains("Class_2,VOLUME,1000.0", summary);
+            Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "Pit1"), new ToleranceComparer());
+        }
+
+        [Fact]
+        public void PrepareModelForHeadingsGivesEachChunkTheClassOfTheBlockAtItsCentre()
+        {
+            var scenario = MakeBlockModelScenario();
+            var headings = scenario.ScheduleDefinition.DevelopmentSetup.Design.Headings;
+            new PrepareModelManager(scenario).PrepareModelDevelopment(new Host());
+            var provider = (Logic.DataPresentation.Location.HeadingsDataProvider)Logic.DataPresentation.DataPresentationHelper.GetHeadingsDataProvider(scenario, headings);
+
+            Assert.True(Logic.DataPresentation.DataPresentationHelper.UpdateHeadingsDetailData(scenario, provider));
+
+            // Two 10 m chunks of 160 m3, 320 t, in the FE 60 and FE 50 blocks of Class_1.
+            Assert.Equal("320 640 55", Values(provider.DataValues, "H1:Class_1"));
+        }
+
+        [Fact]
+        public void EvaluateUpdateReportsThePitByBenchGroupAndClass()
+        {
+            var scenario = MakeBlockModelScenario();
+            var provider = new Logic.DataPresentation.Location.LocationDataProvider(scenario, scenario.ScheduleDefinition.Locations);
+            SchedulingHelper.PrepareParameters(scenario);
+
+            Logic.DataPresentation.DataPresentationHelper.UpdateDetailDataFromLocationReports(scenario, provider, new Host());
+
+            // Bench 1 at 95 m holds the two upper blocks; bench 2 the FE 40 block of Class_1 and the Class_2 block.
+            Assert.Equal(new[] { "Pit1:1:1:Class_1", "Pit1:2:1:Class_1", "Pit1:2:1:Class_2" }, provider.DataValues.Keys.OrderBy(k => k));
+            Assert.Equal("2000 5000 55", Values(provider.DataValues, "Pit1:1:1:Class_1"));
+            Assert.Equal("1000 2000 20", Values(provider.DataValues, "Pit1:2:1:Class_2"));
         }
 
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>

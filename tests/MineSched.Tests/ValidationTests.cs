@@ -46,20 +46,26 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void CsvModelWithItsColumnsHasNoProblems()
+        public void CsvModelWithItsColumnsHasNoProblemsAndAMissingOneIsNamed()
         {
             var scenario = MakeScenario();
             var schedule = scenario.ScheduleDefinition;
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
-            File.WriteAllText(file, "MAT,VOL,MASS,CH\nORE,100,250,0\n");
+            // No chainage column: chainage is optional.
+            File.WriteAllText(file, "MAT,VOL,MASS\nORE,100,250\n");
             try
             {
-                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS", ChainageColumn = "CH" };
+                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS" };
                 model.Model.File = file;
                 schedule.GeologicalModels.Add(model);
                 schedule.Locations.Single().GeologicalSource = model;
 
                 Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+
+                // A column the file lacks is named in the problem the user reads.
+                model.VolumeColumn = "V";
+                var error = Assert.Throws<UserHandleableException>(() => ScheduleValidator.ValidateScenario(scenario, AllElements));
+                Assert.Contains("CSV_MODEL_PLEASE_SELECT V", error.Message);
             }
             finally
             {
