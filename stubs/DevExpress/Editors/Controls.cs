@@ -226,12 +226,12 @@ namespace DevExpress.XtraEditors.Controls
             EnableImageTransparency = source.EnableImageTransparency;
         }
 
-        /// <summary>The text drawn on the button: its caption, else a sign for its kind.</summary>
+        /// <summary>The text drawn on the button: a glyph button's caption, else a sign for its kind (the suite shows a caption on glyph buttons only).</summary>
         internal string DisplayText
         {
             get
             {
-                if (!string.IsNullOrEmpty(Caption) || Kind == ButtonPredefines.Glyph)
+                if (Kind == ButtonPredefines.Glyph)
                     return Caption;
                 switch (Kind)
                 {

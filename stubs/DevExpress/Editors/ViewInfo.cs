@@ -131,7 +131,7 @@ namespace DevExpress.XtraEditors.ViewInfo
             int width = Math.Max(16, height);
             if (button.Image != null)
                 width = Math.Max(width, button.Image.Width + 6);
-            if (!string.IsNullOrEmpty(button.Caption) && g != null)
+            if (button.Kind == ButtonPredefines.Glyph && !string.IsNullOrEmpty(button.Caption) && g != null)
                 width = Math.Max(width, (int)g.MeasureString(button.Caption, SystemFonts.DefaultFont).Width + 8);
             return width;
         }
