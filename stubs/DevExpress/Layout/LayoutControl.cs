@@ -884,6 +884,7 @@ namespace DevExpress.XtraLayout
         private readonly LayoutScroller scroller = new LayoutScroller();
         private readonly UserLookAndFeel lookAndFeel;
         private int updateCount;
+        private bool initializing, parentChangedInInit;
         private SplitterItem dragSplitter;
         private readonly Dictionary<object, int> captionWidths = new Dictionary<object, int>();
         private Point dragStart;
@@ -967,9 +968,16 @@ namespace DevExpress.XtraLayout
                 RequestLayout();
         }
 
-        public void BeginInit() { BeginUpdate(); }
+        public void BeginInit() { BeginUpdate(); initializing = true; }
 
-        public void EndInit() { EndUpdate(); }
+        public void EndInit()
+        {
+            EndUpdate();
+            initializing = false;
+            if (parentChangedInInit)
+                OnBindingContextChanged(EventArgs.Empty);
+            parentChangedInInit = false;
+        }
 
         internal void RequestLayout()
         {
@@ -1076,12 +1084,16 @@ namespace DevExpress.XtraLayout
 
         /// <summary>
         /// Placed in a parent, the editors it holds bind through the parent's binding context at once, as they do
-        /// under .NET (Mono's controls pass a new parent's context on only once they have a handle).
+        /// under .NET (Mono's controls pass a new parent's context on only once they have a handle); placed while
+        /// the designer code initialises it, once that is done, as .NET's bindings wait for their binding sources'
+        /// initialisation (Mono's bind at once, and a path such as Model.File fails on an uninitialised source).
         /// </summary>
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
-            OnBindingContextChanged(EventArgs.Empty);
+            parentChangedInInit = initializing;
+            if (!initializing)
+                OnBindingContextChanged(EventArgs.Empty);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
