@@ -37,6 +37,19 @@ namespace DevExpress.XtraEditors
                 var binding = e.Element as Binding;
                 if (e.Action == CollectionChangeAction.Add && binding != null)
                     binding.Parse += (b, c) => { if (c.Value is DBNull && Nullable.GetUnderlyingType(c.DesiredType) != null) c.Value = null; };
+                // Nor does a path (e.g. Model.File) follow its binding source's current item, as .NET's does: its related
+                // source is read again from the new item.
+                var parent = binding == null ? null : binding.DataSource as BindingSource;
+                if (e.Action == CollectionChangeAction.Add && parent != null && binding.BindingMemberInfo.BindingPath.Length > 0)
+                    parent.CurrentItemChanged += (b, c) =>
+                    {
+                        var related = binding.BindingManagerBase is CurrencyManager ? ((CurrencyManager)binding.BindingManagerBase).List as BindingSource : null;
+                        if (related == null)
+                            return;
+                        string member = related.DataMember;
+                        related.DataMember = string.Empty;
+                        related.DataMember = member;
+                    };
             };
         }
 
