@@ -251,6 +251,10 @@ namespace MineSched.Tests
             Assert.Contains("Class_1,FE,49.375", summary);
             Assert.Contains("Class_2,VOLUME,1000.0", summary);
             Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "Pit1"), new ToleranceComparer());
+            // The attributes report gives MAT (whole values) as integer: a material attribute the .mdl format takes.
+            var model = scenario.ScheduleDefinition.GeologicalModels.OfType<BlockModelSource>().Single();
+            Logic.GeoData.BlockModelHelper.UpdateAttributes(model, new Host());
+            Assert.True(new UI.DX.BMMaterialAttributeValidationRule(() => model, "").Validate(null, "MAT"));
         }
 
         [Fact]

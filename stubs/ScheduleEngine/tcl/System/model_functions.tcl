@@ -714,7 +714,8 @@ proc ::MineSchedEngine::BlockModelAttributesReport { parameters } {
     foreach column [dict get $model columns] i [lsearch -all [dict get $model columns] *] {
         set values [lmap row [dict get $model rows] { lindex $row $i }]
         if { [llength $values] > 0 && [llength [lmap v $values { expr { [IsNumber $v] ? [continue] : $v } }]] == 0 } {
-            append text "$column,float,[tcl::mathfunc::min {*}$values],[tcl::mathfunc::max {*}$values],\n"
+            set type [expr { [llength [lmap v $values { expr { [string is entier -strict $v] ? [continue] : $v } }]] == 0 ? "integer" : "float" }]
+            append text "$column,$type,[tcl::mathfunc::min {*}$values],[tcl::mathfunc::max {*}$values],\n"
         } else {
             append text "$column,character,,,\n"
         }
