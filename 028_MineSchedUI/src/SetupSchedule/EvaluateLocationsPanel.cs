@@ -110,6 +110,8 @@ namespace MineSched.UI.SetupSchedule
                 return;
             }
 
+            // The report script reads the locations from the prepared parameters, as Evaluate of the headings does.
+            Logic.Scheduling.SchedulingHelper.PrepareParameters(CurrentScenario);
             var newProvider = new LocationDataProvider(CurrentScenario, locations);
             TaskQueue.Add(Localizer.Format(() => Logic.Properties.Resources.ScriptProgress_UpdateHeadingsData), host =>
             {
