@@ -257,6 +257,8 @@ namespace MineSched.Tests
         public void PrepareModelForHeadingsGivesEachChunkTheClassOfTheBlockAtItsCentre()
         {
             var scenario = MakeBlockModelScenario();
+            // A quality of no model of the headings: their report gives it no value.
+            scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "ASH" });
             var headings = scenario.ScheduleDefinition.DevelopmentSetup.Design.Headings;
             new PrepareModelManager(scenario).PrepareModelDevelopment(new Host());
             var provider = (Logic.DataPresentation.Location.HeadingsDataProvider)Logic.DataPresentation.DataPresentationHelper.GetHeadingsDataProvider(scenario, headings);
@@ -265,6 +267,9 @@ namespace MineSched.Tests
 
             // Two 10 m chunks of 160 m3, 320 t, in the FE 60 and FE 50 blocks of Class_1.
             Assert.Equal("320 640 55", Values(provider.DataValues, "H1:Class_1"));
+            var report = new Logic.DataPresentation.Location.HeadingsDetailReportDefinition(headings);
+            Logic.Development.DevelopmentHelper.UpdateHeadingsDetailReportData(scenario, provider, report);
+            Assert.Equal(new object[] { "H1", "Class_1", 20.0, 320.0, 640.0, 55.0, 0.0 }, report.DataTable.Rows[0].ItemArray);
         }
 
         [Fact]

@@ -44,14 +44,14 @@ namespace MineSched.Model.Results.Material
         public double Length { get; set; }
 
         /// <summary>
-        /// The quantity of a quality, matched by name; null when the container has none of it.
+        /// The quantity of a quality, matched by name; NaN when the container has none of it.
         /// </summary>
         public Quantity this[INamedObject quality]
         {
             get
             {
                 Quantity quantity;
-                return quantities.TryGetValue(quality.Name, out quantity) ? quantity : null;
+                return quantities.TryGetValue(quality.Name, out quantity) ? quantity : new Quantity { Value = double.NaN };
             }
         }
 
