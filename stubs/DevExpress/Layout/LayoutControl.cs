@@ -312,6 +312,8 @@ namespace DevExpress.XtraLayout
     public class LayoutControlItem : BaseLayoutItem
     {
         private Control control;
+        // The control's own size (the last one this item did not give it) and the size this item last gave it.
+        private Size ownSize, arrangedSize;
 
         public LayoutControlItem() { }
 
@@ -379,11 +381,14 @@ namespace DevExpress.XtraLayout
                 }
             }
             Rectangle target = client;
+            // (Mono widens a control given no width to one pixel: not a size of its own.)
+            ownSize = new Size(Math.Abs(control.Width - arrangedSize.Width) > 1 ? control.Width : ownSize.Width,
+                Math.Abs(control.Height - arrangedSize.Height) > 1 ? control.Height : ownSize.Height);
             if (!FillControlToClientArea || IsFixed(false))
             {
                 // The control keeps its own size in the directions it cannot stretch, aligned as asked.
-                int height = FillControlToClientArea && !IsFixed(false) ? client.Height : Math.Min(client.Height, control.Height);
-                int width = FillControlToClientArea ? client.Width : Math.Min(client.Width, control.Width);
+                int height = FillControlToClientArea && !IsFixed(false) ? client.Height : Math.Min(client.Height, ownSize.Height);
+                int width = FillControlToClientArea ? client.Width : Math.Min(client.Width, ownSize.Width);
                 int x = client.X, y = client.Y;
                 if (ControlAlignment == ContentAlignment.TopCenter || ControlAlignment == ContentAlignment.MiddleCenter || ControlAlignment == ContentAlignment.BottomCenter)
                     x += (client.Width - width) / 2;
@@ -398,6 +403,7 @@ namespace DevExpress.XtraLayout
             if (control.Parent != Owner && Owner != null)
                 Owner.Controls.Add(control);
             control.Bounds = target;
+            arrangedSize = control.Size;
             control.Visible = true;
         }
 
