@@ -11,11 +11,15 @@
 # its name takes FileExtension.
 #   Create Production Block Graphical Results  <GraphicalResultsFolder>/<FileNamePrefix>_<location>: a
 #       closed string a mined block (named by its period; each point described by period, period start in
-#       DateFormat, material class, volume, mass and the selected qualities, to DecimalPlaces), shrunk by
-#       Shrinkage percent; with CreateSolids also a triobject a period holding the blocks as boxes
+#       DateFormat, material class, volume, mass, the selected qualities and user calculations, to
+#       DecimalPlaces), shrunk by Shrinkage percent, with DrapeBlocksOverDTMs laid on the location's upper
+#       DTM (else its lower DTM) where they cover it; with CreateSolids also a triobject a period holding the
+#       blocks as boxes
 #   Create Production Bench Plans  <BenchPlansFolder>/<FileNamePrefix>_<location>: a string a period and
-#       bench, a segment a block, described by period, date, bench elevation and the bench's volume, mass
-#       and mass-weighted qualities
+#       bench, a segment a block, described by period, date, bench elevation and the bench's volume, mass,
+#       mass-weighted qualities and user calculations; a PillarBench location's blocks go to its benches
+#       (from its first bench elevation, a number, towards the last, its bench heights taken in turn, as its
+#       polygons get them), each at the bench's elevation
 #   Create Production End Of Period Surfaces  <EndOfPeriodSurfacesFolder>/<FileNamePrefix>_<location>_<period>:
 #       a triobject named by the period, a grid of GridSpacingX by GridSpacingY over the location's blocks:
 #       the upper DTM where given (else the top of the blocks) lowered to the floor of the blocks mined by
@@ -24,9 +28,13 @@
 #       each location's block model (cleared first with ClearBlockModelAttribute); a location in
 #       PeriodSolidsForLocations_Names takes the period of the solid (triobject named by its period) of
 #       PeriodSolidsForLocations_Files holding the block's centre
-# User calculations are not evaluated: their expressions are not among the functions' inputs.
+# User calculations (UserCalculationOutput(<code>)), the upper and lower DTMs of the locations and the
+# PillarBench locations' benches are read from the legacy workbook Parameters.xls in the trash folder (sheets
+# ms_calc, ms_animation and ms_location). A user calculation is worked out from the material's volume,
+# mass, qualities, PERIOD, PERIOD_DAYS, SCHEDULE_DAYS and the other calculations, with the functions and
+# operators of the program's expressions; it is blank where a value it reads is missing.
 
-namespace eval ::MineSchedEngine {}
+namespace eval ::MineSchedEngine::tcl::mathfunc {}
 
 proc ::MineSchedEngine::Parameter { parameters name { default "" } } {
     if { [dict exists $parameters $name] } {
@@ -242,12 +250,15 @@ proc ::MineSchedEngine::ClockFormat { format } {
     return [string map $map [string map { % %% } $format]]
 }
 
+# A date of the run's results (dd/MM/yyyy, with a time or not) in seconds.
+proc ::MineSchedEngine::ResultsTime { text } {
+    return [clock scan $text -format [expr { [string length $text] > 10 ? "%d/%m/%Y %H:%M:%S" : "%d/%m/%Y" }] -gmt 1]
+}
+
 # The start of a period of the run's results, in the function's DateFormat.
 proc ::MineSchedEngine::PeriodDate { parameters results period } {
-    set text [lindex [dict get $results dates $period] 0]
-    set scan [expr { [string length $text] > 10 ? "%d/%m/%Y %H:%M:%S" : "%d/%m/%Y" }]
     set format [Parameter $parameters DateFormat dd/MM/yyyy]
-    return [clock format [clock scan $text -format $scan -gmt 1] -format [ClockFormat $format] -gmt 1]
+    return [clock format [ResultsTime [lindex [dict get $results dates $period] 0]] -format [ClockFormat $format] -gmt 1]
 }
 
 proc ::MineSchedEngine::Round { parameters value } {
@@ -298,19 +309,29 @@ proc ::MineSchedEngine::ParameterLocations { parameters } {
 
 proc ::MineSchedEngine::CreateBlockGraphicalResults { parameters } {
     set results [RunResults $parameters]
-    set qualities [Selected $parameters MaterialQualityOutput]
+    lassign [OutputValues $parameters] qualities calculations read
+    set dtms [expr { [Parameter $parameters DrapeBlocksOverDTMs] eq "true" ? [LocationDtms $parameters] : {} }]
     set count 0
     foreach location [ParameterLocations $parameters] {
         set strings {}
         set solids [dict create]
-        foreach block [MinedBlocks $parameters $results $location $qualities] {
+        lassign [expr { [dict exists $dtms $location] ? [dict get $dtms $location] : {{} {}} }] upper lower
+        foreach block [MinedBlocks $parameters $results $location $read] {
             set period [dict get $block period]
             set descriptions [list $period [PeriodDate $parameters $results $period] [dict get $block material] \
                 [Round $parameters [dict get $block volume]] [Round $parameters [dict get $block mass]]]
-            foreach quality $qualities {
-                lappend descriptions [Round $parameters [dict get $block values $quality]]
+            foreach value [QualityAndCalculationValues $results $block $qualities $calculations] {
+                lappend descriptions [Round $parameters $value]
             }
-            lappend strings [dict create name $period segments [list [BlockOutline $parameters $block $descriptions]]]
+            set outline {}
+            foreach point [BlockOutline $parameters $block $descriptions] {
+                set z [SurfaceHeight $upper [lindex $point 0] [lindex $point 1]]
+                if { $z eq "" } {
+                    set z [SurfaceHeight $lower [lindex $point 0] [lindex $point 1]]
+                }
+                lappend outline [expr { $z eq "" ? $point : [lreplace $point 2 2 $z] }]
+            }
+            lappend strings [dict create name $period segments [list $outline]]
             dict lappend solids $period {*}[BlockBox $parameters $block]
         }
         set triobjects {}
@@ -323,23 +344,20 @@ proc ::MineSchedEngine::CreateBlockGraphicalResults { parameters } {
         Message "Location \"$location\": [llength $strings] mined blocks written"
         incr count
     }
-    UnevaluatedCalculations $parameters
     return $count
-}
-
-proc ::MineSchedEngine::UnevaluatedCalculations { parameters } {
-    foreach calculation [Selected $parameters UserCalculationOutput] {
-        Message "User calculation \"$calculation\" left out: the stand-in engine does not evaluate user calculations"
-    }
 }
 
 proc ::MineSchedEngine::CreateBenchPlans { parameters } {
     set results [RunResults $parameters]
-    set qualities [Selected $parameters MaterialQualityOutput]
+    lassign [OutputValues $parameters] qualities calculations read
+    set pillarBenches [PillarBenchLocations $parameters]
     set count 0
     foreach location [ParameterLocations $parameters] {
         set benches [dict create]
-        foreach block [MinedBlocks $parameters $results $location $qualities] {
+        foreach block [MinedBlocks $parameters $results $location $read] {
+            if { [dict exists $pillarBenches $location] } {
+                dict set block z [BenchElevation [dict get $pillarBenches $location] [dict get $block z]]
+            }
             dict lappend benches [list [dict get $block period] [dict get $block z]] $block
         }
         set strings {}
@@ -347,21 +365,25 @@ proc ::MineSchedEngine::CreateBenchPlans { parameters } {
             lassign $key period elevation
             set volume 0.0
             set mass 0.0
-            foreach quality $qualities {
+            foreach quality $read {
                 set weighted($quality) 0.0
             }
             foreach block $blocks {
                 set volume [expr { $volume + [dict get $block volume] }]
                 set mass [expr { $mass + [dict get $block mass] }]
-                foreach quality $qualities {
+                foreach quality $read {
                     set value [dict get $block values $quality]
                     set weighted($quality) [expr { $weighted($quality) + [dict get $block mass] * ($value eq "" ? 0.0 : $value) }]
                 }
             }
+            set bench [dict create period $period volume $volume mass $mass values {}]
+            foreach quality $read {
+                dict set bench values $quality [expr { $mass == 0 ? 0.0 : $weighted($quality) / $mass }]
+            }
             set descriptions [list $period [PeriodDate $parameters $results $period] [Round $parameters $elevation] \
                 [Round $parameters $volume] [Round $parameters $mass]]
-            foreach quality $qualities {
-                lappend descriptions [Round $parameters [expr { $mass == 0 ? 0.0 : $weighted($quality) / $mass }]]
+            foreach value [QualityAndCalculationValues $results $bench $qualities $calculations] {
+                lappend descriptions [Round $parameters $value]
             }
             set segments {}
             foreach block $blocks {
@@ -373,7 +395,6 @@ proc ::MineSchedEngine::CreateBenchPlans { parameters } {
         Message "Location \"$location\": [llength $strings] bench plans written"
         incr count
     }
-    UnevaluatedCalculations $parameters
     return $count
 }
 
@@ -603,4 +624,226 @@ proc ::MineSchedEngine::WritePeriodsToBlockModel { parameters } {
         }
     }
     return $count
+}
+
+# --- User calculations, DTMs and PillarBench benches, from the legacy parameters workbook
+
+# A cell of a sheet of the legacy workbook's cells ("" when empty).
+proc ::MineSchedEngine::SheetCell { cells row column } {
+    return [expr { [dict exists $cells $row,$column] ? [string trim [dict get $cells $row,$column]] : "" }]
+}
+
+proc ::MineSchedEngine::LegacySheet { parameters sheet } {
+    return [ReadWorkbookSheet [file join [dict get $parameters LegacyParametersFolder] Parameters.xls] $sheet]
+}
+
+# The values an output writes after volume and mass: the selected qualities, the selected user
+# calculations (a dict of "selected", their codes, and "expressions", code -> expression of the ms_calc
+# sheet's active rows from row 25: active, code, expression in columns B to D) and the qualities read
+# from the model for them (the selected ones and the names the calculations read).
+proc ::MineSchedEngine::OutputValues { parameters } {
+    set selected [Selected $parameters UserCalculationOutput]
+    # (The block results are handed the user calculations as qualities too: they are written once.)
+    set qualities [lmap quality [Selected $parameters MaterialQualityOutput] {
+        if { [lsearch -exact -nocase $selected $quality] >= 0 } { continue } { set quality } }]
+    set expressions [dict create]
+    if { [llength $selected] > 0 } {
+        set cells [LegacySheet $parameters ms_calc]
+        for { set r 24 } { [SheetCell $cells $r 2] ne "" } { incr r } {
+            if { [string tolower [SheetCell $cells $r 1]] ne "no" } {
+                dict set expressions [string toupper [SheetCell $cells $r 2]] [SheetCell $cells $r 3]
+            }
+        }
+    }
+    set read $qualities
+    set names [string toupper $selected]
+    for { set i 0 } { $i < [llength $names] } { incr i } {
+        set name [lindex $names $i]
+        if { [dict exists $expressions $name] } {
+            foreach token [ExpressionTokens [dict get $expressions $name]] {
+                set word [string toupper [string trim $token {[]}]]
+                if { [regexp {^[A-Z_\[]} $token] && [string index $token end] ne "(" && $word ni $names
+                        && ![dict exists [ExpressionWords] $word] && ![regexp {^(PROD(UCTION)?_)?(MASS|VOL(UME)?|LENGTH)$|^PERIOD(_NUM|_NUMBER|_DAYS)?$|^SCHEDULE_DAYS$} $word] } {
+                    lappend names $word
+                    if { ![dict exists $expressions $word] && [lsearch -exact -nocase $read $word] < 0 } {
+                        lappend read $word
+                    }
+                }
+            }
+        }
+    }
+    return [list $qualities [dict create selected $selected expressions $expressions] $read]
+}
+
+# The values of the qualities and then of the user calculations of a block or bench (a dict of period,
+# volume, mass and values, quality -> value).
+proc ::MineSchedEngine::QualityAndCalculationValues { results material qualities calculations } {
+    set result {}
+    foreach quality $qualities {
+        lappend result [dict get $material values $quality]
+    }
+    if { [llength [dict get $calculations selected]] == 0 } {
+        return $result
+    }
+    set values [dict create]
+    dict for { quality value } [dict get $material values] {
+        dict set values [string toupper $quality] $value
+    }
+    foreach key { MASS PROD_MASS PRODUCTION_MASS } {
+        dict set values $key [dict get $material mass]
+    }
+    foreach key { VOLUME PRODUCTION_VOLUME PROD_VOL PROD_VOLUME } {
+        dict set values $key [dict get $material volume]
+    }
+    foreach key { LENGTH PROD_LENGTH PROD_LEN PRODUCTION_LENGTH } {
+        dict set values $key 0.0
+    }
+    set period [dict get $material period]
+    foreach key { PERIOD PERIOD_NUM PERIOD_NUMBER } {
+        dict set values $key $period
+    }
+    set dates [dict get $results dates]
+    lassign [dict get $dates $period] start end
+    set first [lindex [dict get $dates [lindex [lsort -integer [dict keys $dates]] 0]] 0]
+    dict set values PERIOD_DAYS [expr { ([ResultsTime $end] - [ResultsTime $start]) / 86400.0 }]
+    dict set values SCHEDULE_DAYS [expr { ([ResultsTime $end] - [ResultsTime $first]) / 86400.0 }]
+    foreach name [dict get $calculations selected] {
+        lappend result [expr { [dict get $material mass] > 0 && [dict get $material volume] > 0 ?
+            [Calculate [dict get $calculations expressions] [string toupper $name] $values] : "" }]
+    }
+    return $result
+}
+
+# An expression's tokens: [names], names (a function's with its "("), numbers and operators.
+proc ::MineSchedEngine::ExpressionTokens { expression } {
+    return [regexp -all -inline {\[[^\]]*\]|[A-Za-z_][A-Za-z0-9_]*(?:\s*\()?|[0-9]*\.?[0-9]+(?:[eE][-+]?[0-9]+)?|<>|<=|>=|==|!=|&&|\|\||\S} $expression]
+}
+
+# The expression words and operators of the program's expressions as Tcl's.
+proc ::MineSchedEngine::ExpressionWords { } {
+    return { AND && OR || NOT ! TRUE 1 FALSE 0 = == <> != }
+}
+
+# The value of the user calculation "name" (upper case) for the values given (upper-case name -> value):
+# its expression with each name replaced by the calculation of that code or its value, worked out by
+# Tcl ("" where a value is missing or the expression does not work out).
+proc ::MineSchedEngine::Calculate { expressions name values { depth 0 } } {
+    if { $depth > 20 || ![dict exists $expressions $name] } {
+        return ""
+    }
+    set text ""
+    foreach token [ExpressionTokens [dict get $expressions $name]] {
+        set word [string toupper [string trim $token {[]}]]
+        if { [string index $token end] eq "(" } {
+            append text " [string tolower [string trimright $token {( }]]("
+        } elseif { [dict exists [ExpressionWords] $word] } {
+            append text " [dict get [ExpressionWords] $word] "
+        } elseif { [string is double -strict $token] } {
+            append text " [expr { double($token) }] "
+        } elseif { [regexp {^[A-Z_]} $word] } {
+            set value [expr { [dict exists $expressions $word] ? [Calculate $expressions $word $values [expr { $depth + 1 }]] : [Field $values $word] }]
+            if { ![string is double -strict $value] } {
+                return ""
+            }
+            append text " [expr { double($value) }] "
+        } elseif { $token in { + - * / % ( ) , < > <= >= == != && || ! ? : } } {
+            append text $token
+        } else {
+            return ""
+        }
+    }
+    if { [catch { expr $text } result] || ![string is double -strict $result] } {
+        return ""
+    }
+    return $result
+}
+
+# The functions of the program's expressions that Tcl has not, for Calculate.
+proc ::MineSchedEngine::tcl::mathfunc::iif { condition ifTrue ifFalse } {
+    return [expr { $condition ? $ifTrue : $ifFalse }]
+}
+proc ::MineSchedEngine::tcl::mathfunc::nint { value } {
+    set n [expr { round($value) }]
+    return [expr { abs($value - entier($value)) == 0.5 && $n % 2 != 0 ? $n - ($value > 0 ? 1 : -1) : $n }]
+}
+proc ::MineSchedEngine::tcl::mathfunc::integer { value } {
+    return [expr { int($value) }]
+}
+proc ::MineSchedEngine::tcl::mathfunc::frac { value } {
+    return [expr { $value - int($value) }]
+}
+
+# The triangles of each location's upper and lower DTMs (the ms_animation sheet's rows from row 31:
+# active, location, upper and lower DTM in columns B to E): location -> list of the two.
+proc ::MineSchedEngine::LocationDtms { parameters } {
+    set cells [LegacySheet $parameters ms_animation]
+    set dtms [dict create]
+    for { set r 30 } { [SheetCell $cells $r 2] ne "" } { incr r } {
+        set surfaces {}
+        foreach column { 3 4 } {
+            set triangles {}
+            if { [SheetCell $cells $r $column] ne "" } {
+                foreach triobject [ReadTriobjects [ScenarioFile $parameters [SheetCell $cells $r $column]]] {
+                    lappend triangles {*}[dict get $triobject triangles]
+                }
+            }
+            lappend surfaces $triangles
+        }
+        dict set dtms [SheetCell $cells $r 2] $surfaces
+    }
+    return $dtms
+}
+
+# The benches of the PillarBench locations with a first bench elevation and bench heights that are
+# numbers (the ms_location sheet's rows from row 24: name in column C, mining method G, bench elevation
+# L, first and last bench elevation M and N, bench heights O): location -> list of benches, each its
+# lowest and highest elevation and its elevation. As GraphicalSequencingHelper.GenerateBenches makes
+# them: from the first elevation towards the last (the first alone: one bench a height), the heights
+# taken in turn (backwards for a bottom elevation), the elevation the bench's top, bottom or middle.
+proc ::MineSchedEngine::PillarBenchLocations { parameters } {
+    set cells [LegacySheet $parameters ms_location]
+    set locations [dict create]
+    for { set r 23 } { [SheetCell $cells $r 2] ne "" } { incr r } {
+        lassign [lmap c { 6 11 12 13 14 } { SheetCell $cells $r $c }] method position first last heights
+        set heights [lmap height [split $heights ";"] { string trim $height }]
+        if { $method ne "PillarBench" || ![string is double -strict $first] || [llength $heights] == 0 } {
+            continue
+        }
+        if { ![string is double -strict $last] } {
+            set last $first
+        }
+        if { [lsearch -not -regexp $heights {^[0-9.]+$}] >= 0 } {
+            continue
+        }
+        if { $position eq "Bottom" } {
+            set heights [lreverse $heights]
+        }
+        set n [llength $heights]
+        set sign [expr { $first >= $last ? 1 : -1 }]
+        set current $first
+        set benches {}
+        while { (($first == $last && [llength $benches] < $n) || ($first > $last && $current >= $last) || ($first < $last && $current <= $last)) && [llength $benches] <= 10000 } {
+            set height [lindex $heights [expr { [llength $benches] % $n }]]
+            set next [lindex $heights [expr { ([llength $benches] + 1) % $n }]]
+            switch -- $position {
+                Top { lappend benches [list [expr { $current - $height }] $current $current] }
+                Bottom { lappend benches [list $current [expr { $current + $height }] $current] }
+                default { lappend benches [list [expr { $current - $height / 2.0 }] [expr { $current + $height / 2.0 }] $current] }
+            }
+            set current [expr { $current - $sign * ($position eq "Top" ? $height : $position eq "Bottom" ? $next : ($height + $next) / 2.0) }]
+        }
+        dict set locations [SheetCell $cells $r 2] $benches
+    }
+    return $locations
+}
+
+# The elevation of the bench holding z (z itself when none does).
+proc ::MineSchedEngine::BenchElevation { benches z } {
+    foreach bench $benches {
+        lassign $bench lowest highest elevation
+        if { $z >= $lowest && $z < $highest } {
+            return $elevation
+        }
+    }
+    return $z
 }
