@@ -31,12 +31,23 @@ namespace DevExpress.XtraEditors
             properties.SetOwnerEdit(this);
             TabStop = true;
             Size = new Size(100, 20);
-            // Mono's Binding parses an emptied editor as DBNull also for a nullable property, which .NET sets to null.
+            // Mono's Binding parses an emptied editor as DBNull also for a nullable property, which .NET sets to null; for
+            // another value type .NET's formatting binding (the designer's) reports the failed parse and leaves the source
+            // as it is, where Mono's throws (its constructor drops formattingEnabled).
             DataBindings.CollectionChanged += (s, e) =>
             {
                 var binding = e.Element as Binding;
                 if (e.Action == CollectionChangeAction.Add && binding != null)
-                    binding.Parse += (b, c) => { if (c.Value is DBNull && Nullable.GetUnderlyingType(c.DesiredType) != null) c.Value = null; };
+                    binding.Parse += (b, c) =>
+                    {
+                        if (c.Value is DBNull && Nullable.GetUnderlyingType(c.DesiredType) != null)
+                            c.Value = null;
+                        else if (c.Value is DBNull && c.DesiredType.IsValueType && binding.BindingManagerBase != null)
+                        {
+                            object item = binding.BindingManagerBase.Current;
+                            c.Value = TypeDescriptor.GetProperties(item)[binding.BindingMemberInfo.BindingField].GetValue(item);
+                        }
+                    };
                 // Nor does a path (e.g. Model.File) follow its binding source's current item, as .NET's does: its related
                 // source is read again from the new item.
                 var parent = binding == null ? null : binding.DataSource as BindingSource;
