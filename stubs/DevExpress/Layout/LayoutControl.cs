@@ -472,6 +472,14 @@ namespace DevExpress.XtraLayout
         }
 
         protected override Size DefaultMinSize { get { return new Size(10, 10); } }
+
+        /// <summary>A visible caption is written across the free space, centred (a note on an empty area).</summary>
+        internal override void Paint(Graphics g)
+        {
+            if (TextVisible && Owner != null)
+                TextRenderer.DrawText(g, Text, AppearanceItemCaption.Options.UseFont ? AppearanceItemCaption.Font : Owner.Font, Bounds, Owner.ForeColor,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+        }
     }
 
     /// <summary>A thin line between items.</summary>
