@@ -20,9 +20,27 @@ namespace DevExpress.XtraEditors
         {
             OwnerEdit = owner;
             BorderStyle = System.Windows.Forms.BorderStyle.None;
+            // the editor's TabStop and TabIndex place it in the tab order, not its box's
+            TabStop = false;
         }
 
         public TextEdit OwnerEdit { get; private set; }
+
+        /// <summary>Tab and Shift+Tab go on from the editor in the tab order, as a container does, from the innermost
+        /// out, the top one wrapping (from the box, Shift+Tab would step back to the editor, which hands the focus to
+        /// the box again).</summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            Control from = OwnerEdit;
+            for (Control p = from.Parent; (keyData & ~Keys.Shift) == Keys.Tab && p != null; p = p.Parent)
+                if (p is ContainerControl || p.Parent == null)
+                {
+                    if (p.SelectNextControl(from, (keyData & Keys.Shift) == 0, true, true, p.Parent == null))
+                        return true;
+                    from = p;
+                }
+            return base.ProcessDialogKey(keyData);
+        }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
