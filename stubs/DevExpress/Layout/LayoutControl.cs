@@ -351,6 +351,21 @@ namespace DevExpress.XtraLayout
 
         protected override Padding DefaultPadding { get { return new Padding(2); } }
 
+        /// <summary>An item is no smaller than its padding, side caption (the designer's TextSize) and control's
+        /// minimum (its MinimumSize, else up to 20 pixels), as the suite measures it.</summary>
+        protected override Size DefaultMinSize
+        {
+            get
+            {
+                Size min = base.DefaultMinSize;
+                if (control == null)
+                    return min;
+                int caption = HasSideCaption ? TextSize.Width + TextToControlDistance : 0;
+                int width = Padding.Width + caption + Math.Max(control.MinimumSize.Width, Math.Min(ownSize.Width, 20));
+                return new Size(Math.Max(min.Width, width), Math.Max(min.Height, Padding.Height + control.MinimumSize.Height));
+            }
+        }
+
         internal override bool IsFixed(bool horizontal)
         {
             if (base.IsFixed(horizontal))
