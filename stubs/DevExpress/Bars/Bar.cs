@@ -282,6 +282,14 @@ namespace DevExpress.XtraBars
                 LayoutBars();
         }
 
+        /// <summary>While hidden its strips count as hidden too, so it sizes itself again when it is shown.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && Manager != null)
+                LayoutBars();
+        }
+
         private bool layingOut;
 
         /// <summary>Places the strips by DockRow, then DockCol and Offset; sizes itself across its side to them.</summary>
