@@ -54,10 +54,6 @@ proc ::MineSchedEngine::Selected { parameters kind } {
     return $names
 }
 
-proc ::MineSchedEngine::ParametersXml { parameters } {
-    return [ReadFile [file join [dict get $parameters TrashFolder] Parameters.xml]]
-}
-
 # The <ProductionLocation> items of Parameters.xml, name -> item.
 proc ::MineSchedEngine::ProductionLocations { xml } {
     set locations [dict create]

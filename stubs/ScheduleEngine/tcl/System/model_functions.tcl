@@ -293,7 +293,7 @@ proc ::MineSchedEngine::QualityAttributes { setup model } {
 # Model name -> dict of its definition's values, with "kind" (CSV, Block, Grid, StringCentroid,
 # StringPolygon) and, for a CSV model, "qualities" (quality name -> column).
 proc ::MineSchedEngine::ReadModelDefinitions { parameters } {
-    set xml [ReadFile [file join [dict get $parameters TrashFolder] Parameters.xml]]
+    set xml [ParametersXml $parameters]
     set definitions [dict create]
     foreach kind { CSV Block Grid StringCentroid StringPolygon } {
         foreach item [Elements $xml ${kind}ModelDefinitions ${kind}ModelDefinition] {
@@ -328,8 +328,8 @@ proc ::MineSchedEngine::IsNumber { value } {
 
 # A row's value of a column (by name, any case; "" when the model has no such column).
 proc ::MineSchedEngine::Column { columns row name } {
-    set i [lsearch -exact -nocase $columns $name]
-    return [expr { $name eq "" || $i < 0 ? "" : [lindex $row $i] }]
+    set i [ColumnIndex $columns $name]
+    return [expr { $i < 0 ? "" : [lindex $row $i] }]
 }
 
 proc ::MineSchedEngine::NumberOr { value default } {
@@ -568,7 +568,7 @@ proc ::MineSchedEngine::ModelSummary { parameters source } {
 proc ::MineSchedEngine::PrepareModelForHeadings { parameters } {
     set setup [ReadModelSetup $parameters]
     set definitions [ReadModelDefinitions $parameters]
-    set xml [ReadFile [file join [dict get $parameters TrashFolder] Parameters.xml]]
+    set xml [ParametersXml $parameters]
     set labels [dict create]
     foreach item [Elements $xml DevelopmentLocations Heading] {
         set names [regexp -all -inline {<Name type="string">([^<]*)</Name>} $item]
@@ -635,7 +635,7 @@ proc ::MineSchedEngine::PrepareModelForHeadings { parameters } {
 # The production and fill locations of Parameters.xml: name -> dict kind (production, fill) and the
 # values of its spatial properties.
 proc ::MineSchedEngine::ReadLocations { parameters } {
-    set xml [ReadFile [file join [dict get $parameters TrashFolder] Parameters.xml]]
+    set xml [ParametersXml $parameters]
     set locations [dict create]
     foreach { list type kind } { ProductionLocations ProductionLocation production FillLocations FillLocation fill } {
         foreach item [Elements $xml $list $type] {
@@ -738,7 +738,7 @@ proc ::MineSchedEngine::PartialCode { schedule attribute } {
 # "material class,volume,mass,<quality>...", a class a line. Partial percentages share each block
 # among the classes by their partial attributes.
 proc ::MineSchedEngine::BlockModelMaterialClassReport { parameters partial } {
-    set xml [ReadFile [file join [dict get $parameters TrashFolder] Parameters.xml]]
+    set xml [ParametersXml $parameters]
     set schedule [dict create prefix [expr { [Value $xml IsMaterialClassNamingPartialPrefix] ne "False" }] \
         qualityPrefix [expr { [Value $xml IsAttributeNamingQualityPrefix] ne "False" }] \
         fraction [expr { [Value $xml IsMaterialClassScalePartial] ne "False" }]]

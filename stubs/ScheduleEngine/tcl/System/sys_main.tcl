@@ -72,6 +72,11 @@ proc ::MineSchedEngine::Elements { xml list type } {
     return [lrange [split [string map [list "<element type=\"$type\"" \x01] [List $xml $list]] \x01] 1 end]
 }
 
+# The text of Parameters.xml in the trash folder.
+proc ::MineSchedEngine::ParametersXml { parameters } {
+    return [ReadFile [file join [dict get $parameters TrashFolder] Parameters.xml]]
+}
+
 # The schedule of Parameters.xml in the trash folder: dict with "locations" (name -> geological
 # source) and "models" (name -> dict of the CSV model definition's file and columns).
 proc ::MineSchedEngine::ReadParameters { parameters } {
