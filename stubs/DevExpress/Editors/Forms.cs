@@ -207,6 +207,10 @@ namespace DevExpress.XtraEditors
         {
             appearance = AppearanceBinder.Bind(this);
             AutoScroll = true;
+            // Mono's scroll extent takes no width from a docked child: narrower than a scroll bar beside a
+            // docked child taller than it, it shows a horizontal bar of maximum -1, which it then fails to
+            // reset to 0. An extent of at least 1 x 1 keeps each bar's maximum at 0 or more.
+            AutoScrollMinSize = new Size(1, 1);
         }
 
         public AppearanceObject Appearance { get { return appearance; } }
