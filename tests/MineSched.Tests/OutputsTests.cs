@@ -137,6 +137,13 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AnEmptyClipboardOffersNothingToPasteOnTheDashboard()
+        {
+            // Mono gives no data object for an empty clipboard.
+            Assert.Empty(MineSched.UI.ImportExport.ClipboardHelper.GetCharts(null, new Scenario().ScheduleDefinition));
+        }
+
+        [Fact]
         public void CustomSummaryReportWritesTheMassMinedByPeriod()
         {
             var scenario = MakeScenario();

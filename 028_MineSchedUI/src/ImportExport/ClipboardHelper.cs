@@ -74,7 +74,8 @@ namespace MineSched.UI.ImportExport
 
 		static XDocument GetXml(IDataObject data)
 		{
-			if (data.GetDataPresent("xml"))
+			// Mono's Clipboard.GetDataObject gives null, not an empty data object, for an empty clipboard.
+			if (data != null && data.GetDataPresent("xml"))
 			{
 				try
 				{
