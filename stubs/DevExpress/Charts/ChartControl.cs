@@ -331,10 +331,10 @@ namespace DevExpress.XtraCharts
             }
             if (arguments.All(a => a is IConvertible && !(a is string))) { arguments = arguments.OrderBy(a => Convert.ToDouble(a)).ToList(); }
 
-            ResolveRange(axisY, shown.Where(s => ValueAxisOf(s, axisY) == axisY).SelectMany(s => s.Points.Cast<SeriesPoint>()).Where(p => p.Values.Length > 0).Select(p => p.Values[0]));
+            ResolveRange(axisY, shown.Where(s => ValueAxisOf(s, axisY) == axisY).SelectMany(s => s.Points.Cast<SeriesPoint>()).Where(p => !p.IsEmpty && p.Values.Length > 0).Select(p => p.Values[0]));
             if (secondary != null)
             {
-                ResolveRange(secondary, shown.Where(s => ValueAxisOf(s, axisY) == secondary).SelectMany(s => s.Points.Cast<SeriesPoint>()).Where(p => p.Values.Length > 0).Select(p => p.Values[0]));
+                ResolveRange(secondary, shown.Where(s => ValueAxisOf(s, axisY) == secondary).SelectMany(s => s.Points.Cast<SeriesPoint>()).Where(p => !p.IsEmpty && p.Values.Length > 0).Select(p => p.Values[0]));
             }
 
             int leftMargin = 50, rightMargin = secondary != null ? 50 : 10, bottomMargin = font.Height + 8;
@@ -377,7 +377,7 @@ namespace DevExpress.XtraCharts
                 var linePoints = new List<PointF>();
                 foreach (SeriesPoint p in s.Points)
                 {
-                    if (p.Values.Length == 0 || double.IsNaN(p.Values[0])) { continue; }
+                    if (p.IsEmpty || p.Values.Length == 0 || double.IsNaN(p.Values[0])) { continue; }
                     int index = arguments.FindIndex(a => Equals(a, p.ArgumentValue));
                     var options = s.View.IsBar ? new BarDrawOptions() : (DrawOptions)new LineDrawOptions();
                     options.Color = colors[s];

@@ -248,10 +248,12 @@ namespace DevExpress.XtraCharts
 
     public class SeriesPoint
     {
+        /// <summary>An empty point: a gap in its series, not drawn, whose value reads as 0 for the callers that read Values[0] of every point.</summary>
         public SeriesPoint(object argument)
         {
             ArgumentValue = argument;
-            Values = new double[0];
+            Values = new[] { 0.0 };
+            IsEmpty = true;
         }
 
         public SeriesPoint(object argument, params object[] values)
@@ -273,6 +275,8 @@ namespace DevExpress.XtraCharts
         internal object ArgumentValue { get; private set; }
 
         public double[] Values { get; private set; }
+
+        internal bool IsEmpty { get; private set; }
     }
 
     public class SeriesPointCollection : IEnumerable
