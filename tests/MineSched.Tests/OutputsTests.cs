@@ -144,6 +144,21 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void DashboardReportPartIsSavedByItsIndexInTheDashboardReports()
+        {
+            var reference = new MineSched.Logic.ScenarioReference(null, new MineSched.Logic.Workflow());
+            reference.CurrentScenario = SchedulingHelper.ReadMineSchedScenario(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario"), null, () => null);
+            var report = new DashboardReport();
+            reference.CurrentScenario.DashboardSettings.Reports.Add(new DashboardReport());
+            reference.CurrentScenario.DashboardSettings.Reports.Add(report);
+
+            var part = new MineSched.UI.Production.ScheduleDashboard.Parts.CustomReportPart { ScenarioReference = reference, Report = report };
+
+            // As the dashboard's layout loader reads it: customreport,<index into the dashboard's reports>.
+            Assert.Equal("customreport,1", part.PersistString);
+        }
+
+        [Fact]
         public void CustomSummaryReportWritesTheMassMinedByPeriod()
         {
             var scenario = MakeScenario();

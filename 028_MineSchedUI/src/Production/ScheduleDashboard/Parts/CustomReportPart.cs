@@ -70,6 +70,26 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             }
         }
 
+        public override string PersistName
+        {
+            get
+            {
+                return "customreport";
+            }
+        }
+
+        /// <summary>
+        /// The report's index in the scenario's dashboard reports, which the dashboard fills before it
+        /// saves its layout and reads back by this index.
+        /// </summary>
+        public override string PersistData
+        {
+            get
+            {
+                return this.CurrentScenario.DashboardSettings.Reports.IndexOf(this.Report).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
         protected override void DoUpdateReport()
         {
             if (this.values == null)
