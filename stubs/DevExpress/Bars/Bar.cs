@@ -225,7 +225,12 @@ namespace DevExpress.XtraBars
                 if (mainMenu && view is ToolStripMenuItem)
                     view.Image = null;
                 if (vertical)
+                {
                     view.TextImageRelation = TextImageRelation.ImageAboveText;
+                    // A caption starts at the bar's edge, in sight where the bar is wider than a narrow dock control.
+                    if (!(view is ToolStripLabel))
+                        view.TextAlign = ContentAlignment.MiddleLeft;
+                }
             }
             Strip.ResumeLayout();
             if (DockControl != target)

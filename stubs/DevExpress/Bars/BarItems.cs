@@ -256,8 +256,9 @@ namespace DevExpress.XtraBars
             view.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
             Image image = enabled || glyphDisabled == null ? ViewGlyph : glyphDisabled;
             view.Image = image;
-            bool withText = inMenu || image == null || paintStyle == BarItemPaintStyle.Caption || paintStyle == BarItemPaintStyle.CaptionGlyph;
-            bool withImage = image != null && paintStyle != BarItemPaintStyle.Caption;
+            bool glyph = ShowsGlyph(image);
+            bool withText = inMenu || !glyph || paintStyle == BarItemPaintStyle.Caption || paintStyle == BarItemPaintStyle.CaptionGlyph;
+            bool withImage = glyph && paintStyle != BarItemPaintStyle.Caption;
             view.DisplayStyle = withText && withImage ? ToolStripItemDisplayStyle.ImageAndText
                 : withImage ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
             AppearanceObject appearance = ItemAppearance.Normal.Options.UseFont ? ItemAppearance.Normal : Appearance;
@@ -271,6 +272,26 @@ namespace DevExpress.XtraBars
                 menuItem.ShortcutKeys = itemShortcut.Key;
                 menuItem.ShowShortcutKeys = true;
             }
+        }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Image, object> blankImages =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Image, object>();
+
+        /// <summary>Whether an image shows something: a glyph none of whose pixels is visible (a blank placeholder)
+        /// shows the caption in its place.</summary>
+        protected static bool ShowsGlyph(Image image)
+        {
+            var bitmap = image as Bitmap;
+            if (bitmap == null)
+                return image != null;
+            return !(bool)blankImages.GetValue(bitmap, key =>
+            {
+                for (int y = 0; y < bitmap.Height; y++)
+                    for (int x = 0; x < bitmap.Width; x++)
+                        if (bitmap.GetPixel(x, y).A != 0)
+                            return false;
+                return true;
+            });
         }
 
         protected virtual Image ViewGlyph
@@ -432,8 +453,9 @@ namespace DevExpress.XtraBars
             }
             view.ImageScaling = ToolStripItemImageScaling.None;
             view.TextImageRelation = TextImageRelation.ImageAboveText;
-            view.DisplayStyle = ShowCaptionOnBar && view.Image != null ? ToolStripItemDisplayStyle.ImageAndText
-                : view.Image != null ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
+            bool glyph = ShowsGlyph(view.Image);
+            view.DisplayStyle = ShowCaptionOnBar && glyph ? ToolStripItemDisplayStyle.ImageAndText
+                : glyph ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.Text;
             if (!MinSize.IsEmpty)
                 view.AutoSize = true;
         }
