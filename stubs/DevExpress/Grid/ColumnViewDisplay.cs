@@ -292,11 +292,16 @@ namespace DevExpress.XtraGrid.Views.Base
                 OverrideWith(appearance, StateAppearance(Appearance.FocusedCell, SystemColors.Window, SystemColors.WindowText));
         }
 
+        /// <summary>A state's colours: its defaults (a text colour that goes with its back colour) where the state's
+        /// appearance sets no back colour, else what it sets, the text keeping the cell's colour unless it sets one.</summary>
         private static AppearanceObject StateAppearance(AppearanceObject set, Color back, Color fore)
         {
             var result = new AppearanceObject();
-            result.BackColor = back;
-            result.ForeColor = fore;
+            if (!set.Options.UseBackColor)
+            {
+                result.BackColor = back;
+                result.ForeColor = fore;
+            }
             OverrideWith(result, set);
             return result;
         }
