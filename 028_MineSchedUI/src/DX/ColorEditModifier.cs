@@ -76,7 +76,8 @@ namespace MineSched.UI.DX
 				}
 				else if (e.Control && e.KeyCode == Keys.V)
 				{
-					if (Clipboard.GetDataObject().GetDataPresent("System.Drawing.Color"))
+					// Mono gives no data object for an empty clipboard.
+					if (Clipboard.GetDataObject()?.GetDataPresent("System.Drawing.Color") == true)
 					{
 						// Assumes the stored object is a Color; data of another type under this
 						// format name would make the cast throw.
