@@ -254,8 +254,10 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
 
     /// <summary>
     /// Hands out the blocks that preparing the model wrote for each location into the results
-    /// folder: Model/material_summary_&lt;location&gt;.csv (a header line, then material class,
-    /// property, value). The stand-in makes one block of each location from it.
+    /// folder: Model/material_blocks_&lt;location&gt;.csv where the model places its blocks (a header
+    /// line X,Y,Z,DX,DY,DZ,MATERIAL CLASS, then its properties; a block a line), else one block of
+    /// the location from Model/material_summary_&lt;location&gt;.csv (a header line, then material
+    /// class, property, value).
     /// </summary>
     public class MsiModelLoaderProvider
     {
@@ -276,7 +278,8 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
 
         public IMiningModelLoaderWithSummary GetMiningModelLoader(SimpleModelDescription description, SpatialLocationDescription spatialDescription)
         {
-            return new SummaryModelLoader(setup, resultsFolder, "Model/material_summary_" + FileTools.MakeSafeFilename(description.Name) + ".csv");
+            var name = FileTools.MakeSafeFilename(description.Name) + ".csv";
+            return new SummaryModelLoader(setup, resultsFolder, "Model/material_summary_" + name, "Model/material_blocks_" + name);
         }
 
         public IFillModelLoader GetFillModelLoader(SimpleModelDescription description)
@@ -327,12 +330,14 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
             private readonly ScheduleSetup setup;
             private readonly ISimpleFileSystem folder;
             private readonly string fileName;
+            private readonly string blocksFileName;
 
-            public SummaryModelLoader(ScheduleSetup setup, ISimpleFileSystem folder, string fileName)
+            public SummaryModelLoader(ScheduleSetup setup, ISimpleFileSystem folder, string fileName, string blocksFileName)
             {
                 this.setup = setup;
                 this.folder = folder;
                 this.fileName = fileName;
+                this.blocksFileName = blocksFileName;
             }
 
             public IMiningModelLoader Loader
@@ -357,6 +362,21 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
 
             public void Load(WritableMiningBlockContainer target, IEngineFeedback feedback)
             {
+                var blocks = ReadRows(blocksFileName);
+                foreach (var values in blocks.Skip(1))
+                {
+                    var bounds = new AABox(new Vector3(Parse(values[0]), Parse(values[1]), Parse(values[2])), new Vector3(Parse(values[3]), Parse(values[4]), Parse(values[5])));
+                    var blockMaterial = Material(blocks[0].Skip(7).Select((property, i) => new[] { values[6], property, values[7 + i] }));
+                    target.Add(bounds.Centre, block =>
+                    {
+                        block.Bounds = bounds;
+                        block.SetMaterial(blockMaterial);
+                    });
+                }
+                if (blocks.Count > 0)
+                {
+                    return;
+                }
                 var material = ReadMaterial();
                 if (material.Length == 0)
                 {
@@ -381,31 +401,40 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
                 return subsets.Any(s => s.GroupName == "1") ? GetTotal() : new CombinedQuantity();
             }
 
-            /// <summary>
-            /// Volume, mass (or tonnes) and length are the standard measures; any other property
-            /// is a quality, weighted by the class's mass.
-            /// </summary>
             private Tuple<MaterialClass, Quantity>[] ReadMaterial()
             {
-                var result = new List<Tuple<MaterialClass, Quantity>>();
-                if (!folder.FileExists(fileName))
-                {
-                    return result.ToArray();
-                }
+                return Material(ReadRows(fileName).Skip(1).Where(r => r.Length >= 3));
+            }
+
+            /// <summary>
+            /// The lines of a file of the results folder, each split into its values; none when it
+            /// does not exist.
+            /// </summary>
+            private List<string[]> ReadRows(string name)
+            {
                 var rows = new List<string[]>();
-                using (var reader = folder.GetTextReader(fileName, Encoding.UTF8))
+                if (folder.FileExists(name))
                 {
-                    reader.ReadLine();
-                    string line;
-                    while ((line = reader.ReadLine()) != null)
+                    using (var reader = folder.GetTextReader(name, Encoding.UTF8))
                     {
-                        var values = line.Split(',').Select(v => v.Trim().Trim('"')).ToArray();
-                        if (values.Length >= 3)
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
                         {
-                            rows.Add(values);
+                            rows.Add(line.Split(',').Select(v => v.Trim().Trim('"')).ToArray());
                         }
                     }
                 }
+                return rows;
+            }
+
+            /// <summary>
+            /// The material of rows of material class, property and value. Volume, mass (or tonnes)
+            /// and length are the standard measures; any other property is a quality, weighted by
+            /// the class's mass.
+            /// </summary>
+            private Tuple<MaterialClass, Quantity>[] Material(IEnumerable<string[]> rows)
+            {
+                var result = new List<Tuple<MaterialClass, Quantity>>();
                 foreach (var classRows in rows.GroupBy(r => r[0]))
                 {
                     var materialClass = setup.Materials.MaterialClasses.FirstOrDefault(c => c.Name.Equals(classRows.Key, StringComparison.OrdinalIgnoreCase));

@@ -258,6 +258,23 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void APitsBlocksKeepTheirPlacesInTheResults()
+        {
+            var scenario = MakeBlockModelScenario();
+            // 3000 t a day.
+            scenario.ScheduleDefinition.ResourceCapacityRules[0].Capacity = 125;
+
+            Assert.True(Run(scenario));
+
+            // Each block of the model at its place, of its size; mined one after the other: the upper bench's
+            // (2500 t each) by periods 1 and 2, the lower's (2000 t, 3000 t) by period 3.
+            var blocks = scenario.ResultsReader.LocationTable.MiningBlocks.OrderBy(b => b.Number).ToArray();
+            Assert.Equal(new[] { "5 5 95 10", "15 5 95 10", "5 5 85 10", "15 5 85 10" },
+                blocks.Select(b => string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", b.XCentre, b.YCentre, b.ZCentre, b.XSize)));
+            Assert.Equal(new[] { 1, 2, 3, 3 }, blocks.Select(b => scenario.ResultsReader.ActivityTable.MiningBlockFractions.Where(f => f.MiningBlock == b).Max(f => f.Period.Number)));
+        }
+
+        [Fact]
         public void PrepareModelForHeadingsGivesEachChunkTheClassOfTheBlockAtItsCentre()
         {
             var scenario = MakeBlockModelScenario();

@@ -163,14 +163,15 @@ proc ::MineSchedEngine::LocationBlocks { parameters location qualities } {
             dict set valuesOut $quality [expr { $index(q,$quality) >= 0 && [string is double -strict $value] ? $value : "" }]
         }
         dict set block values $valuesOut
-        lappend blocks [list [dict get $block z] $block]
+        lappend blocks $block
         incr row
     }
-    set ordered {}
-    foreach pair [lsort -real -decreasing -index 0 $blocks] {
-        lappend ordered [lindex $pair 1]
-    }
-    return [dict create kind $kind file $path blocks $ordered]
+    return [dict create kind $kind file $path blocks [TopFirst $blocks]]
+}
+
+# Blocks (dicts with z) in the order the stand-in mines them: top bench first, then in their order.
+proc ::MineSchedEngine::TopFirst { blocks } {
+    return [lmap pair [lsort -real -decreasing -index 0 [lmap block $blocks { list [dict get $block z] $block }]] { lindex $pair 1 }]
 }
 
 # The run's production_detailed.csv in the results folder: "dates" (period -> start and end, as written)

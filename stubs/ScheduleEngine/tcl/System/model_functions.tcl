@@ -3,7 +3,8 @@
 # preparing the parameters writes into the trash folder (the models' definitions; the material classes,
 # qualities and each model's quality attributes of the legacy workbook's ms_blkmdl sheet) and the model
 # files, in the host stand-in's formats (geometry.tcl; grid files below):
-#   Prepare_Model (sys_main.tcl)   every kind of model: a location's model summed by material class
+#   Prepare_Model (sys_main.tcl)   every kind of model: a location's model summed by material class; a
+#                                  block, polygon or CSV model with X/Y/Z columns also block by block
 #   Prepare Model For Headings     Model/material_summary_<heading>.csv and msi_model_<heading>_1.str:
 #                                  each chunk of heading_chunks.csv takes the material class and
 #                                  qualities of the model's cell nearest its centre
@@ -397,16 +398,24 @@ proc ::MineSchedEngine::ModelCells { parameters definitions setup name } {
                     } elseif { [llength $segment] > 0 } {
                         set point [lindex $segment 0]
                         set area 0.0
-                        set centre { 0.0 0.0 0.0 }
                         foreach a $segment b [concat [lrange $segment 1 end] [list $point]] {
                             set area [expr { $area + ([lindex $a 0] * [lindex $b 1] - [lindex $b 0] * [lindex $a 1]) / 2.0 }]
-                            set centre [lmap c $centre v [lrange $a 0 2] { expr { $c + $v / [llength $segment] } }]
+                        }
+                        # The cell's centre and block: the middle and extent of its outline, its height.
+                        set centre {}
+                        set size {}
+                        foreach i { 0 1 2 } {
+                            set values [lmap p $segment { lindex $p $i }]
+                            lappend centre [expr { ([tcl::mathfunc::max {*}$values] + [tcl::mathfunc::min {*}$values]) / 2.0 }]
+                            lappend size [expr { double([tcl::mathfunc::max {*}$values] - [tcl::mathfunc::min {*}$values]) }]
                         }
                         set density [Field $d DensityDescriptionField]
-                        set volume [expr { abs($area) * [NumberOr [DField $point [Field $d HeightDescriptionField]] 1.0] }]
+                        set height [NumberOr [DField $point [Field $d HeightDescriptionField]] 1.0]
+                        set volume [expr { abs($area) * $height }]
                         set mass [expr { $volume * ([IsNumber $density] ? $density : [NumberOr [DField $point $density] 0.0]) }]
-                        lappend cells [StringCell $setup $d $attributes $point $centre \
-                            [expr { $volume * [NumberOr [DField $point [Field $d VolumeAdjustmentDescriptionField]] 1.0] }] $mass]
+                        lappend cells [dict merge [StringCell $setup $d $attributes $point $centre \
+                            [expr { $volume * [NumberOr [DField $point [Field $d VolumeAdjustmentDescriptionField]] 1.0] }] $mass] \
+                            [dict create dx [lindex $size 0] dy [lindex $size 1] dz $height]]
                     }
                 }
             }
@@ -547,11 +556,10 @@ proc ::MineSchedEngine::TotalValues { totals setup } {
     return $result
 }
 
-# A location's model summed by material class, as its summary file: MATERIAL CLASS,PROPERTY,VALUE.
-proc ::MineSchedEngine::ModelSummary { parameters source } {
-    set setup [ReadModelSetup $parameters]
+# A location's model (its cells) summed by material class, as its summary file: MATERIAL CLASS,PROPERTY,VALUE.
+proc ::MineSchedEngine::ModelSummary { setup cells } {
     set totals [dict create]
-    foreach cell [ModelCells $parameters [ReadModelDefinitions $parameters] $setup $source] {
+    foreach cell $cells {
         AddCell totals [dict get $cell class] $setup $cell
     }
     set text "MATERIAL CLASS,PROPERTY,VALUE\n"
@@ -559,6 +567,33 @@ proc ::MineSchedEngine::ModelSummary { parameters source } {
         dict for { property value } $properties {
             append text "$class,$property,$value\n"
         }
+    }
+    return $text
+}
+
+# A production location's blocks where its model places them, as its blocks file (X,Y,Z,DX,DY,DZ,MATERIAL
+# CLASS,VOLUME,MASS, then its qualities as the summary gives them, a block a line; "" where the model
+# places none) in the order the stand-in mines them: a block model's or a CSV model's with X/Y/Z columns
+# as the geometry outputs place them (LocationBlocks), a polygon model's cells with their outline's extent
+# and height, top first.
+proc ::MineSchedEngine::ModelBlocks { parameters setup definitions location source cells } {
+    switch -- [dict get $definitions $source kind] {
+        CSV - Block {
+            set blocks [lmap block [dict get [LocationBlocks $parameters $location {}] blocks] {
+                dict merge [lindex $cells [dict get $block row]] [dict filter $block key x y z dx dy dz] }]
+        }
+        StringPolygon { set blocks [TopFirst $cells] }
+        default { set blocks {} }
+    }
+    set text ""
+    foreach block $blocks {
+        set totals [dict create]
+        AddCell totals [dict get $block class] $setup $block
+        set properties [dict get [TotalValues $totals $setup] [dict get $block class]]
+        if { $text eq "" } {
+            set text "[join [list X Y Z DX DY DZ {MATERIAL CLASS} {*}[dict keys $properties]] ,]\n"
+        }
+        append text "[join [concat [lmap key { x y z dx dy dz class } { dict get $block $key }] [dict values $properties]] ,]\n"
     }
     return $text
 }

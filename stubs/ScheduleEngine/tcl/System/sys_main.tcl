@@ -4,8 +4,9 @@
 #   Prepare_Model                writes Model/material_summary_<location>.csv (material class, property,
 #                                value) in the results folder for each production location: its model
 #                                (of any kind, model_functions.tcl) summed by class (volume, mass,
-#                                qualities); a fill location's Model/volume_bench_and_group_summary_
-#                                <location>.csv
+#                                qualities); where the model places its blocks, also Model/material_blocks_
+#                                <location>.csv, a block a line (ModelBlocks); a fill location's
+#                                Model/volume_bench_and_group_summary_<location>.csv
 #   the model functions          model_functions.tcl
 #   Check Parameters             writes the check report (lines "Error #n: ...") and prints each error
 #   Calculate Block Precedences  writes Precedences/blocks.bin: one block a prepared location, no
@@ -170,11 +171,21 @@ proc ::MineSchedEngine::PrepareModel { parameters } {
             error "Location \"$location\" is not a location of the parameters"
         }
         set l [dict get $locations $location]
+        set setup [ReadModelSetup $parameters]
+        set definitions [ReadModelDefinitions $parameters]
         if { [dict get $l kind] eq "fill" } {
-            WriteFillSummary $parameters [ReadModelDefinitions $parameters] [ReadModelSetup $parameters] $location $l
+            WriteFillSummary $parameters $definitions $setup $location $l
         } else {
-            WriteFile [file join [dict get $parameters ResultsFolder] Model "material_summary_[SafeFilename $location].csv"] \
-                [ModelSummary $parameters [Field $l GeologicalSourceName]]
+            set source [Field $l GeologicalSourceName]
+            set cells [ModelCells $parameters $definitions $setup $source]
+            set model [file join [dict get $parameters ResultsFolder] Model]
+            WriteFile [file join $model "material_summary_[SafeFilename $location].csv"] [ModelSummary $setup $cells]
+            set blocks [file join $model "material_blocks_[SafeFilename $location].csv"]
+            file delete $blocks
+            set text [ModelBlocks $parameters $setup $definitions $location $source $cells]
+            if { $text ne "" } {
+                WriteFile $blocks $text
+            }
         }
     }
     return [llength $names]
