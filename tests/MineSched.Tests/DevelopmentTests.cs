@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using MineSched.Logic.Development;
+using MineSched.Logic.IO;
 using MineSched.Logic.PrepareModel;
 using MineSched.Logic.Scheduling;
 using MineSched.Maths;
@@ -10,6 +12,7 @@ using MineSched.Model;
 using MineSched.Model.Development;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;
+using MineSched.Util.Shared.Geometry;
 using Xunit;
 
 namespace MineSched.Tests
@@ -159,6 +162,42 @@ namespace MineSched.Tests
             Assert.Contains("H2", host.Recorder.Scripts[1]);
             Assert.DoesNotContain("H1", host.Recorder.Scripts[1]);
             Assert.True(File.Exists(SchedulingHelper.EnsureTrashPath(scenario, "heading_chunks.csv")));
+        }
+
+        private class TaskHost : ITaskHost
+        {
+            public IProgressFeedback Progress { get; } = new NoProgressFeedback();
+            public SynchronizationContext UISyncronizationContext => null;
+            public bool Cancelling => false;
+            public void RunOnUI(Action action) => action();
+            public T RunOnUI<T>(Func<T> action) => action();
+        }
+
+        [Fact]
+        public void CentrelineFileLoadedOverADesignReplacesOrMergesItsParameters()
+        {
+            Directory.CreateDirectory(folder);
+            var schedule = new Scenario { WorkingDirectory = new DirectoryReference(folder) }.ScheduleDefinition;
+            var design = schedule.DevelopmentSetup.Design;
+            // A point of heading H1 along x: D1 name, D3 width, D4 height, D14 density.
+            Func<int, int, string, string> point = (x, width, density) => $"POINT\t{x}\t0\t0\tH1\t\t{width}\t4{new string('\t', 10)}{density}\n";
+            Action<string, MergeBehaviour> load = (points, merge) =>
+            {
+                File.WriteAllText(Path.Combine(folder, "design.str"), "MINESCHED-GEOMETRY\t1\nSTRING\t1\nSEGMENT\n" + points);
+                DevelopmentHelper.LoadDesign(new TaskHost(), schedule, new FileGeometrySource(folder, "design.str"), merge,
+                    new FieldMappings(DevelopmentHelper.DefaultDratatoMineSchedMappings), new ImportLogger(), l => true);
+            };
+
+            // The first import and a replacing one keep what the file gives: H1 widening to 5 m at 20 m, then density 2.8.
+            load(point(0, 4, "2.5") + point(20, 5, "2.5") + point(40, 5, "2.5"), MergeBehaviour.UseNewParameters);
+            var row = Assert.Single(design.Parameters.Cast<HeadingParameter>());
+            Assert.Equal(new object[] { 20m, 5d }, new object[] { row.LengthAlong, row.Profile.Width });
+            load(point(0, 6, "2.8") + point(40, 6, "2.8"), MergeBehaviour.UseNewParameters);
+            Assert.Empty(design.Parameters);
+            Assert.Equal(new object[] { 6d, 2.8m }, new object[] { design.Headings[0].InitialParameters.Profile.Width, design.Headings[0].InitialParameters.Density });
+            // A merge takes the file's width and keeps the density the file leaves out.
+            load(point(0, 7, "") + point(40, 7, ""), MergeBehaviour.MergeParameters);
+            Assert.Equal(new object[] { 7d, 2.8m }, new object[] { design.Headings[0].InitialParameters.Profile.Width, design.Headings[0].InitialParameters.Density });
         }
 
         private class RoundedComparer : IEqualityComparer<double>

@@ -603,7 +603,7 @@ namespace MineSched.Logic.Development
             // and only the heading map is returned.
             if (merge == MergeBehaviour.MergeParameters)
                 MergeParameters(existingToNewHeadings, srcParameters, destParameters);
-            else if (merge == MergeBehaviour.UseNewParameters)
+            else if (merge == MergeBehaviour.UseExistingParameters)
                 ReplaceParameters(existingToNewHeadings, srcParameters, destParameters);
 
             return existingToNewHeadings;
