@@ -91,9 +91,14 @@ namespace MineSched.Tests
 
             var imported = new Scenario();
             using (var importer = new WorkbookV51Importer(imported, Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls"), new NoProgressFeedback()))
-                importer.Import(false, new ImportLogger(true));
+                importer.Import(true, new ImportLogger(true));
 
             var location = Assert.Single(imported.ScheduleDefinition.Locations);
+            Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
+            // Linked, as the first import option keeps it: the locations sheet the workbook was copied into drives them.
+            imported.AdvancedSettings.AdvancedMode = true;
+            imported.AdvancedSettings.SetSpreadsheetDriven(true, Category.Locations);
+            WorkbookSync.TransferAdvancedSettings(imported, WorkbookSync.Source.Workbook, Category.Locations);
             Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
         }
 

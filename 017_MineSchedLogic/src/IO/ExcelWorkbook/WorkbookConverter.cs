@@ -21,9 +21,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
     public static class WorkbookConverter
     {
         /// <summary>
-        /// Copies each data block from a v5.1 workbook into a v6.0 workbook. Source sheets must
-        /// already exist in v51 under their fixed names, and v60 must already have the destination
-        /// category sheets.
+        /// Copies each data block from a v5.1 workbook into a v6.0 workbook (the location sheet
+        /// into the current layout of the master's). Source sheets must already exist in v51 under
+        /// their fixed names, and v60 must already have the destination category sheets.
         /// </summary>
         public static void CopyV51toV60(IWorkbook v51, IWorkbook v60)
         {
@@ -534,12 +534,16 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             IWorksheet srcSheet = v51.Worksheets["ms_location"];
             IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.Locations);
             int section1NumRows = WorkbookHelper.GetSheetDataExtents(srcSheet).RowCount;
-            // Column P is copied twice: once to P, and once to the new 3D column Q. Source columns
-            // Q onward shift one column right in the destination.
-            WorkbookHelper.CopyRange(srcSheet, "B24:P1048575", destSheet, "B11:P1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
-            WorkbookHelper.CopyRange(srcSheet, "Q24:BP1048575", destSheet, "R11:BQ1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            // The destination is the current location sheet, so each 5.1 column goes where
+            // ReadLocation_5_0 places it: the location type through the string file move to G:S
+            // (after the collection, geometry source and DTM columns), and partial percentages
+            // onward to V (after the solids and group range columns). Column P is copied twice:
+            // once to the string geometry S, and once to the 3D column, the solids geometry T.
+            WorkbookHelper.CopyRange(srcSheet, "B24:C1048575", destSheet, "B11:C1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "D24:P1048575", destSheet, "G11:S1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "Q24:BP1048575", destSheet, "V11:BU1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
             //3D Stuff
-            WorkbookHelper.CopyRange(srcSheet, "P24:P1048575", destSheet, "Q11:Q1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "P24:P1048575", destSheet, "T11:T1048575", section1NumRows, PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
         }
 
         private static void CopyProductionRates(IWorkbook v51, IWorkbook v60)
