@@ -86,7 +86,7 @@ namespace MineSched.Tests
             var pit = sd.Locations.Single();
             pit.GeologicalSource = sd.AddBlockModel("pit.mdl");
             pit.BlockSizeY = 30;
-            sd.ProductionRateRules.Clear();
+            sd.ProductionRateRules.Single().DateOrEventLag = 3;
             SchedulingHelper.PrepareParameters(scenario);
 
             var imported = new Scenario();
@@ -95,6 +95,8 @@ namespace MineSched.Tests
 
             var location = Assert.Single(imported.ScheduleDefinition.Locations);
             Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
+            // The 5.1 production rates keep a priority column before the date and delay.
+            Assert.Equal(3m, Assert.Single(imported.ScheduleDefinition.ProductionRateRules).DateOrEventLag);
             // Linked, as the first import option keeps it: the locations sheet the workbook was copied into drives them.
             imported.AdvancedSettings.AdvancedMode = true;
             imported.AdvancedSettings.SetSpreadsheetDriven(true, Category.Locations);

@@ -4,6 +4,7 @@ using System.Text;
 using SG = SpreadsheetGear;
 using MineSched.Util;
 using MineSched.Model;
+using MineSched.Model.IO;
 using MineSched.Model.Results;
 using MineSched.Logic.Scheduling;
 using MineSched.Logic.Spreadsheet;
@@ -93,6 +94,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 using (SpreadsheetLock.Lock(_WorkbookSet))
                 {
                     _importLogger = importLogger;
+                    // The workbook is loaded as a scenario older than 8.0: its production rates keep the priority column (readMiningRate_core).
+                    ScheduleDefinition.Scenario.LoadedScenarioVersion = ScenarioVersion.V60;
                     ReadWorksheet_ms_time(ScheduleDefinition, DefaultSettings, _Workbook.Worksheets["ms_time"]);
                     ReadWorksheet_ms_blkmdl(ScheduleDefinition, _Workbook.Worksheets["ms_blkmdl"]);
                     ReadWorksheet_ms_location(ScheduleDefinition, _Workbook.Worksheets["ms_location"]);
