@@ -87,6 +87,8 @@ namespace MineSched.Tests
             pit.GeologicalSource = sd.AddBlockModel("pit.mdl");
             pit.BlockSizeY = 30;
             sd.ProductionRateRules.Single().DateOrEventLag = 3;
+            sd.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
+            sd.MaterialMovementRules.Add(new MaterialMovementRule { SourceLocationWildcard = new SpecificItemFilter(pit), DestinationLocation = sd.Stockpiles[0], Comments = "to rom" });
             SchedulingHelper.PrepareParameters(scenario);
 
             var imported = new Scenario();
@@ -97,11 +99,16 @@ namespace MineSched.Tests
             Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
             // The 5.1 production rates keep a priority column before the date and delay.
             Assert.Equal(3m, Assert.Single(imported.ScheduleDefinition.ProductionRateRules).DateOrEventLag);
-            // Linked, as the first import option keeps it: the locations sheet the workbook was copied into drives them.
+            // Linked, as the first import option keeps it: the sheets the workbook was copied into drive the model.
             imported.AdvancedSettings.AdvancedMode = true;
-            imported.AdvancedSettings.SetSpreadsheetDriven(true, Category.Locations);
-            WorkbookSync.TransferAdvancedSettings(imported, WorkbookSync.Source.Workbook, Category.Locations);
+            foreach (var category in AdvancedSettings.PersistentSheets)
+                imported.AdvancedSettings.SetSpreadsheetDriven(true, category);
+            WorkbookSync.TransferAll(imported, WorkbookSync.Source.Workbook);
             Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
+            var sheets = imported.ScheduleDefinition;
+            Assert.Equal(3m, Assert.Single(sheets.ProductionRateRules).DateOrEventLag);
+            Assert.Equal("fleet", Assert.Single(sheets.ResourceCapacityRules).Comments);
+            Assert.Equal("to rom", Assert.Single(sheets.MaterialMovementRules).Comments);
         }
 
         [Fact]

@@ -21,9 +21,10 @@ namespace MineSched.Logic.IO.ExcelWorkbook
     public static class WorkbookConverter
     {
         /// <summary>
-        /// Copies each data block from a v5.1 workbook into a v6.0 workbook (the location sheet
-        /// into the current layout of the master's). Source sheets must already exist in v51 under
-        /// their fixed names, and v60 must already have the destination category sheets.
+        /// Copies each data block from a v5.1 workbook into a v6.0 workbook (the location, production
+        /// rate, material movement and resource capacity sheets into the current layout of the
+        /// master's). Source sheets must already exist in v51 under their fixed names, and v60 must
+        /// already have the destination category sheets.
         /// </summary>
         public static void CopyV51toV60(IWorkbook v51, IWorkbook v60)
         {
@@ -550,8 +551,12 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             IWorksheet srcSheet = v51.Worksheets["ms_production"];
             IWorksheet destSheet = WorkbookInfo.GetSheet(v60, Category.ProductionRates);
-            // Unlike the location copy, this call has no row count limit.
-            WorkbookHelper.CopyRange(srcSheet, "B30:J1048575", destSheet, "B11:J1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            // Unlike the location copy, these calls have no row count limit. The 5.1 priority
+            // column G has no place in the current sheet: the date and delay go to G:H, and the
+            // comments to J, after the custom order column.
+            WorkbookHelper.CopyRange(srcSheet, "B30:F1048575", destSheet, "B11:F1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "H30:I1048575", destSheet, "G11:H1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "J30:J1048575", destSheet, "J11:J1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
         }
 
         private static void CopyMaterialMovement(IWorkbook v51, IWorkbook v60)
@@ -562,8 +567,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             //copy equipment definitions
             WorkbookHelper.CopyRange(srcSheet, "L30:O1048575", destSheet, "B11:E1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
 
-            //copy route definitions
-            WorkbookHelper.CopyRange(srcSheet, "Q30:T1048575", destSheet, "F11:I1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            //copy route definitions (the comments after the haulage route and custom order columns)
+            WorkbookHelper.CopyRange(srcSheet, "Q30:S1048575", destSheet, "F11:H1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "T30:T1048575", destSheet, "K11:K1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
         }
 
         private static void CopyResourceCapacities(IWorkbook v51, IWorkbook v60)
@@ -574,8 +580,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             //copy resource
             WorkbookHelper.CopyRange(srcSheet, "K30:L1048575", destSheet, "B11:C1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
 
-            //copy resource capacity
-            WorkbookHelper.CopyRange(srcSheet, "N30:S1048575", destSheet, "D11:I1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            //copy resource capacity (the comments after the custom order column)
+            WorkbookHelper.CopyRange(srcSheet, "N30:R1048575", destSheet, "D11:H1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
+            WorkbookHelper.CopyRange(srcSheet, "S30:S1048575", destSheet, "J11:J1048575", PasteOperation.None, false, false, PasteType.Values, PasteType.Formats, PasteType.Comments, PasteType.Validation);
         }
 
         private static void CopySpatialRelationships(IWorkbook v51, IWorkbook v60)
