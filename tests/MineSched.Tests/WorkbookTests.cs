@@ -86,15 +86,29 @@ namespace MineSched.Tests
             var pit = sd.Locations.Single();
             pit.GeologicalSource = sd.AddBlockModel("pit.mdl");
             pit.BlockSizeY = 30;
-            sd.ProductionRateRules.Clear();
+            sd.ProductionRateRules.Single().DateOrEventLag = 3;
+            sd.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
+            sd.MaterialMovementRules.Add(new MaterialMovementRule { SourceLocationWildcard = new SpecificItemFilter(pit), DestinationLocation = sd.Stockpiles[0], Comments = "to rom" });
             SchedulingHelper.PrepareParameters(scenario);
 
             var imported = new Scenario();
             using (var importer = new WorkbookV51Importer(imported, Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls"), new NoProgressFeedback()))
-                importer.Import(false, new ImportLogger(true));
+                importer.Import(true, new ImportLogger(true));
 
             var location = Assert.Single(imported.ScheduleDefinition.Locations);
             Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
+            // The 5.1 production rates keep a priority column before the date and delay.
+            Assert.Equal(3m, Assert.Single(imported.ScheduleDefinition.ProductionRateRules).DateOrEventLag);
+            // Linked, as the first import option keeps it: the sheets the workbook was copied into drive the model.
+            imported.AdvancedSettings.AdvancedMode = true;
+            foreach (var category in AdvancedSettings.PersistentSheets)
+                imported.AdvancedSettings.SetSpreadsheetDriven(true, category);
+            WorkbookSync.TransferAll(imported, WorkbookSync.Source.Workbook);
+            Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
+            var sheets = imported.ScheduleDefinition;
+            Assert.Equal(3m, Assert.Single(sheets.ProductionRateRules).DateOrEventLag);
+            Assert.Equal("fleet", Assert.Single(sheets.ResourceCapacityRules).Comments);
+            Assert.Equal("to rom", Assert.Single(sheets.MaterialMovementRules).Comments);
         }
 
         [Fact]
