@@ -4,17 +4,20 @@ using System.Linq;
 using MineSched.Logic.Haulage;
 using MineSched.Logic.IO;
 using MineSched.Logic.Outputs;
+using MineSched.Logic.Outputs.CreateGeometry.GEMS;
 using MineSched.Logic.Outputs.SeriesCollectors;
 using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.Scheduling;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Charting;
+using MineSched.Model.GraphicalOutput;
 using MineSched.Model.Haulage;
 using MineSched.Model.IO;
 using MineSched.Results;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types;
+using MineSched.Results.Types.ActivityTypes.MiningActivityTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
@@ -99,6 +102,7 @@ namespace MineSched.Tests
             w.MaterialMovementTable.AddHaulageRoute(expression);
             w.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(period, pit, block, mill, shovel, ore,
                 new[] { Quantity.FromAggregate(400, StandardMeasure.Volume), Quantity.FromAggregate(1000, StandardMeasure.Mass) }, 1, expression));
+            w.ActivityTable.AddMiningBlockFraction(new MiningBlockFraction(period, block, shovel, 1));
             scenario.ResultsReader = results.Reader;
             return scenario;
         }
@@ -179,6 +183,38 @@ namespace MineSched.Tests
             var lines = WriteCustomReport(CustomReportType.Bench, CustomReportMaterialMovement.Removed);
 
             Assert.Equal("Pit,1,100,Ore,,\"1,000.0000\",\"1,000.0000\"", lines[0]);
+        }
+
+        [Fact]
+        public void GemsBlocksCarryTheMappedPeriodDatesAndLocationIntoTheWorkspaceTable()
+        {
+            var scenario = MakeScenario();
+            Directory.CreateDirectory(Path.Combine(folder, "Mine.gemsdb", "workspaces"));
+            File.WriteAllText(Path.Combine(folder, "Mine.gpr"), "");
+            string workspace = Path.Combine(folder, "Mine.gemsdb", "workspaces", "Blocks.ws");
+            File.WriteAllText(workspace, "MINESCHED-GEOMETRY\t1\nWORKSPACE\tBlocks\t8\t-1\t\nTABLEDEF\tHEADER\tHEAD\n" +
+                string.Concat("VARIANT VARIANTEX COLOUR MESHCOLOUR".Split(' ').Select(c => "COLUMNDEF\t" + c + "\tInt32TypeT\n")) +
+                string.Concat("NAME1 NAME2 NAME3".Split(' ').Select(c => "COLUMNDEF\t" + c + "\tStringTypeT\n")) +
+                "COLUMNDEF\tTRANSPRNT\tBoolTypeT\nTABLEDEF\tCHILD\tSCHEDULE\nCOLUMNDEF\tPERIOD\tInt32TypeT\n" +
+                "COLUMNDEF\tSTART\tDateTimeTypeT\nCOLUMNDEF\tEND\tDateTimeTypeT\nCOLUMNDEF\tPIT\tStringTypeT\n");
+            var blocks = scenario.DefaultSettings.GraphicalOutputGemsBlocks;
+            blocks.Active = true;
+            blocks.GeometrySource = GemsGeometrySource.FromGemsURI(GemsGeometrySource.Prefix + Path.Combine(folder, "Mine.gpr") + "#Blocks");
+            blocks.FieldMappings = new[]
+            {
+                new GemsFieldMapping(GemsBlocksFieldMappingEnum.PeriodNumber, "SCHEDULE", "PERIOD", typeof(int)),
+                new GemsFieldMapping(GemsBlocksFieldMappingEnum.PeriodStartDate, "SCHEDULE", "START", typeof(DateTime)),
+                new GemsFieldMapping(GemsBlocksFieldMappingEnum.PeriodEndDate, "SCHEDULE", "END", typeof(DateTime)),
+                new GemsFieldMapping(GemsBlocksFieldMappingEnum.LocationName, "SCHEDULE", "PIT", typeof(string)),
+            }.ToList();
+
+            new CreateBlockGeometryForGEMS().Process(scenario, new NoProgressFeedback());
+
+            var records = new SADM.GeometryDataSet();
+            SADM.GeometryFile.Read(workspace, records);
+            var table = records.Triobjects.Single().Trisolations[0].Tags.Find("SCHEDULE");
+            Assert.Equal(new object[] { 1, new DateTime(2026, 1, 1).ToUniversalTime(), new DateTime(2026, 2, 1).ToUniversalTime(), "Pit" },
+                new[] { "PERIOD", "START", "END", "PIT" }.Select(c => table.Rows[0][table.ColumnIndex(c)]));
         }
 
         [Fact]

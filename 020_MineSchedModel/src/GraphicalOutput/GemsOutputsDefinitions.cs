@@ -17,18 +17,7 @@ namespace MineSched.Model.GraphicalOutput
         GroupName,
         Elevation,
         MiningOrFillDirection,
-        BenchHeight,
-        Group,
-        Location,
-        PeriodEnd,
-        PeriodStart,
-        LimitY,
-        Orientation,
-        ProductionDirection,
-        Width,
-        StartDate,
-        Id,
-        CompletionDate,
+        BenchHeight
     }
     #endregion
 
@@ -46,19 +35,7 @@ namespace MineSched.Model.GraphicalOutput
         GroupName,
         Elevation,
         MiningOrFillDirection,
-        BenchHeight,
-        Group,
-        Location,
-        PeriodEnd,
-        PeriodStart,
-        BlockEastingLocal,
-        BlockNorthingLocal,
-        BlockOre,
-        BlockRock,
-        BlockRl,
-        BlockScheduledDate,
-        BlockDesignGrade,
-        BlockScheduledDateLocal,
+        BenchHeight
     }
     #endregion
 
@@ -72,8 +49,7 @@ namespace MineSched.Model.GraphicalOutput
         Location,
         Period,
         Group,
-        Elevation,
-        Undefined,
+        Elevation
     }
     #endregion
 

@@ -72,11 +72,11 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 						re.BenchHeightFieldName = fieldMappingDef.ColumnName;
 						re.BenchHeightTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBenchPlansFieldMappingEnum.Group:
+					case GemsBenchPlansFieldMappingEnum.GroupName:
 						re.GroupFieldName = fieldMappingDef.ColumnName;
 						re.GroupTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBenchPlansFieldMappingEnum.Location:
+					case GemsBenchPlansFieldMappingEnum.LocationName:
 						re.LocationFieldName = fieldMappingDef.ColumnName;
 						re.LocationTableName = fieldMappingDef.TableName;
 						break;
@@ -84,7 +84,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 						re.MiningOrFillDirectionFieldName = fieldMappingDef.ColumnName;
 						re.MiningOrFillDirectionTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBenchPlansFieldMappingEnum.PeriodEnd:
+					case GemsBenchPlansFieldMappingEnum.PeriodEndDate:
 						re.PeriodEndFieldName = fieldMappingDef.ColumnName;
 						re.PeriodEndTableName = fieldMappingDef.TableName;
 						break;
@@ -92,7 +92,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 						re.PeriodNumberFieldName = fieldMappingDef.ColumnName;
 						re.PeriodNumberTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBenchPlansFieldMappingEnum.PeriodStart:
+					case GemsBenchPlansFieldMappingEnum.PeriodStartDate:
 						re.PeriodStartFieldName = fieldMappingDef.ColumnName;
 						re.PeriodStartTableName = fieldMappingDef.TableName;
 						break;

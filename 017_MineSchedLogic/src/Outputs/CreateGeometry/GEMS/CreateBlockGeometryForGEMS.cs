@@ -83,7 +83,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 					return GEMSTinNameMappingType.Location;
 				case GemsBlocksNameMappingEnum.Period:
 					return GEMSTinNameMappingType.Period;
-				case GemsBlocksNameMappingEnum.Undefined:
+				case GemsBlocksNameMappingEnum.Blank:
 					return GEMSTinNameMappingType.Undefined;
 				default:
 					// Guards against enum values added later without a matching surface name type.
@@ -106,11 +106,11 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 						re.BenchHeightFieldName = fieldMappingDef.ColumnName;
 						re.BenchHeightTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBlocksFieldMappingEnum.Group:
+					case GemsBlocksFieldMappingEnum.GroupName:
 						re.GroupFieldName = fieldMappingDef.ColumnName;
 						re.GroupTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBlocksFieldMappingEnum.Location:
+					case GemsBlocksFieldMappingEnum.LocationName:
 						re.LocationFieldName = fieldMappingDef.ColumnName;
 						re.LocationTableName = fieldMappingDef.TableName;
 						break;
@@ -118,7 +118,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 						re.MiningOrFillDirectionFieldName = fieldMappingDef.ColumnName;
 						re.MiningOrFillDirectionTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBlocksFieldMappingEnum.PeriodEnd:
+					case GemsBlocksFieldMappingEnum.PeriodEndDate:
 						re.PeriodEndFieldName = fieldMappingDef.ColumnName;
 						re.PeriodEndTableName = fieldMappingDef.TableName;
 						break;
@@ -126,7 +126,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 						re.PeriodNumberFieldName = fieldMappingDef.ColumnName;
 						re.PeriodNumberTableName = fieldMappingDef.TableName;
 						break;
-					case GemsBlocksFieldMappingEnum.PeriodStart:
+					case GemsBlocksFieldMappingEnum.PeriodStartDate:
 						re.PeriodStartFieldName = fieldMappingDef.ColumnName;
 						re.PeriodStartTableName = fieldMappingDef.TableName;
 						break;
@@ -193,7 +193,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GEMS
 			{
 				return CreateBlockGeometryOptions.GroupingType.Period;
 			}
-			// Reached only when all three slots are Undefined.
+			// Reached only when all three slots are Blank.
 			throw new ArgumentException("Unknown combination of name mappings");
 		}
 

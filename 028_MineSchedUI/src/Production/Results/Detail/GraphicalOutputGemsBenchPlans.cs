@@ -162,19 +162,19 @@ namespace MineSched.UI.Production.Results.Detail
 
 		private Dictionary<object, IEnumerable<Type>> GetFieldMappingTypes()
 		{
-			// Each mapping key lists the value types the field may hold; Elevation, LimitY and
-			// Width are double, Orientation and ProductionDirection are string, StartDate and
-			// CompletionDate are DateTime, and Id is int.
+			// Each mapping key lists the value types the field may hold; Elevation,
+			// MiningOrFillDirection and BenchHeight are double, LocationName and GroupName are
+			// string, PeriodStartDate and PeriodEndDate are DateTime, and PeriodNumber is int.
 			return new Dictionary<object, IEnumerable<Type>>
 			{
 				{GemsBenchPlansFieldMappingEnum.Elevation, new[] {typeof(double)}},
-				{GemsBenchPlansFieldMappingEnum.LimitY, new[] {typeof(double)}},
-				{GemsBenchPlansFieldMappingEnum.Orientation, new[] {typeof(string)}},
-				{GemsBenchPlansFieldMappingEnum.ProductionDirection, new[] {typeof(string)}},
-				{GemsBenchPlansFieldMappingEnum.Width, new[] {typeof(double)}},
-				{GemsBenchPlansFieldMappingEnum.StartDate, new[] {typeof(DateTime)}},
-				{GemsBenchPlansFieldMappingEnum.Id, new[] {typeof(int)}},
-				{GemsBenchPlansFieldMappingEnum.CompletionDate, new[] {typeof(DateTime)}},
+				{GemsBenchPlansFieldMappingEnum.MiningOrFillDirection, new[] {typeof(double)}},
+				{GemsBenchPlansFieldMappingEnum.LocationName, new[] {typeof(string)}},
+				{GemsBenchPlansFieldMappingEnum.GroupName, new[] {typeof(string)}},
+				{GemsBenchPlansFieldMappingEnum.BenchHeight, new[] {typeof(double)}},
+				{GemsBenchPlansFieldMappingEnum.PeriodStartDate, new[] {typeof(DateTime)}},
+				{GemsBenchPlansFieldMappingEnum.PeriodNumber, new[] {typeof(int)}},
+				{GemsBenchPlansFieldMappingEnum.PeriodEndDate, new[] {typeof(DateTime)}},
 			};
 		}
 

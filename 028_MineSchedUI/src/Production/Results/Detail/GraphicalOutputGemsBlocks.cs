@@ -175,39 +175,39 @@ namespace MineSched.UI.Production.Results.Detail
         private System.Collections.Generic.Dictionary<object, System.Collections.Generic.IEnumerable<Type>> GetFieldMappingTypes()
         {
             // Each mapping field is keyed to the data types it accepts. For example,
-            // BlockScheduledDate accepts only DateTime, and BlockDesignGrade accepts only int.
+            // PeriodStartDate accepts only DateTime, and PeriodNumber accepts only int.
             var fieldMappingTypes = new System.Collections.Generic.Dictionary<object, System.Collections.Generic.IEnumerable<Type>>
                                         {
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockEastingLocal,
+                                                GemsBlocksFieldMappingEnum.Elevation,
                                                 new[] { typeof(double) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockNorthingLocal,
+                                                GemsBlocksFieldMappingEnum.MiningOrFillDirection,
                                                 new[] { typeof(double) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockOre,
+                                                GemsBlocksFieldMappingEnum.LocationName,
                                                 new[] { typeof(string) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockRock,
+                                                GemsBlocksFieldMappingEnum.GroupName,
                                                 new[] { typeof(string) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockRl,
+                                                GemsBlocksFieldMappingEnum.BenchHeight,
                                                 new[] { typeof(double) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockScheduledDate,
+                                                GemsBlocksFieldMappingEnum.PeriodStartDate,
                                                 new[] { typeof(DateTime) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockDesignGrade,
+                                                GemsBlocksFieldMappingEnum.PeriodNumber,
                                                 new[] { typeof(int) }
                                             },
                                             {
-                                                GemsBlocksFieldMappingEnum.BlockScheduledDateLocal,
+                                                GemsBlocksFieldMappingEnum.PeriodEndDate,
                                                 new[] { typeof(DateTime) }
                                             }
                                         };
