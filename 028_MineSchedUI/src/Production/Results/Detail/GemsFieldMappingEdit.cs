@@ -131,6 +131,7 @@ namespace MineSched.UI.Production.Results.Detail
             // GemsFieldMappingEdit
             // 
             this.Controls.Add(this.buttonEditMappings);
+            this.MinimumSize = new System.Drawing.Size(0, 20);
             this.Name = "GemsFieldMappingEdit";
             this.Size = new System.Drawing.Size(500, 20);
             this.ResumeLayout(false);
