@@ -8,7 +8,8 @@ namespace devDept.Eyeshot
     /// Looks at Target from Distance away along its Rotation's X axis; the rotation's Y axis points to
     /// the right of the screen and its Z axis up the screen. A perspective view has a 50 degree field of
     /// view top to bottom; a parallel view shows as much around the target as a perspective view
-    /// from 1240 / ZoomFactor away (the callers keep Distance x ZoomFactor at 1240).
+    /// from 1240 / ZoomFactor away (the callers keep Distance x ZoomFactor at 1240). It starts looking
+    /// down on the XY plane, X to the right and Y up the screen (a plan, as viewType.Top).
     /// </summary>
     public class Camera
     {
@@ -16,7 +17,7 @@ namespace devDept.Eyeshot
         internal const double ZoomDistance = 1240;
 
         public Point3D Target { get; set; } = new Point3D();
-        public Quaternion Rotation { get; set; } = new Quaternion(1, 0, 0, 0);
+        public Quaternion Rotation { get; set; } = new Quaternion(0.5, -0.5, -0.5, -0.5);
         public double Distance { get; set; } = 100;
         public double ZoomFactor { get; set; } = ZoomDistance / 100;
         public cameraProjectionType ProjectionMode { get; set; }
