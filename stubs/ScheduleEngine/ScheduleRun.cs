@@ -158,16 +158,23 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             {
                 var container = new WritableMiningBlockContainer();
                 location.Loader.Load(container, setup.feedback);
-                BlockSubset locationSubset = null;
+                // A subset a bench (the location's blocks at one elevation) of the loader's one group, as
+                // the results' readers take a subset's elevation and bench height from its first block.
+                var benches = new Dictionary<double, BlockSubset>();
                 foreach (var loaded in container.blocks)
                 {
-                    var subset = loaded.ResultsSubset ?? (locationSubset ?? (locationSubset = new BlockSubset(location.Name, "1", location.ResultsLocation, 0, null)));
+                    var box = loaded.Bounds;
+                    var subset = loaded.ResultsSubset;
+                    if (subset == null && !benches.TryGetValue(box.Centre.Z, out subset))
+                    {
+                        subset = new BlockSubset(box.Centre.Z.ToString(System.Globalization.CultureInfo.InvariantCulture), "1", location.ResultsLocation, 0, null);
+                        benches.Add(box.Centre.Z, subset);
+                    }
                     if (subsets.Add(subset))
                     {
                         writer.LocationTable.AddBlockSubset(subset);
                     }
                     var volume = loaded.material.Where(m => m.Item2.Units == StandardMeasure.Volume).Sum(m => m.Item2.Value);
-                    var box = loaded.Bounds;
                     var results = new MiningBlock(subset, location.Blocks.Count + 1, volume, box.Centre.X, box.Centre.Y, box.Centre.Z, box.Size.X, box.Size.Y, box.Size.Z);
                     writer.LocationTable.AddMiningBlock(results);
                     var block = new EngineBlock { Results = results, Group = subset.LegacyName, Elevation = box.Centre.Z };

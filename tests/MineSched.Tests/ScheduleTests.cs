@@ -275,6 +275,18 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void EachBenchOfAPitIsABlockSubsetAtItsElevationInTheResults()
+        {
+            var scenario = MakeBlockModelScenario();
+
+            Assert.True(Run(scenario));
+
+            // The elevation the bench plans and GEMS outputs read for a block's subset is the block's own bench.
+            Assert.Equal(new[] { 95.0, 95, 85, 85 }, scenario.ResultsReader.LocationTable.MiningBlocks.OrderBy(b => b.Number)
+                .Select(b => Logic.Outputs.CreateGeometry.BlockSubsetExtensions.GetElevation(b.Subset)));
+        }
+
+        [Fact]
         public void PrepareModelForHeadingsGivesEachChunkTheClassOfTheBlockAtItsCentre()
         {
             var scenario = MakeBlockModelScenario();
