@@ -279,7 +279,7 @@ namespace DevExpress.XtraBars
 
         /// <summary>Whether an image shows something: a glyph none of whose pixels is visible (a blank placeholder)
         /// shows the caption in its place.</summary>
-        protected static bool ShowsGlyph(Image image)
+        protected internal static bool ShowsGlyph(Image image)
         {
             var bitmap = image as Bitmap;
             if (bitmap == null)

@@ -349,19 +349,25 @@ namespace DevExpress.XtraEditors
             Properties.RaiseButtonClick(new ButtonPressedEventArgs(e.Button));
         }
 
-        protected override void OnMouseDown(MouseEventArgs e)
+        /// <summary>A click at a point of the editor: presses the button there, if any; false where there is none.</summary>
+        internal bool PressButtonAt(Point p)
         {
             var vi = GetViewInfo() as ButtonEditViewInfo;
-            EditorButton button = vi?.ButtonAt(e.Location);
-            if (button != null && e.Button == MouseButtons.Left)
+            EditorButton button = vi?.ButtonAt(p);
+            if (button == null)
+                return false;
+            if (button.Enabled)
             {
-                if (button.Enabled)
-                {
-                    Focus();
-                    OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
-                }
-                return;
+                Focus();
+                OnPressButton(new EditorButtonObjectInfoArgs(button, Rectangle.Empty));
             }
+            return true;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && PressButtonAt(e.Location))
+                return;
             base.OnMouseDown(e);
             if (e.Button == MouseButtons.Left && !MaskBoxVisible)
                 OnClickText();

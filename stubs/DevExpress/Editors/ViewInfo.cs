@@ -109,13 +109,13 @@ namespace DevExpress.XtraEditors.ViewInfo
                 int left = content.Left, rightWidth = 0;
                 foreach (EditorButton button in props.Buttons)
                     if (button.Visible && !button.IsLeft)
-                        rightWidth += button.Width > 0 ? button.Width : ButtonWidth(g, button, content.Height);
+                        rightWidth += button.Width > 0 ? button.Width : ButtonWidth(g, button, content);
                 int right = content.Right - rightWidth, x = right;
                 foreach (EditorButton button in props.Buttons)
                 {
                     if (!button.Visible)
                         continue;
-                    int width = button.Width > 0 ? button.Width : ButtonWidth(g, button, content.Height);
+                    int width = button.Width > 0 ? button.Width : ButtonWidth(g, button, content);
                     Rectangle r;
                     if (button.IsLeft) { r = new Rectangle(left, content.Top, width, content.Height); left += width; }
                     else { r = new Rectangle(x, content.Top, width, content.Height); x += width; }
@@ -126,14 +126,15 @@ namespace DevExpress.XtraEditors.ViewInfo
             ContentRect = content;
         }
 
-        private static int ButtonWidth(Graphics g, EditorButton button, int height)
+        /// <summary>A button's own width: square, or as wide as its image or glyph caption; no wider than the editor.</summary>
+        private static int ButtonWidth(Graphics g, EditorButton button, Rectangle content)
         {
-            int width = Math.Max(16, height);
+            int width = Math.Max(16, content.Height);
             if (button.Image != null)
                 width = Math.Max(width, button.Image.Width + 6);
             if (button.Kind == ButtonPredefines.Glyph && !string.IsNullOrEmpty(button.Caption) && g != null)
                 width = Math.Max(width, (int)g.MeasureString(button.Caption, SystemFonts.DefaultFont).Width + 8);
-            return width;
+            return Math.Min(width, Math.Max(16, content.Width));
         }
 
         public EditorButton ButtonAt(Point p)
@@ -337,7 +338,7 @@ namespace DevExpress.XtraEditors.Drawing
         protected virtual void DrawButton(ControlGraphicsInfoArgs info, EditorButton button, Rectangle r)
         {
             ControlPaint.DrawButton(info.Graphics, r, button.Enabled ? ButtonState.Normal : ButtonState.Inactive);
-            if (button.Image != null)
+            if (XtraBars.BarItem.ShowsGlyph(button.Image))
                 info.Graphics.DrawImage(button.Image, r.X + (r.Width - button.Image.Width) / 2, r.Y + (r.Height - button.Image.Height) / 2, button.Image.Width, button.Image.Height);
             else
                 TextRenderer.DrawText(info.Graphics, IsSpinButton(info, button) ? "\u25B4\u25BE" : button.DisplayText, SystemFonts.DefaultFont, r,

@@ -329,7 +329,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (handled)
                 return true;
             RepositoryItem item = GetRowCellRepositoryItem(rowHandle, column);
-            bool textEditor = item == null || item is RepositoryItemTextEdit;
+            bool textEditor = item == null || item is RepositoryItemTextEdit && !ShowsButtons(item, rowHandle, column);
             bool recoloured = appearance.BackColor != e.CellStyle.BackColor || appearance.ForeColor != e.CellStyle.ForeColor;
             if (textEditor && customText == text && !recoloured && appearance.Font == e.CellStyle.Font)
                 return false;
@@ -351,6 +351,15 @@ namespace DevExpress.XtraGrid.Views.Base
             BaseEditPainter painter = item.CreatePainter();
             painter.Draw(new ControlGraphicsInfoArgs(info, cache, content));
             return true;
+        }
+
+        /// <summary>Whether a cell draws its editor's buttons, as the column's ShowButtonMode (else the view's) says, where
+        /// its editor can open (a field hidden in a card draws none).</summary>
+        private bool ShowsButtons(RepositoryItem item, int rowHandle, GridColumn column)
+        {
+            ShowButtonModeEnum mode = column.ShowButtonMode != ShowButtonModeEnum.Default ? column.ShowButtonMode : ShowButtonMode;
+            return item is RepositoryItemButtonEdit && CanEditCell(rowHandle, column) && (mode == ShowButtonModeEnum.ShowAlways || rowHandle == FocusedRowHandle
+                && (mode == ShowButtonModeEnum.ShowForFocusedRow || mode == ShowButtonModeEnum.ShowForFocusedCell && column == FocusedColumn));
         }
 
         private readonly System.Runtime.CompilerServices.ConditionalWeakTable<RepositoryItem, RepositoryItem> cellPaintItems =

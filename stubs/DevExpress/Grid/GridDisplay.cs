@@ -109,7 +109,10 @@ namespace DevExpress.XtraGrid
                     DataGridViewColumn dc = Columns[i];
                     dc.HeaderText = column.OptionsColumn.ShowCaption ? column.GetCaption() : string.Empty;
                     dc.MinimumWidth = Math.Max(2, column.MinWidth);
-                    if (autoWidth)
+                    // auto width stretches a column no wider than its MaxWidth: such a column keeps its width
+                    bool fill = autoWidth && column.MaxWidth == 0;
+                    dc.AutoSizeMode = fill ? DataGridViewAutoSizeColumnMode.NotSet : DataGridViewAutoSizeColumnMode.None;
+                    if (fill)
                         dc.FillWeight = Math.Max(1, column.Width);
                     else
                         dc.Width = Math.Max(dc.MinimumWidth, column.Width);

@@ -809,7 +809,7 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
             return true;
         }
 
-        /// <summary>Opens the editor under the mouse; a check box toggles at once, a popup editor opens its list.</summary>
+        /// <summary>Opens the editor under the mouse; a check box toggles at once, a button under the mouse is pressed (a popup editor's opens its list).</summary>
         private void ShowEditorByMouse()
         {
             View.ShowEditor();
@@ -817,6 +817,9 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
             var check = editor as CheckEdit;
             if (check != null)
                 check.Toggle();
+            var buttons = editor as ButtonEdit;
+            if (buttons != null)
+                buttons.PressButtonAt(buttons.PointToClient(Control.MousePosition));
         }
 
         public override void OnKeyDown(KeyEventArgs e)
