@@ -412,6 +412,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             var menu = new GridViewMenu(this);
             menu.Init(hitInfo);
+            menu.AddColumnItems();
             var e = new PopupMenuShowingEventArgs(GridMenuType.Column, menu, hitInfo);
             PopupMenuShowing?.Invoke(this, e);
             if (e.Allow && e.Menu != null && e.Menu.Items.Count > 0)
@@ -993,7 +994,7 @@ namespace DevExpress.XtraGrid.Menu
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-    /// <summary>The column header menu of a grid view: sorting, grouping, hiding and best fit.</summary>
+    /// <summary>A menu of a grid view: the caller's items, or the column header menu's (sorting, grouping, hiding and best fit).</summary>
     public class GridViewMenu : DXPopupMenu
     {
         public GridViewMenu(GridView view)
@@ -1005,10 +1006,16 @@ namespace DevExpress.XtraGrid.Menu
 
         public GridColumn Column { get; private set; }
 
+        /// <summary>Takes the place the menu is for; the items stay as the caller made them.</summary>
         public void Init(GridHitInfo hitInfo)
         {
-            Items.Clear();
             Column = hitInfo != null ? hitInfo.Column : null;
+        }
+
+        /// <summary>The column header menu's items, for the column Init took.</summary>
+        internal void AddColumnItems()
+        {
+            Items.Clear();
             GridColumn column = Column;
             bool canSort = column != null && View.OptionsCustomization.AllowSort && column.OptionsColumn.AllowSort != DefaultBoolean.False;
             bool canGroup = column != null && View.OptionsCustomization.AllowGroup && column.OptionsColumn.AllowGroup != DefaultBoolean.False;
