@@ -76,8 +76,7 @@ namespace MineSched.UI.DX
 				}
 				else if (e.Control && e.KeyCode == Keys.V)
 				{
-					// Mono gives no data object for an empty clipboard.
-					if (Clipboard.GetDataObject()?.GetDataPresent("System.Drawing.Color") == true)
+					if (Clipboard.GetDataObject().GetDataPresent("System.Drawing.Color"))
 					{
 						// Assumes the stored object is a Color; data of another type under this
 						// format name would make the cast throw.
