@@ -66,11 +66,13 @@ namespace MineSched.UI.Visualisation
 				if (graphics3DControl != null)
 				{
 					graphics3DControl.CurrentToolChanged -= Graphics3DControlCurrentToolChanged;
+					graphics3DControl.SizeChanged -= Graphics3DControlSizeChanged;
 				}
 				graphics3DControl = value;
 				if (graphics3DControl != null)
 				{
 					graphics3DControl.CurrentToolChanged += Graphics3DControlCurrentToolChanged;
+					graphics3DControl.SizeChanged += Graphics3DControlSizeChanged;
 				}
 				UpdateButtons();
 				UpdatePosition();
@@ -217,6 +219,13 @@ namespace MineSched.UI.Visualisation
 		private void Graphics3DControlCurrentToolChanged(object sender, EventArgs e)
 		{
 			UpdateButtons();
+		}
+
+		private void Graphics3DControlSizeChanged(object sender, EventArgs e)
+		{
+			// A parent can lay the view out after its own size change has been handled (the
+			// development canvas posts its layout), so the toolbar also follows the view.
+			UpdatePosition();
 		}
 
 		private void UpdateButtons()
