@@ -325,6 +325,7 @@ namespace DevExpress.XtraBars
     public class BarBaseButtonItem : BarItem
     {
         private bool down;
+        private BarItemLink clickedLink;
 
         public BarBaseButtonItem() { }
 
@@ -351,7 +352,8 @@ namespace DevExpress.XtraBars
                             other.Down = false;
                 }
                 UpdateViews();
-                OnDownChanged(new ItemClickEventArgs(this, Links.FirstOrDefault()));
+                // The link clicked, none where Down is set from code.
+                OnDownChanged(new ItemClickEventArgs(this, clickedLink));
             }
         }
 
@@ -368,7 +370,9 @@ namespace DevExpress.XtraBars
                 return;
             if (down && GroupIndex != 0 && !AllowAllUp)
                 return;
+            clickedLink = link;
             Down = !down;
+            clickedLink = null;
         }
 
         protected override void UpdateView(ToolStripItem view, BarItemLink link, bool inMenu)
