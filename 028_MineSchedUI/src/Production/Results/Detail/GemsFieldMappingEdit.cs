@@ -58,14 +58,14 @@ namespace MineSched.UI.Production.Results.Detail
         {
             fieldValues = Enum.GetValues(enumType).Cast<object>()
                 .Select(value => new GemsFieldValueInfo(value,
-                    EnumLocalizer.GetEnumDisplayValue(enumType, null, value, Properties.Resources.Culture, MineSched.Model.Properties.Resources.ResourceManager, RuntimeResourceManager.Default),
+                    EnumLocalizer.GetEnumDisplayValue(enumType, null, value, Properties.Resources.Culture, Properties.Resources.ResourceManager, RuntimeResourceManager.Default),
                     allowableTypes.ContainsKey(value) ? allowableTypes[value].ToArray() : new Type[0]))
                 .ToList();
         }
 
         private void UpdateText()
         {
-            buttonEditMappings.Text = string.Format("{0} field(s) mapped", fieldMappings.Count);
+            buttonEditMappings.Text = string.Format("{0} field(s) mapped", fieldMappings.ValidMappings().Count());
         }
 
         private void buttonEditMappings_ButtonClick(object sender, ButtonPressedEventArgs e)
