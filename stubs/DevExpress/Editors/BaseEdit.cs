@@ -4,6 +4,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Menu;
@@ -24,6 +25,7 @@ namespace DevExpress.XtraEditors
         private string errorText = string.Empty;
         private BaseEditViewInfo viewInfo;
         private BaseEditPainter painter;
+        private bool passingValueOn;
 
         public BaseEdit()
         {
@@ -61,7 +63,32 @@ namespace DevExpress.XtraEditors
                         related.DataMember = string.Empty;
                         related.DataMember = member;
                     };
+                // Nor does it read its source again when the source's current item changes (a PropertyChanged of the item,
+                // which a binding source passes on as an item change, or ResetCurrentItem), as .NET's currency manager has
+                // all its bindings do: Mono's passes an item change on only while editing, so a value set from code (a
+                // workspace chosen in a dialog) stayed unshown. A binding to the item itself reads on a PropertyChanged of
+                // its property. Not while the editor passes its own new value on, as .NET's binding does not read back.
+                var list = binding == null ? null : binding.DataSource as IBindingList;
+                var item = binding == null ? null : binding.DataSource as INotifyPropertyChanged;
+                if (e.Action == CollectionChangeAction.Add && list != null)
+                    list.ListChanged += (b, c) =>
+                    {
+                        if (c.ListChangedType == ListChangedType.ItemChanged && binding.BindingManagerBase != null && c.NewIndex == binding.BindingManagerBase.Position)
+                            ReadSource(binding);
+                    };
+                else if (e.Action == CollectionChangeAction.Add && item != null)
+                    item.PropertyChanged += (b, c) =>
+                    {
+                        if (string.IsNullOrEmpty(c.PropertyName) || c.PropertyName == binding.BindingMemberInfo.BindingField)
+                            ReadSource(binding);
+                    };
             };
+        }
+
+        private void ReadSource(Binding binding)
+        {
+            if (!passingValueOn && DataBindings.Cast<Binding>().Contains(binding))
+                binding.ReadValue();
         }
 
         /// <summary>The registered name of this editor; the repository item comes from the registry entry.</summary>
@@ -146,7 +173,16 @@ namespace DevExpress.XtraEditors
         protected virtual void OnEditValueChanged()
         {
             UpdateDisplay();
-            properties.RaiseEditValueChanged(EventArgs.Empty);
+            bool passing = passingValueOn;
+            passingValueOn = true;
+            try
+            {
+                properties.RaiseEditValueChanged(EventArgs.Empty);
+            }
+            finally
+            {
+                passingValueOn = passing;
+            }
         }
 
         /// <summary>Called when EditValueChanging cancelled a change: the display goes back to the value.</summary>
