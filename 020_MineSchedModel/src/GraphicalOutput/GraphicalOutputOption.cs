@@ -134,7 +134,7 @@ namespace MineSched.Model.GraphicalOutput
         {
             Active = false;
             FilenamePrefix = "results_by_elev";
-            FileType = GeometrySourceType.DratatoDTMFile;
+            FileType = GeometrySourceType.DratatoASCIIStringFile;
             Shrinkage = 10;
             Locations = FilterHelper.All;
             DecimalPlaces = 2;
