@@ -260,6 +260,8 @@ namespace MineSched.Model.GraphicalOutput
         public Development(DefaultSettings parent) : base(parent)
         {
             FilenamePrefix = "development";
+            TriangulationFileType = GeometrySourceType.DratatoDTMFile;
+            PolylineFileType = GeometrySourceType.DratatoASCIIStringFile;
             CreateSolids = true;
             CreateWalls = true;
             CreateCentrelines = false;
