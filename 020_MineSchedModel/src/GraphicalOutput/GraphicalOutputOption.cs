@@ -134,7 +134,7 @@ namespace MineSched.Model.GraphicalOutput
         {
             Active = false;
             FilenamePrefix = "results_by_elev";
-            FileType = GeometrySourceType.DratatoDTMFile;
+            FileType = GeometrySourceType.DratatoASCIIStringFile;
             Shrinkage = 10;
             Locations = FilterHelper.All;
             DecimalPlaces = 2;
@@ -260,6 +260,8 @@ namespace MineSched.Model.GraphicalOutput
         public Development(DefaultSettings parent) : base(parent)
         {
             FilenamePrefix = "development";
+            TriangulationFileType = GeometrySourceType.DratatoDTMFile;
+            PolylineFileType = GeometrySourceType.DratatoASCIIStringFile;
             CreateSolids = true;
             CreateWalls = true;
             CreateCentrelines = false;
