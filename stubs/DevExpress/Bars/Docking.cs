@@ -77,6 +77,7 @@ namespace DevExpress.XtraBars.Docking
     {
         private const int CaptionHeight = 20;
         private DockingStyle dockingStyle;
+        private bool shown = true;
 
         public DockPanel()
         {
@@ -115,10 +116,17 @@ namespace DevExpress.XtraBars.Docking
 
         public Size OriginalSize { get; set; }
 
+        /// <summary>Hidden only when the panel itself was hidden, not while a control holding it is.</summary>
         public DockVisibility Visibility
         {
-            get { return Visible ? DockVisibility.Visible : DockVisibility.Hidden; }
+            get { return shown ? DockVisibility.Visible : DockVisibility.Hidden; }
             set { Visible = value != DockVisibility.Hidden; }
+        }
+
+        protected override void SetVisibleCore(bool value)
+        {
+            shown = value;
+            base.SetVisibleCore(value);
         }
 
         public override string Text
