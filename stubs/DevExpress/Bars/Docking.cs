@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress WinForms suite (DevExpress.XtraBars.Docking): the dock manager and its dock panels.
 // A dock panel is a WinForms panel with a caption, docked at a side of the manager's form inside the bar dock
-// controls; the manager keeps its panels and saves and restores their ids, sides, sizes and texts as XML.
+// controls, or in a panel that holds panels one above another; the manager keeps its panels and saves and restores
+// their ids, sides, sizes, texts and holding panels as XML.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -78,6 +79,7 @@ namespace DevExpress.XtraBars.Docking
         private const int CaptionHeight = 20;
         private DockingStyle dockingStyle;
         private bool shown = true;
+        private TableLayoutPanel group;
 
         public DockPanel()
         {
@@ -93,7 +95,8 @@ namespace DevExpress.XtraBars.Docking
         protected override void OnDockChanged(EventArgs e)
         {
             base.OnDockChanged(e);
-            Splitter.Dock = Dock == System.Windows.Forms.DockStyle.Fill ? System.Windows.Forms.DockStyle.None : Dock;
+            if (Dock != System.Windows.Forms.DockStyle.Fill)
+                Splitter.Dock = Dock;
             Splitter.Visible = Visible && Dock != System.Windows.Forms.DockStyle.Fill;
         }
 
@@ -115,6 +118,40 @@ namespace DevExpress.XtraBars.Docking
         public ControlContainer ControlContainer { get; private set; }
 
         public Size OriginalSize { get; set; }
+
+        /// <summary>The panel that holds this one.</summary>
+        internal DockPanel ParentPanel { get; private set; }
+
+        /// <summary>Whether the panel holds other panels, one above another, each an equal share of its height.</summary>
+        internal bool HoldsPanels
+        {
+            get { return group != null; }
+            set
+            {
+                if (value && group == null)
+                {
+                    group = new TableLayoutPanel { Dock = System.Windows.Forms.DockStyle.Fill, ColumnCount = 1 };
+                    ControlContainer.Controls.Add(group);
+                }
+            }
+        }
+
+        internal int Count { get { return group == null ? 0 : group.Controls.Count; } }
+
+        internal void AddPanel(DockPanel panel)
+        {
+            panel.DockedAs = DockingStyle.Fill;
+            group.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            group.RowCount = group.RowStyles.Count;
+            group.Controls.Add(panel, 0, group.RowCount - 1);
+            panel.ParentPanel = this;
+        }
+
+        internal void RemovePanel(DockPanel panel)
+        {
+            group.Controls.Remove(panel);
+            panel.ParentPanel = null;
+        }
 
         /// <summary>Hidden only when the panel itself was hidden, not while a control holding it is.</summary>
         public DockVisibility Visibility
@@ -324,6 +361,13 @@ namespace DevExpress.XtraBars.Docking
         {
             if (!panels.Remove(panel))
                 return;
+            DockPanel parent = panel.ParentPanel;
+            if (parent != null)
+            {
+                parent.RemovePanel(panel);
+                if (parent.Count == 0)
+                    parent.Dispose();
+            }
             panel.Parent?.Controls.Remove(panel);
             panel.Splitter.Parent?.Controls.Remove(panel.Splitter);
             panel.DockManager = null;
@@ -379,12 +423,15 @@ namespace DevExpress.XtraBars.Docking
                     Property("XtraBounds", string.Format("{0}, {1}, {2}, {3}", panel.Left, panel.Top, panel.Width, panel.Height)),
                     Property("OriginalSize", string.Format("{0}, {1}", panel.Width, panel.Height)),
                     Property("AllowFloating", panel.Options.AllowFloating));
+                if (panel.ParentPanel != null)
+                    item.Add(Property("ParentID", panel.ParentPanel.ID.ToString()));
                 list.Add(item);
             }
             return new XDocument(new XElement("XtraSerializer", new XAttribute("version", "1.0"), new XAttribute("application", "DockManager"), list));
         }
 
-        /// <summary>Gives each panel named by ID in the layout its side, size, visibility and (if asked) text.</summary>
+        /// <summary>Gives each panel named by ID in the layout its side, size, visibility, (if asked) text and the panel
+        /// holding it; a holding panel the layout names is made.</summary>
         private void RestoreLayout(XElement root)
         {
             XElement list = root.Elements("property").FirstOrDefault(p => (string)p.Attribute("name") == "Panels");
@@ -393,9 +440,20 @@ namespace DevExpress.XtraBars.Docking
             BeginUpdate();
             try
             {
+                var parentIds = list.Elements("property").Select(item => Value(item, "ParentID")).ToList();
                 foreach (XElement item in list.Elements("property"))
                 {
-                    Func<string, string> value = name => item.Elements("property").Where(p => (string)p.Attribute("name") == name).Select(p => p.Value).FirstOrDefault();
+                    Guid id;
+                    if (parentIds.Contains(Value(item, "ID")) && Guid.TryParse(Value(item, "ID"), out id) && !panels.Any(p => p.ID == id))
+                    {
+                        DockPanel parent = AddPanel(DockingStyle.Right);
+                        parent.ID = id;
+                        parent.HoldsPanels = true;
+                    }
+                }
+                foreach (XElement item in list.Elements("property"))
+                {
+                    Func<string, string> value = name => Value(item, name);
                     Guid id;
                     if (!Guid.TryParse(value("ID") ?? string.Empty, out id))
                         continue;
@@ -422,12 +480,21 @@ namespace DevExpress.XtraBars.Docking
                     int index;
                     if (form != null && panel.Parent == form && int.TryParse(value("Index"), out index))
                         form.Controls.SetChildIndex(panel, Math.Min(index, form.Controls.Count - 1));
+                    Guid parentId;
+                    DockPanel holder = Guid.TryParse(value("ParentID") ?? string.Empty, out parentId) ? panels.FirstOrDefault(p => p.ID == parentId && p.HoldsPanels) : null;
+                    if (holder != null && panel.ParentPanel != holder)
+                        holder.AddPanel(panel);
                 }
             }
             finally
             {
                 EndUpdate();
             }
+        }
+
+        private static string Value(XElement item, string name)
+        {
+            return item.Elements("property").Where(p => (string)p.Attribute("name") == name).Select(p => p.Value).FirstOrDefault();
         }
 
         private static int[] ParseInts(string text)
