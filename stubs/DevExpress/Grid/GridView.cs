@@ -292,9 +292,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             display.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
             if (ColumnPanelRowHeight > 0)
                 display.ColumnHeadersHeight = ColumnPanelRowHeight;
-            // Mono's DataGridView draws no text in a row under 18 pixels.
+            // Mono's DataGridView draws no text in a row under 18 pixels, nor under 19 in the first row where no
+            // column headers stand above it (that row then has a top border as well).
             using (Graphics g = display.CreateGraphics())
-                display.RowTemplate.Height = Math.Max(18, rowHeight > 0 ? rowHeight : GridViewInfo.CalcRowHeight(g, GridControl.InvalidRowHandle, GridViewInfo.MinRowHeight, 0, false, null));
+                display.RowTemplate.Height = Math.Max(optionsView.ShowColumnHeaders ? 18 : 19, rowHeight > 0 ? rowHeight : GridViewInfo.CalcRowHeight(g, GridControl.InvalidRowHandle, GridViewInfo.MinRowHeight, 0, false, null));
             bool vertical = optionsView.ShowVerticalLines != DefaultBoolean.False;
             bool horizontal = optionsView.ShowHorizontalLines != DefaultBoolean.False;
             display.CellBorderStyle = vertical && horizontal ? DataGridViewCellBorderStyle.Single
