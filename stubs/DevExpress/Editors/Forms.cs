@@ -239,7 +239,9 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Two panels side by side (Horizontal) or one above the other, with a splitter between them
-    /// that the user drags. SplitterPosition is the size of the fixed panel (Panel1 unless Panel2 is fixed).</summary>
+    /// that the user drags. SplitterPosition is the size of the fixed panel (Panel1 unless Panel2 is fixed). With no
+    /// fixed panel a position given after initialisation (a drag, a loaded layout) is kept as Panel1's share of the
+    /// container as it resizes; the designer's, given before the container has its size, stays as given.</summary>
     public class SplitContainerControl : ContainerControl, ISupportInitialize
     {
         private const int SplitterWidth = 5;
@@ -247,6 +249,8 @@ namespace DevExpress.XtraEditors
         private readonly SplitGroupPanel panel2 = new SplitGroupPanel();
         private bool horizontal = true;
         private int splitterPosition = 100;
+        private double share = -1;
+        private bool initialising;
         private SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
         private int dragOffset = -1;
 
@@ -273,12 +277,14 @@ namespace DevExpress.XtraEditors
 
         public int SplitterPosition
         {
-            get { return splitterPosition; }
+            get { return fixedPanel == SplitFixedPanel.None && share >= 0 ? (int)Math.Round(share * Extent) : splitterPosition; }
             set
             {
-                if (splitterPosition == value)
-                    return;
+                int old = SplitterPosition;
                 splitterPosition = value;
+                share = initialising || Extent <= 0 ? -1 : (double)value / Extent;
+                if (old == value)
+                    return;
                 PerformLayout();
                 SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -299,7 +305,7 @@ namespace DevExpress.XtraEditors
         {
             get
             {
-                int size = fixedPanel == SplitFixedPanel.Panel2 ? Extent - SplitterWidth - splitterPosition : splitterPosition;
+                int size = fixedPanel == SplitFixedPanel.Panel2 ? Extent - SplitterWidth - splitterPosition : SplitterPosition;
                 return Math.Max(panel1.MinSize, Math.Min(size, Extent - SplitterWidth - panel2.MinSize));
             }
         }
@@ -353,8 +359,8 @@ namespace DevExpress.XtraEditors
             dragOffset = -1;
         }
 
-        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.BeginInit() { initialising = true; }
 
-        void ISupportInitialize.EndInit() { PerformLayout(); }
+        void ISupportInitialize.EndInit() { initialising = false; PerformLayout(); }
     }
 }
