@@ -329,7 +329,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (handled)
                 return true;
             RepositoryItem item = GetRowCellRepositoryItem(rowHandle, column);
-            bool textEditor = item == null || item is RepositoryItemTextEdit && !ShowsButtons(item, rowHandle, column);
+            bool buttons = ShowsButtons(item, rowHandle, column);
+            // a colour is drawn by its editor's painter (a colour editor shows a swatch)
+            bool textEditor = item == null || item is RepositoryItemTextEdit && !buttons && !(value is Color);
             bool recoloured = appearance.BackColor != e.CellStyle.BackColor || appearance.ForeColor != e.CellStyle.ForeColor;
             if (textEditor && customText == text && !recoloured && appearance.Font == e.CellStyle.Font)
                 return false;
@@ -346,6 +348,11 @@ namespace DevExpress.XtraGrid.Views.Base
             info.EditValue = value;
             info.Bounds = content;
             info.CalcViewInfo(cache.Graphics);
+            if (!buttons && info is ButtonEditViewInfo)
+            {
+                ((ButtonEditViewInfo)info).ButtonRects.Clear();
+                info.ContentRect = Rectangle.Inflate(content, -2, -2);
+            }
             info.FillBackground = false;
             info.PaintAppearance.ForeColor = appearance.GetForeColor();
             BaseEditPainter painter = item.CreatePainter();
