@@ -244,6 +244,9 @@ namespace DevExpress.XtraBars
                 UpdateView(view, (BarItemLink)view.Tag, view.IsOnDropDown || view.Owner is MenuStrip);
                 if (view.Owner != null)
                     BarItemLinkCollection.UpdateSeparators(view.Owner.Items);
+                // a multiline bar takes the rows its items now want
+                if (view.Owner?.LayoutStyle == ToolStripLayoutStyle.Flow)
+                    (view.Owner.Parent as BarDockControl)?.LayoutBars();
             }
         }
 
