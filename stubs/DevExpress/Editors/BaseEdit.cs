@@ -5,6 +5,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Menu;
@@ -82,7 +84,51 @@ namespace DevExpress.XtraEditors
                         if (string.IsNullOrEmpty(c.PropertyName) || c.PropertyName == binding.BindingMemberInfo.BindingField)
                             ReadSource(binding);
                     };
+                // Nor does Mono's currency manager raise CurrentItemChanged on that item change, as .NET's does, nor does
+                // Mono's binding source pass on a value a binding writes into a current item without PropertyChanged, where
+                // .NET's follows the current item's properties: the screens that update on CurrentItemChanged (the
+                // Animations slider, the activity editors' split and precedence rows, the extract button of the block
+                // model editor) stayed as they were. Each binding source is followed once.
+                object followed;
+                if (e.Action == CollectionChangeAction.Add && parent != null && !FollowedSources.TryGetValue(parent, out followed))
+                {
+                    FollowedSources.Add(parent, null);
+                    FollowCurrentItem(parent);
+                }
             };
+        }
+
+        private static readonly ConditionalWeakTable<BindingSource, object> FollowedSources = new ConditionalWeakTable<BindingSource, object>();
+
+        private static void FollowCurrentItem(BindingSource source)
+        {
+            // Mono raises it on an item change only while editing an IEditableObject, and no public member raises it alone.
+            BindingManagerBase manager = ((ICurrencyManagerProvider)source).CurrencyManager;
+            MethodInfo raise = typeof(BindingManagerBase).GetMethod("OnCurrentItemChanged", BindingFlags.NonPublic | BindingFlags.Instance);
+            source.ListChanged += (s, e) =>
+            {
+                if (e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == source.Position)
+                    raise.Invoke(manager, new object[] { EventArgs.Empty });
+            };
+            object hooked = null;
+            EventHandler changed = (s, e) =>
+            {
+                if (s == source.Current)
+                    source.ResetCurrentItem();
+            };
+            EventHandler hook = (s, e) =>
+            {
+                if (hooked != null)
+                    foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(hooked))
+                        property.RemoveValueChanged(hooked, changed);
+                var list = source.List as IRaiseItemChangedEvents;
+                hooked = list != null && list.RaisesItemChangedEvents || source.Position < 0 ? null : source.Current;
+                if (hooked != null)
+                    foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(hooked))
+                        property.AddValueChanged(hooked, changed);
+            };
+            source.CurrentChanged += hook;
+            hook(source, EventArgs.Empty);
         }
 
         private void ReadSource(Binding binding)
