@@ -184,6 +184,7 @@ namespace MineSched.Tests
         {
             private readonly TcpListener listener;
             private readonly BlockingCollection<byte[]> uploads = new BlockingCollection<byte[]>();
+            private TcpClient client;
 
             public LocalFtpServer(int port)
             {
@@ -204,6 +205,8 @@ namespace MineSched.Tests
             public void Dispose()
             {
                 listener.Stop();
+                // A connection still open (an uploader that has not quit) would otherwise keep Serve reading.
+                client?.Close();
             }
 
             private void Serve()
@@ -212,7 +215,7 @@ namespace MineSched.Tests
                 {
                     while (true)
                     {
-                        using (var client = listener.AcceptTcpClient())
+                        using (client = listener.AcceptTcpClient())
                         using (var stream = client.GetStream())
                         {
                             var reader = new StreamReader(stream, Encoding.ASCII);
@@ -256,6 +259,9 @@ namespace MineSched.Tests
                 {
                 }
                 catch (ObjectDisposedException)
+                {
+                }
+                catch (IOException)
                 {
                 }
             }
