@@ -45,7 +45,7 @@ namespace DevExpress.XtraCharts
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             BackColor = Color.White;
-            Series = new SeriesCollection(Invalidate);
+            Series = new SeriesCollection(() => { GivePaletteColors(); Invalidate(); });
             Titles = new ChartTitleCollection();
             Legend = new Legend();
             BorderOptions = new BorderOptions();
@@ -229,6 +229,14 @@ namespace DevExpress.XtraCharts
             return item.Text;
         }
 
+        /// <summary>Gives each shown series its palette colour by its place among them, as it joins the chart and as it is drawn.</summary>
+        private void GivePaletteColors()
+        {
+            var shown = Series.Where(s => s.Visible).ToList();
+            for (int i = 0; i < shown.Count; i++)
+                shown[i].View.PaletteColor = Palette[(i + Math.Max(0, PaletteBaseColorNumber - 1)) % Palette.Length];
+        }
+
         private void DrawChart(Graphics g, Rectangle bounds)
         {
             hotSpots.Clear();
@@ -248,11 +256,11 @@ namespace DevExpress.XtraCharts
                 area = new Rectangle(area.X, area.Y + (int)size.Height + 4, area.Width, area.Height - (int)size.Height - 4);
             }
 
+            GivePaletteColors();
             var shown = Series.Where(s => s.Visible).ToList();
             var colors = new Dictionary<Series, Color>();
             for (int i = 0; i < shown.Count; i++)
             {
-                shown[i].View.PaletteColor = Palette[(i + Math.Max(0, PaletteBaseColorNumber - 1)) % Palette.Length];
                 var options = shown[i].View.IsBar ? new BarDrawOptions() : (DrawOptions)new LineDrawOptions();
                 options.Color = shown[i].View.ActualColor2;
                 if (CustomDrawSeries != null) { CustomDrawSeries(this, new CustomDrawSeriesEventArgs(shown[i], options, null)); }

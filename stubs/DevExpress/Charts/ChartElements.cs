@@ -159,7 +159,7 @@ namespace DevExpress.XtraCharts
     {
         public Color Color { get; set; }
 
-        /// <summary>The colour the series is drawn in: its own, else the one the palette gave it when last drawn.</summary>
+        /// <summary>The colour the series is drawn in: its own, else the one the chart's palette gave it.</summary>
         public Color ActualColor2 { get { return Color.IsEmpty ? PaletteColor : Color; } }
 
         internal Color PaletteColor { get; set; }
