@@ -316,6 +316,11 @@ namespace DevExpress.XtraBars
                     {
                         ToolStrip strip = bar.Strip;
                         Size preferred = strip.GetPreferredSize(Size.Empty);
+                        // Mono's MenuStrip in a stack layout asks its items' present heights, which that layout stretches
+                        // to the strip's own: a one-row main menu takes its items' own heights, or it grows at each layout.
+                        if (strip is MenuStrip && strip.LayoutStyle == ToolStripLayoutStyle.HorizontalStackWithOverflow)
+                            preferred.Height = strip.Items.Cast<ToolStripItem>().Where(i => i.Available)
+                                .Select(i => i.GetPreferredSize(Size.Empty).Height + i.Margin.Vertical).DefaultIfEmpty(0).Max() + strip.Padding.Vertical;
                         along = Math.Max(along, bar.Offset);
                         bool whole = bar.OptionsBar.UseWholeRow || bar.IsMainMenu;
                         // A control given no length yet takes the bars at their own lengths.
