@@ -513,6 +513,9 @@ namespace DevExpress.Utils
                 TopMost = true;
                 BackColor = SystemColors.Info;
                 ForeColor = SystemColors.InfoText;
+                // Mono's Form focuses a form shown with no control to select, whatever ShowWithoutActivation says;
+                // a disabled window can't take the keyboard from the control the user types into
+                Enabled = false;
                 hideTimer.Tick += (s, e) => { hideTimer.Stop(); Hide(); };
             }
 
