@@ -163,6 +163,14 @@ namespace DevExpress.XtraEditors
             LayoutMaskBox();
         }
 
+        /// <summary>The text goes back to the value with the caret where it stood before the refused key.</summary>
+        protected override void OnEditValueRejected()
+        {
+            int fromEnd = maskBox.Text.Length - maskBox.SelectionStart;
+            base.OnEditValueRejected();
+            maskBox.SelectionStart = Math.Max(0, maskBox.Text.Length - fromEnd);
+        }
+
         protected virtual bool IsMultiline { get { return false; } }
 
         /// <summary>The text shown while editing: EditFormat, without NullText.</summary>
