@@ -9,6 +9,18 @@ namespace MineSched.Model
 	/// </summary>
 	public class DirectoryReferenceConverter : TypeConverter
 	{
+		private readonly Type _ReferenceType;
+
+		public DirectoryReferenceConverter() : this(typeof(DirectoryReference))
+		{
+		}
+
+		/// <param name="referenceType">The reference made from a text (its constructor takes the text).</param>
+		protected DirectoryReferenceConverter(Type referenceType)
+		{
+			_ReferenceType = referenceType;
+		}
+
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
 			return sourceType == typeof(String) || base.CanConvertFrom(context, sourceType);
@@ -23,7 +35,7 @@ namespace MineSched.Model
 		{
 			var text = value as String;
 			if (text != null)
-				return new DirectoryReference(text);
+				return Activator.CreateInstance(_ReferenceType, text);
 			return base.ConvertFrom(context, culture, value);
 		}
 
@@ -31,7 +43,7 @@ namespace MineSched.Model
 		{
 			// A null reference reads as the empty directory name.
 			if (destinationType == typeof(String))
-				return value == null ? "" : ((DirectoryReference) value).Value;
+				return value == null ? "" : value.ToString();
 			return base.ConvertTo(context, culture, value, destinationType);
 		}
 	}

@@ -12,6 +12,7 @@ namespace MineSched.Model
 	/// Encapsulates a reference to a file, stored as given (absolute or relative to the scenario)
 	/// </summary>
 	[Serializable()]
+	[TypeConverter(typeof(FileReferenceConverter))]
 	public class FileReference: IEquatable<FileReference>, IComparable, IComparable<FileReference>, ICloneable
 	{
 		#region fields
