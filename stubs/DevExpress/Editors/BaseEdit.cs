@@ -37,7 +37,9 @@ namespace DevExpress.XtraEditors
             Size = new Size(100, 20);
             // Mono's Binding parses an emptied editor as DBNull also for a nullable property, which .NET sets to null; for
             // another value type .NET's formatting binding (the designer's) reports the failed parse and leaves the source
-            // as it is, where Mono's throws (its constructor drops formattingEnabled).
+            // as it is, where Mono's throws (its constructor drops formattingEnabled). Mono also shows a null source value
+            // as DBNull and writes it back unchanged at validation, where .NET's writes back only a changed value: a
+            // reference type (a string) refuses DBNull as well, so it too is left as it is.
             DataBindings.CollectionChanged += (s, e) =>
             {
                 var binding = e.Element as Binding;
@@ -46,7 +48,7 @@ namespace DevExpress.XtraEditors
                     {
                         if (c.Value is DBNull && Nullable.GetUnderlyingType(c.DesiredType) != null)
                             c.Value = null;
-                        else if (c.Value is DBNull && c.DesiredType.IsValueType && binding.BindingManagerBase != null)
+                        else if (c.Value is DBNull && c.DesiredType != typeof(object) && binding.BindingManagerBase != null)
                         {
                             object item = binding.BindingManagerBase.Current;
                             c.Value = TypeDescriptor.GetProperties(item)[binding.BindingMemberInfo.BindingField].GetValue(item);
