@@ -3,6 +3,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils.Menu
@@ -170,6 +171,9 @@ namespace DevExpress.Utils.Menu
             }
             RaiseBeforePopup();
             Hide();
+            // As .NET, a context menu still open (Mono's keyboard capture, which .NET has not) closes as this one opens;
+            // Mono would leave it open under this one.
+            (typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null, null) as ToolStripDropDown)?.Close();
             strip = new ContextMenuStrip();
             FillItems(strip.Items, Items);
             strip.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
