@@ -479,7 +479,7 @@ namespace DevExpress.XtraBars
                 // As the real menu, its open editor is hidden before CloseUp is raised.
                 BarEditItemLink editing = Manager?.ActiveEditItemLink;
                 if (editing != null && itemLinks.Contains(editing))
-                    editing.HideEditor(Manager.ActiveEditor);
+                    editing.HideEditorOnMenuClosed(Manager.ActiveEditor);
                 CloseUp?.Invoke(this, EventArgs.Empty);
             };
             OpenMenus.Add(this);

@@ -713,6 +713,10 @@ namespace DevExpress.XtraBars
                     Item.EditValue = editor.EditValue;
             };
             editor.Enter += (s, e) => Activate(editor);
+            // Mono raises no Enter in a popup menu, nor focuses a control clicked there (no container
+            // control follows the focus in it): a click or the focus given by a button press activates.
+            editor.GotFocus += (s, e) => Activate(editor);
+            editor.MouseDown += (s, e) => Activate(editor);
             editor.Leave += (s, e) => HideEditor(editor);
             editors.Add(editor);
             editor.Disposed += (s, e) => editors.Remove(editor);
@@ -781,6 +785,24 @@ namespace DevExpress.XtraBars
                 manager.ActiveEditItemLink = null;
             }
             Item.RaiseHiddenEditor(this);
+        }
+
+        /// <summary>
+        /// The popup menu holding the editor closed. Mono closes it at the first click in the
+        /// editor's own drop-down, so while that is open the editor is hidden when it closes,
+        /// with the value picked there.
+        /// </summary>
+        internal void HideEditorOnMenuClosed(BaseEdit editor)
+        {
+            var popupEdit = editor as PopupBaseEdit;
+            if (popupEdit == null || !popupEdit.IsPopupOpen)
+            {
+                HideEditor(editor);
+                return;
+            }
+            ClosedEventHandler closed = null;
+            closed = (s, e) => { popupEdit.Properties.Closed -= closed; HideEditor(editor); };
+            popupEdit.Properties.Closed += closed;
         }
 
         /// <summary>Makes the editor the manager's active one (at once, as callers read it right after).</summary>
