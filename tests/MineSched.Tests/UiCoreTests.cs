@@ -150,5 +150,18 @@ namespace MineSched.Tests
                 Assert.Empty(panel.Contents);
             }
         }
+
+        [Fact]
+        public void NameEditWithoutTheFocusShowsANameItRefusesTyped()
+        {
+            // A location the Locations 3D Add tool named after its file, shown by the editor's binding.
+            using (var edit = new MineSched.UI.DX.Editors.NameEdit())
+            {
+                edit.Properties.IsLocationName = true;
+                edit.EditValue = "Stope2";
+                edit.EditValue = "stope3.dtm";
+                Assert.Equal("stope3.dtm", edit.EditValue);
+            }
+        }
     }
 }

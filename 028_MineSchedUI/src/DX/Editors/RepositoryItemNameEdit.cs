@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Registrator;
@@ -11,8 +12,10 @@ namespace MineSched.UI.DX.Editors
 {
     /// <summary>
     /// Settings of a NameEdit, also used as an in-place editor for name columns. A value holding a
-    /// character that names may not contain is refused, so a name can only be typed or pasted in
-    /// its valid form (word characters and '-', and '/' for a location name).
+    /// character that names may not contain is refused while the editor has the focus, so a name
+    /// can only be typed or pasted in its valid form (word characters and '-', and '/' for a
+    /// location name); a name read from the bound object is shown as it stands, so one the
+    /// validation reports (e.g. a location named after its file) can be seen and typed over.
     /// </summary>
     [UserRepositoryItem("RegisterNameEdit")]
     public class RepositoryItemNameEdit : RepositoryItemTextEdit
@@ -56,7 +59,8 @@ namespace MineSched.UI.DX.Editors
         {
             string text = e.NewValue as string;
             Regex invalid = IsLocationName ? ScheduleDefinition.InvalidLocationNameCharacters : ScheduleDefinition.InvalidNameCharacters;
-            if (text != null && invalid.IsMatch(text))
+            Control edit = sender as Control;
+            if (text != null && invalid.IsMatch(text) && (edit == null || edit.ContainsFocus))
             {
                 e.Cancel = true;
             }
