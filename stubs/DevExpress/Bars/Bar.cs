@@ -208,9 +208,11 @@ namespace DevExpress.XtraBars
                 Strip.AutoSize = false;
                 Strip.Dock = System.Windows.Forms.DockStyle.None;
                 Strip.CanOverflow = !mainMenu;
-                Strip.ShowItemToolTips = true;
+                Strip.ShowItemToolTips = mainMenu;
                 Strip.Tag = this;
                 Strip.Text = text;
+                if (!mainMenu)
+                    ShowHintsBeside(Strip);
             }
             bool vertical = target.IsVerticalDock && !(target is StandaloneBarDockControl && !((StandaloneBarDockControl)target).IsVertical);
             Strip.LayoutStyle = mainMenu && OptionsBar.MultiLine ? ToolStripLayoutStyle.Flow
@@ -246,6 +248,32 @@ namespace DevExpress.XtraBars
                 if (form != null)
                     form.MainMenuStrip = (MenuStrip)Strip;
             }
+        }
+
+        /// <summary>Shows an item's hint beside the visible part of a vertical bar or under a horizontal one, out of
+        /// the pointer's way. Mono's own item tooltip opens 20 px under the pointer, over the next tool, and while the
+        /// pointer is on it the bar gets no mouse events: it took the click meant for that tool.</summary>
+        private static void ShowHintsBeside(ToolStrip strip)
+        {
+            var tip = new ToolTip();
+            ToolStripItem shown = null;
+            strip.MouseMove += (s, e) =>
+            {
+                ToolStripItem item = strip.GetItemAt(e.Location);
+                if (item == shown)
+                    return;
+                shown = item;
+                string hint = item == null ? null : item.AutoToolTip && string.IsNullOrEmpty(item.ToolTipText) ? item.Text : item.ToolTipText;
+                if (string.IsNullOrEmpty(hint))
+                    tip.Hide(strip);
+                else if (strip.Orientation == Orientation.Vertical)
+                    tip.Show(hint, strip, new Point(Math.Min(strip.Width, strip.Parent.ClientSize.Width - strip.Left) + 2, item.Bounds.Top), 5000);
+                else
+                    tip.Show(hint, strip, new Point(item.Bounds.Left, strip.Height + 2), 5000);
+            };
+            strip.MouseLeave += (s, e) => { shown = null; tip.Hide(strip); };
+            strip.MouseDown += (s, e) => tip.Hide(strip);
+            strip.Disposed += (s, e) => tip.Dispose();
         }
 
         internal void DisposeStrip()
