@@ -203,7 +203,7 @@ namespace DevExpress.XtraBars
             if (Strip == null || (Strip is MenuStrip) != mainMenu)
             {
                 DisposeStrip();
-                Strip = mainMenu ? new MenuStrip() : new ToolStrip();
+                Strip = mainMenu ? new BarMenuStrip() : (ToolStrip)new BarToolStrip();
                 Strip.GripStyle = ToolStripGripStyle.Hidden;
                 Strip.AutoSize = false;
                 Strip.Dock = System.Windows.Forms.DockStyle.None;
@@ -286,6 +286,32 @@ namespace DevExpress.XtraBars
             Strip.Dispose();
             Strip = null;
             DockControl = null;
+        }
+    }
+
+    /// <summary>A bar's strip, which finds the item under the pointer where the pointer is. As the pointer comes
+    /// onto a strip from outside its dock control, Mono's X11 driver sends the strip, after the move at its own point,
+    /// a move at the point taken in the dock control's (or the toolbox's) coordinates, so the strip took another item
+    /// or none as the one under the pointer, and a click with the pointer held still was lost or went to that item.</summary>
+    internal class BarToolStrip : ToolStrip
+    {
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(AtPointer(this, e));
+        }
+
+        internal static MouseEventArgs AtPointer(Control strip, MouseEventArgs e)
+        {
+            Point at = strip.PointToClient(MousePosition);
+            return new MouseEventArgs(e.Button, e.Clicks, at.X, at.Y, e.Delta);
+        }
+    }
+
+    internal class BarMenuStrip : MenuStrip
+    {
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(BarToolStrip.AtPointer(this, e));
         }
     }
 
