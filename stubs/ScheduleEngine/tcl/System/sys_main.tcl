@@ -165,14 +165,14 @@ proc ::MineSchedEngine::PrepareModel { parameters } {
     if { [dict exists $parameters PrepareLocations] && [dict get $parameters PrepareLocations] ne "" } {
         set names [split [dict get $parameters PrepareLocations] ";"]
     }
+    set setup [ReadModelSetup $parameters]
+    set definitions [ReadModelDefinitions $parameters]
     foreach location $names {
         Message "Preparing the model of location \"$location\""
         if { ![dict exists $locations $location] } {
             error "Location \"$location\" is not a location of the parameters"
         }
         set l [dict get $locations $location]
-        set setup [ReadModelSetup $parameters]
-        set definitions [ReadModelDefinitions $parameters]
         if { [dict get $l kind] eq "fill" } {
             WriteFillSummary $parameters $definitions $setup $location $l
         } else {
