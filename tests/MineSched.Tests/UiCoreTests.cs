@@ -161,6 +161,17 @@ namespace MineSched.Tests
                 edit.EditValue = "Stope2";
                 edit.EditValue = "stope3.dtm";
                 Assert.Equal("stope3.dtm", edit.EditValue);
+
+                // Typed in the box: a character taken out is kept out, one brought in is refused.
+                using (var form = new Form())
+                {
+                    form.Controls.Add(edit);
+                    form.Show();
+                    edit.MaskBox.Focus();
+                    edit.MaskBox.Text = "stope3.dt";
+                    edit.MaskBox.Text = "stope3.d.t";
+                    Assert.Equal("stope3.dt", edit.EditValue);
+                }
             }
         }
     }

@@ -11,11 +11,11 @@ using MineSched.Model;
 namespace MineSched.UI.DX.Editors
 {
     /// <summary>
-    /// Settings of a NameEdit, also used as an in-place editor for name columns. A value holding a
+    /// Settings of a NameEdit, also used as an in-place editor for name columns. A value bringing in a
     /// character that names may not contain is refused while the editor has the focus, so a name
     /// can only be typed or pasted in its valid form (word characters and '-', and '/' for a
     /// location name); a name read from the bound object is shown as it stands, so one the
-    /// validation reports (e.g. a location named after its file) can be seen and typed over.
+    /// validation reports (e.g. a location named after its file) can be seen, shortened and typed over.
     /// </summary>
     [UserRepositoryItem("RegisterNameEdit")]
     public class RepositoryItemNameEdit : RepositoryItemTextEdit
@@ -60,7 +60,7 @@ namespace MineSched.UI.DX.Editors
             string text = e.NewValue as string;
             Regex invalid = IsLocationName ? ScheduleDefinition.InvalidLocationNameCharacters : ScheduleDefinition.InvalidNameCharacters;
             Control edit = sender as Control;
-            if (text != null && invalid.IsMatch(text) && (edit == null || edit.ContainsFocus))
+            if (text != null && invalid.Matches(text).Count > invalid.Matches(e.OldValue as string ?? string.Empty).Count && (edit == null || edit.ContainsFocus))
             {
                 e.Cancel = true;
             }
