@@ -128,7 +128,7 @@ namespace MineSched.UI.Canvas2D
                 // Each item is checked when the user option equals the value its click handler
                 // assigns.
                 items.Add(new DXMenuCheckItem(Localizer.Format(() => Properties.Resources.Canvas2D_Menu_ShowallMaterialMovement),
-                        MaterialMovementOptionUser == SettingValues.Hide, null,new EventHandler(this.checkShowMaterialMovement_ItemClick))
+                        MaterialMovementOptionUser == SettingValues.Always, null,new EventHandler(this.checkShowMaterialMovement_ItemClick))
                     { BeginGroup = true });
                 items.Add(new DXMenuCheckItem(Localizer.Format(() => Properties.Resources.Canvas2D_Menu_ShowallMaterialMovementForSelected),
                         MaterialMovementOptionUser == SettingValues.Selected, null, new EventHandler(this.checkShowMaterialMovementForSelected_ItemClick)));
@@ -143,12 +143,12 @@ namespace MineSched.UI.Canvas2D
         }
 
         /// <summary>
-        /// Always assigns None rather than toggling, so clicking an already checked item leaves it
+        /// Assigns Always rather than toggling, so clicking an already checked item leaves it
         /// checked.
         /// </summary>
         private void checkShowMaterialMovement_ItemClick(object sender, EventArgs e)
         {
-            MaterialMovementOptionUser = SettingValues.Hide;
+            MaterialMovementOptionUser = SettingValues.Always;
             SyncDiagram(false);
         }
 
