@@ -1,6 +1,16 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using MineSched.Logic;
+using MineSched.Logic.ScheduleSetup;
+using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Haulage;
+using MineSched.UI.Development;
+using MineSched.UI.Development.Sections;
 using MineSched.UI.SetupSchedule.Haulage;
+using MineSched.Util;
 using Xunit;
 
 namespace MineSched.Tests
@@ -20,6 +30,36 @@ namespace MineSched.Tests
             Assert.Equal("ramp_1", model.EnsureUniqueName("ramp_1", first));
             Assert.Equal("ramp_3", model.EnsureUniqueName("ramp_2"));
             Assert.Equal("line_1", model.EnsureUniqueName(" "));
+        }
+
+        /// <summary>
+        /// Precedences 3D, connected to the development canvas of an underground scenario with a stope,
+        /// turns on the locations and precedences that the location and precedence drawers read.
+        /// </summary>
+        [Fact]
+        public void PrecedencesSectionShowsLocationsAndPrecedences()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "sequences.msx"), ScenarioConfigurations.Underground, true);
+            scenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "StopeA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+            var reference = new ScenarioReference(null, new Workflow());
+            using (var form = new Form())
+            {
+                var canvas = new DevelopmentCanvas { Dock = DockStyle.Fill, ScenarioReference = reference };
+                var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+                reference.CurrentScenario = scenario;
+                canvas.FilteredScheduleSetup = model.FilteredScheduleSetup;
+                canvas.Selection = model.FilteredSelection;
+                form.Controls.Add(canvas);
+                form.Show();
+                typeof(DevelopmentCanvas).GetMethod("DoCreateGraphics", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(canvas, null);
+                var section = (DevelopmentSection)Activator.CreateInstance(typeof(DevelopmentSection).Assembly.GetType("MineSched.UI.SetupSchedule.SequencesSection"), true);
+                section.Canvas = canvas;
+                canvas.ScenarioReference = null;
+            }
+
+            var options = scenario.ScheduleDefinition.DevelopmentSetup.DisplayOptions;
+            Assert.True(options[DisplayOptions.Option.Locations]);
+            Assert.True(options[DisplayOptions.Option.Precedences]);
         }
     }
 }

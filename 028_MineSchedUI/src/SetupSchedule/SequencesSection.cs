@@ -89,26 +89,26 @@ namespace MineSched.UI.SetupSchedule
             {
                 return new[]
                        {
-                           DisplayOptions.Option.Group1,
-                           DisplayOptions.Option.Group2,
-                           DisplayOptions.Option.Group3,
-                           DisplayOptions.Option.Group4,
-                           DisplayOptions.Option.Group6,
-                           DisplayOptions.Option.Group7,
-                           DisplayOptions.Option.Group8,
-                           DisplayOptions.Option.Group9,
-                           DisplayOptions.Option.Group10,
-                           DisplayOptions.Option.Group11,
-                           DisplayOptions.Option.Group12,
-                           DisplayOptions.Option.Group13,
-                           DisplayOptions.Option.Group14,
-                           DisplayOptions.Option.Group5,
-                           DisplayOptions.Option.GroupA,
-                           DisplayOptions.Option.GroupB,
-                           DisplayOptions.Option.GroupC,
-                           DisplayOptions.Option.GroupD,
-                           DisplayOptions.Option.GroupE,
-                           DisplayOptions.Option.GroupF
+                           DisplayOptions.Option.HeadingNames,
+                           DisplayOptions.Option.Directions,
+                           DisplayOptions.Option.WallOutlines,
+                           DisplayOptions.Option.WallSolids,
+                           DisplayOptions.Option.StartPoints,
+                           DisplayOptions.Option.ParameterChanges,
+                           DisplayOptions.Option.TrackingDates,
+                           DisplayOptions.Option.Connections,
+                           DisplayOptions.Option.Precedences,
+                           DisplayOptions.Option.HeadingResources,
+                           DisplayOptions.Option.HeadingRates,
+                           DisplayOptions.Option.HeadingPriorities,
+                           DisplayOptions.Option.RateChanges,
+                           DisplayOptions.Option.ParameterValues,
+                           DisplayOptions.Option.Locations,
+                           DisplayOptions.Option.LocationNames,
+                           DisplayOptions.Option.LocationResources,
+                           DisplayOptions.Option.LocationRates,
+                           DisplayOptions.Option.LocationPriorities,
+                           DisplayOptions.Option.Centrelines
                        };
             }
         }
@@ -119,8 +119,8 @@ namespace MineSched.UI.SetupSchedule
             {
                 return new[]
                        {
-                           DisplayOptions.Option.Group10,
-                           DisplayOptions.Option.GroupA
+                           DisplayOptions.Option.Precedences,
+                           DisplayOptions.Option.Locations
                        };
             }
         }
