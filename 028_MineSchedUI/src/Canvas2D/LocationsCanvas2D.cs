@@ -137,7 +137,7 @@ namespace MineSched.UI.Canvas2D
             if (e.ShowDefaultCollectionsOption)
             {
                 items.Add(new DXMenuCheckItem(Localizer.Format(() => Properties.Resources.Canvas2D_Menu_ShowallDefaultCollections),
-                        DefaultCollectionsOptionUser == SettingValues.Hide, null, new EventHandler(this.checkShowDefaultCollections_ItemClick))
+                        DefaultCollectionsOptionUser == SettingValues.Always, null, new EventHandler(this.checkShowDefaultCollections_ItemClick))
                     { BeginGroup = true });
             }
         }
@@ -160,23 +160,23 @@ namespace MineSched.UI.Canvas2D
 
         private void checkShowDefaultCollections_ItemClick(object sender, EventArgs e)
         {
-            // The option toggles: All goes to None, and None or Selected go to All only when
-            // canHide allows.
-            if (DefaultCollectionsOptionUser == SettingValues.Always)
+            // The option toggles: Hide goes to Always (shown), and Always or Selected go to Hide
+            // only when canHide allows.
+            if (DefaultCollectionsOptionUser == SettingValues.Hide)
             {
-                DefaultCollectionsOptionUser = SettingValues.Hide;
+                DefaultCollectionsOptionUser = SettingValues.Always;
                 SyncDiagram(false);
             }
             else
             {
-                // All is refused while any material movement uses the default development
+                // Hide is refused while any material movement uses the default development
                 // definition or the default mining locations collection. The dialog is shown
                 // instead, and the option stays unchanged.
                 bool canHide = !this.CurrentSchedule.MaterialMovementExists(DevelopmentDefinition.Default) &&
                         !this.CurrentSchedule.MaterialMovementExists(MiningLocationsCollection.Default);
                 if (canHide)
                 {
-                    DefaultCollectionsOptionUser = SettingValues.Always;
+                    DefaultCollectionsOptionUser = SettingValues.Hide;
                     SyncDiagram(false);
                 }
                 else
