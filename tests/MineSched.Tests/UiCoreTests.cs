@@ -123,6 +123,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void WorkflowStepSelectedInAnUpdateBlockIsScrolledIntoView()
+        {
+            using (var workflow = new WorkflowControl { Size = new Size(110, 400) })
+            {
+                IWorkflowItem last = null;
+                for (int i = 0; i < 30; i++)
+                {
+                    last = workflow.Add(workflow.Add(null, "G" + i, "Group", null, false), "S" + i, "Step", null, false);
+                }
+                // As WorkflowUpdater selects the current step: the step is first laid out when the block ends.
+                using (workflow.UpdateBlock())
+                {
+                    workflow.SelectedItem = last;
+                }
+                Assert.Equal(1, workflow.ScrollFraction);
+            }
+        }
+
+        [Fact]
         public void DockLayoutSavedAsXmlIsRestoredWithItsContents()
         {
             Func<string, DockContent> content = name =>

@@ -31,6 +31,7 @@ namespace MineSched.UI.Core
 		private float contentHeight;
 		private double scrollFraction;
 		private double targetScrollFraction;
+		private bool scrollToSelected;
 
 		/// <summary>
 		/// Raised when an enabled, available item is clicked.
@@ -77,11 +78,9 @@ namespace MineSched.UI.Core
 			set
 			{
 				selectedItem = value as WorkflowItem;
+				// Scrolled into view by the layout that places it (after an update block, if in one).
+				scrollToSelected = selectedItem != null;
 				UpdateLayout();
-				if (selectedItem != null)
-				{
-					ScrollIntoView(selectedItem);
-				}
 			}
 		}
 
@@ -266,6 +265,11 @@ namespace MineSched.UI.Core
 				item.Bounds = new RectangleF(item.DrawBounds.X, item.DrawBounds.Y - offset, item.DrawBounds.Width, item.DrawBounds.Height);
 			}
 			Invalidate();
+			if (scrollToSelected)
+			{
+				scrollToSelected = false;
+				ScrollIntoView(selectedItem);
+			}
 		}
 
 		private void LayoutItems(Graphics g, IEnumerable<WorkflowItem> list, ref float y)
@@ -299,7 +303,8 @@ namespace MineSched.UI.Core
 				return;
 			}
 			float top = item.DrawBounds.Top;
-			float current = (float)(overflow * scrollFraction);
+			// Where the bar is heading: a scroll may still be moving towards an earlier selection.
+			float current = (float)(overflow * targetScrollFraction);
 			if (top < current || item.DrawBounds.Bottom > current + ClientSize.Height)
 			{
 				TargetScrollFraction = Math.Min(1, Math.Max(0, (top - ClientSize.Height / 3f) / overflow));
