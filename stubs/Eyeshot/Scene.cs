@@ -1,4 +1,5 @@
 // Stand-in for the Eyeshot renderer: what one paint, pick or bounding box gathers from the entities.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -59,7 +60,7 @@ namespace devDept.Eyeshot
                 }
                 else
                 {
-                    entity.Draw(1, null, null);
+                    entity.Draw(ScreenToWorld(), null, null);
                 }
             }
             finally
@@ -69,6 +70,15 @@ namespace devDept.Eyeshot
                     owner = null;
                 Current = previous;
             }
+        }
+
+        /// <summary>The world length of a pixel at the camera target; 0 with no view (a bounding box), where screen-sized parts shrink to a point.</summary>
+        private float ScreenToWorld()
+        {
+            if (View == null)
+                return 0;
+            var camera = View.Camera;
+            return (float)((camera.ProjectionMode == cameraProjectionType.Perspective ? camera.Distance : 1) / camera.Scale(Math.Max(View.Height, 1)));
         }
 
         /// <summary>False when the mesh was already rendered for the entity being drawn (a second pass adds nothing).</summary>

@@ -61,6 +61,24 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void LineDrawsAHeadAtTheEndItsArrowPointsTo()
+        {
+            IGraphicsEntity mesh;
+            IGraphicsLineEntity line;
+            using (var control = CreateScene(out mesh, out line))
+            {
+                // A head 24 long ends its strokes 24 back from its tip, 8 beside the line.
+                Vector3 corner;
+                line.ArrowSize = 24;
+                Assert.False(control.FindVertexNearestMouse(At(control, new Vector3(36, 28, 10)), 2, out corner));
+                line.ShowArrows = EntityArrowStyle.AtEnd;
+                Assert.True(control.FindVertexNearestMouse(At(control, new Vector3(36, 28, 10)), 2, out corner));
+                line.ArrowDirection = EntityArrowDirection.Backward;
+                Assert.True(control.FindVertexNearestMouse(At(control, new Vector3(4, 12, 10)), 2, out corner));
+            }
+        }
+
+        [Fact]
         public void ClosedPolyLineGetsAClosingVertexOnlyWhenItsEndsAreApart()
         {
             using (var control = new Graphics3DEyeshotControl())
