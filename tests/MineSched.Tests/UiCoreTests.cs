@@ -142,6 +142,26 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void WorkflowBarClickedTakesTheFocusForTheWheel()
+        {
+            using (var form = new Form { Size = new Size(300, 500) })
+            {
+                var box = new TextBox();
+                var workflow = new WorkflowControl { Size = new Size(110, 400), Left = 150 };
+                form.Controls.Add(box);
+                form.Controls.Add(workflow);
+                workflow.Add(null, "Setup", "Set up schedule", null, true);
+                // As the step's panel takes the focus when it is opened.
+                workflow.ItemClicked += item => box.Focus();
+                form.Show();
+                // Mono sends the wheel to the focused control: the bar clicked keeps the focus.
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(workflow, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 5, 0) });
+                Assert.True(workflow.Focused);
+            }
+        }
+
+        [Fact]
         public void DockLayoutSavedAsXmlIsRestoredWithItsContents()
         {
             Func<string, DockContent> content = name =>

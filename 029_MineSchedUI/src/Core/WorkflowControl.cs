@@ -452,6 +452,11 @@ namespace MineSched.UI.Core
 			{
 				ItemClicked(item);
 			}
+			if (e.Button == MouseButtons.Left)
+			{
+				// The bar keeps the focus from the step it opened, so the wheel (sent to the focused control) scrolls it.
+				Focus();
+			}
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
