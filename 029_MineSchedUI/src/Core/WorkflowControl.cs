@@ -278,14 +278,14 @@ namespace MineSched.UI.Core
 			{
 				item.ParticipateInLayout = true;
 				item.Font = item.Level == 1 ? SectionFont : StepFont;
+				int indent = (item.Level - 1) * IndentPerLevel;
 				if (item.TextSize.IsEmpty)
 				{
-					item.TextSize = g.MeasureString(item.CaptionToDraw, item.Font, Math.Max(1, Width - 2 * ItemPadding),
+					item.TextSize = g.MeasureString(item.CaptionToDraw, item.Font, Math.Max(1, ClientSize.Width - indent - 2 * ItemPadding),
 						new StringFormat { Alignment = StringAlignment.Center });
 				}
 				int imageSize = item.Level == 1 ? SectionImageSize : StepImageSize;
 				float height = ItemPadding + (item.Image != null ? imageSize * item.Scale + ItemPadding : 0) + item.TextSize.Height + ItemPadding;
-				float indent = (item.Level - 1) * IndentPerLevel;
 				item.DrawBounds = new RectangleF(indent, y, Math.Max(0, ClientSize.Width - indent), height);
 				y += height;
 				if (IsOnSelectedPath(item))
