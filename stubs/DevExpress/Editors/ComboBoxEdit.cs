@@ -431,7 +431,8 @@ namespace DevExpress.XtraEditors.Repository
         {
             if (value == null || (value is string && ((string)value).Length == 0))
                 return;
-            Items.Remove(value);
+            if (((IList)Items).Contains(value))
+                Items.Remove(value);
             Items.Insert(0, value);
             while (MaxItemCount > 0 && Items.Count > MaxItemCount)
                 Items.RemoveAt(Items.Count - 1);
