@@ -25,6 +25,8 @@ namespace devDept.Eyeshot
         internal static Scene Current;
 
         internal readonly Viewport View;
+        /// <summary>The world length of a pixel at the camera target; 0 with no view (a bounding box), where screen-sized parts shrink to a point.</summary>
+        private readonly float screenToWorld;
         internal readonly List<Primitive> Primitives = new List<Primitive>();
         internal Transformation Transform;
         internal Color? ParentColor;
@@ -35,6 +37,11 @@ namespace devDept.Eyeshot
         internal Scene(Viewport view)
         {
             View = view;
+            if (view != null)
+            {
+                var camera = view.Camera;
+                screenToWorld = (float)((camera.ProjectionMode == cameraProjectionType.Perspective ? camera.Distance : 1) / camera.Scale(Math.Max(view.Height, 1)));
+            }
         }
 
         /// <summary>Draws the entity into this scene: a mesh is rendered (and outlined when its edges show).</summary>
@@ -60,7 +67,7 @@ namespace devDept.Eyeshot
                 }
                 else
                 {
-                    entity.Draw(ScreenToWorld(), null, null);
+                    entity.Draw(screenToWorld, null, null);
                 }
             }
             finally
@@ -70,15 +77,6 @@ namespace devDept.Eyeshot
                     owner = null;
                 Current = previous;
             }
-        }
-
-        /// <summary>The world length of a pixel at the camera target; 0 with no view (a bounding box), where screen-sized parts shrink to a point.</summary>
-        private float ScreenToWorld()
-        {
-            if (View == null)
-                return 0;
-            var camera = View.Camera;
-            return (float)((camera.ProjectionMode == cameraProjectionType.Perspective ? camera.Distance : 1) / camera.Scale(Math.Max(View.Height, 1)));
         }
 
         /// <summary>False when the mesh was already rendered for the entity being drawn (a second pass adds nothing).</summary>
