@@ -3,13 +3,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using MineSched.Logic;
+using MineSched.Logic.DataPresentation;
 using MineSched.Logic.Development;
 using MineSched.Logic.IO;
 using MineSched.Logic.PrepareModel;
+using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.Scheduling;
 using MineSched.Maths;
 using MineSched.Model;
 using MineSched.Model.Development;
+using MineSched.UI.Development;
+using MineSched.Util;
 using MineSched.Util.MineSchedTasks;
 using MineSched.Util.Scripting;
 using MineSched.Util.Shared.Geometry;
@@ -198,6 +203,33 @@ namespace MineSched.Tests
             // A merge takes the file's width and keeps the density the file leaves out.
             load(point(0, 7, "") + point(40, 7, ""), MergeBehaviour.MergeParameters);
             Assert.Equal(new object[] { 7d, 2.8m }, new object[] { design.Headings[0].InitialParameters.Profile.Width, design.Headings[0].InitialParameters.Density });
+        }
+
+        private class Summaries : SummaryDataProvider
+        {
+            public override IDictionary<string, SummaryData> DataValues { get; set; }
+            public override bool CanRefreshData => false;
+            public override bool RefreshData(IScriptedTaskHost queue) => false;
+        }
+
+        [Fact]
+        public void EvaluateDevelopmentChartsShowEachClassMassVolumeAndLength()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(folder, "evaluate.msx"), ScenarioConfigurations.Underground, true);
+            scenario.ScheduleDefinition.MaterialClasses.Add(new MaterialClassDefinition { Code = "Class_1" });
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { Selection = model.FilteredSelection })
+            using (var pane = new EvaluateChartsPane { Canvas = canvas, ScenarioReference = reference })
+            {
+                var provider = new Summaries { DataValues = new Dictionary<string, SummaryData> { ["Class_1"] = new SummaryData { Mass = 1275, Volume = 510, Length = 20 } } };
+                var charts = (IEnumerable<ChartDefinition>)typeof(EvaluateChartsPane)
+                    .GetMethod("GetChartDefinitions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pane, new object[] { provider });
+
+                // Mass, Volume, then Length, each from its own quantity.
+                Assert.Equal(new[] { 1275d, 510d, 20d }, charts.Take(3).Select(c => c.DataPoints.Single().Value));
+            }
         }
 
         private class RoundedComparer : IEqualityComparer<double>

@@ -546,14 +546,14 @@ namespace MineSched.UI.Development
                 
                 IEnumerable<MaterialClassDefinition> allClasses = DataPresentationHelper.GetChartingMaterials(CurrentSchedule, dataValues);
 
-                //both tonnes and volume are happening off the same 'length'/reconstituted length data
-                ChartDefinition massDefinition = new ChartDefinition(massString, Localizer.Format(() => Properties.Resources.MaterialCode), massString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Length, allClasses));
+                //mass, volume and length charts each take their own quantity from the same data
+                ChartDefinition massDefinition = new ChartDefinition(massString, Localizer.Format(() => Properties.Resources.MaterialCode), massString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Mass, allClasses));
                 yield return massDefinition;
 
-                ChartDefinition volumeDefinition = new ChartDefinition(volumeString, Localizer.Format(() => Properties.Resources.MaterialCode), volumeString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Mass, allClasses));
+                ChartDefinition volumeDefinition = new ChartDefinition(volumeString, Localizer.Format(() => Properties.Resources.MaterialCode), volumeString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Volume, allClasses));
                 yield return volumeDefinition;
 
-                ChartDefinition unitsDefinition = new ChartDefinition(unitsString, Localizer.Format(() => Properties.Resources.MaterialCode), unitsString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Volume, allClasses));
+                ChartDefinition unitsDefinition = new ChartDefinition(unitsString, Localizer.Format(() => Properties.Resources.MaterialCode), unitsString, ChartDefinition.ChartType.Mandatory, 3, LocationHelper.GetDataForAllMaterialClasses(dataValues, CommonGenericValues.Length, allClasses));
                 yield return unitsDefinition;
 
                 //by chart definition by quality
