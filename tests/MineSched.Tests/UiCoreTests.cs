@@ -191,6 +191,35 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ChartColumnBarStaysAfterItsPaneIsResizedBehindTheReport()
+        {
+            using (var form = new Form { Size = new Size(600, 400) })
+            {
+                // As Evaluate development's charts and report tabs.
+                var panel = new DockPanel { Dock = DockStyle.Right, Width = 200, DocumentStyle = DocumentStyle.DockingWindow };
+                form.Controls.Add(panel);
+                panel.SetMineSchedLookAndFeel();
+                var view = new MineSched.UI.DX.DataPresentation.ChartDefinitionView { Dock = DockStyle.Fill };
+                var charts = new DockContent();
+                charts.Controls.Add(view);
+                form.Show();
+                charts.Show(panel, DockState.Document);
+                new DockContent().Show(panel, DockState.Document);
+                Application.DoEvents();
+                var bar = view.Controls.OfType<DevExpress.XtraBars.StandaloneBarDockControl>().Single();
+                int height = bar.Height;
+
+                // The splitter moved while the report shows, then the charts shown again.
+                panel.Width = 300;
+                Application.DoEvents();
+                charts.Activate();
+                Application.DoEvents();
+                Assert.True(height > 0);
+                Assert.Equal(height, bar.Height);
+            }
+        }
+
+        [Fact]
         public void NameEditWithoutTheFocusShowsANameItRefusesTyped()
         {
             // A location the Locations 3D Add tool named after its file, shown by the editor's binding.

@@ -341,7 +341,9 @@ namespace DevExpress.XtraBars
                 LayoutBars();
         }
 
-        /// <summary>While hidden its strips count as hidden too, so it sizes itself again when it is shown.</summary>
+        /// <summary>While hidden its strips count as hidden too, so it lays them out only when it is shown. Sized to
+        /// nothing while hidden, inside Mono's resize of its window (a splitter moved with another tab showing), it kept
+        /// its window's old size, and the size asked for again on showing was taken as the present one: no bar.</summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
@@ -354,7 +356,7 @@ namespace DevExpress.XtraBars
         /// <summary>Places the strips by DockRow, then DockCol and Offset; sizes itself across its side to them.</summary>
         internal void LayoutBars()
         {
-            if (layingOut)
+            if (layingOut || !Visible)
                 return;
             layingOut = true;
             try
