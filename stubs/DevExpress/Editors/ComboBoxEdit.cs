@@ -258,7 +258,7 @@ namespace DevExpress.XtraEditors.Repository
         private static readonly object SelectedValueChangedKey = new object();
         private static readonly object SpinKey = new object();
         private static readonly object BeforeShowMenuKey = new object();
-        private ComboBoxItemCollection items;
+        internal ComboBoxItemCollection items;
 
         public RepositoryItemComboBox()
         {
@@ -425,6 +425,16 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "MRUEdit"; } }
 
         public int MaxItemCount { get; set; }
+
+        /// <summary>An editor made from this item (a bar's edit box is made anew whenever its bar is) keeps its list
+        /// in this item, so the values entered in it are still listed by the next one.</summary>
+        public override void Assign(RepositoryItem item)
+        {
+            base.Assign(item);
+            var source = item as RepositoryItemMRUEdit;
+            if (source != null)
+                items = source.Items;
+        }
 
         /// <summary>Puts an entered value first in the list.</summary>
         internal void AddToList(object value)
