@@ -68,6 +68,7 @@ namespace DevExpress.XtraEditors
     {
         private readonly TextBoxMaskBox maskBox;
         private bool updatingText;
+        private bool entering;
 
         public TextEdit()
         {
@@ -146,9 +147,9 @@ namespace DevExpress.XtraEditors
                 maskBox.BackColor = props.Appearance.Options.UseBackColor ? props.Appearance.BackColor : props.ReadOnly ? SystemColors.Control : SystemColors.Window;
                 HorzAlignment h = props.Appearance.TextOptions.HAlignment;
                 maskBox.TextAlign = h == HorzAlignment.Center ? HorizontalAlignment.Center : h == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
-                string text = ContainsFocus ? GetEditText() : base.Text;
+                string text = ContainsFocus || entering ? GetEditText() : base.Text;
                 // an empty editor out of focus shows its prompt, greyed
-                bool prompt = !ContainsFocus && !string.IsNullOrEmpty(props.NullValuePrompt)
+                bool prompt = !ContainsFocus && !entering && !string.IsNullOrEmpty(props.NullValuePrompt)
                     && (EditValue == null || (props.NullValuePromptShowForEmptyValue && text.Length == 0));
                 if (prompt)
                     text = props.NullValuePrompt;
@@ -224,7 +225,11 @@ namespace DevExpress.XtraEditors
         protected override void OnEnter(EventArgs e)
         {
             base.OnEnter(e);
+            // Mono raises Enter before the focus comes in (a click in the text box or a Tab): the text is shown
+            // as the focused editor shows it, not the null text or prompt, which would take the caret and the keys.
+            entering = true;
             UpdateDisplay();
+            entering = false;
             if (MaskBoxVisible)
             {
                 maskBox.Focus();
