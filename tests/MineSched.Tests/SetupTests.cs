@@ -9,6 +9,7 @@ using MineSched.Model;
 using MineSched.Model.Haulage;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
+using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Haulage;
 using MineSched.Util;
 using Xunit;
@@ -60,6 +61,30 @@ namespace MineSched.Tests
             var options = scenario.ScheduleDefinition.DevelopmentSetup.DisplayOptions;
             Assert.True(options[DisplayOptions.Option.Locations]);
             Assert.True(options[DisplayOptions.Option.Precedences]);
+        }
+
+        [Fact]
+        public void LocationSelectedInTheViewLeavesTheViewTheFocus()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locations3d.msx"), ScenarioConfigurations.Underground, true);
+            var stope = new LocationDefinition { Name = "stope1.dtm", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining };
+            scenario.ScheduleDefinition.Locations.Add(stope);
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { FilteredScheduleSetup = model.FilteredScheduleSetup, Selection = model.FilteredSelection })
+            using (var form = new Form())
+            {
+                // The Locations 3D panel beside a view that has the focus, as the 3-D view clicked.
+                var view = new TextBox();
+                form.Controls.Add(view);
+                form.Controls.Add(new LocationsPanel { Dock = DockStyle.Right, Canvas = canvas, ScenarioReference = reference });
+                form.Show();
+                view.Focus();
+                // Its tabs switch from the labels to the location's properties; the view keeps the focus for Delete.
+                model.FilteredSelection.SetSelectionSingle(stope, SelectionAction.Set);
+                Assert.True(view.Focused);
+            }
         }
     }
 }

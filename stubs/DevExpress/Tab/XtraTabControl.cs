@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -334,8 +335,27 @@ namespace DevExpress.XtraTab
             }
         }
 
+        // Mono's TabControl focuses itself between Deselecting and Selecting whenever its page changes; DevExpress's takes
+        // no focus when code selects, hides or shows a page, so its focusing flag keeps the focus where it is meanwhile.
+        // A click on the headers focuses the control first, as it did.
+        private static readonly FieldInfo focusing = typeof(Control).GetField("is_focusing", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            Focus();
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnDeselecting(TabControlCancelEventArgs e)
+        {
+            base.OnDeselecting(e);
+            if (!e.Cancel && !ContainsFocus)
+                focusing?.SetValue(this, true);
+        }
+
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
+            focusing?.SetValue(this, false);
             base.OnSelecting(e);
             var page = e.TabPage as XtraTabPage;
             if (e.Cancel || page == lastSelected || changingVisibility)
