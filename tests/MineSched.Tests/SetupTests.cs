@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -85,6 +86,25 @@ namespace MineSched.Tests
                 model.FilteredSelection.SetSelectionSingle(stope, SelectionAction.Set);
                 Assert.True(view.Focused);
             }
+        }
+
+        [Fact]
+        public void LocationParameterColumnsEachKeepTheirOwnParameter()
+        {
+            var schedule = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locparams.msx"), ScenarioConfigurations.Underground, true).ScheduleDefinition;
+            var dens = new UserDefinedParameterDefinition { Code = "DENS" };
+            var rock = new UserDefinedParameterDefinition { Code = "ROCK", Type = UserDefinedParameterType.Text };
+            schedule.UserDefinedParameters.Add(dens);
+            schedule.UserDefinedParameters.Add(rock);
+            schedule.Locations.Add(new LocationDefinition { Name = "StopeA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+            var design = schedule.DevelopmentSetup.Design;
+            design.UpdateLocationParametersFromSchedule(schedule);
+            var row = design.LocationParameters[0];
+            row[dens] = 3m;
+            // A grid column finds its descriptor by the field name the user-parameter columns are given.
+            ((ITypedList)design.LocationParameters).GetItemProperties(null).Find(design.LocationParameters.GetDescriptor(rock).Name, false).SetValue(row, "oxide");
+            Assert.Equal(3m, row[dens]);
+            Assert.Equal("oxide", row[rock]);
         }
     }
 }

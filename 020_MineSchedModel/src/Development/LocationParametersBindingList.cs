@@ -45,6 +45,10 @@ namespace MineSched.Model.Development {
 
     #region BindingListWithDynamicProperties Members
 
+    protected override string GetDisplayName(UserDefinedParameterDefinition property) {
+      return property.Name;
+    }
+
     protected override object FormatValue(UserDefinedParameterDefinition property, LocationParameter item, object value) {
       // Uses the current UI culture, so the same text can parse differently on machines with
       // different settings.

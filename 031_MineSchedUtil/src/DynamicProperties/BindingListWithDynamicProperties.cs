@@ -12,7 +12,7 @@ namespace MineSched.Util.DynamicProperties
     /// property (for example each user-defined parameter). Rows keep their values; the list
     /// describes the columns and reports the rows' changes.
     /// </summary>
-    public class BindingListWithDynamicProperties<T, TProperty>
+    public abstract class BindingListWithDynamicProperties<T, TProperty>
         : FixedBindingList<T>, ITypedList, IHasDynamicProperties<T, TProperty, object>
         where T : IKeepsListReference<T, TProperty, object>
     {
@@ -48,12 +48,10 @@ namespace MineSched.Util.DynamicProperties
         }
 
         /// <summary>
-        /// The caption of a virtual property's column.
+        /// The caption of a virtual property's column, which also names the column the grid binds:
+        /// each property's own.
         /// </summary>
-        protected virtual string GetDisplayName(TProperty property)
-        {
-            return Convert.ToString(property);
-        }
+        protected abstract string GetDisplayName(TProperty property);
 
         /// <summary>
         /// Turns a value entered in a column into the value stored.
