@@ -383,9 +383,6 @@ namespace MineSched.Model
         Mass,
         Length,
         OpEx,
-        WeightingTypeLocked,
-        WeightingTypeRequiresIntegerWeighting,
-        WeightingTypeRequiresNoWeighting,
     }
 
 }

@@ -56,6 +56,8 @@ namespace MineSched.Tests
             sd.DevelopmentSetup.Design.Headings = new[] { heading };
             sd.DevelopmentSetup.Design.Parameters.Add(new HeadingParameter { Heading = heading, LengthAlong = 5, Density = 2.65m });
             sd.TruckDefinitions.Add(new TruckDefinition { Name = "CAT", MassPerLoad = 220 });
+            sd.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "FE", WeightBy = ValueWeighting.Length });
+            sd.UserDefinedParameters.Add(new UserDefinedParameterDefinition { Code = "DENS", WeightBy = ValueWeighting.None });
             scenario.DefaultSettings.GraphicalOutputDateTimeFormat = "yyyy-MM";
             scenario.DefaultSettings.AnimationSettings.ProductionColourMode = AnimationSettings.ProductionColourModeEnum.Elevation;
             sd.Workbook = sd.WorkbookSet.Workbooks.Add();
@@ -102,7 +104,8 @@ namespace MineSched.Tests
                 Assert.Equal("yyyy-MM", read.DefaultSettings.GraphicalOutputDateTimeFormat);
                 Assert.Equal(AnimationSettings.ProductionColourModeEnum.Elevation, read.DefaultSettings.AnimationSettings.ProductionColourMode);
                 Assert.Equal(42.5, rsd.Workbook.Worksheets[0].Cells["B2"].Value);
-                Assert.Equal(new[] { "LowerSeam", "UpperSeam" }, rsd.UserDefinedParameters.Select(p => p.Name));
+                Assert.Equal(new[] { "DENS None", "LowerSeam Mass", "UpperSeam Mass" }, rsd.UserDefinedParameters.Select(p => p.Name + " " + p.WeightBy));
+                Assert.Equal(ValueWeighting.Length, Assert.Single(rsd.MaterialQualityDefinitions).WeightBy);
                 var summary = rsd.GeologicalModels[0].GetSummaryData()["ORE"];
                 Assert.Equal(new[] { 250.0, 100, 0 }, new[] { summary.Mass, summary.Volume, summary.Length });
             }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MineSched.Logic;
@@ -9,9 +10,11 @@ using MineSched.Model;
 using MineSched.Model.Haulage;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
+using MineSched.UI.Production.DataSetup;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Haulage;
 using MineSched.Util;
+using MineSched.Util.Localization;
 using Xunit;
 
 namespace MineSched.Tests
@@ -85,6 +88,19 @@ namespace MineSched.Tests
                 model.FilteredSelection.SetSelectionSingle(stope, SelectionAction.Set);
                 Assert.True(view.Focused);
             }
+        }
+
+        /// <summary>
+        /// The Weight by lists hold only weightings a scenario is saved with: the user parameters' list those of
+        /// a user parameter (a new one's Mass among them), the qualities' list every one (OpEx is a chart caption).
+        /// </summary>
+        [Fact]
+        public void WeightByListsHoldOnlyWeightings()
+        {
+            Func<Control, string, object[]> weightings = (panel, field) => ((System.Collections.Generic.IEnumerable<EnumValue>)((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit)panel.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).DataSource).Select(v => v.DataValue).ToArray();
+
+            Assert.Equal(new object[] { ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new UserParametersPanel(), "repositoryItemLookUpWeightBy"));
+            Assert.Equal(new object[] { ValueWeighting.None, ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new MaterialQualitiesDefinitionPanel(), "itemLookUpWeightBy"));
         }
     }
 }

@@ -473,6 +473,7 @@ namespace MineSched.Model.IO.XML
 				case "mass": return ValueWeighting.Mass;
 				case "none": return ValueWeighting.None;
 				case "volume": return ValueWeighting.Volume;
+				case "length": return ValueWeighting.Length;
 			}
 			throw new System.IO.InvalidDataException("Unexpected value");
 		}

@@ -229,6 +229,7 @@ namespace MineSched.Model.IO.XML
                 case "mass": return ValueWeighting.Mass;
                 case "volume": return ValueWeighting.Volume;
                 case "length": return ValueWeighting.Length;
+                case "none": return ValueWeighting.None;
                 default:
                     Debug.Fail("Unknown weighting");
                     throw new System.IO.InvalidDataException("Unexpected data");

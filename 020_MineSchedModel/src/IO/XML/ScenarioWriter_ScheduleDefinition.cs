@@ -232,8 +232,10 @@ namespace MineSched.Model.IO.XML
                     return "none";
                 case ValueWeighting.Volume:
                     return "volume";
+                case ValueWeighting.Length:
+                    return "length";
             }
-            // Any other weighting, such as Length, returns null, leaving "weightby" empty.
+            // Any other value, such as OpEx (a chart caption, no weighting), returns null, leaving "weightby" empty.
             return null;
         }
 
@@ -735,8 +737,10 @@ namespace MineSched.Model.IO.XML
                     return "volume";
                 case ValueWeighting.Length:
                     return "length";
+                case ValueWeighting.None:
+                    return "none";
             }
-            // Any other weighting, such as None, returns null, leaving "weightby" empty.
+            // Any other value, such as OpEx (a chart caption, no weighting), returns null, leaving "weightby" empty.
             return null;
         }
     }

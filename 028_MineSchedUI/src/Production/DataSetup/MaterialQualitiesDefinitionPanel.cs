@@ -110,7 +110,7 @@ namespace MineSched.UI.Production.DataSetup
             LookupControlUtils.SetEnumBindingSource(itemLookUpReportBy, typeof(ValueAggregation), MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
             // Both lookups store the enum's string value, not its display text, as set by
             // ValueMember in the designer code.
-            LookupControlUtils.SetEnumBindingSource(itemLookUpWeightBy, typeof(ValueWeighting), MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);  
+            LookupControlUtils.SetEnumBindingSourceWithIgnore<ValueWeighting>(itemLookUpWeightBy, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, ValueWeighting.OpEx);  
 
             // All the stuff above changes potential values in the grid, so force it to calculate initial values in repository controls
             gridControl1.ForceInitialize();

@@ -20,7 +20,7 @@ namespace MineSched.UI.Production.DataSetup
 			InitializeComponent();
 			// The three extra ValueWeighting arguments are passed through to the binding helper
 			// along with the enum.
-			LookupControlUtils.SetEnumBindingSource<ValueWeighting>(repositoryItemLookUpWeightBy, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, ValueWeighting.WeightingTypeRequiresNoWeighting, ValueWeighting.WeightingTypeLocked, ValueWeighting.WeightingTypeRequiresIntegerWeighting);
+			LookupControlUtils.SetEnumBindingSource<ValueWeighting>(repositoryItemLookUpWeightBy, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length);
 			LookupControlUtils.SetEnumBindingSource(repositoryItemLookupType, typeof(UserDefinedParameterType), Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 		}
 
