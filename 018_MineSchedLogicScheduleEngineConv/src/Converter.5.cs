@@ -25,7 +25,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             foreach (var p in ScheduleDefinition.UserDefinedParameters.Where(p=>p.Active))
             {
-                foreach (var l in ScheduleDefinition.Locations.Where(r=>r.Active && r.LocationType == LocationDefinition.LocationTypes.DevelopmentByActivity))
+                foreach (var l in ScheduleDefinition.Locations.Where(r=>r.Active && r.LocationType == LocationDefinition.LocationTypes.Mining))
                 {
                     SetupUserParameterValuesForLocationDefinition(l, p);
                 }

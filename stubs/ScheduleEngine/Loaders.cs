@@ -429,8 +429,8 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
 
             /// <summary>
             /// The material of rows of material class, property and value. Volume, mass (or tonnes)
-            /// and length are the standard measures; any other property is a quality, weighted by
-            /// the class's mass.
+            /// and length are the standard measures; any other property is a quality, an average
+            /// weighted by the class's mass, volume or length as the quality is weighted.
             /// </summary>
             private Tuple<MaterialClass, Quantity>[] Material(IEnumerable<string[]> rows)
             {
@@ -442,7 +442,7 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
                     {
                         continue;
                     }
-                    double mass = classRows.Where(r => IsMass(r[1])).Select(r => Parse(r[2])).Sum();
+                    Func<StandardMeasure, double> amount = s => classRows.Where(r => s == StandardMeasure.Mass ? IsMass(r[1]) : r[1].Equals(s.Name, StringComparison.OrdinalIgnoreCase)).Sum(r => Parse(r[2]));
                     foreach (var row in classRows)
                     {
                         Measure measure = IsMass(row[1]) ? StandardMeasure.Mass
@@ -454,7 +454,7 @@ namespace MineSched.ScheduleEngine.Public.GeologicalSetup
                             continue;
                         }
                         result.Add(Tuple.Create(materialClass, measure.Aggregation == AggregationType.Average
-                            ? Quantity.FromAveragedActualValue(Parse(row[2]), mass, measure)
+                            ? Quantity.FromAveragedActualValue(Parse(row[2]), EngineBlock.Weight(measure.WeightBy, amount), measure)
                             : Quantity.FromAggregate(Parse(row[2]), measure)));
                     }
                 }

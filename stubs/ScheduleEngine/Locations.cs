@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MineSched.Results.Helpers.Material;
+using MineSched.Results.Tables;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.MaterialTypes;
@@ -59,6 +60,15 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         internal double Amount(Measure measure, MaterialClassSubset materials)
         {
             return material.Where(m => m.Item2.Units == measure && (materials == null || materials.Contains(m.Item1))).Sum(m => m.Item2.Value);
+        }
+
+        /// <summary>
+        /// The weight of an averaged measure in some material: its mass, volume or length as the
+        /// measure is weighted, else 1.
+        /// </summary>
+        internal static double Weight(WeightingType weightBy, Func<StandardMeasure, double> amount)
+        {
+            return weightBy == WeightingType.None ? 1 : amount(weightBy == WeightingType.Mass ? StandardMeasure.Mass : weightBy == WeightingType.Volume ? StandardMeasure.Volume : StandardMeasure.Length);
         }
     }
 
@@ -119,8 +129,9 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
     }
 
     /// <summary>
-    /// A production or development location whose blocks come from its loader. Swell factors and
-    /// location priorities are applied; the other settings are kept by the stand-in only.
+    /// A production or development location whose blocks come from its loader. Swell factors,
+    /// location priorities and user parameter values are applied; the other settings are kept by
+    /// the stand-in only.
     /// </summary>
     public class MiningLocationSetup : LocationWithBlocks, IHasBlockFactorSetup, IHasBlockVolumeSetup, IHasSwellFactorSetup, IHasProductionFactorsSetup, IHasLocationPrioritySetup
     {
@@ -133,11 +144,14 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         internal readonly List<MiningTask> Tasks = new List<MiningTask>();
         internal readonly List<Tuple<MaterialClassSubset, double, Precedence>> swellFactors = new List<Tuple<MaterialClassSubset, double, Precedence>>();
         internal readonly List<Tuple<double, Precedence>> priorities = new List<Tuple<double, Precedence>>();
+        internal readonly List<Tuple<NumericUserParameter, double, Precedence>> userParameters = new List<Tuple<NumericUserParameter, double, Precedence>>();
         private readonly IMiningModelLoaderWithSummary loader;
+        private readonly IScheduleResultsWriter writer;
 
-        internal MiningLocationSetup(MiningLocation resultsLocation, IMiningModelLoaderWithSummary loader) : base(resultsLocation)
+        internal MiningLocationSetup(MiningLocation resultsLocation, IMiningModelLoaderWithSummary loader, IScheduleResultsWriter writer) : base(resultsLocation)
         {
             this.loader = loader;
+            this.writer = writer;
         }
 
         internal IMiningModelLoader Loader
@@ -172,6 +186,18 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             return priority == null ? (double?)null : priority.Item1;
         }
 
+        /// <summary>
+        /// The numeric user parameters in one class's material mined at the moment, as qualities:
+        /// each the location's value that holds from the latest moment, else its background value,
+        /// weighted by the material's mass, volume or length as the parameter is weighted.
+        /// </summary>
+        internal IEnumerable<Quantity> UserParameters(IEnumerable<NumericUserParameter> parameters, IEnumerable<Quantity> material, DateTime at)
+        {
+            return parameters.Select(p => Quantity.FromAveragedActualValue(
+                userParameters.Where(v => v.Item1 == p && v.Item3.Holds(at)).OrderBy(v => v.Item3.HoldsFrom()).Select(v => v.Item2).DefaultIfEmpty(p.BackgroundValue).Last(),
+                EngineBlock.Weight(p.WeightBy, s => material.Where(q => q.Units == s).Sum(q => q.Value)), p));
+        }
+
         public void SetSwellFactor(MaterialClassSubset materials, double factor, Precedence when)
         {
             swellFactors.Add(Tuple.Create(materials, factor, when));
@@ -200,10 +226,12 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
         public void SetNumericUserParameterValue(NumericUserParameter parameter, double value, Precedence when)
         {
+            userParameters.Add(Tuple.Create(parameter, value, when));
         }
 
         public void SetTextUserParameterValue(TextUserParameter parameter, string value)
         {
+            writer.LocationTable.AddMiningLocationTextUserParameterValue(new MiningLocationTextUserParameterValue(MiningLocation, parameter, value));
         }
 
         public void SetTargetMaximumScopeLevelsAllDirections(int levels, Precedence when)

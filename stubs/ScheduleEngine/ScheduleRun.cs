@@ -2,8 +2,9 @@
 // resource works the tasks whose predecessors hold, in priority order (the lowest value first,
 // then the order the tasks were added), at its capacity per working hour capped by the task's rate
 // and scaled by nominal availability, capacity factor and production factor. A mining task takes
-// the blocks of its location in load order; each block's material goes to the first movement that
-// takes its class, else to the default stockpile. Everything done is written into the results
+// the blocks of its location in load order; each block's material, with the location's numeric user
+// parameters, goes to the first movement that takes its class, else to the default stockpile.
+// Everything done is written into the results
 // writer, with the length developed for headings and the mining resources' capacities, and for
 // each activity at a location that waited on another's finish, the one it waited on last, and the
 // resources' working times. The locations of each kind, with the properties the run used, are
@@ -363,7 +364,8 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
             foreach (var byClass in block.material.GroupBy(m => m.Item1))
             {
-                var quantities = byClass.Select(m => m.Item2 * fraction).ToArray();
+                var material = byClass.Select(m => m.Item2).ToArray();
+                var quantities = material.Concat(location.UserParameters(setup.Materials.NumericUserParameters, material, start)).Select(q => q * fraction).ToArray();
                 var movement = setup.movements.FirstOrDefault(m => m.Item1 == location && (m.Item3 == null || m.Item3.Contains(byClass.Key)) && m.Item5.Holds(start));
                 var destination = movement != null ? movement.Item2 : setup.DefaultStockpile;
                 var route = movement != null && movement.Item4 != null ? movement.Item4 : setup.UndefinedHaulageRoute;

@@ -178,14 +178,14 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         {
             var location = new ProductionLocation(name, description);
             ResultsWriter.LocationTable.AddProductionLocation(location);
-            return AddMiningLocation(new MiningLocationSetup(location, loader));
+            return AddMiningLocation(new MiningLocationSetup(location, loader, ResultsWriter));
         }
 
         public MiningLocationSetup AddDevelopmentLocation(string name, IMiningModelLoaderWithSummary loader, double length)
         {
             var location = new DevelopmentLocation(name, length);
             ResultsWriter.LocationTable.AddDevelopmentLocation(location);
-            return AddMiningLocation(new MiningLocationSetup(location, loader));
+            return AddMiningLocation(new MiningLocationSetup(location, loader, ResultsWriter));
         }
 
         private MiningLocationSetup AddMiningLocation(MiningLocationSetup location)

@@ -320,6 +320,34 @@ namespace MineSched.Tests
             Assert.Equal("1000 2000 20", Values(provider.DataValues, "Pit1:2:1:Class_2"));
         }
 
+        [Fact]
+        public void UserParameterValuesAndQualitiesReachTheReportsByTheirOwnWeighting()
+        {
+            var scenario = MakeScenario(false);
+            var schedule = scenario.ScheduleDefinition;
+            // 2400 t a day: both pits in the first period.
+            schedule.ResourceCapacityRules[0].Capacity = 100;
+            var fe = new MaterialQualityDefinition { Code = "FE", WeightBy = ValueWeighting.Volume };
+            foreach (var model in schedule.GeologicalModels)
+                fe.ModelAttributes[model] = "FE";
+            schedule.MaterialQualityDefinitions.Add(fe);
+            var dens = new UserDefinedParameterDefinition { Code = "DENS", BackgroundNumber = 2.5m };
+            var rock = new UserDefinedParameterDefinition { Code = "ROCK", Type = UserDefinedParameterType.Text, BackgroundText = "fresh" };
+            schedule.UserDefinedParameters.Add(dens);
+            schedule.UserDefinedParameters.Add(rock);
+            var pitB = schedule.Locations.Single(l => l.Name == "PitB");
+            pitB.UserParameters[dens] = 4.5m;
+            pitB.UserParameters[rock] = "oxide";
+
+            Assert.True(Run(scenario));
+
+            // PitB's own DENS and ROCK, PitA the backgrounds; FE each pit's, by volume.
+            var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv")).Select(l => l.Split(',')).ToArray();
+            Func<string, string, string> cell = (pit, column) => report.Single(r => r.Contains(pit))[Array.IndexOf(report[0], column)];
+            Assert.Equal(new[] { "4.5", "40", "oxide" }, new[] { "DENS", "FE", "ROCK" }.Select(c => cell("PitB", c)));
+            Assert.Equal(new[] { "2.5", "60", "fresh" }, new[] { "DENS", "FE", "ROCK" }.Select(c => cell("PitA", c)));
+        }
+
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>
         {
             public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-6;
