@@ -98,7 +98,11 @@ namespace MineSched.UI.DX.Editors
 
 		private void RepositoryItem_Popup(object sender, EventArgs e)
 		{
-			_Container.RepositoryItem.DoUpdateDataSource();
+			// A grid's in-place editor gets a copy of the column's item, this handler with it, and opens
+			// this popup: the list is refreshed through the settings of the editor that opened it, which
+			// raise UpdateDataSource with that editor as sender.
+			if (sender == _Container.OwnerEdit)
+				((AttributeLookupEdit)sender).Properties.DoUpdateDataSource();
 		}
 
 		private void AcceptFocusedRow()
