@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms grid: the filter of a view's ActiveFilterString, parsed from the criteria
 // language the code writes ([Field] = 'text', <>, <, >, LIKE '%x%', AND, OR, NOT, parentheses, Contains(),
-// StartsWith(), EndsWith(), IsNullOrEmpty()) and tested against a row's field values.
+// StartsWith(), EndsWith(), IsNullOrEmpty()) and tested against a row's field values; text compares without regard to case.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -97,7 +97,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (a == null || a is DBNull)
                     return b == null || b is DBNull;
                 if (a is string && b is string)
-                    return string.Equals((string)a, (string)b, StringComparison.Ordinal);
+                    return string.Equals((string)a, (string)b, StringComparison.CurrentCultureIgnoreCase);
                 return StyleFormatCondition.ValuesEqual(a, b);
             }
 
