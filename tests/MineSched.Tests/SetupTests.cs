@@ -8,7 +8,9 @@ using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
+using MineSched.Model.GeoData;
 using MineSched.Model.Haulage;
+using MineSched.UI.DX.Editors;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Production.DataSetup;
@@ -121,6 +123,40 @@ namespace MineSched.Tests
 
             Assert.Equal(new object[] { ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new UserParametersPanel(), "repositoryItemLookUpWeightBy"));
             Assert.Equal(new object[] { ValueWeighting.None, ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new MaterialQualitiesDefinitionPanel(), "itemLookUpWeightBy"));
+        }
+
+        /// <summary>
+        /// The Qualities grid's column of a block model, opened on a quality as the grid opens it, drops down
+        /// the model's numeric attributes, on the next quality again.
+        /// </summary>
+        [Fact]
+        public void QualityModelColumnListsTheModelsAttributes()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "qualities.msx"), ScenarioConfigurations.Surface, true);
+            var model = new BlockModelSource(scenario.ScheduleDefinition) { Name = "pit" };
+            model.Model.SetAttributes(new[] { new GeologicalModelAttribute("MAT", "integer", ""), new GeologicalModelAttribute("FE", "float", "") }, null);
+            scenario.ScheduleDefinition.GeologicalModels.Add(model);
+            scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "CU" });
+            scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "AU" });
+            var reference = new ScenarioReference(null, new Workflow());
+            using (var form = new Form())
+            {
+                var panel = new MaterialQualitiesDefinitionPanel { Dock = DockStyle.Fill, ScenarioReference = reference };
+                form.Controls.Add(panel);
+                form.Show();
+                reference.CurrentScenario = scenario;
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)panel.Controls.OfType<DevExpress.XtraGrid.GridControl>().Single().MainView;
+                view.FocusedColumn = view.Columns.Single(c => c.Tag == model);
+                for (int row = 0; row < 2; row++)
+                {
+                    view.FocusedRowHandle = row;
+                    view.ShowEditor();
+                    var edit = (AttributeLookupEdit)view.ActiveEditor;
+                    edit.ShowPopup();
+                    Assert.Equal(new[] { "FE" }, Enumerable.Range(0, edit.Properties.View.RowCount).Select(i => ((GeologicalModelAttribute)edit.Properties.View.GetRow(i)).Name));
+                    view.HideEditor();
+                }
+            }
         }
     }
 }

@@ -340,6 +340,16 @@ namespace DevExpress.XtraEditors
             return base.CalcPopupFormSize();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The popup control is the repository item's, shared by a grid column's in-place editors: it leaves
+            // the drop-down before that is disposed with the editor.
+            PopupContainerControl control = Properties.PopupControl;
+            if (disposing && control != null && PopupForm != null && control.Parent == PopupForm)
+                PopupForm.Controls.Remove(control);
+            base.Dispose(disposing);
+        }
+
         private class PopupContainerForm : PopupBaseForm
         {
             public PopupContainerForm(PopupContainerEdit owner) : base(owner) { }
