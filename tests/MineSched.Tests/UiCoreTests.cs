@@ -5,9 +5,13 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using MineSched.Logic;
+using MineSched.Logic.Scheduling;
+using MineSched.Model;
 using MineSched.UI.Core;
 using MineSched.UI.DX;
 using MineSched.UI.DX.RunTimeCustomisation;
+using MineSched.UI.Production.DataSetup;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
@@ -216,6 +220,42 @@ namespace MineSched.Tests
                 Application.DoEvents();
                 Assert.True(height > 0);
                 Assert.Equal(height, bar.Height);
+            }
+        }
+
+        [Fact]
+        public void UserParameterInsertedFromTheTypeColumnTakesClicksWhereTheColumnsStand()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "userparameters.msx"), ScenarioConfigurations.Surface, true);
+            var reference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario };
+            using (var form = new Form { ClientSize = new Size(300, 300) })
+            {
+                var panel = new UserParametersPanel { Dock = DockStyle.Fill, ScenarioReference = reference };
+                form.Controls.Add(panel);
+                form.Show();
+                var grid = panel.Controls.Find("gridControl1", true).OfType<GridControl>().Single();
+                var view = (GridView)grid.MainView;
+                var insert = panel.Controls.Find("commonListControls1", true).OfType<CommonListControls>().Single().barButtonItemAdd;
+                insert.PerformClick();
+                // Row 1's Background Value cell, where its editor opens.
+                view.FocusedColumn = view.Columns["BackgroundValue"];
+                view.ShowEditor();
+                Rectangle cell = view.ActiveEditor.Bounds;
+                view.HideEditor();
+
+                // Tabbed on to Type, a second Insert: row 2 under it takes a click in the same column.
+                view.FocusedColumn = view.Columns["Type"];
+                insert.PerformClick();
+                var hit = view.CalcHitInfo(new Point(cell.X + cell.Width / 2, cell.Bottom + cell.Height / 2));
+                Assert.Equal(1, hit.RowHandle);
+                Assert.Equal("BackgroundValue", hit.Column.FieldName);
+
+                // "7" typed in its Type cell is no type of the list: the type stays.
+                view.FocusedColumn = view.Columns["Type"];
+                view.ShowEditor();
+                ((DevExpress.XtraEditors.TextEdit)view.ActiveEditor).MaskBox.Text = "7";
+                view.CloseEditor();
+                Assert.Equal(UserDefinedParameterType.Numeric, scenario.ScheduleDefinition.UserDefinedParameters[1].Type);
             }
         }
 

@@ -176,6 +176,14 @@ namespace DevExpress.XtraEditors
             ((PopupLookUpEditForm)PopupForm).Fill();
         }
 
+        /// <summary>Typed text is a value only as an item's display text (its key) or blank; other text leaves the value
+        /// as it was, as a lookup keeps only a value of its list.</summary>
+        protected override object TextToEditValue(string text)
+        {
+            object row = Properties.GetRowByDisplayText(text);
+            return row != null ? Properties.GetKeyValue(row) : text.Trim().Length == 0 ? text : EditValue;
+        }
+
         /// <summary>Typed text is looked up among the display texts; unknown text goes to ProcessNewValue.</summary>
         protected override void ParseEditorValue()
         {

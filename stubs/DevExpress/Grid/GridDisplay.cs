@@ -186,6 +186,7 @@ namespace DevExpress.XtraGrid
                     col = CurrentCell != null && CurrentCell.ColumnIndex < Columns.Count ? CurrentCell.ColumnIndex : FirstDisplayedColumnIndex();
                 if (row >= 0 && row < RowCount && col >= 0 && col < Columns.Count && Columns[col].Visible)
                 {
+                    FitFilledColumns();
                     if (CurrentCell == null || CurrentCell.RowIndex != row || CurrentCell.ColumnIndex != col)
                         CurrentCell = this[col, row];
                 }
@@ -200,6 +201,27 @@ namespace DevExpress.XtraGrid
                 syncing--;
             }
             Invalidate();
+        }
+
+        /// <summary>Auto width: Mono rounds each filled column by itself, so they can come out a pixel or two wider than
+        /// the grid, which then shows a scroll bar and scrolls a whole column over when the last one is focused. The last
+        /// filled column gives the excess back.</summary>
+        private void FitFilledColumns()
+        {
+            List<DataGridViewColumn> shown = Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).ToList();
+            DataGridViewColumn last = shown.LastOrDefault(c => c.InheritedAutoSizeMode == DataGridViewAutoSizeColumnMode.Fill);
+            int excess = (RowHeadersVisible ? RowHeadersWidth : 0) + shown.Sum(c => c.Width) + (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0) - ClientSize.Width;
+            if (last == null || excess <= 0 || last.Width - excess < last.MinimumWidth)
+                return;
+            syncing++;
+            try
+            {
+                last.Width -= excess;
+            }
+            finally
+            {
+                syncing--;
+            }
         }
 
         private int FirstDisplayedColumnIndex()
@@ -253,6 +275,12 @@ namespace DevExpress.XtraGrid
         }
 
         #region contents and painting from the view
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            FitFilledColumns();
+            base.OnPaint(e);
+        }
 
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
