@@ -158,5 +158,24 @@ namespace MineSched.Tests
                 }
             }
         }
+        /// <summary>
+        /// The Material classes toolbar's Show partials button, which has no caption and a blank glyph, shows the
+        /// text of its tip, so there is something to click.
+        /// </summary>
+        [Fact]
+        public void ShowPartialsButtonShowsOnTheMaterialClassesToolbar()
+        {
+            using (var form = new Form())
+            {
+                var panel = new MaterialClassDefinitionPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                var item = (DevExpress.XtraBars.BarItem)panel.GetType().GetField("_ShowPartialAttributes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
+                var button = all(panel).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == item.SuperTip.ToString());
+                Assert.Equal(item.SuperTip.ToString(), button.Text);
+            }
+        }
     }
 }

@@ -260,6 +260,9 @@ namespace DevExpress.XtraBars
             Image image = enabled || glyphDisabled == null ? ViewGlyph : glyphDisabled;
             view.Image = image;
             bool glyph = ShowsGlyph(image);
+            // an item with no caption whose glyph shows nothing shows its tip's first line instead
+            if (!glyph && string.IsNullOrEmpty(view.Text) && !string.IsNullOrEmpty(view.ToolTipText))
+                view.Text = view.ToolTipText.Split('\r', '\n')[0];
             bool withText = inMenu || !glyph || paintStyle == BarItemPaintStyle.Caption || paintStyle == BarItemPaintStyle.CaptionGlyph;
             bool withImage = glyph && paintStyle != BarItemPaintStyle.Caption;
             view.DisplayStyle = withText && withImage ? ToolStripItemDisplayStyle.ImageAndText
@@ -281,7 +284,7 @@ namespace DevExpress.XtraBars
             new System.Runtime.CompilerServices.ConditionalWeakTable<Image, object>();
 
         /// <summary>Whether an image shows something: a glyph none of whose pixels is visible (a blank placeholder)
-        /// shows the caption in its place.</summary>
+        /// shows the caption (else its tip's first line) in its place.</summary>
         protected internal static bool ShowsGlyph(Image image)
         {
             var bitmap = image as Bitmap;
