@@ -7,13 +7,16 @@ using System.Windows.Forms;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.Scheduling;
+using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
+using MineSched.Model.Constraints;
 using MineSched.Model.GeoData;
 using MineSched.Model.Haulage;
 using MineSched.UI.DX.Editors;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Production.DataSetup;
+using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Haulage;
 using MineSched.Util;
@@ -175,6 +178,48 @@ namespace MineSched.Tests
                 all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
                 var button = all(panel).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == item.SuperTip.ToString());
                 Assert.Equal(item.SuperTip.ToString(), button.Text);
+            }
+        }
+
+        static LocationEditor LocationEditorOn(Scenario scenario, LocationDefinition location)
+        {
+            var reference = new ScenarioReference(null, new Workflow());
+            var editor = new LocationEditor { ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            editor.DataSource = new MultipleLocations(new[] { location });
+            return editor;
+        }
+
+        /// <summary>
+        /// A location's constraints toolbar (Add, Remove) stands above the constraints grid, not under it.
+        /// </summary>
+        [Fact]
+        public void LocationConstraintsToolbarStandsAboveItsGrid()
+        {
+            using (var editor = new LocationEditor())
+            {
+                Func<string, Control> field = name => (Control)typeof(LocationEditor).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                Assert.True(field("constraintBarDockControl").Height > 0);
+                Assert.True(field("constraintGridControl").Top >= field("constraintBarDockControl").Bottom);
+            }
+        }
+
+        /// <summary>
+        /// The constraints grid lists the location's own constraints, one row each.
+        /// </summary>
+        [Fact]
+        public void LocationConstraintsGridListsTheLocationsConstraints()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "constraints.msx"), ScenarioConfigurations.Surface, true);
+            var location = new LocationDefinition { Name = "Pit1" };
+            var constraint = new ConstraintReference(new BlockConstraint { AttributeName = "FE" });
+            location.Constraints.Add(constraint);
+            scenario.ScheduleDefinition.Locations.Add(location);
+            using (var editor = LocationEditorOn(scenario, location))
+            {
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)typeof(LocationEditor).GetField("constraintGridControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).MainView;
+                Assert.Equal(1, view.RowCount);
+                Assert.Same(constraint, view.GetRow(0));
             }
         }
     }

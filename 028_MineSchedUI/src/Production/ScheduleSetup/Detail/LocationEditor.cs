@@ -254,6 +254,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail {
             // Binding to the type rather than null keeps the column schema of MultipleLocations
             // available to bound editors while no data is present.
             locationDefinitionBindingSource.DataSource = typeof(MultipleLocations);
+            constraintsBindingSource.DataSource = typeof(ConstraintReference);
 
             // The error provider is detached along with the data so stale validation icons from
             // the previous location do not remain.
@@ -268,6 +269,9 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail {
             // The error provider is bound after the data source so it reads errors from the newly
             // bound location.
             locationDefinitionBindingSource.DataSource = value;
+            // The constraints are bound directly: Mono's BindingSource does not follow a data member
+            // through another binding source.
+            constraintsBindingSource.DataSource = value.Constraints;
             dxErrorProvider1.BindToDataAndErrors(locationDefinitionBindingSource, string.Empty);
 
             // Runs after binding because it reads the bound location.
