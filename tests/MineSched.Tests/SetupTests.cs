@@ -222,5 +222,32 @@ namespace MineSched.Tests
                 Assert.Same(constraint, view.GetRow(0));
             }
         }
+
+        /// <summary>
+        /// The location editor's scroll bar, hidden while the editor is tall enough, comes back at its right edge
+        /// after the editor was narrowed.
+        /// </summary>
+        [Fact]
+        public void LocationEditorScrollBarComesBackAtItsRightEdge()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "scroll.msx"), ScenarioConfigurations.Surface, true);
+            var location = new LocationDefinition { Name = "Pit1" };
+            scenario.ScheduleDefinition.Locations.Add(location);
+            using (var form = new Form())
+            using (var editor = LocationEditorOn(scenario, location))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                var layout = (Control)typeof(LocationEditor).GetField("layoutControl3", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                var bar = layout.Controls.OfType<DevExpress.XtraEditors.VScrollBar>().Single();
+                foreach (var size in new[] { new System.Drawing.Size(446, 600), new System.Drawing.Size(446, 3000), new System.Drawing.Size(352, 600) })
+                {
+                    editor.Size = size;
+                    Application.DoEvents();
+                }
+                Assert.True(bar.Visible);
+                Assert.Equal(layout.ClientSize.Width, bar.Right);
+            }
+        }
     }
 }

@@ -1074,8 +1074,12 @@ namespace DevExpress.XtraLayout
             bool hScroll = area.Width < min.Width;
             bool vScroll = area.Height - (hScroll ? scroller.HScroll.Height : 0) < min.Height;
             hScroll = area.Width - (vScroll ? scroller.VScroll.Width : 0) < min.Width;
+            bool shown = hScroll != scroller.HScroll.Visible || vScroll != scroller.VScroll.Visible;
             scroller.HScroll.Visible = hScroll;
             scroller.VScroll.Visible = vScroll;
+            // Mono docks no bar shown during this layout: it kept the bounds of the last layout it was shown in
+            if (shown)
+                LayoutEngine.Layout(this, e);
             int width = area.Width - (vScroll ? scroller.VScroll.Width : 0);
             int height = area.Height - (hScroll ? scroller.HScroll.Height : 0);
             if (hScroll)
