@@ -7,13 +7,16 @@ using System.Windows.Forms;
 using MineSched.Logic;
 using MineSched.Logic.ScheduleSetup;
 using MineSched.Logic.Scheduling;
+using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Model;
+using MineSched.Model.Constraints;
 using MineSched.Model.GeoData;
 using MineSched.Model.Haulage;
 using MineSched.UI.DX.Editors;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
 using MineSched.UI.Production.DataSetup;
+using MineSched.UI.Production.ScheduleSetup.Detail;
 using MineSched.UI.SetupSchedule.Detail;
 using MineSched.UI.SetupSchedule.Haulage;
 using MineSched.Util;
@@ -156,6 +159,94 @@ namespace MineSched.Tests
                     Assert.Equal(new[] { "FE" }, Enumerable.Range(0, edit.Properties.View.RowCount).Select(i => ((GeologicalModelAttribute)edit.Properties.View.GetRow(i)).Name));
                     view.HideEditor();
                 }
+            }
+        }
+        /// <summary>
+        /// The Material classes toolbar's Show partials button, which has no caption and a blank glyph, shows the
+        /// text of its tip, so there is something to click.
+        /// </summary>
+        [Fact]
+        public void ShowPartialsButtonShowsOnTheMaterialClassesToolbar()
+        {
+            using (var form = new Form())
+            {
+                var panel = new MaterialClassDefinitionPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                var item = (DevExpress.XtraBars.BarItem)panel.GetType().GetField("_ShowPartialAttributes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(all));
+                var button = all(panel).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.ToolTipText == item.SuperTip.ToString());
+                Assert.Equal(item.SuperTip.ToString(), button.Text);
+            }
+        }
+
+        static LocationEditor LocationEditorOn(Scenario scenario, LocationDefinition location)
+        {
+            var reference = new ScenarioReference(null, new Workflow());
+            var editor = new LocationEditor { ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            editor.DataSource = new MultipleLocations(new[] { location });
+            return editor;
+        }
+
+        /// <summary>
+        /// A location's constraints toolbar (Add, Remove) stands above the constraints grid, not under it.
+        /// </summary>
+        [Fact]
+        public void LocationConstraintsToolbarStandsAboveItsGrid()
+        {
+            using (var editor = new LocationEditor())
+            {
+                Func<string, Control> field = name => (Control)typeof(LocationEditor).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                Assert.True(field("constraintBarDockControl").Height > 0);
+                Assert.True(field("constraintGridControl").Top >= field("constraintBarDockControl").Bottom);
+            }
+        }
+
+        /// <summary>
+        /// The constraints grid lists the location's own constraints, one row each.
+        /// </summary>
+        [Fact]
+        public void LocationConstraintsGridListsTheLocationsConstraints()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "constraints.msx"), ScenarioConfigurations.Surface, true);
+            var location = new LocationDefinition { Name = "Pit1" };
+            var constraint = new ConstraintReference(new BlockConstraint { AttributeName = "FE" });
+            location.Constraints.Add(constraint);
+            scenario.ScheduleDefinition.Locations.Add(location);
+            using (var editor = LocationEditorOn(scenario, location))
+            {
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)((DevExpress.XtraGrid.GridControl)typeof(LocationEditor).GetField("constraintGridControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).MainView;
+                Assert.Equal(1, view.RowCount);
+                Assert.Same(constraint, view.GetRow(0));
+            }
+        }
+
+        /// <summary>
+        /// The location editor's scroll bar, hidden while the editor is tall enough, comes back at its right edge
+        /// after the editor was narrowed.
+        /// </summary>
+        [Fact]
+        public void LocationEditorScrollBarComesBackAtItsRightEdge()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "scroll.msx"), ScenarioConfigurations.Surface, true);
+            var location = new LocationDefinition { Name = "Pit1" };
+            scenario.ScheduleDefinition.Locations.Add(location);
+            using (var form = new Form())
+            using (var editor = LocationEditorOn(scenario, location))
+            {
+                form.Controls.Add(editor);
+                form.Show();
+                var layout = (Control)typeof(LocationEditor).GetField("layoutControl3", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                var bar = layout.Controls.OfType<DevExpress.XtraEditors.VScrollBar>().Single();
+                foreach (var size in new[] { new System.Drawing.Size(446, 600), new System.Drawing.Size(446, 3000), new System.Drawing.Size(352, 600) })
+                {
+                    editor.Size = size;
+                    Application.DoEvents();
+                }
+                Assert.True(bar.Visible);
+                Assert.Equal(layout.ClientSize.Width, bar.Right);
             }
         }
     }
