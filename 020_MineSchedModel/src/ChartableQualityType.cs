@@ -38,7 +38,6 @@ namespace MineSched.Model
         /// </summary>
         Column,
         SeriesPeriodTotals,
-        VerticalChronologic,
     }
 
     /// <summary>

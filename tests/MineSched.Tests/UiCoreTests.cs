@@ -1,13 +1,21 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
+using MineSched.Logic.Scheduling;
+using MineSched.Model;
 using MineSched.UI.Core;
 using MineSched.UI.DX;
+using MineSched.UI.DX.Grids;
 using MineSched.UI.DX.RunTimeCustomisation;
+using MineSched.UI.Production.Results;
+using MineSched.UI.Production.ScheduleDashboard;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
@@ -240,6 +248,73 @@ namespace MineSched.Tests
                     edit.MaskBox.Text = "stope3.d.t";
                     Assert.Equal("stope3.dt", edit.EditValue);
                 }
+            }
+        }
+
+        [Fact]
+        public void TextParameterFilterDialogKeysItsRowsByTheParametersCodes()
+        {
+            // A chart series' text-parameter "..." dialog: its name column is bound to Definition.Code.
+            var schedule = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "textfilter.msx"), ScenarioConfigurations.Underground, true).ScheduleDefinition;
+            schedule.UserDefinedParameters.Add(new UserDefinedParameterDefinition { Code = "ROCK", Type = UserDefinedParameterType.Text });
+            using (var dialog = new TextParametersEditorForm(schedule, "ROCK=oxide"))
+                Assert.Equal("ROCK=oxide", dialog.FilterString);
+        }
+
+        [Fact]
+        public void CodeChosenInTheCustomReportsVerticalGridReachesItsColumn()
+        {
+            var report = new CustomReportDefinition();
+            report.CodeGroups.Add(new CustomReportCodeGroup());
+            using (var form = new Form())
+            {
+                var editor = new CodeGroupByRowEditor { Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                editor.SetDataSource(report, report.CodeGroups[0]);
+                form.Show();
+                var grid = editor.Controls.OfType<MultiSelectVGridControl>().Single();
+                grid.FocusedRow = grid.VisibleRows.Single(r => r.Properties.FieldName == "Code");
+                grid.ShowEditor();
+                grid.ActiveEditor.EditValue = "DENS";  // as the code menu's choice does
+                grid.CloseEditor();
+                Assert.Equal("DENS", report.CodeGroups[0].Columns[0].Code.Name);
+            }
+        }
+
+        [Fact]
+        public void CodeGroupsAreEditedInTheGridOfTheirReportsPeriodOrder()
+        {
+            foreach (var order in new[] { CustomReportPeriodOrder.Row, CustomReportPeriodOrder.Column })
+            {
+                var report = new CustomReportDefinition { PeriodOrder = order };
+                report.CodeGroups.Add(new CustomReportCodeGroup());
+                using (var form = new Form())
+                {
+                    var editor = new CodeGroupEditor { Dock = DockStyle.Fill };
+                    editor.SetDataSource(report, report.CodeGroups[0]);
+                    form.Controls.Add(editor);
+                    form.Show();
+                    var tabs = (XtraTabControl)typeof(CodeGroupEditor).GetField("tabControlGrids", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                    // Periods down the rows: the vertical grid, one report column a grid column; else the other grid.
+                    tabs.SelectedIndex = 0;  // a click on the vertical grid's tab, disabled for periods across
+                    Assert.Equal(order == CustomReportPeriodOrder.Row ? "tabPageVerticalGrid" : "tabPageNormalGrid", tabs.SelectedTabPage.Name);
+                }
+            }
+        }
+
+        [Fact]
+        public void NewCodeGroupTabAddsOneGroup()
+        {
+            var report = new CustomReportDefinition();
+            report.CodeGroups.Add(new CustomReportCodeGroup());
+            using (var form = new Form())
+            {
+                var editor = new CustomReportEditor { DataSource = report, Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                var tabs = (XtraTabControl)typeof(CustomReportEditor).GetField("tabsCodeGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                tabs.SelectedIndex = tabs.TabCount - 1;  // a click on the new group's tab
+                Assert.Equal(2, report.CodeGroups.Count);
             }
         }
     }

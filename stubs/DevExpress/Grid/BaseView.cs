@@ -559,7 +559,49 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal PropertyDescriptor GetProperty(string fieldName)
         {
-            return string.IsNullOrEmpty(fieldName) ? null : properties.Find(fieldName, false) ?? properties.Find(fieldName, true);
+            if (string.IsNullOrEmpty(fieldName))
+                return null;
+            PropertyDescriptor property = properties.Find(fieldName, false) ?? properties.Find(fieldName, true);
+            int dot = fieldName.LastIndexOf('.');
+            PropertyDescriptor owner = property == null && dot > 0 ? GetProperty(fieldName.Substring(0, dot)) : null;
+            PropertyDescriptor nested = owner != null ? owner.GetChildProperties().Find(fieldName.Substring(dot + 1), true) : null;
+            return nested != null ? new NestedPropertyDescriptor(fieldName, owner, nested) : property;
+        }
+
+        /// <summary>A dotted field name "A.B": the field B of each row's A, as DevExpress binds it.</summary>
+        private class NestedPropertyDescriptor : PropertyDescriptor
+        {
+            private readonly PropertyDescriptor owner;
+            private readonly PropertyDescriptor property;
+
+            public NestedPropertyDescriptor(string name, PropertyDescriptor owner, PropertyDescriptor property) : base(name, null)
+            {
+                this.owner = owner;
+                this.property = property;
+            }
+
+            public override Type ComponentType { get { return owner.ComponentType; } }
+
+            public override Type PropertyType { get { return property.PropertyType; } }
+
+            public override bool IsReadOnly { get { return property.IsReadOnly; } }
+
+            public override object GetValue(object component)
+            {
+                object value = owner.GetValue(component);
+                return value != null ? property.GetValue(value) : null;
+            }
+
+            public override void SetValue(object component, object value)
+            {
+                property.SetValue(owner.GetValue(component), value);
+            }
+
+            public override bool CanResetValue(object component) { return false; }
+
+            public override void ResetValue(object component) { }
+
+            public override bool ShouldSerializeValue(object component) { return false; }
         }
 
         internal bool IsFieldReadOnly(GridColumn column)

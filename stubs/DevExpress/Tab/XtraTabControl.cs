@@ -144,7 +144,10 @@ namespace DevExpress.XtraTab
             // Mono's tab control keeps the selected index; the selection stays on the page it was on.
             if (selected != null && owner.SelectedTab != selected)
             {
+                // An insert raises no SelectedPageChanging (a page being selected would be asked again).
+                owner.changingVisibility = true;
                 owner.SelectedTab = selected;
+                owner.changingVisibility = false;
                 selected.Visible = true;
                 page.Visible = false;
             }
@@ -160,7 +163,7 @@ namespace DevExpress.XtraTab
         private XtraTabPage lastSelected;
         private DefaultBoolean showTabHeader = DefaultBoolean.Default;
         private TabHeaderLocation headerLocation;
-        private bool changingVisibility;
+        internal bool changingVisibility;
         private XtraTabPage pendingSelection;
 
         public XtraTabControl()
@@ -344,6 +347,13 @@ namespace DevExpress.XtraTab
         {
             Focus();
             base.OnMouseDown(e);
+        }
+
+        // Mono raises no Selecting or SelectedIndexChanged for a page selected before the handle exists.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            lastSelected = SelectedTab as XtraTabPage;
         }
 
         protected override void OnDeselecting(TabControlCancelEventArgs e)

@@ -319,7 +319,7 @@ namespace DevExpress.XtraVerticalGrid
             PropertyDescriptor pd = FindProperty(record, row);
             if (pd != null && !pd.IsReadOnly)
             {
-                pd.SetValue(record, value);
+                pd.SetValue(record, RepositoryItem.ConvertToType(value, pd.PropertyType));
                 InvalidateRow(row);
             }
         }

@@ -90,7 +90,7 @@ namespace MineSched.UI.Production.Results
 
                 checkEditIndividual.Enabled = Report.ReportType == CustomReportType.Activities;
 
-                if (Report.DisplayPeriodOrder == CustomReportPeriodOrder.VerticalChronologic)
+                if (Report.DisplayPeriodOrder == CustomReportPeriodOrder.Row)
                 {
                     XtraTabControlHelper.SetActivePage(tabControlGrids, tabPageVerticalGrid);
                 }

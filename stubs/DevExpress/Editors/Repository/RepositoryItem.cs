@@ -318,6 +318,9 @@ namespace DevExpress.XtraEditors.Repository
                     return Enum.Parse(target, value.ToString());
                 if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
                     return Convert.ChangeType(value, target, System.Globalization.CultureInfo.CurrentCulture);
+                TypeConverter converter = TypeDescriptor.GetConverter(target);
+                if (converter.CanConvertFrom(value.GetType()))
+                    return converter.ConvertFrom(null, System.Globalization.CultureInfo.CurrentCulture, value);
             }
             catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
             {
