@@ -10,6 +10,7 @@ using MineSched.Logic.ScheduleEngineConverter;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
 using MineSched.Model.Charting;
+using MineSched.Model.Constraints;
 using MineSched.Model.IO;
 using MineSched.Model.Validation;
 using MineSched.Results.Types.MaterialTypes;
@@ -255,6 +256,20 @@ namespace MineSched.Tests
             var model = scenario.ScheduleDefinition.GeologicalModels.OfType<BlockModelSource>().Single();
             Logic.GeoData.BlockModelHelper.UpdateAttributes(model, new Host());
             Assert.True(new UI.DX.BMMaterialAttributeValidationRule(() => model, "").Validate(null, "MAT"));
+        }
+
+        [Fact]
+        public void APitsBlockConstraintKeepsOnlyTheBlocksThatMeetIt()
+        {
+            var scenario = MakeBlockModelScenario();
+            scenario.ScheduleDefinition.Locations[0].Constraints.Add(new ConstraintReference(
+                new BlockConstraint { AttributeName = "FE", Operator = BlockConstraint.Operators.GreaterOrEqual, Value = "45" }));
+
+            Assert.True(new PrepareModelManager(scenario).PrepareModel(new Host()));
+
+            // FE >= 45 keeps the upper bench's two Class_1 blocks: 2000 m3, 5000 t at FE 60 and 50.
+            Assert.Equal(new[] { "MATERIAL CLASS,PROPERTY,VALUE", "Class_1,VOLUME,2000.0", "Class_1,MASS,5000.0", "Class_1,FE,55.0" },
+                File.ReadAllLines(scenario.EnsureResultsPath("Model", "material_summary_Pit1.csv")));
         }
 
         [Fact]

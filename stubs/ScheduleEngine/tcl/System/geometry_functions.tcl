@@ -2,7 +2,8 @@
 # the blocks of each location's model and on the run's results:
 #   a location's blocks   the rows of its geological model: a CSV model with X/Y/Z columns (block sizes from
 #                         its DX/DY/DZ columns, else the location's block size and bench height) or a block
-#                         model (CSV block model, geometry.tcl); all rows, as Prepare_Model takes them
+#                         model (CSV block model, geometry.tcl); the rows that meet the location's block
+#                         constraints, as Prepare_Model takes them
 #   the period mined      the stand-in mines a location's blocks top bench first, then in the file's order;
 #                         a block is mined in the period in which the location's mined volume, summed over
 #                         the periods of the run's production_detailed.csv in the results folder, reaches
@@ -80,6 +81,7 @@ proc ::MineSchedEngine::ColumnIndex { columns name } {
 
 # The blocks of a location's model in the order the stand-in mines them, each a dict: row (in the model
 # file), x y z dx dy dz, material, volume, mass, values (quality -> value). Also the model's kind and file.
+# Only the rows that meet the location's block constraints are blocks.
 proc ::MineSchedEngine::LocationBlocks { parameters location qualities } {
     set xml [ParametersXml $parameters]
     set locations [ProductionLocations $xml]
@@ -142,6 +144,10 @@ proc ::MineSchedEngine::LocationBlocks { parameters location qualities } {
     set blocks {}
     set row 0
     foreach values [dict get $model rows] {
+        if { ![MeetsBlockConstraints $item $columns $values] } {
+            incr row
+            continue
+        }
         set block [dict create row $row material [lindex $values $index(material)]]
         foreach key { X Y Z DX DY DZ } {
             dict set block [string tolower $key] [expr { $index($key) < 0 ? $default($key) : [Number $values $index($key)] }]

@@ -338,8 +338,9 @@ proc ::MineSchedEngine::NumberOr { value default } {
 }
 
 # The cells of a model: a list of dicts x, y, z, value (the model's class value), class (its class
-# name), volume, mass and q (quality name -> value).
-proc ::MineSchedEngine::ModelCells { parameters definitions setup name } {
+# name), volume, mass and q (quality name -> value); given a location (its Parameters.xml item), of a
+# CSV or block model only the rows that meet its block constraints.
+proc ::MineSchedEngine::ModelCells { parameters definitions setup name { location "" } } {
     if { ![dict exists $definitions $name] } {
         error "No geological model \"$name\" in the parameters"
     }
@@ -355,6 +356,9 @@ proc ::MineSchedEngine::ModelCells { parameters definitions setup name } {
             set model [ReadBlockModel [ScenarioFile $parameters [Field $d FilePath]]]
             set columns [dict get $model columns]
             foreach row [dict get $model rows] {
+                if { ![MeetsBlockConstraints $location $columns $row] } {
+                    continue
+                }
                 set q [dict create]
                 dict for { quality column } [dict get $d qualities] {
                     dict set q $quality [NumberOr [Column $columns $row $column] 0.0]
@@ -372,6 +376,9 @@ proc ::MineSchedEngine::ModelCells { parameters definitions setup name } {
             set density [Field $d DensityValueOrAttributeName]
             set attributes [QualityAttributes $setup $name]
             foreach row [dict get $model rows] {
+                if { ![MeetsBlockConstraints $location $columns $row] } {
+                    continue
+                }
                 set volume [expr { [NumberOr [Column $columns $row DX] 0.0] * [NumberOr [Column $columns $row DY] 0.0] * [NumberOr [Column $columns $row DZ] 0.0] \
                     * [NumberOr [Column $columns $row [Field $d VolumeAdjustmentAttributeName]] 1.0] }]
                 set q [dict create]
@@ -850,6 +857,18 @@ proc ::MineSchedEngine::Compare { a operator b } {
         "" { return 1 }
     }
     error "Unknown operator \"$operator\" in a material assignment"
+}
+
+# Whether a model row meets each block constraint of a location (its Parameters.xml item): the
+# row's value of the constraint's attribute compared with its value by its operator.
+proc ::MineSchedEngine::MeetsBlockConstraints { location columns row } {
+    foreach constraint [regexp -all -inline {<element type="Constraint".*?</element>} $location] {
+        if { [Value $constraint Type] eq "Block" && ![Compare [Column $columns $row [Value $constraint BlockAttributeName]] \
+            [dict get { Less < LessOrEqual <= Equal == NotEqual != GreaterOrEqual >= Greater > } [Value $constraint Operator]] [Value $constraint BlockValue]] } {
+            return 0
+        }
+    }
+    return 1
 }
 
 # Sets the block model's class attribute where a global material assignment holds: its grade

@@ -3,7 +3,8 @@
 # parameters wrote into the trash folder and the scenario's model files:
 #   Prepare_Model                writes Model/material_summary_<location>.csv (material class, property,
 #                                value) in the results folder for each production location: its model
-#                                (of any kind, model_functions.tcl) summed by class (volume, mass,
+#                                (of any kind, model_functions.tcl; of a CSV or block model the blocks
+#                                that meet the location's block constraints) summed by class (volume, mass,
 #                                qualities); where the model places its blocks, also Model/material_blocks_
 #                                <location>.csv, a block a line (ModelBlocks); a fill location's
 #                                Model/volume_bench_and_group_summary_<location>.csv
@@ -179,7 +180,8 @@ proc ::MineSchedEngine::PrepareModel { parameters } {
             set source [Field $l GeologicalSourceName]
             set cells [ModelCells $parameters $definitions $setup $source]
             set model [file join [dict get $parameters ResultsFolder] Model]
-            WriteFile [file join $model "material_summary_[SafeFilename $location].csv"] [ModelSummary $setup $cells]
+            WriteFile [file join $model "material_summary_[SafeFilename $location].csv"] [ModelSummary $setup \
+                [ModelCells $parameters $definitions $setup $source [dict get [ProductionLocations [ParametersXml $parameters]] $location]]]
             set blocks [file join $model "material_blocks_[SafeFilename $location].csv"]
             file delete $blocks
             set text [ModelBlocks $parameters $setup $definitions $location $source $cells]
