@@ -341,6 +341,17 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void CustomChartDialogHandsOnAChartForTheDashboard()
+        {
+            // Add chart > custom > OK: the dialog's chart becomes the new dashboard chart part's definition.
+            var reference = new ScenarioReference(null, new Workflow());
+            reference.CurrentScenario = SchedulingHelper.ReadMineSchedScenario(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario"), null, () => null);
+            using (var form = new EditChartForm(reference))
+            using (var part = new MineSched.UI.Production.ScheduleDashboard.Parts.ChartPart { ChartDef = form.Chart })
+                Assert.Empty(part.SeriesDefinitions);
+        }
+
+        [Fact]
         public void NewCodeGroupTabAddsOneGroup()
         {
             var report = new CustomReportDefinition();

@@ -60,6 +60,9 @@ namespace MineSched.UI.Production.ScheduleDashboard
         {
             editSeriesListControl.ScenarioReference = ScenarioReference;
             chartPreviewPart.ScenarioReference = ScenarioReference;
+            // A new chart (Add chart > custom) is edited here until a caller hands one in.
+            if (chart == null)
+                Chart = new ChartDefinition();
         }
 
         protected override void Dispose(bool disposing)
