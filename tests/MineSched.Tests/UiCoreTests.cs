@@ -341,6 +341,56 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ColumnActionButtonsOfTheVerticalGridCopyMoveAndDelete()
+        {
+            var report = new CustomReportDefinition();
+            report.CodeGroups.Add(new CustomReportCodeGroup());
+            var columns = report.CodeGroups[0].Columns;
+            using (var form = new Form())
+            {
+                var editor = new CodeGroupByRowEditor { Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                editor.SetDataSource(report, report.CodeGroups[0]);
+                form.Show();
+                var grid = editor.Controls.OfType<MultiSelectVGridControl>().Single();
+                Action<int> press = i =>  // a click on the i-th button of the focused column's actions cell
+                {
+                    grid.FocusedRow = (DevExpress.XtraVerticalGrid.Rows.BaseRow)typeof(CodeGroupByRowEditor).GetField("actionsRow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                    grid.ShowEditor();
+                    var edit = (DevExpress.XtraEditors.ButtonEdit)grid.ActiveEditor;
+                    typeof(DevExpress.XtraEditors.ButtonEdit).GetMethod("OnPressButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edit, new object[] { new DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs(edit.Properties.Buttons[i], Rectangle.Empty) });
+                };
+                var first = columns[0];
+                press(2);  // copy
+                Assert.Equal(2, columns.Count);
+                press(0);  // the copy, focused, moves left
+                Assert.Same(first, columns[1]);
+                press(3);  // delete
+                Assert.Same(first, Assert.Single(columns));
+            }
+        }
+
+        [Fact]
+        public void PeriodsAcrossGridShowsTheColumnsFields()
+        {
+            using (var editor = new CodeGroupByColumnEditor())
+            {
+                var view = (DevExpress.XtraGrid.Views.Base.ColumnView)editor.Controls.OfType<GridControl>().Single().MainView;
+                Assert.Equal(new[] { "Code", "ProductionStockpileAndFillLocationFilter", "DevelopmentLocationFilter", "Materials", "Resources", "MaterialMovement", "Factor", "GapAfter" }, view.VisibleColumns.Select(c => c.FieldName));
+            }
+        }
+
+        [Fact]
+        public void LayoutListOffersOnlyTheCustomReportsLayouts()
+        {
+            using (var editor = new CustomReportEditor())
+            {
+                var lookup = (DevExpress.XtraEditors.LookUpEdit)typeof(CustomReportEditor).GetField("lookUpEditPeriodLayout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                Assert.Equal(new object[] { CustomReportPeriodOrder.Row, CustomReportPeriodOrder.Column }, ((System.Collections.Generic.IEnumerable<MineSched.Util.Localization.EnumValue>)lookup.Properties.DataSource).Select(v => v.DataValue));
+            }
+        }
+
+        [Fact]
         public void NewCodeGroupTabAddsOneGroup()
         {
             var report = new CustomReportDefinition();

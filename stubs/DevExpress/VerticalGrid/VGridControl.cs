@@ -189,13 +189,21 @@ namespace DevExpress.XtraVerticalGrid
         public object DataSource
         {
             get { return dataSource; }
-            set { dataSource = value; selectedObject = null; OnDataChanged(); }
+            set
+            {
+                if (dataSource is IBindingList)
+                    ((IBindingList)dataSource).ListChanged -= OnListChanged;
+                dataSource = value; selectedObject = null;
+                if (value is IBindingList)
+                    ((IBindingList)value).ListChanged += OnListChanged;
+                OnDataChanged();
+            }
         }
 
         public object SelectedObject
         {
             get { return selectedObject; }
-            set { selectedObject = value; dataSource = null; OnDataChanged(); }
+            set { DataSource = null; selectedObject = value; OnDataChanged(); }
         }
 
         private IList Records
@@ -251,6 +259,17 @@ namespace DevExpress.XtraVerticalGrid
         void ISupportInitialize.BeginInit() { }
 
         void ISupportInitialize.EndInit() { Invalidate(); }
+
+        /// <summary>The records changed: a changed one is repainted; else the editor goes and the focus stays in range.</summary>
+        private void OnListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType != ListChangedType.ItemChanged)
+            {
+                HideEditor();
+                focusedRecord = RecordCount > 0 ? Math.Min(focusedRecord, RecordCount - 1) : 0;
+            }
+            Invalidate();
+        }
 
         private void OnDataChanged()
         {
@@ -450,7 +469,7 @@ namespace DevExpress.XtraVerticalGrid
             object record = GetRecordObject(focusedRecord);
             PropertyDescriptor pd = FindProperty(record, focusedRow);
             bool unbound = focusedRow.Properties.UnboundType != UnboundColumnType.Bound;
-            if (!unbound && (pd == null || pd.IsReadOnly))
+            if (!unbound && (pd == null ? !string.IsNullOrEmpty(focusedRow.Properties.FieldName) : pd.IsReadOnly))
                 return;
             RepositoryItem item = GetRowCellEdit(focusedRow, focusedRecord);
             BaseEdit editor = item.CreateEditor();

@@ -35,7 +35,7 @@ namespace MineSched.UI.Production.Results
 			// report type or the period layout.
 			lookUpEditReportType.MouseWheel += IgnoreMouseWheel;
 			lookUpEditPeriodLayout.MouseWheel += IgnoreMouseWheel;
-		    LookupControlUtils.SetEnumBindingSource(lookUpEditPeriodLayout.Properties, typeof(CustomReportPeriodOrder), Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+		    LookupControlUtils.SetEnumBindingSourceWithIgnore<CustomReportPeriodOrder>(lookUpEditPeriodLayout.Properties, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, CustomReportPeriodOrder.SeriesPeriodTotals);
             LookupControlUtils.SetEnumBindingSource(lookUpEditReportType.Properties, typeof(CustomReportType), Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
 
             // Tabs can be reordered by dragging. The handlers below keep the "new group" tab
