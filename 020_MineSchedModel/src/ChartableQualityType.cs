@@ -111,7 +111,6 @@ namespace MineSched.Model
         Stockpiled,
         Delta,
         Output,
-        InventoryChange,
         MaterialMovedQuattroLocation,
         MaterialRemovedFromQuattroLocation,
     }

@@ -356,5 +356,16 @@ namespace MineSched.Tests
             Assert.Equal(new[] { 130m, 125, 115, 110, 100 }, benches.Select(b => b.BottomElevation));
             Assert.Equal(new[] { 10m, 5, 10, 5, 10 }, benches.Select(b => b.BenchHeight));
         }
+
+        [Fact]
+        public void StockpileBalancesChartNamesEachStockpilesBalance()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "balances.msx"), ScenarioConfigurations.Surface, true);
+            scenario.ScheduleDefinition.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
+            var series = OutputsHelper.CreateStockpileBalancesChart(scenario.ScheduleDefinition).Series;
+            Assert.NotEmpty(series);
+            Assert.All(series, s => Assert.Equal(CustomReportMaterialMovement.Balance, s.Movement));
+            Assert.All(series, s => Assert.NotEmpty(s.GetFriendlyName(scenario.Configuration)));
+        }
     }
 }

@@ -1073,7 +1073,7 @@ namespace MineSched.Logic.Outputs
 			foreach (ChartableQuality quality in GetChartableQualities(schedule, MakeFlags(schedule, QualitiesFlags.IncludeMass)))
 			{
 				string qualityText = (string)quality;
-				AddLocationsToChart(schedule, schedule.Stockpiles, chartDefinition.Series, qualityText, CustomReportMaterialMovement.InventoryChange);
+				AddLocationsToChart(schedule, schedule.Stockpiles, chartDefinition.Series, qualityText, CustomReportMaterialMovement.Balance);
 			}
 
 			return chartDefinition;
@@ -1094,7 +1094,7 @@ namespace MineSched.Logic.Outputs
 			foreach (ChartableQuality quality in GetChartableQualities(schedule, MakeFlags(schedule, QualitiesFlags.IncludeMass)))
 			{
 				string qualityText = (string)quality;
-				AddLocationsToChart(schedule, schedule.Stockpiles, report.Series, qualityText, CustomReportMaterialMovement.InventoryChange);
+				AddLocationsToChart(schedule, schedule.Stockpiles, report.Series, qualityText, CustomReportMaterialMovement.Balance);
 			}
 
 			return report;
