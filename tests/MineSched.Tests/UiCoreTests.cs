@@ -352,6 +352,24 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ChartDialogPreviewTakesItsSeriesValuesFromTheScenarioCache()
+        {
+            // Customise: the dialog's preview shows the chart's series from the cached results, as the dashboard does.
+            var reference = new ScenarioReference(null, new Workflow());
+            reference.CurrentScenario = SchedulingHelper.ReadMineSchedScenario(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario"), null, () => null);
+            var chart = new MineSched.Model.Charting.ChartDefinition();
+            chart.Series.Add(new MineSched.Model.Charting.SeriesDefinition());
+            var values = Enumerable.Repeat("5", reference.CurrentScenario.ScheduleDefinition.TotalPeriodCount + 1).ToArray();
+            reference.CurrentScenario.CachedResults.AddReportedValues(new System.Collections.Generic.Dictionary<CachedReportingColumn, string[]> { { new CachedReportingColumn(chart.Series[0]), values } });
+            using (var form = new EditChartForm(reference) { Chart = chart })
+            {
+                var control = typeof(EditChartForm).GetField("editChartControl1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var preview = (MineSched.UI.Production.ScheduleDashboard.Parts.ChartPart)typeof(EditChartControl).GetField("chartPreviewPart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+                Assert.NotNull(preview.Values);
+            }
+        }
+
+        [Fact]
         public void NewCodeGroupTabAddsOneGroup()
         {
             var report = new CustomReportDefinition();

@@ -1,7 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using MineSched.Logic.Outputs;
+using MineSched.Logic.Outputs.SeriesCollectors;
+using MineSched.Logic.Scheduling;
+using MineSched.Model;
 using MineSched.Model.Charting;
 using MineSched.UI.Production.ScheduleDashboard.Parts;
 
@@ -40,12 +47,45 @@ namespace MineSched.UI.Production.ScheduleDashboard
             get { return chart; }
             set
             {
+                if (chart != null)
+                    chart.Series.ListChanged -= Series_ListChanged;
                 chart = value;
                 bindingSourceChart.DataSource = chart != null ? (object)chart : typeof(ChartDefinition);
                 chartPreviewPart.ChartDef = chart;
                 editSeriesListControl.SeriesList = chart != null ? chart.Series : null;
                 editSeriesListControl.ChartPreviewPart = chart != null ? chartPreviewPart : null;
+                if (chart != null)
+                    chart.Series.ListChanged += Series_ListChanged;
+                UpdatePreview();
             }
+        }
+
+        private void Series_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            UpdatePreview();
+        }
+
+        /// <summary>
+        /// Gives the preview its values as the dashboard gives its charts theirs: series not yet in
+        /// the scenario's cached results are collected into it, then the values are read from it.
+        /// </summary>
+        private void UpdatePreview()
+        {
+            if (chart == null || CurrentScenario == null)
+                return;
+            editSeriesListControl.OnPreviewUpdating();
+            var reportedValues = CurrentScenario.CachedResults.ReportedValues;
+            var unknownColumns = chart.Series.Where(s => reportedValues[new CachedReportingColumn(s)].Length == 0).ToArray();
+            if (unknownColumns.Any())
+            {
+                var seriesValues = new Dictionary<CachedReportingColumn, string[]>();
+                new AutomaticSeriesValuesCollector(CurrentScenario, unknownColumns, 1, ReschedulingHelper.GetLastScheduledPeriod(CurrentScenario)).GetValues(seriesValues);
+                CurrentScenario.CachedResults.AddReportedValues(seriesValues);
+            }
+            // The cache update leaves a chart with no series alone, so the preview is rebuilt first.
+            chartPreviewPart.ResetFromChartDefinition();
+            OutputsHelper.UpdateSeriesDefinitionsFromScenarioCache(CurrentScenario, new[] { chartPreviewPart });
+            editSeriesListControl.OnPreviewUpdated();
         }
 
         /// <summary>
