@@ -300,26 +300,6 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void CodeChosenInTheCustomReportsVerticalGridReachesItsColumn()
-        {
-            var report = new CustomReportDefinition();
-            report.CodeGroups.Add(new CustomReportCodeGroup());
-            using (var form = new Form())
-            {
-                var editor = new CodeGroupByRowEditor { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                editor.SetDataSource(report, report.CodeGroups[0]);
-                form.Show();
-                var grid = editor.Controls.OfType<MultiSelectVGridControl>().Single();
-                grid.FocusedRow = grid.VisibleRows.Single(r => r.Properties.FieldName == "Code");
-                grid.ShowEditor();
-                grid.ActiveEditor.EditValue = "DENS";  // as the code menu's choice does
-                grid.CloseEditor();
-                Assert.Equal("DENS", report.CodeGroups[0].Columns[0].Code.Name);
-            }
-        }
-
-        [Fact]
         public void CodeGroupsAreEditedInTheGridOfTheirReportsPeriodOrder()
         {
             foreach (var order in new[] { CustomReportPeriodOrder.Row, CustomReportPeriodOrder.Column })
@@ -352,7 +332,7 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void ColumnActionButtonsOfTheVerticalGridCopyMoveAndDelete()
+        public void VerticalGridTakesACodeAndItsColumnButtonsCopyMoveAndDelete()
         {
             var report = new CustomReportDefinition();
             report.CodeGroups.Add(new CustomReportCodeGroup());
@@ -364,6 +344,11 @@ namespace MineSched.Tests
                 editor.SetDataSource(report, report.CodeGroups[0]);
                 form.Show();
                 var grid = editor.Controls.OfType<MultiSelectVGridControl>().Single();
+                grid.FocusedRow = grid.VisibleRows.Single(r => r.Properties.FieldName == "Code");
+                grid.ShowEditor();
+                grid.ActiveEditor.EditValue = "DENS";  // as the code menu's choice does
+                grid.CloseEditor();
+                Assert.Equal("DENS", columns[0].Code.Name);
                 Action<int> press = i =>  // a click on the i-th button of the focused column's actions cell
                 {
                     grid.FocusedRow = (DevExpress.XtraVerticalGrid.Rows.BaseRow)typeof(CodeGroupByRowEditor).GetField("actionsRow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
