@@ -416,5 +416,26 @@ namespace MineSched.Tests
                 Assert.Equal(2, report.CodeGroups.Count);
             }
         }
+
+        [Fact]
+        public void ReportSwitchFromLastGroupTabKeepsThePlaceholder()
+        {
+            var report = new CustomReportDefinition();
+            for (int i = 0; i < 3; i++)
+                report.CodeGroups.Add(new CustomReportCodeGroup());
+            var other = new CustomReportDefinition();
+            other.CodeGroups.Add(new CustomReportCodeGroup());
+            using (var form = new Form())
+            {
+                var editor = new CustomReportEditor { DataSource = report, Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                var tabs = (XtraTabControl)typeof(CustomReportEditor).GetField("tabsCodeGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                tabs.SelectedIndex = 2;
+                editor.DataSource = other;
+                Assert.Equal(1, other.CodeGroups.Count);
+                Assert.Equal(2, tabs.TabCount);
+            }
+        }
     }
 }

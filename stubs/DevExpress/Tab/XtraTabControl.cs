@@ -291,8 +291,10 @@ namespace DevExpress.XtraTab
                 return;
             allPages.Remove(page);
             page.Owner = null;
+            // The page that takes a removed selected page's place is selected, with no SelectedPageChanging;
+            // Mono moves its index later when an earlier page goes, which is no page change either.
             if (lastSelected == page)
-                lastSelected = null;
+                lastSelected = SelectedIndex < TabCount ? SelectedTab as XtraTabPage : null;
         }
 
         private void BeginInvokeOrNow(Action action)
