@@ -405,27 +405,10 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void NewCodeGroupTabAddsOneGroup()
+        public void NewCodeGroupTabAddsOneGroupAndAReportSwitchFromTheLastGroupKeepsIt()
         {
             var report = new CustomReportDefinition();
             report.CodeGroups.Add(new CustomReportCodeGroup());
-            using (var form = new Form())
-            {
-                var editor = new CustomReportEditor { DataSource = report, Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                var tabs = (XtraTabControl)typeof(CustomReportEditor).GetField("tabsCodeGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
-                tabs.SelectedIndex = tabs.TabCount - 1;  // a click on the new group's tab
-                Assert.Equal(2, report.CodeGroups.Count);
-            }
-        }
-
-        [Fact]
-        public void ReportSwitchFromLastGroupTabKeepsThePlaceholder()
-        {
-            var report = new CustomReportDefinition();
-            for (int i = 0; i < 3; i++)
-                report.CodeGroups.Add(new CustomReportCodeGroup());
             var other = new CustomReportDefinition();
             other.CodeGroups.Add(new CustomReportCodeGroup());
             using (var form = new Form())
@@ -434,6 +417,9 @@ namespace MineSched.Tests
                 form.Controls.Add(editor);
                 form.Show();
                 var tabs = (XtraTabControl)typeof(CustomReportEditor).GetField("tabsCodeGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                tabs.SelectedIndex = tabs.TabCount - 1;  // a click on the new group's tab
+                Assert.Equal(2, report.CodeGroups.Count);
+                tabs.SelectedIndex = tabs.TabCount - 1;  // again: a third group
                 tabs.SelectedIndex = 2;
                 editor.DataSource = other;
                 Assert.Equal(1, other.CodeGroups.Count);
