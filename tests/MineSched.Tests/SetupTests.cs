@@ -97,6 +97,29 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void GeologicalModelPickedForALocationReachesTheLocation()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locmodel.msx"), ScenarioConfigurations.Underground, true);
+            var model = new BlockModelSource(scenario.ScheduleDefinition) { Name = "sa" };
+            scenario.ScheduleDefinition.GeologicalModels.Add(model);
+            var stope = new LocationDefinition { Name = "StopeA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining };
+            var reference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario };
+            using (var form = new Form())
+            {
+                var editor = new LocationOverallEditor { Dock = DockStyle.Fill, ScenarioReference = reference };
+                form.Controls.Add(editor);
+                form.Show();
+                editor.DataSource = new MultipleLocations(new[] { stope });
+                // Picked in the lookup, which keeps the focus; the editor's update then runs at idle.
+                var lookup = (Control)typeof(LocationOverallEditor).GetField("GridLookUpEditGeologicalSource", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                lookup.Focus();
+                ((DevExpress.XtraEditors.BaseEdit)lookup).EditValue = model;
+                IdleActionQueue.Flush();
+                Assert.Same(model, stope.GeologicalSource);
+            }
+        }
+
+        [Fact]
         public void LocationParameterColumnsEachKeepTheirOwnParameter()
         {
             var schedule = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locparams.msx"), ScenarioConfigurations.Underground, true).ScheduleDefinition;

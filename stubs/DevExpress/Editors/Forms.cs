@@ -60,6 +60,18 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get { return lookAndFeel; } }
 
         bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
+
+        /// <summary>Validates the focused editor, as .NET's ContainerControl.Validate does (Mono's does nothing), so that
+        /// a bound editor passes a picked value on to its source (a binding writes at validation by default).</summary>
+        public new bool Validate()
+        {
+            Control active = ActiveControl;
+            while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
+                active = ((ContainerControl)active).ActiveControl;
+            while (active != null && !(active is BaseEdit))
+                active = active.Parent;
+            return active == null || ((BaseEdit)active).DoValidate();
+        }
     }
 
     public static class XtraMessageBox
