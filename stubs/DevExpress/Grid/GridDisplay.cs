@@ -376,6 +376,10 @@ namespace DevExpress.XtraGrid
         protected override void OnMouseDown(MouseEventArgs e)
         {
             bool resizing = Cursor == Cursors.SizeWE || Cursor == Cursors.VSplit;
+            // A click focuses the grid as the real one does; Mono leaves the focus where it is
+            // when the clicked control is already its container's active control.
+            if (!ContainsFocus)
+                Focus();
             base.OnMouseDown(e);
             if (view == null || resizing)
                 return;
