@@ -168,6 +168,7 @@ proc ::MineSchedEngine::PrepareModel { parameters } {
     }
     set setup [ReadModelSetup $parameters]
     set definitions [ReadModelDefinitions $parameters]
+    set items [ProductionLocations [ParametersXml $parameters]]
     foreach location $names {
         Message "Preparing the model of location \"$location\""
         if { ![dict exists $locations $location] } {
@@ -181,7 +182,7 @@ proc ::MineSchedEngine::PrepareModel { parameters } {
             set cells [ModelCells $parameters $definitions $setup $source]
             set model [file join [dict get $parameters ResultsFolder] Model]
             WriteFile [file join $model "material_summary_[SafeFilename $location].csv"] [ModelSummary $setup \
-                [ModelCells $parameters $definitions $setup $source [dict get [ProductionLocations [ParametersXml $parameters]] $location]]]
+                [ModelCells $parameters $definitions $setup $source [dict get $items $location]]]
             set blocks [file join $model "material_blocks_[SafeFilename $location].csv"]
             file delete $blocks
             set text [ModelBlocks $parameters $setup $definitions $location $source $cells]
