@@ -348,7 +348,9 @@ namespace MineSched.Tests
             schedule.MaterialQualityDefinitions.Add(fe);
             var dens = new UserDefinedParameterDefinition { Code = "DENS", BackgroundNumber = 2.5m };
             var rock = new UserDefinedParameterDefinition { Code = "ROCK", Type = UserDefinedParameterType.Text, BackgroundText = "fresh" };
+            var hard = new UserDefinedParameterDefinition { Code = "HARD", BackgroundNumber = 7m, WeightBy = ValueWeighting.Length };
             schedule.UserDefinedParameters.Add(dens);
+            schedule.UserDefinedParameters.Add(hard);
             schedule.UserDefinedParameters.Add(rock);
             var pitB = schedule.Locations.Single(l => l.Name == "PitB");
             pitB.UserParameters[dens] = 4.5m;
@@ -356,11 +358,12 @@ namespace MineSched.Tests
 
             Assert.True(Run(scenario));
 
-            // PitB's own DENS and ROCK, PitA the backgrounds; FE each pit's, by volume.
+            // PitB's own DENS and ROCK, PitA the backgrounds; FE each pit's, by volume; HARD, by
+            // length in material with none, the background.
             var report = File.ReadAllLines(scenario.EnsureResultsPath("production_summary.csv")).Select(l => l.Split(',')).ToArray();
             Func<string, string, string> cell = (pit, column) => report.Single(r => r.Contains(pit))[Array.IndexOf(report[0], column)];
             Assert.Equal(new[] { "4.5", "40", "oxide" }, new[] { "DENS", "FE", "ROCK" }.Select(c => cell("PitB", c)));
-            Assert.Equal(new[] { "2.5", "60", "fresh" }, new[] { "DENS", "FE", "ROCK" }.Select(c => cell("PitA", c)));
+            Assert.Equal(new[] { "2.5", "60", "fresh", "7" }, new[] { "DENS", "FE", "ROCK", "HARD" }.Select(c => cell("PitA", c)));
         }
 
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>

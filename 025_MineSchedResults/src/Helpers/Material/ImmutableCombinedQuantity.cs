@@ -71,7 +71,7 @@ namespace MineSched.Results.Helpers.Material
         {
             get
             {
-                return Get(materialClass, measure);
+                return Get(materialClass, measure).OrBackgroundValue(materialClass.CalculateGrades);
             }
         }
 
@@ -88,7 +88,7 @@ namespace MineSched.Results.Helpers.Material
         {
             get
             {
-                return Get(materialClasses, measure);
+                return Get(materialClasses, measure).OrBackgroundValue(materialClasses.Any(c => c.CalculateGrades));
             }
         }
 

@@ -98,6 +98,17 @@ namespace MineSched.Results.Helpers.Material
             get { return Weight > SmallestAllowedWeight ? WeightedValue / Weight : 0; }
         }
 
+        /// <summary>
+        /// A numeric user parameter has no meaningful average where its weight is zero (one weighted
+        /// by length in material with no length), so it reads its background value there, as the
+        /// detailed reports write it; in material that calculates no grades it stays 0.
+        /// </summary>
+        internal Quantity OrBackgroundValue(bool calculatesGrades)
+        {
+            var parameter = Units as NumericUserParameter;
+            return parameter == null || !calculatesGrades || Weight > SmallestAllowedWeight ? this : FromAveragedValueNoWeight(parameter.BackgroundValue, Units);
+        }
+
         public bool IsAboveZero => Value > 0;
 
         public bool IsBelowZero => Value < 0;
