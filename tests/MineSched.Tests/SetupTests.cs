@@ -97,6 +97,24 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void EscapeInAnActivitysNameBoxPutsTheNameBack()
+        {
+            var activity = new Model.Activities.Activity { Type = Model.Activities.ActivityType.Drilling, CustomName = "Drill1" };
+            using (var form = new Form())
+            {
+                var editor = new MineSched.UI.SetupSchedule.Activities.ActivityEditor { DataSource = activity };
+                form.Controls.Add(editor);
+                form.Show();
+                var name = (NameEdit)typeof(MineSched.UI.SetupSchedule.Activities.ActivityEditor).GetField("editName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                name.Focus();
+                name.MaskBox.Text = "Drill1XY";
+                Assert.Equal("Drill1XY", activity.Name);
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(name.MaskBox, new object[] { new KeyEventArgs(Keys.Escape) });
+                Assert.Equal("Drill1", activity.Name);
+            }
+        }
+
+        [Fact]
         public void GeologicalModelPickedForALocationReachesTheLocation()
         {
             var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locmodel.msx"), ScenarioConfigurations.Underground, true);

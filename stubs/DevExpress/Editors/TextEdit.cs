@@ -69,6 +69,7 @@ namespace DevExpress.XtraEditors
         private readonly TextBoxMaskBox maskBox;
         private bool updatingText;
         private bool entering;
+        private object committedValue;
 
         public TextEdit()
         {
@@ -224,6 +225,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEnter(EventArgs e)
         {
+            committedValue = EditValue;
             base.OnEnter(e);
             // Mono raises Enter before the focus comes in (a click in the text box or a Tab): the text is shown
             // as the focused editor shows it, not the null text or prompt, which would take the caret and the keys.
@@ -241,6 +243,24 @@ namespace DevExpress.XtraEditors
         {
             base.OnLeave(e);
             BeginInvokeIfCreated(UpdateDisplay);
+        }
+
+        protected override void OnValidated(EventArgs e)
+        {
+            base.OnValidated(e);
+            committedValue = EditValue;
+        }
+
+        /// <summary>Escape drops the edit not yet validated: the value goes back to the one the editor had when it was
+        /// entered or last validated, as the real editor resets an uncommitted change.</summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (!e.Handled && e.KeyCode == Keys.Escape && !IsDisposed && !Equals(EditValue, committedValue))
+            {
+                EditValue = committedValue;
+                e.Handled = true;
+            }
         }
 
         private void BeginInvokeIfCreated(Action action)
