@@ -1,5 +1,5 @@
 // Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
-// resource works the tasks whose predecessors hold, in priority order (the lowest value first,
+// resource works the tasks it has a capacity for in their working units whose predecessors hold, in priority order (the lowest value first,
 // then the order the tasks were added), at its capacity per working hour capped by the task's rate
 // and scaled by nominal availability, capacity factor and production factor. A mining task takes
 // the blocks of its location in load order; each block's material, with the location's numeric user
@@ -245,9 +245,13 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
         private bool CanWork(ResourceSetup resource, TaskSetup task, DateTime time)
         {
-            if (task is MiningTask)
+            var miningTask = task as MiningTask;
+            if (miningTask != null)
             {
-                return Capacity(resource, task, time) != null && ResourceSetup.Latest(resource.rates, task, time, 1) > 0;
+                // A capacity counts only in the task's working units, where the task has them.
+                var capacity = Capacity(resource, task, time);
+                return capacity != null && (miningTask.WorkingUnits == null || miningTask.WorkingUnits.Contains(capacity.Item1.Units))
+                    && ResourceSetup.Latest(resource.rates, task, time, 1) > 0;
             }
             return task is AncillaryTaskSetup && ResourceSetup.Latest(resource.rates, task, time, 0) > 0;
         }

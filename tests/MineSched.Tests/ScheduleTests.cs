@@ -290,6 +290,24 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AHeadingIsDevelopedByTheRigMeasuredInLengthNotByTheShovel()
+        {
+            var scenario = MakeBlockModelScenario();
+            // The shovel at 1000 t an hour is done with the pit's 10000 t after 10 hours; the rig makes 1 m an hour.
+            scenario.ScheduleDefinition.ResourceCapacityRules[0].Capacity = 1000;
+            Logic.ScheduleDefinitionHelpers.MiningResourceHelper.CreateDevelopmentResource(scenario.ScheduleDefinition, "Rig").Value.Capacity = 1;
+            // As Create schedule: the headings' model prepared, then the run.
+            new PrepareModelManager(scenario).PrepareModelDevelopment(new Host());
+
+            Assert.True(Run(scenario));
+
+            // H1's 20 m all by the rig, done 20 hours in.
+            var activity = scenario.ResultsReader.ActivityTable;
+            Assert.Equal(new[] { "Rig" }, activity.MiningBlockFractions.Where(f => f.MiningBlock.MiningLocation.Name == "H1").Select(f => f.Resource.Name).Distinct());
+            Assert.Equal(new DateTime(2026, 1, 1, 20, 0, 0), activity.HeadingDevelopment.Max(d => d.When));
+        }
+
+        [Fact]
         public void EachBenchOfAPitIsABlockSubsetAtItsElevationInTheResults()
         {
             var scenario = MakeBlockModelScenario();
