@@ -1,6 +1,7 @@
 // Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
-// resource works the tasks it has a capacity for in their working units whose predecessors hold, in priority order (the lowest value first,
-// then the order the tasks were added), at its capacity per working hour capped by the task's rate
+// resource works the tasks whose predecessors hold, in priority order (the lowest value first,
+// then the order the tasks were added), where it has a capacity in the task's working units and
+// the task's material has some of that measure, at its capacity per working hour capped by the task's rate
 // and scaled by nominal availability, capacity factor and production factor. A mining task takes
 // the blocks of its location in load order; each block's material, with the location's numeric user
 // parameters, goes to the first movement that takes its class, else to the default stockpile.
@@ -248,10 +249,11 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             var miningTask = task as MiningTask;
             if (miningTask != null)
             {
-                // A capacity counts only in the task's working units, where the task has them.
+                // A capacity counts only in the task's working units, where the task has them, and
+                // only on material that has some of its measure.
                 var capacity = Capacity(resource, task, time);
                 return capacity != null && (miningTask.WorkingUnits == null || miningTask.WorkingUnits.Contains(capacity.Item1.Units))
-                    && ResourceSetup.Latest(resource.rates, task, time, 1) > 0;
+                    && miningTask.Total(capacity.Item1.Units, capacity.Item3) > 0 && ResourceSetup.Latest(resource.rates, task, time, 1) > 0;
             }
             return task is AncillaryTaskSetup && ResourceSetup.Latest(resource.rates, task, time, 0) > 0;
         }

@@ -308,6 +308,18 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ARigMeasuredInLengthLeavesThePitToTheShovel()
+        {
+            var scenario = MakeBlockModelScenario();
+            Logic.ScheduleDefinitionHelpers.MiningResourceHelper.CreateDevelopmentResource(scenario.ScheduleDefinition, "Rig").Value.Capacity = 1;
+
+            Assert.True(Run(scenario));
+
+            // The pit's blocks have no length: the shovel's 240 t a day, none at once by the rig.
+            Assert.Equal(new[] { 240.0, 240, 240 }, Tonnes(scenario, "Pit1"), new ToleranceComparer());
+        }
+
+        [Fact]
         public void EachBenchOfAPitIsABlockSubsetAtItsElevationInTheResults()
         {
             var scenario = MakeBlockModelScenario();
