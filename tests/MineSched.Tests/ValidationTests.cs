@@ -46,6 +46,15 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AGroupConstraintInMassHasNoProblems()
+        {
+            var scenario = MakeScenario();
+            scenario.ScheduleDefinition.GroupLocationConstraints.Add(new GroupLocationConstraintRule { Locations = new WildcardFilter("PitA"), Value = 1000 });
+
+            Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+        }
+
+        [Fact]
         public void CsvModelWithItsColumnsHasNoProblemsAndAMissingOneIsNamed()
         {
             var scenario = MakeScenario();

@@ -49,7 +49,8 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
                 // A material quality is always accepted; a user defined parameter is accepted only
                 // when it is not of string type, since a string cannot act as a unit.
-                if (!lookup.ContainsKey(rule.Unit) && (!userLookup.ContainsKey(rule.Unit) || ((UserDefinedParameterDefinition)userLookup[rule.Unit]).Type == UserDefinedParameterType.Text))
+                // Mass, volume and length, the standard units, are accepted too.
+                if (!new[] { "MASS", "VOLUME", "LENGTH" }.Contains(rule.Unit, StringComparer.OrdinalIgnoreCase) && !lookup.ContainsKey(rule.Unit) && (!userLookup.ContainsKey(rule.Unit) || ((UserDefinedParameterDefinition)userLookup[rule.Unit]).Type == UserDefinedParameterType.Text))
                 {
                     yield return new Problem(problemContext, Severity.Error, () => ValidatorResources.LOCATION_CONSTRAINT_RULE_UNIT, rule.Unit);
                 }
