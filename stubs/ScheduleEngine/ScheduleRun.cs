@@ -1,7 +1,8 @@
 // Stand-in for the product's scheduling engine: the schedule itself. Period by period, each
 // resource works the tasks whose predecessors hold, in priority order (the lowest value first,
 // then the order the tasks were added), at its capacity per working hour capped by the task's rate
-// and scaled by nominal availability, capacity factor and production factor. A mining task takes
+// and scaled by nominal availability, capacity factor and production factor, and no further than
+// the group constraints let the tasks they limit mine that period. A mining task takes
 // the blocks of its location in load order; each block's material, with the location's numeric user
 // parameters, goes to the first movement that takes its class, else to the default stockpile.
 // Everything done is written into the results
@@ -36,6 +37,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         private readonly Dictionary<TaskCategorySetup, ActivityType> activityTypes = new Dictionary<TaskCategorySetup, ActivityType>();
         private readonly Dictionary<MiningLocationSetup, EngineBlock> lastBlocks = new Dictionary<MiningLocationSetup, EngineBlock>();
         private readonly Dictionary<Tuple<ActivityType, MiningLocation>, Tuple<DateTime, DateTime>> dateRanges = new Dictionary<Tuple<ActivityType, MiningLocation>, Tuple<DateTime, DateTime>>();
+        private readonly Dictionary<Tuple<TaskSetup[], MaterialClassSubset, Quantity, Precedence>, double> groupMined = new Dictionary<Tuple<TaskSetup[], MaterialClassSubset, Quantity, Precedence>, double>();
 
         public ScheduleRun(ScheduleSetup setup)
         {
@@ -78,6 +80,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                     break;
                 }
                 lastBlocks.Clear();
+                groupMined.Clear();
                 FinishTasksWithoutWork(period);
                 foreach (var resource in setup.resources)
                 {
@@ -319,11 +322,17 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                 var hoursLeft = resource.WorkingHours(time, period.EndDate);
                 double fraction;
                 var start = time;
-                if (rate <= 0)
+                var limit = GroupLimit(task, block, time);
+                if (rate <= 0 || limit < 1e-9)
                 {
                     break;
                 }
-                if (amount / rate <= hoursLeft)
+                if (limit < block.Remaining && amount / rate * limit / block.Remaining <= hoursLeft)
+                {
+                    fraction = limit;
+                    time = Advance(resource, time, amount / rate * limit / block.Remaining);
+                }
+                else if (amount / rate <= hoursLeft)
                 {
                     fraction = block.Remaining;
                     time = Advance(resource, time, amount / rate);
@@ -342,9 +351,35 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
             return time;
         }
 
+        /// <summary>
+        /// The fraction of the block the group constraints that hold let the task mine in what is
+        /// left of their quantity this period.
+        /// </summary>
+        private double GroupLimit(MiningTask task, EngineBlock block, DateTime time)
+        {
+            var limit = double.MaxValue;
+            foreach (var constraint in setup.groupConstraints.Where(c => c.Item1.Contains(task) && c.Item4.Holds(time)))
+            {
+                double mined;
+                groupMined.TryGetValue(constraint, out mined);
+                var amount = block.Amount(constraint.Item3.Units, constraint.Item2);
+                if (amount > 0)
+                {
+                    limit = Math.Min(limit, (constraint.Item3.Value - mined) / amount);
+                }
+            }
+            return limit;
+        }
+
         private void Record(ResourceSetup resource, MiningTask task, EngineBlock block, double fraction, DateTime start, DateTime end, Period period)
         {
             var location = task.Location;
+            foreach (var constraint in setup.groupConstraints.Where(c => c.Item1.Contains(task)))
+            {
+                double mined;
+                groupMined.TryGetValue(constraint, out mined);
+                groupMined[constraint] = mined + block.Amount(constraint.Item3.Units, constraint.Item2) * fraction;
+            }
             block.Started = block.Started ?? start;
             task.Started = task.Started ?? start;
             block.Remaining -= fraction;

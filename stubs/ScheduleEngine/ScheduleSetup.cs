@@ -1,7 +1,8 @@
 // Stand-in for the product's scheduling engine: the setup of a schedule, which part 018 fills from
 // a scenario. Periods, locations, stockpiles, processes, resources, material classes and measures
 // go into the results writer as they are added. Constraints, targets and block factors are taken
-// and kept out of the schedule: the stand-in mines by precedence, priority and rate alone.
+// and kept out of the schedule, but the group constraints (a quantity mined a period at most): the
+// stand-in mines by precedence, priority and rate, within the group constraints.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +30,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         internal readonly List<Tuple<LocationSetup, LocationSetup, MaterialClassSubset, HaulageRouteSetup, Precedence>> movements = new List<Tuple<LocationSetup, LocationSetup, MaterialClassSubset, HaulageRouteSetup, Precedence>>();
         internal readonly List<Tuple<SubsetOfBlocks, Precedence>> blockPredecessors = new List<Tuple<SubsetOfBlocks, Precedence>>();
         internal readonly List<Tuple<MiningTask, Precedence, Precedence>> stopStarts = new List<Tuple<MiningTask, Precedence, Precedence>>();
+        internal readonly List<Tuple<TaskSetup[], MaterialClassSubset, Quantity, Precedence>> groupConstraints = new List<Tuple<TaskSetup[], MaterialClassSubset, Quantity, Precedence>>();
         private readonly IScheduleResultsReader reader;
         private readonly MiningTaskCategorySetup miningTaskType;
         private readonly StockpileTaskCategorySetup stockpileTaskType;
@@ -384,7 +386,7 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
 
         #endregion
 
-        #region Constraints and targets (kept, not applied)
+        #region Constraints and targets (kept, not applied, but the group constraints)
 
         public void SetGlobalMaximumActiveLocations(int count, Precedence when)
         {
@@ -442,8 +444,13 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         {
         }
 
+        /// <summary>
+        /// A limit shared by the tasks: together they mine at most the quantity of the materials a
+        /// period while the limit holds.
+        /// </summary>
         public void CreateGroupConstraint(TaskSetup[] tasks, MaterialClassSubset materials, Quantity quantity, Precedence when)
         {
+            groupConstraints.Add(Tuple.Create(tasks, materials, quantity, when));
         }
 
         public TargetSchedulingSetup TargetScheduling

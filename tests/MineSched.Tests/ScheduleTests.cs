@@ -179,6 +179,20 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AGroupConstraintLimitsItsLocationsTonnesAPeriod()
+        {
+            var scenario = MakeScenario(false);
+            scenario.ScheduleDefinition.GroupLocationConstraints.Add(new GroupLocationConstraintRule { Locations = new WildcardFilter("PitB"), Value = 100 });
+            scenario = SaveAndReopen(scenario);
+
+            Assert.True(Run(scenario));
+
+            // PitB at most 100 t a day; the shovel's other 140 t from PitA.
+            Assert.Equal(new[] { 100.0, 100, 100 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+            Assert.Equal(new[] { 140.0, 140, 140 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
+        }
+
+        [Fact]
         public void CheckInputPassesACleanScenarioAndHandsAMissingModelBackAsItsMessage()
         {
             var scenario = MakeScenario(false);
