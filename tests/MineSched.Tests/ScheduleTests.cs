@@ -287,6 +287,19 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void APitsZPlaneConstraintKeepsOnlyTheBlocksOnItsSide()
+        {
+            var scenario = MakeBlockModelScenario();
+            scenario.ScheduleDefinition.Locations[0].Constraints.Add(new ConstraintReference(new ZPlaneConstraint { Value = 90, Above = false }));
+
+            Assert.True(new PrepareModelManager(scenario).PrepareModel(new Host()));
+
+            // Not above 90 m keeps the lower bench: 1000 m3 of Class_2 at 2 t/m3, FE 20, and 1000 m3 of Class_1 at 3 t/m3, FE 40.
+            Assert.Equal(new[] { "MATERIAL CLASS,PROPERTY,VALUE", "Class_2,VOLUME,1000.0", "Class_2,MASS,2000.0", "Class_2,FE,20.0", "Class_1,VOLUME,1000.0", "Class_1,MASS,3000.0", "Class_1,FE,40.0" },
+                File.ReadAllLines(scenario.EnsureResultsPath("Model", "material_summary_Pit1.csv")));
+        }
+
+        [Fact]
         public void APitsBlocksKeepTheirPlacesInTheResults()
         {
             var scenario = MakeBlockModelScenario();

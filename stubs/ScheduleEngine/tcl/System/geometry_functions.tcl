@@ -3,7 +3,7 @@
 #   a location's blocks   the rows of its geological model: a CSV model with X/Y/Z columns (block sizes from
 #                         its DX/DY/DZ columns, else the location's block size and bench height) or a block
 #                         model (CSV block model, geometry.tcl); the rows that meet the location's block
-#                         constraints, as Prepare_Model takes them
+#                         and X, Y, Z plane constraints, as Prepare_Model takes them
 #   the period mined      the stand-in mines a location's blocks top bench first, then in the file's order;
 #                         a block is mined in the period in which the location's mined volume, summed over
 #                         the periods of the run's production_detailed.csv in the results folder, reaches
@@ -81,7 +81,7 @@ proc ::MineSchedEngine::ColumnIndex { columns name } {
 
 # The blocks of a location's model in the order the stand-in mines them, each a dict: row (in the model
 # file), x y z dx dy dz, material, volume, mass, values (quality -> value). Also the model's kind and file.
-# Only the rows that meet the location's block constraints are blocks.
+# Only the rows that meet the location's block and plane constraints are blocks.
 proc ::MineSchedEngine::LocationBlocks { parameters location qualities } {
     set xml [ParametersXml $parameters]
     set locations [ProductionLocations $xml]
@@ -144,7 +144,7 @@ proc ::MineSchedEngine::LocationBlocks { parameters location qualities } {
     set blocks {}
     set row 0
     foreach values [dict get $model rows] {
-        if { ![MeetsBlockConstraints $item $columns $values] } {
+        if { ![MeetsBlockConstraints $item $columns $values [list $name(X) $name(Y) $name(Z)]] } {
             incr row
             continue
         }

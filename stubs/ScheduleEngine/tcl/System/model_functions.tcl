@@ -339,7 +339,7 @@ proc ::MineSchedEngine::NumberOr { value default } {
 
 # The cells of a model: a list of dicts x, y, z, value (the model's class value), class (its class
 # name), volume, mass and q (quality name -> value); given a location (its Parameters.xml item), of a
-# CSV or block model only the rows that meet its block constraints.
+# CSV or block model only the rows that meet its block and plane constraints.
 proc ::MineSchedEngine::ModelCells { parameters definitions setup name { location "" } } {
     if { ![dict exists $definitions $name] } {
         error "No geological model \"$name\" in the parameters"
@@ -356,7 +356,7 @@ proc ::MineSchedEngine::ModelCells { parameters definitions setup name { locatio
             set model [ReadBlockModel [ScenarioFile $parameters [Field $d FilePath]]]
             set columns [dict get $model columns]
             foreach row [dict get $model rows] {
-                if { ![MeetsBlockConstraints $location $columns $row] } {
+                if { ![MeetsBlockConstraints $location $columns $row [list [Field $d XColumnName] [Field $d YColumnName] [Field $d ZColumnName]]] } {
                     continue
                 }
                 set q [dict create]
@@ -860,11 +860,18 @@ proc ::MineSchedEngine::Compare { a operator b } {
 }
 
 # Whether a model row meets each block constraint of a location (its Parameters.xml item): the
-# row's value of the constraint's attribute compared with its value by its operator.
-proc ::MineSchedEngine::MeetsBlockConstraints { location columns row } {
+# row's value of the constraint's attribute compared with its value by its operator; and each X, Y
+# and Z plane constraint: the row's centre (its columns named by xyz) above the plane's value, or
+# not above it.
+proc ::MineSchedEngine::MeetsBlockConstraints { location columns row { xyz { X Y Z } } } {
     foreach constraint [regexp -all -inline {<element type="Constraint".*?</element>} $location] {
         if { [Value $constraint Type] eq "Block" && ![Compare [Column $columns $row [Value $constraint BlockAttributeName]] \
             [dict get { Less < LessOrEqual <= Equal == NotEqual != GreaterOrEqual >= Greater > } [Value $constraint Operator]] [Value $constraint BlockValue]] } {
+            return 0
+        }
+        set axis [lsearch { XPlane YPlane ZPlane } [Value $constraint Type]]
+        set centre [expr { $axis < 0 ? "" : [Column $columns $row [lindex $xyz $axis]] }]
+        if { [IsNumber $centre] && [Compare $centre > [Value $constraint XYZValue]] != [string is true -strict [Value $constraint Above]] } {
             return 0
         }
     }

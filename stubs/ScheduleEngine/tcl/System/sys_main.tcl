@@ -4,10 +4,10 @@
 #   Prepare_Model                writes Model/material_summary_<location>.csv (material class, property,
 #                                value) in the results folder for each production location: its model
 #                                (of any kind, model_functions.tcl; of a CSV or block model the blocks
-#                                that meet the location's block constraints) summed by class (volume, mass,
-#                                qualities); where the model places its blocks, also Model/material_blocks_
-#                                <location>.csv, a block a line (ModelBlocks); a fill location's
-#                                Model/volume_bench_and_group_summary_<location>.csv
+#                                that meet the location's block and X, Y, Z plane constraints) summed by
+#                                class (volume, mass, qualities); where the model places its blocks, also
+#                                Model/material_blocks_<location>.csv, a block a line (ModelBlocks); a
+#                                fill location's Model/volume_bench_and_group_summary_<location>.csv
 #   the model functions          model_functions.tcl
 #   Check Parameters             writes the check report (lines "Error #n: ...") and prints each error
 #   Calculate Block Precedences  writes Precedences/blocks.bin: one block a prepared location, no
