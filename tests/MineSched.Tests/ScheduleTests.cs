@@ -179,6 +179,20 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AGroupConstraintLimitsItsLocationsTonnesAPeriod()
+        {
+            var scenario = MakeScenario(false);
+            scenario.ScheduleDefinition.GroupLocationConstraints.Add(new GroupLocationConstraintRule { Locations = new WildcardFilter("PitB"), Value = 100 });
+            scenario = SaveAndReopen(scenario);
+
+            Assert.True(Run(scenario));
+
+            // PitB at most 100 t a day; the shovel's other 140 t from PitA.
+            Assert.Equal(new[] { 100.0, 100, 100 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+            Assert.Equal(new[] { 140.0, 140, 140 }, Tonnes(scenario, "PitA"), new ToleranceComparer());
+        }
+
+        [Fact]
         public void CheckInputPassesACleanScenarioAndHandsAMissingModelBackAsItsMessage()
         {
             var scenario = MakeScenario(false);
@@ -269,6 +283,19 @@ namespace MineSched.Tests
 
             // FE >= 45 keeps the upper bench's two Class_1 blocks: 2000 m3, 5000 t at FE 60 and 50.
             Assert.Equal(new[] { "MATERIAL CLASS,PROPERTY,VALUE", "Class_1,VOLUME,2000.0", "Class_1,MASS,5000.0", "Class_1,FE,55.0" },
+                File.ReadAllLines(scenario.EnsureResultsPath("Model", "material_summary_Pit1.csv")));
+        }
+
+        [Fact]
+        public void APitsZPlaneConstraintKeepsOnlyTheBlocksOnItsSide()
+        {
+            var scenario = MakeBlockModelScenario();
+            scenario.ScheduleDefinition.Locations[0].Constraints.Add(new ConstraintReference(new ZPlaneConstraint { Value = 90, Above = false }));
+
+            Assert.True(new PrepareModelManager(scenario).PrepareModel(new Host()));
+
+            // Not above 90 m keeps the lower bench: 1000 m3 of Class_2 at 2 t/m3, FE 20, and 1000 m3 of Class_1 at 3 t/m3, FE 40.
+            Assert.Equal(new[] { "MATERIAL CLASS,PROPERTY,VALUE", "Class_2,VOLUME,1000.0", "Class_2,MASS,2000.0", "Class_2,FE,20.0", "Class_1,VOLUME,1000.0", "Class_1,MASS,3000.0", "Class_1,FE,40.0" },
                 File.ReadAllLines(scenario.EnsureResultsPath("Model", "material_summary_Pit1.csv")));
         }
 
