@@ -46,12 +46,19 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void AGroupConstraintInMassHasNoProblems()
+        public void AGroupConstraintInItsOwnUnitAndEachUnitTheUnitsListsOfferHaveNoProblems()
         {
             var scenario = MakeScenario();
-            scenario.ScheduleDefinition.GroupLocationConstraints.Add(new GroupLocationConstraintRule { Locations = new WildcardFilter("PitA"), Value = 1000 });
-
+            var constraint = new GroupLocationConstraintRule { Locations = new WildcardFilter("PitA"), Value = 1000 };
+            scenario.ScheduleDefinition.GroupLocationConstraints.Add(constraint);
             Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+
+            // The capacity and group-constraint Units lists store the picked item as the unit.
+            foreach (var unit in Logic.ScheduleDefinitionHelpers.MiningResourceHelper.GetResourceCapacityUnitsList(scenario.ScheduleDefinition, true))
+            {
+                scenario.ScheduleDefinition.ResourceCapacityRules[0].ProductionUnit = constraint.Unit = unit;
+                Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+            }
         }
 
         [Fact]
