@@ -179,6 +179,22 @@ namespace MineSched.Tests
             Assert.Equal("01/01/2026,\"1,000.0000\"", lines[5]);
         }
 
+        [Fact]
+        public void CustomReportColumnFactorGivesAValueUnderTenWithoutALeadingZero()
+        {
+            var scenario = MakeScenario();
+            var report = new CustomReportDefinition { CSVFilename = (FileReference)"kt.csv", ReportType = CustomReportType.Summary };
+            var group = new CustomReportCodeGroup();
+            group.Columns.Add(new CustomReportColumnDefinition { Code = ChartableQuality.Measure("MASS"), Factor = 0.005m });
+            report.CodeGroups.Add(group);
+            scenario.ScheduleDefinition.CustomReports.Add(report);
+
+            scenario.CreateCustomReports("reports", "Mining", "Line 2", "DD/MM/YYYY", null);
+
+            // 1,000 t mined in period 1, times 0.005.
+            Assert.Equal("01/01/2026,5.0000", File.ReadAllLines(Path.Combine(folder, "reports", "kt.csv"))[5]);
+        }
+
         private string[] WriteCustomReport(CustomReportType type, CustomReportMaterialMovement movement, params string[] moreCodes)
         {
             var scenario = MakeScenario();

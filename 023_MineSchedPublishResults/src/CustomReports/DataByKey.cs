@@ -87,7 +87,7 @@ namespace MineSched.PublishResults.CustomReports
                 .NumberFormat.NumberGroupSeparator;
             // Digit grouping is used only when the current culture groups with a comma; 1234.5
             // then prints as 1,234.5000, otherwise as 1234.5000.
-            var formatString = numberGroupSeparator.Equals(",") ? "0,0.0000" : "0.0000";
+            var formatString = numberGroupSeparator.Equals(",") ? "#,0.0000" : "0.0000";
 
             return (value.Value * Factor).ToString(formatString);
         }
