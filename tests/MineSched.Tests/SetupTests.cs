@@ -120,6 +120,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ALetterTypedInAModelsDensityConstantLeavesTheNumber()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "density.msx"), ScenarioConfigurations.Surface, true);
+            var model = new BlockModelSource(scenario.ScheduleDefinition) { Name = "pit", DensityType = BlockModelSource.DensityTypeEnum.DensityValue };
+            using (var form = new Form())
+            {
+                var editor = new BlockModelSourceEditor { Dock = DockStyle.Fill, ScenarioReference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario } };
+                form.Controls.Add(editor);
+                form.Show();
+                editor.DataSource = model;
+                var box = ((DevExpress.XtraEditors.TextEdit)typeof(BlockModelSourceEditor).GetField("sgConstantButtonEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).MaskBox;
+                box.Focus();
+                box.Text = "2";
+                box.Text = "2a";
+                Assert.Equal(2m, model.Density);
+            }
+        }
+
+        [Fact]
         public void LocationParameterColumnsEachKeepTheirOwnParameter()
         {
             var schedule = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locparams.msx"), ScenarioConfigurations.Underground, true).ScheduleDefinition;

@@ -273,13 +273,13 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Typed text as an edit value: numbers for a numeric mask, else the type the value had.</summary>
+        /// <summary>Typed text as an edit value: numbers for a numeric mask or edit format, else the type the value had.</summary>
         protected virtual object TextToEditValue(string text)
         {
             object old = EditValue;
             if (text.Length == 0 && old != null && !(old is string))
                 return null;
-            if (Properties.Mask.MaskType == MaskType.Numeric)
+            if (Properties.Mask.MaskType == MaskType.Numeric || Properties.EditFormat.FormatType == FormatType.Numeric)
             {
                 decimal number;
                 if (!decimal.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out number))
