@@ -321,6 +321,29 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ALetterTypedInAReportColumnsFactorLeavesTheFactor()
+        {
+            var report = new CustomReportDefinition();
+            report.CodeGroups.Add(new CustomReportCodeGroup());
+            report.CodeGroups[0].Columns.Add(new CustomReportColumnDefinition());
+            using (var form = new Form())
+            {
+                var editor = new CodeGroupEditor { Dock = DockStyle.Fill };
+                editor.SetDataSource(report, report.CodeGroups[0]);
+                form.Controls.Add(editor);
+                form.Show();
+                Func<object, string, object> field = (o, name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                var rows = field(editor, "codeGroupByRowEditor1");
+                var grid = (MultiSelectVGridControl)field(rows, "vGridControl1");
+                grid.FocusedRow = (DevExpress.XtraVerticalGrid.Rows.BaseRow)field(rows, "rowFactor");
+                grid.ShowEditor();
+                ((DevExpress.XtraEditors.TextEdit)grid.ActiveEditor).MaskBox.Text = "1x";
+                grid.CloseEditor();
+                Assert.Equal(1m, report.CodeGroups[0].Columns[0].Factor);
+            }
+        }
+
+        [Fact]
         public void CustomChartDialogHandsOnAChartForTheDashboard()
         {
             // Add chart > custom > OK: the dialog's chart becomes the new dashboard chart part's definition.

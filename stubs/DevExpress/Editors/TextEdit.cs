@@ -273,13 +273,14 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Typed text as an edit value: numbers for a numeric mask or edit format, else the type the value had.</summary>
+        /// <summary>Typed text as an edit value: numbers for a numeric mask or edit format or a value that is a number,
+        /// else the type the value had.</summary>
         protected virtual object TextToEditValue(string text)
         {
             object old = EditValue;
             if (text.Length == 0 && old != null && !(old is string))
                 return null;
-            if (Properties.Mask.MaskType == MaskType.Numeric || Properties.EditFormat.FormatType == FormatType.Numeric)
+            if (Properties.Mask.MaskType == MaskType.Numeric || Properties.EditFormat.FormatType == FormatType.Numeric || FormatInfo.IsNumber(old))
             {
                 decimal number;
                 if (!decimal.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out number))
