@@ -426,5 +426,19 @@ namespace MineSched.Tests
                 Assert.Equal(2, tabs.TabCount);
             }
         }
+
+        [Fact]
+        public void AStepShownForTheFirstTimeLeavesTheOpenedScenarioUnmodified()
+        {
+            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario");
+            var reference = new ScenarioReference(null, new Workflow());
+            reference.CurrentScenario = SchedulingHelper.ReadMineSchedScenario(file, null, () => null);
+
+            // As the step switcher does for a step first visited: its settings, never saved, are read.
+            using (new UserParametersPanel { ScenarioReference = reference })
+            {
+                Assert.False(reference.IsScenarioModified());
+            }
+        }
     }
 }

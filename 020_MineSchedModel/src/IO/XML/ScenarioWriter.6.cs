@@ -74,8 +74,9 @@ namespace MineSched.Model.IO.XML
 
         private object[] WriteApplicatinSettings(ApplicationSettings s)
         {
+            // An empty element, as reading a setting never saved leaves, holds nothing to write.
             return
-                s.AllSettings.Select(
+                s.AllSettings.Where(setting => setting.HasAttributes || !setting.IsEmpty).Select(
                     setting => new XElement(setting)).ToArray();
         }
 
