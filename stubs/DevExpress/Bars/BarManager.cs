@@ -27,6 +27,7 @@ namespace DevExpress.XtraBars
         private bool buildPending;
         private BarItemLink highlightedLink;
         private object images;
+        private ShortcutFilter shortcutFilter;
 
         public BarManager()
         {
@@ -106,6 +107,8 @@ namespace DevExpress.XtraBars
             set
             {
                 form = value;
+                if (value != null && shortcutFilter == null)
+                    Application.AddMessageFilter(shortcutFilter = new ShortcutFilter(this));
                 RequestBuild();
             }
         }
@@ -270,8 +273,36 @@ namespace DevExpress.XtraBars
             {
                 foreach (Bar bar in Bars.ToArray())
                     bar.DisposeStrip();
+                if (shortcutFilter != null)
+                    Application.RemoveMessageFilter(shortcutFilter);
             }
             base.Dispose(disposing);
+        }
+
+        /// <summary>An item's shortcut pressed while no control has the keyboard (Mono leaves none focused once a modal
+        /// dialog closes, while the view the user worked in still shows as focused) goes to the manager's form, as the
+        /// bar manager takes its shortcuts anywhere in its form.</summary>
+        private class ShortcutFilter : IMessageFilter
+        {
+            private readonly BarManager manager;
+
+            public ShortcutFilter(BarManager manager)
+            {
+                this.manager = manager;
+            }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                const int WM_KEYDOWN = 0x100, WM_SYSKEYDOWN = 0x104;
+                if ((m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN) || Control.FromHandle(m.HWnd) != null)
+                    return false;
+                Keys key = (Keys)m.WParam.ToInt32() | Control.ModifierKeys;
+                Form owner = manager.form?.FindForm();
+                if (owner == null || !owner.Visible || !owner.Enabled || !manager.Items.Any(i => i.ItemShortcut.Key == key))
+                    return false;
+                m.HWnd = owner.Handle;
+                return owner.PreProcessMessage(ref m);
+            }
         }
     }
 
