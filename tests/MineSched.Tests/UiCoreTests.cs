@@ -426,5 +426,22 @@ namespace MineSched.Tests
                 Assert.Equal(2, tabs.TabCount);
             }
         }
+
+        [Fact]
+        public void NameBoxHasTheFocusAgainAfterTheMissingNameMessage()
+        {
+            using (var view = new MineSched.UI.NewScenarioView { ScenarioName = "" })
+            using (var answer = new Timer { Interval = 100 })
+            {
+                view.Show();
+                var name = view.Controls.OfType<DevExpress.XtraEditors.TextEdit>().First();
+                name.Focus();
+                // Enter in the empty name shows the message box, answered as soon as it shows.
+                answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                answer.Start();
+                ((IButtonControl)view.AcceptButton).PerformClick();
+                Assert.True(name.ContainsFocus);
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -42,6 +43,23 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get { return appearance; } }
 
         public FormBorderEffect FormBorderEffect { get; set; }
+
+        private Control focusedBefore;
+
+        /// <summary>A form disabled while a dialog shows gives the focus back to the control that had it when it is
+        /// enabled again, as Windows does by activating the dialog's owner (Mono leaves that to a window manager).</summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            if (!Enabled)
+            {
+                focusedBefore = ContainsFocus ? this : null;
+                while (focusedBefore != null && !focusedBefore.Focused)
+                    focusedBefore = focusedBefore.Controls.Cast<Control>().FirstOrDefault(c => c.ContainsFocus);
+            }
+            base.OnEnabledChanged(e);
+            if (Enabled && focusedBefore != null && focusedBefore.CanFocus)
+                focusedBefore.Focus();
+        }
     }
 
     public class XtraUserControl : UserControl, ISupportLookAndFeel
