@@ -13,7 +13,7 @@ using devDept.Geometry;
 
 namespace devDept.Eyeshot
 {
-    public class Viewport : UserControl
+    public class Viewport : UserControl, IMessageFilter
     {
         private Graphics paintGraphics;
 
@@ -129,6 +129,36 @@ namespace devDept.Eyeshot
             AdjustNearAndFarPlanes();
             Invalidate();
             base.OnMouseWheel(e);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Application.AddMessageFilter(this);
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            Application.RemoveMessageFilter(this);
+            base.OnHandleDestroyed(e);
+        }
+
+        /// <summary>The wheel turned over the viewport (not under another control or enabled window) zooms it while another control
+        /// keeps the focus, as Windows hands the wheel to the window under the pointer (Mono hands it to the focused control).</summary>
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            if (m.Msg != 0x020A || m.HWnd == Handle || !CanFocus)
+                return false;
+            Control at = TopLevelControl;
+            if (Application.OpenForms.Cast<Form>().Any(f => f != at && f.TopLevel && f.CanFocus && f.Bounds.Contains(MousePosition)))
+                return false;
+            while (at != null && at != this)
+                at = at.GetChildAtPoint(at.PointToClient(MousePosition), GetChildAtPointSkip.Invisible);
+            if (at != this)
+                return false;
+            m.HWnd = Handle;
+            WndProc(ref m);
+            return true;
         }
 
         #endregion

@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using MineSched.Graphics3D;
 using MineSched.Graphics3DEyeshot;
 using MineSched.Maths;
@@ -89,6 +92,32 @@ namespace MineSched.Tests
                 Assert.Equal(4, closed.VertexCount);
                 Assert.Equal(closed.Vertices[0], closed.Vertices[3]);
                 Assert.Equal(3, view.CreatePolyLineEntity(new[] { open[0], open[1], new Vector3(0.005, 0, 0) }, true, null).VertexCount);
+            }
+        }
+
+        [Fact]
+        public void WheelOverTheViewZoomsItWhileTheBoxBesideItKeepsTheFocus()
+        {
+            IGraphicsEntity mesh;
+            IGraphicsLineEntity line;
+            using (var control = CreateScene(out mesh, out line))
+            using (var form = new Form { Size = new Size(600, 400) })
+            {
+                var box = new TextBox { Dock = DockStyle.Right };
+                control.Dock = DockStyle.Fill;
+                form.Controls.Add(control);
+                form.Controls.Add(box);
+                form.Show();
+                box.Focus();
+                int width = At(control, new Vector3(40, 0, 0)).X - At(control, new Vector3(0, 0, 0)).X;
+                // Mono posts a wheel notch (down) to the focused control, here with the pointer over the view.
+                Cursor.Position = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+                var xplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+                xplatUI.GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), typeof(Control).Assembly.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null)
+                    .Invoke(null, new object[] { box.Handle, 0x20A, new IntPtr(-120 << 16), IntPtr.Zero });
+                Application.DoEvents();
+                Assert.True(box.Focused);
+                Assert.True(At(control, new Vector3(40, 0, 0)).X - At(control, new Vector3(0, 0, 0)).X < width);
             }
         }
     }
