@@ -99,14 +99,15 @@ namespace MineSched.Results.Helpers.Material
         }
 
         /// <summary>
-        /// A numeric user parameter has no meaningful average where its weight is zero (one weighted
-        /// by length in material with no length), so it reads its background value there, as the
-        /// detailed reports write it; in material that calculates no grades it stays 0.
+        /// A numeric user parameter has no meaningful average where the material there has none of
+        /// its weight (one weighted by length in material with no length), so it reads its
+        /// background value, as the detailed reports write it; with no material of classes that
+        /// calculate grades it stays 0.
         /// </summary>
-        internal Quantity OrBackgroundValue(bool calculatesGrades)
+        internal Quantity OrBackgroundValue(bool gradedMaterialThere)
         {
             var parameter = Units as NumericUserParameter;
-            return parameter == null || !calculatesGrades || Weight > SmallestAllowedWeight ? this : FromAveragedValueNoWeight(parameter.BackgroundValue, Units);
+            return parameter == null || !gradedMaterialThere || Weight > SmallestAllowedWeight ? this : FromAveragedValueNoWeight(parameter.BackgroundValue, Units);
         }
 
         public bool IsAboveZero => Value > 0;
