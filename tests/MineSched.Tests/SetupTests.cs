@@ -309,5 +309,23 @@ namespace MineSched.Tests
                 Assert.Equal(layout.ClientSize.Width, bar.Right);
             }
         }
+
+        /// <summary>
+        /// The 3-D steps' filter box (its list holds the filters entered before) opens no empty drop-down.
+        /// </summary>
+        [Fact]
+        public void TheFilterBoxOpensNoDropDownBeforeAFilterWasEntered()
+        {
+            using (var form = new Form())
+            using (var step = new DevelopmentSetupStep { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(step);
+                form.Show();
+                var item = (DevExpress.XtraBars.BarEditItem)typeof(DevelopmentSetupStep).GetField("itemFilterQuickAdd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(step);
+                var box = (DevExpress.XtraEditors.MRUEdit)((DevExpress.XtraBars.BarEditItemLink)item.Links[0]).ActiveEditor;
+                box.ShowPopup();
+                Assert.False(box.IsPopupOpen);
+            }
+        }
     }
 }

@@ -158,6 +158,13 @@ namespace DevExpress.XtraEditors
             return new PopupListBoxForm(this);
         }
 
+        /// <summary>No drop-down opens while there are no items to list (after QueryPopUp, which may add them).</summary>
+        protected override void DoShowPopup()
+        {
+            if (Properties.GetListItems().Count > 0)
+                base.DoShowPopup();
+        }
+
         protected override void UpdatePopupForm()
         {
             ((PopupListBoxForm)PopupForm).Fill();
