@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -47,6 +48,15 @@ namespace DevExpress.XtraEditors.Popup
                 }
             };
             Controls.Add(list);
+        }
+
+        /// <summary>Shown at its size, the last column takes the width the others leave, as the real drop-down's
+        /// columns fill it.</summary>
+        public override void ShowPopupForm()
+        {
+            if (list.Columns.Count > 0)
+                list.Columns[list.Columns.Count - 1].Width += Math.Max(0, list.ClientSize.Width - list.Columns.Cast<ColumnHeader>().Sum(c => c.Width));
+            base.ShowPopupForm();
         }
 
         public new LookUpEditBase OwnerEdit { get { return (LookUpEditBase)base.OwnerEdit; } }
