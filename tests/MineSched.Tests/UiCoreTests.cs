@@ -63,6 +63,15 @@ namespace MineSched.Tests
             }
         }
 
+        [Fact]
+        public void DialogWithOnlyCloseKeepsNoDroppedButtonAsAccept()
+        {
+            var doc = VistaDialog.ParseXML("<dialog><title>Note</title><maininstruction>Done</maininstruction></dialog>");
+
+            using (var dlg = VistaDialog.LoadFromXML(doc))
+                Assert.True(dlg.AcceptButton == null || ((Control)dlg.AcceptButton).FindForm() == dlg);
+        }
+
         public class Row
         {
             public string Name { get; set; }

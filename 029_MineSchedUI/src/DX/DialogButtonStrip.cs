@@ -148,6 +148,11 @@ namespace MineSched.UI.DX
             {
                 if (!_Buttons.Any(b => b.Button == old))
                 {
+                    // A dropped button must not stay the form's accept button: Enter would activate a control the
+                    // form no longer holds.
+                    Form form = FindForm();
+                    if (form != null && form.AcceptButton == old)
+                        form.AcceptButton = null;
                     Controls.Remove(old);
                     old.Dispose();
                 }
