@@ -466,7 +466,8 @@ namespace DevExpress.Utils
         private void OnHoverTimer(object sender, EventArgs e)
         {
             hoverTimer.Stop();
-            if (hoverControl != null && !hoverControl.IsDisposed && hoverControl.Visible)
+            // No hint for a control of a form a modal dialog disables: the dialog hides the mouse leaving from it
+            if (hoverControl != null && !hoverControl.IsDisposed && hoverControl.Visible && hoverControl.FindForm()?.Enabled != false)
                 ShowFor(hoverControl, hoverPoint);
         }
 
