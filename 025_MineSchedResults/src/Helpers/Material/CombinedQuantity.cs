@@ -98,7 +98,7 @@ namespace MineSched.Results.Helpers.Material
         public Dictionary<MaterialClass, Quantity[]> AllQuantities => GetAllQuantities();
 
         public Quantity this[MaterialClass materialClass, Measure measure]
-            => Get(materialClass, measure).OrBackgroundValue(materialClass.CalculateGrades && Get(materialClass, StandardMeasure.Volume).IsAboveZero);
+            => Get(materialClass, measure).OrBackgroundValue(() => materialClass.CalculateGrades && Get(materialClass, StandardMeasure.Volume).IsAboveZero);
 
         public Quantity this[Measure measure]
         {
@@ -107,7 +107,7 @@ namespace MineSched.Results.Helpers.Material
         }
 
         public Quantity this[MaterialClassSubset materialClasses, Measure measure]
-            => Get(materialClasses, measure).OrBackgroundValue(materialClasses.Any(c => c.CalculateGrades && Get(c, StandardMeasure.Volume).IsAboveZero));
+            => Get(materialClasses, measure).OrBackgroundValue(() => materialClasses.Any(c => c.CalculateGrades && Get(c, StandardMeasure.Volume).IsAboveZero));
 
         public SingleMaterialClassCombinedQuantity this[MaterialClass materialClass]
             => AsImmutableCombinedQuantity()[materialClass];

@@ -71,7 +71,7 @@ namespace MineSched.Results.Helpers.Material
         {
             get
             {
-                return Get(materialClass, measure).OrBackgroundValue(materialClass.CalculateGrades && Get(materialClass, StandardMeasure.Volume).IsAboveZero);
+                return Get(materialClass, measure).OrBackgroundValue(() => materialClass.CalculateGrades && Get(materialClass, StandardMeasure.Volume).IsAboveZero);
             }
         }
 
@@ -88,7 +88,7 @@ namespace MineSched.Results.Helpers.Material
         {
             get
             {
-                return Get(materialClasses, measure).OrBackgroundValue(materialClasses.Any(c => c.CalculateGrades && Get(c, StandardMeasure.Volume).IsAboveZero));
+                return Get(materialClasses, measure).OrBackgroundValue(() => materialClasses.Any(c => c.CalculateGrades && Get(c, StandardMeasure.Volume).IsAboveZero));
             }
         }
 

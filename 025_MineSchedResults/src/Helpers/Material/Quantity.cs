@@ -104,10 +104,10 @@ namespace MineSched.Results.Helpers.Material
         /// background value, as the detailed reports write it; with no material of classes that
         /// calculate grades it stays 0.
         /// </summary>
-        internal Quantity OrBackgroundValue(bool gradedMaterialThere)
+        internal Quantity OrBackgroundValue(Func<bool> gradedMaterialThere)
         {
             var parameter = Units as NumericUserParameter;
-            return parameter == null || !gradedMaterialThere || Weight > SmallestAllowedWeight ? this : FromAveragedValueNoWeight(parameter.BackgroundValue, Units);
+            return parameter == null || Weight > SmallestAllowedWeight || !gradedMaterialThere() ? this : FromAveragedValueNoWeight(parameter.BackgroundValue, Units);
         }
 
         public bool IsAboveZero => Value > 0;
