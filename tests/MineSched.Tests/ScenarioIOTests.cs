@@ -43,7 +43,7 @@ namespace MineSched.Tests
             sd.PeriodDefinitions.Add(new SchedulingPeriodDefinition(6, SchedulingPeriodDefinition.TimeUnitType.Months, 2));
             sd.Locations.Add(new LocationDefinition { Name = "Pit1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining });
             sd.Locations.Add(new LocationDefinition { Name = "Pit2", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining, MiningMethod = LocationDefinition.MiningMethods.UG });
-            sd.Locations.Add(new LocationDefinition { Name = "Pillar", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining, MiningMethod = LocationDefinition.MiningMethods.PillarBench, GroupRange = "11,10" });
+            sd.Locations.Add(new LocationDefinition { Name = "Pillar", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining, MiningMethod = LocationDefinition.MiningMethods.PillarBench, GroupRange = "11,10", BenchElevation = LocationDefinition.BenchElevations.Top, FirstBenchElevation = "-40", LastBenchElevation = "-50" });
             sd.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
             var shutdown = new Calendar { Name = "Shutdown", Type = Calendar.CalendarType.Holiday };
             shutdown.HolidayCalendar.Holidays.Add(new HolidayItem { FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Week, DayForWeeklyHoliday = DayOfWeek.Thursday, DurationInDays = 1 });
@@ -88,6 +88,7 @@ namespace MineSched.Tests
                 Assert.Equal(sd.MaterialHolders.Select(h => h.Name), rsd.MaterialHolders.Select(h => h.Name));
                 Assert.Equal(new[] { "SurfaceMining", "UndergroundMining", "UndergroundMining" }, rsd.Locations.Select(l => l.TypeAndConfiguration.ToString()));
                 Assert.Equal(new[] { "Benches ", "UG ", "PillarBench 11,10" }, rsd.Locations.Select(l => l.MiningMethod + " " + l.GroupRange));
+                Assert.Equal("Top -40 -50", rsd.Locations[2].BenchElevation + " " + rsd.Locations[2].FirstBenchElevation + " " + rsd.Locations[2].LastBenchElevation);
                 var calendar = Assert.Single(rsd.Calendars);
                 Assert.Equal(DayOfWeek.Thursday, Assert.Single(calendar.HolidayCalendar.Holidays).DayForWeeklyHoliday);
                 var resource = Assert.Single(rsd.MiningResources);

@@ -750,11 +750,12 @@ namespace MineSched.Model.IO.XML
             // The Z block size is taken from BenchHeight, not from a separate Z size.
             data.Add(new XElement("blocksizez", loc.BenchHeight));
 
-            // Bench methods save the elevation position inside "benches" with the first and last
-            // elevations. The polygon, solids, sloping-face and whole methods save it as
-            // "stringposition" instead.
+            // Bench and pillar-bench methods save the elevation position inside "benches" with the
+            // first and last elevations. The polygon, solids, sloping-face and whole methods save it
+            // as "stringposition" instead.
             if ((loc.MiningMethod == LocationDefinition.MiningMethods.Benches)
-                || (loc.MiningMethod == LocationDefinition.MiningMethods.BenchPolygons))
+                || (loc.MiningMethod == LocationDefinition.MiningMethods.BenchPolygons)
+                || (loc.MiningMethod == LocationDefinition.MiningMethods.PillarBench))
             {
                 data.Add(new XElement("benches",
                     new XElement("position", WriteBenchElevation(loc.BenchElevation)),
