@@ -177,14 +177,16 @@ namespace MineSched.Tests
 
         /// <summary>
         /// The Weight by lists hold only weightings a scenario is saved with: the user parameters' list those of
-        /// a user parameter (a new one's Mass among them), the qualities' list every one (OpEx is a chart caption).
+        /// a user parameter (a new one's Mass among them), the qualities' list every one (OpEx is a chart caption);
+        /// the user parameters' Type list likewise only the types saved, Numeric and Text.
         /// </summary>
         [Fact]
-        public void WeightByListsHoldOnlyWeightings()
+        public void WeightByAndTypeListsHoldOnlySavedValues()
         {
             Func<Control, string, object[]> weightings = (panel, field) => ((System.Collections.Generic.IEnumerable<EnumValue>)((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit)panel.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel)).DataSource).Select(v => v.DataValue).ToArray();
 
             Assert.Equal(new object[] { ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new UserParametersPanel(), "repositoryItemLookUpWeightBy"));
+            Assert.Equal(new object[] { UserDefinedParameterType.Numeric, UserDefinedParameterType.Text }, weightings(new UserParametersPanel(), "repositoryItemLookupType"));
             Assert.Equal(new object[] { ValueWeighting.None, ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new MaterialQualitiesDefinitionPanel(), "itemLookUpWeightBy"));
         }
 

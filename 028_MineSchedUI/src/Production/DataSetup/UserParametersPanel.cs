@@ -21,7 +21,7 @@ namespace MineSched.UI.Production.DataSetup
 			// The three extra ValueWeighting arguments are passed through to the binding helper
 			// along with the enum.
 			LookupControlUtils.SetEnumBindingSource<ValueWeighting>(repositoryItemLookUpWeightBy, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length);
-			LookupControlUtils.SetEnumBindingSource(repositoryItemLookupType, typeof(UserDefinedParameterType), Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+			LookupControlUtils.SetEnumBindingSourceWithIgnore<UserDefinedParameterType>(repositoryItemLookupType, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, UserDefinedParameterType.DEFAULT, UserDefinedParameterType.Formula, UserDefinedParameterType.Location, UserDefinedParameterType.Development);
 		}
 
 		protected override void OnConnectScenario()
