@@ -409,12 +409,14 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void LayoutListOffersOnlyTheCustomReportsLayouts()
+        public void LayoutAndTypeListsOfferOnlyWhatCustomReportsSaveAndMake()
         {
             using (var editor = new CustomReportEditor())
             {
                 var lookup = (DevExpress.XtraEditors.LookUpEdit)typeof(CustomReportEditor).GetField("lookUpEditPeriodLayout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
                 Assert.Equal(new object[] { CustomReportPeriodOrder.Row, CustomReportPeriodOrder.Column }, ((System.Collections.Generic.IEnumerable<MineSched.Util.Localization.EnumValue>)lookup.Properties.DataSource).Select(v => v.DataValue));
+                lookup = (DevExpress.XtraEditors.LookUpEdit)typeof(CustomReportEditor).GetField("lookUpEditReportType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                Assert.Equal(new object[] { CustomReportType.Summary, CustomReportType.Detailed, CustomReportType.Location, CustomReportType.Bench }, ((System.Collections.Generic.IEnumerable<MineSched.Util.Localization.EnumValue>)lookup.Properties.DataSource).Select(v => v.DataValue));
             }
         }
 

@@ -36,7 +36,7 @@ namespace MineSched.UI.Production.Results
 			lookUpEditReportType.MouseWheel += IgnoreMouseWheel;
 			lookUpEditPeriodLayout.MouseWheel += IgnoreMouseWheel;
 		    LookupControlUtils.SetEnumBindingSourceWithIgnore<CustomReportPeriodOrder>(lookUpEditPeriodLayout.Properties, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, CustomReportPeriodOrder.SeriesPeriodTotals);
-            LookupControlUtils.SetEnumBindingSource(lookUpEditReportType.Properties, typeof(CustomReportType), Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            LookupControlUtils.SetEnumBindingSourceWithIgnore<CustomReportType>(lookUpEditReportType.Properties, Resources.Culture, Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, CustomReportType.SummaryColumn, CustomReportType.OccurrenceColumn, CustomReportType.QualityColumns, CustomReportType.Activities, CustomReportType.Table);
 
             // Tabs can be reordered by dragging. The handlers below keep the "new group" tab
             // pinned at the end, then copy the new order back into the model.
