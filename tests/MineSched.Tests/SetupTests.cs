@@ -12,6 +12,7 @@ using MineSched.Model;
 using MineSched.Model.Constraints;
 using MineSched.Model.GeoData;
 using MineSched.Model.Haulage;
+using MineSched.Model.IO;
 using MineSched.UI.DX.Editors;
 using MineSched.UI.Development;
 using MineSched.UI.Development.Sections;
@@ -186,6 +187,29 @@ namespace MineSched.Tests
 
             Assert.Equal(new object[] { ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new UserParametersPanel(), "repositoryItemLookUpWeightBy"));
             Assert.Equal(new object[] { ValueWeighting.None, ValueWeighting.Volume, ValueWeighting.Mass, ValueWeighting.Length }, weightings(new MaterialQualitiesDefinitionPanel(), "itemLookUpWeightBy"));
+        }
+
+        /// <summary>
+        /// Each direction the location editor's Direction list offers, and each Report by of the Qualities list,
+        /// is saved and read back.
+        /// </summary>
+        [Fact]
+        public void DirectionAndReportByListsOfferWhatAScenarioKeeps()
+        {
+            Func<object, object[]> values = lookup => ((System.Collections.Generic.IEnumerable<EnumValue>)((DevExpress.XtraEditors.Repository.RepositoryItemLookUpEdit)lookup).DataSource).Select(v => v.DataValue).ToArray();
+            var directions = values(((DevExpress.XtraEditors.LookUpEdit)typeof(LocationEditor).GetField("lookUpEditDirection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new LocationEditor())).Properties);
+            var reportBys = values(typeof(MaterialQualitiesDefinitionPanel).GetField("itemLookUpReportBy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new MaterialQualitiesDefinitionPanel()));
+            var scenario = new Scenario();
+            foreach (LocationDefinition.Directions direction in directions)
+                scenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "Pit" + direction, TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining, Direction = direction });
+            foreach (ValueAggregation reportBy in reportBys)
+                scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "Q" + reportBy, ReportBy = reportBy });
+            var file = Path.Combine(Path.GetTempPath(), "lists.msched");
+            ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "secret");
+
+            var read = ScenarioReader.ReadScenario(file, () => "secret").ScheduleDefinition;
+            Assert.Equal(directions, read.Locations.Select(l => (object)l.Direction));
+            Assert.Equal(reportBys, read.MaterialQualityDefinitions.Select(q => (object)q.ReportBy));
         }
 
         /// <summary>

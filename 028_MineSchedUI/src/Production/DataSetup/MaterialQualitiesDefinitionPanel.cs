@@ -107,7 +107,7 @@ namespace MineSched.UI.Production.DataSetup
             CreateCustomListControls();
 
             // Set up lookup edits with enum sources
-            LookupControlUtils.SetEnumBindingSource(itemLookUpReportBy, typeof(ValueAggregation), MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            LookupControlUtils.SetEnumBindingSourceWithIgnore<ValueAggregation>(itemLookUpReportBy, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, ValueAggregation.Last, ValueAggregation.Name, ValueAggregation.Material, ValueAggregation.Added, ValueAggregation.Insitu, ValueAggregation.Tonnes);
             // Both lookups store the enum's string value, not its display text, as set by
             // ValueMember in the designer code.
             LookupControlUtils.SetEnumBindingSourceWithIgnore<ValueWeighting>(itemLookUpWeightBy, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, ValueWeighting.OpEx);  

@@ -27,7 +27,7 @@ namespace MineSched.UI.Production.Results
         {
             InitializeComponent();
             
-            LookupControlUtils.SetEnumBindingSource(lookUpEditMateralMovement, typeof(CustomReportMaterialMovement), MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            LookupControlUtils.SetEnumBindingSourceWithIgnore<CustomReportMaterialMovement>(lookUpEditMateralMovement, MineSched.UI.Properties.Resources.Culture, MineSched.UI.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, CustomReportMaterialMovement.None, CustomReportMaterialMovement.Stockpiled, CustomReportMaterialMovement.Delta, CustomReportMaterialMovement.Output, CustomReportMaterialMovement.MaterialMovedQuattroLocation, CustomReportMaterialMovement.MaterialRemovedFromQuattroLocation);
         }
 
         protected override void OnConnectReport()

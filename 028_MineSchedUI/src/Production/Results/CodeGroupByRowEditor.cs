@@ -35,7 +35,7 @@ namespace MineSched.UI.Production.Results
 		public CodeGroupByRowEditor()
 		{
 			InitializeComponent();
-			this.lookUpEditMateralMovement.SetEnumBindingSource(typeof(CustomReportMaterialMovement), Resources.Culture, Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager);
+			this.lookUpEditMateralMovement.SetEnumBindingSourceWithIgnore(Resources.Culture, Resources.ResourceManager, this.runTimeCustomisationComponent1.ResourceManager, CustomReportMaterialMovement.None, CustomReportMaterialMovement.Stockpiled, CustomReportMaterialMovement.Delta, CustomReportMaterialMovement.Output, CustomReportMaterialMovement.MaterialMovedQuattroLocation, CustomReportMaterialMovement.MaterialRemovedFromQuattroLocation);
 			this.columnPropertyInfo = new ObjectPropertyDefaultsInfo(typeof(CustomReportColumnDefinition));
 
 			this.vGridControl1.HeadingRow = this.rowHeading;

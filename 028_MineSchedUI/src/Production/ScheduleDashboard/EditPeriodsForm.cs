@@ -43,8 +43,8 @@ public partial class EditPeriodsForm : DevExpress.XtraEditors.XtraForm {
 
       schedulingPeriodDefinitionBindingSource.DataSource = _Periods;
 
-      LookupControlUtils.SetEnumBindingSource( lookupEditTimeUnit, typeof(SchedulingPeriodDefinition.TimeUnitType), 
-        Properties.Resources.Culture, Properties.Resources.ResourceManager, MineSched.Util.RuntimeResources.RuntimeResourceManager.Default );
+      LookupControlUtils.SetEnumBindingSourceWithIgnore( lookupEditTimeUnit, 
+        Properties.Resources.Culture, Properties.Resources.ResourceManager, MineSched.Util.RuntimeResources.RuntimeResourceManager.Default, SchedulingPeriodDefinition.TimeUnitType.Shift );
 
       schedulingPeriodDefinitionBindingSource.DataSource = _Periods;
 

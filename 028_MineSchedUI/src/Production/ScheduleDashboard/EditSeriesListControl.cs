@@ -62,7 +62,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
 
             mineSchedGridView1.DisableVisualUpdatesWithMultipleSelectionEditing = false;
 
-            LookupControlUtils.SetEnumBindingSource(repositoryItemLookUpEditMovement, typeof(CustomReportMaterialMovement), Resources.Culture, Resources.ResourceManager, RuntimeResourceManager.Default);
+            LookupControlUtils.SetEnumBindingSourceWithIgnore<CustomReportMaterialMovement>(repositoryItemLookUpEditMovement, Resources.Culture, Resources.ResourceManager, RuntimeResourceManager.Default, CustomReportMaterialMovement.None, CustomReportMaterialMovement.Stockpiled, CustomReportMaterialMovement.Delta, CustomReportMaterialMovement.Output, CustomReportMaterialMovement.MaterialMovedQuattroLocation, CustomReportMaterialMovement.MaterialRemovedFromQuattroLocation);
             LookupControlUtils.SetEnumBindingSource(repositoryItemLookUpEditAxis, typeof(SeriesDefinition.ChartAxis), Resources.Culture, Resources.ResourceManager, RuntimeResourceManager.Default);
             LookupControlUtils.SetEnumBindingSource(repositoryItemLookUpEditChartType, typeof(SeriesDefinition.ChartType), Resources.Culture, Resources.ResourceManager, RuntimeResourceManager.Default);
 

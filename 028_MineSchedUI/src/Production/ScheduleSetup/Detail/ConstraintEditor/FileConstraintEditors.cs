@@ -118,8 +118,8 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor
             });
             AddCheckRow("Inside", "Inside");
             var direction = AddRow("Extend along", new LookUpEdit(), "ExtendDirection");
-            direction.Properties.SetEnumBindingSource(typeof(StringConstraint.Directions), MineSched.Model.Properties.Resources.Culture,
-                MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager);
+            direction.Properties.SetEnumBindingSourceWithIgnore(MineSched.Model.Properties.Resources.Culture,
+                MineSched.Model.Properties.Resources.ResourceManager, runTimeCustomisationComponent1.ResourceManager, StringConstraint.Directions.None, StringConstraint.Directions.Start, StringConstraint.Directions.End);
             AddRow("Lower bound", new SpinEdit(), "LowerBound").Properties.AllowNullInput = DevExpress.Utils.DefaultBoolean.True;
             AddRow("Upper bound", new SpinEdit(), "UpperBound").Properties.AllowNullInput = DevExpress.Utils.DefaultBoolean.True;
             EnableBy(AddRow("Strings", new TextEdit(), "StringRange"), "EnableStringRangeAndSegmentRange");
