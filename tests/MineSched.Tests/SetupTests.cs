@@ -215,6 +215,16 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// A location mined along an Azimuth shows the editor's azimuth box (its direction number).
+        /// </summary>
+        [Fact]
+        public void AzimuthDirectionShowsItsAzimuthBox()
+        {
+            var location = new LocationDefinition { Name = "Pit1", Direction = LocationDefinition.Directions.Azimuth };
+            Assert.True(LocationHelper.GetLocationAttributeEnabledStatus(new MultipleLocations(new[] { location }))[LocationHelper.LocationSchedulingAttributes.DirectionNumber]);
+        }
+
+        /// <summary>
         /// The Qualities grid's column of a block model, opened on a quality as the grid opens it, drops down
         /// the model's numeric attributes, on the next quality again.
         /// </summary>

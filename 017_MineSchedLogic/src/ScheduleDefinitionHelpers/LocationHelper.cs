@@ -363,7 +363,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         private static void SetDirectionRelatedAttributes(LocationDefinition location, IDictionary<LocationSchedulingAttributes, bool> result)
         {
             result[LocationSchedulingAttributes.Direction] = true;
-            result[LocationSchedulingAttributes.DirectionNumber] = location.Direction == LocationDefinition.Directions.Custom;
+            result[LocationSchedulingAttributes.DirectionNumber] = location.Direction == LocationDefinition.Directions.Azimuth;
             result[LocationSchedulingAttributes.DirectionDField] = location.Direction == LocationDefinition.Directions.DField;
             // Start-position settings apply only to Round, Fan and Vertical directions. Otherwise
             // they are all turned off.
@@ -622,7 +622,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             result[LocationSchedulingAttributes.DTMObject] = true;
             result[LocationSchedulingAttributes.Direction] = true;
 
-            result[LocationSchedulingAttributes.DirectionNumber] = location.Direction == LocationDefinition.Directions.Custom;
+            result[LocationSchedulingAttributes.DirectionNumber] = location.Direction == LocationDefinition.Directions.Azimuth;
             result[LocationSchedulingAttributes.DirectionDField] = location.Direction == LocationDefinition.Directions.DField;
             result[LocationSchedulingAttributes.BlockSizeZ] = location.MiningMethod == LocationDefinition.MiningMethods.Slice ||
                                                               location.MiningMethod == LocationDefinition.MiningMethods.Long ||
@@ -722,11 +722,11 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         }
 
         /// <summary>
-        /// Returns an Azimuth of a Location or null if it doesn't have a fixed orientation (such as Custom)
+        /// Returns an Azimuth of a Location (an Azimuth location's DirectionNumber) or null if it doesn't have a fixed orientation (such as Radial)
         /// </summary>
         public static double? GetAzimuth(this LocationDefinition location)
         {
-            // Fixed directions map to 0, 180, 90 and 270. Custom uses DirectionNumber. Every other
+            // Fixed directions map to 0, 180, 90 and 270. Azimuth uses DirectionNumber. Every other
             // direction has no azimuth and returns null.
             if (location.Direction == LocationDefinition.Directions.West2East)
             {
@@ -744,7 +744,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             {
                 return 270.0f;
             }
-            if (location.Direction == LocationDefinition.Directions.Custom)
+            if (location.Direction == LocationDefinition.Directions.Azimuth)
             {
                 return (double)location.DirectionNumber;
             }
