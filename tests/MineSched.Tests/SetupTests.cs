@@ -309,6 +309,79 @@ namespace MineSched.Tests
             }
         }
 
+        static ConstraintEditorForm ConstraintDialogOn(LocationConstraint constraint)
+        {
+            var form = new ConstraintEditorForm();
+            form.ConstraintEditor.EditValue = constraint;
+            form.Show();
+            return form;
+        }
+
+        static T[] ConstraintFields<T>(ConstraintEditorForm form)
+        {
+            var editor = (Control)form.ConstraintEditor.GetType().GetField("_Editor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.ConstraintEditor);
+            return editor.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<T>().ToArray();
+        }
+
+        /// <summary>
+        /// The constraint dialog, handed a string constraint as the location editor hands it one, shows its
+        /// direction and side, and the direction picked is the constraint's.
+        /// </summary>
+        [Fact]
+        public void ConstraintDialogShowsAndKeepsAStringConstraintsFields()
+        {
+            var constraint = new StringConstraint(Path.GetTempPath()) { ExtendDirection = StringConstraint.Directions.Y, Inside = false };
+            using (var form = ConstraintDialogOn(constraint))
+            {
+                var direction = ConstraintFields<DevExpress.XtraEditors.LookUpEdit>(form).Single();
+                Assert.Equal(StringConstraint.Directions.Y, direction.EditValue);
+                Assert.False(ConstraintFields<DevExpress.XtraEditors.CheckEdit>(form).Single().Checked);
+                direction.EditValue = StringConstraint.Directions.X;
+                Assert.Equal(StringConstraint.Directions.X, constraint.ExtendDirection);
+            }
+        }
+
+        /// <summary>
+        /// A string constraint's upper bound left empty in the constraint dialog stays unset when the user leaves it.
+        /// </summary>
+        [Fact]
+        public void ConstraintDialogLeavesAnEmptyBoundUnset()
+        {
+            var constraint = new StringConstraint(Path.GetTempPath());
+            using (var form = ConstraintDialogOn(constraint))
+            {
+                ConstraintFields<DevExpress.XtraEditors.SpinEdit>(form).Last().DoValidate();
+                Assert.Null(constraint.UpperBound);
+            }
+        }
+
+        /// <summary>
+        /// The constraint dialog's type list, dropped down before, drops down usable in the dialog opened again.
+        /// </summary>
+        [Fact]
+        public void ConstraintTypeListDropsDownUsableInTheDialogOpenedAgain()
+        {
+            using (var form = new ConstraintEditorForm())
+            {
+                var types = (DevExpress.XtraEditors.LookUpEdit)form.ConstraintEditor.GetType().GetField("LookUpEditConstraintType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.ConstraintEditor);
+                bool usable = false;
+                for (int i = 0; i < 2; i++)
+                    using (var timer = new Timer { Interval = 100, Enabled = true })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            timer.Stop();
+                            types.ShowPopup();
+                            usable = types.PopupForm.Enabled;
+                            types.ClosePopup();
+                            form.Close();
+                        };
+                        form.ShowDialog();
+                    }
+                Assert.True(usable);
+            }
+        }
+
         /// <summary>
         /// The location editor's scroll bar, hidden while the editor is tall enough, comes back at its right edge
         /// after the editor was narrowed.

@@ -48,7 +48,11 @@ namespace DevExpress.XtraEditors.Popup
 
         public virtual void ShowPopupForm()
         {
+            // Mono's ShowDialog disables every open form, hidden ones too (.NET's only the visible ones), and makes the
+            // dialog's window anew, above theirs: a drop-down first shown before its dialog opened showed grey under it.
+            Enabled = true;
             Show(OwnerEdit != null ? OwnerEdit.FindForm() : null);
+            BringToFront();
         }
 
         public virtual void HidePopupForm()

@@ -44,7 +44,7 @@ namespace DevExpress.XtraEditors
         protected override void OnValidating(CancelEventArgs e)
         {
             base.OnValidating(e);
-            if (!e.Cancel && EditValue != null)
+            if (!e.Cancel && EditValue != null && !(EditValue is DBNull))
                 EditValue = Properties.CheckRange(Value);
         }
 

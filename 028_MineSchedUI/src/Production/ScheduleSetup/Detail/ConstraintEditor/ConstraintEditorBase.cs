@@ -53,7 +53,9 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor
 
         /// <summary>
         /// Adds a captioned row holding the editor, its EditValue bound to the named property of
-        /// the constraint (none when member is null).
+        /// the constraint (none when member is null). The binding is added once the editor stands in
+        /// its row: Mono binds an editor that gets its parent later only if that parent had no
+        /// binding context yet.
         /// </summary>
         protected T AddRow<T>(string caption, T editor, string member) where T : BaseEdit
         {
@@ -65,11 +67,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor
                 Controls.Add(rows);
             }
             editor.Dock = DockStyle.Fill;
-            if (member != null)
-                editor.DataBindings.Add("EditValue", Fields, member, true, DataSourceUpdateMode.OnPropertyChanged);
             rows.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             rows.Controls.Add(new LabelControl { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, rows.RowCount);
             rows.Controls.Add(editor, 1, rows.RowCount);
+            if (member != null)
+                editor.DataBindings.Add("EditValue", Fields, member, true, DataSourceUpdateMode.OnPropertyChanged);
             rows.RowCount++;
             return editor;
         }
