@@ -115,6 +115,26 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void TabThroughAnEmptyGridsLastColumnAppendsARow()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "assignments.msx"), ScenarioConfigurations.Underground, true);
+            var reference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario };
+            using (var form = new MaterialAssignmentForm(reference, new BlockModelSource(scenario.ScheduleDefinition)))
+            {
+                form.Show();
+                var display = form.Controls.Find("gridControl1", true).Single().Controls[0];
+                display.Focus();
+                // Tab from Active to Constraint file, then past it.
+                for (int i = 0; i < 7; i++)
+                {
+                    var tab = Message.Create(display.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+                    display.PreProcessMessage(ref tab);
+                }
+                Assert.Single(scenario.ScheduleDefinition.GlobalMaterialClassAssignments);
+            }
+        }
+
+        [Fact]
         public void WorkflowStepIsFoundByNameAndShownWhenSelected()
         {
             using (var form = new Form())

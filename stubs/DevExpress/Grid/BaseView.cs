@@ -1423,9 +1423,10 @@ namespace DevExpress.XtraGrid.Views.Base
             FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prevFocused, focused));
         }
 
+        /// <summary>The first visible column while no other was focused, an empty view's too.</summary>
         public virtual GridColumn FocusedColumn
         {
-            get { return focusedColumn; }
+            get { return focusedColumn ?? VisibleColumns.FirstOrDefault(); }
             set
             {
                 if (value == focusedColumn || (value != null && !columns.Contains(value)))
