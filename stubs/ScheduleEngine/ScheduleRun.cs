@@ -14,6 +14,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MineSched.Maths;
+using MineSched.Results.Helpers;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Tables;
 using MineSched.Results.Types;
@@ -166,13 +168,16 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
                 // A subset a bench (the location's blocks at one elevation) of the loader's one group, as
                 // the results' readers take a subset's elevation and bench height from its first block.
                 var benches = new Dictionary<double, BlockSubset>();
+                // A consolidated location's bench is shown sliced from its shape, the box its blocks fill.
+                var shapes = container.blocks.GroupBy(b => b.Bounds.Centre.Z).ToDictionary(g => g.Key, g => location.MiningLocation.Description.ConsolidateBlocks
+                    ? TriangleMeshCreator.CreateCube(Box.ThatEnclosesPointsAndAxisAligned(g.SelectMany(b => new[] { b.Bounds.Min, b.Bounds.Max }))).ToPolyhedron() : null);
                 foreach (var loaded in container.blocks)
                 {
                     var box = loaded.Bounds;
                     var subset = loaded.ResultsSubset;
                     if (subset == null && !benches.TryGetValue(box.Centre.Z, out subset))
                     {
-                        subset = new BlockSubset(box.Centre.Z.ToString(System.Globalization.CultureInfo.InvariantCulture), "1", location.ResultsLocation, 0, null);
+                        subset = new BlockSubset(box.Centre.Z.ToString(System.Globalization.CultureInfo.InvariantCulture), "1", location.ResultsLocation, 0, shapes[box.Centre.Z]);
                         benches.Add(box.Centre.Z, subset);
                     }
                     if (subsets.Add(subset))

@@ -359,6 +359,22 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AConsolidatedLocationShowsWhatEachPeriodMinedOfItsBench()
+        {
+            var scenario = MakeBlockModelScenario();
+            scenario.ScheduleDefinition.Locations[0].ConsolidateBlocks = true;
+
+            Assert.True(Run(scenario));
+
+            // As the animation takes its meshes: a slice of the upper bench (5000 t) a period, 240 t each, in periods 1 to 3.
+            var generator = new Logic.Outputs.CreateGeometry.GeometryGeneration.BlockSubsetMeshInPeriodGenerator(scenario.ResultsReader, new NoProgressFeedback(), SchedulingHelper.EnsureTrashPath(scenario, "meshes"));
+            var periods = new System.Collections.Generic.List<int>();
+            generator.Subscribe(m => periods.Add(m.Period.Number));
+            generator.Generate();
+            Assert.Equal(new[] { 1, 2, 3 }, periods);
+        }
+
+        [Fact]
         public void PrepareModelForHeadingsGivesEachChunkTheClassOfTheBlockAtItsCentre()
         {
             var scenario = MakeBlockModelScenario();
