@@ -314,6 +314,8 @@ namespace DevExpress.XtraEditors.Drawing
         {
             BaseEditViewInfo vi = info.ViewInfo;
             Rectangle r = Rectangle.Inflate(vi.ContentRect, -1, 0);
+            // a box lower than the font's height and 2 pixels (a grid cell's) drops the text's underscores: grown about its middle
+            r.Inflate(0, Math.Max(0, (vi.PaintAppearance.Font.Height + 3 - r.Height) / 2));
             using (StringFormat format = vi.PaintAppearance.TextOptions.GetStringFormat())
                 info.Graphics.DrawString(vi.DisplayText ?? string.Empty, vi.PaintAppearance.Font, info.Cache.GetSolidBrush(vi.PaintAppearance.GetForeColor()), r, format);
         }
