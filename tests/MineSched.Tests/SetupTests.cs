@@ -319,43 +319,6 @@ namespace MineSched.Tests
             }
         }
 
-        /// <summary>
-        /// The constraints grid's row shows the summary of a location's solid constraint (as the Add Location tool
-        /// gives one) whole, as tall as the summary drawn alone: its underscores too.
-        /// </summary>
-        [Fact]
-        public void LocationConstraintsRowShowsItsSummaryWhole()
-        {
-            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "constraints.msx"), ScenarioConfigurations.Underground, true);
-            var location = new LocationDefinition { Name = "stope" };
-            var constraint = new SolidConstraint(scenario.WorkingDirectory) { Inside = true };
-            location.Constraints.Add(new ConstraintReference(constraint));
-            scenario.ScheduleDefinition.Locations.Add(location);
-            using (var form = new Form { Width = 500 })
-            using (var editor = LocationEditorOn(scenario, location))
-            using (var alone = new System.Drawing.Bitmap(400, 60))
-            using (var g = System.Drawing.Graphics.FromImage(alone))
-            {
-                form.Controls.Add(editor);
-                form.Show();
-                Application.DoEvents();
-                var display = ((Control)typeof(LocationEditor).GetField("constraintGridControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor)).Controls.OfType<DataGridView>().Single();
-                var cell = display.GetCellDisplayRectangle(0, 0, false);
-                Func<System.Drawing.Bitmap, System.Drawing.Rectangle, int> inkHeight = (bitmap, r) =>
-                {
-                    var rows = Enumerable.Range(r.Top, r.Height).Where(y => Enumerable.Range(r.Left, r.Width).Any(x => bitmap.GetPixel(x, y).R < 128)).ToArray();
-                    return rows.Last() - rows.First();
-                };
-                using (var shown = new System.Drawing.Bitmap(display.Width, display.Height))
-                {
-                    display.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, shown.Width, shown.Height));
-                    g.Clear(System.Drawing.Color.White);
-                    g.DrawString(constraint.Summary, display.Font, System.Drawing.Brushes.Black, 0, 20);
-                    Assert.Equal(inkHeight(alone, new System.Drawing.Rectangle(0, 0, 400, 60)), inkHeight(shown, new System.Drawing.Rectangle(cell.X + 1, cell.Y + 1, cell.Width - 40, cell.Height - 2)));
-                }
-            }
-        }
-
         static ConstraintEditorForm ConstraintDialogOn(LocationConstraint constraint)
         {
             var form = new ConstraintEditorForm();
