@@ -482,6 +482,28 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AReportWithAutomaticTitlesChosenAfterAManualOneShowsAutomaticUnasked()
+        {
+            var manual = new CustomReportDefinition { AutomaticTitles = false };
+            manual.CodeGroups.Add(new CustomReportCodeGroup());
+            var automatic = new CustomReportDefinition();
+            automatic.CodeGroups.Add(new CustomReportCodeGroup());
+            using (var form = new Form())
+            using (var cancel = new Timer { Interval = 100 })
+            {
+                var editor = new CustomReportEditor { DataSource = manual, Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                var titles = (DevExpress.XtraEditors.RadioGroup)typeof(CustomReportEditor).GetField("radioGroupAutomaticTitles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                // The confirmation to use automatic titles, if it shows, is closed unanswered.
+                cancel.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                cancel.Start();
+                editor.DataSource = automatic;  // as a click on the report in the list does
+                Assert.Equal(0, titles.SelectedIndex);
+            }
+        }
+
+        [Fact]
         public void AStepShownForTheFirstTimeLeavesTheOpenedScenarioUnmodified()
         {
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario");

@@ -28,6 +28,7 @@ namespace DevExpress.XtraEditors
         private BaseEditViewInfo viewInfo;
         private BaseEditPainter painter;
         private bool passingValueOn;
+        private bool pushedByBinding;
 
         public BaseEdit()
         {
@@ -54,6 +55,9 @@ namespace DevExpress.XtraEditors
                             c.Value = TypeDescriptor.GetProperties(item)[binding.BindingMemberInfo.BindingField].GetValue(item);
                         }
                     };
+                // The editor raises EditValueChanging for a value the user enters, not for one its binding pushes in.
+                if (e.Action == CollectionChangeAction.Add && binding != null)
+                    binding.Format += (b, c) => pushedByBinding = true;
                 // Nor does a path (e.g. Model.File) follow its binding source's current item, as .NET's does: its related
                 // source is read again from the new item.
                 var parent = binding == null ? null : binding.DataSource as BindingSource;
@@ -169,13 +173,16 @@ namespace DevExpress.XtraEditors
             get { return editValue; }
             set
             {
+                bool pushed = pushedByBinding;
+                pushedByBinding = false;
                 if (Equals(editValue, value) || (editValue == null && value is DBNull))
                 {
                     editValue = value;
                     return;
                 }
                 var e = new ChangingEventArgs(editValue, value);
-                properties.RaiseEditValueChanging(e);
+                if (!pushed)
+                    properties.RaiseEditValueChanging(e);
                 if (e.Cancel)
                 {
                     OnEditValueRejected();
