@@ -56,7 +56,7 @@ namespace DevExpress.XtraEditors
                         }
                     };
                 // The editor raises EditValueChanging for a value the user enters, not for one its binding pushes in.
-                if (e.Action == CollectionChangeAction.Add && binding != null)
+                if (e.Action == CollectionChangeAction.Add && binding != null && binding.PropertyName == "EditValue")
                     binding.Format += (b, c) => pushedByBinding = true;
                 // Nor does a path (e.g. Model.File) follow its binding source's current item, as .NET's does: its related
                 // source is read again from the new item.
