@@ -420,6 +420,44 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// The location editor's Method list, sized by the program to hold every mining method, drops down on the
+        /// screen: each method scrolled to in it stands on the screen to be clicked, and one reached with the keys is
+        /// picked with Enter.
+        /// </summary>
+        [Fact]
+        public void EveryMiningMethodCanBeReachedInTheMethodList()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "methods.msx"), ScenarioConfigurations.Underground, true);
+            var location = new LocationDefinition { Name = "Stope1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining };
+            scenario.ScheduleDefinition.Locations.Add(location);
+            using (var form = new Form { StartPosition = FormStartPosition.Manual, Bounds = Screen.PrimaryScreen.WorkingArea })
+            using (var editor = LocationEditorOn(scenario, location))
+            {
+                editor.Dock = DockStyle.Fill;
+                form.Controls.Add(editor);
+                form.Show();
+                var method = (DevExpress.XtraEditors.LookUpEdit)typeof(LocationEditor).GetField("lookUpEditMethod", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                method.ShowPopup();
+                var list = method.PopupForm.Controls.OfType<ListView>().Single();
+                Assert.True(list.Items.Count > 40);
+                foreach (ListViewItem item in list.Items)
+                {
+                    item.EnsureVisible();
+                    Assert.True(Screen.PrimaryScreen.WorkingArea.Contains(list.RectangleToScreen(item.Bounds)), item.Text);
+                }
+                // Each key as the message loop hands it on.
+                foreach (Keys key in new[] { Keys.End, Keys.Enter })
+                {
+                    var down = Message.Create(list.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+                    if (!list.PreProcessMessage(ref down))
+                        typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { down });
+                }
+                Assert.False(method.IsPopupOpen);
+                Assert.Equal(Enum.GetValues(typeof(LocationDefinition.MiningMethods)).Cast<LocationDefinition.MiningMethods>().Last(), method.EditValue);
+            }
+        }
+
+        /// <summary>
         /// The 3-D steps' filter box (its list holds the filters entered before) opens no empty drop-down.
         /// </summary>
         [Fact]

@@ -41,7 +41,8 @@ namespace DevExpress.XtraEditors.Popup
                 if (index >= 0)
                     Pick(index);
             };
-            listBox.ListBox.KeyDown += (s, e) =>
+            // The form sees keys first (KeyPreview) and closes on Enter: the highlighted item is picked before that.
+            KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter && listBox.SelectedIndex >= 0)
                 {

@@ -39,7 +39,8 @@ namespace DevExpress.XtraEditors.Popup
                 if (item != null)
                     Pick(item.Index);
             };
-            list.KeyDown += (s, e) =>
+            // The form sees keys first (KeyPreview) and closes on Enter: the highlighted row is picked before that.
+            KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter && list.SelectedIndices.Count > 0)
                 {
@@ -51,12 +52,14 @@ namespace DevExpress.XtraEditors.Popup
         }
 
         /// <summary>Shown at its size, the last column takes the width the others leave, as the real drop-down's
-        /// columns fill it.</summary>
+        /// columns fill it; then the current row is scrolled into view (Mono's list scrolls only once shown).</summary>
         public override void ShowPopupForm()
         {
             if (list.Columns.Count > 0)
                 list.Columns[list.Columns.Count - 1].Width += Math.Max(0, list.ClientSize.Width - list.Columns.Cast<ColumnHeader>().Sum(c => c.Width));
             base.ShowPopupForm();
+            if (list.SelectedIndices.Count > 0)
+                list.EnsureVisible(list.SelectedIndices[0]);
         }
 
         public new LookUpEditBase OwnerEdit { get { return (LookUpEditBase)base.OwnerEdit; } }
@@ -119,7 +122,6 @@ namespace DevExpress.XtraEditors.Popup
             {
                 list.Items[index].Selected = true;
                 list.Items[index].Focused = true;
-                list.EnsureVisible(index);
             }
             if (props.BestFitMode != BestFitMode.None && list.Items.Count > 0)
                 list.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);

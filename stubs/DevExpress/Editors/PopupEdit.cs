@@ -198,8 +198,14 @@ namespace DevExpress.XtraEditors
             Rectangle editor = Parent != null ? Parent.RectangleToScreen(Bounds) : new Rectangle(Point.Empty, Size);
             Rectangle screen = Screen.FromRectangle(editor).WorkingArea;
             var r = new Rectangle(editor.Left, editor.Bottom, size.Width, size.Height);
-            if (r.Bottom > screen.Bottom && editor.Top - size.Height >= screen.Top)
-                r.Y = editor.Top - size.Height;
+            // Too tall for the room below, it opens on the side with more room, no taller than that room (its list scrolls).
+            int above = editor.Top - screen.Top, below = screen.Bottom - editor.Bottom;
+            if (r.Bottom > screen.Bottom)
+            {
+                r.Height = Math.Min(r.Height, Math.Max(above, below));
+                if (above > below)
+                    r.Y = editor.Top - r.Height;
+            }
             if (r.Right > screen.Right)
                 r.X = Math.Max(screen.Left, screen.Right - r.Width);
             return r;
