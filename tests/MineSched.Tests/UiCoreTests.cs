@@ -504,6 +504,24 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AnimationOptionsShowTheImageCaptureModeAndAClickSetsIt()
+        {
+            var reference = new ScenarioReference(null, new Workflow());
+            reference.CurrentScenario = SchedulingHelper.ReadMineSchedScenario(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario"), null, () => null);
+            var settings = reference.CurrentScenario.DefaultSettings.AnimationSettings;
+            using (var form = new Form())
+            {
+                var options = new MineSched.UI.Production.Results.Detail.AnimateOptions { Dock = DockStyle.Fill, ScenarioReference = reference };
+                form.Controls.Add(options);
+                form.Show();
+                var mode = (DevExpress.XtraEditors.RadioGroup)options.GetType().GetField("radioGroupImageCaptureMode", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options);
+                Assert.Equal(0, mode.SelectedIndex);  // Steps, the scenario's
+                mode.SelectedIndex = 1;  // as a click on the second item does
+                Assert.Equal(AnimationSettings.ImageCaptureModeEnum.Frames, settings.ImageCaptureMode);
+            }
+        }
+
+        [Fact]
         public void AStepShownForTheFirstTimeLeavesTheOpenedScenarioUnmodified()
         {
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario");
