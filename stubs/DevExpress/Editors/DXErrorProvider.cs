@@ -55,10 +55,12 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     }
 
     /// <summary>Shows errors beside controls: set by hand, or read from the IDXDataErrorInfo of the
-    /// current item of a bound data source.</summary>
+    /// current item of a bound data source. A hidden control keeps its error, but its icon is shown
+    /// only while the control is (Mono's ErrorProvider shows it for hidden controls too).</summary>
     public class DXErrorProvider : ErrorProvider
     {
         private readonly Dictionary<Control, ErrorType> errorTypes = new Dictionary<Control, ErrorType>();
+        private readonly Dictionary<Control, string> errorTexts = new Dictionary<Control, string>();
         private readonly Dictionary<ErrorType, Icon> icons = new Dictionary<ErrorType, Icon>();
         private object dataSource;
         private string dataMember = string.Empty;
@@ -120,12 +122,28 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             if (string.IsNullOrEmpty(errorText) || errorType == ErrorType.None)
             {
                 errorTypes.Remove(control);
+                errorTexts.Remove(control);
                 base.SetError(control, string.Empty);
                 return;
             }
             errorTypes[control] = errorType;
+            errorTexts[control] = errorText;
             ShowIcon(errorType);
-            base.SetError(control, errorText);
+            control.VisibleChanged -= OnControlVisibleChanged;
+            control.VisibleChanged += OnControlVisibleChanged;
+            OnControlVisibleChanged(control, EventArgs.Empty);
+        }
+
+        public new string GetError(Control control)
+        {
+            string errorText;
+            return control != null && errorTexts.TryGetValue(control, out errorText) ? errorText : string.Empty;
+        }
+
+        private void OnControlVisibleChanged(object sender, EventArgs e)
+        {
+            var control = (Control)sender;
+            base.SetError(control, control.Visible ? GetError(control) : string.Empty);
         }
 
         public void SetErrorType(Control control, ErrorType errorType)
@@ -141,6 +159,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public void ClearErrors()
         {
             errorTypes.Clear();
+            errorTexts.Clear();
             base.Clear();
         }
 
@@ -155,7 +174,9 @@ namespace DevExpress.XtraEditors.DXErrorProvider
                     case ErrorType.Warning: icon = SystemIcons.Warning; break;
                     default: icon = SystemIcons.Error; break;
                 }
-                icon = new Icon(icon, 16, 16);
+                // Scaled by hand: Mono's system icons have no 16x16 image, and a 32x32 icon is cut to the
+                // 16x16 window the default icon gave a control whose error was cleared first.
+                icon = Icon.FromHandle(new Bitmap(icon.ToBitmap(), 16, 16).GetHicon());
                 icons[errorType] = icon;
             }
             // One provider shows one icon: the most severe type set last wins.
