@@ -258,6 +258,24 @@ namespace MineSched.Tests
             }
         }
         /// <summary>
+        /// A model's attribute box (Geological models: material, density) drops down on the row of its attribute,
+        /// not on the first row.
+        /// </summary>
+        [Fact]
+        public void AttributeBoxDropsDownOnItsAttribute()
+        {
+            using (var form = new Form())
+            {
+                var edit = new AttributeLookupEdit();
+                form.Controls.Add(edit);
+                form.Show();
+                edit.Properties.DataSource = new[] { "DX", "FE", "MAT", "SG" }.Select(n => new GeologicalModelAttribute(n, "integer", "")).ToList();
+                edit.EditValue = "MAT";
+                edit.ShowPopup();
+                Assert.Equal("MAT", ((GeologicalModelAttribute)edit.Properties.View.GetFocusedRow()).Name);
+            }
+        }
+        /// <summary>
         /// The Material classes toolbar's Show partials button, which has no caption and a blank glyph, shows the
         /// text of its tip, so there is something to click.
         /// </summary>

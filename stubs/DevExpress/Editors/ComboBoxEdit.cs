@@ -84,12 +84,6 @@ namespace DevExpress.XtraEditors.Popup
             return new Size(Math.Max(OwnerEdit.Width, 60), rows * itemHeight + 4);
         }
 
-        protected override void OnShown(EventArgs e)
-        {
-            base.OnShown(e);
-            listBox.Focus();
-        }
-
         private sealed class ListEntry
         {
             public ListEntry(object item, string text)

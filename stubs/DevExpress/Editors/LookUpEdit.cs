@@ -152,12 +152,6 @@ namespace DevExpress.XtraEditors.Popup
                 columns += column.Width;
             return new Size(Math.Max(width, Math.Min(columns + 4, 600)), header + rows * Math.Max(rowHeight, 16) + 6);
         }
-
-        protected override void OnShown(EventArgs e)
-        {
-            base.OnShown(e);
-            list.Focus();
-        }
     }
 }
 

@@ -15,7 +15,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors.Popup
 {
     /// <summary>The drop-down window of a popup editor.</summary>
-    public class PopupBaseForm : Form
+    public class PopupBaseForm : Form, IMessageFilter
     {
         private bool closing;
 
@@ -53,6 +53,9 @@ namespace DevExpress.XtraEditors.Popup
             Enabled = true;
             Show(OwnerEdit != null ? OwnerEdit.FindForm() : null);
             BringToFront();
+            // Its first control takes the keys (KeyDown below closes it on Escape and Enter).
+            SelectNextControl(null, true, true, true, false);
+            Application.AddMessageFilter(this);
         }
 
         public virtual void HidePopupForm()
@@ -61,6 +64,7 @@ namespace DevExpress.XtraEditors.Popup
             try
             {
                 Hide();
+                Application.RemoveMessageFilter(this);
             }
             finally
             {
@@ -95,6 +99,20 @@ namespace DevExpress.XtraEditors.Popup
         protected override void OnDeactivate(EventArgs e)
         {
             base.OnDeactivate(e);
+            CloseOnOuterClick();
+        }
+
+        /// <summary>A mouse press outside the drop-down and its editor closes it (without a window manager, as under
+        /// Xvfb, the drop-down is never activated, so never deactivated); the press goes on to its window.</summary>
+        bool IMessageFilter.PreFilterMessage(ref Message m)
+        {
+            if (m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207) // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN
+                CloseOnOuterClick();
+            return false;
+        }
+
+        private void CloseOnOuterClick()
+        {
             if (!closing && Visible && OwnerEdit != null && OwnerEdit.IsPopupOpen && !OwnerEdit.AllowMouseClick(null, MousePosition))
                 OwnerEdit.ClosePopup(PopupCloseMode.Normal);
         }
@@ -174,8 +192,9 @@ namespace DevExpress.XtraEditors
                 return;
             UpdatePopupForm();
             popupForm.Bounds = CalcPopupFormBounds(CalcPopupFormSize());
-            popupForm.ShowPopupForm();
+            // Popup before the form shows: a dialog a handler shows (a task's progress) leaves no control focused.
             Properties.RaisePopup(EventArgs.Empty);
+            popupForm.ShowPopupForm();
         }
 
         /// <summary>Fills the popup form with the current value before it shows.</summary>

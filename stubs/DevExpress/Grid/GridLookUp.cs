@@ -114,12 +114,6 @@ namespace DevExpress.XtraEditors.Popup
             int rows = Math.Max(1, Math.Min(view != null ? view.RowCount : 1, 10));
             return new Size(width, (rows + 1) * (Font.Height + 8) + 8);
         }
-
-        protected override void OnShown(EventArgs e)
-        {
-            base.OnShown(e);
-            grid.Focus();
-        }
     }
 }
 

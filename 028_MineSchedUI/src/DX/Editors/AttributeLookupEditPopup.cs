@@ -18,8 +18,8 @@ namespace MineSched.UI.DX.Editors
 {
 	/// <summary>
 	/// The contents of an AttributeLookupEdit's drop-down: a grid of the attributes in the repository
-	/// item's data source. The list is refreshed through UpdateDataSource each time the popup opens;
-	/// picking a row (click, or Enter) makes its name the edit value and closes the popup.
+	/// item's data source. The list is refreshed through UpdateDataSource each time the popup opens, the
+	/// edit value's row focused; picking a row (click, or Enter) makes its name the edit value and closes the popup.
 	/// </summary>
 	[System.ComponentModel.ToolboxItem(false)]
 	public class AttributeLookupEditPopup : XtraUserControl
@@ -100,9 +100,17 @@ namespace MineSched.UI.DX.Editors
 		{
 			// A grid's in-place editor gets a copy of the column's item, this handler with it, and opens
 			// this popup: the list is refreshed through the settings of the editor that opened it, which
-			// raise UpdateDataSource with that editor as sender.
-			if (sender == _Container.OwnerEdit)
-				((AttributeLookupEdit)sender).Properties.DoUpdateDataSource();
+			// raise UpdateDataSource with that editor as sender. The refreshed list focuses its first row: the
+			// row of the editor's attribute is focused instead.
+			if (sender != _Container.OwnerEdit)
+				return;
+			((AttributeLookupEdit)sender).Properties.DoUpdateDataSource();
+			for (int i = 0; i < gridView.RowCount; i++)
+			{
+				var attribute = gridView.GetRow(gridView.GetVisibleRowHandle(i)) as INamedObject;
+				if (attribute != null && Equals(attribute.Name, _Container.OwnerEdit.EditValue))
+					gridView.FocusedRowHandle = gridView.GetVisibleRowHandle(i);
+			}
 		}
 
 		private void AcceptFocusedRow()
