@@ -168,6 +168,14 @@ namespace DevExpress.XtraEditors
                     calendar.SetDate(date);
             }
 
+            protected override void OnKeyDown(KeyEventArgs e)
+            {
+                // Enter takes the day the arrow keys moved to, as a click on it does
+                if (e.KeyCode == Keys.Enter)
+                    picked = calendar.SelectionStart.Date;
+                base.OnKeyDown(e);
+            }
+
             public override object ResultValue
             {
                 get
