@@ -504,6 +504,26 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AReportTypeSwitchedToBenchAndBackKeepsTheUsersPeriodLayout()
+        {
+            var report = new CustomReportDefinition { PeriodOrder = CustomReportPeriodOrder.Row };
+            report.CodeGroups.Add(new CustomReportCodeGroup());
+            using (var form = new Form())
+            {
+                var editor = new CustomReportEditor { DataSource = report, Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                var type = (DevExpress.XtraEditors.LookUpEdit)typeof(CustomReportEditor).GetField("lookUpEditReportType", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                var layout = (DevExpress.XtraEditors.LookUpEdit)typeof(CustomReportEditor).GetField("lookUpEditPeriodLayout", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+                type.EditValue = CustomReportType.Bench;  // as a pick in the type list does
+                Assert.Equal(CustomReportPeriodOrder.Column, layout.EditValue);
+                type.EditValue = CustomReportType.Summary;
+                Assert.Equal(CustomReportPeriodOrder.Row, report.PeriodOrder);
+                Assert.Equal(CustomReportPeriodOrder.Row, layout.EditValue);
+            }
+        }
+
+        [Fact]
         public void AnimationOptionsShowTheImageCaptureModeAndAClickSetsIt()
         {
             var reference = new ScenarioReference(null, new Workflow());

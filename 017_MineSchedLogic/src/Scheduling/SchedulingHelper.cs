@@ -303,7 +303,17 @@ namespace MineSched.Logic.Scheduling
             {
                 long position;
                 logPositions.TryGetValue(logFilename, out position);
-                using (var stream = new FileStream(logFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                FileStream opened;
+                try
+                {
+                    opened = new FileStream(logFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                }
+                catch (FileNotFoundException)
+                {
+                    // The script's runner deletes its log when the script ends: a log gone by now has nothing new.
+                    return;
+                }
+                using (var stream = opened)
                 {
                     // A shorter file is a new log: read it from the start.
                     if (stream.Length < position)

@@ -28,7 +28,7 @@ namespace DevExpress.XtraEditors
         private BaseEditViewInfo viewInfo;
         private BaseEditPainter painter;
         private bool passingValueOn;
-        private bool pushedByBinding;
+        private Binding pushedBy;
 
         public BaseEdit()
         {
@@ -57,7 +57,7 @@ namespace DevExpress.XtraEditors
                     };
                 // The editor raises EditValueChanging for a value the user enters, not for one its binding pushes in.
                 if (e.Action == CollectionChangeAction.Add && binding != null && binding.PropertyName == "EditValue")
-                    binding.Format += (b, c) => pushedByBinding = true;
+                    binding.Format += (b, c) => pushedBy = binding;
                 // Nor does a path (e.g. Model.File) follow its binding source's current item, as .NET's does: its related
                 // source is read again from the new item.
                 var parent = binding == null ? null : binding.DataSource as BindingSource;
@@ -173,15 +173,15 @@ namespace DevExpress.XtraEditors
             get { return editValue; }
             set
             {
-                bool pushed = pushedByBinding;
-                pushedByBinding = false;
+                Binding pushed = pushedBy;
+                pushedBy = null;
                 if (Equals(editValue, value) || (editValue == null && value is DBNull))
                 {
                     editValue = value;
                     return;
                 }
                 var e = new ChangingEventArgs(editValue, value);
-                if (!pushed)
+                if (pushed == null)
                     properties.RaiseEditValueChanging(e);
                 if (e.Cancel)
                 {
@@ -191,7 +191,21 @@ namespace DevExpress.XtraEditors
                 oldEditValue = editValue;
                 editValue = e.NewValue;
                 IsModified = true;
-                OnEditValueChanged();
+                // Nor does a binding write back the value it pushed in, as Mono's does on EditValueChanged where .NET's
+                // ignores its own push: a shown value that differs from the one stored (a Bench report's periods in
+                // columns) would overwrite it.
+                DataSourceUpdateMode mode = pushed == null ? DataSourceUpdateMode.Never : pushed.DataSourceUpdateMode;
+                if (pushed != null)
+                    pushed.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                try
+                {
+                    OnEditValueChanged();
+                }
+                finally
+                {
+                    if (pushed != null)
+                        pushed.DataSourceUpdateMode = mode;
+                }
             }
         }
 
