@@ -984,7 +984,8 @@ namespace DevExpress.XtraVerticalGrid.Painters
             DrawInfo = new VGridDrawInfo(cache);
             VGridControl grid = vi.Grid;
             Graphics g = cache.Graphics;
-            g.Clear(grid.Appearance.Empty.Options.UseBackColor ? grid.Appearance.Empty.BackColor : grid.BackColor);
+            // An empty colour sets none (Clear would paint it black).
+            g.Clear(grid.Appearance.Empty.Options.UseBackColor && !grid.Appearance.Empty.BackColor.IsEmpty ? grid.Appearance.Empty.BackColor : grid.BackColor);
             int y = 0;
             foreach (BaseRow row in grid.VisibleRows)
             {
