@@ -459,7 +459,7 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void NewCodeGroupTabAddsOneGroupAndAReportSwitchFromTheLastGroupKeepsIt()
+        public void NewCodeGroupTabAddsAndShowsOneGroupAndAReportSwitchFromTheLastGroupKeepsIt()
         {
             var report = new CustomReportDefinition();
             report.CodeGroups.Add(new CustomReportCodeGroup());
@@ -473,6 +473,7 @@ namespace MineSched.Tests
                 var tabs = (XtraTabControl)typeof(CustomReportEditor).GetField("tabsCodeGroups", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
                 tabs.SelectedIndex = tabs.TabCount - 1;  // a click on the new group's tab
                 Assert.Equal(2, report.CodeGroups.Count);
+                Assert.Equal(1, tabs.SelectedIndex);  // the new group's page shows
                 tabs.SelectedIndex = tabs.TabCount - 1;  // again: a third group
                 tabs.SelectedIndex = 2;
                 editor.DataSource = other;

@@ -379,7 +379,9 @@ namespace DevExpress.XtraTab
             }
             var args = new TabPageChangingEventArgs(lastSelected, page);
             SelectedPageChanging?.Invoke(this, args);
-            e.Cancel = args.Cancel;
+            // A handler that selects another page and cancels this change keeps that page, where Mono would put the old
+            // index back: the change goes on, to the page selected.
+            e.Cancel = args.Cancel && lastSelected == args.PrevPage;
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
