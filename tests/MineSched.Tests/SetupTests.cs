@@ -116,6 +116,21 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ClosingTheWindowLeavesTheMiningActivitysShownDefaultNameUnset()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "actclose.msx"), ScenarioConfigurations.Surface, true);
+            var mining = scenario.ScheduleDefinition.ActivitySetup.MiningActivity;
+            using (var form = new DevExpress.XtraEditors.XtraForm())
+            {
+                var reference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario };
+                form.Controls.Add(new MineSched.UI.SetupSchedule.Activities.ActivityEditor { ScenarioReference = reference, DataSource = mining });
+                form.Show();
+                form.Close();
+                Assert.Null(mining.CustomName);
+            }
+        }
+
+        [Fact]
         public void GeologicalModelPickedForALocationReachesTheLocation()
         {
             var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "locmodel.msx"), ScenarioConfigurations.Underground, true);

@@ -60,6 +60,24 @@ namespace DevExpress.XtraEditors
             if (Enabled && focusedBefore != null && focusedBefore.CanFocus)
                 focusedBefore.Focus();
         }
+
+        /// <summary>Closing validates the focused editor only, as .NET's Form does (Validate(true)); Mono's validates every
+        /// child, shown or not, so a hidden step's editor wrote on File > Exit (the Activities step's name box gave the mining
+        /// activity its shown default name, and Exit asked to save a scenario nobody had changed).</summary>
+        public override bool ValidateChildren()
+        {
+            return ValidateFocusedEdit(this);
+        }
+
+        internal static bool ValidateFocusedEdit(ContainerControl container)
+        {
+            Control active = container.ActiveControl;
+            while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
+                active = ((ContainerControl)active).ActiveControl;
+            while (active != null && !(active is BaseEdit))
+                active = active.Parent;
+            return active == null || ((BaseEdit)active).DoValidate();
+        }
     }
 
     public class XtraUserControl : UserControl, ISupportLookAndFeel
@@ -83,12 +101,7 @@ namespace DevExpress.XtraEditors
         /// a bound editor passes a picked value on to its source (a binding writes at validation by default).</summary>
         public new bool Validate()
         {
-            Control active = ActiveControl;
-            while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
-                active = ((ContainerControl)active).ActiveControl;
-            while (active != null && !(active is BaseEdit))
-                active = active.Parent;
-            return active == null || ((BaseEdit)active).DoValidate();
+            return XtraForm.ValidateFocusedEdit(this);
         }
     }
 
