@@ -232,6 +232,35 @@ namespace MineSched.Tests
             }
         }
 
+        [Fact]
+        public void EvaluatePaneShowsTheStoredPartialPercentagesAboveTheChartsOnceHeadingsAreSelected()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(folder, "partials.msx"), ScenarioConfigurations.Underground, true);
+            // A heading on a model not yet prepared, so Update is offered.
+            var heading = MakeHeading("H1", 20, new Profile { Name = "4x4", Type = ProfileType.Rectangle, Width = 4, Height = 4 }, new CSVModelSource(scenario.ScheduleDefinition) { Name = "Model" });
+            scenario.ScheduleDefinition.DevelopmentSetup.Design.Headings = new[] { heading };
+            scenario.ScheduleDefinition.DevelopmentSetup.UsePartialPercentages = true;
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { FilteredScheduleSetup = model.FilteredScheduleSetup, Selection = model.FilteredSelection })
+            using (var form = new System.Windows.Forms.Form { ClientSize = new System.Drawing.Size(440, 600) })
+            {
+                var pane = new EvaluateChartsPane { Dock = System.Windows.Forms.DockStyle.Fill, Canvas = canvas, ScenarioReference = reference };
+                form.Controls.Add(pane);
+                form.Show();
+                model.FilteredSelection.SetSelectionSingle(heading, SelectionAction.Set);
+                typeof(EvaluateChartsPane).GetMethod("RefreshDataForSelection", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pane, null);
+                Func<string, System.Windows.Forms.Control> control = name => (System.Windows.Forms.Control)typeof(EvaluateChartsPane)
+                    .GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(pane);
+
+                // The strip stands above the charts at its group's height, its ticked box showing the precision box.
+                Assert.Equal(new[] { 0, 28, 28 }, new[] { control("layoutControl1").Top, control("layoutControl1").Height, control("xtraTabControl1").Top });
+                Assert.True(control("layoutControl1").Visible);
+                Assert.True(control("textEditPartialsPrecision").Visible);
+            }
+        }
+
         private class RoundedComparer : IEqualityComparer<double>
         {
             public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-3;

@@ -605,9 +605,6 @@ namespace MineSched.UI.Development
         /// </summary>
         void DoUpdateVisibleComponents()
         {
-            //Grey or ungrey if partial option is checked
-            groupPartialsPrecision.Visibility = checkEditUsePartials.Visible && checkEditUsePartials.Checked ? LayoutVisibility.Always : LayoutVisibility.Never;
-
             xtraTabControl1.BeginUpdate();
             
             Heading[] selectedHeadings = SelectedHeadings.ToArray();
@@ -644,6 +641,9 @@ namespace MineSched.UI.Development
 
             //hide partials options if there's no selection, or the 'errors' tab is selected
             layoutControl1.Visible = selectedHeadings.Any() && xtraTabControl1.SelectedTabPage != xtraTabPageErrors;
+
+            //Grey or ungrey if partial option is checked
+            groupPartialsPrecision.Visibility = checkEditUsePartials.Visible && checkEditUsePartials.Checked ? LayoutVisibility.Always : LayoutVisibility.Never;
         }
 
         private void ItemCopyReportData_Click(object sender, EventArgs e)

@@ -691,7 +691,7 @@ namespace DevExpress.XtraLayout
                     width = Math.Max(width, item.Location.X + (item.IsFixed(true) ? item.Size.Width : item.MinSize.Width));
                     height = Math.Max(height, item.Location.Y + (item.IsFixed(false) ? item.Size.Height : item.MinSize.Height));
                 }
-                return new Size(width + chrome.Left + chrome.Right, (expanded ? height : 0) + chrome.Top + chrome.Bottom);
+                return new Size(width + chrome.X + chrome.Width, (expanded ? height : 0) + chrome.Y + chrome.Height);
             }
         }
 
