@@ -194,17 +194,20 @@ namespace DevExpress.XtraEditors
                 // Nor does a binding write back the value it pushed in, as Mono's does on EditValueChanged where .NET's
                 // ignores its own push: a shown value that differs from the one stored (a Bench report's periods in
                 // columns) would overwrite it.
-                DataSourceUpdateMode mode = pushed == null ? DataSourceUpdateMode.Never : pushed.DataSourceUpdateMode;
-                if (pushed != null)
-                    pushed.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                if (pushed == null)
+                {
+                    OnEditValueChanged();
+                    return;
+                }
+                DataSourceUpdateMode mode = pushed.DataSourceUpdateMode;
+                pushed.DataSourceUpdateMode = DataSourceUpdateMode.Never;
                 try
                 {
                     OnEditValueChanged();
                 }
                 finally
                 {
-                    if (pushed != null)
-                        pushed.DataSourceUpdateMode = mode;
+                    pushed.DataSourceUpdateMode = mode;
                 }
             }
         }
