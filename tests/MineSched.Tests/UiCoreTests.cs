@@ -543,6 +543,22 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void GraphicalBlocksDrapeBoxFillsItsRoomOnceItsWindowIsMade()
+        {
+            using (var form = new Form { ClientSize = new Size(418, 298) })
+            {
+                var blocks = new MineSched.UI.Production.Results.Detail.GraphicalOutputBlocks { Dock = DockStyle.Fill };
+                var drape = (Control)blocks.GetType().GetField("checkEditDrapeBlocksOnDTMs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(blocks);
+                form.Controls.Add(blocks);
+                // Laid out 0 wide in the panel's first 150 x 150; shown at the panel's designed size, it fills its 17 px of room
+                // (it is designed 20 wide), not the 1 px Mono made of the 0 when it made its window.
+                form.Show();
+                Application.DoEvents();
+                Assert.Equal(17, drape.Width);
+            }
+        }
+
+        [Fact]
         public void AStepShownForTheFirstTimeLeavesTheOpenedScenarioUnmodified()
         {
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "minimal.scenario");

@@ -312,7 +312,7 @@ namespace DevExpress.XtraLayout
     public class LayoutControlItem : BaseLayoutItem
     {
         private Control control;
-        private Size ownSize;
+        private Size ownSize, placed;
         private bool placing;
 
         public LayoutControlItem() { }
@@ -336,10 +336,12 @@ namespace DevExpress.XtraLayout
             }
         }
 
-        /// <summary>The control's own size is what it was given (designer, resources, code), not what a narrow layout left it.</summary>
+        /// <summary>The control's own size is what it was given (designer, resources, code), not what a narrow layout left it,
+        /// nor the 1 pixel Mono's window layer makes of a side the layout left 0 when it creates the control's window.</summary>
         private void OnControlSizeChanged(object sender, EventArgs e)
         {
-            if (!placing)
+            Size held = new Size(Math.Max(1, placed.Width), Math.Max(1, placed.Height));
+            if (!placing && (held == placed || control.Size != held || !control.IsHandleCreated))
                 ownSize = control.Size;
         }
 
@@ -437,6 +439,7 @@ namespace DevExpress.XtraLayout
             if (control.Parent != Owner && Owner != null)
                 Owner.Controls.Add(control);
             placing = true;
+            placed = target.Size;
             control.Bounds = target;
             placing = false;
             control.Visible = true;
