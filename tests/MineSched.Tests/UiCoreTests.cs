@@ -17,6 +17,7 @@ using MineSched.UI.DX.Grids;
 using MineSched.UI.DX.RunTimeCustomisation;
 using MineSched.UI.Production.DataSetup;
 using MineSched.UI.Production.Results;
+using MineSched.UI.Production.Results.Detail;
 using MineSched.UI.Production.ScheduleDashboard;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -553,6 +554,23 @@ namespace MineSched.Tests
             using (new UserParametersPanel { ScenarioReference = reference })
             {
                 Assert.False(reference.IsScenarioModified());
+            }
+        }
+
+        [Fact]
+        public void LocationGeometryDialogListsTheLocationsItIsHanded()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "geometry.msx"), ScenarioConfigurations.Surface, true);
+            scenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "PitA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining });
+            scenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "PitB", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.SurfaceMining });
+            var reference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario };
+            using (var dialog = new LocationGeometryForm(reference))
+            {
+                // As GraphicalOutputGemsEOP.EditLocationGeometry hands them before ShowDialog.
+                dialog.Geometry = scenario.ScheduleDefinition.Locations.Select(l => new LocationGeometryItem(l));
+                dialog.Show();
+                var view = (GridView)((GridControl)dialog.Controls.Find("gridControl1", true).Single()).MainView;
+                Assert.Equal(new[] { "PitA", "PitB" }, Enumerable.Range(0, view.RowCount).Select(i => ((LocationGeometryItem)view.GetRow(i)).Name));
             }
         }
 

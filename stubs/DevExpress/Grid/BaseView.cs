@@ -340,6 +340,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private FilterCriteria filterCriteria;
         private int refreshing;
         private bool dataPending;
+        private int readCount;
 
         protected ColumnView()
         {
@@ -757,11 +758,19 @@ namespace DevExpress.XtraGrid.Views.Base
                 LayoutChanged();
         }
 
+        /// <summary>Once loaded (first shown), reads the rows anew where the list changed since they were read without telling (a plain list filled after binding).</summary>
+        protected override void OnLoaded()
+        {
+            if (ListCount != readCount)
+                RefreshData();
+        }
+
         /// <summary>Filters, sorts and groups the data source's rows.</summary>
         private void BuildRows()
         {
             var rows = new List<int>();
             int count = ListCount;
+            readCount = count;
             for (int i = 0; i < count; i++)
                 if (IsListRowVisible(i))
                     rows.Add(i);
