@@ -97,6 +97,13 @@ namespace DevExpress.XtraEditors
 
         bool ISupportLookAndFeel.IgnoreChildren { get { return false; } }
 
+        /// <summary>Shift+Tab onto this control goes on to its last control, as in .NET; Mono's SelectNextControl selects
+        /// with forward always true (its ProcessDialogKey reads the Shift key for the direction), so it came to the first.</summary>
+        protected override void Select(bool directed, bool forward)
+        {
+            base.Select(directed, forward && (ModifierKeys & Keys.Shift) == 0);
+        }
+
         /// <summary>Validates the focused editor, as .NET's ContainerControl.Validate does (Mono's does nothing), so that
         /// a bound editor passes a picked value on to its source (a binding writes at validation by default).</summary>
         public new bool Validate()
@@ -307,6 +314,12 @@ namespace DevExpress.XtraEditors
         }
 
         public event EventHandler SplitterPositionChanged;
+
+        /// <summary>Shift+Tab onto the container goes on to its last control (see XtraUserControl.Select).</summary>
+        protected override void Select(bool directed, bool forward)
+        {
+            base.Select(directed, forward && (ModifierKeys & Keys.Shift) == 0);
+        }
 
         public SplitGroupPanel Panel1 { get { return panel1; } }
 
