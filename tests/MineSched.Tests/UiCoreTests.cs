@@ -548,7 +548,7 @@ namespace MineSched.Tests
         {
             using (var form = new Form { ClientSize = new Size(418, 298) })
             {
-                var blocks = new MineSched.UI.Production.Results.Detail.GraphicalOutputBlocks { Dock = DockStyle.Fill };
+                var blocks = new GraphicalOutputBlocks { Dock = DockStyle.Fill };
                 var drape = (Control)blocks.GetType().GetField("checkEditDrapeBlocksOnDTMs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(blocks);
                 form.Controls.Add(blocks);
                 // Laid out 0 wide in the panel's first 150 x 150; shown at the panel's designed size, it fills its 17 px of room
