@@ -264,6 +264,10 @@ namespace MineSched.Tests
                 catch (IOException)
                 {
                 }
+                // Stopped before the next accept: Mono's listener says it is not listening.
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
     }
