@@ -341,7 +341,8 @@ namespace DevExpress.XtraLayout
         private void OnControlSizeChanged(object sender, EventArgs e)
         {
             Size held = new Size(Math.Max(1, placed.Width), Math.Max(1, placed.Height));
-            if (!placing && (held == placed || control.Size != held || !control.IsHandleCreated))
+            bool heldByWindow = held != placed && control.Size == held && control.IsHandleCreated;
+            if (!placing && !heldByWindow)
                 ownSize = control.Size;
         }
 
