@@ -890,7 +890,9 @@ namespace Diagram.GDI
             }
             else
             {
-                // DownLocation and DownDiagramLocation keep their previous values in this branch.
+                // DownLocation is re-anchored here; DownDiagramLocation keeps its previous value
+                // in this branch.
+                DownLocation = e.Location;
                 this.mouseDragged = false;
                 this.panning = false;
                 this.zooming = false;
@@ -1690,6 +1692,7 @@ namespace Diagram.GDI
             Link l = link as Link;
             if (l != null)
             {
+                SetElementSelected(l, false);
                 _Links.Remove(l);
                 _Elements.Remove(l);
                 l.Dispose();

@@ -114,6 +114,19 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void RemovingANodeDeselectsItsSelectedLink()
+        {
+            IDiagramNode pit, mill;
+            var diagram = CreateDiagram(out pit, out mill);
+            diagram.SetElementSelected(diagram.Elements.OfType<ILink>().Single(), true);
+
+            diagram.RemoveNode(mill);
+
+            Assert.Empty(diagram.SelectedElements);
+            Assert.Empty(diagram.SelectedObjects);
+        }
+
+        [Fact]
         public void AddLinkToolCreatesTheLinkDroppedOnANode()
         {
             IDiagramNode pit, mill;
