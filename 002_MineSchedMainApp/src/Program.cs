@@ -207,7 +207,7 @@ namespace MineSched.MainApp
 
         private static void PublishOnMainThread(Exception exception)
         {
-            if (startupForm.InvokeRequired)
+            if (startupForm != null && startupForm.InvokeRequired)
                 startupForm.Invoke(new ExceptionDelegate(HandleException), new object[] { exception });
             else
                 HandleException(exception);
