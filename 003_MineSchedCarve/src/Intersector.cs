@@ -91,7 +91,7 @@ namespace MineSched.Carve
             // temp file path.
             name = EnsureUniqueOperandName(name);
             var ret = new IntersectOperand(mesh, CreateTempPlyFile(name));
-            operands[name] = ret;
+            lock (operandNameLock) operands[name] = ret;
             return ret;
         }
 
@@ -99,7 +99,7 @@ namespace MineSched.Carve
         {
             name = EnsureUniqueOperandName(name);
             var ret = new IntersectOperand(mesh, CreateTempPlyFile(name));
-            operands[name] = ret;
+            lock (operandNameLock) operands[name] = ret;
             return ret;
         }
 
@@ -107,7 +107,7 @@ namespace MineSched.Carve
         {
             name = EnsureUniqueOperandName(name);
             var ret = new IntersectOperand(box, CreateTempPlyFile(name));
-            operands[name] = ret;
+            lock (operandNameLock) operands[name] = ret;
             return ret;
         }
 
@@ -130,6 +130,7 @@ namespace MineSched.Carve
                     // "pit2", rather than "pit12".
                     name = origName + (++i).ToString();
                 }
+                operands[name] = null;
             }
             return name;
         }
