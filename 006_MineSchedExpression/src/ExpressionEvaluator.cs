@@ -26,6 +26,10 @@ namespace MineSched.Expression
         /// </summary>
         private Dictionary<string, Func<CombinedQuantity, double?>> functionCache = 
             new Dictionary<string, Func<CombinedQuantity, double?>>(StringComparer.InvariantCultureIgnoreCase);
+        /// <summary>
+        /// Parameters of the outermost user calculation being evaluated; nested calculations use them.
+        /// </summary>
+        private ScheduleParameters currentParameters;
         #endregion
 
         /// <summary>
@@ -184,10 +188,19 @@ namespace MineSched.Expression
             {
                 function = quantity =>
                 {
-                    // Built-in parameters are written before each evaluation because the
-                    // expression instance is shared.
-                    SetUpBuiltInParameters(expr, parameters);
-                    return Calculate(expr, quantity);
+                    var outer = currentParameters;
+                    currentParameters = outer ?? parameters;
+                    try
+                    {
+                        // Built-in parameters are written before each evaluation because the
+                        // expression instance is shared.
+                        SetUpBuiltInParameters(expr, currentParameters);
+                        return Calculate(expr, quantity);
+                    }
+                    finally
+                    {
+                        currentParameters = outer;
+                    }
                 };
             }
             else
@@ -292,7 +305,8 @@ namespace MineSched.Expression
                 if (!alreadyEvaluated.TryGetValue(name, out value))
                 {
                     // Names are resolved with default parameters, so period names read through the
-                    // container give zero.
+                    // container give zero; a user calculation read here takes the parameters of
+                    // the outermost calculation being evaluated.
                     var function = calculator.GetFunctionForQuality(name, new ScheduleParameters());
                     value = function(quantity);
                     alreadyEvaluated[name] = value;

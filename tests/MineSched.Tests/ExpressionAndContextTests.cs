@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using MineSched.Exceptions;
 using MineSched.Expression;
+using MineSched.Results;
+using MineSched.Results.Helpers.Material;
+using MineSched.Results.Types.MaterialTypes;
 using Xunit;
 
 namespace MineSched.Tests
@@ -46,6 +49,18 @@ namespace MineSched.Tests
             Assert.Null(MaterialExpressionFactory.Create("abs(GOLD)", table));
             Assert.Null(MaterialExpressionFactory.Create("CU ** 2", table));
             Assert.True(MaterialExpressionFactory.Create("CU * (MASS", table).HasErrors());
+        }
+
+        [Fact]
+        public void UserCalculationReadByAnotherTakesThePeriodOfTheOuterOne()
+        {
+            var total = new UserCalculation("TOTAL", "PER_PERIOD + 1");
+            var evaluator = new ExpressionEvaluator(new Quality[0], new NumericUserParameter[0],
+                new[] { new UserCalculation("PER_PERIOD", "PERIOD * 2"), total });
+
+            // In period 3 PER_PERIOD is 6, so TOTAL is 7.
+            var period3 = new ScheduleParameters(ScheduleResultsFactory.CreateScheduleResults().Reader.PeriodTable, 3);
+            Assert.Equal(7.0, evaluator.Evaluate(total, new CombinedQuantity(), period3));
         }
 
         [Fact]
