@@ -183,15 +183,15 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
         }
 
         /// <summary>
-        /// An empty or unparsable field value reads as 0. Parsing uses the current culture, while
-        /// SetNumericField writes in invariant culture.
+        /// An empty or unparsable field value reads as 0. Parsing uses invariant culture, matching
+        /// SetNumericField.
         /// </summary>
         public double GetNumericField(NumericFieldId field)
         {
             MSProject.PjField pfield = MSPHelpers.ConvertNumericFieldToProjectField(field);
             string strValue = task.GetField(pfield);
             double value;
-            if (!double.TryParse(strValue, out value))
+            if (!double.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
                 return 0;
             return value;
         }
