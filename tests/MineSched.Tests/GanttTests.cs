@@ -9,6 +9,7 @@ using MineSched.GanttChartConverter.Schedule;
 using MineSched.Results;
 using MineSched.Results.Helpers.Material;
 using MineSched.Results.Types.ActivityTypes;
+using MineSched.Results.Types.ActivityTypes.AncillaryActivityTypes;
 using MineSched.Results.Types.LocationTypes;
 using MineSched.Results.Types.LocationTypes.BlockTypes;
 using MineSched.Results.Types.LocationTypes.SubsetTypes;
@@ -107,6 +108,22 @@ namespace MineSched.Tests
             {
                 factory.Dispose();
             }
+        }
+
+        [Fact]
+        public void AGroupWithSeveralAncillaryActivitiesIsOneSubLocation()
+        {
+            var results = ScheduleResultsFactory.CreateScheduleResults();
+            var pit = new ProductionLocation("Pit", new SpatialLocationDescription());
+            results.Writer.LocationTable.AddProductionLocation(pit);
+            foreach (var activity in new[] { "Drill", "Blast" })
+            {
+                results.Writer.ActivityTable.AddGroupAncillaryActivity(
+                    new GroupAncillaryActivity(new ActivityType(activity, false), pit, "North", Quantity.FromAggregate(10, StandardMeasure.Length)));
+            }
+
+            var location = new GanttChartConverter.ResultsImpl.LocationTypes.ProductionLocationBySolids(results.Reader, pit);
+            Assert.Equal(new[] { "North" }, location.SubLocations.Select(s => s.Name));
         }
 
         [Fact]

@@ -41,9 +41,9 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes
 				// by a subset never makes a second row.
 				IEnumerable<GroupAncillaryActivity> solidActivities = this.Reader.ActivityTable.GroupAncillaryActivities
 					.Where(a => a.Location == this.ResultMiningLocation && !subsetLegacyNames.Contains(a.Group));
-				// One row per matching ancillary activity, so a group with several such activities
-				// gives duplicate sub-locations.
-				subLocations.AddRange(solidActivities.Select(a => new SubLocationWithOutBlockSubset(this.Reader, this.ResultMiningLocation, this.StringFileCache, a.Group)));
+				// One row per distinct group among the matching ancillary activities, so a group
+				// with several such activities still gives a single sub-location.
+				subLocations.AddRange(solidActivities.Select(a => a.Group).Distinct().Select(g => new SubLocationWithOutBlockSubset(this.Reader, this.ResultMiningLocation, this.StringFileCache, g)));
 							
 				return subLocations;
 			}			
