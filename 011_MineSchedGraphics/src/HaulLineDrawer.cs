@@ -53,9 +53,9 @@ namespace MineSched.Graphics
             get
             {
                 var allElements = AllElements.ToArray();
-                if (allElements.Any())
+                if (allElements.Any() && allElements.First().Points.Any())
                 {
-                    // First() throws if the first haul line has no points, unlike the result
+                    // The first haul line is used only when it has points, like the result
                     // drawer's null check.
                     var haulLinePoint = allElements.First().Points.First();
                     return haulLinePoint.ToVector3();
