@@ -127,14 +127,19 @@ namespace MineSched.Graphics
                 var oldHeading = e.OldValue as Heading;
                 if (oldHeading != null)
                 {
-                    // Only removed here; the parameter joins the new heading's list on the next
-                    // map rebuild.
-                    RemoveChangingParameter(e.Item);
+                    // Removed from the old heading's list; it joins the new heading's list below.
+                    List<HeadingParameter> oldList;
+                    if (headingToChangedParametersMap.TryGetValue(oldHeading, out oldList))
+                    {
+                        oldList.Remove(e.Item);
+                    }
+                    InvalidateDependentItems(oldHeading);
                 }
 
                 var newHeading = e.NewValue as Heading;
                 if (newHeading != null)
                 {
+                    AddCachedParameter(e.Item);
                     InvalidateDependentItems(newHeading);
                 }
             }
@@ -284,7 +289,7 @@ namespace MineSched.Graphics
 
         private void InitialParametersChanged(params HeadingParameter[] headingParameters)
         {
-            var headings = headingParameters.Select(p => p.Heading).ToArray();
+            var headings = headingParameters.Select(p => p.Heading).Where(h => h != null).ToArray();
             InvalidateDependentItems(headings);
         }
 

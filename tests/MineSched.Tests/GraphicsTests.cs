@@ -97,6 +97,20 @@ namespace MineSched.Tests
             public event EventHandler UpdatedLocationResources { add { } remove { } }
         }
 
+        [Fact]
+        public void HeadingsLoadWhileAParameterHasNoHeadingYet()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "parameters.msx"), ScenarioConfigurations.Underground, true);
+            var design = scenario.ScheduleDefinition.DevelopmentSetup.Design;
+            using (new HeadingParameterDrawer(new SceneCanvas(scenario), "parameterschanges"))
+            {
+                // A parameter row whose heading is not picked yet.
+                design.Parameters.Add(new HeadingParameter());
+                design.Headings = new[] { new Heading { Name = "Drive", Centreline = new Centreline("c", "d", new[] { new Vector3(0, 0, 0), new Vector3(0, 20, -5) }) } };
+                Assert.Single(design.InitialParameters);
+            }
+        }
+
         /// <summary>
         /// Two headings of an underground scenario, drawn by the scene into its canvas's 3-D view, and a
         /// heading, a location and a haulage result added after it.
