@@ -308,10 +308,11 @@ namespace MineSched.Graphics
 			var result = new List<GraphicsItems>();
 			
 			// remove any items that are no longer in our list of valid items to draw.
+			var knownItems = new HashSet<T>(allElementsLookup.Keys, new InstanceEqualityComparer<T>());
 			var orphanedGraphicsItems = 
 				new List<T>(
 					from i in itemGraphics.Keys
-					where !allElementsLookup.ContainsKey(i)
+					where !knownItems.Contains(i)
 				select i);
 			
 			foreach (T item in orphanedGraphicsItems)
