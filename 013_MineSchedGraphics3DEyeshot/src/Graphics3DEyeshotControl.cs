@@ -482,12 +482,12 @@ namespace MineSched.Graphics3DEyeshot
 			// Finds the rotation carrying -Z onto -directionToPoint, which also carries the
 			// block's +Z axis onto directionToPoint.
 			Vector3.GetAxisAndAngleToRotate(-1 * zPos, -1 * directionToPoint, out angle, out axis);
-			// Read right to left: shift the block down by headLength, rotate it, then move it to
-			// the target relative to Datum.
+			// Read right to left: shift the block down by tailLength plus headLength, rotate it,
+			// then move it to the target relative to Datum.
 			var rotation = new Translation(
 				(targetPoint - Datum).ToEyeshotVector3()) *
 				new Rotation(MathsExtensions.ToRadians(angle), axis.ToEyeshotVector3()) *
-				new Translation(0, 0, -headLength);
+				new Translation(0, 0, -(tailLength + headLength));
 
 			// Create a block reference with this orientation
 			var reference = new MineSchedBlockReference(rotation, arrowBlock.Name);
