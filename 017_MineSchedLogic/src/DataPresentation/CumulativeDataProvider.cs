@@ -68,7 +68,7 @@ namespace MineSched.Logic.DataPresentation
         {
             CumulativeDataProvider<T> compare = obj as CumulativeDataProvider<T>;
             return compare != null &&
-                   compare.GetType().IsAssignableFrom( typeof( CumulativeDataProvider<T> ) ) &&
+                   typeof( CumulativeDataProvider<T> ).IsAssignableFrom( compare.GetType() ) &&
                    ToString() == compare.ToString();
         }
 
