@@ -409,6 +409,28 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void EvaluateUpdateUnderACommaDecimalCultureReadsTheReportsDecimalPoints()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var scenario = MakeBlockModelScenario();
+                var provider = new Logic.DataPresentation.Location.LocationDataProvider(scenario, scenario.ScheduleDefinition.Locations);
+                SchedulingHelper.PrepareParameters(scenario);
+
+                Logic.DataPresentation.DataPresentationHelper.UpdateDetailDataFromLocationReports(scenario, provider, new Host());
+
+                // The report's 5000.0 t is 5000 t, not 50000 with the point read as a thousands separator.
+                Assert.Equal("2000 5000 55", Values(provider.DataValues, "Pit1:1:1:Class_1"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void UserParameterValuesAndQualitiesReachTheReportsByTheirOwnWeighting()
         {
             var scenario = MakeScenario(false);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -465,11 +466,11 @@ namespace MineSched.Logic.DataPresentation
                             // parsing is the fallback for values decimal rejects, such as exponent
                             // forms out of decimal range. Values that parse as neither leave the
                             // property unset.
-                            if (decimal.TryParse(parsedLine.PropertyValue, out decValue))
+                            if (decimal.TryParse(parsedLine.PropertyValue, NumberStyles.Number, CultureInfo.InvariantCulture, out decValue))
                             {
                                 SetValueByName(data, parsedLine.PropertyName, (double)decValue);
                             }
-                            else if (double.TryParse(parsedLine.PropertyValue, out dblValue))
+                            else if (double.TryParse(parsedLine.PropertyValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dblValue))
                             {
                                 SetValueByName(data, parsedLine.PropertyName, dblValue);
                             }

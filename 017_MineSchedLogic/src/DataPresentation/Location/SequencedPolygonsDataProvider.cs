@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using MineSched.Maths;
 using MineSched.Model;
@@ -84,7 +85,7 @@ namespace MineSched.Logic.DataPresentation.Location
 					if (poly != null) {
 						decimal elev;
 						// An elevation that does not parse as a decimal rejects the row.
-						accept = decimal.TryParse (elevString, out elev) && poly.ResultElevations.Any (e => Smidgen.Within005.Equals (elev, e));
+						accept = decimal.TryParse (elevString, NumberStyles.Number, CultureInfo.InvariantCulture, out elev) && poly.ResultElevations.Any (e => Smidgen.Within005.Equals (elev, e));
 					}
 				}
 			}
