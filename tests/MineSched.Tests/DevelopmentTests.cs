@@ -75,6 +75,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void APieceAfterAFoldBackStartsWithTheProfileInForceThere()
+        {
+            var design = new DevelopmentSetup().Design;
+            var heading = MakeHeading("H1", 20, new Profile { Name = "A", Width = 4, Height = 4 });
+            // 20 m east, then folding back west: the second piece starts 20 m along.
+            heading.Centreline = new Centreline(new[] { new Vector3(0, 0, 0), new Vector3(20, 0, 0), new Vector3(10, 0.5, 0) });
+            design.Headings = new[] { heading };
+            design.Parameters.Add(new HeadingParameter { Heading = heading, LengthAlong = 10, Profile = new Profile { Name = "B", Width = 5, Height = 4 } });
+            design.Parameters.Add(new HeadingParameter { Heading = heading, LengthAlong = 25, Profile = new Profile { Name = "C", Width = 6, Height = 4 } });
+
+            using (var cache = new CentrelineCache())
+            {
+                // B, from 10 m, holds at the fold and up to C at 25 m.
+                Assert.Equal(new[] { "A 0", "B 10", "B 20", "C 25" },
+                    ChunkingUncut.CreateUncutChunks(heading, design.Parameters, cache).Select(c => c.Profile.Name + " " + c.StartDistanceAlongHeading));
+            }
+        }
+
+        [Fact]
         public void HeadingStartingOnAnotherWaitsForItUpToTheJoin()
         {
             var setup = new DevelopmentSetup();

@@ -141,9 +141,14 @@ namespace MineSched.Logic.Development
                     else
                     {
                         lastAdded = new PointAndParameter(points[i]);
-                        // Only the very first point takes the upcoming parameter, so the opening
-                        // stretch of the piece always has parameters assigned.
-                        if (result.Count == 0 && p < parameters.Count)
+                        // Only the very first point takes the active parameter (or the upcoming one
+                        // if none has started yet), so the opening stretch of the piece always has
+                        // parameters assigned.
+                        if (result.Count == 0 && p > 0)
+                        {
+                            lastAdded.Parameters = parameters[p - 1];
+                        }
+                        else if (result.Count == 0 && p < parameters.Count)
                         {
                             lastAdded.Parameters = parameters[p];
                         }
