@@ -1593,10 +1593,10 @@ namespace MineSched.Logic.Development
 
             if (design.Profiles.Contains(profile) && profile != Profile.Default)
             {
-                // Referencing rows are looked up for LastReferencedDeletedProfile, not for the
-                // profile being removed, and the result decides whether this profile becomes the
+                // Referencing rows are looked up for the profile being removed, before its
+                // references are cleared, and the result decides whether this profile becomes the
                 // new LastReferencedDeletedProfile.
-                var referencingRows = GetParameterRowsReferencingProfile(design, LastReferencedDeletedProfile).Any();
+                var referencingRows = GetParameterRowsReferencingProfile(design, profile).Any();
 
                 RemoveParameterProfileReferences(design, profile);
 
