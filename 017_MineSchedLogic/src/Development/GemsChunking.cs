@@ -181,6 +181,8 @@ namespace MineSched.Logic.Development
                     {
                         var tableName = tableGroup.Key;
                         var table = segmentHelper.DataSet.Tables[tableName];
+                        if (table == null)
+                            continue;
                         table.Clear();
                     }
 
@@ -191,6 +193,8 @@ namespace MineSched.Logic.Development
                         {
                             var tableName = tableGroup.Key;
                             var table = segmentHelper.DataSet.Tables[tableName];
+                            if (table == null)
+                                continue;
                             var row = table.NewGemsRow();
 
                             foreach (var fieldMapping in tableGroup)
