@@ -35,11 +35,15 @@ namespace MineSched.Logic.Development
         public void MapChunkString(Chunk chunk, SharedGeometryModelWrapper.StringHelper stringHelper)
         {
             // The header record is written first; it also sets the segment helper that MapChunk
-            // writes into, which stays unset or points to an earlier string when this string has
-            // no segments or the workspace is not a valid line workspace.
+            // writes into, which stays unset when this string has no segments or the workspace
+            // is not a valid line workspace, in which case no chunk data is written.
+            this.segmentHelper = null;
             this.MapString(stringHelper);
 
-            GemsChunking.MapChunk(chunk, this.segmentHelper, this.workspaceInfo, this._fieldMappings);
+            if (this.segmentHelper != null)
+            {
+                GemsChunking.MapChunk(chunk, this.segmentHelper, this.workspaceInfo, this._fieldMappings);
+            }
         }
     }
 }
