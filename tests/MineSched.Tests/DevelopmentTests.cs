@@ -224,6 +224,21 @@ namespace MineSched.Tests
             Assert.Equal(new object[] { 7d, 2.8m }, new object[] { design.Headings[0].InitialParameters.Profile.Width, design.Headings[0].InitialParameters.Density });
         }
 
+        [Fact]
+        public void ImportFromFirstAndLastPointsPutsTheLastPointsParametersAtTheHeadingsEnd()
+        {
+            Directory.CreateDirectory(folder);
+            var schedule = new Scenario { WorkingDirectory = new DirectoryReference(folder) }.ScheduleDefinition;
+            // H1 along x through 0, 20 and 40 m, widening to 5 m at its last point.
+            File.WriteAllText(Path.Combine(folder, "design.str"), "MINESCHED-GEOMETRY\t1\nSTRING\t1\nSEGMENT\n" +
+                "POINT\t0\t0\t0\tH1\t\t4\t4\nPOINT\t20\t0\t0\tH1\t\t4\t4\nPOINT\t40\t0\t0\tH1\t\t5\t4\n");
+            var mappings = new FieldMappings(DevelopmentHelper.DefaultDratatoMineSchedMappings) { ImportOnlyFromFirstAndLastPoints = true };
+
+            DevelopmentHelper.LoadDesign(new TaskHost(), schedule, new FileGeometrySource(folder, "design.str"), MergeBehaviour.UseNewParameters, mappings, new ImportLogger(), l => true);
+
+            Assert.Equal(40m, Assert.Single(schedule.DevelopmentSetup.Design.Parameters).LengthAlong);
+        }
+
         private class Summaries : SummaryDataProvider
         {
             public override IDictionary<string, SummaryData> DataValues { get; set; }

@@ -231,9 +231,10 @@ namespace MineSched.Logic.Development
 
             for (int i = 0; i < points.Count; i++)
             {
-                // With this option, interior points contribute no values and no distance.
+                // With this option, interior points contribute no values, only their distance.
                 if (mappings.ImportOnlyFromFirstAndLastPoints && i > 0 && i < (points.Count - 1))
                 {
+                    lengthAlong += points[i].DistanceTo(points[i + 1]);
                     continue;
                 }
                 var point = points[i];
