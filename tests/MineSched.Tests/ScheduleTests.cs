@@ -273,6 +273,28 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ABlockModelsSummaryUnderACommaDecimalCultureReadsTheReportsDecimalPoints()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var scenario = MakeBlockModelScenario();
+                var model = scenario.ScheduleDefinition.GeologicalModels.OfType<BlockModelSource>().Single();
+                SchedulingHelper.PrepareParameters(scenario);
+
+                new Logic.DataPresentation.GeoData.BlockModelSummaryDataProvider(model).RefreshData(new Host());
+
+                // The report's 8000.0 t is 8000 t, not 80000 with the point read as a thousands separator.
+                Assert.Equal("3000 8000 49.375", Values(model.GetSummaryData(), "Class_1"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void APitsBlockConstraintKeepsOnlyTheBlocksThatMeetIt()
         {
             var scenario = MakeBlockModelScenario();

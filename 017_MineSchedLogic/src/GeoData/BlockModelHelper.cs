@@ -332,13 +332,13 @@ namespace MineSched.Logic.GeoData
 					var additionalconstraintdatfile = !string.IsNullOrEmpty(c.AdditionalConstraintFile) ? c.AdditionalConstraintFile.Replace('\\', '/') : null;
 
 					// The order of fields is the list layout the script reads; MinValue and
-					// MaxValue use the current culture's number format.
+					// MaxValue use the invariant culture's number format.
 					var assignmententry = new string[]
 											  {
 												  c.ModelValue,
 												  c.GradeAttrName,
-												  c.MinValue.ToString(),
-												  c.MaxValue.ToString(),
+												  Convert.ToString(c.MinValue, System.Globalization.CultureInfo.InvariantCulture),
+												  Convert.ToString(c.MaxValue, System.Globalization.CultureInfo.InvariantCulture),
 												  c.ConstrainingAttrName1,
 												  c.ConstrainingOperator1,
 												  c.ConstrainingValue1,
@@ -433,7 +433,7 @@ namespace MineSched.Logic.GeoData
 						{
 							// Fields that do not parse are recorded as 0; empty fields leave the
 							// default value.
-							double.TryParse(parts[j], out double d);
+							double.TryParse(parts[j], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out double d);
 							if (j == idxMass)
 							{
 								sum.Mass = d;
