@@ -217,6 +217,23 @@ namespace MineSched.Tests
             Assert.Contains("Error #1: Model \"b_csv\": the file " + Path.Combine(folder, "b.csv") + " does not exist", ((MineSchedScriptRunner)host.Scripts).LastMessages);
         }
 
+        [Fact]
+        public void APolygonModelWithoutHeightAndVolumeAdjustmentFieldsIsSummedAtAHeightOfOne()
+        {
+            Directory.CreateDirectory(folder);
+            var schedule = new Scenario { WorkingDirectory = new DirectoryReference(folder) }.ScheduleDefinition;
+            // One closed triangle of ORE, 50 m2 in plan.
+            File.WriteAllText(Path.Combine(folder, "poly.str"), "MINESCHED-GEOMETRY\t1\nSTRING\t1\nSEGMENT\n" +
+                "POINT\t0\t0\t0\tORE\nPOINT\t10\t0\t0\tORE\nPOINT\t10\t10\t0\tORE\nPOINT\t0\t0\t0\tORE\n");
+            var model = (StringPolygonModelSource)Logic.GeoData.StringModelHelper.CreateInstance(schedule, (FileReference)Path.Combine(folder, "poly.str"));
+            model.MaterialDField = "D1";
+            model.Density = 2;
+
+            new Logic.DataPresentation.GeoData.PolygonModelSummaryDataProvider(model).RefreshData(new Host());
+
+            Assert.Equal("50 100", Values(model.GetSummaryData(), "ORE"));
+        }
+
         /// <summary>
         /// A block model of four 10 m blocks in two benches (class values 1 and 2, FE, density SG) under
         /// Pit1 (benches 10 m from 95 m) and heading H1 along its upper bench, 20 m of a 4 m square

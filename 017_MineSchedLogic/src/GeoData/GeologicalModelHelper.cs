@@ -221,14 +221,14 @@ namespace MineSched.Logic.GeoData
                 materialDensity = System.Convert.ToDouble(poly.Attributes[polygonModel.DensityDField]);
             }
             double volumeAdjust = 1;
-            // ContainsKey throws if VolumeAdjustmentDField or HeightDField is null. When the field
+            // When VolumeAdjustmentDField or HeightDField is not set, or the field
             // is absent from a polygon, the default of 1 is used.
-            if(poly.Attributes.ContainsKey(polygonModel.VolumeAdjustmentDField))
+            if(!string.IsNullOrEmpty(polygonModel.VolumeAdjustmentDField) && poly.Attributes.ContainsKey(polygonModel.VolumeAdjustmentDField))
             {
                 volumeAdjust = System.Convert.ToDouble(poly.Attributes[polygonModel.VolumeAdjustmentDField]);
             }
             double height = 1;
-            if (poly.Attributes.ContainsKey(polygonModel.HeightDField))
+            if (!string.IsNullOrEmpty(polygonModel.HeightDField) && poly.Attributes.ContainsKey(polygonModel.HeightDField))
             {
                 height = System.Convert.ToDouble(poly.Attributes[polygonModel.HeightDField]);
             }
