@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Globalization;
 using MineSched.Model;
 using MineSched.Model.GeoData;
 using MineSched.Util.MineSchedTasks;
@@ -312,7 +313,7 @@ namespace MineSched.Logic.GeoData
               string qualName = qualElements[0];
               double qualValue;
               // An unparsable number is stored as 0.
-              double.TryParse(qualElements[1], out qualValue);
+              double.TryParse(qualElements[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out qualValue);
               if (string.Equals(qualName, "mass", StringComparison.InvariantCultureIgnoreCase))
                 materialsClass.Mass = qualValue;
               else if (string.Equals(qualName, "volume", StringComparison.InvariantCultureIgnoreCase))
