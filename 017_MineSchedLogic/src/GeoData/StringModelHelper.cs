@@ -88,9 +88,9 @@ namespace MineSched.Logic.GeoData
             {
                 throw e;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw new System.IO.FileNotFoundException(Localizer.Format(() => Resources.StringModel_CouldNotOpenStringFile, filepath));
+                throw new System.IO.FileNotFoundException(Localizer.Format(() => Resources.StringModel_CouldNotOpenStringFile, filepath), ex);
             }
 
             return strmdl;
