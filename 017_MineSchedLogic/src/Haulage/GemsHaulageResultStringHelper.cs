@@ -38,7 +38,8 @@ namespace MineSched.Logic.Haulage
         {
             // Must run first: it selects the first segment as segmentHelper and writes the header
             // row; when the string has no segments or the workspace is invalid, segmentHelper
-            // keeps its earlier value.
+            // is left null.
+            this.segmentHelper = null;
             this.MapString(stringHelper);
 
             // With no mappings only the header record is written.
@@ -49,6 +50,10 @@ namespace MineSched.Logic.Haulage
 
             var segmentHelper = this.segmentHelper;
             var workspaceInfo = this.workspaceInfo;
+            if (segmentHelper == null)
+            {
+                return;
+            }
             // Mappings are grouped by table so each table gets exactly one new row per result
             // line, holding all of its mapped columns.
             var haulageResultColumns = this._fieldMappings.ValidMappings().GroupBy(m => m.TableName);
