@@ -36,10 +36,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook {
     }
 
     private static string QuoteInvalidChar(string value) {
-      // Only values holding a quote or comma are wrapped; quotes inside are escaped with a
-      // backslash, not doubled.
+      // Only values holding a quote or comma are wrapped; quotes inside are doubled.
       if (value.IndexOf('"') != -1 || value.IndexOf(',') != -1) {
-        value = value.Replace("\"", "\\\"");
+        value = value.Replace("\"", "\"\"");
         value = string.Format("\"{0}\"", value);
       }
       return value;
