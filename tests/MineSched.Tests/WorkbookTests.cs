@@ -112,6 +112,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AMonthlyHolidayOnADayTheStartMonthLacksIsImported()
+        {
+            var scenario = NewScenario();
+            scenario.ScheduleDefinition.SchedulingStartDate = new DateTime(2026, 4, 1);
+            SchedulingHelper.PrepareParameters(scenario);
+            string file = Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls");
+            var book = SpreadsheetGear.Factory.GetWorkbookSet().Workbooks.Open(file);
+            // A monthly holiday on the 31st, where April has 30 days.
+            book.Worksheets["ms_time"].Cells["C32"].Value = 31;
+            book.SaveAs(file, SpreadsheetGear.FileFormat.Excel8);
+
+            var imported = new Scenario();
+            using (var importer = new WorkbookV51Importer(imported, file, new NoProgressFeedback()))
+                importer.Import(false, new ImportLogger(true));
+
+            Assert.Equal(31, imported.ScheduleDefinition.Calendars.Single(c => c.Global).HolidayCalendar.Holidays.Single().DayForMonthlyHoliday);
+        }
+
+        [Fact]
         public void AnOlderSheetIsUpgradedToTheCurrentLayoutBeforeItIsRead()
         {
             var scenario = NewScenario();

@@ -184,10 +184,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 var day = GetIntValue(values[0],1);
                 var numHolidays = GetDecimalValue(values[1], 1);
                 var dtStart = schedule.SchedulingStartDate;
-                // Throws if the day does not exist in the start month, such as 31 in a 30-day
-                // month or any day past 28 in a February start month. The value itself is not
-                // stored.
-                var dtStartCurrent = new DateTime(dtStart.Year, schedule.SchedulingStartDate.Month, day);
+                // A day past the end of the start month, such as 31 in a 30-day month, is
+                // limited to the last day of that month. The value itself is not stored.
+                var dtStartCurrent = new DateTime(dtStart.Year, schedule.SchedulingStartDate.Month, Math.Min(day, DateTime.DaysInMonth(dtStart.Year, schedule.SchedulingStartDate.Month)));
                 cal.Holidays.Add(new HolidayItem()
                 {
                     DurationInDays = numHolidays, 
