@@ -39,7 +39,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         /// </summary>
         public WorkbookImportExport(IScheduleImportExportProvider scenarioView, string filename, IProgressFeedback progress, PrepareParametersOptions options = null)
         {
-            this.options = options;
+            this.options = (options == null) ? PrepareParametersOptions.Default : options;
             temporaryWorkbook = true;
             _Progress = progress;
             _TargetWorkingDirectory = System.IO.Path.GetDirectoryName(filename);
@@ -54,7 +54,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         public WorkbookImportExport(IScheduleImportExportProvider scenarioView, IProgressFeedback progress, SG::IWorkbookSet workbookSet, SG::IWorkbook workbook, string newWorkingDir, PrepareParametersOptions options = null)
         {
             // A null options value falls back to the defaults here. The file-based constructor
-            // stores null as given.
+            // does the same.
             this.options = (options == null) ? PrepareParametersOptions.Default : options;
             temporaryWorkbook = false;
 
