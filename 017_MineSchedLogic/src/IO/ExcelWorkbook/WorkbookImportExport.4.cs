@@ -65,7 +65,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 		}
 
 		/// <summary>
-		/// The 5.1 layout has model columns from O, material rows in B to F and attribute rows from
+		/// The 5.1 layout has model columns from O, material rows in B to G and attribute rows from
 		/// H.
 		/// </summary>
 		void ReadWorksheet_ms_blkmdl_5_1(ScheduleDefinition schedule, SpreadsheetGear.IWorksheet worksheet)
@@ -73,7 +73,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 			modelAttrMap = new Dictionary<GeologicalModelSource, IList<string>>();
 
 			ReadColumns(schedule, worksheet.Cells["O20:CZ26"], ReadModel);
-			ReadRows(schedule, worksheet.Cells["B30:F1048575"], ReadMaterial_5_1);
+			ReadRows(schedule, worksheet.Cells["B30:G1048575"], ReadMaterial_5_1);
 			ReadRows(schedule, worksheet.Cells["H30:CZ1048575"], ReadAttribute);
 
 			SetModelAttributes(schedule);
@@ -298,6 +298,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 				}
 
 				mat.PartialAttribute = GetStringValue(values[2]);
+				mat.PartialSGAttribute = GetStringValue(values[5]);
 				mat.CalculateGrades = GetBooleanValue(values[3], true);
 
 				schedule.MaterialClasses.Add(mat);
