@@ -250,7 +250,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     decimal y;
                     // If either number fails to parse, the start position stays as it was and
                     // nothing is logged.
-                    if (decimal.TryParse(values2[0].Substring(2), out x) && decimal.TryParse(values2[1].Substring(2), out y))
+                    if (values2.Length == 2 && decimal.TryParse(values2[0].Substring(2), out x) && decimal.TryParse(values2[1].Substring(2), out y))
                     {
                         l.StartPosition = LocationDefinition.StartPositionType.XY;
                         l.StartPositionX = x;
