@@ -141,9 +141,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         private IEnumerable<Calendar> GetActiveCalendars(IEnumerable<Calendar> all, IHasCalendars user, Calendar.CalendarType type)
         {
-            // Processes use every calendar they own as it is, without the global, active or type
-            // filters that resources get.
-            if (user is ProcessDefinition) return user.Calendars;
+            // Processes use only the active calendars of the given type that they own, without
+            // the global calendars that resources get.
+            if (user is ProcessDefinition) return user.Calendars.Where(c => c.Active && c.Type == type);
 
             // use the all to find all the global ones
             var all2 = all.Where(c => c.Global && c.Active && c.Type == type);
