@@ -76,7 +76,7 @@ namespace MineSched.Logic.IO
             var source = new FileGeometrySource("", sourceFile);
             var lay = Util.Shared.Geometry.StringFileReader.Read(source);
 
-            var d = Enumerable.Range(0,99).Select(i => String.Format("D{0}", i)).ToArray();
+            var d = Enumerable.Range(0,100).Select(i => String.Format("D{0}", i)).ToArray();
             foreach (KeyValuePair<int, PolylineGroup> kv in lay.PolylineGroups)
                 foreach (Polyline polyline in kv.Value.Polylines)
                     foreach (var point in polyline.Points)
