@@ -823,7 +823,7 @@ namespace MineSched.Logic.IO.Serializer {
 						// An unset value, or one that prints as empty, falls back to the
 						// parameter's background text.
 						var valueString = value == null || String.IsNullOrEmpty(value.ToString()) ? up.BackgroundText : value.ToString();
-						engineHeading.Labels.Add(new LocationLabel { Name = up.Name, Value = valueString });
+						engineHeading.Labels.Add(new LocationLabel { Name = up.Code, Value = valueString });
 					}
 
 					engineHeadings.Add(h.Name, engineHeading);
