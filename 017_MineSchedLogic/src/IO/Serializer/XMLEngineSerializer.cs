@@ -88,10 +88,20 @@ namespace MineSched.Logic.IO.Serializer
             }
             else {
                 t = value.GetType();
-                // Primitive values use ToString with the current culture, so decimal separators
-                // depend on the machine.
+                // Primitive values are written with the invariant culture; floating point values
+                // use the round-trip format.
                 if (t.IsPrimitive || t == typeof(Decimal)) {
-                    retval = new XElement(valueName, new XAttribute("type", t.Name), value.ToString());
+                    string text;
+                    if (value is double) {
+                        text = ((double)value).ToString("R", CultureInfo.InvariantCulture);
+                    }
+                    else if (value is float) {
+                        text = ((float)value).ToString("R", CultureInfo.InvariantCulture);
+                    }
+                    else {
+                        text = Convert.ToString(value, CultureInfo.InvariantCulture);
+                    }
+                    retval = new XElement(valueName, new XAttribute("type", t.Name), text);
                 }
                 else if (t == typeof(String)) {
                     retval = new XElement(valueName, new XAttribute("type", "string"), value);
