@@ -176,7 +176,7 @@ namespace MineSched.Logic.Outputs
             double minDistance, maxDistance;
             // If the shape has no points or zero extent, a straight line from (0,0) to
             // (totalVolume,1) is used instead.
-            if (GetMinMaxDistance(subset.Shape, direction, out minDistance, out maxDistance) && maxDistance > minDistance)
+            if (GetMinMaxDistance(subset.Shape, direction, out minDistance, out maxDistance) && maxDistance > minDistance && subset.Blocks.Length > 0)
             {
                 var blocksWithMinAndMaxDistance = from block in subset.Blocks
                                                   let values = new {block, distanceAlong = Vector3.Dot(direction, GetBlockCentre(block))}
