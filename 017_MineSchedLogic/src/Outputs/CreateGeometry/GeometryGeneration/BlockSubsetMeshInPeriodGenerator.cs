@@ -124,25 +124,25 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GeometryGeneration
         private IEnumerable<BlockAndFraction<MiningBlock>> GetMiningBlocksForPeriod(Period period)
         {
             return results.ActivityTable.MiningBlockFractions
-                .OrderBy(m => m.Period.Number)
-                .ThenBy(m => m.MiningBlock.MiningLocation.Name)
-                .ThenBy(m => m.MiningBlock.Number)
                 .Where(movement => movement.Period == period)
                 .Where(movement => movement.MiningBlock != null 
                     && !IsConsolidated(movement.MiningBlock.MiningLocation)
                     && movement.MiningBlock.MiningLocation is ProductionLocation)
+                .OrderBy(m => m.Period.Number)
+                .ThenBy(m => m.MiningBlock.MiningLocation.Name)
+                .ThenBy(m => m.MiningBlock.Number)
                 .Select(movement => new BlockAndFraction<MiningBlock>(movement.MiningBlock, movement.FractionComplete));
         }
 
         private IEnumerable<BlockAndFraction<FillBlock>> GetFillBlocksForPeriod(Period period)
         {
             return results.ActivityTable.FillBlockFractions
-                .OrderBy(m => m.Period.Number)
-                .ThenBy(m => m.FillBlock.FillLocation.Name)
-                .ThenBy(m => m.FillBlock.Number)
                 .Where(movement => movement.Period == period)
                 .Where(movement => movement.FillBlock != null 
                     && !IsConsolidated(movement.FillBlock.FillLocation))
+                .OrderBy(m => m.Period.Number)
+                .ThenBy(m => m.FillBlock.FillLocation.Name)
+                .ThenBy(m => m.FillBlock.Number)
                 .Select(movement => new BlockAndFraction<FillBlock>(movement.FillBlock, movement.FractionComplete));
         }
 
@@ -188,12 +188,14 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GeometryGeneration
                     double yFrom = (block.YSize) * (volumeProgress) - (block.YSize / 2);
                     double yTo = (block.YSize) * (volumeComplete) - (block.YSize / 2);
 
-                    var center = new Vector3(block.XCentre, block.YCentre + (yTo + yFrom) / 2, block.ZCentre);
                     double azimuth = block.RotationBearing;
                     // The block's "up" direction is its bearing, and its "right" direction is the
                     // bearing plus 90 degrees. This rotates the box to match the block.
                     Vector3 rightDirection = Vector3.GetDirectionForAzimuth(azimuth + 90);
                     Vector3 upDirection = Vector3.GetDirectionForAzimuth(azimuth);
+                    double offset = (yTo + yFrom) / 2;
+                    var center = new Vector3(block.XCentre + upDirection.X * offset,
+                        block.YCentre + upDirection.Y * offset, block.ZCentre + upDirection.Z * offset);
                     var box = new Box(center, rightDirection, upDirection, new Vector3(0, 0, 1),
                         block.XSize / 2.0, (yTo - yFrom) / 2.0, block.ZSize / 2.0);
                     var boxMesh = TriangleMeshCreator.CreateCube(box);
