@@ -53,6 +53,11 @@ namespace MineSched.Logic.Outputs.CreateGeometry.GeometryGeneration
                     triangleToXY.Add(triangleIndex, points);
                 }
 
+                if (points.Contains(pt1AsIndex) && points.Contains(pt2AsIndex))
+                {
+                    return;
+                }
+
                 points.Add(pt1AsIndex);
                 points.Add(pt2AsIndex);
 
