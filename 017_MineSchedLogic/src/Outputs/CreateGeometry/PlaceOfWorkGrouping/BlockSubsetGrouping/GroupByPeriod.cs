@@ -121,7 +121,7 @@ namespace MineSched.Logic.Outputs.CreateGeometry.PlaceOfWorkGrouping.BlockSubset
 
         protected override string CreateGroupingString(IBlockSubsetInPeriod mip)
         {
-            return string.Format("{0}{1}", mip.Period, mip.Location);
+            return string.Format("{0}{1}", mip.Period.Number, mip.Location.Name);
         }
         
         private static void AddId(IDictionary<string, int> stringAndTriobjectIds, Period period, Location location)
