@@ -55,7 +55,7 @@ namespace MineSched.Tests
         /// rising 50 m over 1000 m, then 1000 m flat; loaded at 20 km/h, back empty at 40 km/h; a truck
         /// that waits a minute at each end.
         /// </summary>
-        private Scenario MakeScenario()
+        private Scenario MakeScenario(int periods = 1)
         {
             var scenario = new Scenario();
             scenario.WorkingDirectory = new DirectoryReference(folder);
@@ -103,6 +103,14 @@ namespace MineSched.Tests
             w.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(period, pit, block, mill, shovel, ore,
                 new[] { Quantity.FromAggregate(400, StandardMeasure.Volume), Quantity.FromAggregate(1000, StandardMeasure.Mass) }, 1, expression));
             w.ActivityTable.AddMiningBlockFraction(new MiningBlockFraction(period, block, shovel, 1));
+            // Each further period moves another 1000 t of the block to the mill.
+            for (int n = 2; n <= periods; n++)
+            {
+                var later = new Period(n, new DateTime(2026, n, 1), new DateTime(2026, n + 1, 1));
+                w.PeriodTable.AddPeriod(later);
+                w.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(later, pit, block, mill, shovel, ore,
+                    new[] { Quantity.FromAggregate(400, StandardMeasure.Volume), Quantity.FromAggregate(1000, StandardMeasure.Mass) }, 1, expression));
+            }
             scenario.ResultsReader = results.Reader;
             return scenario;
         }
@@ -221,6 +229,22 @@ namespace MineSched.Tests
             var lines = WriteCustomReport(CustomReportType.Bench, CustomReportMaterialMovement.Removed);
 
             Assert.Equal("Pit,1,100,Ore,,\"1,000.0000\",\"1,000.0000\"", lines[0]);
+        }
+
+        [Fact]
+        public void BenchReportBalancesRunOnFromTheEarlierPeriods()
+        {
+            var scenario = MakeScenario(2);
+            var report = new CustomReportDefinition { CSVFilename = (FileReference)"balance.csv", ReportType = CustomReportType.Bench };
+            var group = new CustomReportCodeGroup();
+            group.Columns.Add(new CustomReportColumnDefinition { Code = ChartableQuality.Measure("MASS"), MaterialMovement = CustomReportMaterialMovement.Delta, ProductionStockpileAndFillLocationFilter = new WildcardFilter("Pit") });
+            report.CodeGroups.Add(group);
+            scenario.ScheduleDefinition.CustomReports.Add(report);
+
+            scenario.CreateCustomReports("reports", "Mining", "Line 2", "DD/MM/YYYY", null);
+
+            // 1000 t leave the bench in each period: the balance is -1000 after the first, -2000 after the second.
+            Assert.StartsWith("Pit,1,100,Ore,,\"-1,000.0000\",\"-2,000.0000\"", File.ReadAllLines(Path.Combine(folder, "reports", "balance.csv")).Skip(4).First(l => l != ""));
         }
 
         [Fact]

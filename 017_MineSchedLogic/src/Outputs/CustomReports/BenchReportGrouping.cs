@@ -118,9 +118,9 @@ namespace MineSched.Logic.Outputs.CustomReports
 
 		public IEnumerable<Tuple<Period, Location, string, double, MaterialClass>> GetKeysUsedForCumulativeBalance(Tuple<Period, Location, string, double, MaterialClass> key)
 		{
-			// This matches on KeyTransformer's comparer rather than exact tuple equality, so every
-			// key that comparer treats as equal contributes to the balance.
-			return keys.Where(k => KeyTransformer.Comparer.Equals(key, k)).ToArray();
+			// This matches on KeyTransformerIgnorePeriods' comparer rather than exact tuple equality, so every
+			// key that comparer treats as equal, up to and including this key's period, contributes to the balance.
+			return keys.Where(k => k.Item1.Number <= key.Item1.Number && KeyTransformerIgnorePeriods.Comparer.Equals(key, k)).ToArray();
 		}
 
 		public bool IncludeMaterialForKey(Tuple<Period, Location, string, double, MaterialClass> key, MaterialMovement m)
