@@ -248,6 +248,21 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ACustomReportThatCannotBeCreatedIsLoggedAsAnError()
+        {
+            var scenario = MakeScenario();
+            // A bench report with no code groups yet has nothing to lay its columns out by.
+            scenario.ScheduleDefinition.CustomReports.Add(new CustomReportDefinition { CSVFilename = (FileReference)"benches.csv", ReportType = CustomReportType.Bench });
+            var errors = new System.Collections.Generic.List<string>();
+            Action<MineSched.Util.MSLog.Msg, int> logged = (m, indent) => { if (m.Level == MineSched.Util.MSLog.LevelError) errors.Add(m.Summary); };
+            MineSched.Util.MSLog.MessageLogged += logged;
+            try { scenario.CreateCustomReports("reports", "Mining", "Line 2", "DD/MM/YYYY", null); }
+            finally { MineSched.Util.MSLog.MessageLogged -= logged; }
+
+            Assert.Contains(errors, e => e.Contains("benches.csv"));
+        }
+
+        [Fact]
         public void GemsBlocksCarryTheMappedPeriodDatesAndLocationIntoTheWorkspaceTable()
         {
             var scenario = MakeScenario();

@@ -77,8 +77,9 @@ namespace MineSched.Logic.Outputs.CustomReports
                 {
                     throw;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MSLog.Error("Custom Reports", string.Format("Unable to create custom report \"{0}\".", report.Name), ex.Message);
                 }
             }
         }
