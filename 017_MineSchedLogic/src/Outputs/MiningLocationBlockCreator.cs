@@ -529,10 +529,10 @@ namespace MineSched.Logic.Outputs
                 {
                     var approxVolume = carve.Intersect(meshOperand, approxOperand, progress);
                     // The share of mesh volume found in the probe is scaled onto the mined total.
-                    // So the left side is in mined volume and the right side is in fraction of box
-                    // height, accumulated from the previous pair.
+                    // So the left side is in mined volume, accumulated from the previous pair, and
+                    // the right side is the probe's target fraction of box height.
                     var approxFraction = approxVolume.Volume / totalMeshVolume;
-                    mappingPairs[i + 1] = new MappingPair(mappingPairs[i].Left + (approxFraction * totalMinedVolume), approxFraction + mappingPairs[i].Right);
+                    mappingPairs[i + 1] = new MappingPair(mappingPairs[i].Left + (approxFraction * totalMinedVolume), fractionAbove);
                 }
             }
 
