@@ -1289,8 +1289,8 @@ namespace MineSched.Logic.Outputs
 
 			foreach (UserDefinedParameterDefinition textUserParameter in scenario.ScheduleDefinition.UserDefinedParameters.Where(up => up.Type == UserDefinedParameterType.Text))
 			{
-                if (progressInfo.TextUserParameterValues.ContainsKey(textUserParameter.Name))
-                    chunkInfo.Add(progressInfo.TextUserParameterValues[textUserParameter.Name]);
+                if (progressInfo.TextUserParameterValues.ContainsKey(textUserParameter.Code))
+                    chunkInfo.Add(progressInfo.TextUserParameterValues[textUserParameter.Code]);
                 else
                     chunkInfo.Add("");
             }
