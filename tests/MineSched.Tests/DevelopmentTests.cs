@@ -188,6 +188,29 @@ namespace MineSched.Tests
             Assert.True(File.Exists(SchedulingHelper.EnsureTrashPath(scenario, "heading_chunks.csv")));
         }
 
+        [Fact]
+        public void PrepareModelForAllHeadingsFinishesWithAGemsProfile()
+        {
+            var scenario = new Scenario { WorkingDirectory = new DirectoryReference(folder) };
+            var schedule = scenario.ScheduleDefinition;
+            var model = new CSVModelSource(schedule) { Name = "Model" };
+            schedule.GeologicalModels.Add(model);
+            var profile = new Profile { Name = "5x5", Type = ProfileType.StringFile, GeometrySource = new GemsProfileGeometrySource(folder, "mine.gpr", "Drives", "5x5") };
+            schedule.DevelopmentSetup.Design.Profiles.Add(profile);
+            schedule.DevelopmentSetup.Design.Headings = new[] { MakeHeading("H1", 20, profile, model) };
+            var host = new Host();
+            var manager = new PrepareModelManager(scenario);
+
+            // Forced, no status is kept to update; then the usual run, whose status holds the
+            // profile's node.
+            manager.PrepareModelDevelopment(null, DevelopmentPrepareModelBehaviour.AlwaysPrepareHeadings,
+                DevelopmentPrepareModelFiltering.UseAllHeadingsIfListIsEmpty, host);
+            manager.PrepareModelDevelopment(host);
+
+            Assert.Equal(2, host.Recorder.Scripts.Count);
+            Assert.True(schedule.DevelopmentSetup.Design.Headings[0].IsPrepareModelCurrent);
+        }
+
         private class TaskHost : ITaskHost
         {
             public IProgressFeedback Progress { get; } = new NoProgressFeedback();

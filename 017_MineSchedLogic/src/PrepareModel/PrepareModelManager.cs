@@ -382,12 +382,16 @@ namespace MineSched.Logic.PrepareModel
         // update the checksum in the nodes
         foreach (var p in DevelopmentHelper.GetHeadingsByParameterProfile(scenario.ScheduleDefinition).Keys.Where(p => p.Type == ProfileType.StringFile))
         {
-          if (p.GeometrySource is GemsProfileGeometrySource)
+          if (pendingDevelopmentStatus != null && p.GeometrySource is GemsProfileGeometrySource)
           {
-            // Each file-based Gems profile must have a matching Profile node. The checksum is
-            // added when the node lacks one.
+            // Each file-based Gems profile with a matching Profile node gets its checksum. The
+            // checksum is added when the node lacks one.
             var node = pendingDevelopmentStatus.XPathSelectElements("//Profile[@Type='file']").FirstOrDefault(
-                x => x.Element("FullName").Value == p.GeometrySource.ToString());
+                x => (string)x.Element("FullName") == p.GeometrySource.ToString());
+            if (node == null)
+            {
+              continue;
+            }
             var csEle = node.Element("CheckSum");
             if (csEle != null)
             {
