@@ -313,10 +313,9 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             var hit = new HashSet<Activity>();
             var level = 0;
 
-            // Breadth-first walk from the seed set. A successor reached again in a later round is
-            // overwritten with the higher level, so each item ends at its longest reached path
-            // from a root. Example: with A→B, A→C and C→B, B is set to level 1 and then to level
-            // 2.
+            // Breadth-first walk from the seed set. A successor enters the seed only once all of its
+            // predecessors are hit, so each item ends at its longest path from a root. Example: with
+            // A→B, A→C and C→B, B is set to level 2.
             while (seed.Any())
             {
                 var items = seed.ToArray();
@@ -329,10 +328,10 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 
                     foreach (var successor in precedences.GetSuccessors(item))
                     {
-                        // Only items already in the hit set are skipped. An item reached twice in
-                        // the same round is added to the seed twice, and both entries write the
-                        // same level.
-                        if (!hit.Contains(successor))
+                        // Items already in the hit set are skipped, as are items with a
+                        // predecessor not yet hit.
+                        if (!hit.Contains(successor)
+                            && precedences.GetPredecessors(successor).All(p => hit.Contains(p)))
                         {
                             seed.Add(successor);
                         }
