@@ -35,6 +35,10 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
             // A level holds at most 10 items, and extra items spill into the following level.
             var maxRowSize = 10;
             var maxLevel = BreadthFirst(roots, links, levels, maxRowSize);
+            // Holders only reachable through a cycle of rules get levels after the walked ones.
+            var unplaced = materialHolders.Where(h => !levels.ContainsKey(h)).ToArray();
+            if (unplaced.Any())
+                maxLevel = SpreadItems(levels.Any() ? maxLevel + 1 : 0, unplaced, levels, maxRowSize);
 
             const double dx = 160;
             const double dy = 180;
