@@ -271,10 +271,9 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         {
             var sources = GetSourceLocations(schedule, r);
             var materials = new List<MaterialClassDefinition>();
-            // Sources already in the visited map are skipped, not reused. That breaks cycles, but
-            // a holder reached a second time through another path adds nothing to this rule's
-            // result.
-            var cycle = sources.Where(d => !visited.ContainsKey(d)).Select(d => GetEventualMaterials(schedule, d, visited)).ToArray();
+            // Sources already in the visited map reuse their stored result. A holder still being
+            // resolved holds an empty entry, which breaks cycles.
+            var cycle = sources.Select(d => GetEventualMaterials(schedule, d, visited)).ToArray();
             foreach (var c in cycle)
             {
                 materials.AddRange(c);
@@ -314,6 +313,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
                     // material class in the schedule.
                     result = schedule.MaterialClasses.ToArray();
                 }
+                visited[destination] = result;
             }
           
             return result;
