@@ -62,7 +62,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 				if (scenario.DashboardSettings.ResultsStartPeriod <= 0 && scenario.DashboardSettings.ResultsEndPeriod <= 0)
 				{
 					// Only set the default results period range if it doesn't already have one set (it will have been preloaded from user config).
-					scenario.DashboardSettings.SetResultsPeriodRange(1, periodDefs.Sum(p => p.PeriodCount * p.TimeUnitCount));
+					scenario.DashboardSettings.SetResultsPeriodRange(1, periodDefs.Sum(p => p.PeriodCount));
 				}
 			}
 		}
