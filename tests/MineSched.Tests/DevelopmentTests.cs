@@ -9,6 +9,7 @@ using MineSched.Logic.Development;
 using MineSched.Logic.IO;
 using MineSched.Logic.PrepareModel;
 using MineSched.Logic.ScheduleSetup;
+using MineSched.Logic.ScheduleSetup.Filtering;
 using MineSched.Logic.Scheduling;
 using MineSched.Maths;
 using MineSched.Model;
@@ -130,6 +131,17 @@ namespace MineSched.Tests
 
             var loop = PrecedenceLoopDetector.CheckForPrecedencesLoop(setup);
             Assert.Equal(new[] { "A>B", "B>C", "C>A" }, loop.Select(s => s.Primary.Name + ">" + s.Secondary.Name).OrderBy(k => k));
+        }
+
+        [Fact]
+        public void AStraightHeadingWhollyInsideABoxIsPickedByIt()
+        {
+            // Two sides of a box, x and y at least 0, in crossing mode as the select and filter by
+            // box tools use them.
+            var box = new PlaneFilter(new[] { new Plane(new Vector3(1, 0, 0), new Vector3(0, 0, 0)), new Plane(new Vector3(0, 1, 0), new Vector3(0, 0, 0)) });
+            var heading = new Heading { Name = "H1", Centreline = new Centreline(new[] { new Vector3(1, 1, 0), new Vector3(9, 1, 0) }) };
+
+            Assert.True(box.AcceptItem(heading));
         }
 
         private class RecordingScripts : IScriptRunner

@@ -194,7 +194,8 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
         // http://stackoverflow.com/questions/3520208/get-the-side-of-a-plane-a-point-is-on
         private IEnumerable<Vector3> Clip(Plane plane, IList<Vector3> points)
         {
-            // For each segment, the start point is kept when it is on the inside, and the plane
+            // For each segment, the start point is kept when it is on the inside (and, on the last
+            // segment, the end point too), and the plane
             // crossing point is added when the ends fall on different sides. Example: with normal
             // (0,0,1) through the origin, A at z=-2 and B at z=2 give dp.z=4, n=4 and t=-0.5, so O
             // = A + 2 in z, which is z=0.
@@ -207,7 +208,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
                 int ia = MineSched.Logic.Development.DistanceHelpers.Smidgen.Compare(a, 0),
                     ib = MineSched.Logic.Development.DistanceHelpers.Smidgen.Compare(b, 0);
 
-                if (ia >= 0 && ib >= 0) { yield return pA; continue; }
+                if (ia >= 0 && ib >= 0) { yield return pA; if (i == points.Count - 1) yield return pB; continue; }
                 if (ia < 0 && ib < 0) continue;
                 if (ia >= 0) yield return pA;
                 var dp = pB - pA;
