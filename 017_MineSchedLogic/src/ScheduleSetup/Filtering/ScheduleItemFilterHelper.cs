@@ -100,7 +100,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
                         ItemFilter wildcardToFilter = FilterHelper.WildcardToFilter(filterString, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, items, caseSensitiveComparisons);
                         // When a name wildcard resolves to the unallocated marker, it is routed to
                         // allocation filtering instead of name matching.
-                        if (wildcardToFilter is UnallocatedFilter)
+                        if (wildcardToFilter is UnallocatedFilter && schedule != null)
                         {
                             return new ResourceAllocationFilter(schedule, new UnallocatedFilter());
                         }
