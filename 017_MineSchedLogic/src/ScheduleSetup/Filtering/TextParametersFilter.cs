@@ -70,7 +70,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
       {
         TextParameterDefinitionRegexPair textParameter;
         // An unknown or null name reads back as "*", the same as a parameter with no restriction.
-        return parameterName == null || !TextParametersFilterStringMap.TryGetValue(parameterName.ToLower(), out textParameter) || textParameter == null
+        return parameterName == null || !TextParametersFilterStringMap.TryGetValue(parameterName.ToLower(), out textParameter) || textParameter == null || textParameter.Regex == null
                  ? "*"
                  : textParameter.Regex.Pattern;
       }
