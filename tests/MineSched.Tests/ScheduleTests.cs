@@ -193,6 +193,15 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void RunScheduleGoesOnWhileAManualBlockPrecedenceFileIsMissing()
+        {
+            var scenario = MakeScenario(false);
+            scenario.ScheduleDefinition.ManualBlockPrecedences.Add(new ManualBlockPrecedenceDefinition { StringFile = new FileReference("missing.str") });
+
+            Assert.True(Run(scenario));
+        }
+
+        [Fact]
         public void CheckInputPassesACleanScenarioAndHandsAMissingModelBackAsItsMessage()
         {
             var scenario = MakeScenario(false);

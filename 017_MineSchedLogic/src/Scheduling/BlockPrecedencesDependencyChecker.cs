@@ -196,9 +196,9 @@ namespace MineSched.Logic.Scheduling
                     // Calculate the file hash
                     string fullPath = property.StringFile.GetAbsolutePath(scenario.WorkingDirectory);
                     byte[] fileHash = CalculateFileHash(fullPath);
-                    // A file that cannot be hashed gives null here, and BinaryWriter.Write(byte[])
-                    // throws on null.
-                    writer.Write(fileHash);
+                    // A file that cannot be hashed gives null here; write unique bytes instead so
+                    // the state never matches and an update is reported.
+                    writer.Write(fileHash ?? Guid.NewGuid().ToByteArray());
                 }
             }
         }
