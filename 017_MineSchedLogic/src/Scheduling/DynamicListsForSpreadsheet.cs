@@ -214,6 +214,7 @@ namespace MineSched.Logic.Scheduling
         private interface IListUpdater
         {
             EventHandler ListChanged { get; set; }
+            void Detach();
         }
 
         private class BindingListUpdater : IListUpdater
@@ -230,6 +231,11 @@ namespace MineSched.Logic.Scheduling
                 // the list reports.
                 listChangedHandler = (s, args) => { ListChanged(s, args); };
                 this.bindingList.ListChanged += listChangedHandler;
+            }
+
+            public void Detach()
+            {
+                bindingList.ListChanged -= listChangedHandler;
             }
 
             /// <summary>
@@ -269,6 +275,11 @@ namespace MineSched.Logic.Scheduling
                 this.npc.PropertyChanged += propertyChangedHandler;
             }
 
+            public void Detach()
+            {
+                npc.PropertyChanged -= propertyChangedHandler;
+            }
+
             /// <summary>
             /// The finalizer removes the handler from the watched object.
             /// </summary>
@@ -284,6 +295,13 @@ namespace MineSched.Logic.Scheduling
         public void Dispose()
         {
             DisposeTimer();
+            foreach (var updaters in listNameToHandlersMap.Values)
+            {
+                foreach (var updater in updaters)
+                {
+                    updater.Detach();
+                }
+            }
             listNameToHandlersMap.Clear();
         }
 
