@@ -202,6 +202,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void RescheduleStartsAtTheEarliestChangedDatedRuleWhateverTheirListOrder()
+        {
+            // The 20 January rule listed before the 5 January one; both edited since the last run.
+            Func<string, ScheduleDefinition> rules = value =>
+            {
+                var schedule = MakeScenario(false).ScheduleDefinition;
+                foreach (var day in new[] { 20, 5 })
+                    schedule.ProductionProperties.Add(new ProductionPropertyRule { LocationsWildcard = new WildcardFilter("PitA"), Property = "MAX_RATE", Value = value + day, DateOrEvent = new EventList(SchedulingEvent.FromDate(2026, 1, day)) });
+                return schedule;
+            };
+            var find = typeof(ReschedulingHelper).GetMethod("FindEarliestChange", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static,
+                null, new[] { typeof(ScheduleDefinition), typeof(ScheduleDefinition) }, null);
+
+            var change = (LabelledDateTime)find.Invoke(null, new object[] { rules("1"), rules("2") });
+
+            Assert.Equal(new DateTime(2026, 1, 5), change.DateTime);
+        }
+
+        [Fact]
         public void CheckInputPassesACleanScenarioAndHandsAMissingModelBackAsItsMessage()
         {
             var scenario = MakeScenario(false);

@@ -106,17 +106,16 @@ namespace MineSched.Logic.Scheduling
 
 		private static LabelledDateTime Compare<T>(string label, IEnumerable<FixedDate<T>> previous, IEnumerable<FixedDate<T>> current, IEqualityComparer<T> comparer) where T : HasDateOrEvent
 		{
-			// Groups are matched by position, in the order each date first appears in the
-			// sequence, so both sides must be enumerated in a comparable order for the positions
-			// to line up.
+			// Groups are matched by position after being sorted by date, so the positions on
+			// both sides line up.
 			IGrouping<LabelledDateTime, FixedDate<T>>[] enumerable = (from p in previous
 																	  where p.Date < LabelledDateTime.MaxValue
-																	  group p by p.Date).ToArray();
+																	  group p by p.Date).OrderBy(g => g.Key.DateTime).ToArray();
 			// Items whose date is LabelledDateTime.MaxValue are dropped on both sides and so can
 			// never cause a change.
 			IGrouping<LabelledDateTime, FixedDate<T>>[] enumerable2 = (from p in current
 																	   where p.Date < LabelledDateTime.MaxValue
-																	   group p by p.Date).ToArray();
+																	   group p by p.Date).OrderBy(g => g.Key.DateTime).ToArray();
 			for (int i = 0; i < Math.Max(enumerable.Length, enumerable2.Length); i++)
 			{
 				if (i >= enumerable.Length)
