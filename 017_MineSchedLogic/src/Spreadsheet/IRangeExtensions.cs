@@ -55,12 +55,12 @@ namespace MineSched.Logic.Spreadsheet
                             range[rowIdx, c].Value = WorkbookImportExport.StringToCellValue(buffer[c]);
                         }
                     }
-                    // The row index only advances for accepted items, so rejected items leave
-                    // trailing blank rows rather than gaps in the middle.
-                    rowIdx++;
-                    if (feedback != null && rowIdx % 100 == 0) {
-                        feedback.Progress = rowIdx;
-                    }
+                }
+                // The row index advances for every item, so rejected items leave blank rows
+                // in their own positions.
+                rowIdx++;
+                if (feedback != null && rowIdx % 100 == 0) {
+                    feedback.Progress = rowIdx;
                 }
             }
             if (feedback != null) {
@@ -168,9 +168,9 @@ namespace MineSched.Logic.Spreadsheet
         // will be the single cell of column-MAX or row-MAX of it's worksheet.
         public static IRange GrowRangeToMaxExtents(this IRange range)
         {
-            // The last two arguments are used as end coordinates, computed as max minus start
-            // minus one.
-            return range.Worksheet.Cells[range.Row, range.Column, range.WorkbookSet.MaxRows - range.Row - 1, range.WorkbookSet.MaxColumns - range.Column - 1];
+            // The last two arguments are used as end coordinates, the last row and column of the
+            // sheet.
+            return range.Worksheet.Cells[range.Row, range.Column, range.WorkbookSet.MaxRows - 1, range.WorkbookSet.MaxColumns - 1];
         }
 
         // Returns the range which encompasses this and another range, so it's top left
