@@ -165,6 +165,22 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ANewDropDownListGoesBesideTheListsTheWorkbookHolds()
+        {
+            var sd = NewScenario().ScheduleDefinition;
+            var info = WorkbookInfo.GetDefaultSheetInfo(Category.Locations);
+            var specs = sd.Workbook.Worksheets[info.Name].Cells[info.TitleRange].Offset(-1, 0);
+            specs[0, 0].Value = "#open,closed";
+            SchedulingHelper.SetupWorkbookValidation(sd);
+            // A column given a list of its own, as the workbook is set up again.
+            specs[0, 1].Value = "#north,south";
+            SchedulingHelper.SetupWorkbookValidation(sd);
+
+            var lists = sd.Workbook.Worksheets["lists"];
+            Assert.Equal(new object[] { "open", "closed", "north", "south" }, new[] { lists.Cells[2, 0].Value, lists.Cells[3, 0].Value, lists.Cells[2, 1].Value, lists.Cells[3, 1].Value });
+        }
+
+        [Fact]
         public void ListsOfTheOpenScenarioKeepTheirNamesUnique()
         {
             var reference = new ScenarioReference(null, new Workflow());

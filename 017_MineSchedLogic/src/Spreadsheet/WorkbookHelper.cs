@@ -254,7 +254,7 @@ namespace MineSched.Logic.Spreadsheet
             if (removeUnknownDestSheets)
             {
                 // Sheet names are compared ignoring case, because Contains is used here.
-                var toDelete = dest.Worksheets.OfType<IWorksheet>().Where(w => !source.Worksheets.Contains(w.Name));
+                var toDelete = dest.Worksheets.OfType<IWorksheet>().Where(w => !source.Worksheets.Contains(w.Name)).ToList();
                 foreach (var sheet in toDelete)
                 {
                     sheet.Delete();
@@ -345,7 +345,7 @@ namespace MineSched.Logic.Spreadsheet
 
             if(removeUnknownDestSheets)
             {
-                var toDelete = dest.Worksheets.OfType<IWorksheet>().Where(w => !source.Worksheets.Contains(w.Name));
+                var toDelete = dest.Worksheets.OfType<IWorksheet>().Where(w => !source.Worksheets.Contains(w.Name)).ToList();
                 foreach (var sheet in toDelete)
                 {
                     sheet.Delete();
@@ -495,6 +495,10 @@ namespace MineSched.Logic.Spreadsheet
                 if(name == null)
                 {
                     _lastValidationColumn++;
+                    while (_Sheet.Cells[0, _lastValidationColumn].Value != null)
+                    {
+                        _lastValidationColumn++;
+                    }
                     name = _Sheet.Names.Add(safeName, "");
                     // The column, sheet and lists are copied into locals so the listener closure
                     // keeps this list's own values.
