@@ -654,7 +654,7 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 				// ends, or when all of its polygon pieces end.
 				return activityOnLocation.Splitting.Match((NotSplit s) => s.Task.WhenFinished, (SplitByQuantity s) => s.Tasks.Last().WhenFinished, (SplitByPolygon s) => view.WhenAll(s.Tasks.Select((AncillaryTaskSetup t) => t.WhenFinished).ToArray()));
 			}
-			return activityOnLocation.Splitting.Match((NotSplit s) => WhenFractionReached(s.Task, fraction), (SplitByQuantity s) => null, (SplitByPolygon s) => WhenFractionReached(from t in s.Pieces
+			return activityOnLocation.Splitting.Match((NotSplit s) => WhenFractionReached(s.Task, fraction), (SplitByQuantity s) => WhenFractionReached(s.LocationQuantities.Zip(s.Tasks, (QuantitySplit q, AncillaryTaskSetup t) => Tuple.Create(q.Quantity, t)), fraction), (SplitByPolygon s) => WhenFractionReached(from t in s.Pieces
 				select Tuple.Create(t.Quantity, t.Task), fraction));
 		}
 
@@ -668,8 +668,8 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 		{
 			Precedence precedence = null;
 			Tuple<MineSched.Results.Helpers.Material.Quantity, AncillaryTaskSetup>[] tasks = tasksSeq.ToArray();
-			// A fraction of exactly 0, or 1 and above, skips this block and resolves to the last
-			// piece being finished.
+			// A fraction of 1 and above skips this block and resolves to the last piece being
+			// finished.
 			if (fraction > 0.0 && fraction < 1.0)
 			{
 				double sumOfAmounts = tasks.Select((Tuple<MineSched.Results.Helpers.Material.Quantity, AncillaryTaskSetup> t) => t.Item1.Value).Sum();
@@ -690,9 +690,9 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 					sumOfAmountsSoFar = newSum;
 				}
 			}
-			else if (fraction < 0.0)
+			else if (fraction <= 0.0)
 			{
-				// A negative fraction means the first piece may start. With an empty sequence this
+				// A fraction of zero or below means the first piece may start. With an empty sequence this
 				// throws IndexOutOfRangeException, and so does the fallback below.
 				return tasks[0].Item2.WhenCanStart;
 			}
