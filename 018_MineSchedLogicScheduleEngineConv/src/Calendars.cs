@@ -110,13 +110,13 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 DateTime holidayDate;
                 if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Year)
                 {
-                    // Throws for 29 February in a non-leap year, and for monthly days past the
-                    // month's end at line 111.
+                    // Throws for 29 February in a non-leap year.
                     holidayDate = new DateTime(thisDay.Year, hol.DateForAnnualHoliday.Month, hol.DateForAnnualHoliday.Day);
                 }
                 else if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Month)
                 {
-                    holidayDate = new DateTime(thisDay.Year, thisDay.Month, hol.DayForMonthlyHoliday);
+                    holidayDate = new DateTime(thisDay.Year, thisDay.Month,
+                        Math.Min(hol.DayForMonthlyHoliday, DateTime.DaysInMonth(thisDay.Year, thisDay.Month)));
                 }
                 else if (hol.FrequencyUnit == RepeatingDateDefinition.FrequencyUnitEnum.Week)
                 {
@@ -238,7 +238,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 {
                     // The start is truncated to its date, so the first day can fall before
                     // overallStart; such days are not yielded.
-                    if (currentDate >= overallStart && currentDate <= overallEnd)
+                    if (currentDate >= overallStart && currentDate <= overallEnd && currentDate < end)
                     {
                         yield return currentDate;
                     }

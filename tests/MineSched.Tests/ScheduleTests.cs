@@ -221,6 +221,22 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AMonthlyHolidayPastTheMonthsEndFallsOnItsLastDay()
+        {
+            var scenario = MakeScenario(false);
+            scenario.ScheduleDefinition.SchedulingStartDate = new DateTime(2026, 2, 27);
+            var monthEnd = new MineSched.Model.Calendar { Name = "MonthEnd" };
+            monthEnd.HolidayCalendar.Holidays.Add(new HolidayItem { FrequencyUnit = RepeatingDateDefinition.FrequencyUnitEnum.Month, DayForMonthlyHoliday = 31 });
+            scenario.ScheduleDefinition.Calendars.Add(monthEnd);
+            scenario.ScheduleDefinition.MiningResources[0].Calendars.Add(monthEnd);
+
+            Assert.True(Run(scenario));
+
+            // The 31st of February is its 28th: the shovel stands that day.
+            Assert.Equal(new[] { 240.0, 0, 240 }, Tonnes(scenario, "PitB"), new ToleranceComparer());
+        }
+
+        [Fact]
         public void CheckInputPassesACleanScenarioAndHandsAMissingModelBackAsItsMessage()
         {
             var scenario = MakeScenario(false);
