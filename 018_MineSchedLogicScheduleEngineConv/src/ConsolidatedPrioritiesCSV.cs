@@ -28,8 +28,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
             // Numbers are formatted with the current culture, so decimal separators depend on the
             // machine's settings.
             culture = CultureInfo.CurrentCulture;
-            // With no definition the lists stay null and only the title row is produced, but
-            // GetPrioritiesRows still reads PriorityColumns from the definition.
+            // With no definition the lists stay null and only the title row is produced, with no
+            // priority columns.
             if (scheduleDefinition != null)
             {
                 priorityDefinitionLists = new FixedBindingList<PriorityDefinition>[]
@@ -63,7 +63,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
             // One shared row buffer is filled and yielded for every line, so each row must be
             // written out before the next is requested.
-            string[] row = new string[5 + scheduleDefinition.PriorityColumns.Count];
+            string[] row = new string[5 + (scheduleDefinition != null ? scheduleDefinition.PriorityColumns.Count : 0)];
             yield return GetTitleRow(row);
             if (priorityDefinitionLists != null)
             {
@@ -85,7 +85,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             row[2] = "Date/Event";
             row[3] = "Delay";
             row[4] = "Consolidated Priority";
-            for (int i = 0; i < scheduleDefinition.PriorityColumns.Count; i++)
+            for (int i = 0; i < row.Length - 5; i++)
             {
                 row[5 + i] = scheduleDefinition.PriorityColumns[i];
 
