@@ -398,9 +398,13 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			}
 
 			var predecessor = GetEndOfTasks(scenarioPredecessor, primaryDistanceAlong);
+			if (!predecessor.ContainsKey(miningTaskCategory))
+			{
+				return;
+			}
 			// The name says "any", but WhenAll waits for every predecessor precedence of the
 			// mining category before the delay starts. A non-mining location predecessor has no
-			// entry under the mining key, so this lookup throws.
+			// entry under the mining key, so the precedence is skipped above.
 			Precedence miningPredicateWhenAnyComplete = ss.WhenAll(predecessor[miningTaskCategory]).AndAfter(TimeSpan.FromDays(delayDays));
 
 			if (scenarioSuccessorAsLocation != null)
@@ -499,7 +503,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			{
 				var predicate = WhenLengthReached((Heading)node, distanceAlong);
 				// A heading with no precedence for that length contributes nothing, so the
-				// caller's lookup on the mining category then fails.
+				// caller then skips the precedence.
 				if (predicate != null)
 				{
 					result[miningTaskCategory] = new[] { predicate };
