@@ -101,14 +101,15 @@ namespace MineSched.Logic.ScheduleEngineConverter
             }
 
             value = value.ToLower();
-            if (value == "y" || value == "yes")
+            if (value == "y" || value == "yes" || value == "true" || value == "1")
             {
-                // Only "y"/"yes" count as true and "n"/"no"/"not" as false, compared after
-                // lower-casing. Any other text, such as "true" or "1", falls back to the caller's
-                // default, and so does null or empty input.
+                // "y"/"yes"/"true"/"1" count as true and "n"/"no"/"not"/"false"/"0" as false,
+                // compared after lower-casing, so each value the parameter validator accepts is
+                // read. Any other text falls back to the caller's default, and so does null or
+                // empty input.
                 return true;
             }
-            if (value == "n" || value == "no" || value == "not")
+            if (value == "n" || value == "no" || value == "not" || value == "false" || value == "0")
             {
                 return false;
             }
@@ -389,9 +390,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
             foreach (ProductionPropertyRule prop in sd.ProductionProperties)
             {
-                // Unlike the other rule scans, this one does not filter on Active, so an inactive
-                // BLOCKS_IN_SEQUENCE rule still turns sequencing on. Its value is not read.
-                if (prop.LocationsWildcard.AcceptItem(location) && prop.Property == "BLOCKS_IN_SEQUENCE")
+                // An active BLOCKS_IN_SEQUENCE rule turns sequencing on unless its value says no.
+                // An empty value counts as yes.
+                if (prop.Active && prop.LocationsWildcard.AcceptItem(location) && prop.Property == "BLOCKS_IN_SEQUENCE"
+                    && GetBooleanValue(prop.Value, true))
                 {
                     precedenceDescription.MineBlocksInSequence = true;
                 }
