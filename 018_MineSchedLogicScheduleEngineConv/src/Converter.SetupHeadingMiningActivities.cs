@@ -99,7 +99,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                     // every hold present is met.
                     if (selfRateDelayPost != null || secondaryDevelopmentPost != null)
                     {
-                        var primaryDevelopmentPost = ss.WhenAll(new SS.Precedence[] { selfRateDelayPost, secondaryDevelopmentPost });
+                        var primaryDevelopmentPost = ss.WhenAll(new SS.Precedence[] { selfRateDelayPost, secondaryDevelopmentPost }.Where(p => p != null).ToArray());
                         primaryHeading.AtLength(limitedAdjustment).OneOf.Add(primaryDevelopmentPost);
                     }
                 }
@@ -418,10 +418,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             foreach (var scenarioLocation in ScheduleDefinition.MiningLocations.Where(l => l.Active))
             {
-                // Non-mining active locations also pass through this lookup before the type check.
-                var engineLocation = productionLocationLookup[scenarioLocation];
+                // Only mining locations are in this lookup, so it is read after the type check.
                 if (scenarioLocation.LocationType == Model.LocationDefinition.LocationTypes.Mining)
                 {
+                    var engineLocation = productionLocationLookup[scenarioLocation];
                     ConvertSwellFactors(scenarioLocation, engineLocation, ScheduleDefinition.ProductionProperties);
                     ConvertProductionFactors(scenarioLocation, engineLocation, ScheduleDefinition.ProductionRateRules);
                     ConvertBlockFactors(scenarioLocation, engineLocation, ScheduleDefinition.ProductionProperties);
