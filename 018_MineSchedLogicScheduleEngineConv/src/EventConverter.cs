@@ -195,6 +195,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
             {
                 // Only the first task of the first matching stockpile is used.
                 var taskList = taskView.GetTasksForStockpiles(new WildcardFilter(e.LocationName)).ToArray();
+                if (taskList.Length == 0 || !taskList[0].Item2.Any())
+                {
+                    throw new InvalidOperationException("No stockpile task found for event location '" + e.LocationName + "'.");
+                }
                 StockpileTask stockpileTask = (StockpileTask) taskList[0].Item2.ElementAt(0);
 
                 return stockpileTask.WhenMinimumCapacityReached;
@@ -202,6 +206,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
             else if (e.Type == SchedulingEventType.StockpileFull)
             {
                 var taskList = taskView.GetTasksForStockpiles(new WildcardFilter(e.LocationName)).ToArray();
+                if (taskList.Length == 0 || !taskList[0].Item2.Any())
+                {
+                    throw new InvalidOperationException("No stockpile task found for event location '" + e.LocationName + "'.");
+                }
                 StockpileTask stockpileTask = (StockpileTask) taskList[0].Item2.ElementAt(0);
 
                 return stockpileTask.WhenMaximumCapacityReached;
