@@ -436,6 +436,10 @@ namespace MineSched.ScheduleEngine.Public.Scheduling
         {
         }
 
+        public void UnsetMaximumElevationDrop(LocationWithBlocks location, Precedence when)
+        {
+        }
+
         public void SetMaximumActiveGroups(MiningLocationSetup location, int count, Precedence when)
         {
         }

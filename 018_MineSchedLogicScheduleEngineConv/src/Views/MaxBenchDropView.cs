@@ -35,7 +35,7 @@ namespace MineSched.Logic.ScheduleEngineConverter.Views
 
         public void UnsetMaximumActiveElevations(MSSchedule.LocationWithBlocks engineLocation, MSSchedule.Precedence when)
         {
-            this.setup.UnsetMaximumActiveElevations(engineLocation, when);
+            this.setup.UnsetMaximumElevationDrop(engineLocation, when);
         }
     }
 }
