@@ -128,7 +128,7 @@ namespace MineSched.Logic.ScheduleEngineConverter.Views
 
 			foreach (var curRule in schedule.DevelopmentSetup.DevelopmentPriorityDefinitionChanges)
 			{
-				if (curRule.ResourceWildcard.AcceptItem(scenarioResource))
+				if (scenarioResource == null || curRule.ResourceWildcard.AcceptItem(scenarioResource))
 				{
 					yield return curRule;
 				}
