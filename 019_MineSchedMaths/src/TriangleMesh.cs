@@ -45,8 +45,8 @@ namespace MineSched.Maths
         {
             get
             {
-                // Cached until InvalidateCachedData; Scale and Translate move points without
-                // clearing it.
+                // Cached until InvalidateCachedData, which Add, Scale and Translate call when
+                // they change the geometry.
                 if (!centre.HasValue)
                     centre = (BoundsMin + BoundsMax) / 2;
                 return centre.Value;
@@ -148,6 +148,7 @@ namespace MineSched.Maths
         public void Add(int a, int b, int c)
         {
             // Indexes are not checked here; CheckMesh validates them afterwards.
+            this.InvalidateCachedData();
             this.Triangles.Add(new IndexedTriangle(a, b, c));
         }
 
@@ -330,6 +331,7 @@ namespace MineSched.Maths
 
         public void Scale(Vector3 scaleCentre, double scaleX, double scaleY, double scaleZ)
         {
+            this.InvalidateCachedData();
             for (int i = 0; i < points.Count; ++i)
             {
                 // Scales about scaleCentre by moving to it, scaling each axis and moving back. A
@@ -338,8 +340,8 @@ namespace MineSched.Maths
                 point.X *= scaleX;
                 point.Y *= scaleY;
                 point.Z *= scaleZ;
-                // The cached bounds are not cleared here, so BoundsMin, BoundsMax and Centre can
-                // be out of date after scaling.
+                // The cached bounds are cleared before the loop, so BoundsMin, BoundsMax and
+                // Centre are recalculated after scaling.
                 points[i] = point + scaleCentre;
             }
        }
@@ -361,9 +363,10 @@ namespace MineSched.Maths
 
         public void Translate(Vector3 offset)
         {
+            this.InvalidateCachedData();
             for (int i = 0; i < this.points.Count; i++)
             {
-                // Like Scale, this leaves the cached bounds and centre unchanged.
+                // Like Scale, this clears the cached bounds and centre before moving points.
                 this.points[i] = this.points[i] + offset;
             }
         }
