@@ -145,8 +145,8 @@ namespace MineSched.Maths
                         for (int i = 0; i < (firstNewPoint - first); ++i)
                         {
                             result.Add(first + i,
-                                first + ((i + 1) % (firstNewPoint - first)),
-                                p);
+                                p,
+                                first + ((i + 1) % (firstNewPoint - first)));
                         }
                     }
                     else if (firstNewPoint - first == 1)

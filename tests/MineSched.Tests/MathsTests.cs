@@ -47,6 +47,15 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void RevolvedProfileClosingOnTheAxisEnclosesItsVolume()
+        {
+            // A cylinder of radius 1 and height 1: its top, fanned to the axis, is wound as its side.
+            var cylinder = TriangleMeshCreator.Revolve(new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0), new Vector3(0, 1, 0));
+            // 45 sides, every 8 degrees.
+            Assert.Equal(22.5 * Math.Sin(8 * Math.PI / 180), cylinder.Volume, 9);
+        }
+
+        [Fact]
         public void PlyBoxFacesAreReadAsTriangleFans()
         {
             var box = new Box(new Vector3(10, 20, 30), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1), 1, 2, 3);
