@@ -244,10 +244,10 @@ namespace MineSched.Model {
     private void SetSpreadsheetDriven(bool driven, Category[] categories)
     {
       var raiseAdvancedModeChanged = false;
-      // The change test looks only at the first category and goes through IsSpreadsheetDriven.
+      // The change test looks at every category and goes through IsSpreadsheetDriven.
       // While AdvancedMode is false, a set to true therefore always raises both events, and a set
       // to false never does.
-      if( IsSpreadsheetDriven( categories[0] ) != driven )
+      if( categories.Any( c => IsSpreadsheetDriven( c ) != driven ) )
       {
         raiseAdvancedModeChanged = true;
         RaiseAdvancedModeChanging( categories );
