@@ -37,7 +37,7 @@ namespace MineSched.Model
 				// alone raises no event and keeps the old name.
 				if (!string.Equals(oldName, newName, System.StringComparison.CurrentCultureIgnoreCase))
 				{
-					name = value;
+					name = newName;
 					FirePropertyChanged("Name");
 				}
 			}
