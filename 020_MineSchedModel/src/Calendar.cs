@@ -98,9 +98,9 @@ namespace MineSched.Model
 		{
 			// The sub-calendars are cloned, so the copy can be edited separately. The clone
 			// assigns the fields directly after the constructor has hooked its own new
-			// sub-calendars, so change events from the cloned sub-calendars are not forwarded by
-			// the copy.
-			return new Calendar
+			// sub-calendars, so the cloned sub-calendars are hooked here to forward their
+			// change events through the copy.
+			Calendar copy = new Calendar
 			{
 				Name = this.Name,
 				Global = this.Global,
@@ -108,6 +108,11 @@ namespace MineSched.Model
 				_HolidayCalendar = this._HolidayCalendar.Clone(),
 				_WorkingCalendar = this._WorkingCalendar.Clone()
 			};
+			copy._WorkingCalendar.PropertyChanged +=
+				(s, e) => copy.RaisePropertyChanged("WorkingCalendar");
+			copy._HolidayCalendar.PropertyChanged +=
+				(s, e) => copy.RaisePropertyChanged("HolidayCalendar");
+			return copy;
 		}
 
 		public override string ToString()
