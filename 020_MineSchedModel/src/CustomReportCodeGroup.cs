@@ -78,7 +78,7 @@ namespace MineSched.Model
         /// <summary>
         /// Removes empty rows from the report if true.
         /// </summary>
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         public bool StripEmptyRows
         {
             get { return this._stripEmptyRows; }
