@@ -262,6 +262,10 @@ namespace MineSched.Model
 			// The constructor's defaults come first, and the listed properties then overwrite
 			// them. AutomaticTitles defaults to true, so copying true causes no title reset.
 			var clone = new CustomReportDefinition();
+			clone.ReportType = ReportType;
+			clone.CSVFilename = CSVFilename;
+			clone.PeriodOrder = PeriodOrder;
+			clone.CSVOptions = CSVOptions;
 			clone.ComputeTotals = ComputeTotals;
 			clone.TitleLineCount = TitleLineCount;
 			clone.AutomaticTitles = AutomaticTitles;
