@@ -124,7 +124,7 @@ namespace MineSched.Model.Development
 
         /// <summary>
         /// Returns the start Z of the longest single segment, not a true length-weighted average.
-        /// With no cached length, or fewer than two points, this is the Z of a default vector.
+        /// With fewer than two points, this is the Z of a default vector.
         /// </summary>
         public double GetLengthWeightedElevation()
         {
@@ -176,9 +176,10 @@ namespace MineSched.Model.Development
             var maxDist = 0.0;
             point1 = new Vector3();
             point2 = new Vector3();
-            // Only scans when a length has already been cached by CalculateLength. Otherwise both
-            // points stay at default and the grade divides zero by zero.
-            if (length.HasValue)
+            // Makes sure the length is cached by CalculateLength before scanning. With no points
+            // both points stay at default and the grade divides zero by zero.
+            CalculateLength();
+            if (length.HasValue && centreline.Points != null)
             {
                 for (int i = 1; i < centreline.Points.Length; i++)
                 {
