@@ -88,6 +88,7 @@ namespace MineSched.Model.Development
                     type = value;
                     // The new shape's points are regenerated on the next read of Points.
                     ClearShapePoints();
+                    OnShapeChanged();
                     OnPropertyChanged("Type");
                 }
             }
@@ -233,6 +234,7 @@ namespace MineSched.Model.Development
             set
             {
                 circlePointCount = value;
+                ClearShapePoints();
             }
         }
 
@@ -448,6 +450,10 @@ namespace MineSched.Model.Development
 			    Preview = Preview,
                 stringPoints = stringPoints,
                 shapePoints = shapePoints,
+                MinHeight = MinHeight,
+                MaxHeight = MaxHeight,
+                circlePointCount = circlePointCount,
+                MaximumChunkLength = MaximumChunkLength,
 			};
 
 			return p;
