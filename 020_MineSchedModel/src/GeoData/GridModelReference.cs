@@ -227,9 +227,9 @@ namespace MineSched.Model.GeoData
 
       GridModelReference otherGMR = other as GridModelReference;
       // Each reference is cloned so that editing the copy leaves the source untouched.
-      SeamSequenceFile = otherGMR.SeamSequenceFile.Clone();
-      SeamGridFolder = otherGMR.SeamGridFolder.Clone() as DirectoryReference;
-      QualityGridFolder = otherGMR.QualityGridFolder.Clone() as DirectoryReference;
+      SeamSequenceFile = otherGMR.SeamSequenceFile == null ? null : otherGMR.SeamSequenceFile.Clone();
+      SeamGridFolder = otherGMR.SeamGridFolder == null ? null : otherGMR.SeamGridFolder.Clone() as DirectoryReference;
+      QualityGridFolder = otherGMR.QualityGridFolder == null ? null : otherGMR.QualityGridFolder.Clone() as DirectoryReference;
 
       // The material classes are copied, but the stored file state is not.
       materialClasses.Clear();
