@@ -141,7 +141,8 @@ namespace MineSched.Model
             GridModelSource gridOther = other as GridModelSource;
             BaseWeatheringGridName = gridOther.BaseWeatheringGridName;
             // Density goes through the setter, so the positive clamp applies to copies as well.
-            // DensityType is not copied here.
+            // DensityType is copied as well.
+            DensityType = gridOther.DensityType;
             Density = gridOther.Density;
             DensityGridSuffix = gridOther.DensityGridSuffix;
         }
