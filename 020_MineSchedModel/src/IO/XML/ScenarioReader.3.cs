@@ -206,9 +206,9 @@ namespace MineSched.Model.IO.XML
         {
             var p = new MSProjectOutputElement();
             p.Active = ReadBool(x.Element("active"), true);
-            p.ProjectOptionalField = (string)x.Element("project").Element("optionalfield");
-            p.UserProjectOptionalField = (string)x.Element("project").Element("useroptionalfield");
-            p.ProjectOptionalField = (string)x.Element("projectoptionalfield"); //old, only works when loading old schedules
+            p.ProjectOptionalField = (string)x.Element("project")?.Element("optionalfield");
+            p.UserProjectOptionalField = (string)x.Element("project")?.Element("useroptionalfield");
+            p.ProjectOptionalField = (string)x.Element("projectoptionalfield") ?? p.ProjectOptionalField; //old, only works when loading old schedules
             p.Quality = (string)x.Element("materialquality");
             p.MaterialClassesWildcard = ReadItemFilter(x.Element("materialclasses"), _Scenario.ScheduleDefinition.MaterialClassesLookup);
             return p;
