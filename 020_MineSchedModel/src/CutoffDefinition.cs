@@ -89,9 +89,8 @@ namespace MineSched.Model
             }
             set
             {
-                // The formatted getter output carries a "date " prefix that is not among these
-                // formats, so how that text parses back depends on DateTimeHelper.
-                DateTime date = DateTimeHelper.ToDateTime(value, "d/M/YYYY", "dd/M/YYYY", "d/MM/YYYY");
+                // The last format reads the getter's own text, with its "date " prefix.
+                DateTime date = DateTimeHelper.ToDateTime(value, "d/M/YYYY", "dd/M/YYYY", "d/MM/YYYY", "'date 'd/M/YYYY");
                 // A result of DateTime.MinValue or earlier is taken as a failed parse and clears
                 // the date, so empty or unreadable text removes the effective date.
                 if (date > DateTime.MinValue)

@@ -118,6 +118,25 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void CutoffKeepsItsEffectiveDateWhenOpenedAgain()
+        {
+            var scenario = new Scenario();
+            scenario.ScheduleDefinition.CutoffDefinitions.Add(new CutoffDefinition { MaterialClass = "ORE", EffectiveDateValue = new DateTime(2025, 12, 15) });
+            var file = TempFile();
+            try
+            {
+                ScenarioWriter.Write(file, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current);
+
+                var cutoff = Assert.Single(ScenarioReader.ReadScenario(file, () => null).ScheduleDefinition.CutoffDefinitions);
+                Assert.Equal(new DateTime(2025, 12, 15), cutoff.EffectiveDateValue);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void NewerScenarioIsRefused()
         {
             var file = TempFile();

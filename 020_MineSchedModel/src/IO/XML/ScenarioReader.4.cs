@@ -549,7 +549,7 @@ namespace MineSched.Model.IO.XML
 			}
 
 			if (x.Element("date") != null)
-				cut.EffectiveDate = cut.EffectiveDate;
+				cut.EffectiveDate = (string)x.Element("date");
 
 			// At most two attribute constraints are kept, filling slot 1 and then slot 2 in
 			// document order, and a third one throws. A file constraint does not use a slot, and
