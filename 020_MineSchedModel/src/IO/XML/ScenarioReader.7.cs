@@ -225,8 +225,8 @@ namespace MineSched.Model.IO.XML
             var s = new StockpileDefinition();
             ReadMaterialHolder(x, s);
 
-            // Starting balances are resolved in order of precedence: a balance table alone gives
-            // None, a filename switches to CSV, and an explicit source attribute overrides both.
+            // Starting balances are resolved in order of precedence: a non-empty balance table
+            // gives Table, a filename switches to CSV, and an explicit source attribute overrides both.
             // An unknown source value leaves whatever the earlier steps set.
             var sb = x.Element("startingbalance");
             if (sb != null)
@@ -234,10 +234,9 @@ namespace MineSched.Model.IO.XML
                 s.UseStartingBalances = StockpileDefinition.StartingBalanceEnum.None;
                 ReadList(s.StartingBalances, sb, "balance", ReadStockpileBalance);
 
-                // This assignment repeats the None set above, so a non-empty table still leaves
-                // the mode as None unless a source attribute says table.
+                // A non-empty table switches the mode to Table.
                 if (s.StartingBalances.Count > 0)
-                    s.UseStartingBalances = StockpileDefinition.StartingBalanceEnum.None;
+                    s.UseStartingBalances = StockpileDefinition.StartingBalanceEnum.Table;
 
                 if (sb.Element("filename") != null)
                 {
