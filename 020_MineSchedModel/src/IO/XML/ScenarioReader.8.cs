@@ -75,7 +75,7 @@ namespace MineSched.Model.IO.XML
                     {
                         // The default value (equals in the ui to not defined) mustn't be converted. So let's check that.
 
-                        if((!(Math.Abs((decimal) rate.Priority - (decimal) MiningRateRule.DEFAULT_PRIORITY) <= (decimal)0.001)) && (!noWhen))
+                        if((!(Math.Abs((decimal) rate.Priority - (decimal) MiningRateRule.DEFAULT_PRIORITY) <= (decimal)0.001)) && ((!noWhen) || rate.Length > (decimal) 0.001))
                         {
                             used.Add(rate);
                             toBeAdded.Add(rate);
