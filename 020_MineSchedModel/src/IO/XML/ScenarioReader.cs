@@ -464,13 +464,11 @@ namespace MineSched.Model.IO.XML
             
             if(_Archive.FileExists(id))
             {
-                // The stream is disposed once the image has been created from it.
-                using (var ms = new System.IO.MemoryStream(_Archive.ReadBytes(id)))
-                {
-                    var image = Image.FromStream(ms);
-                    _ReadImages.Add(id, image);
-                    return image;
-                }
+                // The stream is left open because the image reads from it for its whole lifetime.
+                var ms = new System.IO.MemoryStream(_Archive.ReadBytes(id));
+                var image = Image.FromStream(ms);
+                _ReadImages.Add(id, image);
+                return image;
             }
             return null;
         }
