@@ -111,13 +111,14 @@ namespace MineSched.Model
         }
 
         /// <summary>
-        /// Activities is not cloned and stays shared with the source rule.
+        /// Activities is cloned along with the other filters.
         /// </summary>
         public Object Clone()
         {
             var result = MemberwiseClone() as ResourceCapacityRule;
             result.ClearPropertyChanged();
             result.ResourcesWildcard = ResourcesWildcard.Clone() as ItemFilter;
+            result.Activities = Activities.Clone() as ItemFilter;
             result.ProductionMaterialsWildcard = ProductionMaterialsWildcard.Clone() as ItemFilter;
             return result;
         }
