@@ -89,7 +89,6 @@ namespace MineSched.Model
 		private FixedBindingList<PriorityDefinition> productionPriorityDefinitionChanges;
 		private FixedBindingList<PriorityDefinition> surfaceInitialPriorityDefinitions;
 		private FixedBindingList<PriorityDefinition> surfacePriorityDefinitionChanges;
-		private List<FixedBindingList<PriorityDefinition>> priorityDefinitionBindingLists;
 		private FixedBindingList<HaulLine> haulLines;
 		private readonly LegacyHaulageConfiguration legacyHaulageConfiguration = new LegacyHaulageConfiguration();
 		private FixedBindingList<HaulLineCollection> haulLineCollections;
@@ -314,7 +313,9 @@ namespace MineSched.Model
 		public HashSet<string> GetProductionTextParameterValues(string textParameterName)
 		{
 			var AllTextParameterValues = new HashSet<string>();
-			var userDefinedParameterDefinition = (UserDefinedParameterDefinition)UserDefinedParametersLookup[textParameterName];
+			var userDefinedParameterDefinition = FindUserDefinedParameter(textParameterName);
+			if (userDefinedParameterDefinition == null)
+				return AllTextParameterValues;
 			string defaultValue = userDefinedParameterDefinition.BackgroundText;
 			if (!string.IsNullOrEmpty(defaultValue))
 				AllTextParameterValues.Add(defaultValue);
@@ -330,7 +331,7 @@ namespace MineSched.Model
 		public HashSet<string> GetDevelopmentTextParameterValues(string TextParameterName)
 		{
 			var AllTextParameterValues = new HashSet<string>();
-			var userDefinedParameterDefinition = (UserDefinedParameterDefinition)UserDefinedParametersLookup[TextParameterName];
+			var userDefinedParameterDefinition = FindUserDefinedParameter(TextParameterName);
 			if (userDefinedParameterDefinition != null)
 			{
 				string defaultValue = userDefinedParameterDefinition.BackgroundText;
@@ -1112,14 +1113,14 @@ namespace MineSched.Model
 		{
 			get
 			{
-				// Built once on first read. Reading it runs the getters of all six lists, which
-				// may build the initial ones, and it keeps the instances present at that moment.
-				return priorityDefinitionBindingLists ?? (priorityDefinitionBindingLists = new List<FixedBindingList<PriorityDefinition>>
+				// Built on every read from the current lists. Reading it runs the getters of all
+				// six lists, which may build the initial ones.
+				return new List<FixedBindingList<PriorityDefinition>>
 				{
 					ProductionInitialPriorityDefinitions, ProductionPriorityDefinitionChanges, 
 					DevelopmentSetup.DevelopmentInitialPriorityDefinitions, DevelopmentSetup.DevelopmentPriorityDefinitionChanges,
 					SurfaceInitialPriorityDefinitions, SurfacePriorityDefinitionChanges
-				});
+				};
 			}
 		}
 
@@ -1310,11 +1311,17 @@ namespace MineSched.Model
 					var changedLocation = locationsList[e.NewIndex];
 					if (IsSurfaceLocation(changedLocation))
 					{
-						ApplyLocationsListChange(e, locationsList, SurfaceInitialPriorityDefinitions);
+						bool surfaceRebuilt = surfaceInitialPriorityDefinitions == null || surfaceInitialPriorityDefinitions.Count == 0;
+						var surfaceDefinitions = SurfaceInitialPriorityDefinitions;
+						if (!surfaceRebuilt || e.ListChangedType != ListChangedType.ItemAdded)
+							ApplyLocationsListChange(e, locationsList, surfaceDefinitions);
 					}
 					else if (IsUndergroundMiningLocation(changedLocation))
 					{
-						ApplyLocationsListChange(e, locationsList, ProductionInitialPriorityDefinitions);
+						bool productionRebuilt = productionInitialPriorityDefinitions == null || productionInitialPriorityDefinitions.Count == 0;
+						var productionDefinitions = ProductionInitialPriorityDefinitions;
+						if (!productionRebuilt || e.ListChangedType != ListChangedType.ItemAdded)
+							ApplyLocationsListChange(e, locationsList, productionDefinitions);
 					}
 				}
 				this.DevelopmentSetup.Design.Locations = Locations.ToArray();

@@ -58,6 +58,16 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void FirstUndergroundLocationGetsOneInitialPriority()
+        {
+            var schedule = new Scenario().ScheduleDefinition;
+
+            schedule.Locations.Add(new LocationDefinition { Name = "Stope1", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+
+            Assert.Equal("Stope1", Assert.Single(schedule.ProductionInitialPriorityDefinitions).LocationWildcard.ToString());
+        }
+
+        [Fact]
         public void NamedWildcardPrecedenceMatchesEachPredecessorWithItsNextNumber()
         {
             var names = new[] { "L1_S08", "L1_S09", "L1_S10", "L2_S01", "L2_S02", "Ramp" };
