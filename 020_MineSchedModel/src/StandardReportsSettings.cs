@@ -110,6 +110,7 @@ namespace MineSched.Model
 
 		#region INotifyPropertyChanged Members
 
+		[field: NonSerialized]
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		private void RaisePropertyChanged(string name)
