@@ -33,7 +33,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
                 var invalidMaterialClasses = GetInvalidMaterialClassReturnedByFilter(itemFilter);
 
-                if(invalidMaterialClasses.Count == 0) yield break;
+                if(invalidMaterialClasses.Count == 0) continue;
 
                 // Random activities are left out, so only active non-random activities count for
                 // this report.
