@@ -210,6 +210,29 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ABenchReportsGapBeforeTheTotalsFollowsItsLastPeriod()
+        {
+            var results = MakeResults().Reader;
+            var moved = new NonCumulativeGroupedValueAggregator<Period>(DefaultGroupKeyTransformer<Period>.Default);
+            moved.SetFilter((p, m) => HowToIncludeRow.AddNoSwell);
+            foreach (var movement in results.MaterialMovementTable.MaterialMovement)
+                moved.Add(movement.Period, movement);
+            var data = new ReportData<Period>();
+            data.GroupColumns.Add(new FixedDataByKey<Period>(p => p, () => "", results.PeriodTable.Periods) { Title = new[] { "Period" } });
+            data.Columns.Add(new MaterialMovedDataByKey<Period>(moved)
+                { Title = new[] { "Moved" }, Measure = StandardMeasure.Volume, MaterialClasses = new MaterialClassSubset(results.MaterialTable, true) });
+            var options = new CustomReportOutputParams(false, "", "", "dd/MM/yyyy", true, CSVOrientation.TitlesHorizontal, 1, 1, 1, 0, 0, 1, true);
+
+            var text = new StringWriter();
+            // Padded to one group column, as another code group of the report has.
+            new BenchCSVWriter<Period>(text, data, options, DefaultGroupKeyTransformer<Period>.Default).Write(1);
+
+            var rows = text.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(l => l.Split(',')).ToArray();
+            // Period 2's row: the padding, period 1, its 40 m3 in period 2, the gap, then its total.
+            Assert.Equal(new[] { "", "", "40.0000", "", "40.0000" }, rows[1]);
+        }
+
+        [Fact]
         public void AnimationArchiveReadsBackItsPeriodsAndMeshes()
         {
             var mesh = new TriangleMesh();

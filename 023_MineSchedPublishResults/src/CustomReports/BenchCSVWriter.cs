@@ -163,7 +163,7 @@ namespace MineSched.PublishResults.CustomReports
                             // Positioned after the GapAfterTitle shift so the gap falls just
                             // before the last column, which is the totals column when totals are
                             // computed.
-                            newDataRow.InsertRange(data.Columns.Count + this.options.GapAfterTitle - 1, Enumerable.Repeat(string.Empty, this.options.GapBeforeTotal));
+                            newDataRow.InsertRange(data.Columns.Count + Math.Max(0, minGroupColumnCount - firstEmptyGroupColumnIndex) + this.options.GapAfterTitle - 1, Enumerable.Repeat(string.Empty, this.options.GapBeforeTotal));
                         }
                         newDataRows.Add(newDataRow.ToArray());
                     }
@@ -280,9 +280,9 @@ namespace MineSched.PublishResults.CustomReports
                 foreach (var k in dataKeys)
                 {               
                     var key = k; // copy variable for predicate
-                    // orderedKeys is indexed here by an original key. That works only where the
-                    // key's transform maps it to itself.
-                    var keysInRowLookup = new HashSet<TKey>(orderedKeys[key], this.keyTransformer.Comparer);
+                    // orderedKeys is indexed by the transformed key, so every original key finds
+                    // the keys of its row.
+                    var keysInRowLookup = new HashSet<TKey>(orderedKeys[this.keyTransformer.Transform(key)], this.keyTransformer.Comparer);
                     var value = dataColumn.GetTotal(candidate =>
                         {
                             var transformedKey = keyTransformer.Transform(candidate);
