@@ -233,6 +233,31 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void CustomReportWithPeriodsInRowsPutsEachTotalUnderItsTitle()
+        {
+            var results = MakeResults().Reader;
+            var periods = results.PeriodTable.Periods;
+            var mined = new NonCumulativeGroupedValueAggregator<Period>(DefaultGroupKeyTransformer<Period>.Default);
+            mined.SetFilter((p, m) => m.SourceLocation is ProductionLocation ? HowToIncludeRow.AddNoSwell : HowToIncludeRow.Ignore);
+            foreach (var movement in results.MaterialMovementTable.MaterialMovement)
+                mined.Add(movement.Period, movement);
+            var data = new ReportData<Period>();
+            data.GroupColumns.Add(new FixedDataByKey<Period>(p => p.Number, () => "", periods) { Title = new[] { "Period" } });
+            data.GroupColumns.Add(new FixedDataByKey<Period>(p => p.StartDate, () => "", periods) { Title = new[] { "Start" } });
+            data.Columns.Add(new MaterialMovedDataByKey<Period>(mined)
+                { Title = new[] { "Mined" }, Measure = StandardMeasure.Volume, MaterialClasses = new MaterialClassSubset(results.MaterialTable, true) });
+            var options = new CustomReportOutputParams(true, "Mining", "Line 2", "dd/MM/yyyy", true,
+                CSVOrientation.TitlesHorizontal, 1, 2, 3, 0, 0, 0, true);
+
+            var text = new StringWriter();
+            new CSVWriter<Period>(text, data, options).Write();
+
+            var rows = text.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(l => l.Split(',')).ToArray();
+            Assert.Equal(new[] { "Period", "Start", "Mined" }, rows[2]);
+            Assert.Equal(new[] { "Totals", "", "100.0000" }, rows.Single(r => r[0] == "Totals"));
+        }
+
+        [Fact]
         public void AnimationArchiveReadsBackItsPeriodsAndMeshes()
         {
             var mesh = new TriangleMesh();

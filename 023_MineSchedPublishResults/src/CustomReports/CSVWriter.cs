@@ -320,7 +320,11 @@ namespace MineSched.PublishResults.CustomReports
 
                 var row = new string[columnCount];
                 var rowIndex = 0;
-                row[rowIndex++] = "Totals";
+                row[rowIndex] = "Totals";
+                foreach (FixedDataByKey<TKey> groupColumn in data.GroupColumns)
+                {
+                    rowIndex++;
+                }
                 rowIndex += this.data.FirstGroupColumn.GapAfter;
 
                 foreach (var column in data.Columns)
