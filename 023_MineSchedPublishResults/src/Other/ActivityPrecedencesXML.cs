@@ -93,9 +93,9 @@ namespace MineSched.PublishResults.Other {
 			writer.WriteStartElement( elementName );
 			writer.WriteAttributeString("activity", GetActivityName( activity ));
 			writer.WriteAttributeString("location", location.Name);
-			// Unlike the date ranges file, this uses the current culture, so the decimal separator
-			// depends on the machine's locale.
-			writer.WriteAttributeString("bench", bench.ToString("f3"));
+			// This uses the invariant culture, so the decimal separator does not depend on the
+			// machine's locale.
+			writer.WriteAttributeString("bench", bench.ToString("f3", System.Globalization.CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 		}
 
