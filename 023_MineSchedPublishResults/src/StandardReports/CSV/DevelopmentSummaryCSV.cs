@@ -229,12 +229,12 @@ namespace MineSched.PublishResults.StandardReports.CSV
                             developmentSummaryRow[idx++] = materialClass.Name;
                             if (materialMovedSum[materialClass, StandardMeasure.Volume].Value > 0.0001)
                             {
-                                developmentSummaryRow[idx++] = materialMovedSum[materialClass, StandardMeasure.Length].Value.ToString(numberFormat, CultureInfo.InvariantCulture);
-                                developmentSummaryRow[idx++] = materialMovedSum[materialClass, StandardMeasure.Volume].Value.ToString(numberFormat, CultureInfo.InvariantCulture);
-                                developmentSummaryRow[idx++] = materialMovedSum[materialClass, StandardMeasure.Mass].Value.ToString(numberFormat, CultureInfo.InvariantCulture);
+                                developmentSummaryRow[idx++] = materialMovedSum[materialClass, StandardMeasure.Length].Value.ToString(numberFormat, formatProvider);
+                                developmentSummaryRow[idx++] = materialMovedSum[materialClass, StandardMeasure.Volume].Value.ToString(numberFormat, formatProvider);
+                                developmentSummaryRow[idx++] = materialMovedSum[materialClass, StandardMeasure.Mass].Value.ToString(numberFormat, formatProvider);
                                 foreach (var measure in materialTable.MaterialMeasures.Where(m => !(m is StandardMeasure) && !(m is AncillaryActivityMeasure)))
                                 {
-                                    developmentSummaryRow[idx++] = materialMovedSum[materialClass, measure].Value.ToString(numberFormat, CultureInfo.InvariantCulture);
+                                    developmentSummaryRow[idx++] = materialMovedSum[materialClass, measure].Value.ToString(numberFormat, formatProvider);
                                 }
                                 foreach (var userParameter in results.MaterialTable.TextUserParameters)
                                 {
