@@ -257,6 +257,36 @@ namespace MineSched.Tests
             Assert.Equal(new[] { "Totals", "", "100.0000" }, rows.Single(r => r[0] == "Totals"));
         }
 
+        /// <summary>
+        /// MakeResults with 20 m3 (48 t at 2 g/t) of the ROM stockpile's ore filled into the Dump in period 1.
+        /// </summary>
+        private static IScheduleResultsReaderWriter MakeResultsWithFill()
+        {
+            var results = MakeResults();
+            var r = results.Reader;
+            var dump = new FillLocation("Dump", new SpatialLocationDescription { MiningMethod = new BenchesMiningMethod() });
+            var layer = new BenchSubset("50", dump, 50, 0, new Polyhedron(new Polygon[0]));
+            var block = new FillBlock(layer, 1, 100, 0, 0, 50, 10, 10, 10);
+            results.Writer.LocationTable.AddFillLocation(dump);
+            results.Writer.LocationTable.AddBlockSubset(layer);
+            results.Writer.LocationTable.AddFillBlock(block);
+            var route = new HaulageRouteExpression("ROM-Dump");
+            results.Writer.MaterialMovementTable.AddHaulageRoute(route);
+            results.Writer.MaterialMovementTable.AddMaterialMovement(new MaterialMovement(r.PeriodTable.Periods.First(), r.LocationTable.Stockpiles.Single(), dump, block,
+                r.ResourceTable.MiningResources.Single(), r.MaterialTable.MaterialClasses.Single(), Material(20, 48, 2, r.MaterialTable.Qualities.Single()), 1, route));
+            return results;
+        }
+
+        [Fact]
+        public void AFillRowOfTheDetailedReportGivesItsOwnDestination()
+        {
+            var files = WriteStandardReports(MakeResultsWithFill().Reader);
+
+            // After the pit's row (all to ROM), the dump's row: all to the Dump.
+            Assert.Equal(1, Cell(files["production_detailed.csv"], r => r[4] == "Dump", "Dump"));
+            Assert.Equal(0, Cell(files["production_detailed.csv"], r => r[4] == "Dump", "ROM"));
+        }
+
         [Fact]
         public void AnimationArchiveReadsBackItsPeriodsAndMeshes()
         {

@@ -617,9 +617,8 @@ namespace MineSched.PublishResults.StandardReports.CSV
 
                         if (ShouldWriteRow(material, productionRow.MaterialClass))
                         {
-                            // Only the plain mining rows carry destination columns. Fill rows pass
-                            // false, so their array keeps the earlier row's values in those
-                            // trailing cells.
+                            // Mining and fill rows both write the destination columns, so no
+                            // trailing cell keeps an earlier row's value.
                             WriteProductionDetailedRow(values, productionRow, movements, material, true);
                             yield return values;
                         }
@@ -637,7 +636,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
 
                         if (ShouldWriteRow(material, productionRow.MaterialClass))
                         {
-                            WriteProductionDetailedRow(values, productionRow, movements, material, false);
+                            WriteProductionDetailedRow(values, productionRow, movements, material, true);
                             yield return values;
                         }
                     }
