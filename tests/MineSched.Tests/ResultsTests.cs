@@ -288,6 +288,17 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AFillRowOfTheSummaryReportLeavesTheTextParametersBlank()
+        {
+            var results = MakeResultsWithFill();
+            results.Writer.MaterialTable.AddTextUserParameter(new TextUserParameter("ROCK", "fresh"));
+            var rows = WriteStandardReports(results.Reader)["production_summary.csv"];
+
+            Assert.Equal("fresh", rows.Single(r => r[4] == "Pit")[Array.IndexOf(rows[0], "ROCK")]);
+            Assert.Equal("", rows.Single(r => r[4] == "Dump")[Array.IndexOf(rows[0], "ROCK")]);
+        }
+
+        [Fact]
         public void AnimationArchiveReadsBackItsPeriodsAndMeshes()
         {
             var mesh = new TriangleMesh();

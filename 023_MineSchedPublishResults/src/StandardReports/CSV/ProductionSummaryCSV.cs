@@ -453,8 +453,8 @@ namespace MineSched.PublishResults.StandardReports.CSV
         }
 
         /// <summary>
-        /// Like WriteMiningRow, but with "FILL" as the activity and no text parameter columns.
-        /// Those trailing columns still hold whatever the shared array last contained.
+        /// Like WriteMiningRow, but with "FILL" as the activity and no text parameter values.
+        /// Those trailing columns are written as blanks in the shared array.
         /// </summary>
         private IEnumerable<string[]> WriteFillRow(IMaterialTableReader materialFamily, ImmutableCombinedQuantity allResourcesMaterial, string resourceName, string[] values, FillLocation location, Period period)
         {
@@ -478,6 +478,11 @@ namespace MineSched.PublishResults.StandardReports.CSV
                     foreach (var measure in qualitiesToReport)
                     {
                         values[i++] = allResourcesMaterial[materialClass, measure].Value.ToString(numberFormat, formatProvider);
+                    }
+
+                    foreach (var param in results.MaterialTable.TextUserParameters)
+                    {
+                        values[i++] = string.Empty;
                     }
 
                     yield return values;
