@@ -317,6 +317,10 @@ namespace MineSched.Results.Helpers.Material
         public override string ToString()
         {
             List<string> materialClassStrings = new List<string>();
+            if (family == null || values == null)
+            {
+                return string.Format("Combined material: {0}", string.Empty);
+            }
             foreach (MaterialClass mc in family.MaterialClasses)
             {
                 materialClassStrings.Add(string.Format("{0}:{1} = {2}", mc.Name, "Volume", values[family.GetMaterialMeasureStorageIndex(mc, StandardMeasure.Volume)]));
@@ -451,7 +455,7 @@ namespace MineSched.Results.Helpers.Material
                     bool isWithinSmidgen = Smidgen.Within00005.Equals(volume.Value, 0);
                     if (isNotPositive)
                     {
-                        if (strict || isWithinSmidgen)
+                        if (strict || !isWithinSmidgen)
                         {
                             throw new NegativeVolumeException(materialClass, volume);
                         }
@@ -473,7 +477,7 @@ namespace MineSched.Results.Helpers.Material
                 bool isWithinSmidgen = Smidgen.Within00005.Equals(volume.Value, 0);
                 if (isNotPositive)
                 {
-                    if (strict || isWithinSmidgen)
+                    if (strict || !isWithinSmidgen)
                     {
                         throw new NegativeVolumeException(combinedQuantity.MaterialClass, volume);
                     }
@@ -493,7 +497,7 @@ namespace MineSched.Results.Helpers.Material
                 bool isWithinSmidgen = Smidgen.Within00005.Equals(volume.Value, 0);
                 if (isNotPositive)
                 {
-                    if (strict || isWithinSmidgen)
+                    if (strict || !isWithinSmidgen)
                     {
                         throw new NegativeVolumeException(combinedQuantity.MaterialClass, volume);
                     }
