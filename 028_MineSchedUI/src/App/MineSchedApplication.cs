@@ -214,7 +214,7 @@ namespace MineSched.UI.App
                 {
                     SetLoadedScenario(filename, scenario);
                 }
-                else if (toCancelLoad && currentScenarioLock != filename)
+                else if (currentScenarioLock != filename)
                 {
                     ScenarioLocker.AttemptUnlock(filename);
                 }
@@ -644,6 +644,11 @@ namespace MineSched.UI.App
                     if (osForm.ShowDialog() == DialogResult.OK && GetLock(osForm.Filename))
                     {
                         scenario = LoadScenario(osForm.Format, osForm.Filename, out cancelOpen);
+
+                        if (scenario == null && currentScenarioLock != osForm.Filename)
+                        {
+                            ScenarioLocker.AttemptUnlock(osForm.Filename);
+                        }
 
                         if (cancelOpen)
                         {
