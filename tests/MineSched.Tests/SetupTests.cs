@@ -29,6 +29,28 @@ namespace MineSched.Tests
     public class SetupTests
     {
         [Fact]
+        public void HoldersOnOneSpotWhoseRulesNameNoPartnerAreStillMovedApart()
+        {
+            var schedule = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "clutter.msx"), ScenarioConfigurations.Surface, true).ScheduleDefinition;
+            var mill = new ProcessDefinition { Name = "Mill" };
+            var rom = new StockpileDefinition { Name = "ROM" };
+            schedule.Processes.Add(mill);
+            schedule.Stockpiles.Add(rom);
+            schedule.Stockpiles.Add(new StockpileDefinition { Name = "Waste", CanvasLocation = new Diagram.PointD(500, 0) });
+            // The Mill takes from a wildcard that matches no holder; ROM sends to no destination.
+            schedule.MaterialMovementRules.Add(new MaterialMovementRule { SourceLocationWildcard = new WildcardFilter("Pit*"), DestinationLocation = mill });
+            schedule.MaterialMovementRules.Add(new MaterialMovementRule { SourceLocationWildcard = new WildcardFilter("ROM") });
+            using (var diagram = new Diagram.GDI.GDIDiagram())
+            {
+                var organizer = Activator.CreateInstance(typeof(DevelopmentCanvas).Assembly.GetType("MineSched.UI.Canvas2D.ClutterOrganizer"), schedule, diagram, diagram);
+                organizer.GetType().GetMethod("OrganizeClutteredElements").Invoke(organizer, null);
+            }
+
+            Assert.False(double.IsNaN(mill.CanvasLocation.X) || double.IsNaN(rom.CanvasLocation.X));
+            Assert.NotEqual(mill.CanvasLocation, rom.CanvasLocation);
+        }
+
+        [Fact]
         public void HaulLineNamesStayUniqueButALineKeepsItsOwnName()
         {
             var scenario = new Scenario();

@@ -134,19 +134,22 @@ namespace MineSched.UI.Canvas2D
                                 //materialHolder is a destination in a material movement rule
                                 //calculate the average position of all the sources
                                 var mhs = CurrentSchedule.MaterialHolders.Filter(rule.SourceLocationWildcard).ToList();
-                                // Average throws on an empty sequence, so this relies on the
-                                // wildcard matching at least one holder.
-                                averageX += mhs.Average(h=>h.CanvasLocation.X);
-                                averageY += mhs.Average(h=>h.CanvasLocation.Y);
-                                numberOfRules++;
+                                // A wildcard that matches no holder contributes nothing to the
+                                // average.
+                                if (mhs.Count > 0)
+                                {
+                                    averageX += mhs.Average(h=>h.CanvasLocation.X);
+                                    averageY += mhs.Average(h=>h.CanvasLocation.Y);
+                                    numberOfRules++;
+                                }
                             }
                         }
                         double offset = distance;
-                        // If no rule matched, numberOfRules is 0 and the division yields NaN
-                        // coordinates. The target is shifted up and left by one distance so the
+                        // If no rule matched, the search starts from the holder's current
+                        // location. The target is shifted up and left by one distance so the
                         // holder does not land on its partner.
-                        double averageYOfRule = averageY / numberOfRules - offset;
-                        double averageXOfRule = averageX / numberOfRules - offset;
+                        double averageYOfRule = numberOfRules > 0 ? averageY / numberOfRules - offset : materialHolder.CanvasLocation.Y;
+                        double averageXOfRule = numberOfRules > 0 ? averageX / numberOfRules - offset : materialHolder.CanvasLocation.X;
                         //the candidate place is placed at the average position of the rules it is part of
                         currentCandidatePlace = new PointD(averageXOfRule, averageYOfRule);
                         //cancels automatically, if it were not possible to find a free place
