@@ -229,6 +229,7 @@ namespace MineSched.UI.Canvas2D
 				node.BindText(() => h.Name, v => h.Name = v);
                 node.BindImage(() => h.Image, v => h.SetImage(v, true));
                 node.BindLocation(() => h.CanvasLocation, v => h.CanvasLocation = v);
+				existingNode = node;
 			}
 			else if (existingNode is IDiagramNode)
 			{
@@ -239,8 +240,8 @@ namespace MineSched.UI.Canvas2D
                 
 			}
 
-            // On the creating path existingNode is still null here, so the style call gets null
-            // rather than the new node.
+            // On the creating path existingNode holds the new node here, so the style call gets
+            // the new node.
             if (h.Active)
             {
                 Diagram.RemoveStyle(existingNode, Styles.Tertiary);
@@ -352,8 +353,8 @@ namespace MineSched.UI.Canvas2D
         }
 
         /// <summary>
-        /// Visibility is decided only by the material movement setting, and precedence links follow
-        /// the same rule.
+        /// Visibility is decided by the material movement setting, and precedence links follow
+        /// the location precedence setting.
         /// </summary>
         private bool ShouldLinkBeVisibile(ILink link)
         {
@@ -362,7 +363,8 @@ namespace MineSched.UI.Canvas2D
                 return true;
             }
 
-            if (DisplayedMaterialMovement != CanvasSettings.SettingValues.Selected)
+            var setting = link.UserObject is LocationPrecedence ? LocationPrecedences : DisplayedMaterialMovement;
+            if (setting != CanvasSettings.SettingValues.Selected)
             {
                 return true;
             }
