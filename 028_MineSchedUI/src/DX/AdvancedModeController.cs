@@ -158,7 +158,7 @@ namespace MineSched.UI.DX
                 // ConnectScenario event is ever raised.
                 ConnectScenario();
 
-                // These are static events, and this component never unsubscribes from them.
+                // These are static events; this component unsubscribes from them in Dispose.
                 WorkbookSync.TransferStarted += new EventHandler<WorkbookSyncEventArgs>( WorkbookSync_TransferStarted );
                 WorkbookSync.TransferFinished += new EventHandler<WorkbookSyncEventArgs>( WorkbookSync_TransferFinished );
             }
@@ -285,6 +285,11 @@ namespace MineSched.UI.DX
 
         protected override void Dispose( bool disposing )
         {
+            if ( disposing )
+            {
+                WorkbookSync.TransferStarted -= WorkbookSync_TransferStarted;
+                WorkbookSync.TransferFinished -= WorkbookSync_TransferFinished;
+            }
             if ( disposing && ( components != null ) )
             {
                 components.Dispose();
