@@ -260,6 +260,29 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ChartsLeftOutOfARefreshStayOutWhenTheViewIsResizedOrGetsOtherColumns()
+        {
+            using (var form = new Form { Size = new Size(600, 400) })
+            {
+                var view = new MineSched.UI.DX.DataPresentation.ChartDefinitionView { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                Func<string, MineSched.Logic.DataPresentation.ChartDefinition> chart = title => new MineSched.Logic.DataPresentation.ChartDefinition(
+                    title, "", "", MineSched.Logic.DataPresentation.ChartDefinition.ChartType.Mandatory, 0, new MineSched.Logic.DataPresentation.ChartDefinition.DataPoint[0]);
+                var mass = chart("Mass");
+                view.RefreshCharts(new[] { mass, chart("Volume") });
+                view.RefreshCharts(new[] { mass });
+                var table = (Control)view.GetType().GetField("tableLayoutCharts", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+
+                form.Width = 700;
+                Application.DoEvents();
+                Assert.Equal(new[] { "Mass" }, table.Controls.Cast<Control>().Select(c => c.Name));
+                view.ColumnCount = 1;
+                Assert.Equal(new[] { "Mass" }, table.Controls.Cast<Control>().Select(c => c.Name));
+            }
+        }
+
+        [Fact]
         public void UserParameterInsertedFromTheTypeColumnTakesClicksWhereTheColumnsStand()
         {
             var scenario = SchedulingHelper.CreateNewScenario(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "userparameters.msx"), ScenarioConfigurations.Surface, true);

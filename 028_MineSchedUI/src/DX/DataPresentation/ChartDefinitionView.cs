@@ -294,9 +294,9 @@ namespace MineSched.UI.DX.DataPresentation
                 // Values below 1 become 1, which keeps the row calculation from dividing by zero.
                 // There is no upper clamp, though only buttons for 1 to 4 are offered.
                 this.columnCount = Math.Max(1, value);
-                // Passes the already known definitions so the grid is re-laid with the new column
-                // count; on the first call from the constructor the dictionary is empty.
-                this.UpdateChartObjects(this.chartControls.Keys);
+                // Passes the definitions last laid out so the grid is re-laid with the new column
+                // count; on the first call from the constructor there are none.
+                this.UpdateChartObjects(this.lastDefinitions);
                 this.UpdateVisibleComponents();
             }
         }
@@ -385,7 +385,7 @@ namespace MineSched.UI.DX.DataPresentation
             // ignored.
             if (this.loaded)
             {
-                this.UpdateChartObjects(this.chartControls.Keys);
+                this.UpdateChartObjects(this.lastDefinitions);
             }
         }
 
