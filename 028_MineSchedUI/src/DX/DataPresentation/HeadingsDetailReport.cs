@@ -38,7 +38,10 @@ namespace MineSched.UI.DX.DataPresentation
 		{
 			// Handle natural sorting of the Heading name
 			if (Object.ReferenceEquals(e.Column, headingNameColumn))
+			{
 				e.Result = MineSched.Util.NaturalComparer.CurrentCultureIgnoreCase.Compare(e.Value1.ToString(), e.Value2.ToString());
+				e.Handled = true;
+			}
 		}
 		/// <summary>
 		/// Null when no definition is set or it is of another type; VerifyReportDefinitionType
