@@ -15,7 +15,7 @@ namespace MineSched.UI.DX.Editors
     /// By default, value changing via keyboard is disabled.
     /// To enable value to be changed via arrow keys set EnableArrowKeys property to true. 
     /// </summary>
-    [UserRepositoryItem("RegisterMineSchedWildcardEdit")]
+    [UserRepositoryItem("RegisterMineSchedSpinEdit")]
     public class RepositoryItemMineSchedSpinEdit : RepositoryItemSpinEdit
     {
 
@@ -70,10 +70,10 @@ namespace MineSched.UI.DX.Editors
             // was seen before the spin.
             spinSource = SpinSource.MouseWheel;
             this.MouseDown += new MouseEventHandler(SpinEdit_MouseDown);
-            // Both key down and key up mark the source, so any key press is treated as an arrow
-            // key spin.
+            // Key down marks the source, so any key press is treated as an arrow key spin; key up
+            // restores the default source.
             this.KeyDown += new KeyEventHandler(SpinEdit_KeyUpDown);
-            this.KeyUp += new KeyEventHandler(SpinEdit_KeyUpDown);
+            this.KeyUp += (s, args) => spinSource = SpinSource.MouseWheel;
             this.Spin += new SpinEventHandler(SpinEdit_Spin);
             this.EditValueChanging += new ChangingEventHandler(this.SpinEdit_EditValueChanging);
         }
