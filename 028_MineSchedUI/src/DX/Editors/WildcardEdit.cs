@@ -558,6 +558,7 @@ namespace MineSched.UI.DX.Editors
                     // read the same source.
                     this.DataSourceFetcher = combo.DataSourceFetcher;
                     this.OnlySpaceIsSeparator = combo.OnlySpaceIsSeparator;
+                    this.CaseSensitiveComparisons = combo.CaseSensitiveComparisons;
                     this.ShowWildcardAll = combo.ShowWildcardAll;
                     this.ShowWildcardNothing = combo.ShowWildcardNothing;
                     this.ShowWildcardAllocated = combo.ShowWildcardAllocated;
