@@ -182,21 +182,30 @@ namespace MineSched.UI.DX.Grids {
 
         WorksheetValidationResult ReadAndValidateSheetContent(IWorksheetReaderWriter readWriter, IRange range, WorksheetValidationResult result) {
             var sheetValidationResult = new WorksheetValidationResult();
+            bool processed;
 
             try {
                 // IsUpdatingGridView is true while the sheet is read back. The finally block
                 // resets it even if processing throws.
                 updatingGridView = true;
                 ScenarioReference.TaskQueue.Add(string.Empty, h => sheetValidationResult = readWriter.ReadSheet(h, range));
-                ScenarioReference.TaskQueue.ProcessAll(Localizer.Format(() => MineSched.UI.Properties.Resources.ModalSheetView_ImportData));
+                processed = ScenarioReference.TaskQueue.ProcessAll(Localizer.Format(() => MineSched.UI.Properties.Resources.ModalSheetView_ImportData));
             } finally {
                 updatingGridView = false;
+            }
+            // A read-back that failed or was cancelled keeps the form open, so its edits are not
+            // taken as read. Rows it applied before it stopped are still shown.
+            if (!processed) {
+                result.Valid = false;
+                result.FormAction = WorksheetValidationResult.FormActionOnFailure.KeepOpen;
+                OnGridDataModified();
+                return result;
             }
             // Results are copied into the object supplied by the form, so the form sees them as
             // well as the return value.
             result.AssignFrom(sheetValidationResult);
             OnWorksheetValidated(result);
-            // Raised after every read-back, whether or not validation found problems.
+            // Raised after every completed read-back, whether or not validation found problems.
             OnGridDataModified();
 
             return result;
