@@ -54,6 +54,7 @@ namespace MineSched.UI.DX.Grids
             // Assigning these through the properties, not the fields, lets setters with side
             // effects run, such as the one forcing multi-select on.
             DisableVisualUpdatesWithMultipleSelectionEditing = true;
+            AllowMultipleSelectionEditing = true;
         }
 
         protected override string ViewName
