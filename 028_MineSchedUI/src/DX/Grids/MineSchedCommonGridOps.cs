@@ -282,8 +282,7 @@ namespace MineSched.UI.DX.Grids
                         {
                             // A clone is used so that the read-only colours do not write back into
                             // the shared default-value appearance object.
-                            if (cellAppearanceOverride == null)
-                                cellAppearanceOverride = e.Appearance.Clone() as AppearanceObject;
+                            cellAppearanceOverride = (cellAppearanceOverride ?? e.Appearance).Clone() as AppearanceObject;
 
                             var readonlyBack = MineSchedGridConstants.DefaultReadonlyRowAppearance.BackColor;
                             // On a plain window background the read-only colour is used as it is.
