@@ -194,11 +194,19 @@ namespace MineSched.UI.DX.Grids
                 Type type2;
                 GetComparableValueAndType(e.Value2, out value2, out type2);
 
-                // Falls back to the grid's own comparison only when both values share an excluded
+                // Compares the (possibly transformed) values directly only when both share an excluded
                 // type; a DateTime against a transformed or other value still goes through the
                 // string comparer.
                 if (type1 != null && type1 == type2 && exludedTypes.Contains(type1))
                 {
+                    var comparable1 = value1 as IComparable;
+                    if (comparable1 != null)
+                    {
+                        e.Result = comparable1.CompareTo(value2);
+                        e.Handled = true;
+                        return;
+                    }
+
                     // do not handle comparison, use default grid compare
                     e.Handled = false;
                     return;
