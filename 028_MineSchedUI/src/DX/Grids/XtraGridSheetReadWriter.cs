@@ -52,7 +52,7 @@ namespace MineSched.UI.DX.Grids {
                 // Resort the propertyDescriptors collection to match the order of columnFieldNames
                 propertyDescriptors = propertyDescriptors.Sort(columnFieldNames);
 
-                if (columnFieldNames.Length <= propertyDescriptors.Count) {
+                if (columnFieldNames.Length > 0) {
                     // Names that match no property are dropped without error. Columns follow the
                     // order of columnFieldNames.
                     resolvedPropertyDescriptors.AddRange(propertyDescriptors.Cast<PropertyDescriptor>().Where(prop => columnFieldNames.Contains(prop.Name)));
