@@ -260,6 +260,17 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AxisRangeKeepsAValueThatLiesOnATick()
+        {
+            var min = new DevExpress.XtraEditors.TextEdit();
+            var controller = new RangeTrackBarController(new DevExpress.XtraEditors.RangeTrackBarControl(), min, new DevExpress.XtraEditors.TextEdit());
+            // A range 2.5 wide has a tick every 0.01.
+            controller.ConfigureRange(0, 2.5, 0, 2, false);
+            min.EditValue = 0.29;
+            Assert.Equal(0.29, controller.ValueMin, 9);
+        }
+
+        [Fact]
         public void ChartsLeftOutOfARefreshStayOutWhenTheViewIsResizedOrGetsOtherColumns()
         {
             using (var form = new Form { Size = new Size(600, 400) })

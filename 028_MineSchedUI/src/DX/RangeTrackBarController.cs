@@ -382,7 +382,7 @@ namespace MineSched.UI.DX {
 
             // Values are cut toward zero, so a value between ticks moves down to the lower tick
             // when converted.
-            return (int) ((value - tickOrigin) / valuesPerTick);
+            return (int) Math.Round((value - tickOrigin) / valuesPerTick, 9);
         }
 
         /// <summary>
