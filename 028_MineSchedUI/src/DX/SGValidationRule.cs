@@ -52,7 +52,7 @@ namespace MineSched.UI.DX
 				isValid = true;
 			}
 
-			if (ReferenceEquals(control, _sgAttributeEdit) && !IsConstantSGMethod && _sgAttributeEdit.Text != string.Empty)
+			if (ReferenceEquals(control, _sgAttributeEdit) && !IsConstantSGMethod && _sgAttributeEdit.Text != string.Empty && _sgAttributeEdit.Text != _defaultLookupText)
 			{
 				isValid = true;
 			}
