@@ -554,24 +554,25 @@ namespace MineSched.UI.Development {
           // Suppresses AutomaticConnection events while every row is applied. The flag must be
           // cleared again at the end of this block.
           automaticHeadingConnectionList.InMassUpdate = true;
+          try {
           // Worksheet row 0 holds the headers written by WriteRows, so data row i is read from row
           // i + 1.
           for (int i = 0; i < rowHandles.Length; i++) {
             int rowHandle = i + 1;
-            var primary = range[rowHandle, colPrimaryIndex].Value.ToString(); 
-            var secondary = range[rowHandle, colSecondaryIndex].Value.ToString();
+            var primary = Convert.ToString(range[rowHandle, colPrimaryIndex].Value); 
+            var secondary = Convert.ToString(range[rowHandle, colSecondaryIndex].Value);
             var key = GenerateKey(primary, secondary);
             AutomaticConnection connection;
             // Rows whose heading pair matches no existing connection are skipped. The import only
             // edits existing connections and never adds or removes any.
             if (automaticConnectionsDictionary.TryGetValue(key, out connection)) {
-              connection.Adjustment = double.Parse(range[rowHandle, colAdjustmentIndex].Value.ToString());
-              connection.OpeningLength = double.Parse(range[rowHandle, colOpeningLengthIndex].Value.ToString());
-              connection.DelayDays = double.Parse(range[rowHandle, colPrimaryDelayIndex].Value.ToString());
-              connection.SecondaryDelayDays = double.Parse(range[rowHandle, colSecondaryDelayIndex].Value.ToString());
+              connection.Adjustment = ParseOrKeep(range[rowHandle, colAdjustmentIndex].Value, connection.Adjustment);
+              connection.OpeningLength = ParseOrKeep(range[rowHandle, colOpeningLengthIndex].Value, connection.OpeningLength);
+              connection.DelayDays = ParseOrKeep(range[rowHandle, colPrimaryDelayIndex].Value, connection.DelayDays);
+              connection.SecondaryDelayDays = ParseOrKeep(range[rowHandle, colSecondaryDelayIndex].Value, connection.SecondaryDelayDays);
               // Only "yes", in any case, activates the connection. Any other text, including "no",
               // sets it inactive.
-              connection.Active = range[rowHandle, colActiveIndex].Value.ToString().Equals("yes", StringComparison.InvariantCultureIgnoreCase);
+              connection.Active = Convert.ToString(range[rowHandle, colActiveIndex].Value).Equals("yes", StringComparison.InvariantCultureIgnoreCase);
               // The index is -1 when the Comments column is not among the exported columns. An
               // empty cell leaves the existing comment unchanged.
               if (colCommentsIndex > -1) {
@@ -590,7 +591,9 @@ namespace MineSched.UI.Development {
           // Assigning a new list raises the "AutomaticConnections" property change.
           // HandlePropertyChanged then rebinds the grid to this list.
           developmentSetup.AutomaticConnections = new FixedBindingList<AutomaticConnection>(finalConnexctions);
-          automaticHeadingConnectionList.InMassUpdate = false;
+          } finally {
+            automaticHeadingConnectionList.InMassUpdate = false;
+          }
         });
         host.Progress.Progress = rowHandles.Length;
         return result;
@@ -603,6 +606,10 @@ namespace MineSched.UI.Development {
       /// </summary>
       private static string GenerateKey(string secondaryName, string primaryName) {
         return primaryName + "~" + secondaryName;
+      }
+
+      private static double ParseOrKeep(object value, double current) {
+        return value == null ? current : double.Parse(value.ToString());
       }
 
       public override void ProtectColumns(IRange range) {

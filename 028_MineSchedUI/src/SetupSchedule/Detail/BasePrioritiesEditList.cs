@@ -156,6 +156,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
           // list-changed handler, so appends do not move the grid focus row by row.
           basePrioritiesEditList.InMassUpdate = true;
 
+          try {
           for (int i = 0; i < rowHandles.Length; i++) {
             // Sheet row 0 holds the headers, so data row i is read from row i + 1.
             int sheetRow = i + 1;
@@ -205,10 +206,11 @@ namespace MineSched.UI.SetupSchedule.Detail {
               host.Progress.Progress = sheetRow;
             }
           }
-
-          // This clears the event flag but does not re-attach the list-changed handler that
-          // InMassUpdate = true removed.
-          basePrioritiesEditList.InMassUpdate = false;
+          } finally {
+            // This clears the event flag but does not re-attach the list-changed handler that
+            // InMassUpdate = true removed.
+            basePrioritiesEditList.InMassUpdate = false;
+          }
 
           FixedBindingList<PriorityDefinition> tmpPriorityDefinitionList = null;
           switch(this.priorityListType) {
