@@ -674,7 +674,9 @@ namespace MineSched.UI.Development
 
 		public void ZoomToExtents(bool selectedOnly = false)
 		{
-			var objectsToZoomTo = filteredScheduleSetup.ScheduleItems.Concat(CurrentSchedule.SequencedObjects.Cast<object>()).ToArray();
+			object[] objectsToZoomTo = selectedOnly
+				? Selection.SelectedObjects
+				: filteredScheduleSetup.ScheduleItems.Concat(CurrentSchedule.SequencedObjects.Cast<object>()).ToArray();
 			RepaintLaterWithViewAction(() => graphics3DEyeShotControl1.ZoomToObjects(objectsToZoomTo));
 		}
 
