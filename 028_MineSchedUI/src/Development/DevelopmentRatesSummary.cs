@@ -37,14 +37,17 @@ namespace MineSched.UI.Development
         protected override void OnDeferredAfterInitialized()
         {
             base.OnDeferredAfterInitialized();
-            // Built after deferred initialization rather than in OnConnectCanvas, and it is handed
-            // the filter mode controller, so the controller must already exist at this point.
-            syncronizer = new DevelopmentRateCanvasSelectionSyncronizer(Canvas, GridView, modeController);
+            // It is handed the filter mode controller, so it is built here only when the controller
+            // already exists; otherwise OnConnectCanvas builds it.
+            if (syncronizer == null && modeController != null)
+                syncronizer = new DevelopmentRateCanvasSelectionSyncronizer(Canvas, GridView, modeController);
         }
 
         protected override void OnConnectCanvas()
         {
             modeController = new DevelopmentRatesFilterModeController(Canvas, GridView, CommonListControls);
+            if (syncronizer == null)
+                syncronizer = new DevelopmentRateCanvasSelectionSyncronizer(Canvas, GridView, modeController);
         }
 
         /// <summary>
@@ -245,7 +248,8 @@ namespace MineSched.UI.Development
                 var selectedRateRule = selectedMiningRateRules.FirstOrDefault();
                 if (selectedRateRule != null)
                 {
-                    return r.LocationWildcard.AcceptItem(selectedRateRule.LocationWildcard.ToString());
+                    return r.LocationWildcard == null ||
+                           r.LocationWildcard.AcceptItem(selectedRateRule.LocationWildcard.ToString());
                 }
 
                 // Rules without a wildcard are always shown in heading mode.
