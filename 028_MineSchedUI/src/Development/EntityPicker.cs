@@ -127,10 +127,6 @@ namespace MineSched.UI.Development {
 			popupMenuSelectionChooser = new DevExpress.XtraBars.PopupMenu(this.barManager);
 		}
 
-		~EntityPicker() {
-			this.Dispose();
-		}
-
 		#endregion // Constructors
 
 		#region Events
@@ -307,7 +303,12 @@ namespace MineSched.UI.Development {
 			popupMenuSelectionChooser.Manager.ItemClick -= Manager_ItemClick;
 			popupMenuSelectionChooser.Manager.HighlightedLinkChanged -= Manager_HighlightedLinkChanged;
 			popupMenuSelectionChooser.Manager.Images = originalManagerImages;
+			var oldItems = popupMenuSelectionChooser.ItemLinks.Cast<BarItemLink>().Select(l => l.Item).ToList();
 			popupMenuSelectionChooser.ClearLinks();
+			foreach (var oldItem in oldItems) {
+				barManager.Items.Remove(oldItem);
+				oldItem.Dispose();
+			}
 		}
 
 		private int FindImageIdx(object entData) {
