@@ -209,7 +209,7 @@ namespace MineSched.UI.Development
 
 					// This also hides the preview's column, so the two grids stay aligned by
 					// index.
-					if (fieldsToShow != null && fromFields.ContainsKey(untransformed.FieldName) && !fieldsToShow.ContainsKey(untransformed.FieldName))
+					if (fieldsToShow != null && fromFields != null && fromFields.ContainsKey(untransformed.FieldName) && !fieldsToShow.ContainsKey(untransformed.FieldName))
 					{
 						//hide all columns which aren't mapped in from the data file, but are editable in the mapping UI
 						untransformed.Visible = false;
