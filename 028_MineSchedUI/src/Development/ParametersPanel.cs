@@ -381,6 +381,7 @@ namespace MineSched.UI.Development
             {
                 var edit = (BaseEdit)sender;
                 edit.EditValue = null;
+                e.Handled = true;
             }
         }
 
