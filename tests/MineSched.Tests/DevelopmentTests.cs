@@ -330,6 +330,25 @@ namespace MineSched.Tests
             }
         }
 
+        [Fact]
+        public void ProfilesPanelOffersTheGemsImportOnlyWhileItsScenarioHasAGemsDesign()
+        {
+            var gems = SchedulingHelper.CreateNewScenario(Path.Combine(folder, "gems.msx"), ScenarioConfigurations.Underground, true);
+            gems.ScheduleDefinition.DevelopmentSetup.Design.GeometrySource = new GemsGeometrySource(folder, "mine.gpr", "Design", "TYPE_POLYLINE", new string[0]);
+            var reference = new ScenarioReference(null, new Workflow());
+            using (var panel = new ProfilesPanel { ScenarioReference = reference })
+            {
+                var controls = (MineSched.UI.DX.CommonListControls)typeof(ProfilesPanel)
+                    .GetField("commonListControls1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(panel);
+                reference.CurrentScenario = gems;
+                Assert.NotNull(controls.GetItem("ImportFromGemsOption"));
+
+                // A scenario without one leaves no import button to click.
+                reference.CurrentScenario = SchedulingHelper.CreateNewScenario(Path.Combine(folder, "plain.msx"), ScenarioConfigurations.Underground, true);
+                Assert.Null(controls.GetItem("ImportFromGemsOption"));
+            }
+        }
+
         private class RoundedComparer : IEqualityComparer<double>
         {
             public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-3;

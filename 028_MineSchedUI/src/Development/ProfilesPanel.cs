@@ -90,6 +90,9 @@ namespace MineSched.UI.Development
             // not notified twice.
             CurrentDevelopment.Design.Profiles.ListChanged -= Profiles_ListChanged;
             CurrentSchedule.GeologicalModels.ListChanged -= GeologicalModels_ListChanged;
+            // The import button belongs to this scenario's GEMS source; the next scenario adds it
+            // again only if it has one.
+            commonListControls1.RemoveItem("ImportFromGemsOption");
         }
 
         protected override void OnLoadSettings(ApplicationSettings settings)
