@@ -396,7 +396,8 @@ namespace MineSched.UI.Development
 		protected override void OnDisconnectScenario()
 		{
 			// The per-scenario counters are reset so that the next scenario gets its own first
-			// zoom.
+			// zoom. The image cache stops listening to this scenario's lists.
+			((ResourceAllocationImageCache)resourceAllocationImageCache).Dispose();
 			resourceAllocationImageCache = null;
 			CurrentDevelopment.DisplayOptions.DisplayOptionsChanged -= DisplayOptionsChanged;
 			Graphics.ClearGraphics();

@@ -251,6 +251,11 @@ namespace MineSched.UI.Development
 
         public void Dispose()
         {
+            DevelopmentSetup.DevelopmentRateRules.ListChanged -= HeadingsDependencyListChanged;
+            DevelopmentSetup.Design.HeadingPropertiesChanged -= DesignHeadingPropertiesChanged;
+            CurrentSchedule.Locations.ListChanged -= LocationsDependencyListChanged;
+            CurrentSchedule.ProductionRateRules.ListChanged -= LocationsDependencyListChanged;
+            CurrentSchedule.MiningResources.ListChanged -= MiningResourcesChanged;
             allocationImages.Clear();
         }
 
