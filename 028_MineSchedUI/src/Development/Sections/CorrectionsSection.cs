@@ -174,7 +174,7 @@ namespace MineSched.UI.Development.Sections
                     }
                     else
                     {
-                        visible = (sender is SimpleHeadingConnectionList || !(sender is AutomaticHeadingConnectionList));
+                        visible = (sender is SimpleHeadingConnectionList || !(sender is AutomaticHeadingConnectionList) || !this.AutomaticConnectionList.Visible);
                     }
                  
                     
