@@ -178,9 +178,8 @@ namespace MineSched.UI.SetupSchedule
 
         void UpdateView(object sender = null)
         {
-            // Runs only when no canvas is available; with a canvas present this method changes
-            // nothing, so the locks and tool states below are left as they were.
-            if (!CanvasIsAvailable)
+            // Nothing is updated while the canvas is unavailable.
+            if (CanvasIsAvailable)
             {
                 var spreadsheetManualResourcesRates =
                     CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(Category.ProductionRates);

@@ -174,8 +174,8 @@ namespace MineSched.UI.Development.Sections {
 		/// from the <see cref="ResourcesList"/> and <see cref="ResourceCapacitiesList"/> panels.
 		/// </summary>
 		void UpdateView(object sender = null) {
-			// Nothing is updated while the canvas is available.
-			if (!CanvasIsAvailable) {
+			// Nothing is updated while the canvas is unavailable.
+			if (CanvasIsAvailable) {
 				// disable all selection capability if outputs are spreadsheet driven
 				bool developmentRatesFrozen = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.DevelopmentRates);
 				bool capacitiesFrozen = CurrentScenario.AdvancedSettings.IsSpreadsheetDriven(AdvancedSettings.Category.ResourceCapacities);
