@@ -42,9 +42,9 @@ namespace MineSched.UI.Development.Tools
             if (underMouse != null &&
                 (underMouse.Data is LocationDefinition || underMouse.Data is SequencedObject))
             {
-                // This branch returns the entity itself, while the heading branch returns the
+                // This branch returns the entity's model data, as the heading branch returns the
                 // sequence node.
-                reference = new Tuple<Vector3, object>(args.Viewport.GetEntityCentre(underMouse), underMouse);
+                reference = new Tuple<Vector3, object>(args.Viewport.GetEntityCentre(underMouse), underMouse.Data);
             }
             else if (devCanvas != null)
             {
