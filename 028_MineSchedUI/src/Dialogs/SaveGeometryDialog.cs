@@ -123,7 +123,7 @@ namespace MineSched.UI.Dialogs
                 var startingFileName = String.IsNullOrWhiteSpace(_filePathButton.Text)
                     ? String.Empty
                     : Path.GetFileName(_filePathButton.Text);
-                if (!string.IsNullOrWhiteSpace(startingFileName)) {
+                if (!string.IsNullOrWhiteSpace(startingFileName) && selectedOutputExportProduct != null) {
                     selectedOutputExportProduct.EnsureExtension(startingFileName);
                 }
 
@@ -131,7 +131,7 @@ namespace MineSched.UI.Dialogs
                     var saveFileDialog = new SaveFileDialog
                     {
                         OverwritePrompt = true,
-                        Filter = CreateFileFilterFromOutputFormat(selectedOutputExportProduct),
+                        Filter = selectedOutputExportProduct != null ? CreateFileFilterFromOutputFormat(selectedOutputExportProduct) : CreateFileFilterFromOutputFormat(),
                         InitialDirectory = startingDirectory,
                         FileName = startingFileName,
                         FilterIndex = 2
@@ -370,9 +370,9 @@ namespace MineSched.UI.Dialogs
         private void _okButton_Click(object sender, EventArgs e)
         {
             // Mappings is only set by the constructor that takes field mappings. This runs before
-            // the dialog closes with OK, so the scenario defaults are updated even for file
+            // the dialog closes with OK, so the scenario defaults are updated, but only for Gems
             // exports.
-            if(Mappings != null)
+            if(Mappings != null && _selectedTarget is GemsGeometrySource)
             {
                 Mappings.WorkspacseUri = TargetAddress;
                 Mappings.FieldMappings = _gemsFieldMappingEdit.FieldMappings.ToList();
