@@ -198,7 +198,8 @@ namespace MineSched.UI.ErrorHandling
           var trace = new StackTrace(innerMostException);
           var frame = trace.GetFrame(0);
 
-          message += " in " + frame.GetMethod().DeclaringType + "." + frame.GetMethod().Name;
+          if (frame != null)
+            message += " in " + frame.GetMethod().DeclaringType + "." + frame.GetMethod().Name;
         }
         return message;
       }
