@@ -125,6 +125,7 @@ namespace MineSched.UI.GEMS
             // With nothing selected, SelectedProfile stays null and the dialog stays open.
             if (this.ProfileGroupListView.SelectedItems.Count == 0)
             {
+                this.DialogResult = DialogResult.None;
                 return;
             }
 
