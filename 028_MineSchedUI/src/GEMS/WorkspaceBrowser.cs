@@ -209,7 +209,7 @@ namespace MineSched.UI.GEMS
 				{
 					// Without the record browser, keys are either every row's Index_PK or left
 					// unset, depending on the constructor flag.
-					if (_selectAllWorkspaceHeaderRecords)
+					if (_selectAllWorkspaceHeaderRecords && workspace.HeaderTable != null)
 					{
 						int[] intKeys = new int[workspace.HeaderTable.Rows.Count];
 						for (int i = 0; i < intKeys.Length; i++)
@@ -232,7 +232,7 @@ namespace MineSched.UI.GEMS
 			workspaceListView.Items.Clear();
 			// Images must be cleared with the items so the position-based image indexes start
 			// again from zero on reload.
-			workspaceListView.SmallImageList.Images.Clear();
+			_workspaceImageList.Images.Clear();
 			Application.DoEvents();
 			workspaceListView.Items.Add(Localizer.Format(() => Resources.Message_Loading));
 			Application.DoEvents();
