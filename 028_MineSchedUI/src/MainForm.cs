@@ -833,14 +833,13 @@ namespace MineSched.UI
     }
 
     /// <summary>
-    /// With no scenario, wasAdvancedMode is true, so the toggle asks for confirmation before it
-    /// touches CurrentScenario. Leaving advanced mode closes the menus, even when the user
-    /// declines.
+    /// With no scenario, the toggle changes nothing and only closes the menus. Leaving advanced
+    /// mode closes the menus, even when the user declines.
     /// </summary>
     private void CheckItemShowAdvancedEditing_ItemClick(object sender, ItemClickEventArgs e)
     {
       bool wasAdvancedMode = (CurrentScenario == null) || CurrentScenario.AdvancedSettings.AdvancedMode;
-      if (!wasAdvancedMode || CheckWithUserForAdvancedChange())
+      if (CurrentScenario != null && (!wasAdvancedMode || CheckWithUserForAdvancedChange()))
       {
         CurrentScenario.AdvancedSettings.AdvancedMode = !wasAdvancedMode;
         UpdateSpreadsheetSubMenu();
