@@ -180,6 +180,7 @@ namespace MineSched.UI.Production.DataSetup
                     UpdateButtonStatus();
                     UpdateSGDependentFields();
                 }
+                _DatasourceChanging = false;
             }
         }
 
