@@ -435,7 +435,7 @@ namespace MineSched.UI.Production.Results
                 // Each pasted group is renamed against the groups already in the report, including
                 // groups pasted earlier in this loop. Adding a group rebuilds the tabs, so the
                 // selection then goes to the last one.
-                foreach (var codeGroup in ImportExport.ClipboardHelper.GetCodeGroups(Clipboard.GetDataObject(), CurrentSchedule))
+                foreach (var codeGroup in GetCodeGroupsFromClipboard(Clipboard.GetDataObject(), CurrentSchedule))
                 {
                     codeGroup.Name = GetNextUniqueName(codeGroup, false);
                     Report.CodeGroups.Add(codeGroup);
