@@ -258,7 +258,10 @@ namespace MineSched.UI.Production.Results
             }
             else if (e.Modifiers == Keys.Control && e.KeyCode == Keys.V)
             {
-                PasteFromClipboardIntoReport();
+                if (CanPasteFromClipboardIntoReport())
+                {
+                    PasteFromClipboardIntoReport();
+                }
                 e.Handled = true;
             }
         }
