@@ -177,18 +177,18 @@ namespace MineSched.UI.Production.Results.Detail
     {
       if (CurrentScenario != null)
       {
-        CurrentScenario.DefaultSettings.AnimationSettings.PeriodStart = rangeControlPeriodRange.Value.Minimum;
-        // Setting the start first means the end value below is read from the same range snapshot.
+        var newRange = rangeControlPeriodRange.Value;
+        CurrentScenario.DefaultSettings.AnimationSettings.PeriodStart = newRange.Minimum;
+        // Reading the range before setting the start means the end value below is read from the same range snapshot.
         // An end at the schedule's last period is stored as -1, so the animation keeps running to
         // the end when periods are added later.
-        var newRange = rangeControlPeriodRange.Value;
         if (newRange.Maximum == CurrentSchedule.TotalPeriodCount)
         {
           CurrentScenario.DefaultSettings.AnimationSettings.PeriodEnd = -1;
         }
         else
         {
-          CurrentScenario.DefaultSettings.AnimationSettings.PeriodEnd = rangeControlPeriodRange.Value.Maximum;
+          CurrentScenario.DefaultSettings.AnimationSettings.PeriodEnd = newRange.Maximum;
         }
       }
       UpdateView();
