@@ -173,7 +173,7 @@ namespace MineSched.UI.Production.Results.Detail
                     editor.Items.Add(string.Empty);
                     if (FieldValues != null)
                     {
-                        GemsFieldValueInfo gemsFieldValueInfo = FieldValues.First(v => v.Key.Equals(mapping.Key));
+                        GemsFieldValueInfo gemsFieldValueInfo = FieldValues.FirstOrDefault(v => v.Key.Equals(mapping.Key));
                         if (gemsFieldValueInfo != null)
                         {
                             var columnNames = new List<string>();
@@ -228,7 +228,7 @@ namespace MineSched.UI.Production.Results.Detail
             // the name actually changes, so this line covers the case where the new table has the
             // same name.
             FieldMappings = new GemsFieldMapping[0];
-            SelectedTableName = SelectedTable.TableName;
+            SelectedTableName = SelectedTable != null ? SelectedTable.TableName : string.Empty;
             RefreshGridView();
         }
 
