@@ -77,6 +77,8 @@ namespace MineSched.UI.Production.Results.Detail
         {
           geometry.AddRange(value);
         }
+
+        locationGeometryItemBindingSource.ResetBindings(false);
       }
     }
 
