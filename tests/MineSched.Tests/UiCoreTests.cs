@@ -578,6 +578,17 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void GanttLocationUnitsOfANewScenarioShowTheNoticeOfAnEmptyList()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "units.msx"), ScenarioConfigurations.Surface, true);
+            using (var summary = new MiningLocationQuantityUnitsSummary { ScenarioReference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario } })
+            {
+                var tabs = (XtraTabControl)summary.GetType().GetField("xtraTabControl1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(summary);
+                Assert.Equal("xtraTabPageLabel", tabs.SelectedTabPage.Name);
+            }
+        }
+
+        [Fact]
         public void GraphicalBlocksDrapeBoxFillsItsRoomOnceItsWindowIsMade()
         {
             using (var form = new Form { ClientSize = new Size(418, 298) })

@@ -61,6 +61,7 @@ namespace MineSched.UI.Production.Results.Detail
             // The lambda reads CurrentSchedule when the editor asks for locations, so the choices
             // follow the schedule current at that moment.
             this.WildcardEditLocations.DataSourceFetcher = () => this.CurrentSchedule.MiningLocations;
+            this.UpdateVisibleControls();
         }
 
         protected override void OnDisconnectScenario()
@@ -93,8 +94,8 @@ namespace MineSched.UI.Production.Results.Detail
         }
 
         /// <summary>
-        /// Runs only on list changes, so after connecting a scenario the grid/notice choice stays
-        /// as it was until the settings list first changes.
+        /// Runs when a scenario is connected and on each list change, so the grid/notice choice
+        /// follows the current settings list.
         /// </summary>
         private void UpdateVisibleControls()
         {
