@@ -67,6 +67,8 @@ namespace MineSched.UI.Production.Results.Detail
 
         protected override void OnDisconnectScenario()
         {
+            CurrentScenario.MSProjectSettings.MSProjectOutputElements.ListChanged -= MSProjectOutputElements_ListChanged;
+
             // Resetting the binding to the element type keeps the grid columns defined while no
             // scenario is connected.
             projectOutputElementBindingSource.DataSource = typeof (MSProjectOutputElement);
