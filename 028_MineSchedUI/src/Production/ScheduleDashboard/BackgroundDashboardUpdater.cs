@@ -71,13 +71,26 @@ namespace MineSched.UI.Production.ScheduleDashboard
                 this.periodUpdateNotifier.WaitOne();
 
                 int period = REFRESH_LAST_PERIOD;
+                bool stop = false;
                 lock (periodUpdateLock)
                 {
-                    // Drains the whole queue and keeps only the newest entry, so a burst of
-                    // periods becomes a single refresh.
+                    if (periodUpdateQueue.Count == 0)
+                    {
+                        continue;
+                    }
+                    // Drains the whole queue and keeps only the newest period, noting any stop
+                    // marker, so a burst of periods becomes a single refresh.
                     while (periodUpdateQueue.Count > 0)
                     {
-                        period = periodUpdateQueue.Dequeue();
+                        int next = periodUpdateQueue.Dequeue();
+                        if (next <= 0)
+                        {
+                            stop = true;
+                        }
+                        else
+                        {
+                            period = next;
+                        }
                     }
                 }
 
@@ -92,6 +105,11 @@ namespace MineSched.UI.Production.ScheduleDashboard
                 // UI thread.
                 dashboard.ForceCacheRefreshLocal(1, period);
                 dashboard.BeginInvoke(new Action(dashboard.ForceRefreshLocal));
+
+                if (stop)
+                {
+                    return;
+                }
             }
         }
 
