@@ -412,7 +412,7 @@ namespace MineSched.UI.Production.ScheduleDashboard
             {
                 // The dialog starts from the cell's current filter string. The cell changes only
                 // when the dialog closes with OK.
-                var textParametersEditorForm = new TextParametersEditorForm(this.CurrentSchedule, cellEditor.EditValue.ToString())
+                var textParametersEditorForm = new TextParametersEditorForm(this.CurrentSchedule, Convert.ToString(cellEditor.EditValue))
                 {
                     StartPosition = FormStartPosition.CenterParent,
                 };
