@@ -266,9 +266,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 {
                     foreach (MaterialQualityDefinition quality in schedule.MaterialQualityDefinitions)
                     {
-                        // Quality columns are matched by Code here, but GetColumnLookups matches
-                        // data columns by Name. A quality whose Code and Name differ gets a
-                        // summary whose source values read as 0.
+                        // Quality columns are matched by Code here, as GetColumnLookups matches
+                        // data columns by Code.
                         if (quality.Code == col.FieldName)
                         {
                             col.Tag = quality;
@@ -322,9 +321,9 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
                 qualityToDataColumn.Clear();
                 foreach (MaterialQualityDefinition quality in CurrentSchedule.MaterialQualityDefinitions)
                 {
-                    if (table != null && table.Columns.Contains(quality.Name))
+                    if (table != null && table.Columns.Contains(quality.Code))
                     {
-                        qualityToDataColumn[quality] = table.Columns[quality.Name];
+                        qualityToDataColumn[quality] = table.Columns[quality.Code];
                     }
                 }
             }
