@@ -1107,11 +1107,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 			int count = 0;
 			foreach (var s in GetSeriesOfType(chart, seriesDef.Type))
 			{
+				// Target line series carry the source's definition in their Tag but are added after
+				// it, so only the first series for each definition is summed.
+				if (FindChartSeriesForDefinition(chart, s.Tag as SeriesDefinition) != s)
+					continue;
 				foreach(SeriesPoint p in s.Points)
 				{
-					// Points are matched by argument across all series of this type; target line
-					// series carry the source's definition in their Tag, so they join the sum when
-					// that source is stacked.
+					// Points are matched by argument across all series of this type.
 					if (p.Argument == point.Argument)
 					{
 						sum += p.Values[0];
