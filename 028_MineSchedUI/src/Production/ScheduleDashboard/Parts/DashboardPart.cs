@@ -51,7 +51,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         [Description("Determines whether the default context menu is enabled for this ChartPart.")]
         public bool AllowContextMenu { get; set; }
 
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [Description("Gets or sets of the customise context menu item is visible")]
         [Category("MineSched")]
         public bool CanCustomise { get; set; }
