@@ -91,11 +91,16 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             public void CancelAndWait()
             {
                 cancellationSource.Cancel();
-                subscriptions.ForEach(pair =>
+                List<KeyValuePair<AnimationObjectGenerator, IDisposable>> toDispose;
+                lock (subscriptions)
+                {
+                    toDispose = subscriptions.ToList();
+                    subscriptions.Clear();
+                }
+                toDispose.ForEach(pair =>
                     {
                         pair.Value.Dispose();
                     });
-                subscriptions.Clear();
 
                 OnCompleted(null);
 
@@ -140,11 +145,16 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             /// </summary>
             void OnCompleted(AnimationObjectGenerator generator)
             {
-                if(generator != null && subscriptions.ContainsKey(generator))
+                bool allCompleted;
+                lock (subscriptions)
                 {
-                    subscriptions.Remove(generator);
+                    if(generator != null && subscriptions.ContainsKey(generator))
+                    {
+                        subscriptions.Remove(generator);
+                    }
+                    allCompleted = subscriptions.Any() == false;
                 }
-                if(subscriptions.Any() == false)
+                if(allCompleted)
                 {
                     animationObjects.OnCompleted();
                 }
@@ -338,6 +348,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             base.OnConnectScenario();
             staticMeshes.Clear();
             createdAnimationObjects = new ConcurrentBag<AnimationObject>();
+            StopResultsCreation();
+            SetResultsNeedUpating();
             UpdateResultsIfNeeded();
             canvas.DoubleClickTool = new ScenarioZoomToPointTool(null);
             Caption = Localizer.Format(() => Resources.Dashboard_Animation_Canvas_Caption);
