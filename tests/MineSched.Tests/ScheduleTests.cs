@@ -544,6 +544,23 @@ namespace MineSched.Tests
             Assert.Equal(new[] { "2.5", "60", "fresh", "7" }, new[] { "DENS", "FE", "ROCK", "HARD" }.Select(c => cell("PitA", c)));
         }
 
+        [Fact]
+        public void ARunCancelledAtThePrepareModelPromptStartsNoEngine()
+        {
+            var scenario = SaveAndReopen(MakeScenario(false));
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            using (var step = new UI.Production.ScheduleDashboard.ScheduleStep { ScenarioReference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario } })
+            using (var run = new SchedulingRun(scenario))
+            {
+                var events = new System.Collections.Generic.List<SchedulingRunningEventType>();
+                run.Subscribe(e => events.Add(e.Type));
+                // Cancel on the prepare-model prompt clears runSchedule; the run-schedule task follows.
+                step.GetType().GetField("runSchedule", flags).SetValue(step, false);
+                step.GetType().GetMethod("DoRunSchedule", flags).Invoke(step, new object[] { new Host(), run, 1 });
+                Assert.Empty(events);
+            }
+        }
+
         private class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>
         {
             public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-6;

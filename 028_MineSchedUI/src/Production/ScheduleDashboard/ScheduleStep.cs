@@ -342,7 +342,10 @@ namespace MineSched.UI.Production.ScheduleDashboard
         private void DoRunSchedule(IScriptedTaskHost host, IObserver<SchedulingRunningEventArgs> scheduleRun, int allowedStart)
         {
             if (!runSchedule)
+            {
                 host.Cancel();
+                return;
+            }
 
             //Tell any objects holding results (dashboards, reports etc) that the results are about to be recreated
             CurrentScenario.CachedResults.ClearReportedValues();
