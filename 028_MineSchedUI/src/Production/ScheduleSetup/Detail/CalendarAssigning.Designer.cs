@@ -238,6 +238,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             // colWorking2
             // 
             resources.ApplyResources(this.colWorking2, "colWorking2");
+            this.colWorking2.ColumnEdit = this.repositoryItemButtonEditRemoveCalendar;
             this.colWorking2.FieldName = "colWorking2";
             this.colWorking2.LayoutViewField = this.layoutViewField_layoutViewColumn1_1;
             this.colWorking2.Name = "colWorking2";
