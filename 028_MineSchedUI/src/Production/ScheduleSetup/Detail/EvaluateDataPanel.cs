@@ -154,6 +154,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             // Charts are refreshed only when the panel becomes visible with a scenario, so hidden
             // panels do no chart work.
             if (CurrentScenario != null && Visible)
@@ -255,7 +256,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         {
             // Without a scenario the selection is not copied, but the visible tab is still brought
             // up to date.
-            if (CurrentScenario != null)
+            if (CurrentScenario != null && locationSource != null)
             {
                 Locations = locationSource.SelectedItems;
             }
