@@ -449,12 +449,13 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         }
 
         /// <summary>
-        /// Both maps to the underground defaults. Every other configuration, null included, maps to
-        /// the surface defaults.
+        /// Underground and Both map to the underground defaults. Every other configuration, null
+        /// included, maps to the surface defaults.
         /// </summary>
         private SchemaItemDefault GetMiningLocationDefaults()
         {
-            if(CurrentLocation.Configuration == LocationDefinition.LocationConfiguration.Both)
+            if(CurrentLocation.Configuration == LocationDefinition.LocationConfiguration.Underground ||
+               CurrentLocation.Configuration == LocationDefinition.LocationConfiguration.Both)
                 return CurrentScenario.DefaultSettings.UndergroundMiningLocation;
             else
                 return CurrentScenario.DefaultSettings.SurfaceMiningLocation;
@@ -515,7 +516,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             defaults.UseCustomImage = !resetToDefaultImage;
 
             // A null Configuration is drawn as Surface. GetMiningLocationDefaults treats anything
-            // other than Both, null included, as a surface location.
+            // other than Underground or Both, null included, as a surface location.
             location.SetImage(ScenarioImageMaker.MakeMiningLocationImage(
                 defaults, colour, CurrentLocation.Configuration ?? LocationDefinition.LocationConfiguration.Surface), defaults.UseCustomImage);
             
