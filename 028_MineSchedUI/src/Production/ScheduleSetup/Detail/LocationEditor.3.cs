@@ -177,7 +177,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 				LocationDefinition location = CurrentLocation.Items[0];
 
 				//Only show Surface Partials if the location has Surface Constraints
-				for (int x = 0; x < location.Constraints.Count(); x++)
+				for (int x = 0; x < location.Constraints.Count() && x < allPartials.Count; x++)
 				{
 					if (LocationHelper.IsPartialsCompatible(location.Constraints[x]))
 						partials.Add(allPartials[x]);
