@@ -513,6 +513,33 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// In filter mode the material ratio targets show the rules whose source or destination takes the holder
+        /// selected on the diagram, and no others.
+        /// </summary>
+        [Fact]
+        public void MaterialRatioTargetsFilteredBySelectedHolderShowItsRulesOnly()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "ratios.msx"), ScenarioConfigurations.Surface, true);
+            var rom = new StockpileDefinition { Name = "ROM" };
+            var waste = new StockpileDefinition { Name = "Waste" };
+            scenario.ScheduleDefinition.Stockpiles.Add(rom);
+            scenario.ScheduleDefinition.Stockpiles.Add(waste);
+            var romRule = new MaterialRatioTargetRule { RatioFromLocationsWildcard = new SpecificItemFilter(rom) };
+            scenario.ScheduleDefinition.MaterialRatioTargetRules.Add(romRule);
+            scenario.ScheduleDefinition.MaterialRatioTargetRules.Add(new MaterialRatioTargetRule { RatioToLocationsWildcard = new SpecificItemFilter(waste) });
+            var reference = new ScenarioReference(null, new Workflow());
+            using (var summary = new MaterialRatioTargetsSummary { ScenarioReference = reference })
+            {
+                reference.CurrentScenario = scenario;
+                var filter = (MineSched.UI.DX.Grids.GridFilterModeController<MaterialRatioTargetRule>)typeof(MaterialRatioTargetsSummary).GetField("modeController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(summary);
+                filter.ButtonItem.PerformClick();
+                filter.FilteredObjects = new object[] { rom };
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(MaterialRatioTargetsSummary).GetField("bandedGridView1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(summary);
+                Assert.Equal(new[] { romRule }, Enumerable.Range(0, view.RowCount).Select(view.GetRow));
+            }
+        }
+
+        /// <summary>
         /// The 3-D steps' filter box (its list holds the filters entered before) opens no empty drop-down.
         /// </summary>
         [Fact]

@@ -755,13 +755,13 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
             /// <summary>
             /// A rule stays visible in filter mode when any selected named object matches its
-            /// source or its destination material class wildcard; selected objects that are not
+            /// source or its destination location wildcard; selected objects that are not
             /// INamedObject are ignored.
             /// </summary>
             protected override bool ShouldObjectBeVisible(MaterialRatioTargetRule mat, IDictionary<object, bool> selectedObjects)
             {
                 var objects = selectedObjects.Keys.OfType<INamedObject>();
-                return objects.AnyMatchFilter(mat.FromMaterialClassesWildcard) || objects.AnyMatchFilter(mat.ToMaterialClassesWildcard);
+                return objects.AnyMatchFilter(mat.RatioFromLocationsWildcard) || objects.AnyMatchFilter(mat.RatioToLocationsWildcard);
             }
 
             protected override void InitNewFilterModeRow(MaterialRatioTargetRule rule)
