@@ -540,6 +540,27 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// Reset to default on a resource's image gives it the generated image, even where the stockpile default
+        /// says to use custom images.
+        /// </summary>
+        [Fact]
+        public void ResourceImageResetToDefaultIsNoLongerCustom()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "resources.msx"), ScenarioConfigurations.Surface, true);
+            var truck = new ProductionResource { Name = "Truck" };
+            truck.SetImage(new System.Drawing.Bitmap(16, 16), true);
+            scenario.ScheduleDefinition.MiningResources.Add(truck);
+            scenario.DefaultSettings.Stockpile.UseCustomImage = true;
+            var reference = new ScenarioReference(null, new Workflow());
+            using (var list = new ResourceList { ScenarioReference = reference })
+            {
+                reference.CurrentScenario = scenario;
+                ((DevExpress.XtraBars.BarButtonItem)typeof(ResourceList).GetField("itemImageResetToDefault", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).PerformClick();
+                Assert.False(truck.UseCustomImage);
+            }
+        }
+
+        /// <summary>
         /// The 3-D steps' filter box (its list holds the filters entered before) opens no empty drop-down.
         /// </summary>
         [Fact]

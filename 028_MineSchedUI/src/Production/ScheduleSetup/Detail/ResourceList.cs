@@ -243,7 +243,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
 			// After the colour is ensured, the generated image replaces the custom one, and the
 			// bindings are reset so the grid shows it.
-			this.SelectedItem.SetImage(ScenarioImageMaker.MakeResourceImage(this.SelectedItem), CurrentScenario.DefaultSettings.Stockpile.UseCustomImage);
+			this.SelectedItem.SetImage(ScenarioImageMaker.MakeResourceImage(this.SelectedItem), false);
 		
 			this.resourceBindingSource.ResetBindings( false );
 		}
@@ -330,8 +330,6 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 					// begin a drag once the pointer has moved far enough.
 					draggingStart = e.Location;
 					this.draggingResource = resource;
-
-					this.DoDragDrop( this.draggingResource, DragDropEffects.Link );
 				}
 			}
 		}
