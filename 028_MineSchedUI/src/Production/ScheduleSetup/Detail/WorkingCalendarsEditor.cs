@@ -49,6 +49,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         protected override void OnConnectScenario() 
         {
+            ShowWorkingTimes(CurrentTimes);
             UpdateView(); 
         }
 
