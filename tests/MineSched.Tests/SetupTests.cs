@@ -561,6 +561,22 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// A file dropped on the locations diagram while a create tool is chosen is ignored, as any other drop
+        /// that names no item.
+        /// </summary>
+        [Fact]
+        public void AFileDroppedWhileACreateToolIsChosenIsIgnored()
+        {
+            using (var step = new MineSched.UI.Production.ScheduleSetup.LocationSetupStep())
+            {
+                Func<string, object> field = name => typeof(MineSched.UI.Production.ScheduleSetup.LocationSetupStep).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(step);
+                ((LocationToolBox)field("locationToolBox1")).SelectedTool = LocationToolBox.ToolEnum.Stockpile;
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "pit.str" }), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link);
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field("panelBasicContent"), new object[] { drop });
+            }
+        }
+
+        /// <summary>
         /// The 3-D steps' filter box (its list holds the filters entered before) opens no empty drop-down.
         /// </summary>
         [Fact]

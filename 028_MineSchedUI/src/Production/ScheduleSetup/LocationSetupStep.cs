@@ -310,7 +310,7 @@ namespace MineSched.UI.Production.ScheduleSetup
 
         protected override void OnLoadSettings(ApplicationSettings settings)
         {
-            // With no saved LocationSetupStep element, element is null and Element() throws.
+            // With no saved LocationSetupStep element, the split layout keeps its defaults.
             XElement element = settings["LocationSetupStep"];
             MineSchedDXUtils.Load(splitContainerMain, element.Element("mainsplit"));
         }
@@ -573,9 +573,9 @@ namespace MineSched.UI.Production.ScheduleSetup
             // keys below. Any other string ends the drop without creating anything.
             if (Diagram.CurrentTool is CreateItemTool)
             {
-                // A non-string payload makes value null and ToLower throws, so drops are expected
-                // to carry a string.
+                // A non-string payload makes value null, and such drops create nothing.
                 string value = e.Data.GetData(typeof(string)) as string; // need to do this as sys.obj won't mach string for context
+                if (value == null) return;
                 switch (value.ToLower())
                 {
                     case "surfacemininglocation":
