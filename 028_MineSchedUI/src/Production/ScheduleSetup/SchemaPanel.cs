@@ -378,17 +378,20 @@ namespace MineSched.UI.Production.ScheduleSetup
             // Determine the diagram element under the mouse
             IDiagramElement currentElement = this.Diagram.GetElementAt(
                     this.DiagramView.ScreenToDiagram(e.X, e.Y));
-            IEnumerable<IDiagramElement> currentHover = lastHoverElements ?? new IDiagramElement[0];
+            IEnumerable<IDiagramElement> lastHover = lastHoverElements ?? new IDiagramElement[0];
+            IEnumerable<IDiagramElement> currentHover = (this.Diagram.CurrentTool is Diagram.Tools.MoveTool)
+                ? ObjectUnderMouse.ToArray()
+                : new IDiagramElement[] { currentElement };
 
             // Check if the mouse has moved off the last element
-            var elementsToLeave = ObjectUnderMouse.Except(currentHover);
-            var elementsToEnter = currentHover.Except(ObjectUnderMouse);
+            var elementsToLeave = lastHover.Except(currentHover);
+            var elementsToEnter = currentHover.Except(lastHover);
             // Hover events fire only when the set under the mouse differs from the last recorded
             // set, not on every move.
             if (elementsToLeave.Any() || elementsToEnter.Any())
             {
                 this.lastMouseElement = currentElement;    // This might be null if we have left the diagram
-                this.lastHoverElements = ObjectUnderMouse;
+                this.lastHoverElements = currentHover;
                 RaiseObjectUnderMouseChanged();
             }
         }
