@@ -185,11 +185,11 @@ namespace MineSched.UI
                 else
                 {
                     bool AlreadyExists = false;
-                    // The pending queue holds at most one entry per list, so a burst of changes to
-                    // the same list while hidden or busy collapses into a single replay.
+                    // The pending queue holds at most one entry per list and handler, so a burst of
+                    // changes to the same list while hidden or busy collapses into a single replay.
                     foreach (var Pair in pendingListEvents)
                     {
-                        if (ReferenceEquals(Pair.List, sender))
+                        if (ReferenceEquals(Pair.List, sender) && Pair.Handler == handler)
                         {
                             AlreadyExists = true;
                             break;

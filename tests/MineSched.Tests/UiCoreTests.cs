@@ -651,5 +651,30 @@ namespace MineSched.Tests
                 Assert.True(name.ContainsFocus);
             }
         }
+
+        private class TwoWatchers : MineSched.UI.ScenarioAwareControl
+        {
+            public int First, Second;
+            public void Watch(IBindingList list)
+            {
+                AddVisibleScenarioListChanged(list, () => First++);
+                AddVisibleScenarioListChanged(list, () => Second++);
+            }
+        }
+
+        [Fact]
+        public void ListChangesWhileHiddenReachEachHandlerOfTheListOnceShown()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "watchers.msx"), ScenarioConfigurations.Underground, true);
+            var list = new BindingList<int>();
+            using (var control = new TwoWatchers { Visible = false, ScenarioReference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario } })
+            {
+                control.Watch(list);
+                list.Add(1);
+                list.Add(2);
+                control.Visible = true;
+                Assert.Equal(new[] { 1, 1 }, new[] { control.First, control.Second });
+            }
+        }
     }
 }
