@@ -272,7 +272,7 @@ namespace MineSched.UI.SetupSchedule.Activities {
 
     private void butChooseSequenceGraphically_Click(object sender, EventArgs e) {
       // single location expected
-      LocationDefinition location = this.CurrentLocation.Items.SingleOrNothing();
+      LocationDefinition location = this.CurrentLocation == null ? null : this.CurrentLocation.Items.SingleOrNothing();
       if (activityType != null && activityType.SplittingEnabled && activityType.Splitting == ActivitySplitting.Sequenced && location != null) {
         // Uses the first properties item, which fits the single location checked above.
         LocationEditor.ShowGraphicalSequencer(this.Workflow, this.CurrentScenario, new SequencableActivityOnLocation(location, this.ActivityProperties.Items[0]));
