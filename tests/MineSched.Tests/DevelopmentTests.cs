@@ -223,7 +223,7 @@ namespace MineSched.Tests
             Assert.True(schedule.DevelopmentSetup.Design.Headings[0].IsPrepareModelCurrent);
         }
 
-        private class TaskHost : ITaskHost
+        internal class TaskHost : ITaskHost
         {
             public IProgressFeedback Progress { get; } = new NoProgressFeedback();
             public SynchronizationContext UISyncronizationContext => null;

@@ -593,5 +593,29 @@ namespace MineSched.Tests
                 Assert.False(box.IsPopupOpen);
             }
         }
+
+        [Fact]
+        public void PrioritiesWrittenToTheSheetStartUnderTheCaptionRow()
+        {
+            var schedule = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "priorities.msx"), ScenarioConfigurations.Surface, true).ScheduleDefinition;
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            using (var list = new InitialSurfacePrioritiesEditList())
+            {
+                typeof(BasePrioritiesEditList).GetProperty("PriorityDefinitions", flags).SetValue(list, new FixedBindingList<PriorityDefinition>
+                {
+                    new PriorityDefinition(schedule.PriorityColumns) { Priority = 7 },
+                    new PriorityDefinition(schedule.PriorityColumns) { Priority = 8 }
+                });
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(BasePrioritiesEditList).GetProperty("PriorityDefinitionsGridView", flags).GetValue(list);
+                var writer = (MineSched.UI.DX.Grids.XtraGridSheetReadWriter)Activator.CreateInstance(
+                    typeof(BasePrioritiesEditList).GetNestedType("PriorityDefinitionsReadWriter", BindingFlags.NonPublic), view, schedule.DevelopmentSetup, schedule, list);
+                // As the sheet editing controller hands them: the visible columns in their order.
+                writer.columns = view.VisibleColumns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().OrderBy(c => c.VisibleIndex).ToArray();
+                var range = SpreadsheetGear.Factory.GetWorkbookSet().Workbooks.Add().Worksheets.Add().Cells;
+                writer.WriteRows(range, new DevelopmentTests.TaskHost());
+                int priority = Array.FindIndex(writer.columns, c => c.FieldName == "Priority");
+                Assert.Equal(new[] { 7.0, 8.0 }, new[] { 1, 2 }.Select(row => Convert.ToDouble(range[row, priority].Value)));
+            }
+        }
     }
 }

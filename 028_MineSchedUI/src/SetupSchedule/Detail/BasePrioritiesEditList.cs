@@ -96,9 +96,9 @@ namespace MineSched.UI.SetupSchedule.Detail {
 
         var priorityDefinitionsTable = ToDataTable(priorityDefinitions, gridColumnNames);
 
-        // NoColumnHeaders leaves row 0 free for the captions written in the loop below, so the
-        // data starts at sheet row 1.
-        range.CopyFromDataTable(priorityDefinitionsTable, SpreadsheetGear.Data.SetDataFlags.NoColumnHeaders);
+        // The table's column names go into row 0 and are replaced by the captions written in the
+        // loop below, so the data starts at sheet row 1.
+        range.CopyFromDataTable(priorityDefinitionsTable, SpreadsheetGear.Data.SetDataFlags.None);
         host.Progress.Progress = priorityDefinitions.Count;
 
         // Data Validation
