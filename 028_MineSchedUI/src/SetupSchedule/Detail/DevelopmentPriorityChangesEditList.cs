@@ -493,14 +493,14 @@ namespace MineSched.UI.SetupSchedule.Detail
                 // the list update.
                 MethodInvoker mi = delegate()
                 {
+                    PriorityDefinitions.ListChanged -= PriorityDefinitionsListChanged;
                     PriorityDefinitions = CurrentDevelopment.DevelopmentInitialPriorityDefinitions;
+                    // The handler moves from the old list to the list that was just swapped in.
+                    PriorityDefinitions.ListChanged += new ListChangedEventHandler(PriorityDefinitionsListChanged);
                     UpdateDataSources();
                 };
 
                 BeginInvoke(mi);
-                // This subscribes on the list that is current now, before the deferred delegate
-                // swaps in the new list.
-                PriorityDefinitions.ListChanged += new ListChangedEventHandler(PriorityDefinitionsListChanged);
             }
         }
 
@@ -551,9 +551,9 @@ namespace MineSched.UI.SetupSchedule.Detail
                 .Where(l => l.Configuration == Model.LocationDefinition.LocationConfiguration.Underground && l.GeometrySource != null)
                 .ToArray();
 
-            // A rule is visible when its location side matches nothing, or when any matched
-            // location passes the canvas filter. The heading side is checked only if that fails.
-            if (!allLocations.Any() || allLocations.AnyMatchFilter(Canvas.FilteredScheduleSetup.CurrentFilter))
+            // A rule is visible when any matched location passes the canvas filter. The heading
+            // side is checked only if that fails.
+            if (allLocations.AnyMatchFilter(Canvas.FilteredScheduleSetup.CurrentFilter))
             {
                 return true;
             }
