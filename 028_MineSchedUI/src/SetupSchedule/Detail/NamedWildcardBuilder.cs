@@ -354,6 +354,8 @@ namespace MineSched.UI.SetupSchedule.Detail
             dxErrorProvider = new DXErrorProvider(this);
             MatchedPrecedenceBindingList = new FixedBindingList<NamedWildcardHelper.MatchedPrecedence>();
 
+            predecessorTextEdit.Properties.NullValuePrompt = String.Format("{0}", Localizer.Format(() => Resources.NamedWildcardBuilder_InitializeComponent_Predecessor_NullValuePrompt));
+            successorTextEdit.Properties.NullValuePrompt = String.Format("{0}", Localizer.Format(() => Resources.NamedWildcardBuilder_InitializeComponent_Successor_NullValuePrompt));
             // Spaces are removed here to match the way IsEmptyExpression compares. The values are
             // taken from the prompts as they stand when Init runs.
             predecessorNullText = predecessorTextEdit.Properties.NullValuePrompt.Replace(" ", String.Empty);
@@ -522,8 +524,8 @@ namespace MineSched.UI.SetupSchedule.Detail
                 }
             }
 
-            // OK follows only the validity of the field being edited.
-            simpleButtonOK.Enabled = currentIsValid;
+            // OK follows the validity of both fields.
+            simpleButtonOK.Enabled = currentIsValid && otherIsValid;
 
             // dxErrorProvider does not indicate anything until the fieldToValidate loses focus, so next time the other fieldToValidate
             // gets activated, we need to recalculate any predecessor successor.
