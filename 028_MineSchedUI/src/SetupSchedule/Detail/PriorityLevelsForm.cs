@@ -200,6 +200,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             commonListControls.ShowCommentsButton = false;
             // Init is entered after loading so that the snapshot holds the loaded names.
             CurrentActivityMode = ActivityMode.Init;
+            base.OnLoad(e);
         }
 
 
@@ -351,9 +352,9 @@ namespace MineSched.UI.SetupSchedule.Detail
             var edit = sender as TextEdit;
             if (edit != null)
             {
-                // The uniqueness check runs on the typed text, and forbidden characters are
-                // replaced afterwards.
-                edit.Text = PriorityLevel.FixName(PriorityLevel.FindUniqueName(edit.Text, PriorityLevelNames, 1, originalName));
+                // Forbidden characters are replaced as the user types. The uniqueness check runs
+                // when the edit is validated.
+                edit.Text = PriorityLevel.FixName(edit.Text);
                 edit.DoValidate();
                 edit.SelectionStart = caretPosition;
             }
@@ -471,6 +472,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         private void MineSchedGridViewValidatingEditor(object sender, BaseContainerValidateEditorEventArgs e)
         {
+            e.Value = PriorityLevel.FixName(PriorityLevel.FindUniqueName(e.Value, PriorityLevelNames, 1, originalName));
             // The edit is finishing, so the next edit captures its own starting name.
             originalName = null;
         }
