@@ -63,13 +63,13 @@ namespace MineSched.UI.SetupSchedule.Detail
                 // through BeginInvoke, after this notification has returned.
                 Action action = delegate
                 {
+                    PriorityDefinitions.ListChanged -= PriorityDefinitionsListChanged;
                     PriorityDefinitions = CurrentSchedule.SurfaceInitialPriorityDefinitions;
+                    PriorityDefinitions.ListChanged += PriorityDefinitionsListChanged;
                     UpdateDataSources();
                 };
 
                 BeginInvoke(action);
-
-                PriorityDefinitions.ListChanged += PriorityDefinitionsListChanged;
             }
         }
 

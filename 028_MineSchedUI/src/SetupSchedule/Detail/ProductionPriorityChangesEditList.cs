@@ -358,17 +358,17 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // The reload runs later through BeginInvoke, so the handler attached below goes onto
-            // the list held before the reload, not the one assigned inside the delegate.
+            // The reload runs later through BeginInvoke; the handler is moved from the old list
+            // to the one assigned inside the delegate.
             if (e.PropertyName.Equals("ProductionInitialPriorityDefinitions"))
             {
                 BeginInvoke(new MethodInvoker(() =>
                     {
+                        PriorityDefinitions.ListChanged -= PriorityDefinitionsListChanged;
                         PriorityDefinitions = CurrentSchedule.ProductionInitialPriorityDefinitions;
+                        PriorityDefinitions.ListChanged += PriorityDefinitionsListChanged;
                         UpdateDataSources();
                     }));
-
-                PriorityDefinitions.ListChanged += PriorityDefinitionsListChanged;
             }
         }
 
