@@ -175,6 +175,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             {
                 RefreshCharts();
             }
+            base.OnVisibleChanged(e);
         }
 
         void ChartUpdateCallback(object sender, EventArgs e)
