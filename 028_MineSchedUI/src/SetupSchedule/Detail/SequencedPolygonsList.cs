@@ -173,6 +173,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 
 			// The setter rebuilds and resequences the list only when the location differs from the
 			// current one.
+			this.activeSequencableLocation = null;
 			this.ActiveSequencableLocation = this.Workflow.CurrentState.Tag as ISequencableLocation;
 			this.SetFocusedItem(this.CurrentSchedule.SequencedObjects.FirstOrDefault());
 
