@@ -164,7 +164,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         private void DoSetSchema(SchemaPanel schema)
         {
-            if (schemaPanel != null)
+            if (schemaPanel != null && schema != schemaPanel)
             {
                 gridSchemaSync = null;
                 if (schemaPanel != null)

@@ -119,7 +119,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
         void DoSetSchema(SchemaPanel schemaPanel)
         {
-            if (schema != null)
+            if (schema != null && schemaPanel != schema)
             {
                 gridSchemaSync = null;
                 if (schema != null)
