@@ -56,6 +56,12 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
             filterOutRowsWithNoVelocities = false;
 
+            if (HasHaulRoute)
+            {
+                // Connect to the collection changed event handler of the route already current
+                CurrentHaulRoute.BenchLineCollections.ListChanged += HaulLinesProvider_HaulLinesChanged;
+            }
+
             // Fills the segments at once; with no filter applied yet, the velocities list ends up
             // empty because the intersect runs against an empty set.
             OnSegmentsInvalidated();
