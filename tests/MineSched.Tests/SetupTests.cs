@@ -66,6 +66,44 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// Delete in the haul route list, with one route selected and another focused, confirms and deletes the selected one.
+        /// </summary>
+        [Fact]
+        public void DeleteInTheHaulRouteListRemovesTheSelectedRoute()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "routes.msx"), ScenarioConfigurations.Surface, true);
+            var first = new HaulRoute { Name = "R1" };
+            var second = new HaulRoute { Name = "R2" };
+            scenario.ScheduleDefinition.HaulRoutes.Add(first);
+            scenario.ScheduleDefinition.HaulRoutes.Add(second);
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { FilteredScheduleSetup = model.FilteredScheduleSetup, Selection = model.FilteredSelection })
+            using (var form = new Form())
+            using (var answer = new Timer { Interval = 100 })
+            {
+                var view = new HaulageView { Dock = DockStyle.Fill, ScenarioReference = reference, Canvas = canvas };
+                form.Controls.Add(view);
+                form.Show();
+                view.SetInitialized();
+                IdleActionQueue.Flush();
+                var routes = (HaulRouteView)typeof(HaulageView).GetField("haulRouteView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                var grid = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(HaulRouteView).GetField("gridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(routes);
+                // R1 focused, then unselected with Ctrl+click on it after R2 was Ctrl+clicked.
+                grid.FocusedRowHandle = 0;
+                grid.SelectRow(1);
+                grid.UnselectRow(0);
+                // The confirmation, titled as Program.Main titles dialogs, is answered Yes.
+                MineSched.UI.DX.VistaDialog.SetDefaultTitle("MineSched");
+                answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                answer.Start();
+                typeof(HaulRouteView).GetMethod("ListControls_ActionRemove", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(routes, new object[] { null, EventArgs.Empty });
+                Assert.Equal(new[] { first }, scenario.ScheduleDefinition.HaulRoutes);
+            }
+        }
+
+        /// <summary>
         /// Precedences 3D, connected to the development canvas of an underground scenario with a stope,
         /// turns on the locations and precedences that the location and precedence drawers read.
         /// </summary>

@@ -211,12 +211,12 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
             int count = haulRoutes.Count();
 
-            // A single selection asks for confirmation naming the focused row and deletes
-            // CurrentHaulRoute; several selected rows get one generic confirmation and are deleted
+            // A single selection asks for confirmation naming the selected row and deletes
+            // it; several selected rows get one generic confirmation and are deleted
             // together. An empty selection does nothing, and a declined dialog deletes nothing.
-            if (count == 1 && (System.Windows.Forms.DialogResult.Yes == VistaDialog.ShowFromXML(() => DialogResources.HaulRoute_ConfirmDelete, CurrentHaulRoute.Name)))
+            if (count == 1 && (System.Windows.Forms.DialogResult.Yes == VistaDialog.ShowFromXML(() => DialogResources.HaulRoute_ConfirmDelete, haulRoutes[0].Name)))
             {
-                viewModel.RemoveHaulRoute(CurrentHaulRoute);
+                viewModel.RemoveHaulRoute(haulRoutes[0]);
             }
             else if (count > 1 && System.Windows.Forms.DialogResult.Yes == VistaDialog.ShowFromXML(() => DialogResources.HaulRoute_ConfirmDeleteMultiple))
             {
@@ -229,8 +229,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
             // Both flags fall back to false when no scenario is connected, since viewModel is
             // cleared on disconnect.
             listControls.AllowEnableAdd = viewModel != null && viewModel.CanAddHaulRoute;
-            // Delete also needs a focused route, because the single-row delete path acts on
-            // CurrentHaulRoute.
+            // Delete also needs a focused route.
             listControls.AllowEnableRemove = viewModel != null && viewModel.CanRemoveHaulRoute && CurrentHaulRoute != null;
         }
 
