@@ -139,7 +139,9 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
         private void UpdateToolbarButtons()
         {
-            commonListControls1.AllowEnableRemove = viewModel.IsCollectionRemovalEnabled(GetFocusedCollection(), GetSelectedCollections());
+            // The view model is null while no scenario is connected.
+            if (viewModel != null)
+                commonListControls1.AllowEnableRemove = viewModel.IsCollectionRemovalEnabled(GetFocusedCollection(), GetSelectedCollections());
         }
 
         private void GridView1_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
