@@ -96,6 +96,8 @@ namespace MineSched.UI.SetupSchedule.Haulage
             // call.
             if (!this.disposed)
             {
+                // The scenario is shared and may still be in use, so it is not touched here.
+                this.scenario = null;
                 this.Dispose();
             }
         }
@@ -112,7 +114,10 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
             // Clears the results pushed into the schedule, so they live only as long as this
             // viewmodel. This must come before the scenario reference is dropped.
-            this.scenario.ScheduleDefinition.HaulageResultLines.Clear();
+            if (this.scenario != null)
+            {
+                this.scenario.ScheduleDefinition.HaulageResultLines.Clear();
+            }
 
             this.scenario = null;
 
@@ -176,7 +181,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 catch (IOException)
                 {
                     // Only file targets can be retried under a new name. For other target types,
-                    // result and stop both stay false, so the loop tries the same target again.
+                    // the loop stops.
                     if (targetType is GeometryFileTypeInfo)
                     {
                         VistaDialog.ShowFromXML(
@@ -207,6 +212,10 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
                             return userCancel;
                         });
+                    }
+                    else
+                    {
+                        stop = true;
                     }
                 }
                 catch (GeometryException geometryException)
