@@ -104,6 +104,27 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// The import dialog switched to haul routes for a string file, then given a file that is no string file,
+        /// imports haul lines into a collection again.
+        /// </summary>
+        [Fact]
+        public void ImportOfAFileThatIsNoStringFileAsksForNoHaulRoutes()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "import.msx"), ScenarioConfigurations.Surface, true);
+            using (var form = new Form())
+            {
+                var control = new ImportGeometryUserControl { Dock = DockStyle.Fill, ScenarioReference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario } };
+                form.Controls.Add(control);
+                form.Show();
+                control.SetSelectedGeometrySourcePath(Path.Combine(Path.GetTempPath(), "ramps.str"));
+                ((DevExpress.XtraEditors.RadioGroup)typeof(ImportGeometryUserControl).GetField("radioImportContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control)).SelectedIndex = 1;
+                Assert.True(control.IsHaulageRouteImportRequired);
+                control.SetSelectedGeometrySourcePath(Path.Combine(Path.GetTempPath(), "ramps.dxf"));
+                Assert.False(control.IsHaulageRouteImportRequired);
+            }
+        }
+
+        /// <summary>
         /// Precedences 3D, connected to the development canvas of an underground scenario with a stope,
         /// turns on the locations and precedences that the location and precedence drawers read.
         /// </summary>

@@ -77,7 +77,7 @@ namespace MineSched.UI.SetupSchedule.Haulage {
             get {
                 // This casts the selected radio item's value straight to bool, so the item values
                 // from resources must be booleans and one item must be selected.
-                return (bool)radioImportContent.EditValue;
+                return allowStringFileOptions && (bool)radioImportContent.EditValue;
             }
         }
 
