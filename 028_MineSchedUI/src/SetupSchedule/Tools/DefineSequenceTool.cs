@@ -113,7 +113,7 @@ namespace MineSched.UI.SetupSchedule.Tools
 
         private void ProcessNext(LocationDefinition locationDefinition)
         {
-            if (locationDefinition != null)
+            if (locationDefinition != null && !object.Equals(locationDefinition, LastClickedObject))
             {
                 // The first click only starts the chain; a precedence is added from the second
                 // click onwards.
