@@ -260,7 +260,7 @@ namespace MineSched.UI.Spreadsheet
                                                            buttonClick, 3, beginGroup: true);
 
             this.barButtonReloadActiveWorkbook = new BarButtonItem();
-            this.barButtonReloadActiveWorkbook.Caption = Properties.Resources.Dialog_Button_Save;
+            this.barButtonReloadActiveWorkbook.Caption = "Reload";
             this.barButtonReloadActiveWorkbook.Glyph = Properties.Resources.arrow_refresh;
             this.barButtonReloadActiveWorkbook.GlyphDisabled = Properties.Resources.arrow_refresh_inactive;
             this.barButtonReloadActiveWorkbook.Id = 2;
