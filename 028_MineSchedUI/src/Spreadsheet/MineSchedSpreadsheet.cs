@@ -348,7 +348,10 @@ namespace MineSched.UI.Spreadsheet
 
         public void EndEdit()
         {
-            workbookView.EndEdit();
+            if (workbookView != null)
+            {
+                workbookView.EndEdit();
+            }
         }
 
         private void InitViewForCategory(Category c)
