@@ -293,8 +293,9 @@ namespace MineSched.UI.Spreadsheet
 
         private void itemFontSize_EditValueChanged(object sender, EventArgs e)
         {
-            if (!this._InRangeChanged)
-                ExecuteOnSelectedRange("Change Font Size", range => range.Font.Size = Convert.ToDouble(itemFontSize.EditValue));
+            double size;
+            if (!this._InRangeChanged && double.TryParse(Convert.ToString(itemFontSize.EditValue), out size))
+                ExecuteOnSelectedRange("Change Font Size", range => range.Font.Size = size);
         }
 
         private void ApplyFontColor(Color c)
