@@ -194,5 +194,17 @@ namespace MineSched.Tests
 
             Assert.Equal(new[] { "ore", "ore_1", "class_1" }, classes.Select(c => c.Code));
         }
+
+        [Fact]
+        public void ARejectedSheetNameLeavesTheWorkbooksUnsavedChanges()
+        {
+            var book = SpreadsheetGear.Factory.GetWorkbookSet().Workbooks.Add();
+            var managed = new ManagedWorkbook { Workbook = book, Changed = true };
+            var sheet = new MineSched.UI.Spreadsheet.ManagedWorksheet(managed, book.Worksheets[0], new MineSched.UI.Spreadsheet.MineSchedSpreadsheet());
+            var rename = typeof(MineSched.UI.Spreadsheet.ManagedWorksheet).Assembly.GetType("MineSched.UI.Spreadsheet.WorkbookManagerHelper").GetMethod("RenameManagedWorksheet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+
+            Assert.False((bool)rename.Invoke(null, new object[] { sheet, "a/b" }));
+            Assert.True(managed.Changed);
+        }
     }
 }

@@ -647,9 +647,12 @@ namespace MineSched.UI.Spreadsheet
                         // returns false.
                         sheet.Name = oldname;
                     }
-                    // This sets Changed to the result of the rename, so a failed rename clears any
-                    // earlier changed flag on the workbook.
-                    sheet.Workbook.Changed = ret;
+                    // A successful rename marks the workbook as changed; a failed rename leaves
+                    // any earlier changed flag on the workbook as it was.
+                    if (ret)
+                    {
+                        sheet.Workbook.Changed = true;
+                    }
                 }
             }
             return ret;
