@@ -79,20 +79,19 @@ namespace MineSched.UI {
             editWildcard.EditValue = Filter.ToString();
 
             // A filter that prints as "*" is shown as an empty box rather than as the literal
-            // star.
-            if(editWildcard.Text == "*") {
+            // star where an empty box means all.
+            if(editWildcard.Text == "*" && EmptyWildcardBehaviour == FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll) {
                 editWildcard.EditValue = "";
             }
         }
 
         /// <summary>
-        /// Blank or whitespace-only text yields FilterHelper.Nothing, so OK with an empty box
-        /// selects nothing. Only non-blank text is passed to WildcardToFilter.
+        /// WildcardToFilter takes blank or whitespace-only text as empty, so
+        /// EmptyWildcardBehaviour decides what OK with an empty box selects.
         /// </summary>
         private ItemFilter EditedFilter {
             get {
-                string expression = editWildcard.Text.Trim();
-                return string.IsNullOrEmpty(expression) ? FilterHelper.Nothing : FilterHelper.WildcardToFilter<INamedObject>(editWildcard.Text, EmptyWildcardBehaviour, Items, true);
+                return FilterHelper.WildcardToFilter<INamedObject>(editWildcard.Text, EmptyWildcardBehaviour, Items, true);
             }
         }
 

@@ -676,5 +676,20 @@ namespace MineSched.Tests
                 Assert.Equal(new[] { 1, 1 }, new[] { control.First, control.Second });
             }
         }
+
+        [Fact]
+        public void WildcardBuilderOkWithoutEditsKeepsAnAllFilter()
+        {
+            foreach (var behaviour in new[] { FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone })
+                using (var form = new MineSched.UI.WildcardBuilderForm { EmptyWildcardBehaviour = behaviour, Filter = FilterHelper.All,
+                    Items = FilterHelper.ToDictionary(new INamedObject[] { new LocationDefinition { Name = "Pit1" } }) })
+                {
+                    // OK on the dialog as the editor's "..." button opens it with an all-items filter.
+                    form.Show();
+                    var strip = (DialogButtonStrip)typeof(MineSched.UI.WildcardBuilderForm).GetField("dialogButtonStrip1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    strip.Buttons.First(b => b.Result == DialogResult.OK).Button.PerformClick();
+                    Assert.Equal("*", form.Filter.ToString());
+                }
+        }
     }
 }
