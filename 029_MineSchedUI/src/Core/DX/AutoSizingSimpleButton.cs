@@ -60,7 +60,7 @@ namespace MineSched.UI.Core.DX
     protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
     {
       Size autoSize = CalcAutoSize();
-      base.SetBoundsCore(x, y, autoSize.Width, height, specified);
+      base.SetBoundsCore(x, y, autoSizeWidth ? autoSize.Width : width, height, specified);
     }
 
     public override string Text
