@@ -18,8 +18,8 @@ namespace MineSched.UI.Core.DX
         /// Static fields are shared by every instance; a change shows on the next construction,
         /// mouse enter or mouse leave.
         /// </summary>
-        public static Color HighlightColor = Color.FromArgb(0x3399FF);
-        public static Color NormalColor = Color.FromArgb(0x66CC);
+        public static Color HighlightColor = Color.FromArgb(255, Color.FromArgb(0x3399FF));
+        public static Color NormalColor = Color.FromArgb(255, Color.FromArgb(0x66CC));
 
         public MineSchedLinkLabel()
         {
