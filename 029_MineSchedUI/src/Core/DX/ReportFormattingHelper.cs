@@ -188,7 +188,7 @@ namespace MineSched.UI.Core.DX
             column.SummaryItem.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             // The column footer and group summary both use three fixed decimals.
             column.SummaryItem.DisplayFormat = "{0:f3}";
-            grid.GroupSummary.Add(DevExpress.Data.SummaryItemType.Sum, column.Caption, column, "{0:f3}");
+            grid.GroupSummary.Add(DevExpress.Data.SummaryItemType.Sum, column.FieldName, column, "{0:f3}");
         }
 
         public static void ApplyPercentageRealDataColumnFormat(this GridColumn col)
