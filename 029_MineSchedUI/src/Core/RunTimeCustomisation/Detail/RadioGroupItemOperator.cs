@@ -64,7 +64,7 @@ namespace MineSched.UI.Core.RunTimeCustomisation.Detail
                         {
                             RadioGroupItem item = grp.Properties.Items[index];
                             
-                            return String.Format("{0}.{1}", grp.Name, item.Value.ToString());
+                            return String.Format("{0}.{1}", grp.Name, item.Value == null ? String.Empty : item.Value.ToString());
                         }
                     }
                 }
@@ -85,7 +85,7 @@ namespace MineSched.UI.Core.RunTimeCustomisation.Detail
                 // wins.
                 foreach (RadioGroupItem item in grp.Properties.Items)
                 {
-                    if (item.Value.ToString() == value)
+                    if ((item.Value == null ? String.Empty : item.Value.ToString()) == value)
                         return item;
                 }
             }
