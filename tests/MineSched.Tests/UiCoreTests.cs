@@ -116,6 +116,27 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void GridWithNoDataRowFocusedHasNoSelectedListObjects()
+        {
+            using (var grid = new GridControl())
+            {
+                var view = new GridView(grid);
+                grid.MainView = view;
+                view.OptionsSelection.MultiSelect = true;
+                grid.DataSource = new BindingList<Row>();
+                grid.ForceInitialize();
+                Assert.Empty(view.GetSelectedListObjects<Row>());
+
+                // A grouped grid with its group row focused and nothing selected.
+                grid.DataSource = new BindingList<Row> { new Row { Name = "A" } };
+                view.Columns["Name"].GroupIndex = 0;
+                view.FocusedRowHandle = view.GetVisibleRowHandle(0);
+                Assert.True(view.FocusedRowHandle < 0);
+                Assert.Empty(view.GetSelectedListObjects<Row>());
+            }
+        }
+
+        [Fact]
         public void TabThroughAnEmptyGridsLastColumnAppendsARow()
         {
             var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "assignments.msx"), ScenarioConfigurations.Underground, true);

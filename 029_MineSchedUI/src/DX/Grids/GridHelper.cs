@@ -79,7 +79,7 @@ namespace MineSched.UI.DX.Grids
             var rowHandles = view.GetSelectedRows();
 
             // If no rows are selected, handle the case where the user has not enabled multiselect in the UI
-            if (rowHandles.Length == 0 && view.FocusedRowHandle != GridControl.InvalidRowHandle)
+            if (rowHandles.Length == 0 && view.FocusedRowHandle >= 0)
             {
                 rowHandles = new int[] { view.FocusedRowHandle };
             }
@@ -159,9 +159,9 @@ namespace MineSched.UI.DX.Grids
                 // Example with a 10-item list: selecting indexes 3..5 gives 3, selecting 7..9
                 // gives 6, and selecting 0..9 gives -1. Only the first and last selected indexes
                 // count, so gaps in the selection are not considered.
-                firstIdxAfterDelete = selectedIndexes[0];
+                firstIdxAfterDelete = selectedIndexes.Length > 0 ? selectedIndexes[0] : -1;
                 // Ensure that the first selected is the first element directly after the deleted range
-                if (selectedIndexes[selectedIndexes.Length - 1] == dataSourceList.Count - 1)
+                if (selectedIndexes.Length > 0 && selectedIndexes[selectedIndexes.Length - 1] == dataSourceList.Count - 1)
                 {
                     // If we deleted at the end, get to the first before that, if possible.
                     firstIdxAfterDelete = firstIdxAfterDelete - 1;
