@@ -111,9 +111,9 @@ namespace MineSched.UI.DX
 			ExtendedProperties props = Store[e.Column];
 			if (list != null && props != null && props.UseNaturalSorting)
 			{	
-				// Null sorts as an empty string; a non-string cell value throws on the cast.
-				string node1val = e.NodeValue1 != null ? (string) e.NodeValue1 : string.Empty;
-				string node2val = e.NodeValue2 != null ? (string) e.NodeValue2 : string.Empty;
+				// Null sorts as an empty string; a non-string cell value is compared by its text.
+				string node1val = e.NodeValue1 != null ? e.NodeValue1.ToString() : string.Empty;
+				string node2val = e.NodeValue2 != null ? e.NodeValue2.ToString() : string.Empty;
 				e.Result = comparer.Compare(node1val, node2val);
 			}
 		}		
