@@ -133,6 +133,8 @@ namespace MineSched.UI.DX
 
         public bool Remove(StripButton item)
         {
+            if (!List.Contains(item))
+                return false;
             List.Remove(item);
             return true;
         }
