@@ -306,6 +306,7 @@ namespace MineSched.UI.DX
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             if (Visible)
             {
                 FitText();
