@@ -252,7 +252,9 @@ namespace MineSched.UI.Gantt {
         }
 
         protected override void OnMouseLeave(EventArgs e) {
+            base.OnMouseLeave(e);
             lastMouseLocation = null;
+            Invalidate();
         }
         #endregion
 
