@@ -48,7 +48,7 @@ namespace MineSched.UI.Gantt
             // Children are added in the order given, and each child's Parent is overwritten, so a
             // child passed to two parents ends up pointing only at the last one.
             this.Children.AddRange(children);
-            foreach (GanttItem child in children)
+            foreach (GanttItem child in this.Children)
             {
                 child.Parent = this;
             }
