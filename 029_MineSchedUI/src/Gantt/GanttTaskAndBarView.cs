@@ -26,6 +26,7 @@ namespace MineSched.UI.Gantt
 		bool updatingScrollBar;
 		int firstVisibleRow = -1;
 		bool groupLastLevelOntoSingleLine;
+		System.Drawing.Font boldFont;
 
 		IContainer components;
 		GanttTreeList treeList1;
@@ -440,7 +441,14 @@ namespace MineSched.UI.Gantt
 			if ( item != null ) {
 				// Parent rows are drawn bold.
 				if ( item.Children.Any () ) {
-					e.Appearance.Font = new System.Drawing.Font ( e.Appearance.Font, System.Drawing.FontStyle.Bold );
+					var baseFont = e.Appearance.Font;
+					if ( this.boldFont == null || this.boldFont.Name != baseFont.Name || this.boldFont.Size != baseFont.Size || this.boldFont.Unit != baseFont.Unit ) {
+						if ( this.boldFont != null ) {
+							this.boldFont.Dispose ();
+						}
+						this.boldFont = new System.Drawing.Font ( baseFont, System.Drawing.FontStyle.Bold );
+					}
+					e.Appearance.Font = this.boldFont;
 				}
 			}
 		}
@@ -556,6 +564,10 @@ namespace MineSched.UI.Gantt
 		{
 			if ( disposing && this.components != null ) {
 				this.components.Dispose ();
+			}
+			if ( disposing && this.boldFont != null ) {
+				this.boldFont.Dispose ();
+				this.boldFont = null;
 			}
 			base.Dispose ( disposing );
 		}
