@@ -190,6 +190,7 @@ namespace MineSched.UI.Printing
 			this.Orientation = PrintingSettings.PageOrientation.Portrait;
 			this.NewPageEachChart = true;
 			this.FitChartsToPage = true;
+			this.FitReportsToPage = false;
 			// Sets the field directly, so no Title change event is raised here.
 			this.title = string.Empty;
 			this.UseTitlePage = false;
