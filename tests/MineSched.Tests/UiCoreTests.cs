@@ -251,6 +251,30 @@ namespace MineSched.Tests
             }
         }
 
+        class Printer : MineSched.UI.Printing.UIElementPrinter
+        {
+            public Printer() : base(new MineSched.UI.Printing.PrintingSettings()) { }
+            public DevExpress.XtraPrintingLinks.CompositeLink Root() { return CreateDocumentRootLink(); }
+        }
+
+        /// <summary>
+        /// A chart that does not fit after another goes to a new page, and a small one after it
+        /// shares that page.
+        /// </summary>
+        [Fact]
+        public void PrintedItemAfterAPageBreakSharesItsPage()
+        {
+            using (var printer = new Printer())
+            {
+                foreach (var height in new[] { 500, 500, 100 })
+                {
+                    printer.Add(new MineSched.UI.Printing.PrintableChart(new DevExpress.XtraCharts.ChartControl { Size = new Size(600, height) }, "chart", new MineSched.UI.Printing.PrintingSettings()));
+                }
+                var breaks = printer.Root().Links.OfType<MineSched.UI.Printing.PrintableUIElementLink>().Select(l => l.StartNewPage);
+                Assert.Equal(new[] { false, true, false }, breaks);
+            }
+        }
+
         [Fact]
         public void ChartColumnBarStaysAfterItsPaneIsResizedBehindTheReport()
         {

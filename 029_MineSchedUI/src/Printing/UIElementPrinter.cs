@@ -220,15 +220,15 @@ namespace MineSched.UI.Printing
                     }
                 }
 
-                // A new section starts with zero space used and the counter resets, so the next
-                // item is treated as first on the page.
+                // A new section starts with zero space used and the counter restarts with this
+                // item, so the next item is treated as second on the page.
                 if (startNewPage)
                 {
                     // add a new section.
                     AddNewSection();
                     link.StartNewPage = true;
                     startNewPage = false;
-                    itemNo = 0;
+                    itemNo = 1;
                 }
                 else
                 {
