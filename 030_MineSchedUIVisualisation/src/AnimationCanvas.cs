@@ -36,7 +36,7 @@ namespace MineSched.UI.Visualisation
   public partial class AnimationCanvas : UserControl, IToolTipControlClient
   {
     // ReSharper disable once ArrangeTypeMemberModifiers
-    static Color[] periodColours = new[]
+    Color[] periodColours = new[]
     {
       Color.Red, 
       Color.Orange, 
@@ -268,8 +268,8 @@ namespace MineSched.UI.Visualisation
       // but excluding 240. Four periods give hues 0, 60, 120 and 180. With no periods the array is
       // empty.
       var numPeriods = Math.Min(GetPeriodCount(), 12);
-      // periodColours is static, so this palette is shared by every AnimationCanvas and reflects
-      // the last one set up.
+      // periodColours belongs to this AnimationCanvas, so this palette reflects only its own
+      // periods.
       periodColours = new Color[numPeriods];
       for (var i = 0; i < periodColours.Length; i++)
       {

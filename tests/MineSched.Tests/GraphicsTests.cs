@@ -66,6 +66,33 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// A second canvas set up afterwards with no periods leaves the first one's palette alone.
+        /// </summary>
+        [Fact]
+        public void AnimationCanvasKeepsItsPaletteWhenAnotherIsSetUp()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (var form = new Form())
+            using (var other = new AnimationCanvas())
+            {
+                var canvas = new AnimationCanvas { Dock = DockStyle.Fill };
+                form.Controls.Add(canvas);
+                form.CreateControl();
+                var start = new DateTime(2026, 1, 1);
+                canvas.Periods = Enumerable.Range(1, 3).Select(n => new Period(n, start.AddMonths(n - 1), start.AddMonths(n))).ToArray();
+                other.Periods = new Period[0];
+                canvas.Observe(Observable.Return((AnimationObject)new MeshForPeriod(1, Square(0), AnimationTypeEnum.Mining, new AnimationTag("piece"), Color.White)));
+                for (var i = 0; i < 500 && !canvas.Graphics3D.Entities.Any(); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(5);
+                }
+
+                Assert.Equal(Color.FromArgb(0, 255, 0).ToArgb(), canvas.Graphics3D.Entities.Single().Color.ToArgb());
+            }
+        }
+
+        /// <summary>
         /// The development canvas's part of a canvas view: the scenario, its filtered setup and a 3-D view;
         /// no resource images.
         /// </summary>
