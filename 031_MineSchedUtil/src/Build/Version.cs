@@ -36,33 +36,33 @@ namespace MineSched.Util.Build
 		public int Major
 		{
 			get { return Convert.ToInt32(elems[0]); }
-			set { elems[0] = value.ToString(); }
+			set { elems = (string[])elems.Clone(); elems[0] = value.ToString(); }
 		}
 		public int Minor
 		{
 			get { return Convert.ToInt32(elems[1]); }
-			set { elems[1] = value.ToString(); }
+			set { elems = (string[])elems.Clone(); elems[1] = value.ToString(); }
 		}
 		public int Maintenance
 		{
 			get { return Convert.ToInt32(elems[3]); }
-			set { elems[3] = value.ToString(); }
+			set { elems = (string[])elems.Clone(); elems[3] = value.ToString(); }
 		}
 		public int Revision
 		{
 			get { return Convert.ToInt32(elems[4]); }
-			set { elems[4] = value.ToString(); }
+			set { elems = (string[])elems.Clone(); elems[4] = value.ToString(); }
 		}
 		public bool InterimBuild
 		{
 			// Any interim value above zero counts as interim, and a non-numeric value throws here.
 			get { return Convert.ToInt32(elems[5]) > 0; }
-			set { elems[5] = value ? "1" : "0"; }
+			set { elems = (string[])elems.Clone(); elems[5] = value ? "1" : "0"; }
 		}
 		public string Type
 		{
 			get { return elems[2]; }
-			set { elems[2] = value; }
+			set { elems = (string[])elems.Clone(); elems[2] = value; }
         }
 
         public override string ToString()
