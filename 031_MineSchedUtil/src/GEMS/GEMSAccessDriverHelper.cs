@@ -248,14 +248,27 @@ namespace MineSched.Util.GEMS
         {
             Bitness bitness = Bitness.Bitness_Unknown;
             string exeFile = "";
-            // The server path may be followed by command-line arguments, for example
-            // "C:\x\EXCEL.EXE /automation", so the text before the first space is taken as the
-            // file name.
-            int i = exePath.IndexOf(" ");
-            if (i > 0)
-                exeFile = exePath.Substring(0, i);
+            // The server path may be quoted, or followed by command-line arguments, for example
+            // "C:\x\EXCEL.EXE /automation", so the text up to the closing quote or the end of
+            // ".exe" is taken as the file name; failing that, the text before the first space.
+            string path = exePath.Trim();
+            int i;
+            if (path.StartsWith("\""))
+            {
+                i = path.IndexOf('"', 1);
+                exeFile = i > 0 ? path.Substring(1, i - 1) : path.Substring(1);
+            }
             else
-                exeFile = exePath;
+            {
+                i = path.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+                if (i >= 0)
+                    exeFile = path.Substring(0, i + 4);
+                else
+                {
+                    i = path.IndexOf(" ");
+                    exeFile = i > 0 ? path.Substring(0, i) : path;
+                }
+            }
 
             uint binType;
             // When GetBinaryType fails, for instance because the file is missing, the result is
