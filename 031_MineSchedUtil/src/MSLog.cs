@@ -140,6 +140,7 @@ namespace MineSched.Util
             logQueue = new BlockingCollection<Msg>(new ConcurrentQueue<Msg>());
 
             loggingThread = new Thread(() => WatchForLog());
+            loggingThread.IsBackground = true;
 
             loggingThread.Start();
         }
