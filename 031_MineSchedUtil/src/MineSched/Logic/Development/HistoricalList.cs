@@ -75,8 +75,8 @@ namespace MineSched.Logic.Development
         /// </summary>
         public void CopyFrom(HistoricalList<T> src)
         {
-            undoHistory = new Stack<T>(src.undoHistory);
-            redoHistory = new Stack<T>(src.redoHistory);
+            undoHistory = new Stack<T>(new Stack<T>(src.undoHistory));
+            redoHistory = new Stack<T>(new Stack<T>(src.redoHistory));
             current = src.current;
         }
     }
