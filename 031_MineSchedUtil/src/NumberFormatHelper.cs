@@ -126,7 +126,6 @@ namespace MineSched.Util
             double value = 0;
             var ok =
                 !string.IsNullOrEmpty(str) && (
-                double.TryParse(str, out value) ||
                 double.TryParse(str, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out value) ||
                 double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ||
                 double.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture.NumberFormat, out value) ||
@@ -167,7 +166,6 @@ namespace MineSched.Util
         {
             decimal value = 0M;
             var ok =
-                decimal.TryParse(str, out value) ||
                 decimal.TryParse(str, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out value) ||
                 decimal.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ||
                 decimal.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture.NumberFormat, out value) ||
@@ -190,7 +188,6 @@ namespace MineSched.Util
         {
             float value = 0;
             var ok =
-                float.TryParse(str, out value) ||
                 float.TryParse(str, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out value) ||
                 float.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ||
                 float.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture.NumberFormat, out value) ||

@@ -161,6 +161,23 @@ namespace MineSched.Tests
             Assert.True(list.RaiseListChangedEvents);
         }
 
+        [Fact]
+        public void AReportUnderACommaDecimalCultureIsReadWithItsDecimalPoints()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var table = CSVTools.LoadCSV(new StringReader("Mass,Grade\n5000.0,1.25\n"));
+                Assert.Equal(5000.0, table.Rows[0]["Mass"]);
+                Assert.Equal(1.25, table.Rows[0]["Grade"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         private static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "minesched-tests", Guid.NewGuid().ToString("N"));
