@@ -178,6 +178,13 @@ namespace MineSched.Tests
             }
         }
 
+        [Fact]
+        public void AProcessPastItsTimeOutIsStoppedAndReported()
+        {
+            var result = new MineSched.Util.Process.Executor().Execute(new MineSched.Util.Process.StartInfo("sleep", "30", true, 300));
+            Assert.True(result.TimedOut);
+        }
+
         private static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "minesched-tests", Guid.NewGuid().ToString("N"));

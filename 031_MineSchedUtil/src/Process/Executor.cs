@@ -127,6 +127,7 @@ namespace MineSched.Util.Process
             if (!runningProcess.HasExited)
             {
                 runningProcess.Kill();
+                runningProcess.WaitForExit();
             }
 
             ReadOutputQueue();
