@@ -50,15 +50,17 @@ namespace MineSched.Util.RuntimeResources
 
         public static void Save(this RuntimeResourcesContainer container, TextWriter writer)
         {
-            // Any failure while building or writing the XML is swallowed, so a failed save leaves
-            // no trace and may leave a partly written file.
+            // Any failure while building or writing the XML is passed on to the caller, so a
+            // failed save is reported even if a partly written file remains.
             try
             {
                 XDocument doc = container.ToXML();
                 doc.Save(writer);
             }
             catch (Exception)
-            { }
+            {
+                throw;
+            }
         }
 
         public static void Load(this RuntimeResourcesContainer container, string pathname)
