@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -9,9 +10,11 @@ using System.Text;
 using System.Threading;
 using Ionic.Zip;
 using MineSched.Model;
+using MineSched.UI.DX.RunTimeCustomisation;
 using MineSched.Util;
 using MineSched.Util.Geometry;
 using MineSched.Util.IO;
+using MineSched.Util.RuntimeResources;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.UsageLogging;
 using Xunit;
@@ -183,6 +186,28 @@ namespace MineSched.Tests
         {
             var result = new MineSched.Util.Process.Executor().Execute(new MineSched.Util.Process.StartInfo("sleep", "30", true, 300));
             Assert.True(result.TimedOut);
+        }
+
+        [Fact]
+        public void AFailedSaveOfTranslationsIsReported()
+        {
+            var german = CultureInfo.GetCultureInfo("de");
+            var manager = RuntimeResourceManager.Create("Translations", RuntimeResourceManagerOptions.NoAutomaticLoading);
+            manager.UserResourceDirectory = Path.Combine(NewFolder(), "missing");
+            manager.SetResource("MainForm", "buttonOk", german, new LabelResource { Text = "Weiter" });
+
+            Assert.Throws<IOException>(() => manager.Save(german));
+            // Saving every culture, as the main window does at start, reports the file and goes on.
+            var errors = new System.Collections.Generic.List<string>();
+            Action<MSLog.Msg, int> logged = (m, indent) => { if (m.Level == MSLog.LevelError) errors.Add(m.Body); };
+            MSLog.MessageLogged += logged;
+            try { manager.Save(); }
+            finally { MSLog.MessageLogged -= logged; }
+            Assert.Contains("Translations-de.xml", Assert.Single(errors));
+
+            var closed = new StringWriter();
+            closed.Dispose();
+            Assert.Throws<ObjectDisposedException>(() => manager.GetUserResourcesForCulture(german).Save(closed));
         }
 
         private static string NewFolder()

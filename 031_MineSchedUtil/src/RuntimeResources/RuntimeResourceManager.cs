@@ -188,7 +188,15 @@ namespace MineSched.Util.RuntimeResources
         {
             foreach (var culture in KnownCultures)
             {
-                Save(culture);
+                // A culture that can't be written is reported, and the others are still saved.
+                try
+                {
+                    Save(culture);
+                }
+                catch (IOException exception)
+                {
+                    MSLog.Error(exception.Message);
+                }
             }
         }
 
@@ -198,9 +206,12 @@ namespace MineSched.Util.RuntimeResources
 
             RuntimeResourcesContainer userResources = this.userResources[culture.Name];
 
-            // Save failures are swallowed; the boolean result is discarded, so a caller cannot
-            // tell whether the write succeeded.
-            TrySaveResources(GetUserResourcePath(culture), userResources);
+            // A failed write is reported to the caller as an IOException.
+            string path = GetUserResourcePath(culture);
+            if (!TrySaveResources(path, userResources))
+            {
+                throw new IOException(string.Format("Unable to save user resources to '{0}'.", path));
+            }
         }
 
         /// <summary>
