@@ -210,6 +210,20 @@ namespace MineSched.Tests
             Assert.Throws<ObjectDisposedException>(() => manager.GetUserResourcesForCulture(german).Save(closed));
         }
 
+        [Fact]
+        public void SentTranslationsLeaveOutTheTextsTheProgramShipsWith()
+        {
+            var german = CultureInfo.GetCultureInfo("de");
+            var manager = RuntimeResourceManager.Create("Translations", RuntimeResourceManagerOptions.NoAutomaticLoading);
+            manager.GetMasterResourcesForCulture(german).Set("MainForm", "buttonOk", new LabelResource { Text = "OK" });
+            manager.GetMasterResourcesForCulture(german).Set("MainForm", "buttonCancel", new LabelResource { Text = "Abbrechen" });
+            manager.SetResource("MainForm", "buttonOk", german, new LabelResource { Text = "OK" });
+            manager.SetResource("MainForm", "buttonCancel", german, new LabelResource { Text = "Zurück" });
+
+            var sent = manager.GetUserTranslationDifferences()[german].Root.Element("group");
+            Assert.Equal(new[] { "buttonCancel" }, sent.Elements().Select(e => (string)e.Attribute("target")));
+        }
+
         private static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "minesched-tests", Guid.NewGuid().ToString("N"));

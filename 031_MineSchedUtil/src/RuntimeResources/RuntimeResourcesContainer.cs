@@ -167,9 +167,9 @@ namespace MineSched.Util.RuntimeResources
                 {
                     foreach (var f in b.Root.Elements().ToArray())
                     {
-                        // XAttribute has no value equality, so this compares references and
-                        // matches only when both name attributes are null.
-                        if (e.Name == f.Name && e.Attribute("name") == f.Attribute("name"))
+                        // Compares the name attribute values; a name attribute missing on both
+                        // sides also matches.
+                        if (e.Name == f.Name && (string)e.Attribute("name") == (string)f.Attribute("name"))
                         {
                             SubtractIdentical(e, f);
                         }
