@@ -50,23 +50,32 @@ namespace MineSched.Util.Shared.Geometry.GEMS
             // On the first request for a path, the database is checked for driver compatibility
             // and all its workspaces are loaded. Later calls return the same list until Invalidate
             // or ClearCache is called.
-            if (!Current._workspaceCache.ContainsKey(_gemsProjectFilePath))
+            lock (Current._workspaceCache)
             {
-                GEMSAccessDriverHelper.CheckForAccessDatabaseCompatabilityError(_gemsProjectFilePath);
-                Current._workspaceCache[_gemsProjectFilePath] = new List<Ra.Workspace>(new Ra.Connection(_gemsProjectFilePath).GetWorkspaces());
+                if (!Current._workspaceCache.ContainsKey(_gemsProjectFilePath))
+                {
+                    GEMSAccessDriverHelper.CheckForAccessDatabaseCompatabilityError(_gemsProjectFilePath);
+                    Current._workspaceCache[_gemsProjectFilePath] = new List<Ra.Workspace>(new Ra.Connection(_gemsProjectFilePath).GetWorkspaces());
+                }
+                return Current._workspaceCache[_gemsProjectFilePath];
             }
-            return Current._workspaceCache[_gemsProjectFilePath];
         }
 
         public static void ClearCache()
         {
-            Current._workspaceCache.Clear();
+            lock (Current._workspaceCache)
+            {
+                Current._workspaceCache.Clear();
+            }
         }
 
         public static void Invalidate(string _gemsProjectFilePath)
         {
             // Removing a path that is not cached does nothing.
-            Current._workspaceCache.Remove(_gemsProjectFilePath);
+            lock (Current._workspaceCache)
+            {
+                Current._workspaceCache.Remove(_gemsProjectFilePath);
+            }
         }
     }
 }
