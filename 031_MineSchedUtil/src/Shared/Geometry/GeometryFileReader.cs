@@ -31,6 +31,11 @@ namespace MineSched.Util.Shared.Geometry
         private readonly DataSetHelper _dataSetHelper;
 
         /// <summary>
+        /// Whether this reader has already released its reference.
+        /// </summary>
+        private bool _disposed;
+
+        /// <summary>
         /// A Dictionary for the geometry sources with reference count.
         /// </summary>
         private static Dictionary<string, DataSetHelperReference> _openGeometrySources;
@@ -68,8 +73,9 @@ namespace MineSched.Util.Shared.Geometry
         /// <param name="disposing">Dispose flag</param>
         public void Dispose(bool disposing)
         {
-            if (disposing && _dataSetHelper != null)
+            if (disposing && _dataSetHelper != null && !_disposed)
             {
+                _disposed = true;
                 // The release goes through the source key rather than the helper, so it reaches
                 // the same shared entry every other reader of this source uses.
                 CloseGeometrySource(_geometrySource);
