@@ -214,6 +214,17 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ReplaceOnADisabledManagerLeavesItsChannelFree()
+        {
+            var target = new Target { Value = 0 };
+            using (var manager = new AnimationManager { Enabled = false })
+            {
+                manager.Replace(target, "value", new FloatPropertyAnimator(1000, target, "Value", 5));
+                Assert.False(manager.HasAnimationInChannel(target, "value"));
+            }
+        }
+
+        [Fact]
         public void TimeSliderSelectsThePeriodBoundaryNearestTheDay()
         {
             using (var slider = new TimeSliderControl())

@@ -92,11 +92,13 @@ namespace MineSched.WinForms.Animation
 
             this.Replace(prev, anim);
 
-            this.AddToChannel(key, channel, anim);
+            if (!anim.Deleted) {
+                this.AddToChannel(key, channel, anim);
 
-            // The channel entry is dropped when this animation completes, so a later Replace on
-            // the same key and channel finds no stale entry.
-            anim.Completed += a => this.ClearChannel(key, channel);
+                // The channel entry is dropped when this animation completes, so a later Replace on
+                // the same key and channel finds no stale entry.
+                anim.Completed += a => this.ClearChannel(key, channel);
+            }
 
             return anim;
         }
