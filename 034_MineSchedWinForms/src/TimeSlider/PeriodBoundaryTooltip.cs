@@ -39,6 +39,7 @@ namespace MineSched.WinForms.TimeSlider
                 {
                     this.RemoveKeyboardTooltipIfNeeded();
                 };
+            this.sliderControl.Disposed += (sender, args) => xx.Dispose();
         }
 
         private void RemoveKeyboardTooltipIfNeeded()
