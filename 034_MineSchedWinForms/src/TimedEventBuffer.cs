@@ -93,9 +93,13 @@ namespace MineSched.WinForms
         {
             // The timer is nulled before flushing, so Buffer throws after disposal while any
             // pending event still reaches the handlers before they are cleared.
+            bool pending = this.timer.Enabled;
             this.timer.Dispose();
             this.timer = null;
-            this.FireLastEvent();
+            if (pending)
+            {
+                this.FireLastEvent();
+            }
             this.ah = null;
         }
 

@@ -224,6 +224,23 @@ namespace MineSched.Tests
             }
         }
 
+        /// <summary>
+        /// Disposing a buffer hands on only an event still waiting for its interval.
+        /// </summary>
+        [Fact]
+        public void DisposedTimedEventBufferFiresOnlyAPendingEvent()
+        {
+            var fired = new System.Collections.Generic.List<EventArgs>();
+            var idle = new MineSched.WinForms.TimedEventBuffer<EventArgs>(1000);
+            idle.Fire += (s, e) => fired.Add(e);
+            idle.Dispose();
+            var pending = new MineSched.WinForms.TimedEventBuffer<EventArgs>(1000);
+            pending.Fire += (s, e) => fired.Add(e);
+            pending.Buffer(this, EventArgs.Empty);
+            pending.Dispose();
+            Assert.Equal(new[] { EventArgs.Empty }, fired);
+        }
+
         [Fact]
         public void TimeSliderSelectsThePeriodBoundaryNearestTheDay()
         {
