@@ -67,8 +67,8 @@ namespace SharedGeometryModelWrapper
 		{
 			// The native data set is cleared before the wrapper lists are emptied.
 			Module1.ClearDataSet(_ptr);
-			_strings.Clear();
-			_triobjects.Clear();
+			_strings?.Clear();
+			_triobjects?.Clear();
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
