@@ -676,5 +676,26 @@ namespace MineSched.Tests
                 Assert.Equal(new[] { 7.0, 8.0 }, new[] { 1, 2 }.Select(row => Convert.ToDouble(range[row, priority].Value)));
             }
         }
+
+        /// <summary>
+        /// A priority level renamed in the levels dialog to another level's name gets a unique one when the edit is posted.
+        /// </summary>
+        [Fact]
+        public void APriorityLevelRenamedToAnotherLevelsNameIsMadeUnique()
+        {
+            using (var form = new PriorityLevelsForm { PriorityColumns = new PriorityColumns { Names = new[] { "A", "B" } } })
+            {
+                form.Show();
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(PriorityLevelsForm).GetField("mineSchedGridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                view.FocusedRowHandle = 1;
+                view.FocusedColumn = view.Columns["Name"];
+                view.ShowEditor();
+                // Opening the cell is no rename yet: levels can still be added.
+                Assert.True(((MineSched.UI.DX.CommonListControls)typeof(PriorityLevelsForm).GetField("commonListControls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).AllowEnableAdd);
+                view.ActiveEditor.EditValue = "A";
+                view.PostEditor();
+                Assert.Equal(new[] { "A", "A_1" }, form.PriorityLevelNames);
+            }
+        }
     }
 }

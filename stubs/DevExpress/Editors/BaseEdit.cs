@@ -29,6 +29,8 @@ namespace DevExpress.XtraEditors
         private BaseEditPainter painter;
         private bool passingValueOn;
         private Binding pushedBy;
+        /// <summary>Set while a grid loads its cell's value into its editor, which raises no EditValueChanging or EditValueChanged.</summary>
+        internal bool LoadingValue;
 
         public BaseEdit()
         {
@@ -181,7 +183,7 @@ namespace DevExpress.XtraEditors
                     return;
                 }
                 var e = new ChangingEventArgs(editValue, value);
-                if (pushed == null)
+                if (pushed == null && !LoadingValue)
                     properties.RaiseEditValueChanging(e);
                 if (e.Cancel)
                 {
@@ -249,7 +251,8 @@ namespace DevExpress.XtraEditors
             passingValueOn = true;
             try
             {
-                properties.RaiseEditValueChanged(EventArgs.Empty);
+                if (!LoadingValue)
+                    properties.RaiseEditValueChanged(EventArgs.Empty);
             }
             finally
             {

@@ -1755,7 +1755,9 @@ namespace DevExpress.XtraGrid.Views.Base
             editor.BorderStyle = BorderStyles.NoBorder;
             activeEditorRow = focusedRowHandle;
             activeEditorColumn = focusedColumn;
+            editor.LoadingValue = true;
             editor.EditValue = GetRowCellValue(focusedRowHandle, focusedColumn);
+            editor.LoadingValue = false;
             editor.IsModified = false;
             editor.Bounds = bounds;
             activeEditor = editor;

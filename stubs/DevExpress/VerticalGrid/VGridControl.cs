@@ -473,7 +473,9 @@ namespace DevExpress.XtraVerticalGrid
                 return;
             RepositoryItem item = GetRowCellEdit(focusedRow, focusedRecord);
             BaseEdit editor = item.CreateEditor();
+            editor.LoadingValue = true;
             editor.EditValue = GetCellValue(focusedRow, focusedRecord);
+            editor.LoadingValue = false;
             editor.IsModified = false;
             editor.Bounds = GetCellBounds(focusedRow, focusedRecord);
             editor.KeyDown += OnEditorKeyDown;
