@@ -36,34 +36,43 @@ namespace MineSched.Util.Build
 		public int Major
 		{
 			get { return Convert.ToInt32(elems[0]); }
-			set { elems = (string[])elems.Clone(); elems[0] = value.ToString(); }
+			set { SetElem(0, value.ToString()); }
 		}
 		public int Minor
 		{
 			get { return Convert.ToInt32(elems[1]); }
-			set { elems = (string[])elems.Clone(); elems[1] = value.ToString(); }
+			set { SetElem(1, value.ToString()); }
 		}
 		public int Maintenance
 		{
 			get { return Convert.ToInt32(elems[3]); }
-			set { elems = (string[])elems.Clone(); elems[3] = value.ToString(); }
+			set { SetElem(3, value.ToString()); }
 		}
 		public int Revision
 		{
 			get { return Convert.ToInt32(elems[4]); }
-			set { elems = (string[])elems.Clone(); elems[4] = value.ToString(); }
+			set { SetElem(4, value.ToString()); }
 		}
 		public bool InterimBuild
 		{
 			// Any interim value above zero counts as interim, and a non-numeric value throws here.
 			get { return Convert.ToInt32(elems[5]) > 0; }
-			set { elems = (string[])elems.Clone(); elems[5] = value ? "1" : "0"; }
+			set { SetElem(5, value ? "1" : "0"); }
 		}
 		public string Type
 		{
 			get { return elems[2]; }
-			set { elems = (string[])elems.Clone(); elems[2] = value; }
+			set { SetElem(2, value); }
         }
+
+		/// <summary>
+		/// Sets one part on a copy of the parts, so a copy of this version keeps its own.
+		/// </summary>
+		void SetElem(int index, string value)
+		{
+			elems = (string[])elems.Clone();
+			elems[index] = value;
+		}
 
         public override string ToString()
         {
