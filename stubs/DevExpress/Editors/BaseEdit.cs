@@ -29,8 +29,7 @@ namespace DevExpress.XtraEditors
         private BaseEditPainter painter;
         private bool passingValueOn;
         private Binding pushedBy;
-        /// <summary>Set while a grid loads its cell's value into its editor, which raises no EditValueChanging or EditValueChanged.</summary>
-        internal bool LoadingValue;
+        private bool loadingValue;
 
         public BaseEdit()
         {
@@ -183,7 +182,7 @@ namespace DevExpress.XtraEditors
                     return;
                 }
                 var e = new ChangingEventArgs(editValue, value);
-                if (pushed == null && !LoadingValue)
+                if (pushed == null && !loadingValue)
                     properties.RaiseEditValueChanging(e);
                 if (e.Cancel)
                 {
@@ -211,6 +210,20 @@ namespace DevExpress.XtraEditors
                 {
                     pushed.DataSourceUpdateMode = mode;
                 }
+            }
+        }
+
+        /// <summary>Loads a grid cell's value into this in-place editor, which raises no EditValueChanging or EditValueChanged.</summary>
+        internal void LoadValue(object value)
+        {
+            loadingValue = true;
+            try
+            {
+                EditValue = value;
+            }
+            finally
+            {
+                loadingValue = false;
             }
         }
 
@@ -251,7 +264,7 @@ namespace DevExpress.XtraEditors
             passingValueOn = true;
             try
             {
-                if (!LoadingValue)
+                if (!loadingValue)
                     properties.RaiseEditValueChanged(EventArgs.Empty);
             }
             finally

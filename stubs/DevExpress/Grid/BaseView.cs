@@ -1755,9 +1755,7 @@ namespace DevExpress.XtraGrid.Views.Base
             editor.BorderStyle = BorderStyles.NoBorder;
             activeEditorRow = focusedRowHandle;
             activeEditorColumn = focusedColumn;
-            editor.LoadingValue = true;
-            editor.EditValue = GetRowCellValue(focusedRowHandle, focusedColumn);
-            editor.LoadingValue = false;
+            editor.LoadValue(GetRowCellValue(focusedRowHandle, focusedColumn));
             editor.IsModified = false;
             editor.Bounds = bounds;
             activeEditor = editor;

@@ -473,9 +473,7 @@ namespace DevExpress.XtraVerticalGrid
                 return;
             RepositoryItem item = GetRowCellEdit(focusedRow, focusedRecord);
             BaseEdit editor = item.CreateEditor();
-            editor.LoadingValue = true;
-            editor.EditValue = GetCellValue(focusedRow, focusedRecord);
-            editor.LoadingValue = false;
+            editor.LoadValue(GetCellValue(focusedRow, focusedRecord));
             editor.IsModified = false;
             editor.Bounds = GetCellBounds(focusedRow, focusedRecord);
             editor.KeyDown += OnEditorKeyDown;
