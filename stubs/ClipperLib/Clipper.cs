@@ -1,4 +1,4 @@
-// Stand-in for ClipperLib, the polygon clipper once embedded in part 019 (only its ClipperException
+// Stand-in for ClipperLib, the polygon clipper once embedded in MineSched.Maths (only its ClipperException
 // remains there). It keeps the names and calls the project makes and hands the clipping on to the
 // served Clipper2 package.
 namespace ClipperLib

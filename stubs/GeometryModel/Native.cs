@@ -1,4 +1,4 @@
-// Stand-in for the native half of the CAD system's geometry model (SADM), which part 035's managed
+// Stand-in for the native half of the CAD system's geometry model (SADM), which SharedGeometryModelWrapper's managed
 // wrapper points at. A CAD system is not rebuilt here: each native handle is a small block of
 // unmanaged memory holding a GCHandle to a plain in-memory object (see Model.cs).
 using System;

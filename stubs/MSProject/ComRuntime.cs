@@ -1,8 +1,8 @@
-// Stand-in for the two pieces of COM that part 008 reaches Microsoft Project through, which Mono does not
+// Stand-in for the two pieces of COM that MineSched.GanttChartConverter.MicrosoftProjectImpl reaches Microsoft Project through, which Mono does not
 // have: the running object table (Marshal.GetActiveObject) and the class registry (Type.GetTypeFromCLSID).
 // Microsoft Project is a host program that can't be had; its stand-in is the ProjectApplication class in
 // this folder. This folder has no project file of its own: MineSched.csproj compiles it into the main
-// assembly, because the stand-in implements the interop interfaces that part 008 declares there.
+// assembly, because the stand-in implements the interop interfaces that Microsoft.Office.Interop.MSProject declares there.
 using System;
 using System.Collections.Generic;
 using System.Linq;

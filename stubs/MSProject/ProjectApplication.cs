@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft Project application (a host program that can't be had; see ComRuntime.cs for
-// how part 008 reaches it). It implements the interop interfaces part 008 declares and keeps its projects,
+// how MineSched.GanttChartConverter.MicrosoftProjectImpl reaches it). It implements the interop interfaces `Microsoft.Office.Interop.MSProject` declares and keeps its projects,
 // tasks, resources, assignments, links, calendars, custom field names and task tables in memory; it draws no
 // window. Quitting with pjSave writes each project to "<name>.xml" in the current folder
 // (ProjectDocument.SaveAs), which is also how to look at what it holds.

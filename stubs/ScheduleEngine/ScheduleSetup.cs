@@ -1,4 +1,4 @@
-// Stand-in for the product's scheduling engine: the setup of a schedule, which part 018 fills from
+// Stand-in for the product's scheduling engine: the setup of a schedule, which MineSched.Logic.ScheduleEngineConverter fills from
 // a scenario. Periods, locations, stockpiles, processes, resources, material classes and measures
 // go into the results writer as they are added. Constraints, targets and block factors are taken
 // and kept out of the schedule, but the group constraints (a quantity mined a period at most): the
