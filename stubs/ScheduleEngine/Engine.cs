@@ -1,4 +1,4 @@
-// Stand-in for the product's scheduling engine (MineSched.ScheduleEngine), which the first commit
+// Stand-in for the product's scheduling engine (MineSched.ScheduleEngine), which the program
 // calls but does not hold. It offers only the surface MineSched.Logic.ScheduleEngineConverter calls and computes a plain schedule:
 // blocks mined in precedence and priority order at the given rates, period by period.
 using System;
