@@ -152,43 +152,43 @@ namespace MineSched.UI.Production.Results {
             var scheduleResultsReader = this.CurrentScenario.ResultsReader;
             // Only active output elements become field mappings. An invalid field name stops the
             // whole export.
-            foreach (var setting1 in (from MSProjectOutputElement s in setting.MSProjectOutputElements where s.Active select s)) {
+            foreach (var outputElement in (from MSProjectOutputElement s in setting.MSProjectOutputElements where s.Active select s)) {
                 NumericOrTextField fieldId;
-                if (!TaskFieldHelpers.TryParse(setting1.ProjectOptionalField, out fieldId)) {
-                    throw new Exceptions.UserHandleableException(() => MineSched.UI.Properties.Resources.GanttChartStep_InvalidTaskField, setting1.ProjectOptionalField);
+                if (!TaskFieldHelpers.TryParse(outputElement.ProjectOptionalField, out fieldId)) {
+                    throw new Exceptions.UserHandleableException(() => MineSched.UI.Properties.Resources.GanttChartStep_InvalidTaskField, outputElement.ProjectOptionalField);
                 }
-                Dictionary<string, bool> allowedMaterialClassNames = MineSched.Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.GetAllowedMaterialClasses(this.CurrentSchedule, setting1.MaterialClassesWildcard);
+                Dictionary<string, bool> allowedMaterialClassNames = MineSched.Logic.ScheduleDefinitionHelpers.GeologicalSourceHelper.GetAllowedMaterialClasses(this.CurrentSchedule, outputElement.MaterialClassesWildcard);
                 var materialClassesToIncludeNames = allowedMaterialClassNames.Keys;
                 IMaterialClass[] materialClassesToInclude = schedule.MaterialClasses.Where(m => materialClassesToIncludeNames.Contains(m.Name)).ToArray();
 
-                IMaterialMeasure measure = schedule.Measures.FirstOrDefault(m => m.Name == setting1.Quality);
+                IMaterialMeasure measure = schedule.Measures.FirstOrDefault(m => m.Name == outputElement.Quality);
                 // A numeric field mapping is added only when the quality names a known measure and
                 // at least one material class matches the wildcard. Otherwise the element is
                 // skipped without error.
                 if (measure != null && materialClassesToInclude.Any()) {
                     options.MiningMeasureToFields.Add(new MiningMeasureToField() {
                         FieldId = fieldId,
-                        FieldName = setting1.UserProjectOptionalField,
+                        FieldName = outputElement.UserProjectOptionalField,
                         MaterialClasses = materialClassesToInclude,
                         Measure = measure
                     });
-                    newColumnNames.Add(setting1.UserProjectOptionalField);
+                    newColumnNames.Add(outputElement.UserProjectOptionalField);
                 }
                 // One element can match both a measure and a text user parameter of the same name.
                 // It then yields both mappings, and its column name is listed twice.
-                TextUserParameter quality = scheduleResultsReader.MaterialTable.TextUserParameters.FirstOrDefault(t => t.Name == setting1.Quality);
+                TextUserParameter quality = scheduleResultsReader.MaterialTable.TextUserParameters.FirstOrDefault(t => t.Name == outputElement.Quality);
                 if (quality != null) {
                     // Text user parameters can only be written to text task fields. A numeric
                     // field is rejected with a user message.
                     if (!fieldId.IsText) {
-                        throw new Exceptions.UserHandleableException(() => MineSched.UI.Properties.Resources.GanttChartStep_NumericTaskFieldNotCompatibleWithTextUserParameters, setting1.ProjectOptionalField);
+                        throw new Exceptions.UserHandleableException(() => MineSched.UI.Properties.Resources.GanttChartStep_NumericTaskFieldNotCompatibleWithTextUserParameters, outputElement.ProjectOptionalField);
                     }
                     options.LabelToFields.Add(new LabelToField() {
                         FieldId = fieldId.TextField,
-                        FieldName = setting1.UserProjectOptionalField,
+                        FieldName = outputElement.UserProjectOptionalField,
                         LabelName = quality.Name
                     });
-                    newColumnNames.Add(setting1.UserProjectOptionalField);
+                    newColumnNames.Add(outputElement.UserProjectOptionalField);
                 }
             }
 
@@ -198,30 +198,30 @@ namespace MineSched.UI.Production.Results {
                 options.OverrideSubLocationNamesWithTextFieldData = true;
                 options.SubLocationNameOverrideTextFieldName = setting.NameDField;
             }
-            foreach (var setting2 in (from MSProjectOutputPolygonDescription s in setting.MSProjectOutputPolygonDescriptions where s.Active select s)) {
+            foreach (var polygonDescription in (from MSProjectOutputPolygonDescription s in setting.MSProjectOutputPolygonDescriptions where s.Active select s)) {
                 TextFieldId fieldId;
-                if (!TaskFieldHelpers.TryParse(setting2.MSProjectField, out fieldId)) {
-                    throw new Exceptions.UserHandleableException(() => MineSched.UI.Properties.Resources.GanttChartStep_InvalidTextTaskField, setting2.MSProjectField);
+                if (!TaskFieldHelpers.TryParse(polygonDescription.MSProjectField, out fieldId)) {
+                    throw new Exceptions.UserHandleableException(() => MineSched.UI.Properties.Resources.GanttChartStep_InvalidTextTaskField, polygonDescription.MSProjectField);
                 }
                 // Polygon columns are named after their DField. For example, DField "ZONE" gives
                 // the column "POLY_ZONE".
-                string fieldName = string.Format("POLY_{0}", setting2.DField);
+                string fieldName = string.Format("POLY_{0}", polygonDescription.DField);
                 options.SubLocationDataToFields.Add(new SubLocationDataToField() {
-                    DataName = setting2.DField,
+                    DataName = polygonDescription.DField,
                     FieldId = fieldId,
                     FieldName = fieldName
                 });
                 newColumnNames.Add(fieldName);
             }
 
-            foreach (MSProjectOutputActivity setting3 in setting.MSProjectOutputActivities) {
-                IActivityType ancillaryActivityType = schedule.AncillaryActivityTypes.FirstOrDefault(a => a.Name == setting3.Name);
+            foreach (MSProjectOutputActivity outputActivity in setting.MSProjectOutputActivities) {
+                IActivityType ancillaryActivityType = schedule.AncillaryActivityTypes.FirstOrDefault(a => a.Name == outputActivity.Name);
                 if (ancillaryActivityType != null) {
-                    if (!string.IsNullOrEmpty(setting3.Prefix)) {
-                        options.ActivityPrefixes.Add(ancillaryActivityType, setting3.Prefix);
+                    if (!string.IsNullOrEmpty(outputActivity.Prefix)) {
+                        options.ActivityPrefixes.Add(ancillaryActivityType, outputActivity.Prefix);
                     }
-                    if (!string.IsNullOrEmpty(setting3.Suffix)) {
-                        options.ActivitySuffixes.Add(ancillaryActivityType, setting3.Suffix);
+                    if (!string.IsNullOrEmpty(outputActivity.Suffix)) {
+                        options.ActivitySuffixes.Add(ancillaryActivityType, outputActivity.Suffix);
                     }
                 }
             }
