@@ -1277,13 +1277,13 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 
 		private void SetAxisUnderMouse(Axis axis)
 		{
-			Axis axisUnderMouse2 = this.axisUnderMouse;
+			Axis previousAxis = this.axisUnderMouse;
 			this.axisUnderMouse = axis;
 			// Focus colours change only when the hovered axis changes, to avoid repainting on
 			// every mouse move.
-			if (!Object.Equals(axis, axisUnderMouse2))
+			if (!Object.Equals(axis, previousAxis))
 			{
-				this.SetAxisFocus(axisUnderMouse2, false);
+				this.SetAxisFocus(previousAxis, false);
 				this.SetAxisFocus(this.axisUnderMouse, AllowAxisCustomisation);
 				this.chartControl.Invalidate();
 			}
