@@ -1050,18 +1050,18 @@ namespace MineSched.UI.Production.ScheduleDashboard
 
                 var clonedChart = chart.ChartDef.Clone();
 
-	            var newpart2 = CreateChartPart(clonedChart, DataUpdateOptions.DontUpdate);
+	            var chartCopy = CreateChartPart(clonedChart, DataUpdateOptions.DontUpdate);
 
-                newpart2.Values = chart.Values;
-	            newpart = newpart2;
+                chartCopy.Values = chart.Values;
+	            newpart = chartCopy;
             }
             else if ( part is CustomReportPart )
             {
                 var report = ( CustomReportPart )part;
                 var clonedReport = report.Report.Clone();
-	            var newpart2 = CreateCustomReportPart(clonedReport, DataUpdateOptions.DontUpdate);
-	            newpart2.Values = report.Values;
-	            newpart = newpart2;
+	            var reportCopy = CreateCustomReportPart(clonedReport, DataUpdateOptions.DontUpdate);
+	            reportCopy.Values = report.Values;
+	            newpart = reportCopy;
             }
             else if ( part is MovementReportPart )
             {
