@@ -315,8 +315,8 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
             else
             {
                 chartControl.Legend.Visible = true;
-                chartControl.Legend.AlignmentVertical = GetHorizAlignment(def.LegendPosition);
-                chartControl.Legend.AlignmentHorizontal = GetVertAlignment(def.LegendPosition);
+                chartControl.Legend.AlignmentVertical = GetVerticalAlignment(def.LegendPosition);
+                chartControl.Legend.AlignmentHorizontal = GetHorizontalAlignment(def.LegendPosition);
                 // A legend at the top or bottom runs left to right across the full width, capped
                 // at 20% of the height; otherwise it runs top to bottom, capped at 20% of the
                 // width.
@@ -654,10 +654,10 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
         }
 
 	    /// <summary>
-	    /// Despite the name this returns the horizontal alignment: outside wins over inside, and
+	    /// Returns the horizontal alignment: outside wins over inside, and
 	    /// with neither half set the legend is centred.
 	    /// </summary>
-	    private LegendAlignmentHorizontal GetVertAlignment(ChartDefinition.LegendPositions p)
+	    private LegendAlignmentHorizontal GetHorizontalAlignment(ChartDefinition.LegendPositions p)
 	    {
 			// This is sort of opposite to the way you'd expect. These alignment things are saying which edge of the 
 			// chart should the legend be aligned to?
@@ -673,10 +673,10 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts
 		}
 
 		/// <summary>
-		/// Despite the name this returns the vertical alignment, with the same precedence as
-		/// GetVertAlignment.
+		/// Returns the vertical alignment, with the same precedence as
+		/// GetHorizontalAlignment.
 		/// </summary>
-		private LegendAlignmentVertical GetHorizAlignment(ChartDefinition.LegendPositions p)
+		private LegendAlignmentVertical GetVerticalAlignment(ChartDefinition.LegendPositions p)
 		{
 			if ((p & ChartDefinition.LegendPositions.Outside) != 0 && (p & ChartDefinition.LegendPositions.Top) != 0)
 				return LegendAlignmentVertical.TopOutside;
