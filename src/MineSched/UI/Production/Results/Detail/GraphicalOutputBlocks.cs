@@ -122,8 +122,7 @@ namespace MineSched.UI.Production.Results.Detail
         {
             get
             {
-                bool flag = this.CreatingSolidsOnly();
-                return (flag || (this.radioGroupBlocksCreateSolids.SelectedIndex == 0));
+                return (this.CreatingSolidsOnly() || (this.radioGroupBlocksCreateSolids.SelectedIndex == 0));
             }
         }
         
@@ -208,8 +207,7 @@ namespace MineSched.UI.Production.Results.Detail
         private bool CreatingSolidsOnly()
         {
             bool isTriangulationSupported = this.productType.IsTriangulationDataSupported();
-            bool result = this.CurrentScenario != null && isTriangulationSupported != false && MiningLocationBlockCreator.CanCreateSolidsWithoutTcl(this.CurrentScenario, this.CurrentSchedule.Locations);
-            return result;
+            return this.CurrentScenario != null && isTriangulationSupported != false && MiningLocationBlockCreator.CanCreateSolidsWithoutTcl(this.CurrentScenario, this.CurrentSchedule.Locations);
         }
 
         /// <summary>
