@@ -468,19 +468,16 @@ namespace MineSched.UI.Production.ScheduleDashboard
 
         private DialogResult AskAboutRescheduling(int allowedStart)
         {
-            DialogResult result = VistaDialog.ShowFromXML(() => DialogResources.Reschedule_Confirm, allowedStart.ToString(), CurrentScenario.RescheduleStart.ToString());
-            return result;
+            return VistaDialog.ShowFromXML(() => DialogResources.Reschedule_Confirm, allowedStart.ToString(), CurrentScenario.RescheduleStart.ToString());
         }
         private DialogResult AskAboutReschedulingBeingUnavailable(int allowedStart)
         {
-            DialogResult result = VistaDialog.ShowFromXML(() => DialogResources.Reschedule_Confirm_Unavailable, allowedStart.ToString(), CurrentScenario.RescheduleStart.ToString());
-            return result;
+            return VistaDialog.ShowFromXML(() => DialogResources.Reschedule_Confirm_Unavailable, allowedStart.ToString(), CurrentScenario.RescheduleStart.ToString());
         }
 
         private DialogResult AskAboutReschedulingStorage()
         {
-            DialogResult result = VistaDialog.ShowFromXML(() => DialogResources.Reschedule_Confirm_Many_Locations);
-            return result;
+            return VistaDialog.ShowFromXML(() => DialogResources.Reschedule_Confirm_Many_Locations);
         }
 
         private int GetAllowedRescheduleStartPeriod()
