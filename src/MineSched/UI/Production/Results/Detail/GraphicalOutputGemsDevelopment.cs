@@ -246,7 +246,7 @@ namespace MineSched.UI.Production.Results.Detail
             // the models and UI must not depend on GEMS, so the generic field mapping mechanism stores all value-agnostic data generically,
             // but the value types are dependent on the data source, and only required at the time when a mapping actually needs to be resolved
             // at the UI location, this function injects the value types to make it easier to keep them bundled together
-            Dictionary<object, IEnumerable<Type>> result = new Dictionary<object, IEnumerable<Type>>
+            return new Dictionary<object, IEnumerable<Type>>
             {
                 {GemsDevelopmentFieldMappingEnum.StartLength, new Type[] {typeof(double)}},
                 {GemsDevelopmentFieldMappingEnum.EndLength, new Type[] {typeof(double)}},
@@ -255,7 +255,6 @@ namespace MineSched.UI.Production.Results.Detail
                 {GemsDevelopmentFieldMappingEnum.PeriodStartDate, new Type[] {typeof(DateTime)}},
                 {GemsDevelopmentFieldMappingEnum.PeriodEndDate, new Type[] {typeof(DateTime)}}
             };
-            return result;
         }
 
         private void gemsFieldMappingEditCentrelines_FieldMappingsChanged(object sender, EventArgs e)

@@ -225,8 +225,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             {
                 // Returns null when the focused handle is not a data row, for example a new-item
                 // or group row.
-                ProductionPropertyRule result = this.gridView1.GetRow(this.gridView1.FocusedRowHandle) as ProductionPropertyRule;
-                return result;
+                return this.gridView1.GetRow(this.gridView1.FocusedRowHandle) as ProductionPropertyRule;
             }
         }
 

@@ -32,8 +32,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor
         {
             try
             {
-                bool isPolygonClosed = layer.PolylineGroups.Any(p => p.Value.IsClosed && p.Value.Polylines.Any(q => q.IsClosed));
-                return isPolygonClosed;
+                return layer.PolylineGroups.Any(p => p.Value.IsClosed && p.Value.Polylines.Any(q => q.IsClosed));
             }
             catch(Exception)
             {
@@ -49,8 +48,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail.ConstraintEditor
         {
             try
             {
-                bool containsPolygon = layer.PolylineGroups.Any(p => p.Value.Polylines.Any());
-                return containsPolygon;
+                return layer.PolylineGroups.Any(p => p.Value.Polylines.Any());
             }
             catch (Exception)
             {
