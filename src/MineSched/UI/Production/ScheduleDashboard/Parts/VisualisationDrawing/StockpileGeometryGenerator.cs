@@ -114,7 +114,7 @@ namespace MineSched.UI.Production.ScheduleDashboard.Parts.VisualisationDrawing
                 if (AnimationObjectGenerator.SmallestVolumeSmidgen.Greater((double)objectVolume, 0.0))
                 {
                     var scaleFactors = GetScaleFactors(
-                        (double)objectVolume, (double)scaleFactor, stockpileBalances);
+                        (double)objectVolume, scaleFactor, stockpileBalances);
 
                     var animationObj = new ScalingMesh(
                         stockpileCentrePointInPeriod, stockpileColour, mesh, scaleFactors.ToArray(), new AnimationTag(stockpile.Name));
