@@ -25,7 +25,7 @@ namespace MineSched.UI.Production.DataSetup
         /// Flag combination passed as the only file-type filter to the open dialog in
         /// commonListControls1_ActionAdd.
         /// </summary>
-        private const FileTypes SupportedGeologicalFileTypes = (FileTypes)588800L;
+        private const FileTypes SupportedGeologicalFileTypes = FileTypes.DataAnyExceptCsv | FileTypes.Csv;
 
         public DataSourceListEditor()
         {
