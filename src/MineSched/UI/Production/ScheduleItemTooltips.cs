@@ -348,16 +348,16 @@ namespace MineSched.UI.Production
 
             // Only starting balances whose quality is "MASS" are added together, using decimal.
             // The CSV file name is shown only when no such balance exists.
-            var startingTotalMass = item.StartingBalances.Where(s => s.MaterialQuality == "MASS").ToArray();
+            var massBalances = item.StartingBalances.Where(s => s.MaterialQuality == "MASS").ToArray();
 
-            if (startingTotalMass.Any())
+            if (massBalances.Any())
             {
-                decimal x = 0;
-                foreach (var mass in startingTotalMass)
+                decimal totalMass = 0;
+                foreach (var mass in massBalances)
                 {
-                    x += mass.Value;
+                    totalMass += mass.Value;
                 }
-                items.Add(Localizer.Format(() => Properties.Resources.Info_Stockpile_Starting_Mass, NumberFormatHelper.ToString(x, 3)));
+                items.Add(Localizer.Format(() => Properties.Resources.Info_Stockpile_Starting_Mass, NumberFormatHelper.ToString(totalMass, 3)));
             }
             else if (!string.IsNullOrEmpty(item.StartingBalancesCSV))
             {
