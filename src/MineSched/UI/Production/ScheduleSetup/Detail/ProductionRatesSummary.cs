@@ -149,9 +149,9 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         {
             var productionRateSummarySettings = new XElement(settings[GridLayoutKey]);
 
-            commonListControls1.SetLayoutXML((XElement)productionRateSummarySettings.Element("commonListControls"));
-            GridLayoutHelper.SetLayoutXML(GridView, (XElement)productionRateSummarySettings.Element("grid"));
-            modeController.LoadSettings((XElement)productionRateSummarySettings.Element("autofilter"));
+            commonListControls1.SetLayoutXML(productionRateSummarySettings.Element("commonListControls"));
+            GridLayoutHelper.SetLayoutXML(GridView, productionRateSummarySettings.Element("grid"));
+            modeController.LoadSettings(productionRateSummarySettings.Element("autofilter"));
         }
 
         protected override void OnSaveSettings(ApplicationSettings settings)
