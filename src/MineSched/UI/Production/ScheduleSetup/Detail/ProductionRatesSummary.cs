@@ -268,15 +268,15 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 return rows;
             }
 
-            private IEnumerable<int> GetLocationRows(Activity holder)
+            private IEnumerable<int> GetLocationRows(Activity activity)
             {
-                if (holder != null)
+                if (activity != null)
                 {
                     for (int i = 0; i < Grid.RowCount; i++)
                     {
                         MiningRateRule rule = Grid.GetRow(i) as MiningRateRule;
 
-                        if (rule != null && rule.Activity == holder)
+                        if (rule != null && rule.Activity == activity)
                         {
                             yield return i;
                         }
