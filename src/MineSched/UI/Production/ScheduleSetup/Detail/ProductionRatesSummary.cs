@@ -513,10 +513,10 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 {
                     InvalidatedResourceCaches();
                     resourceLookup = new Dictionary<string, Resource>();
-                    IList<Resource> activeResourceIDs, unsetResourceIDs;
-                    (owner.CurrentSchedule.MiningResources).SplitByCondition(r => r != null && r.Active, out activeResourceIDs, out unsetResourceIDs);
+                    IList<Resource> activeResources, inactiveResources;
+                    (owner.CurrentSchedule.MiningResources).SplitByCondition(r => r != null && r.Active, out activeResources, out inactiveResources);
                     
-                    resourceLookup = activeResourceIDs.Where(l => !String.IsNullOrEmpty(l.Name)).SafeToDictionary(h => h.Name);
+                    resourceLookup = activeResources.Where(l => !String.IsNullOrEmpty(l.Name)).SafeToDictionary(h => h.Name);
                 }
             }
 
