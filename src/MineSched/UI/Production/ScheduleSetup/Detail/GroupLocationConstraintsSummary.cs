@@ -184,11 +184,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             protected override bool ShouldObjectBeVisible(GroupLocationConstraintRule r,
                                                           IDictionary<object, bool> selectedObjects)
             {
-                IEnumerable<LocationDefinition> resourcesInSchema = selectedObjects.Keys.OfType<LocationDefinition>();
+                IEnumerable<LocationDefinition> locationsInSchema = selectedObjects.Keys.OfType<LocationDefinition>();
                 // Rows show only while at least one location is picked on the diagram; with no
                 // picked location every row is hidden, even if the rule's filter would accept
                 // anything.
-                return resourcesInSchema.Any() && FilterHelper.Filter(resourcesInSchema, r.Locations).Any();
+                return locationsInSchema.Any() && FilterHelper.Filter(locationsInSchema, r.Locations).Any();
             }
 
 
