@@ -53,12 +53,12 @@ namespace MineSched.UI.Production.ScheduleDashboard
             {
                 SourceChart = chart;
 
-                var chartAsConvertedReport = SourceChart as ConvertedChart;
+                var convertedChart = SourceChart as ConvertedChart;
 
                 // When the chart was itself converted from a report, that report's settings are
                 // copied first. Its old series are dropped so the chart's current series replace
                 // them instead of being added twice.
-                var oldReport = chartAsConvertedReport != null ? chartAsConvertedReport.SourceReport : null;
+                var oldReport = convertedChart != null ? convertedChart.SourceReport : null;
                 if ( oldReport != null )
                 {
                     AssignFrom( oldReport );
@@ -79,9 +79,9 @@ namespace MineSched.UI.Production.ScheduleDashboard
             {
                 SourceReport = report;
 
-                var reportAsConvertedChart = SourceReport as ConvertedReport;
+                var convertedReport = SourceReport as ConvertedReport;
 
-                var oldChart = reportAsConvertedChart != null ? reportAsConvertedChart.SourceChart : null;
+                var oldChart = convertedReport != null ? convertedReport.SourceChart : null;
                 if ( oldChart != null )
                 {
                     AssignFrom( oldChart );
