@@ -184,8 +184,8 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 
             if (selectInGrid) // Sync Canvas selection with grid
             {
-                var selectedWorkflows = rowMap.Where(pair => pair.Value.Value).Select(pair => pair.Key);
-                Canvas.Selection.SetSelection(selectedWorkflows.ToArray(), SelectionAction.Set);
+                var selectedLocations = rowMap.Where(pair => pair.Value.Value).Select(pair => pair.Key);
+                Canvas.Selection.SetSelection(selectedLocations.ToArray(), SelectionAction.Set);
             }
             else // Sync Grid selection with selection in canvas
             {
@@ -194,13 +194,13 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 gridViewLocations.BeginSelection();
                 gridViewLocations.ClearSelection();
 
-                var selectedActivities = Canvas.Selection.SelectedObjects.OfType<LocationDefinition>();
+                var selectedLocations = Canvas.Selection.SelectedObjects.OfType<LocationDefinition>();
 
                 // Canvas objects that are filtered out of the grid are skipped here rather than
                 // failing the dictionary lookup.
-                foreach (var activity in selectedActivities.Where(rowMap.ContainsKey))
+                foreach (var location in selectedLocations.Where(rowMap.ContainsKey))
                 {
-                    gridViewLocations.SelectRow(rowMap[activity].Key);
+                    gridViewLocations.SelectRow(rowMap[location].Key);
                 }
                 gridViewLocations.EndSelection();
             }
