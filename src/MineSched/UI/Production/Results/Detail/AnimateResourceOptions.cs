@@ -40,9 +40,9 @@ namespace MineSched.UI.Production.Results.Detail
 
         protected override void OnLoadSettings(ApplicationSettings settings)
         {
-            XElement scheduledActivityStatesGridXml = settings["AnimateResourcesGrid"];
+            XElement resourcesGridXml = settings["AnimateResourcesGrid"];
             // The "grid" child name must match the one written in OnSaveSettings.
-            GridLayoutHelper.SetLayoutXML(mineSchedGridView1, scheduledActivityStatesGridXml.Element("grid"));
+            GridLayoutHelper.SetLayoutXML(mineSchedGridView1, resourcesGridXml.Element("grid"));
         }
 
         protected override void OnSaveSettings(ApplicationSettings settings)
