@@ -1041,25 +1041,25 @@ namespace MineSched.UI.Production.ScheduleSetup
 
             public override bool CanCreateLink(IDiagram diagram, IDiagramNode from, IDiagramNode to)
             {
-                IMaterialHolder obja = from.UserObject as IMaterialHolder;
-                IMaterialHolder objb = to.UserObject as IMaterialHolder;
+                IMaterialHolder fromHolder = from.UserObject as IMaterialHolder;
+                IMaterialHolder toHolder = to.UserObject as IMaterialHolder;
 
                 // A link needs material holders at both ends, no existing movement between them in
                 // this direction check, and the helper's rule on allowed pairs.
-                return obja != null && objb != null &&
-                    MaterialMovementHelper.MaterialMovementExists(CurrentScenario.ScheduleDefinition, obja, objb) == false &&
-                    MaterialMovementHelper.CanCreateMaterialMovement(obja,objb);
+                return fromHolder != null && toHolder != null &&
+                    MaterialMovementHelper.MaterialMovementExists(CurrentScenario.ScheduleDefinition, fromHolder, toHolder) == false &&
+                    MaterialMovementHelper.CanCreateMaterialMovement(fromHolder,toHolder);
             }
             protected override void CreateLink(IDiagram diagram, IDiagramNode from, IDiagramNode to)
             {
-                IMaterialHolder obja = from.UserObject as IMaterialHolder;
-                IMaterialHolder objb = to.UserObject as IMaterialHolder;
+                IMaterialHolder fromHolder = from.UserObject as IMaterialHolder;
+                IMaterialHolder toHolder = to.UserObject as IMaterialHolder;
 
                 // Both ends must be active at creation time, so inactive holders can pass
                 // CanCreateLink yet get no movement here.
-                if (obja != null && obja.Active && objb != null && objb.Active)
+                if (fromHolder != null && fromHolder.Active && toHolder != null && toHolder.Active)
                 {
-                    MaterialMovementRule rule = MaterialMovementHelper.CreateMaterialMovement(CurrentScenario, obja, objb);
+                    MaterialMovementRule rule = MaterialMovementHelper.CreateMaterialMovement(CurrentScenario, fromHolder, toHolder);
                     Schema.SyncDiagram(false);
                     // After the resync the new rule has a wrapper, which is selected so its
                     // properties show at once.
