@@ -93,11 +93,11 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
         /// </summary>
         private void LocationComboBox_QueryPopUp(object sender, CancelEventArgs e)
         {
-            var cbeidl = (sender as DevExpress.XtraEditors.ComboBoxEdit);
+            var comboBox = (sender as DevExpress.XtraEditors.ComboBoxEdit);
 
-            cbeidl.Properties.Items.Clear();
+            comboBox.Properties.Items.Clear();
             foreach (var location in GetLocationMaterialHolders().OrderBy(l=>l.Name, new NaturalComparer()))
-                cbeidl.Properties.Items.Add(location.Name);
+                comboBox.Properties.Items.Add(location.Name);
         }
 
     }
