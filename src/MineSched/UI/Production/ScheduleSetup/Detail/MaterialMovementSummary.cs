@@ -222,7 +222,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
 			gridView1.CustomColumnSort += (s, e) => GridHelper.OptionalNumericSortCallback(s, e, colUserOrder);
 			colUserOrder.SortMode = DevExpress.XtraGrid.ColumnSortMode.Custom;
 
-			//Workaround for DCR #4355 in 10.2.5: Setting the button T.T to the RepositoryItemDateEventEdit
+			//Workaround for 10.2.5: Setting the button T.T to the RepositoryItemDateEventEdit
 			//in the XML results in double T's. So set it from the resource strings.
             repositoryItemDateEventEdit.Buttons[1].SuperTip = SuperTipHelper.CreateSuperTip(Localizer.Format(() => MineSched.UI.Properties.Resources.DateEventEdit_ButtonEdit_Tooltip));
 		}
