@@ -1040,19 +1040,19 @@ namespace MineSched.UI.Development
 			{
 				Point point = PointToClient(new Point(e.X, e.Y));
 				IGraphicsEntity entity = View.GetEntityUnderMouse(point);
-				var s = entity != null ? entity.Data as ISequenceNode : null;
+				var sequenceNode = entity != null ? entity.Data as ISequenceNode : null;
 				// Only named sequence nodes are accepted as drop targets. Entities without data,
 				// or whose data is not an ISequenceNode, give no targets.
-				if (s != null && !string.IsNullOrEmpty(s.Name))
+				if (sequenceNode != null && !string.IsNullOrEmpty(sequenceNode.Name))
 				{
 					// Dropping onto a node that is part of the selection applies the resource to
 					// every selected sequence node with a non-empty name. Dropping onto an
 					// unselected node applies it to that node alone.
 					var hash = Selection.SelectedObjects.OfType<ISequenceNode>().ToDictionary(h => h, h => true);
-					if (hash.ContainsKey(s))
+					if (hash.ContainsKey(sequenceNode))
 						targets.AddRange(hash.Keys.Where(h => !string.IsNullOrEmpty(h.Name)));
 					else
-						targets.Add(s);
+						targets.Add(sequenceNode);
 				}
 
 				// The targets are hot-tracked so the user sees which nodes the drop would affect

@@ -30,10 +30,10 @@ namespace MineSched.UI.SetupSchedule
         /// </summary>
         protected override bool CanSelect(object data)
         {
-            var obj = data as SequencedObject;
-            if (obj != null)
+            var sequencedObject = data as SequencedObject;
+            if (sequencedObject != null)
             {
-                return obj.Visible;
+                return sequencedObject.Visible;
             }
             return false;
         }

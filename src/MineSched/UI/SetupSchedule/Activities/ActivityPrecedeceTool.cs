@@ -44,22 +44,22 @@ namespace MineSched.UI.SetupSchedule.Activities
 
         public override bool CanCreateLink(IDiagram diagram, IDiagramNode from)
         {
-            var a = from.UserObject as Activity;
+            var predecessor = from.UserObject as Activity;
             // A node whose object is not an Activity cannot start a link. An activity that already
             // has any successor is refused, so each activity gets at most one successor through
             // this tool.
-            return a != null && ActivitySetup.Precedences.GetSuccessors(a).Any() == false;
+            return predecessor != null && ActivitySetup.Precedences.GetSuccessors(predecessor).Any() == false;
         }
 
         protected override void CreateLink(IDiagram diagram, IDiagramNode from, IDiagramNode to)
         {
-            var a = from.UserObject as Activity;
-            var b = to.UserObject as Activity;
+            var predecessor = from.UserObject as Activity;
+            var successor = to.UserObject as Activity;
 
             // If either end is not an Activity, nothing is added and the canvas is left as it is.
-            if (a != null && b != null)
+            if (predecessor != null && successor != null)
             {
-                var precedence = new ActivityPrecedence(){Predecessor = a, Successor = b};
+                var precedence = new ActivityPrecedence(){Predecessor = predecessor, Successor = successor};
                 CurrentScenario.ScheduleDefinition.ActivitySetup.Precedences.Add(precedence);
                 // The precedence must be in the schedule before the redraw, so the canvas has a
                 // link object for it to select on the next line.

@@ -205,13 +205,13 @@ namespace MineSched.UI.SetupSchedule.Detail
 				// "1 ;; 2,,,3" becomes "1;2,3".
 				while (i < array.Length)
 				{
-					char c2 = array[i];
-					string text2 = new string(c2, 2);
+					char separator = array[i];
+					string doubledSeparator = new string(separator, 2);
 					// One Replace leaves doubles behind in runs of three or more, so repeat until
 					// none remain.
-					while (text.Contains(text2))
+					while (text.Contains(doubledSeparator))
 					{
-						text = text.Replace(text2, new string(c2, 1));
+						text = text.Replace(doubledSeparator, new string(separator, 1));
 					}
 					i++;
 				}

@@ -224,10 +224,10 @@ namespace MineSched.UI.SetupSchedule.Haulage
 
         private void HaulLineEditor_CustomDisplayText(object sender, DevExpress.XtraEditors.Controls.CustomDisplayTextEventArgs e)
         {
-            HaulLine val = e.Value as HaulLine;
-            if (val != null)
+            HaulLine haulLine = e.Value as HaulLine;
+            if (haulLine != null)
             {
-                e.DisplayText = val.Name;
+                e.DisplayText = haulLine.Name;
             }
         }
 

@@ -190,14 +190,14 @@ namespace MineSched.UI.SetupSchedule.Haulage
         /// </summary>
         public void RemoveSegments(int index)
         {
-            int num = this.segments.Count - 1;
-            if (index >= 0 && index <= num)
+            int lastIndex = this.segments.Count - 1;
+            if (index >= 0 && index <= lastIndex)
             {
                 // Offers lines that connect to the segment two before index, which is the
                 // predecessor of the new last row. The new last row can then be replaced by any
                 // valid alternative. If index - 2 is below zero, all lines are offered.
                 IEnumerable<MineSched.Model.Haulage.HaulLine> listOfConnectionsFromSegment = this.GetListOfConnectionsFromSegment(index - 2);
-                for (int i = num; i >= index; i--)
+                for (int i = lastIndex; i >= index; i--)
                 {
                     this.segments.RemoveAt(i);
                     this.HaulLines.RemoveAt(i);
@@ -213,11 +213,11 @@ namespace MineSched.UI.SetupSchedule.Haulage
                 // The loaded path is copied in reverse order to become the empty path, e.g. A,B,C
                 // becomes C,B,A. Existing empty velocities are cleared, because they belong to the
                 // old empty lines.
-                MineSched.Model.Haulage.HaulLine[] array = this.CurrentHaulRoute.FullHaulLines.Reverse<MineSched.Model.Haulage.HaulLine>().ToArray<MineSched.Model.Haulage.HaulLine>();
+                MineSched.Model.Haulage.HaulLine[] reversedFullHaulLines = this.CurrentHaulRoute.FullHaulLines.Reverse<MineSched.Model.Haulage.HaulLine>().ToArray<MineSched.Model.Haulage.HaulLine>();
                 using (this.CurrentHaulRoute.EmptyHaulLines.UpdateBlock(true))
                 {
                     this.CurrentHaulRoute.EmptyHaulLines.Clear();
-                    this.CurrentHaulRoute.EmptyHaulLines.AddRange(array);
+                    this.CurrentHaulRoute.EmptyHaulLines.AddRange(reversedFullHaulLines);
                 }
                 using (this.CurrentHaulRoute.EmptyVelocities.UpdateBlock(true))
                 {
