@@ -189,7 +189,7 @@ namespace MineSched.UI.Development.Tools {
 			} else if (entity != null && entity.Data is TrackedActual) {
 				TrackedActual p = entity.Data as TrackedActual;
 				if (preferredHeading == null || preferredHeading == p.Heading) {
-					lengthAlong = (double)p.LengthAlong;
+					lengthAlong = p.LengthAlong;
 					preferredHeading = p.Heading; // this will make sure that we're only dragging on one heading
 				}
 			} else if (entity != null && entity.Data is Heading) {

@@ -113,7 +113,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
         private bool ConfirmDeleteCollection(HaulLineCollection haulageCollection)
         {
             // Only an explicit Yes confirms the delete. Any other answer keeps the collection.
-            return (int)DX.VistaDialog.ShowFromXML(() => DialogResources.HaulageCollection_ConfirmDelete, haulageCollection.Name, haulLineCollectionHelper.GetDefaultCollectionName(haulageCollection.CollectionType)) == (int)DialogResult.Yes;
+            return DX.VistaDialog.ShowFromXML(() => DialogResources.HaulageCollection_ConfirmDelete, haulageCollection.Name, haulLineCollectionHelper.GetDefaultCollectionName(haulageCollection.CollectionType)) == DialogResult.Yes;
         }
 
         private void CommonListControls1_ActionRemoved(object sender, EventArgs e)
