@@ -253,8 +253,7 @@ namespace MineSched.UI.Development
 			string commands = $"{yesButHeading}\r\n{yesButBody}" + "\r\n|" + $"{noButHeading}\r\n{noButBody}";
 			Canvas.BringFormToFront();
 			// Any other result, such as closing the dialog, is treated as cancel by the callers.
-			int result = cTaskDialog.ShowCommandBox(owner, title, heading, "", commands, true);
-			return result;
+			return cTaskDialog.ShowCommandBox(owner, title, heading, "", commands, true);
 		}
 
 		private bool ChooseMergeBehaviour(IWin32Window owner, string path, out MergeBehaviour merge)

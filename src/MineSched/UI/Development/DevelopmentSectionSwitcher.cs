@@ -603,8 +603,7 @@ namespace MineSched.UI.Development
 
         private DevelopmentSection CreateSectionInstance(Type sectionType)
         {
-            var instance = (DevelopmentSection)Activator.CreateInstance(sectionType);
-            return instance;
+            return (DevelopmentSection)Activator.CreateInstance(sectionType);
         }
 
         /// <summary>

@@ -208,8 +208,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         protected KeyValuePair<int, TRow>[] GetVisibleRows<TRow>() where TRow : class
         {
             int[] visibleRows = GridHelper.GetVisibleRowIndexes(Grid);
-            var mapping = GridHelper.GetRowsOfType<TRow>(Grid, visibleRows);
-            return mapping;
+            return GridHelper.GetRowsOfType<TRow>(Grid, visibleRows);
         }
 
         /// <summary>

@@ -147,8 +147,7 @@ namespace MineSched.UI.SetupSchedule.Detail
 			IList<SequencedObject> sequenced = GraphicalSequencingHelper.GetSequenced(base.CurrentSchedule.SequencedObjects, true);
 			// Numbers are joined with semicolons, e.g. objects 3, 7 and 12 give "3;7;12"; no
 			// sequenced objects give an empty string.
-			string text = string.Join(";", sequenced.Select((SequencedObject p) => p.StringNumber.ToString()).ToArray<string>());
-			return text;
+			return string.Join(";", sequenced.Select((SequencedObject p) => p.StringNumber.ToString()).ToArray<string>());
 		}
 
 		private void OnPolygonRangeChanged()
@@ -199,13 +198,12 @@ namespace MineSched.UI.SetupSchedule.Detail
 				text = new string((from c in text.ToCharArray()
 				where !stripped_chars.Contains(c)
 				select c).ToArray<char>());
-				char[] array = single_chars;
 				int i = 0;
 				// Each separator is collapsed on its own, so a mixed pair such as ";," stays; e.g.
 				// "1 ;; 2,,,3" becomes "1;2,3".
-				while (i < array.Length)
+				while (i < single_chars.Length)
 				{
-					char separator = array[i];
+					char separator = single_chars[i];
 					string doubledSeparator = new string(separator, 2);
 					// One Replace leaves doubles behind in runs of three or more, so repeat until
 					// none remain.

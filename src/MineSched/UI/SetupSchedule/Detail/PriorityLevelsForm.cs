@@ -96,8 +96,7 @@ namespace MineSched.UI.SetupSchedule.Detail
             {
                 // Each forbidden character becomes one underscore, e.g. "Ore Grade" gives
                 // "Ore_Grade".
-                var name = Regex.Replace(newName, ForbiddenMatch, "_");
-                return name;
+                return Regex.Replace(newName, ForbiddenMatch, "_");
             }
 
             public static string FindUniqueName(object newName, string[] existingNames, int counter, string oldName = null)
@@ -261,8 +260,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                     }
                 }
             }
-            var deletedStr = sb.ToString();
-            return deletedStr;
+            return sb.ToString();
         }
 
         private void DialogButtonStripButtonClicked(object sender, EventArgs e)
