@@ -168,12 +168,12 @@ namespace MineSched.UI.SetupSchedule.Detail
             /// </summary>
             protected override void InitNewFilterModeRow(LocationPrecedence r)
             {                
-                var selected0 = FilteredObjects.FirstOrDefault() as LocationDefinition;
+                var selectedLocation = FilteredObjects.FirstOrDefault() as LocationDefinition;
                 var selected = FilteredObjects.FirstOrDefault() as LocationPrecedence;
 
-                if (selected0 != null)
+                if (selectedLocation != null)
                 {
-                    r.Predecessor = selected0;                    
+                    r.Predecessor = selectedLocation;                    
                 }
                 else if (selected != null)
                 {
@@ -233,10 +233,10 @@ namespace MineSched.UI.SetupSchedule.Detail
         /// </summary>
         private void CheckForLoopsAndDuplicates()
         {
-            foreach (var prec2 in CurrentSchedule.LocationPrecedences)
+            foreach (var precedence in CurrentSchedule.LocationPrecedences)
             {
-                prec2.InLoop = false;
-                prec2.IsDuplicate = false;
+                precedence.InLoop = false;
+                precedence.IsDuplicate = false;
             }
 
             // Duplicates are marked before loops are detected. Each pass only adds flags, so the

@@ -43,30 +43,30 @@ namespace MineSched.UI.SetupSchedule.Detail
 			{
 				EventHandler eventHandler = this.m_eventPolygonRangeChanged;
 				
-				EventHandler eventHandler2;
+				EventHandler previousHandler;
 				// Lock-free add: retry until no other thread has replaced the delegate between the
 				// read and the swap, so no subscriber is lost.
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_eventPolygonRangeChanged, value2, eventHandler2);
+					previousHandler = eventHandler;
+					EventHandler newHandler = (EventHandler)Delegate.Combine(previousHandler, value);
+					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_eventPolygonRangeChanged, newHandler, previousHandler);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != previousHandler);
 			}
 			remove
 			{
 				EventHandler eventHandler = this.m_eventPolygonRangeChanged;
 				
-				EventHandler eventHandler2;
+				EventHandler previousHandler;
 				// Same retry loop as add, so a concurrent add or remove is not overwritten.
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_eventPolygonRangeChanged, value2, eventHandler2);
+					previousHandler = eventHandler;
+					EventHandler newHandler = (EventHandler)Delegate.Remove(previousHandler, value);
+					eventHandler = Interlocked.CompareExchange<EventHandler>(ref this.m_eventPolygonRangeChanged, newHandler, previousHandler);
 				}
-				while (eventHandler != eventHandler2);
+				while (eventHandler != previousHandler);
 			}
 		}
 

@@ -78,10 +78,10 @@ namespace MineSched.UI.SetupSchedule.Detail
 
         protected override void OnConnectScenario()
         {
-            var state1 = Workflow.CurrentState.Tag as ISequencableLocation;
+            var sequencableLocation = Workflow.CurrentState.Tag as ISequencableLocation;
             // Start with the location of the current workflow state, or no locations when that
             // state's tag is not a sequencable location.
-            evaluateLocationsPanel.SelectedLocations = state1 != null ? new[] { state1.Location } : new LocationDefinition[0];
+            evaluateLocationsPanel.SelectedLocations = sequencableLocation != null ? new[] { sequencableLocation.Location } : new LocationDefinition[0];
 
             // this panel only deals with sequenced objects hence filter by that too.
             evaluateLocationsPanel.FilterBySequencedObjects = true;

@@ -368,14 +368,14 @@ namespace MineSched.UI.SetupSchedule.Haulage
         /// </summary>
         private void UpdateSegments(int startIndex = 0)
         {
-            IEnumerable<MineSched.Logic.Haulage.HaulRouteSegment> enumerable = from s in this.segments
+            IEnumerable<MineSched.Logic.Haulage.HaulRouteSegment> missingLineSegments = from s in this.segments
                                                                                where !this.CurrentSchedule.HaulLines.Contains(s.HaulLine)
                                                                                select s;
             using (this.segments.UpdateBlock(true))
             {
                 // The query is materialized before the loop, because removing from segments while
                 // it is being enumerated would fail.
-                foreach (MineSched.Logic.Haulage.HaulRouteSegment haulRouteSegment in enumerable.ToArray<MineSched.Logic.Haulage.HaulRouteSegment>())
+                foreach (MineSched.Logic.Haulage.HaulRouteSegment haulRouteSegment in missingLineSegments.ToArray<MineSched.Logic.Haulage.HaulRouteSegment>())
                 {
                     this.HaulLines.Remove(haulRouteSegment.HaulLine);
                     this.segments.Remove(haulRouteSegment);

@@ -204,18 +204,18 @@ namespace MineSched.UI.SetupSchedule.Haulage
             // The check box editor's own view info and painter are reused so the header box looks
             // like the row check boxes.
             CheckEditViewInfo info = this.repositoryItemCheckEdit1.CreateViewInfo() as CheckEditViewInfo;
-            DevExpress.XtraEditors.Drawing.CheckEditPainter check2 =
+            DevExpress.XtraEditors.Drawing.CheckEditPainter painter =
                 this.repositoryItemCheckEdit1.CreatePainter() as DevExpress.XtraEditors.Drawing.CheckEditPainter;
-            if (info != null && check2 != null)
+            if (info != null && painter != null)
             {
                 info.EditValue = check;
                 info.Bounds = r;
                 info.CalcViewInfo(g);
-                DevExpress.XtraEditors.Drawing.ControlGraphicsInfoArgs args2 = new DevExpress.XtraEditors.Drawing.ControlGraphicsInfoArgs(info, new GraphicsCache(g), r);
-                check2.Draw(args2);
+                DevExpress.XtraEditors.Drawing.ControlGraphicsInfoArgs drawArgs = new DevExpress.XtraEditors.Drawing.ControlGraphicsInfoArgs(info, new GraphicsCache(g), r);
+                painter.Draw(drawArgs);
                 // The GraphicsCache is made per draw and disposed here; the Graphics belongs to
                 // the caller and is left open.
-                args2.Cache.Dispose();
+                drawArgs.Cache.Dispose();
             }
         }
     }
