@@ -179,7 +179,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
             // Levels 2 to 10 go into SetPriorityValue slots 1 to 9, and slot 0 is the main
             // Priority. A level whose column is not in the exported array keeps the value from the
             // new definition.
-            for (int priorityLevel = 2; priorityLevel <= 10; priorityLevel++) {
+            for (int priorityLevel = 2; priorityLevel <= PriorityColumns.MaxColumnCount; priorityLevel++) {
               int colPriorityLevelIndex = Array.IndexOf(columns, gridColumns.ColumnByName(string.Concat("colPriority", priorityLevel)));
               if (colPriorityLevelIndex > -1) {
                 priorityDefinition.SetPriorityValue(priorityLevel - 1, ParsePriorityFromCell(range, colPriorityLevelIndex, sheetRow));
@@ -958,7 +958,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
               pDef.SetPriorityValue(k, pDef.GetPriorityValue(survivorLocations[k]));
             }
           }
-          for (int k = survivorLocations.Length; k < 10; k++) {
+          for (int k = survivorLocations.Length; k < PriorityColumns.MaxColumnCount; k++) {
             pDef.SetPriorityValue(k, (decimal)PriorityDefinition.DefaultPriority);
           }
         }
@@ -1225,7 +1225,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
       string[] groupNames = null;
       bool wasColumnOrderNeverChanged = true;
       var listOfExistingPriorityColumns = new List<DevExpress.XtraGrid.Columns.GridColumn>() { this.priorityDefinitionsGridView.Columns.ColumnByName("colPriority") };
-      for (int i = 2; i <= 10; i++) {
+      for (int i = 2; i <= PriorityColumns.MaxColumnCount; i++) {
         gridColumn = this.priorityDefinitionsGridView.Columns.ColumnByName("colPriority" + i);
         // Only levels 2 to 10 that are currently visible are counted. The first priority column is
         // always counted.
@@ -1236,7 +1236,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
       if (listOfExistingPriorityColumns.Count != priorityColumnNamesArray.Length) {
         wasColumnOrderNeverChanged = false;
       } else {
-        for (int i = 2; i <= 10; i++) {
+        for (int i = 2; i <= PriorityColumns.MaxColumnCount; i++) {
           gridColumn = this.priorityDefinitionsGridView.Columns.ColumnByName("colPriority" + i);
           // A layout counts as unchanged only when the column count matches and every known
           // caption is still in its slot. Any change clears and rebuilds grouping on the priority
@@ -1262,7 +1262,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
           groupNames = groupingColumns.OrderBy(groupingColumn => groupingColumn.GroupIndex).Select(groupingColumn => groupingColumn.Caption).ToArray();
       }
 
-      for (int i = 2; i <= 10; i++) {
+      for (int i = 2; i <= PriorityColumns.MaxColumnCount; i++) {
         gridColumn = priorityDefinitionsGridView.Columns.ColumnByName("colPriority" + i);
         gridColumn.Visible = true;
         // Every level is first pushed past the last position so that the placement below starts
@@ -1277,7 +1277,7 @@ namespace MineSched.UI.SetupSchedule.Detail {
       gridColumn.VisibleIndex = priorityIndex;
       // An empty name list keeps the current caption on the first column.
       gridColumn.Caption = priorityColumnNamesArray.Length > 0 ? priorityColumnNamesArray[0] : priorityCaption;
-      for (int i = 2; i <= 10; i++) {
+      for (int i = 2; i <= PriorityColumns.MaxColumnCount; i++) {
         gridColumn = priorityDefinitionsGridView.Columns.ColumnByName("colPriority" + i);
         if (!wasColumnOrderNeverChanged) {
           gridColumn.GroupIndex = -1;

@@ -137,7 +137,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 {
                     case ActivityMode.Init:
                         // At most ten levels. The Add handler checks the same limit again.
-                        commonListControls.AllowEnableAdd = PriorityLevels.Count < 10;
+                        commonListControls.AllowEnableAdd = PriorityLevels.Count < PriorityColumns.MaxColumnCount;
                         commonListControls.AllowEnableRemove = true;
                         commonListControls.AllowEnableUp = true;
                         commonListControls.AllowEnableDown = true;
@@ -150,7 +150,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                         originalPriorityLevelNames = new List<string>(PriorityLevelNames);
                         break;
                     case ActivityMode.AddAndReOrder:
-                        commonListControls.AllowEnableAdd = PriorityLevels.Count < 10;
+                        commonListControls.AllowEnableAdd = PriorityLevels.Count < PriorityColumns.MaxColumnCount;
                         commonListControls.AllowEnableRemove = false;
                         commonListControls.AllowEnableUp = true;
                         commonListControls.AllowEnableDown = true;
@@ -375,7 +375,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         private void CommonListControlsActionAdd(object sender, EventArgs e)
         {
             // Guards the limit even if the Add button state is stale.
-            if (PriorityLevels.Count >= 10)
+            if (PriorityLevels.Count >= PriorityColumns.MaxColumnCount)
             {
                 return;
             }
