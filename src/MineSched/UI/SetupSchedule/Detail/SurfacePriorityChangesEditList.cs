@@ -265,12 +265,12 @@ namespace MineSched.UI.SetupSchedule.Detail
             /// </summary>
             protected override IEnumerable<IDiagramElement> GetDiagramElementsForRowHandle(int row)
             {
-                var temp = Grid.GetRow(row);
+                var rowObject = Grid.GetRow(row);
 
-                if (temp is PriorityDefinition)
+                if (rowObject is PriorityDefinition)
                 {
                     List<IDiagramElement> result = new List<IDiagramElement>();
-                    var item = (PriorityDefinition)temp;
+                    var item = (PriorityDefinition)rowObject;
                     result.AddRange(Schema.GetElementsWithUserObject(item));
                     result.AddRange(Schema.GetMaterialHolderElementsMatching(item.LocationWildcard));
                     result.AddRange(Schema.GetAllocatedResourceElementsMatching(item.ResourceWildcard));

@@ -150,7 +150,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                     // IsBenchVelocitySet reports whether the bench carries its own speed; result
                     // is written either way, so the text below is always the effective speed. The
                     // flag is negated, so true means not set explicitly.
-                    bool value = !this.viewModel.IsBenchVelocitySet(velocity, haulPathType, out result);
+                    bool isDefaultVelocity = !this.viewModel.IsBenchVelocitySet(velocity, haulPathType, out result);
 
                     // DisplayText uses invariant culture here, so the cell text does not follow
                     // the column's n2 display format (for example 12.5 shows as "12.5", not
@@ -158,7 +158,7 @@ namespace MineSched.UI.SetupSchedule.Haulage
                     e.DisplayText = result.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     // Speeds not set explicitly take the default-value colour; explicit ones take
                     // the active-row colour.
-                    e.Appearance.ForeColor = value
+                    e.Appearance.ForeColor = isDefaultVelocity
                         ? MineSchedGridConstants.DefaultCellValueDefaultAppearance.ForeColor
                         : MineSchedGridConstants.DefaultActiveRowAppearance.ForeColor;
                 }
