@@ -291,8 +291,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 {
                     for (int i = 0; i < Grid.RowCount; i++)
                     {
-                        var temp = Grid.GetRow(i);
-                        PriorityDefinition item = temp as PriorityDefinition;
+                        PriorityDefinition item = Grid.GetRow(i) as PriorityDefinition;
 
                         if (item != null && item.ResourceWildcard.AcceptItem(resource))
                         {
@@ -314,8 +313,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 {
                     for (int i = 0; i < Grid.RowCount; i++)
                     {
-                        var temp = Grid.GetRow(i);
-                        PriorityDefinition item = temp as PriorityDefinition;
+                        PriorityDefinition item = Grid.GetRow(i) as PriorityDefinition;
 
                         if (item != null && item.LocationWildcard.AcceptItem(holder))
                         {
