@@ -171,9 +171,9 @@ namespace MineSched.UI.SetupSchedule.Haulage
             var arrayOfAllowedExtensions = allowedExtensionsString.Split(';');
             IList<string> removedStarAllowedExtensions = new List<string>();
 
-            foreach (var xxx in arrayOfAllowedExtensions)
+            foreach (var extension in arrayOfAllowedExtensions)
             {
-                removedStarAllowedExtensions.Add(xxx.Replace("*.", string.Empty));
+                removedStarAllowedExtensions.Add(extension.Replace("*.", string.Empty));
             }
 
             return removedStarAllowedExtensions;
