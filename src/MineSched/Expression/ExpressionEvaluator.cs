@@ -99,7 +99,7 @@ namespace MineSched.Expression
         public bool HasQuantity(string qualityName)
         {
             return !string.IsNullOrEmpty(qualityName)
-                && ((Func<CombinedQuantity, double?>)GetFunctionForQuality(qualityName, new ScheduleParameters())) != NullEvaluator;
+                && GetFunctionForQuality(qualityName, new ScheduleParameters()) != NullEvaluator;
         }
         #endregion
 

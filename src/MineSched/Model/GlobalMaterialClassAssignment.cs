@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Expressions;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Util;
 using MineSched.Util.Localization;
@@ -102,7 +101,7 @@ namespace MineSched.Model
                 if (LocationsWildcard.Equals(FilterHelper.Nothing))
                 {
                     info.ErrorType = ErrorType.Critical;
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_NoTextValue));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_NoTextValue);
                 }
             }
             else if(propertyName == "GradeAttrName")
@@ -110,7 +109,7 @@ namespace MineSched.Model
                 if (string.IsNullOrEmpty(GradeAttrName))
                 {
                     info.ErrorType = ErrorType.Critical;
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_NoNumericAttribute));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_NoNumericAttribute);
                 }
             }
             else if (propertyName == "ModelValue" || propertyName == "MaterialClass")
@@ -118,7 +117,7 @@ namespace MineSched.Model
                 if (string.IsNullOrEmpty(ModelValue))
                 {
                     info.ErrorType = ErrorType.Critical;
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_NoTextValue));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_NoTextValue);
                 }
             }
         }

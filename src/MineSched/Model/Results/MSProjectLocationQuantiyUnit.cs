@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors.DXErrorProvider;
-using System.Linq.Expressions;
 using System;
 using MineSched.Util.Localization;
 
@@ -45,7 +44,7 @@ namespace MineSched.Model.Results
                 if (Location.Equals(FilterHelper.Nothing))
                 {
                     info.ErrorType = ErrorType.Critical;
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_NoTextValue));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_NoTextValue);
                 }
             }
             else if(propertyName == "QuantityUnit")
@@ -54,7 +53,7 @@ namespace MineSched.Model.Results
                 if (string.IsNullOrEmpty(QuantityUnit))
                 {
                     info.ErrorType = ErrorType.Critical;
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_NoTextValue));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_NoTextValue);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq.Expressions;
 using MineSched.Util.Localization;
 using DevExpress.XtraEditors.DXErrorProvider;
 using MineSched.Model.Activities;
@@ -69,7 +68,7 @@ namespace MineSched.Model.Results
                 {
                     info.ErrorType = ErrorType.Critical;
                     
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_FieldHasInvalidChars));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_FieldHasInvalidChars);
                 }
             }
             else if (propertyName == "Suffix")
@@ -78,7 +77,7 @@ namespace MineSched.Model.Results
                 if (ScheduleDefinition.InvalidLocationNameCharacters.IsMatch(Suffix))
                 {
                     info.ErrorType = ErrorType.Critical;
-                    info.ErrorText = Localizer.Format((Expression<Func<string>>)(() => Properties.Resources.InvalidGridRow_FieldHasInvalidChars));
+                    info.ErrorText = Localizer.Format(() => Properties.Resources.InvalidGridRow_FieldHasInvalidChars);
                 }
             }
         }

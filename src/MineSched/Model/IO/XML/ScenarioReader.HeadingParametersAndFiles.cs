@@ -194,7 +194,7 @@ namespace MineSched.Model.IO.XML {
 			if (x != null) {
 				XAttribute path = x.Attribute("path");
 				if (path != null) {
-					result = (FileReference)resolver.ResolvePath((string)path.Value);
+					result = (FileReference)resolver.ResolvePath(path.Value);
 				}
 			}
 			return result;
