@@ -476,8 +476,7 @@ namespace MineSched.Model
             }
             else
             {
-                WildcardFilter wf = new WildcardFilter(s, caseSensitiveComparisons);
-                return wf; 
+                return new WildcardFilter(s, caseSensitiveComparisons);
             }
         }
 

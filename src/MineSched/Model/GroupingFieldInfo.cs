@@ -65,8 +65,7 @@ namespace MineSched.Model {
     /// <returns>A new instance with the same values.</returns>
     public GroupingFieldInfo Clone() {
       // All members are values, so the copy is independent.
-      GroupingFieldInfo newObject = (GroupingFieldInfo) MemberwiseClone();
-      return newObject;
+      return (GroupingFieldInfo) MemberwiseClone();
     }
   }
 }

@@ -257,7 +257,6 @@ namespace MineSched.Model
 			}
 			set
 			{
-				decimal num;
 				// The clamp reads Type at the time of assignment, so Type must be set before
 				// QuantityValue (as the factories do in their initialisers). Changing Type later
 				// does not re-clamp a stored value; GetPropertyError still reports it. Example: on
@@ -269,9 +268,9 @@ namespace MineSched.Model
 				}
 				else
 				{
-					if (SchedulingEventType.QuantityPercentageComplete == this.Type && value > (num = 100m))
+					if (SchedulingEventType.QuantityPercentageComplete == this.Type && value > 100m)
 					{
-						this._QuantityValue = num;
+						this._QuantityValue = 100m;
 					}
 					else
 					{

@@ -143,8 +143,7 @@ namespace MineSched.Model.Development
         public object Clone()
         {
             // Shallow copy: the clone shares the same Primary and Secondary node objects.
-            var clone = (ManualPrecedence) MemberwiseClone();
-            return clone;
+            return (ManualPrecedence) MemberwiseClone();
         }
 
         #endregion

@@ -116,9 +116,7 @@ namespace MineSched.Model.Development
 		public object Clone()
 		{
 			// The copy is shallow, so the clone shares the same Heading instance.
-			TrackedActual clone = (TrackedActual)this.MemberwiseClone();
-
-			return clone;
+			return (TrackedActual)this.MemberwiseClone();
 		}
 
 		#endregion

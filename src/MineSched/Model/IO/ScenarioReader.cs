@@ -24,9 +24,7 @@ namespace MineSched.Model.IO
                 using ( IArchiveReader archive = ReadScenarioArchive( filename, askForPassword ) )
                 {
                     XML.ScenarioReader reader = new XML.ScenarioReader( archive, progress );
-                    Scenario scenario = reader.Read( directory, filename );
-
-                    return scenario;
+                    return reader.Read( directory, filename );
                 }
             }
             catch ( Exception e )
@@ -43,8 +41,7 @@ namespace MineSched.Model.IO
             using ( IArchiveReader archive = ReadScenarioArchive( filename, () => "" ) )
             {
                 XML.ScenarioReader reader = new XML.ScenarioReader( archive, null );
-                ScenarioVersion scenarioVersion = reader.ReadScenarioVersion();
-                return scenarioVersion;
+                return reader.ReadScenarioVersion();
             }
         }
 

@@ -165,8 +165,7 @@ namespace MineSched.Model.Results
         public object Clone()
         {
             // Every member is a bool or a string, so a shallow copy is enough.
-            MSProjectOutputPolygonDescription clone = this.MemberwiseClone() as MSProjectOutputPolygonDescription;
-            return clone;
+            return this.MemberwiseClone() as MSProjectOutputPolygonDescription;
         }
 
         #endregion

@@ -49,8 +49,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                 throw new Exception("Unknown location type");
             }
 
-            ProblemContext problemContext = new ProblemContext(scheduleContext, locationDefinition, warningSummary);
-            return problemContext;
+            return new ProblemContext(scheduleContext, locationDefinition, warningSummary);
         }
 
         public override IEnumerable<Problem> Validate(LocationDefinition parameter)

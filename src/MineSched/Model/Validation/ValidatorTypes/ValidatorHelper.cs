@@ -575,8 +575,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 					// filter "ore", while "P:" and "Px" return null.
 					if (parameter.StartsWith(delimiter.ToString(CultureInfo.InvariantCulture)) && parameter.Length > 1)
 					{
-						var itemFilter = FilterHelper.WildcardToFilter(parameter.Remove(0, 1), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, lookUpDict, caseSensitiveComparisons);
-						return itemFilter;
+						return FilterHelper.WildcardToFilter(parameter.Remove(0, 1), FilterHelper.EmptyWildcardBehaviour.EmptyMeansNone, lookUpDict, caseSensitiveComparisons);
 					}
 
 					return null; //invalid 'splitter' character found, forces the Validator down the error path
