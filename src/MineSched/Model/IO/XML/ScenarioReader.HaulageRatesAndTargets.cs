@@ -115,7 +115,7 @@ namespace MineSched.Model.IO.XML
             return new PriorityDefinition(columns)
                 {
                     Active = true,
-                    Priority = 100,
+                    Priority = PriorityDefinition.DefaultPriority,
                     LocationWildcard = new SpecificItemFilter(location)
                 };
         }
@@ -428,11 +428,11 @@ namespace MineSched.Model.IO.XML
             {
                 if(ret.DestinationLocation is StockpileDefinition)
                 {
-                    ret.RatioOrPriority = ReadDecimal(x.Element("ratio"), 1);
+                    ret.RatioOrPriority = ReadDecimal(x.Element("ratio"), MaterialMovementRule.DEFAULT_RATIO_OR_PRIORITY);
                 }
                 else
                 {
-                    ret.RatioOrPriority = ReadDecimal(x.Element("priority"), 1);
+                    ret.RatioOrPriority = ReadDecimal(x.Element("priority"), MaterialMovementRule.DEFAULT_RATIO_OR_PRIORITY);
                 }
             }
 
@@ -655,7 +655,7 @@ namespace MineSched.Model.IO.XML
             // own value.
             if (x.Element("lowervalue") != null) ret.TargetLowerThreshold = ReadDecimal(x.Element("lowervalue"));
             if (x.Element("uppervalue") != null) ret.TargetUpperThreshold = ReadDecimal(x.Element("uppervalue"));
-            ret.Priority = ReadDecimal(x.Element("priority"), 100);
+            ret.Priority = ReadDecimal(x.Element("priority"), QualityTargetRule.DEFAULT_PRIORITY);
 
             return ret;
         }
@@ -674,7 +674,7 @@ namespace MineSched.Model.IO.XML
             ret.TargetValue = (string)x.Element("value");
             if (x.Element("lowervalue") != null) ret.TargetLowerThreshold = ReadDecimal(x.Element("lowervalue"));
             if (x.Element("uppervalue") != null) ret.TargetUpperThreshold = ReadDecimal(x.Element("uppervalue"));
-            ret.Priority = ReadDecimal(x.Element("priority"), 100);
+            ret.Priority = ReadDecimal(x.Element("priority"), MaterialRatioTargetRule.DEFAULT_PRIORITY);
             ret.RatioUnit = (string)x.Element("ratiounit");
 
             return ret;
