@@ -580,7 +580,7 @@ namespace MineSched.Model.IO.XML
             result.Unit = ReadProductionUnit(x.Element("unit"), string.Empty);
             return result;
         }
-        #region Profdatapress
+        #region Profiles
         private Development.Profile ReadProfile(XElement x)
         {
             var name = ReadString(x.Element("name"));
