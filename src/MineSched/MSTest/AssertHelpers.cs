@@ -65,11 +65,11 @@ namespace MineSched.MSTest
         }
 
         /// <summary>
-        /// Equivalent: Assert.AreEqual(val1, val2, val3);
+        /// Equivalent: Assert.AreEqual(expected, actual, delta);
         /// </summary>
-        public static void AreEqual(double val1, double val2, double val3)
+        public static void AreEqual(double expected, double actual, double delta)
         {
-            Assert.AreEqual(val1, val2, val3);
+            Assert.AreEqual(expected, actual, delta);
         }
 
         /// <summary>
