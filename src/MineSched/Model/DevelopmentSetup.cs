@@ -504,7 +504,7 @@ namespace MineSched.Model
             }
         }
 
-        // JIRA-336 : Automatic Model Builder Tolerance value should be user entered in Centimetres
+        // Automatic Model Builder Tolerance value should be user entered in Centimetres
         public decimal AutomaticToleranceCentimetres
         {
             // Stored in metres. The default 0.1 reads as 10 centimetres.
