@@ -165,7 +165,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
         {
             validLocations = new Collection<INamedObject>();
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.MiningLocation) == (int)ParametersManager.ParameterFlag.MiningLocation)
+            if ((parameterFlag & ParametersManager.ParameterFlag.MiningLocation) == ParametersManager.ParameterFlag.MiningLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
@@ -173,7 +173,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.FillLocation) == (int)ParametersManager.ParameterFlag.FillLocation)
+            if ((parameterFlag & ParametersManager.ParameterFlag.FillLocation) == ParametersManager.ParameterFlag.FillLocation)
             {
 
                 validLocations = validLocations.Concat(
@@ -182,7 +182,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.ProcessLocation) == (int)ParametersManager.ParameterFlag.ProcessLocation)
+            if ((parameterFlag & ParametersManager.ParameterFlag.ProcessLocation) == ParametersManager.ParameterFlag.ProcessLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
@@ -190,7 +190,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.StockpileLocation) == (int)ParametersManager.ParameterFlag.StockpileLocation)
+            if ((parameterFlag & ParametersManager.ParameterFlag.StockpileLocation) == ParametersManager.ParameterFlag.StockpileLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
@@ -198,7 +198,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
                      select host));
             }
 
-            if ((int)(parameterFlag & ParametersManager.ParameterFlag.AdditiveStockpileLocation) == (int)ParametersManager.ParameterFlag.AdditiveStockpileLocation)
+            if ((parameterFlag & ParametersManager.ParameterFlag.AdditiveStockpileLocation) == ParametersManager.ParameterFlag.AdditiveStockpileLocation)
             {
                 validLocations = validLocations.Concat(
                     (from host in schedule.MaterialHolders
