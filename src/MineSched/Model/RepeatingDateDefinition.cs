@@ -143,44 +143,44 @@ namespace MineSched.Model
 		/// again.
 		/// </summary>
 		[NonSerialized]
-		private PropertyChangedEventHandler pg;
+		private PropertyChangedEventHandler propertyChanged;
 
 		protected void RaisePropertyChanged(string name)
 		{
-			if (pg != null) pg(this, new PropertyChangedEventArgs(name));
+			if (propertyChanged != null) propertyChanged(this, new PropertyChangedEventArgs(name));
 		}
 
 		protected void ClearPropertyChanged()
 		{
-			pg = null;
+			propertyChanged = null;
 		}
 
 		public event PropertyChangedEventHandler PropertyChanged
 		{
 			add
 			{
-				// Lock-free subscribe: if another thread swaps pg between the read and the
+				// Lock-free subscribe: if another thread swaps propertyChanged between the read and the
 				// exchange, the loop retries with the newer list, so no concurrent subscription is
 				// lost.
-				PropertyChangedEventHandler current = pg;
+				PropertyChangedEventHandler current = propertyChanged;
 				PropertyChangedEventHandler original;
 				do
 				{
 					original = current;
 					PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref pg, combined, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref propertyChanged, combined, original);
 				}
 				while ((object)current != original);
 			}
 			remove
 			{
-				PropertyChangedEventHandler current = pg;
+				PropertyChangedEventHandler current = propertyChanged;
 				PropertyChangedEventHandler original;
 				do
 				{
 					original = current;
 					PropertyChangedEventHandler remaining = (PropertyChangedEventHandler)Delegate.Remove(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref pg, remaining, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref propertyChanged, remaining, original);
                 }
 				while ((object)current != original);
 			}

@@ -134,7 +134,7 @@ namespace MineSched.Model
 		/// Subscribers are not serialized, so a deserialized event starts with no handlers.
 		/// </summary>
 		[NonSerialized]
-		private PropertyChangedEventHandler pn;
+		private PropertyChangedEventHandler propertyChanged;
 		private SchedulingEventElementEnum _LocationElementType;
 		private SchedulingEventType _Type;
 		private DateTime _Date;
@@ -594,35 +594,35 @@ namespace MineSched.Model
 			add
 			{
 				PropertyChangedEventHandler saveHandler;
-				PropertyChangedEventHandler delegateHandler = (PropertyChangedEventHandler) Delegate.Combine(pn, value);
+				PropertyChangedEventHandler delegateHandler = (PropertyChangedEventHandler) Delegate.Combine(propertyChanged, value);
 				do
 				{
-					saveHandler = pn;
+					saveHandler = propertyChanged;
 					delegateHandler = (PropertyChangedEventHandler) Delegate.Combine(saveHandler, value);
 				}
-				while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref pn, delegateHandler, saveHandler) != saveHandler);
+				while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref propertyChanged, delegateHandler, saveHandler) != saveHandler);
 			}
 			remove
 			{
 				PropertyChangedEventHandler saveHandler;
-				PropertyChangedEventHandler delegateHandler = (PropertyChangedEventHandler) Delegate.Remove(pn, value);
+				PropertyChangedEventHandler delegateHandler = (PropertyChangedEventHandler) Delegate.Remove(propertyChanged, value);
 				do
 				{
-					saveHandler = pn;
+					saveHandler = propertyChanged;
 					delegateHandler = (PropertyChangedEventHandler) Delegate.Remove(saveHandler, value);
 				}
-				while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref pn, delegateHandler, saveHandler) != saveHandler);
+				while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref propertyChanged, delegateHandler, saveHandler) != saveHandler);
 			}
 		}
 
 		private void RaisePropertyChanged(string name)
 		{
-			if (pn != null)
+			if (propertyChanged != null)
 			{
-				pn(this, new PropertyChangedEventArgs(name));
+				propertyChanged(this, new PropertyChangedEventArgs(name));
 				// Summary is derived from every other property, so each change also announces
 				// Summary. This lets bound views refresh the text.
-				pn(this, new PropertyChangedEventArgs("Summary"));
+				propertyChanged(this, new PropertyChangedEventArgs("Summary"));
 			}
 		}
 
