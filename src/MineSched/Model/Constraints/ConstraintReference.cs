@@ -36,40 +36,40 @@ namespace MineSched.Model.Constraints
         /// constraint, and a deserialized copy starts with no subscribers.
         /// </summary>
         [NonSerialized]
-        PropertyChangedEventHandler pw;
+        PropertyChangedEventHandler propertyChanged;
         public event PropertyChangedEventHandler PropertyChanged
         {
             add
             {
-                PropertyChangedEventHandler pwPrev;
-                PropertyChangedEventHandler pwCur;
+                PropertyChangedEventHandler previousHandler;
+                PropertyChangedEventHandler newHandler;
                 // Lock-free add: if another thread replaces the list between the read and the
                 // exchange, the loop retries on the newer list, so no handler is lost.
                 do
                 {
-                    pwPrev = this.pw;
-                    pwCur = (PropertyChangedEventHandler)Delegate.Combine(pwPrev, value);
+                    previousHandler = this.propertyChanged;
+                    newHandler = (PropertyChangedEventHandler)Delegate.Combine(previousHandler, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.pw, pwCur, pwPrev) != pwPrev);
+                while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, newHandler, previousHandler) != previousHandler);
             }
             remove
             {
-                PropertyChangedEventHandler pwPrev;
-                PropertyChangedEventHandler pwCur;
+                PropertyChangedEventHandler previousHandler;
+                PropertyChangedEventHandler newHandler;
                 do
                 {
-                    pwPrev = this.pw;
-                    pwCur = (PropertyChangedEventHandler)Delegate.Remove(pwPrev, value);
+                    previousHandler = this.propertyChanged;
+                    newHandler = (PropertyChangedEventHandler)Delegate.Remove(previousHandler, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.pw, pwCur, pwPrev) != pwPrev);
+                while (System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChanged, newHandler, previousHandler) != previousHandler);
             }
         }
 
         protected void RaisePropertyChanged(string name)
         {
-            if (pw != null)
+            if (propertyChanged != null)
             {
-                pw(this, new PropertyChangedEventArgs(name));
+                propertyChanged(this, new PropertyChangedEventArgs(name));
             }
         }
 
