@@ -184,7 +184,7 @@ namespace MineSched.Logic.DataPresentation
             {
                 foreach ( T item in Items )
                 {
-                    ClearAllData( item as T );
+                    ClearAllData( item );
                 }
             }
             else

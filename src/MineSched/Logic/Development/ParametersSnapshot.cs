@@ -214,7 +214,7 @@ namespace MineSched.Logic.Development
                 this.tag = row;
                 if (row is IHeadingParameter)
                 {
-                    var parameters = (IHeadingParameter)row;
+                    var parameters = row;
                     // Only a concrete HeadingParameter carries a position; other rows, such as
                     // heading initial parameters, leave the length where it was.
                     if (parameters is HeadingParameter)

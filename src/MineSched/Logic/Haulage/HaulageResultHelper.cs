@@ -75,7 +75,7 @@ namespace MineSched.Logic.Haulage
 
                     var pointList = polyline.Points.Select(point3D => point3D.ToVector3()).ToList();
 
-                    var stringHelper = stringFileWriter.AddString((int)polylineGroup.Key, pointList, pointDescriptions);
+                    var stringHelper = stringFileWriter.AddString(polylineGroup.Key, pointList, pointDescriptions);
                     // A null string helper skips field mapping for that polyline, but the string
                     // is still added.
                     if (mapString != null && stringHelper != null)

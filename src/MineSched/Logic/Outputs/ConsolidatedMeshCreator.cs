@@ -39,8 +39,8 @@ namespace MineSched.Logic.Outputs
 		public void GenerateConsolidatedMeshes()
 		{
 			Directory.CreateDirectory(this.tempPath);
-            IEnumerable<Location> p1 = from l in this.results.LocationTable.ProductionLocations where ((SpatialLocation)l).Description.ConsolidateBlocks select l;
-            IEnumerable<Location> p2 = from l in this.results.LocationTable.FillLocations where ((SpatialLocation)l).Description.ConsolidateBlocks select l;
+            IEnumerable<Location> p1 = from l in this.results.LocationTable.ProductionLocations where l.Description.ConsolidateBlocks select l;
+            IEnumerable<Location> p2 = from l in this.results.LocationTable.FillLocations where l.Description.ConsolidateBlocks select l;
             foreach (var l in p1.Concat(p2))
             {
                 if ((this.progress).Cancelling)

@@ -198,7 +198,7 @@ namespace MineSched.Logic.Outputs
             {
                 foreach (var summaryData in data)
                 {                    
-                    locationVolume += ((MaterialContainer)summaryData.Value).Volume;
+                    locationVolume += summaryData.Value.Volume;
                 }
             }
 

@@ -172,7 +172,7 @@ namespace MineSched.Logic.Outputs
             {
                 foreach (var item in list)
                 {
-                    if (!string.IsNullOrEmpty(item.Name) && filter.AcceptItem((INamedObject)item))
+                    if (!string.IsNullOrEmpty(item.Name) && filter.AcceptItem(item))
                     {
                         result[item.Name] = true;
                     }

@@ -188,7 +188,7 @@ namespace MineSched.Logic.PrepareModel
                 // The CSV file is recorded with time stamp and checksum, unlike block and string
                 // model files.
                 object[] csvFileName = geoCSVModel.Model != null
-                    ? GetFileInfo(scheduleDef, (FileReference)geoCSVModel.Model.File)
+                    ? GetFileInfo(scheduleDef, geoCSVModel.Model.File)
                     : new object[0];
 
                 return new XElement("CSVModel",

@@ -755,7 +755,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
         {
             // The location's own value wins over the background value. The last active production
             // property matching the code and including the location then overrides both.
-            var value = (Object)location.UserParameters[userParam] ?? userParam.BackgroundValue.ToString();
+            var value = location.UserParameters[userParam] ?? userParam.BackgroundValue.ToString();
 
             var p =
                 schedule.ProductionProperties.Where(

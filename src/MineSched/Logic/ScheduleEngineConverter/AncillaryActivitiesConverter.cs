@@ -168,9 +168,9 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 // Groups are taken in chunks of SplitByObjectCount. For example, 7 groups with a
                 // count of 3 give chunks of 3, 3 and 1. A count of 0 would never advance i, so the
                 // loop would not end.
-                for (int i = 0; i < groups.Length; i += (int)scenarioActivity.SplitByObjectCount)
+                for (int i = 0; i < groups.Length; i += scenarioActivity.SplitByObjectCount)
                 {
-                    string[] split = groups.Skip(i).Take((int)scenarioActivity.SplitByObjectCount).ToArray();
+                    string[] split = groups.Skip(i).Take(scenarioActivity.SplitByObjectCount).ToArray();
 
                     // remove those with Zero volume
                     split = split.Select((groupName) => new

@@ -17,7 +17,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
         {
             foreach (StockpileDefinition sDef in FilterHelper.Filter(this.ScheduleDefinition.Stockpiles.Where(p => p.Active), filter))
             {
-                yield return new Tuple<IMaterialHolder, StockpileSetup>((IMaterialHolder)sDef, stockpileLookup[sDef]);
+                yield return new Tuple<IMaterialHolder, StockpileSetup>(sDef, stockpileLookup[sDef]);
             }
         }
 

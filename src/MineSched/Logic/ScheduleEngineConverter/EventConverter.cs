@@ -326,7 +326,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 
         Precedence IEventConverterView.GetEvent(HasDateOrEvent dateOrEvent, INamedObject defaultLocation)
         {
-            return When((IHasDateOrEvent)dateOrEvent, defaultLocation);
+            return When(dateOrEvent, defaultLocation);
         }
     }
 }

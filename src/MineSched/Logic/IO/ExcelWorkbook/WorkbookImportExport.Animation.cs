@@ -539,7 +539,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             values[7] = SetColorValue((d.Activity != null && d.Activity.Type != ActivityType.Mining) ? d.DisplayColour : (Color?)null);
 
             // note that if the animation is solid, we export this as a polygon with effectively zero thickness
-            values[8] = miningActivity ? string.Empty : (d.Style == ActivityAnimationDefinition.DisplayStyle.Line ? SetDecimalValue(d.LineThickness) : (object)0.01);
+            values[8] = miningActivity ? string.Empty : (d.Style == ActivityAnimationDefinition.DisplayStyle.Line ? SetDecimalValue(d.LineThickness) : 0.01);
 
             bool lineStyle = !miningActivity && (d.Style == ActivityAnimationDefinition.DisplayStyle.Line);
             // The sheet holds transparency as a fraction and the model as a percent: 40 percent is

@@ -156,7 +156,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
         {
             foreach (var user in GetAllCalendarUsers(schedule))
             {
-                var name = MakeHolidayCalendarName(((INamedObject)user).Name);
+                var name = MakeHolidayCalendarName(user.Name);
                 // The name check is skipped when the calendar is already in the dictionary, so
                 // each combined calendar is written only once.
                 if (name != string.Empty && !calendarsWritten.ContainsKey(name))

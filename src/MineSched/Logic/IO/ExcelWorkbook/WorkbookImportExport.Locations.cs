@@ -48,7 +48,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     if (!locationsReadIn.Any(m => m == schedule.Locations[i]))
                     {
                         imageCanvasLocation = schedule.Locations[i].CanvasLocation;
-                        imageToUse = schedule.Locations[i].Image as Image;
+                        imageToUse = schedule.Locations[i].Image;
                         imageColorToUse = schedule.Locations[i].ImageColor;
                         schedule.Locations.RemoveAt(i);
                         deletedCount += 1;

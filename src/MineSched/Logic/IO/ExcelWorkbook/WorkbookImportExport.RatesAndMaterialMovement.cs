@@ -437,7 +437,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     r.SourceLocationWildcard = FilterHelper.WildcardToFilter<INamedObject>(sourceLocationLookupKey, FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
                     r.MaterialClassesWildcard = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyWildcard, schedule.MaterialClassesLookup, true);
 
-                    r.DestinationLocation = schedule.FindObjectsMatching(destinationLocationLookupKey).FirstOrDefault() as IMaterialHolder;
+                    r.DestinationLocation = schedule.FindObjectsMatching(destinationLocationLookupKey).FirstOrDefault();
 
                     // When the destination name matches no existing object, the type column
                     // decides what is found or created. An empty type or an unknown type falls
@@ -525,7 +525,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
                     // The 6.1 layout has no destination type column, so a name that matches
                     // nothing leaves the destination null.
-                    r.DestinationLocation = schedule.FindObjectsMatching(destinationLocationLookupKey).FirstOrDefault() as IMaterialHolder;
+                    r.DestinationLocation = schedule.FindObjectsMatching(destinationLocationLookupKey).FirstOrDefault();
 
                     r.RatioOrPriority = GetDecimalValue(values[4], 1);
                     r.DateOrEvent = GetDateOrEventValue(values[5]);

@@ -112,19 +112,19 @@ namespace MineSched.Logic.Outputs.CustomReports
             if (column.MaterialMovement == CustomReportMaterialMovement.Removed)
             {
                 var an = new NonCumulativeGroupedValueAggregator<TKey>(keyTransformer);
-                ret = an as AddAndSubtractGroupedValueAggregator<TKey>;
+                ret = an;
                 an.SetFilter((gk, m) => DecideHowToIncludeRow(codeGroupAndColumn, location, m.SourceLocation, m, gk));
             }
             else if (column.MaterialMovement == CustomReportMaterialMovement.Added)
             {
                 var sn = new NonCumulativeGroupedValueAggregator<TKey>(keyTransformer);
-                ret = sn as AddAndSubtractGroupedValueAggregator<TKey>;
+                ret = sn;
                 sn.SetFilter((gk, m) => DecideHowToIncludeRow(codeGroupAndColumn, location, m.DestinationLocation, m, gk));
             }
             else if (column.MaterialMovement == CustomReportMaterialMovement.Delta)
             {
                 var delta = new CumulativeGroupedValueAggregator<TKey>(groupKeysFunc, keyTransformer);
-                ret = delta as AddAndSubtractGroupedValueAggregator<TKey>;
+                ret = delta;
                 delta.SetFilter((gk, m) =>
                     {
                         // The resource and material checks run first, so a row that fails them is

@@ -81,7 +81,7 @@ namespace MineSched.Logic.Outputs.CustomReports
 		{
 			// Group work has no bench or material, so it takes elevation 0 and a fresh
 			// MaterialClass. It matches only keys built the same way.
-			return new[] { new Tuple<Period, Location, string, double, MaterialClass>( work.Period, (Location) work.Location, work.Group, 0, new MaterialClass() ) };
+			return new[] { new Tuple<Period, Location, string, double, MaterialClass>( work.Period, work.Location, work.Group, 0, new MaterialClass() ) };
 		}
 
 		public Period GetPeriod(Tuple<Period, Location, string, double, MaterialClass> key)

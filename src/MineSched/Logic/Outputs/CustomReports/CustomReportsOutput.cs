@@ -258,13 +258,13 @@ namespace MineSched.Logic.Outputs.CustomReports
                 {
                     if (mov.TotalVolume.IsAboveZero)
                     {
-                        key = Tuple.Create(mov.Period, (Location)mov.SourceLocation, mov.SourceBlock.Group, mov.SourceBlock.ZCentre);
+                        key = Tuple.Create(mov.Period, mov.SourceLocation, mov.SourceBlock.Group, mov.SourceBlock.ZCentre);
                         data.Add(key);
                     }
                 }
                 if (mov.DestinationLocation is FillLocation && mov.DestinationBlock != null)
                 {
-                    key = Tuple.Create(mov.Period, (Location)mov.DestinationLocation, mov.DestinationBlock.Group, mov.DestinationBlock.ZCentre);
+                    key = Tuple.Create(mov.Period, mov.DestinationLocation, mov.DestinationBlock.Group, mov.DestinationBlock.ZCentre);
                     data.Add(key);
                 }
             }

@@ -45,12 +45,12 @@ namespace MineSched.Logic.Outputs.CustomReports
         {
             // Location-level work has no polygon or bench, so it falls under the fixed polygon "1"
             // at bench 0.
-            return new[] { new Tuple<Period, Location, string, double>(work.Period, (Location)work.Location, "1", 0) };
+            return new[] { new Tuple<Period, Location, string, double>(work.Period, work.Location, "1", 0) };
         }
 
         public IEnumerable<Tuple<Period, Location, string, double>> GetKeysForWork(GroupAncillaryActivityWork work)
         {
-            return new[] { new Tuple<Period, Location, string, double>(work.Period, (Location)work.Location, work.Group, 0) };
+            return new[] { new Tuple<Period, Location, string, double>(work.Period, work.Location, work.Group, 0) };
         }
 
         public Period GetPeriod(Tuple<Period, Location, string, double> key)

@@ -25,19 +25,19 @@ namespace MineSched.Logic.Outputs.CustomReports
             // A movement yields one key for each non-null end, so it can feed two location rows in
             // its period. It yields none when both ends are null.
             if (movement.SourceLocation != null)
-                yield return new Tuple<Period, Location>(movement.Period, (Location)movement.SourceLocation);
+                yield return new Tuple<Period, Location>(movement.Period, movement.SourceLocation);
             if (movement.DestinationLocation != null)
-                yield return new Tuple<Period, Location>(movement.Period, (Location)movement.DestinationLocation);
+                yield return new Tuple<Period, Location>(movement.Period, movement.DestinationLocation);
         }
 
         public IEnumerable<Tuple<Period, Location>> GetKeysForWork(LocationAncillaryActivityWork work)
         {
-            return new[] { new Tuple<Period, Location>(work.Period, (Location)work.Location) };
+            return new[] { new Tuple<Period, Location>(work.Period, work.Location) };
         }
 
         public IEnumerable<Tuple<Period, Location>> GetKeysForWork(GroupAncillaryActivityWork work)
         {
-            return new[] { new Tuple<Period, Location>(work.Period, (Location)work.Location) };
+            return new[] { new Tuple<Period, Location>(work.Period, work.Location) };
         }
 
         public Period GetPeriod(Tuple<Period, Location> key)

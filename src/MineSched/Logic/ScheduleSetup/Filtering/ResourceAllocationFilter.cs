@@ -101,7 +101,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
             Dictionary<LocationDefinition, bool> allocated = GetAllocatedLocations();
 
             IEnumerable<LocationDefinition> unallocated = schedule.MiningLocations.Except(allocated.Keys);
-            Dictionary<LocationDefinition, bool> toReturn = unallocated.ToDictionary(loc => (LocationDefinition)loc,
+            Dictionary<LocationDefinition, bool> toReturn = unallocated.ToDictionary(loc => loc,
                                                                                      loc => true);
             return toReturn;
         }
@@ -128,7 +128,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
             Dictionary<Heading, bool> allocated = GetAllocatedHeadings(schedule);
 
             IEnumerable<Heading> unallocated = this.schedule.DevelopmentSetup.Design.Headings.Except(allocated.Keys);
-            Dictionary<Heading, bool> toReturn = unallocated.ToDictionary(h => (Heading)h, h => true);
+            Dictionary<Heading, bool> toReturn = unallocated.ToDictionary(h => h, h => true);
             return toReturn;
         }
 
