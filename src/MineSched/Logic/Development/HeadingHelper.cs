@@ -110,36 +110,36 @@ namespace MineSched.Logic.Development
         public static PointOnCentreline GetClosestPoint(this KeyValuePair<Heading, Maths.LineSegmentList> pair, Vector3 point)
         {
             var points = pair.Value.Points;
-            var point2 = points[0];
-            var distanceSquared = (point2 - point).LengthSquared;
+            var closestPoint = points[0];
+            var distanceSquared = (closestPoint - point).LengthSquared;
             // Starts at 0, so the first point of the polyline is the baseline even when no segment
             // is closer.
-            var num = 0;
-            foreach (var item in pair.Value.StartIndexes)
+            var segmentIndex = 0;
+            foreach (var startIndex in pair.Value.StartIndexes)
             {
-                var num2 = item + 1;
-                var from = new Segment(points[item], points[num2]);
+                var endIndex = startIndex + 1;
+                var from = new Segment(points[startIndex], points[endIndex]);
                 var segmentResult = new SegmentResult(from, Segment.Distance(from, point));
-                if (num < 0 || segmentResult.DistanceSquared < distanceSquared)
+                if (segmentIndex < 0 || segmentResult.DistanceSquared < distanceSquared)
                 {
                     distanceSquared = segmentResult.DistanceSquared;
-                    point2 = segmentResult.PointOnSegment;
-                    num = item;
+                    closestPoint = segmentResult.PointOnSegment;
+                    segmentIndex = startIndex;
                 }
             }
             // Length along is the length up to the segment start plus the offset into the segment.
-            var num3 = DistanceHelpers.GetLengthAlong(pair.Key, 0, num);
+            var lengthAlong = DistanceHelpers.GetLengthAlong(pair.Key, 0, segmentIndex);
             var centreline = pair.Key.Centreline;
-            var vector3 = centreline[num];
-            var vector4 = pair.Key.Centreline[num + 1];
-            num3 += (point2 - vector3).Length;
+            var segmentStart = centreline[segmentIndex];
+            var segmentEnd = pair.Key.Centreline[segmentIndex + 1];
+            lengthAlong += (closestPoint - segmentStart).Length;
             // The reported index moves to the segment end when the point is nearer to it than to
             // the start.
-            if ((point2 - vector4).LengthSquared < (point2 - vector3).LengthSquared)
+            if ((closestPoint - segmentEnd).LengthSquared < (closestPoint - segmentStart).LengthSquared)
             {
-                num++;
+                segmentIndex++;
             }
-            return GetPointOnCentreline(pair.Key, point2, num3, num);
+            return GetPointOnCentreline(pair.Key, closestPoint, lengthAlong, segmentIndex);
         }
 
         public static bool IsStartingAtPoint(this Heading heading, Vector3 startPoint, Smidgen smidgen = null)
@@ -194,28 +194,28 @@ namespace MineSched.Logic.Development
         private static PointOnCentreline GetClosestPoint(this Heading heading, Func<Segment, SegmentResult> distanceFunction)
         {
             var point = heading.Centreline[0];
-            var num = double.PositiveInfinity;
+            var closestDistanceSquared = double.PositiveInfinity;
             var segmentIndex = -1;
-            var num2 = 0.0;
-            var num3 = 0.0;
+            var lengthSoFar = 0.0;
+            var lengthAlong = 0.0;
             for (var i = 1; i < heading.Centreline.Points.Length; i++)
             {
                 var from = new Segment(heading.Centreline.Points[i - 1], heading.Centreline.Points[i]);
                 var segmentResult = distanceFunction(from);
-                if (segmentIndex < 0 || segmentResult.DistanceSquared < num)
+                if (segmentIndex < 0 || segmentResult.DistanceSquared < closestDistanceSquared)
                 {
-                    num = segmentResult.DistanceSquared;
+                    closestDistanceSquared = segmentResult.DistanceSquared;
                     point = segmentResult.PointOnSegment;
                     // Fraction 0.5 or less snaps to the segment start index, otherwise to its end.
                     segmentIndex = ((!(segmentResult.FractionAlongSegment <= 0.5)) ? i : (i - 1));
-                    num3 = num2 + (point - heading.Centreline.Points[i - 1]).Length;
+                    lengthAlong = lengthSoFar + (point - heading.Centreline.Points[i - 1]).Length;
                 }
                 // Running length of the segments so far; for segments of 3 and 4, a point 1 into
                 // the second gives 3 + 1 = 4.
-                num2 += from.Length;
+                lengthSoFar += from.Length;
             }
 
-            return GetPointOnCentreline(heading, point, num3, segmentIndex);
+            return GetPointOnCentreline(heading, point, lengthAlong, segmentIndex);
         }
 
         private static PointOnCentreline GetPointOnCentreline(Heading heading, Vector3 point, double lengthAlong, int closestIndex)
