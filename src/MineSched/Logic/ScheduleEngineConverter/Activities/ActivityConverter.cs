@@ -555,9 +555,9 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 			{
 				if (ancillaryActivitiesOnLocation.ProductionPrecedences != null)
 				{
-					foreach (MiningLocationSetup item in GetProductionLocationsPreceding(ancillaryActivitiesOnLocation.MiningLocation))
+					foreach (MiningLocationSetup precedingLocation in GetProductionLocationsPreceding(ancillaryActivitiesOnLocation.MiningLocation))
 					{
-						AddCompletelyFinishedPrecedence(item, ancillaryActivitiesOnLocation.ProductionPrecedences, ancillaryActivitiesOnLocation);
+						AddCompletelyFinishedPrecedence(precedingLocation, ancillaryActivitiesOnLocation.ProductionPrecedences, ancillaryActivitiesOnLocation);
 					}
 				}
 			}
@@ -565,9 +565,9 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 			{
 				if (miningActivitiesOnLocation.ProductionPrecedences != null)
 				{
-					foreach (MiningLocationSetup item2 in GetProductionLocationsPreceding(miningActivitiesOnLocation.MiningLocation))
+					foreach (MiningLocationSetup precedingLocation in GetProductionLocationsPreceding(miningActivitiesOnLocation.MiningLocation))
 					{
-						AddCompletelyFinishedPrecedence(item2, miningActivitiesOnLocation.ProductionPrecedences, miningActivitiesOnLocation);
+						AddCompletelyFinishedPrecedence(precedingLocation, miningActivitiesOnLocation.ProductionPrecedences, miningActivitiesOnLocation);
 					}
 				}
 			}
@@ -815,11 +815,11 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 		public void ChangeRate(ResourceSetup resource, WorkBasedTaskCategorySetup activityType, MiningLocationSetup location, double quantity, Precedence when)
 		{
 			ActivityOnLocation activity = GetAncillaryActivityOnLocation(location, activityType);
-			AncillaryTaskSetup[] array = activity.Splitting.Match((NotSplit s) => new AncillaryTaskSetup[1]
+			AncillaryTaskSetup[] tasks = activity.Splitting.Match((NotSplit s) => new AncillaryTaskSetup[1]
 			{
 				s.Task
 			}, (SplitByQuantity s) => s.Tasks.ToArray(), (SplitByPolygon s) => s.Tasks.ToArray());
-			foreach (AncillaryTaskSetup task in array)
+			foreach (AncillaryTaskSetup task in tasks)
 			{
 				resource.ChangeRate(task, quantity, when);
 			}

@@ -72,10 +72,10 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
                     var hitProdRules = new Dictionary<MiningRateRule, bool>();
                     foreach (MiningResource item in FilterHelper.Filter(schedule.MiningResources, resourceFilter))
                     {
-                        foreach (MiningRateRule item2 in
+                        foreach (MiningRateRule rr in
                             MiningResourceHelper.GetProductionRateRulesLooselyMatching(schedule, item))
                         {
-                            hitProdRules[item2] = true;
+                            hitProdRules[rr] = true;
                         }
                     }
                     foreach (MiningRateRule rule in hitProdRules.Keys)
