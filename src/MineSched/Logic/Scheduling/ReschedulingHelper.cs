@@ -108,43 +108,43 @@ namespace MineSched.Logic.Scheduling
 		{
 			// Groups are matched by position after being sorted by date, so the positions on
 			// both sides line up.
-			IGrouping<LabelledDateTime, FixedDate<T>>[] enumerable = (from p in previous
+			IGrouping<LabelledDateTime, FixedDate<T>>[] previousGroups = (from p in previous
 																	  where p.Date < LabelledDateTime.MaxValue
 																	  group p by p.Date).OrderBy(g => g.Key.DateTime).ToArray();
 			// Items whose date is LabelledDateTime.MaxValue are dropped on both sides and so can
 			// never cause a change.
-			IGrouping<LabelledDateTime, FixedDate<T>>[] enumerable2 = (from p in current
+			IGrouping<LabelledDateTime, FixedDate<T>>[] currentGroups = (from p in current
 																	   where p.Date < LabelledDateTime.MaxValue
 																	   group p by p.Date).OrderBy(g => g.Key.DateTime).ToArray();
-			for (int i = 0; i < Math.Max(enumerable.Length, enumerable2.Length); i++)
+			for (int i = 0; i < Math.Max(previousGroups.Length, currentGroups.Length); i++)
 			{
-				if (i >= enumerable.Length)
+				if (i >= previousGroups.Length)
 				{
 					// The current side has more date groups, so the first extra group's date is
 					// where the difference begins.
-					return enumerable2[i].Key;
+					return currentGroups[i].Key;
 				}
-				if (i >= enumerable2.Length)
+				if (i >= currentGroups.Length)
 				{
 					// The previous side had a date group that no longer exists, so that date is
 					// where the difference begins.
-					return enumerable[i].Key;
+					return previousGroups[i].Key;
 				}
-				if (enumerable2[i].Key != enumerable[i].Key)
+				if (currentGroups[i].Key != previousGroups[i].Key)
 				{
 					// The same position holds different dates, so the earlier of the two is the
 					// first date affected.
-					return ReschedulingHelper.Min(enumerable2[i].Key, enumerable[i].Key);
+					return ReschedulingHelper.Min(currentGroups[i].Key, previousGroups[i].Key);
 				}
-				LabelledDateTime key = enumerable2[i].Key;
+				LabelledDateTime key = currentGroups[i].Key;
 				// Only the keys are used, as sets. Whether two items count as equal is decided by
 				// the supplied comparer, which is built from the hash function and member checks
 				// passed to SequenceByDate.
-				IDictionary<T, bool> dictionary = enumerable[i].Select<FixedDate<T>, T>((FixedDate<T> elem) => elem.Base).SafeToDictionary<T>(true, comparer);
-				IDictionary<T, bool> dictionary2 = enumerable2[i].Select<FixedDate<T>, T>((FixedDate<T> elem) => elem.Base).SafeToDictionary<T>(true, comparer);
+				IDictionary<T, bool> previousItems = previousGroups[i].Select<FixedDate<T>, T>((FixedDate<T> elem) => elem.Base).SafeToDictionary<T>(true, comparer);
+				IDictionary<T, bool> currentItems = currentGroups[i].Select<FixedDate<T>, T>((FixedDate<T> elem) => elem.Base).SafeToDictionary<T>(true, comparer);
 				// Equal counts plus containment in both directions means the two groups hold the
 				// same items for this date, so the loop moves on to the next date.
-				if (dictionary.Count != dictionary2.Count || !dictionary.All<KeyValuePair<T, bool>>((KeyValuePair<T, bool> prevItem) => dictionary2.ContainsKey(prevItem.Key)) || !dictionary2.All<KeyValuePair<T, bool>>((KeyValuePair<T, bool> curItem) => dictionary.ContainsKey(curItem.Key)))
+				if (previousItems.Count != currentItems.Count || !previousItems.All<KeyValuePair<T, bool>>((KeyValuePair<T, bool> prevItem) => currentItems.ContainsKey(prevItem.Key)) || !currentItems.All<KeyValuePair<T, bool>>((KeyValuePair<T, bool> curItem) => previousItems.ContainsKey(curItem.Key)))
 				{
 					return key;
 				}
