@@ -55,7 +55,7 @@ namespace MineSched.Logic.Outputs
 		}
 		private bool CreateConsolidatedBlocksForLocation(Location location)
 		{
-            var flag = false;
+            var createdAny = false;
             // Subsets are matched to the location by name, using the scenario's name comparer.
             BlockSubset[] subsets = (from subset in (this.results.LocationTable.BlockSubsets) where Scenario.NameComparer.Equals(subset.ContainingLocation.Name, location.Name) select subset).ToArray<BlockSubset>();
             // If a block appears in more than one subset, the last subset seen owns it.
@@ -109,10 +109,10 @@ namespace MineSched.Logic.Outputs
                 {
                     // Returns true if any subset produced at least one mesh; cancelling keeps the
                     // result gathered so far.
-                    flag = (this.CreateConsolidatedBlocks(pair.Key, pair.Value, location) ? true : flag);
+                    createdAny = (this.CreateConsolidatedBlocks(pair.Key, pair.Value, location) ? true : createdAny);
                 }
 			}
-			return flag;
+			return createdAny;
 		}
         private bool CreateConsolidatedBlocks(BlockSubset subset, double[] volumeWorkedOnInEachPeriod, Location location)
         {

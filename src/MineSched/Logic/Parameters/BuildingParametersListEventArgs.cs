@@ -73,12 +73,12 @@ namespace MineSched.Logic.Parameters
         public bool IsColumnSorted(string columnName)
         {
             // Unknown columns count as unsorted.
-            bool flag = false;
+            bool sorted = false;
             if (_ParametersSortOptionsMap.ContainsKey(columnName))
             {
-                flag = _ParametersSortOptionsMap[columnName];
+                sorted = _ParametersSortOptionsMap[columnName];
             }
-            return flag;
+            return sorted;
         }
 
         /// <summary>

@@ -113,10 +113,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 
                 string filename = FileTools.GetAbsolutePath(scenarioPath, csvFilename);
 
-                using (var text = new StreamReader(filename, Encoding.UTF8))
+                using (var reader = new StreamReader(filename, Encoding.UTF8))
                 {
                     // iterate strings
-                    foreach (string[] row in CSVTools.LoadCSVAsEnumerable(text).Skip(1))
+                    foreach (string[] row in CSVTools.LoadCSVAsEnumerable(reader).Skip(1))
                     {
                         // Missing trailing columns read as empty; the first row is skipped as a
                         // header.

@@ -146,10 +146,10 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             if (user is ProcessDefinition) return user.Calendars.Where(c => c.Active && c.Type == type);
 
             // use the all to find all the global ones
-            var all2 = all.Where(c => c.Global && c.Active && c.Type == type);
+            var globalCalendars = all.Where(c => c.Global && c.Active && c.Type == type);
             var allUser = user.Calendars.Where(c => c.Active && c.Type == type);
             // Distinct stops a global calendar that the user also lists from being written twice.
-            return all2.Concat(allUser).Distinct();
+            return globalCalendars.Concat(allUser).Distinct();
         }
 
         private void WriteCombinedHolidayCalendars(ScheduleDefinition schedule, SpreadsheetGear.IRange range, IDictionary<string, bool> calendarsWritten)
