@@ -115,8 +115,7 @@ namespace MineSched.Logic.Development
 
         private static Dictionary<Heading, Chunk[]> GetChunksByHeading(IEnumerable<Chunk> chunks)
         {
-            var chunksByHeading = chunks.GroupBy(c => c.Heading).ToDictionary(i => i.Key, i => i.ToArray());
-            return chunksByHeading;
+            return chunks.GroupBy(c => c.Heading).ToDictionary(i => i.Key, i => i.ToArray());
         }
 
         private static Chunk GetChunkEndingOn(this IEnumerable<Chunk> chunks, double distance)

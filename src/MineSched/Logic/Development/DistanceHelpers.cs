@@ -217,8 +217,7 @@ namespace MineSched.Logic.Development
 
         public static IList<ThreeDVector> CreateExtraPointsOnDistances(IPointsArray points, double[] extraDistances)
         {
-            var result = CreateExtraPointsOnDistances(points.Positions, extraDistances, (v, i) => v, (v, i) => v);
-            return result;
+            return CreateExtraPointsOnDistances(points.Positions, extraDistances, (v, i) => v, (v, i) => v);
         }
 
         //Merges the points passed in with points that were created every few meters along the line. This is a lot easier when doing work on a PointsArray then on a vector3[] hence the reason for 2 fucntions

@@ -105,8 +105,7 @@ namespace MineSched.Logic.GeoData
       // The report is read from the seam grid folder under this fixed name, not from the results
       // folder given to the script.
       string materialsReportFile = Path.Combine(gridModelRef.SeamGridFolder.GetAbsolutePath(scenario.WorkingDirectory), "msi_gridmodel_summary.csv"); //this will not change unless you change the root function in the legacy code. At that point will want to change the results filename.
-      var data = ReadGridModelVolTonReport(materialsReportFile, scenario.ScheduleDefinition);
-      return data;
+      return ReadGridModelVolTonReport(materialsReportFile, scenario.ScheduleDefinition);
     }
 
     public static IEnumerable<SeamSequenceDefinition> ReadGridSeamSequenceFile(string filename)

@@ -376,8 +376,7 @@ namespace MineSched.Logic.Haulage
             IDictionary<Vector3, string> vectorWithSegmentName)
         {
             var centreline = new Centreline(vectors);
-            var haulCentreline = new HaulCentreline(centreline, speeds, vectorWithSegmentName);
-            return haulCentreline;
+            return new HaulCentreline(centreline, speeds, vectorWithSegmentName);
         }
 
         /// <summary>

@@ -552,8 +552,7 @@ namespace MineSched.Logic.Haulage
 
                 var calculator = new HaulageCalculator(list, new HaulRouteHelper(scenario));
 
-                CalculatedHaul[] hauls = CalculateHaulDistances(calculator.BlocksHauled, calculator, progress).ToArray();
-                return hauls;
+                return CalculateHaulDistances(calculator.BlocksHauled, calculator, progress).ToArray();
             }
             else
             {

@@ -462,8 +462,7 @@ namespace MineSched.Logic.Haulage
         private HaulLineCollection CreateUniqueHaulCollection(Scenario scenario, string name, HaulLineCollection.Types collectionType)
         {
             string uniqueName = ScheduleDefinition.GetUniqueName(scenario.ScheduleDefinition.HaulLineCollections, name);
-            var collection = new HaulLineCollection(uniqueName, collectionType);
-            return collection;
+            return new HaulLineCollection(uniqueName, collectionType);
         }
 
         /// <summary>

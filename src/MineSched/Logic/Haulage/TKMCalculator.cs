@@ -260,8 +260,7 @@ namespace MineSched.Logic.Haulage
         internal static double CalculateTKM(double metres, double mass)
         {
             // Example: 2,500 m with 400 t gives 2.5 km times 400, which is 1,000 TKM.
-            var tkm = (metres / 1000.0 * mass);
-            return tkm;
+            return metres / 1000.0 * mass;
         }
     }
 
@@ -280,14 +279,12 @@ namespace MineSched.Logic.Haulage
 
         public static string GetGroupingKey(this MaterialByPeriodClassLocation block)
         {
-            var key = GetGroupingKey(block.Period, block.Location, block.MaterialClass);
-            return key;
+            return GetGroupingKey(block.Period, block.Location, block.MaterialClass);
         }
 
         public static string GetGroupingKey(this CalculatedHaul haul )
         {
-            var key = GetGroupingKey(haul.Period.Number, haul.Source.Location.Name, haul.MaterialClass);
-            return key;
+            return GetGroupingKey(haul.Period.Number, haul.Source.Location.Name, haul.MaterialClass);
         }
 
         public static string GetGroupingElevKey(int period, string location, string material, string group, string elevation )
@@ -297,22 +294,19 @@ namespace MineSched.Logic.Haulage
 
         public static string GetGroupingElevKey(this MaterialByPeriodClassLocationBenchGroupResource block)
         {
-            var key = GetGroupingElevKey(block.Period, block.Location, block.MaterialClass, block.Group, block.Bench);
-            return key;
+            return GetGroupingElevKey(block.Period, block.Location, block.MaterialClass, block.Group, block.Bench);
         }
 
         public static string GetGroupingElevKey(this CalculatedHaul haul)
         {
             // The bench key for a haul is its path's first point Z written with three decimals, so
             // it matches a block only when the block's Bench text is formatted the same way.
-            var key = GetGroupingElevKey(haul.Period.Number, haul.Source.Location.Name, haul.MaterialClass, haul.Source.Group, haul.HaulCycle.CombinedFullPath.FirstPoint.Z.ToString("f3"));
-            return key;
+            return GetGroupingElevKey(haul.Period.Number, haul.Source.Location.Name, haul.MaterialClass, haul.Source.Group, haul.HaulCycle.CombinedFullPath.FirstPoint.Z.ToString("f3"));
         }
 
         public static string GetGroupingBlockKey( this CalculatedHaul haul)
         {
-            var key = String.Format("{0},{1},{2},{3}", haul.Period.Number, haul.Source.Location.Name, haul.MaterialClass, haul.Source.Number);
-            return key;
+            return String.Format("{0},{1},{2},{3}", haul.Period.Number, haul.Source.Location.Name, haul.MaterialClass, haul.Source.Number);
         }
 
         public static string GetRoutePointKey(this CalculatedHaul haul, int index)
@@ -322,8 +316,7 @@ namespace MineSched.Logic.Haulage
 
         public static string GetFullGroupingKey(this CalculatedHaul haul)
         {
-            var key = String.Format("{0},{1},{2},{3},{4},{5},{6}", haul.Route.Name, haul.Period.Number, haul.MaterialClass, haul.Source.Location.Name, haul.Source.Number, haul.Destination.Location.Name, haul.Destination.Number);
-            return key;
+            return String.Format("{0},{1},{2},{3},{4},{5},{6}", haul.Route.Name, haul.Period.Number, haul.MaterialClass, haul.Source.Location.Name, haul.Source.Number, haul.Destination.Location.Name, haul.Destination.Number);
         }
     }
 } 

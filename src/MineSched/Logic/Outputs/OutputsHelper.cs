@@ -587,8 +587,7 @@ namespace MineSched.Logic.Outputs
 			string csvName = Path.GetFileNameWithoutExtension(csvFilename) + ".csv";
 
 			// Just incase the report output folder has a /, but the file doesn't. (and vice versa)
-            string absCSVFilename = FileTools.GetAbsolutePath(reportOutput, csvName);
-            return absCSVFilename;
+            return FileTools.GetAbsolutePath(reportOutput, csvName);
         }
 
         public static void CreateExcelTemplate(string csvFilename, string templateFilename, string reportDateTimeFormat, int headingRowCount)
@@ -1445,8 +1444,7 @@ namespace MineSched.Logic.Outputs
             Dictionary<string, bool> columnInTable = new Dictionary<string, bool>();
             // Returns one entry per progress row, including headings that are filtered out or not
             // in the design.
-            var progressInfos = progressTable.Rows.Cast<DataRow>().Select(r => GetDevelopmentProgressInfoFromRow(scenario, r, columnInTable)).ToList();
-            return progressInfos;
+            return progressTable.Rows.Cast<DataRow>().Select(r => GetDevelopmentProgressInfoFromRow(scenario, r, columnInTable)).ToList();
         }
 
         /// <summary>

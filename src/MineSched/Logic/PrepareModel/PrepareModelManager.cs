@@ -611,23 +611,20 @@ namespace MineSched.Logic.PrepareModel
                                                    Heading heading)
     {
       var pmPath = Path.Combine(resultsPath, "Model");
-      var fn = Path.Combine(pmPath, string.Format("msi_model_{0}_1.str", FileTools.MakeSafeFilename(heading.Name)));
-      return fn;
+      return Path.Combine(pmPath, string.Format("msi_model_{0}_1.str", FileTools.MakeSafeFilename(heading.Name)));
     }
 
     internal static string GetModelFilename(string resultsPath,
                                                    LocationDefinition location)
     {
       var pmPath = Path.Combine(resultsPath, "Model");
-      var fn = Path.Combine(pmPath, string.Format("msi_model_{0}_1.str", FileTools.MakeSafeFilename(location.Name)));
-      return fn;
+      return Path.Combine(pmPath, string.Format("msi_model_{0}_1.str", FileTools.MakeSafeFilename(location.Name)));
     }
 
     internal static string GetModelSummaryFilename(string resultsPath, LocationDefinition location)
     {
       var pmPath = Path.Combine(resultsPath, "Model");
-      var fn = Path.Combine(pmPath, string.Format("material_summary_{0}.csv", FileTools.MakeSafeFilename(location.Name)));
-      return fn;
+      return Path.Combine(pmPath, string.Format("material_summary_{0}.csv", FileTools.MakeSafeFilename(location.Name)));
     }
 
     internal static string GetModelDetailedFilename(string resultsPath,

@@ -83,8 +83,7 @@ namespace MineSched.Logic.ScheduleDefinitionHelpers
 
             // GroupBy keys keep first-seen order and one key per distinct value, so the array
             // length is 1 only when every item agrees; an empty Items gives an empty array.
-            U[] allValues = queried.Select(g => g.Key).ToArray();
-            return allValues;
+            return queried.Select(g => g.Key).ToArray();
         }
 
         public void GetError(ErrorInfo info)

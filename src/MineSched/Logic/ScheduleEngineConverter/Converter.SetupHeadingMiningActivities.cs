@@ -125,15 +125,13 @@ namespace MineSched.Logic.ScheduleEngineConverter
         SS.Precedence WhenLengthReached(dm.Heading heading, double length)
         {
             var headingPiece = GetEngineHeading(heading);
-            var precedence = WhenLengthReached(headingPiece, length);
-            return precedence;
+            return WhenLengthReached(headingPiece, length);
         }
 
         HeadingTaskPiece GetEngineHeading(dm.Heading heading)
         {
             var location = headingLookup[heading];
-            var headingPiece = headingTasks[location];
-            return headingPiece;
+            return headingTasks[location];
         }
 
         SS.Precedence WhenLengthReached(HeadingTaskPiece heading, double length)
@@ -157,8 +155,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 return heading.Task.WhenFinished;
             }
 
-            var x = ss.WhenQuantityReached(heading.Task, MHelp.Quantity.FromAggregate(length, StandardMeasure.Length), ss.AllMaterials);
-            return x;
+            return ss.WhenQuantityReached(heading.Task, MHelp.Quantity.FromAggregate(length, StandardMeasure.Length), ss.AllMaterials);
         }
 
         void SetupFinishDatesForTrackedTasks()

@@ -70,8 +70,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 // A zero or negative delay adds nothing.
                 if (delay.TotalSeconds > 0)
                 {
-                    Precedence del = ss.AndAfter(lastEvent, delay);
-                    return del;
+                    return ss.AndAfter(lastEvent, delay);
                 }
                 return lastEvent;
             }

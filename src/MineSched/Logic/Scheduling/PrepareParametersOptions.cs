@@ -24,8 +24,7 @@ namespace MineSched.Logic.Scheduling
         public PrepareParametersOptions Clone()
         {
             // A shallow copy is enough because every field is a bool.
-            PrepareParametersOptions newInstance = (PrepareParametersOptions)MemberwiseClone();
-            return newInstance;
+            return (PrepareParametersOptions)MemberwiseClone();
         }
     }
 }

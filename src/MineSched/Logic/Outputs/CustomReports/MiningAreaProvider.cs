@@ -266,8 +266,7 @@ namespace MineSched.Logic.Outputs.CustomReports
             // Periods are matched by number only; when several periods share a number, the first
             // one the dictionary enumerates wins.
             KeyValuePair<Period,MiningAreaCache>[] matchingPeroid = areaByPeriod.Where(pair => pair.Key.Number == periodNumber).ToArray();
-            var areaCache = matchingPeroid.Select(pair => pair.Value).FirstOrDefault();
-            return areaCache;
+            return matchingPeroid.Select(pair => pair.Value).FirstOrDefault();
         }
 
         static bool GetGroupAndElevationForSubset(ConsolidatedMesh item, out string groupName, out double elevation)
@@ -371,8 +370,7 @@ namespace MineSched.Logic.Outputs.CustomReports
             var blockYDim = block.YSize;
             // Worked example: a 10 by 20 block that is 0.25 mined in the period gives 10 * 20 *
             // 0.25 = 50 units of area.
-            double blockArea = blockYDim*blockXDim*fractionMined;
-            return blockArea;
+            return blockYDim*blockXDim*fractionMined;
         }
 
         #endregion

@@ -675,8 +675,7 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 				double sumOfAmounts = tasks.Select((Tuple<MineSched.Results.Helpers.Material.Quantity, AncillaryTaskSetup> t) => t.Item1.Value).Sum();
 				double amountRequired = sumOfAmounts * fraction;
 				double sumOfAmountsSoFar = 0.0;
-				Tuple<MineSched.Results.Helpers.Material.Quantity, AncillaryTaskSetup>[] array = tasks;
-				foreach (Tuple<MineSched.Results.Helpers.Material.Quantity, AncillaryTaskSetup> tuple in array)
+				foreach (Tuple<MineSched.Results.Helpers.Material.Quantity, AncillaryTaskSetup> tuple in tasks)
 				{
 					double newSum = sumOfAmountsSoFar + tuple.Item1.Value;
 					if (newSum >= amountRequired)

@@ -128,8 +128,7 @@ namespace MineSched.Logic.ScheduleSetup.Filtering
             Dictionary<Heading, bool> allocated = GetAllocatedHeadings(schedule);
 
             IEnumerable<Heading> unallocated = this.schedule.DevelopmentSetup.Design.Headings.Except(allocated.Keys);
-            Dictionary<Heading, bool> toReturn = unallocated.ToDictionary(h => h, h => true);
-            return toReturn;
+            return unallocated.ToDictionary(h => h, h => true);
         }
 
         private Dictionary<Heading, bool> GetAllocatedHeadings(ScheduleDefinition schedule)
