@@ -1283,9 +1283,9 @@ namespace MineSched.Logic.Development
                     predecessorSequenceNodes[pred] = true;
             }
 
-            // Despite the name, this holds the selected nodes by name; a named successor that is
+            // This holds the selected nodes by name; a named successor that is
             // selected marks its wildcard-matched predecessor, if it is not already selected.
-            var predecessorSequenceNodesByNames = seqArr.SafeToDictionary(sequenceNode => sequenceNode.Name);
+            var successorSequenceNodesByNames = seqArr.SafeToDictionary(sequenceNode => sequenceNode.Name);
             var nameToSequenceNode = setup.Design.ScheduleItems.OfType<ISequenceNode>().SafeToDictionary(sequenceNode => sequenceNode.Name);
             foreach (var precedence in precedences.Where(p => p.Active))
             {
@@ -1300,8 +1300,8 @@ namespace MineSched.Logic.Development
                         
                         foreach (var matchingPrecedence in matchingPrecedences)
                         {
-                            if (matchingPrecedence.MatchingSuccessorNamesList.Any(s => predecessorSequenceNodesByNames.ContainsKey(s)))
-                                if (!predecessorSequenceNodesByNames.ContainsKey(matchingPrecedence.PredecessorName))
+                            if (matchingPrecedence.MatchingSuccessorNamesList.Any(s => successorSequenceNodesByNames.ContainsKey(s)))
+                                if (!successorSequenceNodesByNames.ContainsKey(matchingPrecedence.PredecessorName))
                                 {
                                     //other successors already specify the preceding precedence
                                     predecessorSequenceNodes[nameToSequenceNode[matchingPrecedence.PredecessorName]] = true;

@@ -171,9 +171,9 @@ namespace MineSched.Logic.Haulage
                 // assumed to share one period; numbers are 1-based against the period table.
                 int periodNumber = hauls.First().Period.Number;
                 var period = scenario.ResultsReader.PeriodTable.Periods[periodNumber - 1];
-                // Despite the name this is the period length in hours, e.g. a 30-day period gives
+                // The period length in hours, e.g. a 30-day period gives
                 // 720.
-                double periodSecondsForTruckHours = (period.EndDate - period.StartDate).TotalSeconds / 3600.0;
+                double periodHoursForTruckHours = (period.EndDate - period.StartDate).TotalSeconds / 3600.0;
                 foreach (var haul in hauls)
                 {
                     var massPerLoad = (haul.Truck != null) ? (double)haul.Truck.MassPerLoad : 0.0;
@@ -191,7 +191,7 @@ namespace MineSched.Logic.Haulage
 
                         totalTruckHours += truckHoursForHaul;
                         var workingFraction = (haul.Truck != null) ? haul.Truck.WorkingFraction : 0.0;
-                        var trucksForPeriod = periodSecondsForTruckHours *
+                        var trucksForPeriod = periodHoursForTruckHours *
                                               (workingFraction);
                         // Trucks are truck hours over the hours one truck works in the period;
                         // with 720 h and a working fraction of 0.8, 25 truck hours give about

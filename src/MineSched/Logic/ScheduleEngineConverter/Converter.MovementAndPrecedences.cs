@@ -402,10 +402,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
 			{
 				return;
 			}
-			// The name says "any", but WhenAll waits for every predecessor precedence of the
+			// WhenAll waits for every predecessor precedence of the
 			// mining category before the delay starts. A non-mining location predecessor has no
 			// entry under the mining key, so the precedence is skipped above.
-			Precedence miningPredicateWhenAnyComplete = ss.WhenAll(predecessor[miningTaskCategory]).AndAfter(TimeSpan.FromDays(delayDays));
+			Precedence miningPredicateWhenAllComplete = ss.WhenAll(predecessor[miningTaskCategory]).AndAfter(TimeSpan.FromDays(delayDays));
 
 			if (scenarioSuccessorAsLocation != null)
 			{
@@ -414,7 +414,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 				for(int i = 0; i < miningTasks.Length; i++)
 				{
 					TaskSetup task = miningTasks[i];
-					task.AddPredecessor(miningPredicateWhenAnyComplete);
+					task.AddPredecessor(miningPredicateWhenAllComplete);
 					if (scenarioPredecessorAsLocation != null)
 					{
 						// One record is added per mining task, so a location with several tasks
@@ -424,7 +424,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 					}
 					else if (scenarioPredecessorAsHeading != null)
 					{
-						developmentPrecedencesCreated.Add(Tuple.Create(miningPredicateWhenAnyComplete,
+						developmentPrecedencesCreated.Add(Tuple.Create(miningPredicateWhenAllComplete,
 							productionLocationLookup[scenarioSuccessorAsLocation]));
 					}
 					else
@@ -445,12 +445,12 @@ namespace MineSched.Logic.ScheduleEngineConverter
 					HeadingTaskPiece headingPiece = GetEngineHeading(scenarioSuccessorAsHeading);
 					Precedence headingTaskWhenLengthReached = WhenLengthReached(headingPiece, secondaryDistanceAlong);
 					ss.AddStopStart(headingPiece.Task, headingTaskWhenLengthReached,
-						miningPredicateWhenAnyComplete);
+						miningPredicateWhenAllComplete);
 				}
 				else
 				{
 					TaskSetup headingTask = GetEngineHeading((Heading)scenarioSuccessor).Task;
-					headingTask.AddPredecessor(miningPredicateWhenAnyComplete);
+					headingTask.AddPredecessor(miningPredicateWhenAllComplete);
 				}
 			}
 		}
