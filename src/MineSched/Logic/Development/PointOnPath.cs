@@ -81,39 +81,39 @@ namespace MineSched.Logic.Development
                 var forwardLeftNormalised = forwardLeft.Normalised();
                 var forwardRightNormalised = forwardRight.Normalised();
 
-                var result2 = new PointOnPath();
-                result2.Position = b;
+                var mitrePoint = new PointOnPath();
+                mitrePoint.Position = b;
                 // Forward bisects the two segment directions, so a profile at a bend sits on the
                 // mitre plane.
-                result2.Forward = (forwardLeftNormalised + forwardRightNormalised).Normalised();
+                mitrePoint.Forward = (forwardLeftNormalised + forwardRightNormalised).Normalised();
 
-                if (HeadingHelper.IsShaft(result2.Forward))
+                if (HeadingHelper.IsShaft(mitrePoint.Forward))
                 {
                     // For near-vertical paths, Z cannot define up, so up is taken against the X
                     // axis.
-                    result2.Up = Vector3.Cross(result2.Forward, new Vector3(1, 0, 0));
+                    mitrePoint.Up = Vector3.Cross(mitrePoint.Forward, new Vector3(1, 0, 0));
                 }
                 else
                 {
                     // Inclines above 5 degrees tilt up to stay square to forward; flatter ones
                     // keep true vertical.
-                    if (Math.Abs(result2.Forward.InclineDegrees) > 5)
+                    if (Math.Abs(mitrePoint.Forward.InclineDegrees) > 5)
                     {
-                        var up = (Vector3.Cross(result2.Forward, new Vector3(0, 0, 1)).Normalised());
-                        result2.Up = (Vector3.Cross(up, result2.Forward)).Normalised();
+                        var up = (Vector3.Cross(mitrePoint.Forward, new Vector3(0, 0, 1)).Normalised());
+                        mitrePoint.Up = (Vector3.Cross(up, mitrePoint.Forward)).Normalised();
                     }
                     else
                     {
-                        result2.Up = new Vector3(0, 0, 1);
+                        mitrePoint.Up = new Vector3(0, 0, 1);
                     }
                 }
 
-                result2.Right = Vector3.Cross(result2.Forward, result2.Up).Normalised();
+                mitrePoint.Right = Vector3.Cross(mitrePoint.Forward, mitrePoint.Up).Normalised();
 
                 // The profile stretches at a bend: an angle of 90 degrees between the segments
                 // gives 1/sin(45°), about 1.414.
-                result2.MitreFactor = 1 / Math.Sin(MathsExtensions.ToRadians(angle) / 2);
-                return result2;
+                mitrePoint.MitreFactor = 1 / Math.Sin(MathsExtensions.ToRadians(angle) / 2);
+                return mitrePoint;
             }
         }
 

@@ -328,10 +328,10 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 else
                 {
                     // With no chunks left, every piece collapses to zero length.
-                    foreach (var x in GetPieces(keyValuePair.Value))
+                    foreach (var piece in GetPieces(keyValuePair.Value))
                     {
-                        x.Start = 0d;
-                        x.End = 0d;
+                        piece.Start = 0d;
+                        piece.End = 0d;
                     }
                 }
             }

@@ -774,8 +774,8 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 			{
 				List<string> polygonNames = piece.PolygonNames;
 				ISubsetOfBlocks[] groups = polygonNames.Select((string name) => view.GetMiningSubset(activityOnLocation.MiningLocation).WithGroup(name)).ToArray();
-				string name2 = activityOnLocation.Name + " on (" + string.Join(",", piece.PolygonNames) + ")";
-				AncillaryTaskSetup task = activityOnLocation.EngineActivityType.AddPolygonAncillaryTask(name2, activityOnLocation.MiningLocation, groups, UndefinedMaterialClass, piece.Quantity);
+				string taskName = activityOnLocation.Name + " on (" + string.Join(",", piece.PolygonNames) + ")";
+				AncillaryTaskSetup task = activityOnLocation.EngineActivityType.AddPolygonAncillaryTask(taskName, activityOnLocation.MiningLocation, groups, UndefinedMaterialClass, piece.Quantity);
 				// Each piece may not start before the schedule start plus the split's DelayBefore.
 				task.AddPredecessor(view.ScheduleStart.AndAfter(split.DelayBefore));
 				piece.Task = task;
