@@ -182,14 +182,14 @@ namespace MineSched.Logic.Outputs.CustomReports
                         var locationFilter = group.Columns[0].ProductionStockpileAndFillLocationFilter;
                         var pLocLookup = new HashSet<SpatialLocation>(results.LocationTable.ProductionLocations.Where(l => locationFilter.AcceptItem(l.Name)));
                         var fLocLookup = new HashSet<SpatialLocation>(results.LocationTable.FillLocations.Where(l => locationFilter.AcceptItem(l.Name)));
-                        var keys = GetBenchMiningKeys(results, pLocLookup);
-                        var keys2 = GetBenchFillKeys(results, fLocLookup);
+                        var miningKeys = GetBenchMiningKeys(results, pLocLookup);
+                        var fillKeys = GetBenchFillKeys(results, fLocLookup);
                         // Mining keys come before fill keys, so within one group's data the
                         // production benches precede the fill benches.
-                        var keys3 = new List<Tuple<Period, Location, string, double, MaterialClass>>();
-                        keys3.AddRange(keys);
-                        keys3.AddRange(keys2);
-                        gLocations.Add(new KeyValuePair<CustomReportCodeGroup, BenchReportGrouping>(group, new BenchReportGrouping(keys3, group)));
+                        var benchKeys = new List<Tuple<Period, Location, string, double, MaterialClass>>();
+                        benchKeys.AddRange(miningKeys);
+                        benchKeys.AddRange(fillKeys);
+                        gLocations.Add(new KeyValuePair<CustomReportCodeGroup, BenchReportGrouping>(group, new BenchReportGrouping(benchKeys, group)));
                     }
 
                     // Every code group is written with the same number of grouping levels, the

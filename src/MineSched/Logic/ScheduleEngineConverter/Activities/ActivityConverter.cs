@@ -209,9 +209,9 @@ namespace MineSched.Logic.ScheduleEngineConverter.Activities
 			{
 				if (miningActivitiesOnLocation.SplitsOnSameLocationPrecedences != null)
 				{
-					MiningOnLocation secondary2 = miningActivitiesOnLocation;
-					Union2<MiningOnLocation, ActivityOnLocation> primary2 = GetActivityOnLocation(secondary2.MiningLocation, secondary2.SplitsOnSameLocationPrecedences.Activity);
-					SetupSplitsOnSameLocationPrecedences(primary2, secondary2.SplitsOnSameLocationPrecedences.Fraction, secondary2);
+					MiningOnLocation secondary = miningActivitiesOnLocation;
+					Union2<MiningOnLocation, ActivityOnLocation> primary = GetActivityOnLocation(secondary.MiningLocation, secondary.SplitsOnSameLocationPrecedences.Activity);
+					SetupSplitsOnSameLocationPrecedences(primary, secondary.SplitsOnSameLocationPrecedences.Fraction, secondary);
 				}
 			}
 		}
