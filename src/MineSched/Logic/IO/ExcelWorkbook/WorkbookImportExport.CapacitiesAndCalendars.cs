@@ -470,7 +470,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     r.Capacity = NumberFormatHelper.ToDecimal(distancePerRound, 3);
                     r.ProductionUnit = rateToHeadingParamData[rateForThisResourceCapacityRule].SingleRoundUnit.ToUpper();
 
-                    if (r.ProductionUnit == "") // MS-14620
+                    if (r.ProductionUnit == "")
                     {
                         r.ProductionUnit = "LENGTH";
                     }
