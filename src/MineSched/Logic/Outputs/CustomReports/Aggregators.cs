@@ -286,23 +286,22 @@ namespace MineSched.Logic.Outputs.CustomReports
             public bool IncludeLocation(Location location)
             {
                 bool isIncluded;
-                var l = location;
                 // A null location is never included, and it is never put into the cache.
-                if (ReferenceEquals(l, null))
+                if (ReferenceEquals(location, null))
                 {
                     return false;
                 }
                 // The result for each location is cached for the life of this object. If a filter
                 // changes after the first lookup, the cached answer does not change with it.
-                if (!includedLocations.TryGetValue(l, out isIncluded))
+                if (!includedLocations.TryGetValue(location, out isIncluded))
                 {
-                    var isDevelopment = l is DevelopmentLocation;
+                    var isDevelopment = location is DevelopmentLocation;
                     // A development location is checked only against the development filters. Any
                     // other location is checked against the production, stockpile and fill
                     // filters. In both cases the column filter and the code group's global filter
                     // must both accept the location's name.
-                    isIncluded = ((!isDevelopment && l != null && column.ProductionStockpileAndFillLocationFilter.AcceptItem(l.Name) && codeGroup.GlobalProductionStockpileAndFillLocationFilter.AcceptItem(l.Name)) || (isDevelopment && column.DevelopmentLocationFilter.AcceptItem(l.Name) && codeGroup.GlobalDevelopmentLocationFilter.AcceptItem(l.Name)));
-                    includedLocations[l] = isIncluded;
+                    isIncluded = ((!isDevelopment && location != null && column.ProductionStockpileAndFillLocationFilter.AcceptItem(location.Name) && codeGroup.GlobalProductionStockpileAndFillLocationFilter.AcceptItem(location.Name)) || (isDevelopment && column.DevelopmentLocationFilter.AcceptItem(location.Name) && codeGroup.GlobalDevelopmentLocationFilter.AcceptItem(location.Name)));
+                    includedLocations[location] = isIncluded;
                 }
                 return isIncluded;
             }
@@ -310,17 +309,16 @@ namespace MineSched.Logic.Outputs.CustomReports
             public bool IncludeResource(Resource resource)
             {
                 bool isIncluded;
-                var r = resource;
                 // The null case returns before the cache lookup, because a Dictionary cannot take
                 // a null key.
                 if (ReferenceEquals(resource, null))
                 {
                     return includeNullResource;
                 }
-                if (!includedResources.TryGetValue(r, out isIncluded))
+                if (!includedResources.TryGetValue(resource, out isIncluded))
                 {
                     isIncluded = column.Resources.AcceptItem(resource.Name);
-                    includedResources[r] = isIncluded;
+                    includedResources[resource] = isIncluded;
                 }
                 return isIncluded;
             }
