@@ -93,7 +93,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
             public decimal GetShorteningAtStart(Heading heading)
             {
                 // Note that this is only the value for block type standard
-                return (decimal)(double)converter.GetEngineHeading(heading).Start;
+                return (decimal)converter.GetEngineHeading(heading).Start;
             }
         }
 

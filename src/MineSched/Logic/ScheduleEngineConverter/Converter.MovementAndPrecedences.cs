@@ -573,7 +573,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
 				ratioOrPriority,
 				classes,
 				haulageRoute,
-				events.When(when, (INamedObject)source.Item1)
+				events.When(when, source.Item1)
 				));
 			GetMiningLocations(sourceFilter).ForEach(source => ss.SetMaterialMovement(source.Item2,
 				destination,
