@@ -40,30 +40,29 @@ namespace MineSched.PublishResults.StandardReports
                     // production detailed
                     progress.SubTask = "Production detailed";
                     // Cancellation is checked before each group, so files already written stay on
-                    // disk and later files are not written. The cast assumes progress also
-                    // implements ICancellationToken; if it does not, this line throws.
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    // disk and later files are not written.
+                    if (progress.Cancelling) { return; }
                     var productionDetailed = new CSV.ProductionDetailedCSV(this.results, culture);
                     productionDetailed.WriteNoResources(fileSystem, PrefixFilename("production_detailed.csv", productionPrefix), 1, endPeriod);
                     productionDetailed.WriteWithResources(fileSystem, PrefixFilename("production_detailed_resources.csv", productionPrefix), 1, endPeriod);
 
                     // production summary
                     progress.SubTask = "Production summary";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var productionSummary = new CSV.ProductionSummaryCSV(this.results, culture);
                     productionSummary.WriteNoResources(fileSystem, PrefixFilename("production_summary.csv", productionPrefix), 1, endPeriod);
                     productionSummary.WriteWithResources(fileSystem, PrefixFilename("production_summary_resources.csv", productionPrefix), 1, endPeriod);
 
                     // development detailed
                     progress.SubTask = "Development detailed";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var developmentDetailed = new CSV.DevelopmentDetailedCSV(this.results, culture);
                     developmentDetailed.WriteNoResources(fileSystem, PrefixFilename("development_detailed.csv", developmentPrefix), 1, endPeriod);
                     developmentDetailed.WriteWithResources(fileSystem, PrefixFilename("development_detailed_resources.csv", developmentPrefix), 1, endPeriod);
 
                     // development summary
                     progress.SubTask = "Development summary";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var developmentSummary = new CSV.DevelopmentSummaryCSV(this.results, culture);
                     developmentSummary.WriteNoResources(fileSystem, PrefixFilename("development_summary.csv", developmentPrefix), 1, endPeriod);
                     developmentSummary.WriteWithResources(fileSystem, PrefixFilename("development_summary_resources.csv", developmentPrefix), 1, endPeriod);
@@ -76,28 +75,28 @@ namespace MineSched.PublishResults.StandardReports
 
                     // material movement
                     progress.SubTask = "Material movement";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var materialMovement = new CSV.MaterialMovementCSV(this.results, culture);
                     materialMovement.WriteNoResources(fileSystem, PrefixFilename("material_movement.csv", materialMovementPrefix), 1, endPeriod);
                     // Both detailed writes check for cancellation separately because each can take
                     // a while.
                     var materialMovementDetailed = new CSV.MaterialMovementDetailedCSV(this.results, culture);
                     progress.SubTask = "Material movement detailed";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     materialMovementDetailed.WriteNoResources(fileSystem, PrefixFilename("material_movement_detailed.csv", materialMovementPrefix), 1, endPeriod);
                     progress.SubTask = "Material movement detailed resources";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     materialMovementDetailed.WriteWithResources(fileSystem, PrefixFilename("material_movement_detailed_resources.csv", materialMovementPrefix), 1, endPeriod);
                     progress.SubTask = "Added material";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var materialAdded = new CSV.MaterialAddedCSV(this.results, culture);
                     materialAdded.WriteAddedMaterial(fileSystem, PrefixFilename("added_material.csv", materialMovementPrefix), 1, endPeriod);
                     progress.SubTask = "Removed material";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var materialRemoved = new CSV.MaterialRemovedCSV(this.results, culture);
                     materialRemoved.WriteRemovedMaterial(fileSystem, PrefixFilename("removed_material.csv", materialMovementPrefix), 1, endPeriod);
                     progress.SubTask = "Material balances";
-                    if ((progress as Util.MineSchedTasks.ICancellationToken).Cancelling) { return; }
+                    if (progress.Cancelling) { return; }
                     var materialBalances = new CSV.MaterialBalancesCSV(this.results, culture);
                     materialBalances.WriteBalances(fileSystem, PrefixFilename("material_balances.csv", materialMovementPrefix), 1, endPeriod);
                 }
