@@ -41,7 +41,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         public void WriteNoResources(ISimpleFileSystem fileSystem, string path, int periodFrom, int periodTo)
         {
             using (var ftw = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
-                CSVTools.SaveCSV(ftw, GetMaterialMovementRows(periodFrom, periodTo), (IProgressFeedback)null);
+                CSVTools.SaveCSV(ftw, GetMaterialMovementRows(periodFrom, periodTo), null);
         }
 
         private string[] GetMaterialMovementRowTitles()

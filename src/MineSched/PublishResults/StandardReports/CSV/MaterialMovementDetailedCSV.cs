@@ -372,7 +372,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             // location falls back to the origin.
             Vector3 sourceCentre = GetCentre(movementRow.SourceBlock) ?? GetCentre(movementRow.SourceLocation) ?? new Vector3(0.0, 0.0, 0.0);
             // A movement with no block is written as block 0.
-            values[index++] = (movementRow.SourceBlock == null ? 0 : (int)movementRow.SourceBlock.Number).ToString(formatProvider);
+            values[index++] = (movementRow.SourceBlock == null ? 0 : movementRow.SourceBlock.Number).ToString(formatProvider);
             values[index++] = sourceCentre.Y.ToString("0.###", formatProvider);
             values[index++] = sourceCentre.X.ToString("0.###", formatProvider);
             values[index++] = sourceCentre.Z.ToString("0.###", formatProvider);
@@ -385,7 +385,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             // The destination uses the same fallback order as the source: block centre, then
             // stockpile, then origin.
             Vector3 destCentre = GetCentre(movementRow.DestinationBlock) ?? GetCentre(movementRow.DestinationLocation) ?? new Vector3(0.0, 0.0, 0.0);
-            values[index++] = (movementRow.DestinationBlock == null ? 0 : (int)movementRow.DestinationBlock.Number).ToString(formatProvider);
+            values[index++] = (movementRow.DestinationBlock == null ? 0 : movementRow.DestinationBlock.Number).ToString(formatProvider);
             values[index++] = destCentre.Y.ToString("0.###", formatProvider);
             values[index++] = destCentre.X.ToString("0.###", formatProvider);
             values[index++] = destCentre.Z.ToString("0.###", formatProvider);

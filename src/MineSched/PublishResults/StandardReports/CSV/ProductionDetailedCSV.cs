@@ -40,7 +40,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         {
             using (var writer = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
             {
-                CSVTools.SaveCSV(writer, GetProductionDetailedRows(periodFrom, periodTo), (IProgressFeedback)null);
+                CSVTools.SaveCSV(writer, GetProductionDetailedRows(periodFrom, periodTo), null);
             }
         }
 
@@ -48,7 +48,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         {
             using (var writer = fileSystem.GetTextWriter(path, TextWriterMode.Create, Encoding.UTF8))
             {
-                CSVTools.SaveCSV(writer, GetProductionDetailedResourcesRows(periodFrom, periodTo), (IProgressFeedback)null);
+                CSVTools.SaveCSV(writer, GetProductionDetailedResourcesRows(periodFrom, periodTo), null);
             }
         }
 

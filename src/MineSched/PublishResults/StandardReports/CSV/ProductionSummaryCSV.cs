@@ -263,9 +263,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
 
             foreach (var row in resumedMining)
             {
-                // Every production location that is a movement source is treated as a mining
-                // location here.
-                miningLocations.Add((MiningLocation)row.ProductionLocation);
+                miningLocations.Add(row.ProductionLocation);
                 resources.Add(row.Resource);
                 // The keys are unique, because each query groups on this same key.
                 miningWork[getMiningKey(row.Period.Number, row.ProductionLocation, row.Resource)] = row.Material;
