@@ -28,9 +28,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
 
         public override string GetAssociatedStringFilename()
         {
-            // The direct cast throws InvalidCastException if the results location is not a
-            // SpatialLocation.
-            var resultMethod = ((SpatialLocation)ResultsMiningLocation).Description.MiningMethod;
+            var resultMethod = ResultsMiningLocation.Description.MiningMethod;
 
             if (resultMethod is BenchPolygonsMiningMethod)
                 return (resultMethod as BenchPolygonsMiningMethod).StringFilename;

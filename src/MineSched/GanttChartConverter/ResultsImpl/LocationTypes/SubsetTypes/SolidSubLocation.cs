@@ -45,11 +45,9 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
         public override IEnumerable<MaterialMovement> GetMaterialMovementFrom()
         {
             // Movements match by source location and by subset legacy name, not subset identity.
-            // Any movement from this location whose source block is not a Block makes the cast
-            // throw.
             return Reader.MaterialMovementTable.MaterialMovement.Where(
                 p => p.SourceLocation == ResultsMiningLocation &&
-                     ((Block)p.SourceBlock).Subset.LegacyName == ResultsBlockSubset.LegacyName);
+                     p.SourceBlock.Subset.LegacyName == ResultsBlockSubset.LegacyName);
         }
     }
 }
