@@ -38,14 +38,14 @@ namespace MineSched.Results.Helpers
 		{
 			// The cast requires MaterialMoved to be an ImmutableCombinedQuantity at runtime;
 			// otherwise it throws.
-			get { return (ImmutableCombinedQuantity)TotalContainer.MaterialMoved; }
+			get { return TotalContainer.MaterialMoved; }
 		}
 		/// <summary>
 		/// returns combined quantity of all materialmovement before swell adjustment
 		/// </summary>
 		public ImmutableCombinedQuantity TotalNoSwell
 		{
-			get { return (ImmutableCombinedQuantity)TotalContainer.MaterialMovedBeforeSwell; }
+			get { return TotalContainer.MaterialMovedBeforeSwell; }
 		}
 		public MaterialMovementContainer TotalContainer
 		{
@@ -111,7 +111,7 @@ namespace MineSched.Results.Helpers
 		public ImmutableCombinedQuantity GetSubtotalWithSwell( TGroupKey groupKey )
 		{
 			var container = GetMovementContainer( groupKey );
-			return (ImmutableCombinedQuantity)container.MaterialMoved;
+			return container.MaterialMoved;
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace MineSched.Results.Helpers
 		public ImmutableCombinedQuantity GetSubtotalNoSwell( TGroupKey groupKey )
 		{
 			var container = GetMovementContainer( groupKey );
-			return (ImmutableCombinedQuantity)container.MaterialMovedBeforeSwell;
+			return container.MaterialMovedBeforeSwell;
 		}
 
 		/// <summary>
