@@ -1121,8 +1121,7 @@ namespace MineSched.GanttChartConverter.GanttChartConverterImpl
 				taskNamePrefix = string.Format("{0}_", activityType.Name);
 			}
 
-			string locationTaskName = string.Format("{0}{1}{2}", taskNamePrefix, location.Name, taskNameSuffix);
-			return locationTaskName;
+			return string.Format("{0}{1}{2}", taskNamePrefix, location.Name, taskNameSuffix);
 		}
 
 		#endregion

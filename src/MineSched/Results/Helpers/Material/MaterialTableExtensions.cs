@@ -22,8 +22,7 @@ namespace MineSched.Results.Helpers.Material
         {
             // Names match ignoring case under the current culture. Two classes whose names differ
             // only by case make ToDictionary throw ArgumentException.
-            var dict = family.MaterialClasses.ToDictionary(mc => mc.Name, StringComparer.CurrentCultureIgnoreCase);
-            return dict;
+            return family.MaterialClasses.ToDictionary(mc => mc.Name, StringComparer.CurrentCultureIgnoreCase);
         }
 
         public static MaterialClassSubset MaterialSubset(this IMaterialTableReader family, IEnumerable<MaterialClass> materials)

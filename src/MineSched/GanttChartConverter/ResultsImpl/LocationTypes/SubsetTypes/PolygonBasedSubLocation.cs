@@ -46,8 +46,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
 
         public override string GetTextFieldData(string fieldName)
         {
-            string textField = this.GetTextField(fieldName);
-            return textField;
+            return this.GetTextField(fieldName);
         }
 
         private string GetTextField(string fieldName)
@@ -56,8 +55,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
             // With no associated file every field reads as an empty string.
             if (!String.IsNullOrEmpty(filename))
             {
-                string textField = this.StringFileCache.GetDescriptionFieldValue(filename, this.ResultsBlockSubset.LegacyName, fieldName);
-                return textField;
+                return this.StringFileCache.GetDescriptionFieldValue(filename, this.ResultsBlockSubset.LegacyName, fieldName);
             }
             return String.Empty;
         } 
