@@ -58,24 +58,22 @@ namespace MineSched.PublishResults.CustomReports.Aggregators
 
         public override void Add(TGroupKey groupKey, MaterialMovement movement)
         {
-            var k = groupKey;
-
             // A row can be both added with swell and subtracted without swell; other enum values
             // are ignored.
-            switch (IncludeRowPredicate(k ,movement))
+            switch (IncludeRowPredicate(groupKey ,movement))
             {
                 case HowToIncludeRow.AddWithSwell:
-                    addedWithSwellByKey.Add(k, movement);
+                    addedWithSwellByKey.Add(groupKey, movement);
                     break;
                 case HowToIncludeRow.AddNoSwell:
-                    addedNoSwellByKey.Add(k, movement);
+                    addedNoSwellByKey.Add(groupKey, movement);
                     break;
                 case HowToIncludeRow.AddWithSwellAndRemoveNoSwell:
-                    addedWithSwellByKey.Add(k, movement);
-                    subtractedNoSwellByKey.Add(k, movement);
+                    addedWithSwellByKey.Add(groupKey, movement);
+                    subtractedNoSwellByKey.Add(groupKey, movement);
                     break;
                 case HowToIncludeRow.RemoveNoSwell:
-                    subtractedNoSwellByKey.Add(k, movement);
+                    subtractedNoSwellByKey.Add(groupKey, movement);
                     break;
             }
         }
@@ -100,20 +98,18 @@ namespace MineSched.PublishResults.CustomReports.Aggregators
 
         public void Add(TGroupKey groupKey, Results.Types.ActivityTypes.AncillaryActivityTypes.LocationAncillaryActivityWork work)
         {
-            var k = groupKey;
             // Location work has no group, so the predicate receives null for that argument.
-            if (IncludeRowPredicate(k, work.Activity, work.Location, null, work.Resource))
+            if (IncludeRowPredicate(groupKey, work.Activity, work.Location, null, work.Resource))
             {
-                Add(k, work.WorkCompleted);
+                Add(groupKey, work.WorkCompleted);
             }
         }
 
         public void Add(TGroupKey groupKey, Results.Types.ActivityTypes.AncillaryActivityTypes.GroupAncillaryActivityWork work)
         {
-            var k = groupKey;
-            if (IncludeRowPredicate(k, work.AncillaryActivity, work.Location, work.Group, work.Resource))
+            if (IncludeRowPredicate(groupKey, work.AncillaryActivity, work.Location, work.Group, work.Resource))
             {
-                Add(k, work.WorkCompleted);
+                Add(groupKey, work.WorkCompleted);
             }
         }
 
@@ -178,10 +174,9 @@ namespace MineSched.PublishResults.CustomReports.Aggregators
 
         public override void Add(TGroupKey groupKey, MaterialMovement movement)
         {
-            var k = groupKey;
-            if (IncludeRowPredicate(k, movement))
+            if (IncludeRowPredicate(groupKey, movement))
             {
-                grouped.Add(k, movement);
+                grouped.Add(groupKey, movement);
             }
         }
 
