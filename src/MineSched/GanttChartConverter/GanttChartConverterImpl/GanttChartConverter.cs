@@ -1460,7 +1460,7 @@ namespace MineSched.GanttChartConverter.GanttChartConverterImpl
 						// A successor that starts before its predecessor ends is accepted only
 						// inside the date tolerance. Any larger overlap aborts the conversion and
 						// reports both task names and dates.
-						if (intevalTooSmall && !AreDatesWithinOneSecond(t1, t2))
+						if (intevalTooSmall && !AreDatesWithinOneMinute(t1, t2))
 						{
 							// Throw an exception that contains the predecessor + successor task nodes to help the user find their culprits
 							throw new IncompatibleDatesForPrecedenceException(primary.Name, taskGanttChart.Name, t2, t1);
@@ -1482,11 +1482,11 @@ namespace MineSched.GanttChartConverter.GanttChartConverterImpl
 		}
 
 		/// <summary>
-		/// Dates are treated as equal when they differ by at most one minute in either direction,
-		/// despite the method name. For example, 10:00:00 and 10:00:59 count as equal, but 10:00:00
+		/// Dates are treated as equal when they differ by at most one minute in either direction.
+		/// For example, 10:00:00 and 10:00:59 count as equal, but 10:00:00
 		/// and 10:01:30 do not.
 		/// </summary>
-		private static bool AreDatesWithinOneSecond(DateTime date1, DateTime date2)
+		private static bool AreDatesWithinOneMinute(DateTime date1, DateTime date2)
 		{
 			if (date1 != date2)
 			{
@@ -1505,7 +1505,7 @@ namespace MineSched.GanttChartConverter.GanttChartConverterImpl
 		/// Date checks are skipped when resources are created and any resource works in shifts,
 		/// because resource calendars can legitimately move task dates away from the schedule
 		/// dates. Otherwise every listed task must match its stored start and end within the
-		/// tolerance of AreDatesWithinOneSecond, or conversion stops with
+		/// tolerance of AreDatesWithinOneMinute, or conversion stops with
 		/// DatesCorruptedDuringConversionException.
 		/// </summary>
 		private void CheckDateIntegrity(ConverterContext context, IEnumerable<KeyValuePair<ConverterContext.TaskKey, ITask>> tasks)
@@ -1520,7 +1520,7 @@ namespace MineSched.GanttChartConverter.GanttChartConverterImpl
 				var taskKey = kvp.Key;
 				var taskGanttChart = kvp.Value;
 
-				if (!AreDatesWithinOneSecond(taskGanttChart.EndDate, context.EndDates[taskKey]))
+				if (!AreDatesWithinOneMinute(taskGanttChart.EndDate, context.EndDates[taskKey]))
 				{
 					throw new DatesCorruptedDuringConversionException(
 						taskGanttChart.Name,
@@ -1529,7 +1529,7 @@ namespace MineSched.GanttChartConverter.GanttChartConverterImpl
 						"End date corrupted for task '{0}'", taskGanttChart.Name);
 				}
 
-				if (!AreDatesWithinOneSecond(taskGanttChart.StartDate, context.StartDates[taskKey]))
+				if (!AreDatesWithinOneMinute(taskGanttChart.StartDate, context.StartDates[taskKey]))
 				{
 					throw new DatesCorruptedDuringConversionException(
 						taskGanttChart.Name,
