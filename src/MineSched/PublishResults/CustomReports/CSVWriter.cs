@@ -285,7 +285,7 @@ namespace MineSched.PublishResults.CustomReports
                 // by the same GapAfter values.
                 rowIndex += data.FirstGroupColumn.GapAfter;
 
-                var hasEmptyLine = options.AllowEmptyPeriods;
+                var shouldWriteRow = options.AllowEmptyPeriods;
 
                 foreach (var column in data.Columns)
                 {
@@ -296,16 +296,16 @@ namespace MineSched.PublishResults.CustomReports
                     if (!options.AllowEmptyPeriods && rowIndex > 0 && !string.IsNullOrEmpty(cell) && !(column is FixedDataByKey<TKey>) &&
                         !(column is LastBlockByKey<TKey>))
                     {
-                        hasEmptyLine = true;  // not blank, so have something in it
+                        shouldWriteRow = true;  // not blank, so have something in it
                     }
 
                     row[rowIndex++] = cell;
                     rowIndex += column.GapAfter;
                 }
 
-                // Despite its name, hasEmptyLine is true when the period should be written: always
+                // shouldWriteRow is true when the period should be written: always
                 // when empty periods are allowed, otherwise only once a data cell is non-empty.
-                if (hasEmptyLine)
+                if (shouldWriteRow)
                 {
                     yield return row;
                 }
