@@ -6,7 +6,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
     using MineSched.GanttChartConverter.ResultsImpl.Utilities;
     using MineSched.GanttChartConverter.Schedule;
     using MineSched.Results.Tables;
-    using ResultsActivityDateRanges = MineSched.Results.Types.ActivityTypes;
+    using ResultsActivityTypes = MineSched.Results.Types.ActivityTypes;
     using ResultsLocationTypes = MineSched.Results.Types.LocationTypes;
 
     /// <summary>
@@ -17,7 +17,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
         private readonly ResultsLocationTypes.SubsetTypes.BlockSubset resultBlockSubset;
 
         public SubLocationActivityWithBlockSubset(IScheduleResultsReader reader,
-                                                   ResultsActivityDateRanges.ActivityType resultActivityType,
+                                                   ResultsActivityTypes.ActivityType resultActivityType,
                                                    ResultsLocationTypes.SubsetTypes.BlockSubset resultBlockSubset,
                                                    ResultsLocationTypes.MiningLocation resultMiningLocation, GanttChartStringFileCache stringFileCache, ActivityUnitNames defaultUnitNames)
             : base(reader, resultActivityType, resultMiningLocation, stringFileCache, defaultUnitNames)
@@ -25,9 +25,9 @@ namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
             this.resultBlockSubset = resultBlockSubset;
         }
 
-        public override ResultsActivityDateRanges.ActivityDateRange GetDateRange()
+        public override ResultsActivityTypes.ActivityDateRange GetDateRange()
         {
-            ResultsActivityDateRanges.ActivityDateRange result;
+            ResultsActivityTypes.ActivityDateRange result;
 
             // Bench sub-locations match date ranges by elevation; any other sub-location is
             // treated as a group.
@@ -38,7 +38,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
                 // The first matching bench date range wins; null when none matches, which
                 // StartDate and EndDate turn into the last period end.
                 result =
-                Reader.ActivityTable.ActivityDateRanges.OfType<ResultsActivityDateRanges.BenchActivityDateRange>().FirstOrDefault(
+                Reader.ActivityTable.ActivityDateRanges.OfType<ResultsActivityTypes.BenchActivityDateRange>().FirstOrDefault(
                     ad =>
                     ad.Activity == this.ResultActivityType && ad.Location == this.ResultMiningLocation
                     && ad.Bench == benchSubLocation.ZElevation);
@@ -47,7 +47,7 @@ namespace MineSched.GanttChartConverter.ResultsImpl.ActivityTypes
             {
                 // Groups are matched by the subset's legacy name, not its current name.
                 result =
-                Reader.ActivityTable.ActivityDateRanges.OfType<ResultsActivityDateRanges.GroupActivityDateRange>().FirstOrDefault(
+                Reader.ActivityTable.ActivityDateRanges.OfType<ResultsActivityTypes.GroupActivityDateRange>().FirstOrDefault(
                     ad =>
                     ad.Activity == this.ResultActivityType && ad.Location == this.ResultMiningLocation
                     && ad.Group == this.resultBlockSubset.LegacyName);
