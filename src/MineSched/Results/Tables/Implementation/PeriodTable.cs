@@ -26,17 +26,17 @@ namespace MineSched.Results.Tables.Implementation
         {
             get
             {
-                var array = Periods;
+                var allPeriods = Periods;
                 // Null rather than an exception when no periods exist.
-                return (array.Length > 0) ? array[0] : null;
+                return (allPeriods.Length > 0) ? allPeriods[0] : null;
             }
         }
         public Period LastPeriod
         {
             get
             {
-                var array = Periods;
-                return (array.Length > 0) ? array[Periods.Length - 1] : null;
+                var allPeriods = Periods;
+                return (allPeriods.Length > 0) ? allPeriods[Periods.Length - 1] : null;
             }
         }
 
