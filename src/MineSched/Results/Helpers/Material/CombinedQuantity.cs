@@ -605,25 +605,25 @@ namespace MineSched.Results.Helpers.Material
                 var mc = q.Item1;
                 double swellFactor = q.Item3;
 
-                foreach (var q2 in q.Item2)
+                foreach (var quantity in q.Item2)
                 {
                     Quantity replacementQuantity;
-                    if (q2.Units == StandardMeasure.Volume || q2.Units.WeightBy == WeightingType.Volume)
+                    if (quantity.Units == StandardMeasure.Volume || quantity.Units.WeightBy == WeightingType.Volume)
                     {
                         var factor = 1.0;
                         factor = 1 / swellFactor;
-                        if (q2.Units.Aggregation == AggregationType.Sum)
+                        if (quantity.Units.Aggregation == AggregationType.Sum)
                         {
-                            replacementQuantity = Quantity.FromAggregate(q2.WeightedValue*factor,q2.Units);
+                            replacementQuantity = Quantity.FromAggregate(quantity.WeightedValue*factor,quantity.Units);
                         }
                         else
                         {
-                            replacementQuantity = Quantity.FromAveragedWeightedValue(q2.WeightedValue * factor, q2.Weight * factor, q2.Units);
+                            replacementQuantity = Quantity.FromAveragedWeightedValue(quantity.WeightedValue * factor, quantity.Weight * factor, quantity.Units);
                         }
                     }
                     else
                     {
-                        replacementQuantity = q2;
+                        replacementQuantity = quantity;
                     }
                     Add(mc, replacementQuantity);
                 }
