@@ -27,17 +27,17 @@ public void Read(MaterialMovementTable item, BinaryReader dataReader, ValueReade
 var array = new List<HaulageRouteExpression>();
 // Haulage routes come before movements in the stream. Each movement also reads a
 // HaulageRouteExpression, so both reads go through the same ValueReader.
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialMovementTypes_HaulageRouteExpression(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialMovementTypes_HaulageRouteExpression(dataReader));}
 item.haulageRoutes = array;}
 {var length = dataReader.ReadUInt32();
 var array = new List<MaterialMovement>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialMovementTypes_MaterialMovement(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialMovementTypes_MaterialMovement(dataReader));}
 item.materialMovement = array;}
 {var length = dataReader.ReadUInt32();
 var array = new List<StartingSockpileBalance>();
 // The element type and reader method spell it StartingSockpileBalance, while the field is
 // startingStockpileBalances. Both names must stay as they stand to match the declared type.
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialMovementTypes_StartingSockpileBalance(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialMovementTypes_StartingSockpileBalance(dataReader));}
 item.startingStockpileBalances = array;}
 }
 

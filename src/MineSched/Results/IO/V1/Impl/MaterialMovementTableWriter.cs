@@ -48,19 +48,19 @@ namespace MineSched.Results.IO.V1.Impl
 
 			// The list fields are assumed non-null here; unlike the array fields elsewhere they
 			// carry no null flag, so the count is read directly.
-			dataWriter.Write((int) item.haulageRoutes.Count);
+			dataWriter.Write(item.haulageRoutes.Count);
 			for(int i=0; i<item.haulageRoutes.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialMovementTypes_HaulageRouteExpression(item.haulageRoutes[i], dataWriter);
 			}
-			dataWriter.Write((int) item.materialMovement.Count);
+			dataWriter.Write(item.materialMovement.Count);
 			for(int i=0; i<item.materialMovement.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialMovementTypes_MaterialMovement(item.materialMovement[i], dataWriter);
 			}
 			// Starting stockpile balances come last, after haulage routes and movements; readers
 			// depend on this order.
-			dataWriter.Write((int) item.startingStockpileBalances.Count);
+			dataWriter.Write(item.startingStockpileBalances.Count);
 			for(int i=0; i<item.startingStockpileBalances.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialMovementTypes_StartingSockpileBalance(item.startingStockpileBalances[i], dataWriter);

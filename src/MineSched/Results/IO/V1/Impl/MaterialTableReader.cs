@@ -26,11 +26,11 @@ internal class MaterialTableReader {
 public void Read(MaterialTable item, BinaryReader dataReader, ValueReader reader){
 {var length = dataReader.ReadUInt32();
 var array = new List<AncillaryActivityMeasure>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_AncillaryActivityMeasure(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_AncillaryActivityMeasure(dataReader));}
 item.ancillaryActivityMeasures = array;}
 {var length = dataReader.ReadUInt32();
 var array = new List<MaterialClass>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialClass(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialClass(dataReader));}
 item.materialClasses = array;}
 // The array twin of a list is read separately from the list, not derived from it. A false flag
 // leaves it null, and a true flag with a count of zero gives an empty array; the two cases are
@@ -43,7 +43,7 @@ item.materialClassesArray = array;}
 else {item.materialClassesArray = null;}
 {var length = dataReader.ReadUInt32();
 var array = new List<MaterialMeasure>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(dataReader));}
 item.materialMeasures = array;}
 if(dataReader.ReadBoolean()) {var length = dataReader.ReadInt32();
 var array = new MaterialMeasure[length];
@@ -53,7 +53,7 @@ item.materialMeasuresArray = array;}
 else {item.materialMeasuresArray = null;}
 {var length = dataReader.ReadUInt32();
 var array = new List<Measure>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_Measure(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_Measure(dataReader));}
 item.measures = array;}
 // Array counts are signed 32-bit values and list counts are unsigned. A negative array count
 // throws when the array is allocated.
@@ -65,7 +65,7 @@ item.measuresArray = array;}
 else {item.measuresArray = null;}
 {var length = dataReader.ReadUInt32();
 var array = new List<MaterialMeasure>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(dataReader));}
 item.nonStandardMeasures = array;}
 if(dataReader.ReadBoolean()) {var length = dataReader.ReadInt32();
 var array = new MaterialMeasure[length];
@@ -75,11 +75,11 @@ item.nonStandardMeasuresArray = array;}
 else {item.nonStandardMeasuresArray = null;}
 {var length = dataReader.ReadUInt32();
 var array = new List<NumericUserParameter>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_NumericUserParameter(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_NumericUserParameter(dataReader));}
 item.numericUserParameters = array;}
 {var length = dataReader.ReadUInt32();
 var array = new List<Quality>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_Quality(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_Quality(dataReader));}
 item.qualities = array;}
 if(dataReader.ReadBoolean()) {var length = dataReader.ReadInt32();
 var array = new Quality[length];
@@ -89,7 +89,7 @@ item.qualitiesArray = array;}
 else {item.qualitiesArray = null;}
 {var length = dataReader.ReadUInt32();
 var array = new List<StandardMeasure>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_StandardMeasure(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_StandardMeasure(dataReader));}
 item.standardMeasures = array;}
 if(dataReader.ReadBoolean()) {var length = dataReader.ReadInt32();
 var array = new StandardMeasure[length];
@@ -102,11 +102,11 @@ else {item.standardMeasuresArray = null;}
 item.storeCreated = dataReader.ReadBoolean();
 {var length = dataReader.ReadUInt32();
 var array = new List<TextUserParameter>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_TextUserParameter(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_TextUserParameter(dataReader));}
 item.textUserParameters = array;}
 {var length = dataReader.ReadUInt32();
 var array = new List<UserCalculation>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_UserCalculation(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_UserCalculation(dataReader));}
 item.userCalculations = array;}
 }
 

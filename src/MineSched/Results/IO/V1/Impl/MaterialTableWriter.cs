@@ -47,12 +47,12 @@ namespace MineSched.Results.IO.V1.Impl
 
 
 			// Lists are written without a null flag, so each must be non-null when written.
-			dataWriter.Write((int) item.ancillaryActivityMeasures.Count);
+			dataWriter.Write(item.ancillaryActivityMeasures.Count);
 			for(int i=0; i<item.ancillaryActivityMeasures.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_AncillaryActivityMeasure(item.ancillaryActivityMeasures[i], dataWriter);
 			}
-			dataWriter.Write((int) item.materialClasses.Count);
+			dataWriter.Write(item.materialClasses.Count);
 			for(int i=0; i<item.materialClasses.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_MaterialClass(item.materialClasses[i], dataWriter);
@@ -74,7 +74,7 @@ namespace MineSched.Results.IO.V1.Impl
 			}
 			// Each list is written before its matching array, and both go through the same element
 			// writer, so an element may appear twice in the stream.
-			dataWriter.Write((int) item.materialMeasures.Count);
+			dataWriter.Write(item.materialMeasures.Count);
 			for(int i=0; i<item.materialMeasures.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(item.materialMeasures[i], dataWriter);
@@ -92,7 +92,7 @@ namespace MineSched.Results.IO.V1.Impl
 					writer.WriteClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(item.materialMeasuresArray[i], dataWriter);
 				}
 			}
-			dataWriter.Write((int) item.measures.Count);
+			dataWriter.Write(item.measures.Count);
 			for(int i=0; i<item.measures.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_Measure(item.measures[i], dataWriter);
@@ -112,7 +112,7 @@ namespace MineSched.Results.IO.V1.Impl
 			}
 			// nonStandardMeasures holds MaterialMeasure elements, not Measure, and uses the
 			// MaterialMeasure writer.
-			dataWriter.Write((int) item.nonStandardMeasures.Count);
+			dataWriter.Write(item.nonStandardMeasures.Count);
 			for(int i=0; i<item.nonStandardMeasures.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(item.nonStandardMeasures[i], dataWriter);
@@ -130,12 +130,12 @@ namespace MineSched.Results.IO.V1.Impl
 					writer.WriteClass_MineSched_Results_Types_MaterialTypes_MaterialMeasure(item.nonStandardMeasuresArray[i], dataWriter);
 				}
 			}
-			dataWriter.Write((int) item.numericUserParameters.Count);
+			dataWriter.Write(item.numericUserParameters.Count);
 			for(int i=0; i<item.numericUserParameters.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_NumericUserParameter(item.numericUserParameters[i], dataWriter);
 			}
-			dataWriter.Write((int) item.qualities.Count);
+			dataWriter.Write(item.qualities.Count);
 			for(int i=0; i<item.qualities.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_Quality(item.qualities[i], dataWriter);
@@ -153,7 +153,7 @@ namespace MineSched.Results.IO.V1.Impl
 					writer.WriteClass_MineSched_Results_Types_MaterialTypes_Quality(item.qualitiesArray[i], dataWriter);
 				}
 			}
-			dataWriter.Write((int) item.standardMeasures.Count);
+			dataWriter.Write(item.standardMeasures.Count);
 			for(int i=0; i<item.standardMeasures.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_StandardMeasure(item.standardMeasures[i], dataWriter);
@@ -173,14 +173,14 @@ namespace MineSched.Results.IO.V1.Impl
 			}
 			// storeCreated is a single bool sitting between the standard measures and the text
 			// user parameters; its position is part of the layout.
-			dataWriter.Write((bool) item.storeCreated);
-			dataWriter.Write((int) item.textUserParameters.Count);
+			dataWriter.Write(item.storeCreated);
+			dataWriter.Write(item.textUserParameters.Count);
 			for(int i=0; i<item.textUserParameters.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_TextUserParameter(item.textUserParameters[i], dataWriter);
 			}
 			// User calculations are the last field of a material table.
-			dataWriter.Write((int) item.userCalculations.Count);
+			dataWriter.Write(item.userCalculations.Count);
 			for(int i=0; i<item.userCalculations.Count; i++)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_UserCalculation(item.userCalculations[i], dataWriter);

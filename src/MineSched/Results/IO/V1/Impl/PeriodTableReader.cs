@@ -26,7 +26,7 @@ internal class PeriodTableReader {
 public void Read(PeriodTable item, BinaryReader dataReader, ValueReader reader){
 {var length = dataReader.ReadUInt32();
 var array = new List<Period>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_Period(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_Period(dataReader));}
 item.periods = array;}
 // The array is read independently of the list, so the two can differ in length and content.
 if(dataReader.ReadBoolean()) {var length = dataReader.ReadInt32();

@@ -37,7 +37,7 @@ namespace MineSched.Results.IO.V1.Impl
 		{
 			// The count is written first so a reader knows how many Period records follow. An
 			// empty list writes 0 and no records.
-			dataWriter.Write((Int32)(item.periods.Count));
+			dataWriter.Write(item.periods.Count);
 			for (int i = 0; i < (item.periods.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_Period(item.periods[i], dataWriter);
@@ -52,7 +52,7 @@ namespace MineSched.Results.IO.V1.Impl
 			else
 			{
 				dataWriter.Write(true);
-				dataWriter.Write((Int32)(item.periodsArray.Length));
+				dataWriter.Write(item.periodsArray.Length);
 				for (int i = 0; i < (item.periodsArray.Length); ++i)
 				{
 					writer.WriteClass_MineSched_Results_Types_Period(item.periodsArray[i], dataWriter);

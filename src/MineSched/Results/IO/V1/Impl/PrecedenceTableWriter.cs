@@ -37,7 +37,7 @@ namespace MineSched.Results.IO.V1.Impl
 		{
 			// A count of 0 writes only the four-byte prefix. The reader must read exactly this
 			// many records.
-			dataWriter.Write((Int32)(item.activityPrecedences.Count));
+			dataWriter.Write(item.activityPrecedences.Count);
 			for (int i = 0; i < (item.activityPrecedences.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_PrecedenceTypes_ActivityPrecedence(item.activityPrecedences[i], dataWriter);

@@ -37,45 +37,45 @@ namespace MineSched.Results.IO.V1.Impl
 		{
 			// Each list starts with its Int32 count, so an empty list costs four bytes. A reader
 			// consumes the lists strictly in this sequence.
-			dataWriter.Write((Int32)(item.ancillaryActivityResourceCapacities.Count));
+			dataWriter.Write(item.ancillaryActivityResourceCapacities.Count);
 			for (int i = 0; i < (item.ancillaryActivityResourceCapacities.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_AncillaryActivityResourceCapacity(item.ancillaryActivityResourceCapacities[i], dataWriter);
 			}
 			//// Type is :MineSched.Results.Types.ResourceTypes.AncillaryActivityResource
-			dataWriter.Write((Int32)(item.ancillaryActivityResources.Count));
+			dataWriter.Write(item.ancillaryActivityResources.Count);
 			for (int i = 0; i < (item.ancillaryActivityResources.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_AncillaryActivityResource(item.ancillaryActivityResources[i], dataWriter);
 			}
-			dataWriter.Write((Int32)(item.miningResourceCapacities.Count));
+			dataWriter.Write(item.miningResourceCapacities.Count);
 			for (int i = 0; i < (item.miningResourceCapacities.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_MiningResourceCapacity(item.miningResourceCapacities[i], dataWriter);
 			}
 			// The maximum rates come between the capacities and the resources. Any new list must
 			// go at the end to keep older readers aligned.
-			dataWriter.Write((Int32)(item.miningResourceMaximumRates.Count));
+			dataWriter.Write(item.miningResourceMaximumRates.Count);
 			for (int i = 0; i < (item.miningResourceMaximumRates.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_MiningResourceMaximumRate(item.miningResourceMaximumRates[i], dataWriter);
 			}
 			//// Type is :MineSched.Results.Types.ResourceTypes.MiningResource
-			dataWriter.Write((Int32)(item.miningResources.Count));
+			dataWriter.Write(item.miningResources.Count);
 			for (int i = 0; i < (item.miningResources.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_MiningResource(item.miningResources[i], dataWriter);
 			}
 			// Mining working times are written by MiningResourceWorkingTimeWriter. That writer's
 			// queue defers any nested working-time writes until the current one is finished.
-			dataWriter.Write((Int32)(item.miningResourceWorkingTimes.Count));
+			dataWriter.Write(item.miningResourceWorkingTimes.Count);
 			for (int i = 0; i < (item.miningResourceWorkingTimes.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_MiningResourceWorkingTime(item.miningResourceWorkingTimes[i], dataWriter);
 			}
 			// Resource working times are the final list, so the record ends right after their last
 			// entry.
-			dataWriter.Write((Int32)(item.resourceWorkingTimes.Count));
+			dataWriter.Write(item.resourceWorkingTimes.Count);
 			for (int i = 0; i < (item.resourceWorkingTimes.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_ResourceTypes_ResourceWorkingTime(item.resourceWorkingTimes[i], dataWriter);

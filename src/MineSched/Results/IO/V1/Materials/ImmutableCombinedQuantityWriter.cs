@@ -62,7 +62,7 @@ namespace MineSched.Results.IO.V1.Materials
                 {
                     // Each value is widened to double, so three values take 24 bytes after the
                     // count.
-                    dataWriter.Write((double)item.values[i]);
+                    dataWriter.Write(item.values[i]);
                 }
             }
             else

@@ -40,7 +40,7 @@ namespace MineSched.Results.IO.V1.Types
 			// EndDate precedes StartDate on purpose of layout. Swapping them breaks existing
 			// files.
 			IOExtensions.WriteDateTime(dataWriter, item.EndDate);
-			dataWriter.Write((Int32)item.Number);
+			dataWriter.Write(item.Number);
 			IOExtensions.WriteDateTime(dataWriter, item.StartDate);
 		}
 	}

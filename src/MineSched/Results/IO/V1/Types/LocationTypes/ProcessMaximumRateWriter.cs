@@ -39,7 +39,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes
 			IOExtensions.WriteDateTime(dataWriter, item.DateEffective);
 			// The class list is count-prefixed and sits between the date and the Measure
 			// reference. Value is written last.
-			dataWriter.Write((Int32)(item.MaterialClasses.Count));
+			dataWriter.Write(item.MaterialClasses.Count);
 			for (int i = 0; i < (item.MaterialClasses.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_MaterialTypes_MaterialClass(item.MaterialClasses[i], dataWriter);

@@ -52,7 +52,7 @@ namespace MineSched.Results.IO.V1.Types.MaterialTypes
 			dataWriter.WriteStringWithNullFlag(item.Name);
 			writer.WriteEnum_MineSched_Results_Types_MaterialTypes_WeightingType(item.WeightBy, dataWriter);
 			writer.WriteClass_MineSched_Results_Tables_Implementation_MaterialTable(item.MaterialTable, dataWriter);
-			dataWriter.Write((int) item.MaterialTableIndex);
+			dataWriter.Write(item.MaterialTableIndex);
 
 		}
 }

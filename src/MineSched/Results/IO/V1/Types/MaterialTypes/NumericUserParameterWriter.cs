@@ -43,7 +43,7 @@ namespace MineSched.Results.IO.V1.Types.MaterialTypes
 			writer.WriteEnum_MineSched_Results_Types_MaterialTypes_WeightingType(item.WeightBy, dataWriter);
 			writer.WriteClass_MineSched_Results_Tables_Implementation_MaterialTable(item.MaterialTable, dataWriter);
 			// The index is written after the table reference and sits beside it in the stream.
-			dataWriter.Write((Int32)item.MaterialTableIndex);
+			dataWriter.Write(item.MaterialTableIndex);
 		}
 	}
 }

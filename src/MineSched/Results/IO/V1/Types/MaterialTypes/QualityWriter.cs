@@ -41,7 +41,7 @@ namespace MineSched.Results.IO.V1.Types.MaterialTypes
 			// The table reference is immediately followed by its Int32 index. Both must stay
 			// adjacent for readers.
 			writer.WriteClass_MineSched_Results_Tables_Implementation_MaterialTable(item.MaterialTable, dataWriter);
-			dataWriter.Write((Int32)item.MaterialTableIndex);
+			dataWriter.Write(item.MaterialTableIndex);
 		}
 	}
 }

@@ -26,7 +26,7 @@ public void Read(MiningResourceCapacity item, BinaryReader dataReader, ValueRead
 item.DateEffective = IOExtensions.ReadDateTime(dataReader);
 {var length = dataReader.ReadUInt32();
 var array = new List<MaterialClass>();
-for(var loopVariable = 0; loopVariable < (uint)length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialClass(dataReader));}
+for(var loopVariable = 0; loopVariable < length; loopVariable++) {array.Add(reader.ReadClass_MineSched_Results_Types_MaterialTypes_MaterialClass(dataReader));}
 item.MaterialClasses = array;}
 // Measure and Resource follow the list, and Value is the final raw double.
 item.Measure = reader.ReadClass_MineSched_Results_Types_MaterialTypes_Measure(dataReader);

@@ -37,9 +37,9 @@ namespace MineSched.Results.IO.V1.Types.SpatialTypes
 		/// </summary>
 		public void DoWrite (Master item, ValueWriter writer)
 		{
-			dataWriter.Write((Double)item.X);
-			dataWriter.Write((Double)item.Y);
-			dataWriter.Write((Double)item.Z);
+			dataWriter.Write(item.X);
+			dataWriter.Write(item.Y);
+			dataWriter.Write(item.Z);
 		}
 	}
 }

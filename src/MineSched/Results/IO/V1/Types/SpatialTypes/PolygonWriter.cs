@@ -44,7 +44,7 @@ namespace MineSched.Results.IO.V1.Types.SpatialTypes
 			else
 			{
 				dataWriter.Write(true);
-				dataWriter.Write((Int32)(item.points.Length));
+				dataWriter.Write(item.points.Length);
 				for (int i = 0; i < (item.points.Length); ++i)
 				{
 					writer.WriteClass_MineSched_Results_Types_SpatialTypes_Point(item.points[i], dataWriter);

@@ -44,7 +44,7 @@ namespace MineSched.Results.IO.V1.Types.SpatialTypes
 			else
 			{
 				dataWriter.Write(true);
-				dataWriter.Write((Int32)(item.facets.Length));
+				dataWriter.Write(item.facets.Length);
 				for (int i = 0; i < (item.facets.Length); ++i)
 				{
 					writer.WriteClass_MineSched_Results_Types_SpatialTypes_Polygon(item.facets[i], dataWriter);

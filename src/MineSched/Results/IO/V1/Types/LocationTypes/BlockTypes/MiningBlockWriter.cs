@@ -47,7 +47,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes.BlockTypes
 
 			// Layout: int number, block subset, then seven doubles for volume, centre and size per
 			// axis, interleaved X, Y, Z.
-			dataWriter.Write((int) item.Number);
+			dataWriter.Write(item.Number);
 			writer.WriteClass_MineSched_Results_Types_LocationTypes_SubsetTypes_BlockSubset(item.Subset, dataWriter);
 			dataWriter.Write((double) item.Volume);
 			dataWriter.Write((double) item.XCentre);

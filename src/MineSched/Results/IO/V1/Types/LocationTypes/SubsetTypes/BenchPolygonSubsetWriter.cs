@@ -46,7 +46,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes.SubsetTypes
       // The polygon comes after the blocks and before the elevation, and this order sets the
       // layout.
       dataWriter.WriteStringWithNullFlag(item.polygon);
-      dataWriter.Write((double)item.zElevation);
+      dataWriter.Write(item.zElevation);
     }
 
     private List<BenchPolygonSubset> itemsToWrite = new List<BenchPolygonSubset>();

@@ -43,7 +43,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes.SubsetTypes
       dataWriter.Write(item.blocks.Count);
       for (int i = 0; i < item.blocks.Count; i++) writer.WriteClass_MineSched_Results_Types_LocationTypes_BlockTypes_Block(item.blocks[i], dataWriter);
       // The elevation comes last, after the variable-length block list.
-      dataWriter.Write((double)item.zElevation);
+      dataWriter.Write(item.zElevation);
     }
 
     private List<BenchSubset> itemsToWrite = new List<BenchSubset>();

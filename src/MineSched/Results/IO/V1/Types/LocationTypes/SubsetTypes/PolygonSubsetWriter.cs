@@ -44,7 +44,7 @@ namespace MineSched.Results.IO.V1.Types.LocationTypes.SubsetTypes
 			writer.WriteClass_MineSched_Results_Types_SpatialTypes_SolidShape(item.Shape, dataWriter);
 			// The block count is an Int32 prefix. An empty list writes 0 and then goes straight to
 			// the polygon string.
-			dataWriter.Write((Int32)(item.blocks.Count));
+			dataWriter.Write(item.blocks.Count);
 			for (int i = 0; i < (item.blocks.Count); ++i)
 			{
 				writer.WriteClass_MineSched_Results_Types_LocationTypes_BlockTypes_Block(item.blocks[i], dataWriter);
