@@ -107,7 +107,7 @@ namespace MineSched.Results.IO.V1
             // reading their data.
             this.EnsureIndex_MineSched_Results_Types_LocationTypes_Location();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Types_LocationTypes_Location.Get(index);
             return value;
@@ -260,7 +260,7 @@ namespace MineSched.Results.IO.V1
         {
             this.EnsureIndex_MineSched_Results_Types_ActivityTypes_LocationActivityDateRange();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Types_ActivityTypes_LocationActivityDateRange.Get(index);
             return value;
@@ -337,7 +337,7 @@ namespace MineSched.Results.IO.V1
         {
             this.EnsureIndex_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivity();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivity.Get(index);
             return value;
@@ -411,7 +411,7 @@ namespace MineSched.Results.IO.V1
         {
             this.EnsureIndex_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivityWork();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivityWork.Get(index);
             return value;
@@ -484,7 +484,7 @@ namespace MineSched.Results.IO.V1
         {
             this.EnsureIndex_MineSched_Results_Tables_Implementation_LocationTable();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Tables_Implementation_LocationTable.Get(index);
             return value;
@@ -560,7 +560,7 @@ namespace MineSched.Results.IO.V1
         {
             this.EnsureIndex_MineSched_Results_Types_MaterialTypes_MaterialClass();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Types_MaterialTypes_MaterialClass.Get(index);
             return value;
@@ -644,7 +644,7 @@ namespace MineSched.Results.IO.V1
         {
             this.EnsureIndex_MineSched_Results_Types_MaterialTypes_MaterialMeasure();
             // Get the index from the block data reader
-            var index = (uint)dataReader.ReadUInt32();
+            var index = dataReader.ReadUInt32();
             // Load the value
             var value = this.index_MineSched_Results_Types_MaterialTypes_MaterialMeasure.Get(index);
             return value;

@@ -202,7 +202,7 @@ namespace MineSched.Results.IO.V1
 			// Records which numbers in the MaterialMeasure index belong to objects of exactly this
 			// type and not to a derived one. Objects written through a derived type's Core can
 			// share the same numbering.
-			this.specificTypeIndex_MineSched_Results_Types_MaterialTypes_MaterialMeasure.Add((uint)reference);
+			this.specificTypeIndex_MineSched_Results_Types_MaterialTypes_MaterialMeasure.Add(reference);
 
 			// A measure written through this path also takes the next number in the Measure index,
 			// so a later Measure-typed field resolves to it without writing it again. The two
@@ -340,7 +340,7 @@ namespace MineSched.Results.IO.V1
 			this.index_MineSched_Results_Types_MaterialTypes_Measure.Add(reference, value);
 			// Marks this number as holding a plain Measure, as opposed to one of the derived
 			// measure kinds that share this index.
-			this.specificTypeIndex_MineSched_Results_Types_MaterialTypes_Measure.Add((uint)reference);
+			this.specificTypeIndex_MineSched_Results_Types_MaterialTypes_Measure.Add(reference);
 
 			this.writer_MineSched_Results_Types_MaterialTypes_Measure.Write(value, this);
 			this.streamFetcher.IncrementItemCount(typeof(MineSched.Results.Types.MaterialTypes.Measure));
