@@ -109,8 +109,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Types_LocationTypes_Location.Get(index);
-            return value;
+            return this.index_MineSched_Results_Types_LocationTypes_Location.Get(index);
         }
 		/// <summary>
 		/// Location is a base type with no data stream of its own. Its index maps location keys
@@ -262,8 +261,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Types_ActivityTypes_LocationActivityDateRange.Get(index);
-            return value;
+            return this.index_MineSched_Results_Types_ActivityTypes_LocationActivityDateRange.Get(index);
         }
 		/// <summary>
 		/// Builds one empty LocationActivityDateRange for each stored item, keyed by its one-based
@@ -339,8 +337,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivity.Get(index);
-            return value;
+            return this.index_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivity.Get(index);
         }
 		/// <summary>
 		/// Creates empty LocationAncillaryActivity objects numbered from 1 in stream order.
@@ -413,8 +410,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivityWork.Get(index);
-            return value;
+            return this.index_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivityWork.Get(index);
         }
 		public void EnsureIndex_MineSched_Results_Types_ActivityTypes_AncillaryActivityTypes_LocationAncillaryActivityWork()
 		{
@@ -486,8 +482,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Tables_Implementation_LocationTable.Get(index);
-            return value;
+            return this.index_MineSched_Results_Tables_Implementation_LocationTable.Get(index);
         }
 		/// <summary>
 		/// Creates empty LocationTable objects numbered from 1, so that other objects can refer to
@@ -562,8 +557,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Types_MaterialTypes_MaterialClass.Get(index);
-            return value;
+            return this.index_MineSched_Results_Types_MaterialTypes_MaterialClass.Get(index);
         }
 		/// <summary>
 		/// Creates empty MaterialClass objects numbered from 1 in stream order.
@@ -646,8 +640,7 @@ namespace MineSched.Results.IO.V1
             // Get the index from the block data reader
             var index = dataReader.ReadUInt32();
             // Load the value
-            var value = this.index_MineSched_Results_Types_MaterialTypes_MaterialMeasure.Get(index);
-            return value;
+            return this.index_MineSched_Results_Types_MaterialTypes_MaterialMeasure.Get(index);
         }
     }
 }

@@ -61,8 +61,7 @@ namespace MineSched.Results.IO.V1
 			// A reference is stored as a 4-byte key into the Target index. That index is built
 			// above before the key is used.
 			uint num_key = dataReader.ReadUInt32();
-			var value = this.index_MineSched_Results_Types_TargetTypes_Target.Get(num_key);
-			return value;
+			return this.index_MineSched_Results_Types_TargetTypes_Target.Get(num_key);
 		}
 		/// <summary>
 		/// Ensure that the reference index for type MineSched.Results.Types.TargetTypes.Target has been loaded
@@ -139,8 +138,7 @@ namespace MineSched.Results.IO.V1
 			// A reference is stored as a 4-byte key. The object returned may still be empty if its
 			// data has not been read yet.
 			uint num_key = dataReader.ReadUInt32();
-			var value = this.index_MineSched_Results_Tables_Implementation_TargetTable.Get(num_key);
-			return value;
+			return this.index_MineSched_Results_Tables_Implementation_TargetTable.Get(num_key);
 		}
 		/// <summary>
 		/// Ensure that the reference index for type MineSched.Results.Tables.Implementation.TargetTable has been loaded
@@ -210,8 +208,7 @@ namespace MineSched.Results.IO.V1
 			// A reference is stored as a 4-byte key. The object returned may still be empty if its
 			// data has not been read yet.
 			uint num_key = dataReader.ReadUInt32();
-			var value = this.index_MineSched_Results_Types_MaterialTypes_TextUserParameter.Get(num_key);
-			return value;
+			return this.index_MineSched_Results_Types_MaterialTypes_TextUserParameter.Get(num_key);
 		}
 		/// <summary>
 		/// Ensure that the reference index for type MineSched.Results.Types.MaterialTypes.TextUserParameter has been loaded
@@ -277,8 +274,7 @@ namespace MineSched.Results.IO.V1
 		// A reference is stored as a 4-byte key. The object returned may still be empty if its
 		// data has not been read yet.
 		uint num_key = dataReader.ReadUInt32();
-		var value = this.index_MineSched_Results_Types_MaterialTypes_UserCalculation.Get(num_key);
-		return value;
+		return this.index_MineSched_Results_Types_MaterialTypes_UserCalculation.Get(num_key);
 	}
 		/// <summary>
 		/// Ensure that the reference index for type MineSched.Results.Types.MaterialTypes.UserCalculation has been loaded
@@ -344,8 +340,7 @@ namespace MineSched.Results.IO.V1
 			// A reference is stored as a 4-byte key. The object returned may still be empty if its
 			// data has not been read yet.
 			uint num_key = dataReader.ReadUInt32();
-			var value = this.index_MineSched_Results_Types_TargetTypes_UserCalculationTarget.Get(num_key);
-			return value;
+			return this.index_MineSched_Results_Types_TargetTypes_UserCalculationTarget.Get(num_key);
 		}
 		/// <summary>
 		/// Ensure that the reference index for type MineSched.Results.Types.TargetTypes.UserCalculationTarget has been loaded
@@ -409,8 +404,7 @@ namespace MineSched.Results.IO.V1
 		// The enum is stored as an Int32 and cast without a range check, so a stored value that no
 		// member defines is returned as it is.
 		var c = dataReader.ReadInt32();
-		var value = (VerticalDirection)c;
-		return value;
+		return (VerticalDirection)c;
 	}
 		#endregion
 		#region Methods for Type: MineSched.Results.Types.MaterialTypes.WeightingType
@@ -419,8 +413,7 @@ namespace MineSched.Results.IO.V1
 		// Stored as an Int32 and cast without a range check. A value that no member defines is
 		// passed through unchanged.
 		var c = dataReader.ReadInt32();
-		var value = (WeightingType)c;
-		return value;
+		return (WeightingType)c;
 	}
 		#endregion
 		#region Methods for Type: MineSched.Results.Types.MiningMethodTypes.WholeMiningMethod
@@ -431,8 +424,7 @@ namespace MineSched.Results.IO.V1
 			// A reference is stored as a 4-byte key. The object returned may still be empty if its
 			// data has not been read yet.
 			uint num_key = dataReader.ReadUInt32();
-			var value = this.index_MineSched_Results_Types_MiningMethodTypes_WholeMiningMethod.Get(num_key);
-			return value;
+			return this.index_MineSched_Results_Types_MiningMethodTypes_WholeMiningMethod.Get(num_key);
 		}
 		/// <summary>
 		/// Ensure that the reference index for type MineSched.Results.Types.MiningMethodTypes.WholeMiningMethod has been loaded
