@@ -403,8 +403,7 @@ namespace MineSched.Results.IO.V1
 	{
 		// The enum is stored as an Int32 and cast without a range check, so a stored value that no
 		// member defines is returned as it is.
-		var c = dataReader.ReadInt32();
-		return (VerticalDirection)c;
+		return (VerticalDirection)dataReader.ReadInt32();
 	}
 		#endregion
 		#region Methods for Type: MineSched.Results.Types.MaterialTypes.WeightingType
@@ -412,8 +411,7 @@ namespace MineSched.Results.IO.V1
 	{
 		// Stored as an Int32 and cast without a range check. A value that no member defines is
 		// passed through unchanged.
-		var c = dataReader.ReadInt32();
-		return (WeightingType)c;
+		return (WeightingType)dataReader.ReadInt32();
 	}
 		#endregion
 		#region Methods for Type: MineSched.Results.Types.MiningMethodTypes.WholeMiningMethod
