@@ -84,11 +84,9 @@ namespace MineSched.Results
                         valueReader.FinalizeReadData();
                         UpdateStandardMeasuresAfterLoad(storage.MaterialTable);
 
-                        var results =
+                        return
                             new MemoryScheduleResultsReader
                                 (storage);
-
-                        return results;
                     }
 
                 default:

@@ -345,13 +345,11 @@ namespace MineSched.Results.Tables.Implementation
         {
             storeCreated = true;
 
-            var values = new Double
+            return new Double
             [
                     materialClasses.Count
                 * materialMeasures.Count
             ];
-
-            return values;
         }
 
         internal double Get(
@@ -411,12 +409,10 @@ namespace MineSched.Results.Tables.Implementation
             MaterialClass mc,
             Measure m)
         {
-            var i =
+            return
                   mc.MaterialTableIndex
                 * materialMeasures.Count +
                 m.MaterialTableIndex;
-
-            return i;
         }
 
         /// <summary>
