@@ -31,7 +31,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             this.formatProvider = formatProvider;
             // An empty format string gives the default general numeric format, so values are
             // written at full precision.
-            this.numberFormat = "";
+            this.numberFormat = StandardReports.NumberFormat;
         }
 
         /// <summary>

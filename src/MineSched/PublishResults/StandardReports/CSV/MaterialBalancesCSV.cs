@@ -30,7 +30,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             this.formatProvider = formatProvider;
             // An empty format string gives the general numeric format. Only formatProvider decides
             // the decimal separator.
-            this.numberFormat = "";
+            this.numberFormat = StandardReports.NumberFormat;
         }
 
         public void WriteBalances(ISimpleFileSystem fileSystem, string path, int periodFrom, int periodTo)

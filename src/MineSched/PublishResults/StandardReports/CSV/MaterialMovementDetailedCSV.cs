@@ -179,7 +179,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
             this.results = results;
             this.formatProvider = formatProvider;
             // An empty format string gives the general numeric format.
-            this.numberFormat = "";
+            this.numberFormat = StandardReports.NumberFormat;
             // Block factors are looked up per period and mining location through this cache.
             this.blockFactors = new MiningLocationBlockFactorCache(results);
         }

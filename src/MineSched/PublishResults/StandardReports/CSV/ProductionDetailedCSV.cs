@@ -30,7 +30,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         {
             this.results = results;
             this.formatProvider = formatProvider;
-            numberFormat = "";
+            numberFormat = StandardReports.NumberFormat;
             blockFractionCache = new BlockFractionsCache(results);
             blockFactors = new MiningLocationBlockFactorCache(results);
             textParameterValues = new MiningLocationUserParameterValues(this.results);

@@ -37,7 +37,7 @@ namespace MineSched.PublishResults.StandardReports.CSV
         {
             this.results = results;
             this.formatProvider = formatProvider;
-            numberFormat = "";
+            numberFormat = StandardReports.NumberFormat;
             qualitiesToReport.Add(StandardMeasure.Volume);
             qualitiesToReport.Add(StandardMeasure.Mass);
             qualitiesToReport.Add(StandardMeasure.Length);
