@@ -20,11 +20,11 @@ namespace MineSched.Results.IO.V1.Materials
             {
                 // A 32-bit count gives the array length, and exactly that many doubles follow; for
                 // example, a count of 3 reads 24 bytes.
-                var values = dataReader.ReadInt32();
-                var valuesArray = new double[values];
-                for (int two = 0; two < valuesArray.Length; two++)
+                var count = dataReader.ReadInt32();
+                var valuesArray = new double[count];
+                for (int i = 0; i < valuesArray.Length; i++)
                 {
-                    valuesArray[two] = dataReader.ReadDouble();
+                    valuesArray[i] = dataReader.ReadDouble();
                 }
                 item.values = valuesArray;
             }
