@@ -60,7 +60,7 @@ namespace MineSched.Results.IO.V1.Materials
                 dataWriter.Write(item.values.Length);
                 for (int i = 0; i < item.values.Length; i++)
                 {
-                    // Each value is widened to double, so three values take 24 bytes after the
+                    // Each value is a double, so three values take 24 bytes after the
                     // count.
                     dataWriter.Write(item.values[i]);
                 }
