@@ -74,16 +74,16 @@ namespace MineSched.Results.Helpers
 			foreach( var byPeriod in movementsByPeriodDevelopment )
 			{
 				CombinedQuantity quantityOfInterest = byPeriod.Material.MaterialMoved;
-				Quantity startWasOften;
+				Quantity lengthStart;
 				// A heading seen for the first time starts at zero length, even when periodFrom is
 				// later than its first mined period.
-				if( !meteredByDevelopment.TryGetValue( byPeriod.Location, out startWasOften ) )
-					startWasOften = Quantity.Zero( StandardMeasure.Length );
+				if( !meteredByDevelopment.TryGetValue( byPeriod.Location, out lengthStart ) )
+					lengthStart = Quantity.Zero( StandardMeasure.Length );
 				// For example, a start of 120 with 35 advanced this period gives an end of 155,
 				// which becomes the next start.
-				Quantity lengthFinal = startWasOften + quantityOfInterest[StandardMeasure.Length];
+				Quantity lengthFinal = lengthStart + quantityOfInterest[StandardMeasure.Length];
 				meteredByDevelopment[byPeriod.Location] = lengthFinal;
-				yield return new DevelopmentMinedInPeriod( byPeriod.Material.Movement, byPeriod.Period, byPeriod.Location, startWasOften, lengthFinal );
+				yield return new DevelopmentMinedInPeriod( byPeriod.Material.Movement, byPeriod.Period, byPeriod.Location, lengthStart, lengthFinal );
 			}
 		}
 	}
