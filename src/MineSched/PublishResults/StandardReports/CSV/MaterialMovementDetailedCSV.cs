@@ -50,9 +50,9 @@ namespace MineSched.PublishResults.StandardReports.CSV
             {
                 get
                 {
-                    MiningBlock mininglock = SourceBlock as MiningBlock;
-                    if (mininglock != null)
-                        return mininglock.Group;
+                    MiningBlock miningBlock = SourceBlock as MiningBlock;
+                    if (miningBlock != null)
+                        return miningBlock.Group;
                     return "0";
                 }
             }
