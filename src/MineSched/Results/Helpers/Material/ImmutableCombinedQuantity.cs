@@ -336,23 +336,23 @@ namespace MineSched.Results.Helpers.Material
 
         public static ImmutableCombinedQuantity operator +(ImmutableCombinedQuantity lhs, ImmutableCombinedQuantity rhs)
         {
-            CombinedQuantity areaC = lhs.AsCombinedQuantity();
-            areaC.Add(rhs);
-            return areaC;
+            CombinedQuantity result = lhs.AsCombinedQuantity();
+            result.Add(rhs);
+            return result;
         }
 
         public static ImmutableCombinedQuantity operator +(ImmutableCombinedQuantity lhs, CombinedQuantity rhs)
         {
-            CombinedQuantity areaC = lhs.AsCombinedQuantity();
-            areaC.Add(rhs);
-            return areaC;
+            CombinedQuantity result = lhs.AsCombinedQuantity();
+            result.Add(rhs);
+            return result;
         }
 
         public static ImmutableCombinedQuantity operator -(ImmutableCombinedQuantity lhs, ImmutableCombinedQuantity rhs)
         {
-            CombinedQuantity areaC = lhs.AsCombinedQuantity();
-            areaC.Remove(rhs);
-            return areaC;
+            CombinedQuantity result = lhs.AsCombinedQuantity();
+            result.Remove(rhs);
+            return result;
         }
 
         public static ImmutableCombinedQuantity operator -(ImmutableCombinedQuantity lhs, SingleMaterialClassCombinedQuantity rhs)
@@ -386,9 +386,9 @@ namespace MineSched.Results.Helpers.Material
 
         public static ImmutableCombinedQuantity operator -(ImmutableCombinedQuantity lhs, CombinedQuantity rhs)
         {
-            CombinedQuantity areaC = lhs.AsCombinedQuantity();
-            areaC.Remove(rhs);
-            return areaC;
+            CombinedQuantity result = lhs.AsCombinedQuantity();
+            result.Remove(rhs);
+            return result;
         }
 
         /// <summary>
