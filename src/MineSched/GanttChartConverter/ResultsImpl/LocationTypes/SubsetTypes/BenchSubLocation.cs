@@ -56,14 +56,12 @@ namespace MineSched.GanttChartConverter.ResultsImpl.LocationTypes.SubsetTypes
         /// </summary>
         private static double GetElevationOfFirstBlock(BlockSubset subset)
         {
-            var firstOrDefault = subset.Blocks.FirstOrDefault();
+            var block = subset.Blocks.FirstOrDefault();
 
-            if (firstOrDefault == null)
+            if (block == null)
             {
                 return 0.0;
             }
-
-            var block = firstOrDefault;
 
             return block.ZCentre;
         }
