@@ -218,8 +218,8 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
         /// </summary>
         public bool Equals(ITask other)
         {
-            var other1 = other as MSProjectTask;
-            return other1 != null && task.UniqueID == other1.task.UniqueID;
+            var otherTask = other as MSProjectTask;
+            return otherTask != null && task.UniqueID == otherTask.task.UniqueID;
         }
 
         #endregion
