@@ -41,8 +41,8 @@ namespace MineSched.Results3D.IO {
         [NotNull]
         public static IObservable<AnimationObject> ReadAsync([NotNull] IArchiveReader archiveReader, [NotNull] IProgressFeedback progress) {
             var subject = new Subject<AnimationObject>();
-            var subject2 = new ReplaySubject<AnimationObject>();
-            subject.Subscribe(subject2);
+            var replaySubject = new ReplaySubject<AnimationObject>();
+            subject.Subscribe(replaySubject);
             Task.Factory.StartNew(() => {
                 try {
                     var reader = new Results3DReader(archiveReader, progress, subject);
@@ -56,7 +56,7 @@ namespace MineSched.Results3D.IO {
                 // ends.
                 archiveReader.Dispose();
             }, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
-            return subject2;
+            return replaySubject;
         }
 
         private Results3DReader(IArchiveReader reader, IProgressFeedback progress, Subject<AnimationObject> subject) {
