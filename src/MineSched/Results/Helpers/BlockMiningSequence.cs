@@ -50,12 +50,12 @@ namespace MineSched.Results.Helpers
             // Rows are grouped on a text key joining the period number, location name and block
             // number, so two locations that share a name and a block number fall into one group.
             // For example, period 3, location "P1", block 42 gives the key "row 3 P1 42".
-            var grouping1 = periodsOfInterest.Select(a => new { a, key = "row " + a.record.Period.Number + " " + a.record.SourceLocation.Name + " " +
+            var recordsByKey = periodsOfInterest.Select(a => new { a, key = "row " + a.record.Period.Number + " " + a.record.SourceLocation.Name + " " +
                                                                           a.record.SourceBlock.Number }).GroupBy(a => a.key, a => a.a.record);
 
             // Ordering uses the first record of each group; every record in a group shares the key
             // fields, so any record would give the same period, location and block.
-            var grouping2 = grouping1.Select(grouping => new { grouping, block = grouping.First() })
+            var orderedBlocks = recordsByKey.Select(grouping => new { grouping, block = grouping.First() })
                                           .OrderBy(a => a.block.Period.Number).ThenBy(a => a.block.SourceLocation.Name)
                                           .ThenBy(a => a.block.SourceBlock.Number)
                                           .Select(a => new
@@ -64,7 +64,7 @@ namespace MineSched.Results.Helpers
                                               block = a.block.SourceBlock, movements = a.grouping.ToArray()
                                           });
 
-            foreach (var item in grouping2)
+            foreach (var item in orderedBlocks)
                 yield return new BlockMinedInPeriod(item.movements, item.period, item.location, item.block,
                                                     blockFractions.GetTotalBlockFraction(item.period, item.location, item.block));
         }
