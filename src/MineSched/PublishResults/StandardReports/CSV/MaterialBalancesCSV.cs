@@ -122,9 +122,8 @@ namespace MineSched.PublishResults.StandardReports.CSV
                     }
                 }
             }
-            foreach (Process p in processProgress.LocationsAndStartingBalances.Keys)
+            foreach (Process currentProcess in processProgress.LocationsAndStartingBalances.Keys)
             {
-                Process currentProcess = p;
                 int index = 0;
                 values[index++] = "0";
                 values[index++] = this.results.PeriodTable.FirstPeriod.StartDate.ToString("HH:mm:ss dd/MM/yyyy", CultureInfo.InvariantCulture);
