@@ -211,9 +211,9 @@ namespace MineSched.GanttChartConverter.MicrosoftProjectImpl
             if (!(other is MSProjectGanttChart))
                 return false;
 
-            var other2 = other as MSProjectGanttChart;
+            var otherChart = other as MSProjectGanttChart;
             // Charts are the same only when both wrap Project documents with the same unique ID.
-            return project.UniqueID == other2.project.UniqueID;
+            return project.UniqueID == otherChart.project.UniqueID;
         }
 
         #endregion IEquatable<IGanttChart> Members
