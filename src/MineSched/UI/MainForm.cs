@@ -1042,7 +1042,7 @@ namespace MineSched.UI
       {
         return;
       }
-      Chunking.WriteChunkedHeadings(CurrentScenario, (IEnumerable<Heading>) CurrentScenario.ScheduleDefinition.DevelopmentSetup.Design.Headings);
+      Chunking.WriteChunkedHeadings(CurrentScenario, CurrentScenario.ScheduleDefinition.DevelopmentSetup.Design.Headings);
     }
 
     /// <summary>

@@ -239,7 +239,7 @@ namespace MineSched.UI
                         panel = (TaskPanel)ci.Invoke(null);
                         panel.Dock = DockStyle.Fill;
 
-                        ScenarioAwareControl tmp = panel as ScenarioAwareControl;
+                        ScenarioAwareControl tmp = panel;
                         if (tmp != null)
                         {
                             tmp.ScenarioReference = this.ScenarioReference;

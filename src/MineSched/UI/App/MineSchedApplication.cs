@@ -1086,7 +1086,7 @@ namespace MineSched.UI.App
                 Shell.TaskQueue.Add(Localizer.Format(() => Model.Properties.Resources.SaveScenario_Progress_Writing_Scenario),
                     delegate(ITaskHost host)
                 {
-                    host.RunOnUI((Action)Application.DoEvents);
+                    host.RunOnUI(Application.DoEvents);
                 }
                 );
 

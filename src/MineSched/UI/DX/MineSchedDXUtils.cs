@@ -56,7 +56,7 @@ namespace MineSched.UI.DX
                     case SplitFixedPanel.Panel2:
                         return new XAttribute("splitright", control.SplitterPosition);
                     default:
-                        return IsTooSmall(control) ? null : new XAttribute("splitleftright", (float)(float)control.SplitterPosition / control.Width);
+                        return IsTooSmall(control) ? null : new XAttribute("splitleftright", (float)control.SplitterPosition / control.Width);
 
                 }
 
@@ -70,7 +70,7 @@ namespace MineSched.UI.DX
                     case SplitFixedPanel.Panel2:
                         return new XAttribute("splitbottom", control.SplitterPosition);
                     default:
-                        return IsTooSmall(control) ? null : new XAttribute("splittopbottom", (float)(float)control.SplitterPosition / control.Height);
+                        return IsTooSmall(control) ? null : new XAttribute("splittopbottom", (float)control.SplitterPosition / control.Height);
 
                 }
             }
@@ -106,7 +106,7 @@ namespace MineSched.UI.DX
                 }
                 else if (x.Attribute("splitleftright") != null)
                 {
-                    control.SplitterPosition = (int)((float)control.Width * (float)(float)(x.Attribute("splitleftright")));
+                    control.SplitterPosition = (int)((float)control.Width * (float)(x.Attribute("splitleftright")));
                 }
                 else if (x.Attribute("splittop") != null)
                 {
@@ -118,7 +118,7 @@ namespace MineSched.UI.DX
                 }
                 else if (x.Attribute("splittopbottom") != null)
                 {
-                    control.SplitterPosition = (int)((float)control.Height * (float)(float)(x.Attribute("splittopbottom")));
+                    control.SplitterPosition = (int)((float)control.Height * (float)(x.Attribute("splittopbottom")));
                 }
 
 

@@ -81,7 +81,7 @@ namespace MineSched.UI.ErrorHandling
 			
 			try
 			{
-				ScenarioWriter.Write(_ScenarioFilename.Filename, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "SCENARIO_PASSWORD", (IProgressFeedback)null, (System.Threading.SynchronizationContext)null);
+				ScenarioWriter.Write(_ScenarioFilename.Filename, scenario, ScenarioWriter.Options.Default, ScenarioVersion.Current, "SCENARIO_PASSWORD", null, null);
 			}
 			catch (Exception ex)
 			{

@@ -67,7 +67,7 @@ namespace MineSched.UI.Printing
             // E.g. height 500 against 300 available scales by 0.6, giving 600x300.
             if (pixelHeight > pixelPrintedItemHeight)
             {
-                double scale = ((double)pixelPrintedItemHeight) / pixelHeight;
+                double scale = pixelPrintedItemHeight / pixelHeight;
                 pixelWidth = pixelWidth * scale;
                 pixelHeight = pixelPrintedItemHeight;
             }

@@ -584,7 +584,7 @@ namespace MineSched.UI.RunTimeCustomisation
                 {
                     if (HasChanged(resource, culture))
                     {
-                        manager.SetResource(resource.Container, resource.Target, culture, (RuntimeResource)resource.Values[culture].Clone());
+                        manager.SetResource(resource.Container, resource.Target, culture, resource.Values[culture].Clone());
                     }
                 }
 

@@ -170,7 +170,7 @@ namespace MineSched.UI.RunTimeCustomisation
 
 				// The key always uses the grid's name and the column's name, whichever ancestor is
 				// being searched, for example "gridControl1.colName".
-				tt = manager.GetResource(componentControlName, String.Format("{0}.{1}",((Control)g).Name, column.Name), "supertip", culture) as SuperToolTipResource;
+				tt = manager.GetResource(componentControlName, String.Format("{0}.{1}",g.Name, column.Name), "supertip", culture) as SuperToolTipResource;
 
 				cc = cc.Parent;
 			}

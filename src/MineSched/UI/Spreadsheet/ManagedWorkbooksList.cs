@@ -170,7 +170,7 @@ namespace MineSched.UI.Spreadsheet
         /// </summary>
         public ManagedWorkbook SelectedWorkbook
         {
-            get { return ((object)gridViewWorkbooks.GetRow(this.SelectedWorkbookIndex)) as ManagedWorkbook; }
+            get { return gridViewWorkbooks.GetRow(this.SelectedWorkbookIndex) as ManagedWorkbook; }
             set
             {
                 if (this.CurrentScenario != null)

@@ -371,7 +371,7 @@ namespace MineSched.UI.Spreadsheet
                     WorkbookSync.TransferAdvancedSettings(
                         CurrentScenario,
                         WorkbookSync.Source.Workbook,
-                        (Category)c);
+                        c);
                 }
             }
         }
