@@ -108,9 +108,7 @@ namespace MineSched.UI.Spreadsheet
         {
             using (MSLog.Block("OnVisibleChanged on {0}", Name))
             {
-                // The cast to object makes this a reference null test and bypasses any == overload
-                // on the scenario type.
-                if (Visible && workbookView == null && (object)CurrentScenario != null)
+                if (Visible && workbookView == null && CurrentScenario != null)
                 {
                     CreateWorkbookView();
                 }
@@ -293,7 +291,7 @@ namespace MineSched.UI.Spreadsheet
         {
             using (MSLog.Block("OnConnectScenario on {0}", Name))
             {
-                if (Visible && workbookView == null && (object)CurrentScenario != null)
+                if (Visible && workbookView == null && CurrentScenario != null)
                 {
                     CreateWorkbookView();
                 }
