@@ -42,8 +42,7 @@ namespace MineSched.UI
         /// </summary>
         public bool CanExtend(object extendee)
         {
-            bool isControl = ((extendee is BarItem) || (extendee is RibbonPage) || (extendee is RibbonPageGroup));
-            return isControl;
+            return ((extendee is BarItem) || (extendee is RibbonPage) || (extendee is RibbonPageGroup));
         }
 
         [DefaultValue(""), Description("The Step in the workflow this button participates in"), Category("Workflow")]

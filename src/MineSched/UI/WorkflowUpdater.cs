@@ -623,8 +623,7 @@ namespace MineSched.UI
             string key;
             string text;
             GetWorkflowSectionKeyAndDisplayText(value, out key, out text);
-            var button = new WorkflowSectionButton(section, value.StringValue, value.DisplayValue, image, buttons, true);
-            return button;
+            return new WorkflowSectionButton(section, value.StringValue, value.DisplayValue, image, buttons, true);
         }
 
         /// <summary>

@@ -103,8 +103,7 @@ namespace MineSched.UI.Core
 		/// </summary>
 		public WorkflowControlAppearance Clone()
 		{
-			WorkflowControlAppearance app = (WorkflowControlAppearance)MemberwiseClone();
-			return app;
+			return (WorkflowControlAppearance)MemberwiseClone();
 		}
 
 		/// <summary>

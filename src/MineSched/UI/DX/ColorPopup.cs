@@ -72,9 +72,7 @@ namespace MineSched.UI.DX
 
 		ColorListBox CreateColorListBox()
 		{
-			ColorListBox listBox = new ColorListBox();
-			
-			return listBox;
+			return new ColorListBox();
 		}
 		
 		private Control CreateColorsControl()
@@ -130,8 +128,7 @@ namespace MineSched.UI.DX
 
 		public Size CalcFormSize()
 		{
-			Size size = ColorCellsControlViewInfo.BestSize;
-			return size;
+			return ColorCellsControlViewInfo.BestSize;
 		}
 		
 		public ColorCellsControl ColorControl;

@@ -28,8 +28,7 @@ namespace MineSched.UI.Spreadsheet
 
             protected override bool Execute()
             {
-                bool result = base.Execute();
-                return result;
+                return base.Execute();
             }
         }
 

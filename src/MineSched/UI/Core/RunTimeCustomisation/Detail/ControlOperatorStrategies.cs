@@ -296,8 +296,7 @@ namespace MineSched.UI.Core.RunTimeCustomisation.Detail
             if (workflow != null && subtargets.Any())
             {
                 var wname = subtargets.First();
-                var witem = workflow.GetItemByName(wname);
-                return witem;
+                return workflow.GetItemByName(wname);
             }
             return null;
         }
