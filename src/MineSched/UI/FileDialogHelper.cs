@@ -23,10 +23,10 @@ namespace MineSched.UI
     {
         private class FileFilter
         {
-            public FileFilter(string w, string d)
+            public FileFilter(string wildcard, string description)
             {
-                Description = d;
-                Wildcard = w;
+                Description = description;
+                Wildcard = wildcard;
             }
             public string Description { get; private set; }
             public string Wildcard { get; set; }
