@@ -92,13 +92,13 @@ namespace MineSched.UI
                 }
             }
             // Containers that are not controls yield nothing once the enum branch has not matched.
-            var container2 = container as Control;
-            if (container2 != null)
+            var containerControl = container as Control;
+            if (containerControl != null)
             {
                 // "$this" addresses the container itself, with no sub-targets.
                 if (targetName == "$this")
                 {
-                    foreach (var operatorPair in GetPossibleTargets(container2, container2, new string[0]))
+                    foreach (var operatorPair in GetPossibleTargets(containerControl, containerControl, new string[0]))
                     {
                         yield return operatorPair;
                     }
@@ -110,13 +110,13 @@ namespace MineSched.UI
                 var firstPiece = pieces[0];
                 // Private fields are included, so designer-generated component fields such as bar
                 // items or grid columns resolve by name even when they are not in Controls.
-                var field = container2.GetType().GetField(firstPiece, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+                var field = containerControl.GetType().GetField(firstPiece, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
                 if (field != null)
                 {
-                    var value = field.GetValue(container2);
+                    var value = field.GetValue(containerControl);
                     if (value != null)
                     {
-                        foreach (var operatorPair in GetPossibleTargets(container2, value, pieces.Skip(1)))
+                        foreach (var operatorPair in GetPossibleTargets(containerControl, value, pieces.Skip(1)))
                         {
                             yield return operatorPair;
                         }
@@ -125,10 +125,10 @@ namespace MineSched.UI
                 {
                     // Searches all nested children by Name. Every match is tried with the
                     // remaining pieces.
-                    var conts = container2.Controls.Find(pieces[0], true);
+                    var conts = containerControl.Controls.Find(pieces[0], true);
                     foreach (var cont in conts)
                     {
-                        foreach (var operatorPair in GetPossibleTargets(container2, cont, pieces.Skip(1)))
+                        foreach (var operatorPair in GetPossibleTargets(containerControl, cont, pieces.Skip(1)))
                         {
                             yield return operatorPair;
                         }
@@ -136,7 +136,7 @@ namespace MineSched.UI
                 }
                 // Last fallback: the container itself with the full path, for operators that
                 // resolve sub-items by name.
-                foreach (var operatorPair in GetPossibleTargets(container2, container2, pieces))
+                foreach (var operatorPair in GetPossibleTargets(containerControl, containerControl, pieces))
                 {
                     yield return operatorPair;
                 }

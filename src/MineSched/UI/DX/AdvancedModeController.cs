@@ -238,16 +238,16 @@ namespace MineSched.UI.DX
             get
             {
                 // With no Category set, the controller is never in advanced mode.
-                bool quacks = false;
+                bool isSpreadsheetDriven = false;
                 if ( Category != null )
                 {
                     AdvancedSettings settings = ScenarioAwareControl.CurrentScenario.AdvancedSettings;
-                    quacks = settings.IsSpreadsheetDriven( Category.Value );
+                    isSpreadsheetDriven = settings.IsSpreadsheetDriven( Category.Value );
                 }
 
                 if ( EnableSpreadsheetView )
                 {
-                    return quacks;
+                    return isSpreadsheetDriven;
                 }
                 else
                     return false;

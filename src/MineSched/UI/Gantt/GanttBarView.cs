@@ -589,7 +589,7 @@ namespace MineSched.UI.Gantt {
         private void DrawAllRows(Graphics g, GraphicsCache cache, Dictionary<GanttItem, int> rowIndexForItem) {
             Rectangle innerRect = GanttBounds;
             int rowH = GanttTree.ViewInfo.TotalRowHeight;
-            bool isDrawItemHover = false;
+            bool rowHoverDrawn = false;
             foreach (KeyValuePair<GanttItem, int> kv in rowIndexForItem) {
                 var nodeIndex = kv.Value;
                 var item = kv.Key;
@@ -601,11 +601,11 @@ namespace MineSched.UI.Gantt {
                     rowH - 1);
                 // Only the first row found under the cursor is highlighted. Inline children share
                 // their parent's row, which would otherwise highlight it more than once.
-                bool isDrawItemRowHover = (!isDrawItemHover && lastMouseLocation.HasValue) && rowBounds.Contains(lastMouseLocation.Value);
-                bool isDrawItemHover2 = lastMouseLocation.HasValue && item.DrawBounds.Contains(lastMouseLocation.Value);
-                DrawRow(g, cache, rowBounds, item, ViewInfo, isDrawItemRowHover, isDrawItemHover2);
+                bool isDrawItemRowHover = (!rowHoverDrawn && lastMouseLocation.HasValue) && rowBounds.Contains(lastMouseLocation.Value);
+                bool isItemHover = lastMouseLocation.HasValue && item.DrawBounds.Contains(lastMouseLocation.Value);
+                DrawRow(g, cache, rowBounds, item, ViewInfo, isDrawItemRowHover, isItemHover);
                 if (isDrawItemRowHover)
-                    isDrawItemHover = true;
+                    rowHoverDrawn = true;
             }
         }
 

@@ -72,8 +72,8 @@ namespace MineSched.UI.DX.Grids
             if (disposing)
                 return false;
             object cell = GetCellValue(FocusedRow, FocusedRecord);
-            bool b = base.PostEditor();
-            if (b)
+            bool posted = base.PostEditor();
+            if (posted)
             {
                 object newValue = GetCellValue(FocusedRow, FocusedRecord);
                 // A second post after the value is read; its result is not used, and the first
@@ -85,7 +85,7 @@ namespace MineSched.UI.DX.Grids
                     GridHelper.CopyCellValueToSelectedRecords(this, FocusedRecord, FocusedRow);
                 }
             }
-            return b;
+            return posted;
         }
 
 

@@ -157,10 +157,10 @@ namespace MineSched.UI.DX.RunTimeCustomisation
         /// <param name="source"></param>
         public override void CopyFrom(RuntimeResource source)
         {
-            var source2 = source as ITextResource;
-            if (source2 != null)
+            var textSource = source as ITextResource;
+            if (textSource != null)
             {
-                this.Text = source2.Text;
+                this.Text = textSource.Text;
             }
             else
             {

@@ -41,17 +41,17 @@ namespace MineSched.UI.Core.RunTimeCustomisation.Detail
                     // of the layout key unless that control's label is allowed to be translated.
                     if (hitInfo.Item is LayoutControlItem && ((LayoutControlItem)hitInfo.Item).Control != null)
                     {
-                        System.Windows.Forms.Control child1 = ((LayoutControlItem)hitInfo.Item).Control;
+                        System.Windows.Forms.Control hostedControl = ((LayoutControlItem)hitInfo.Item).Control;
                         bool useControlName = true;
 
-                        if (MineSchedCheckEditOperator.AllowTranslatingOfLabel(child1))
+                        if (MineSchedCheckEditOperator.AllowTranslatingOfLabel(hostedControl))
                         {
                             useControlName = false; 
                         }
 
                         if (useControlName)
                         {
-                            result = child1.Name;
+                            result = hostedControl.Name;
                         }
                     }
                 }
