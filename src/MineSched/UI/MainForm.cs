@@ -560,7 +560,7 @@ namespace MineSched.UI
       }
     }
 
-    private void BarButtonItem2_ItemClick(object sender, ItemClickEventArgs e)
+    private void ButAboutDialog_ItemClick(object sender, ItemClickEventArgs e)
     {
       using (AboutForm f = new AboutForm())
       {
@@ -1036,7 +1036,7 @@ namespace MineSched.UI
     /// <summary>
     /// Nothing happens when no scenario is loaded.
     /// </summary>
-    private void BarButtonItem8_ItemClick(object sender, ItemClickEventArgs e)
+    private void ItemWriteSolids_ItemClick(object sender, ItemClickEventArgs e)
     {
       if (CurrentScenario == null)
       {
@@ -1554,7 +1554,7 @@ namespace MineSched.UI
         this.itemWriteSolids.Id = 123;
         this.itemWriteSolids.Name = "itemWriteSolids";
         this.taskButtonInfo.SetScenarioConfiguration(this.itemWriteSolids, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
-        this.itemWriteSolids.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarButtonItem8_ItemClick);
+        this.itemWriteSolids.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ItemWriteSolids_ItemClick);
         // 
         // barSubItemSpreadsheet
         // 
@@ -1840,7 +1840,7 @@ namespace MineSched.UI
         this.butAboutDialog.Id = 31;
         this.butAboutDialog.Name = "butAboutDialog";
         this.taskButtonInfo.SetScenarioConfiguration(this.butAboutDialog, MineSched.Model.ScenarioConfigurations.SurfaceAndUnderground);
-        this.butAboutDialog.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.BarButtonItem2_ItemClick);
+        this.butAboutDialog.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ButAboutDialog_ItemClick);
         // 
         // barDockControlTop
         // 
