@@ -28,10 +28,10 @@ namespace MineSched.UI.DX.Grids
             {
                 // Inactive rows get a gray fore colour over a fixed background; read-only rows
                 // below use the same fore colour over a different background.
-                AppearanceObjectEx inactiveError = new AppearanceObjectEx();
-                inactiveError.ForeColor = Color.Gray;
-                inactiveError.BackColor = Color.FromArgb(224, 224, 224);
-                return inactiveError;
+                AppearanceObjectEx inactiveRowAppearance = new AppearanceObjectEx();
+                inactiveRowAppearance.ForeColor = Color.Gray;
+                inactiveRowAppearance.BackColor = Color.FromArgb(224, 224, 224);
+                return inactiveRowAppearance;
             }
         }
 
@@ -88,12 +88,12 @@ namespace MineSched.UI.DX.Grids
         {
             get
             {
-                AppearanceObjectEx obj = new AppearanceObjectEx();
-                obj.BackColor = Color.LightGray;
-                obj.BackColor2 = Color.Silver;
-                obj.GradientMode = LinearGradientMode.ForwardDiagonal;
-                obj.Options.UseBackColor = true;
-                return obj;
+                AppearanceObjectEx appearance = new AppearanceObjectEx();
+                appearance.BackColor = Color.LightGray;
+                appearance.BackColor2 = Color.Silver;
+                appearance.GradientMode = LinearGradientMode.ForwardDiagonal;
+                appearance.Options.UseBackColor = true;
+                return appearance;
             }
         }
 
