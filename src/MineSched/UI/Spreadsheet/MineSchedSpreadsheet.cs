@@ -237,13 +237,13 @@ namespace MineSched.UI.Spreadsheet
                 if (Category != null)
                 {
                     var info = WorkbookInfo.GetDefaultSheetInfo((Category)Category);
-                    var min = info.GetViewableRange(CurrentScenario.ScheduleDefinition.Workbook);
-                    var ext = min.Worksheet.Cells[info.TitleRange];
+                    var viewableRange = info.GetViewableRange(CurrentScenario.ScheduleDefinition.Workbook);
+                    var titleRange = viewableRange.Worksheet.Cells[info.TitleRange];
                     // Blocks inserts when a column selection overlaps the viewable range.
-                    bool header0 = workbookView.RangeSelection.Intersect(min) != null && sourceIsColumnHeader;
+                    bool columnSelectionInView = workbookView.RangeSelection.Intersect(viewableRange) != null && sourceIsColumnHeader;
                     // Blocks inserts when a row selection overlaps the sheet's title range.
-                    bool header1 = workbookView.RangeSelection.Intersect(ext) != null && sourceIsRowHeader;
-                    visible = !header0 && !header1;
+                    bool rowSelectionInTitle = workbookView.RangeSelection.Intersect(titleRange) != null && sourceIsRowHeader;
+                    visible = !columnSelectionInView && !rowSelectionInTitle;
                 }
             }
 
