@@ -126,7 +126,7 @@ namespace MineSched.UI.RunTimeCustomisation
         {
             // Throws InvalidCastException when other is not a VistaDialogRuntimeResource; the
             // document is shared, not copied.
-            this.DialogXML = ((VistaDialogRuntimeResource)(object)other).DialogXML;
+            this.DialogXML = ((VistaDialogRuntimeResource)other).DialogXML;
         }
     }
 }
