@@ -26,23 +26,23 @@ namespace MineSched.UI.RunTimeCustomisation
                 var messageBox = child as RichTextBox;
                 var messagesForm = containerControl as TaskProcessorForm;
 
-                // Maps the character under the cursor to a line index. c is a line's start offset
-                // and c2 its end; adding 1 steps over the '\n'. Example: "ab\ncd" gives line 0 as
-                // 0..2 and line 1 as 3..5.
+                // Maps the character under the cursor to a line index. lineStart is a line's start
+                // offset and lineEnd its end; adding 1 steps over the '\n'. Example: "ab\ncd" gives
+                // line 0 as 0..2 and line 1 as 3..5.
                 int charIndex = messageBox.GetCharIndexFromPosition(location);
                 string[] split = messageBox.Text.Split('\n');
 
                 // lineNumber stays -1 when no range holds charIndex, and that value is still
                 // passed on.
-                int c = 0, c2 = 0, lineNumber = -1;
+                int lineStart = 0, lineEnd = 0, lineNumber = -1;
                 for (int i = 0; i < split.Length; i++)
                 {
-                    c2 = c + split[i].Length;
-                    if (charIndex >= c && charIndex <= c2)
+                    lineEnd = lineStart + split[i].Length;
+                    if (charIndex >= lineStart && charIndex <= lineEnd)
                     {
                         lineNumber = i;
                     }
-                    c = c2 + 1;
+                    lineStart = lineEnd + 1;
                 }
 
                 var message = messagesForm.GetMessageAtLine(lineNumber);
