@@ -75,17 +75,17 @@ namespace MineSched.UI.GEMS
     private void GetVisibleColumns(WorkspaceType workspaceType)
     {
 
-      IApplicationShell m_shell = null;
+      IApplicationShell shell = null;
       // Takes the first open form that is an application shell; with no shell or no scenario, the
       // saved columns stay unset and the default set is used.
-      for (int i = 0; i < Application.OpenForms.Count && m_shell == null; i++)
+      for (int i = 0; i < Application.OpenForms.Count && shell == null; i++)
       {
-        m_shell = Application.OpenForms[i] as IApplicationShell;
+        shell = Application.OpenForms[i] as IApplicationShell;
       }
 
-      if (m_shell != null && m_shell.ScenarioReference != null && m_shell.ScenarioReference.CurrentScenario != null)
+      if (shell != null && shell.ScenarioReference != null && shell.ScenarioReference.CurrentScenario != null)
       {
-        var scenario = m_shell.ScenarioReference.CurrentScenario;
+        var scenario = shell.ScenarioReference.CurrentScenario;
 
         _configurationElement = scenario.ApplicationSettings[GetConfigurationKey(workspaceType)];
         if (_configurationElement != null && !string.IsNullOrEmpty(_configurationElement.Value))
