@@ -18,17 +18,17 @@ namespace MineSched.UI.Visualisation.Tooltips
 
 		public override bool Equals(object obj)
 		{
-			var obj3d = obj as DelayedTooltip;
+			var other = obj as DelayedTooltip;
 
-			if (obj3d != null)
+			if (other != null)
 			{
 				// Points within one pixel on each axis count as the same tooltip, so small jitter
 				// does not re-show it.
-				if (Math.Abs(obj3d.point.X - this.point.X) < 2)
+				if (Math.Abs(other.point.X - this.point.X) < 2)
 				{
-					if (Math.Abs(obj3d.point.Y - this.point.Y) < 2)
+					if (Math.Abs(other.point.Y - this.point.Y) < 2)
 					{
-						return ReferenceEquals(view, obj3d.view);
+						return ReferenceEquals(view, other.view);
 					}
 				}
 			}
