@@ -79,8 +79,8 @@ namespace MineSched.UI.Canvas2D
 
             // Material movement that touches a default collection forces the default collections
             // on, so the flow is drawn even if the user had hidden them.
-            bool flag = CurrentSchedule.MaterialMovementExists(DevelopmentDefinition.Default) || CurrentSchedule.MaterialMovementExists(MiningLocationsCollection.Default);
-            if (flag)
+            bool movementTouchesDefaultCollection = CurrentSchedule.MaterialMovementExists(DevelopmentDefinition.Default) || CurrentSchedule.MaterialMovementExists(MiningLocationsCollection.Default);
+            if (movementTouchesDefaultCollection)
             {
                 this.DefaultCollectionsOptionUser = CanvasSettings.SettingValues.Always;
             }
