@@ -1082,8 +1082,8 @@ namespace MineSched.UI
 
     /// <summary>
     /// While a scenario from an older version is loaded, Ctrl+S is caught here before the menu
-    /// shortcut can run a plain Save, and it goes through Save As with a dialog instead. The 0x100
-    /// and 0x104 values are the Windows key-down and system-key-down messages, so only key presses
+    /// shortcut can run a plain Save, and it goes through Save As with a dialog instead. Only the
+    /// Windows key-down and system-key-down messages are handled, so only key presses
     /// trigger it, never key releases. Any other key, or any key when no older version is loaded,
     /// falls through to the base handling.
     /// </summary>
@@ -1091,7 +1091,7 @@ namespace MineSched.UI
     {
       if (App.OlderVersionLoaded == true)
       {
-        if(msg.Msg == 0x100 || msg.Msg == 0x0104)  
+        if(msg.Msg == (int)MessageFiltering.WindowsMessages.WM_KEYDOWN || msg.Msg == (int)MessageFiltering.WindowsMessages.WM_SYSKEYDOWN)  
         {
           switch (keyData)
           {
