@@ -143,11 +143,11 @@ namespace MineSched.UI {
         }
 
         /// <summary>
-        /// KeyValue 188 is the comma key. Suppressing it here and also in KeyPress stops the comma
+        /// Keys.Oemcomma is the comma key. Suppressing it here and also in KeyPress stops the comma
         /// whichever event delivers it.
         /// </summary>
         private void editWildcard_KeyDown( object sender, KeyEventArgs e ) {
-            if(e.KeyValue == 188) { //comma key: commas break any wildcard that uses wild card entries, as can happen when auto-suggest is triggered.
+            if(e.KeyValue == (int)Keys.Oemcomma) { //comma key: commas break any wildcard that uses wild card entries, as can happen when auto-suggest is triggered.
                 e.SuppressKeyPress = true;
             }
         }
