@@ -172,11 +172,11 @@ namespace MineSched.UI.DX
             }
         }
 
-        private static Size Scale(Size a, SizeF b)
+        private static Size Scale(Size size, SizeF factor)
         {
             // Rounds up, so a size is never scaled to less than it needs: 75 at 1.25 gives 93.75,
             // which becomes 94.
-            return new Size((int)Math.Ceiling(a.Width * b.Width), (int)Math.Ceiling(a.Height * b.Height));
+            return new Size((int)Math.Ceiling(size.Width * factor.Width), (int)Math.Ceiling(size.Height * factor.Height));
         }
         protected override void ScaleControl(SizeF factor, System.Windows.Forms.BoundsSpecified specified)
         {
