@@ -239,10 +239,10 @@ namespace MineSched.UI
                         panel = (TaskPanel)ci.Invoke(null);
                         panel.Dock = DockStyle.Fill;
 
-                        ScenarioAwareControl tmp = panel;
-                        if (tmp != null)
+                        ScenarioAwareControl scenarioAwarePanel = panel;
+                        if (scenarioAwarePanel != null)
                         {
-                            tmp.ScenarioReference = this.ScenarioReference;
+                            scenarioAwarePanel.ScenarioReference = this.ScenarioReference;
                         }
 
                         // Created hidden; SwitchPanel decides when to show it.
