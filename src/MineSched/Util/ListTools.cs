@@ -148,11 +148,11 @@ namespace MineSched.Util
 
         public static IEnumerable<int> ToInteger(this IEnumerable<decimal> sequence)
         {
-            foreach (decimal num in sequence)
+            foreach (decimal value in sequence)
             {
                 // Truncates toward zero: 2.9 gives 2 and -2.9 gives -2. A value outside the int
                 // range throws OverflowException.
-                yield return (int)num;
+                yield return (int)value;
             }
         }
 
@@ -166,20 +166,20 @@ namespace MineSched.Util
             where T : IEquatable<T>
         {
             T[] items = a.ToArray();
-            T[] b2 = b.ToArray();
-            if (items.Length != b2.Length)
+            T[] otherItems = b.ToArray();
+            if (items.Length != otherItems.Length)
             {
                 return false;
             }
 
-            T[] array = b2.Except(items).ToArray();
-            if (array.Length > 0)
+            T[] onlyInOther = otherItems.Except(items).ToArray();
+            if (onlyInOther.Length > 0)
             {
                 return false;
             }
 
-            T[] array2 = items.Except(b2).ToArray();
-            return array2.Length <= 0;
+            T[] onlyInItems = items.Except(otherItems).ToArray();
+            return onlyInItems.Length <= 0;
         }
 
         public static bool SequenceEqualsIgnoreOrder<T>(
@@ -188,20 +188,20 @@ namespace MineSched.Util
             IEqualityComparer<T> comparer)
         {
             T[] items = a.ToArray();
-            T[] b2 = b.ToArray();
-            if (items.Length != b2.Length)
+            T[] otherItems = b.ToArray();
+            if (items.Length != otherItems.Length)
             {
                 return false;
             }
 
-            T[] array = b2.Except(items, comparer).ToArray();
-            if (array.Length > 0)
+            T[] onlyInOther = otherItems.Except(items, comparer).ToArray();
+            if (onlyInOther.Length > 0)
             {
                 return false;
             }
 
-            T[] array2 = items.Except(b2, comparer).ToArray();
-            return array2.Length <= 0;
+            T[] onlyInItems = items.Except(otherItems, comparer).ToArray();
+            return onlyInItems.Length <= 0;
         }
 
         /// <summary>
@@ -418,21 +418,21 @@ namespace MineSched.Util
             Func<T, double> scorer,
             Func<T, U> selector)
         {
-            bool flag = true;
-            double num = 0.0;
-            T arg = default(T);
+            bool first = true;
+            double bestScore = 0.0;
+            T bestItem = default(T);
             foreach (T item in items)
             {
-                double num2 = scorer(item);
-                if (flag || num2 < num)
+                double score = scorer(item);
+                if (first || score < bestScore)
                 {
-                    flag = false;
-                    arg = item;
-                    num = num2;
+                    first = false;
+                    bestItem = item;
+                    bestScore = score;
                 }
             }
 
-            return selector(arg);
+            return selector(bestItem);
         }
 
         /// <summary>
@@ -443,32 +443,32 @@ namespace MineSched.Util
             Func<T, double> scorer,
             Func<T, U> selector)
         {
-            bool flag = true;
-            double num = 0.0;
-            T arg = default(T);
+            bool first = true;
+            double bestScore = 0.0;
+            T bestItem = default(T);
             foreach (T item in items)
             {
-                double num2 = scorer(item);
-                if (flag || num2 > num)
+                double score = scorer(item);
+                if (first || score > bestScore)
                 {
-                    flag = false;
-                    arg = item;
-                    num = num2;
+                    first = false;
+                    bestItem = item;
+                    bestScore = score;
                 }
             }
 
-            return selector(arg);
+            return selector(bestItem);
         }
 
         public static int RemoveAll<T>(this IList<T> list, Predicate<T> predicate)
         {
             int result = 0;
             // Walking backwards means a removal shifts only indices already visited.
-            for (int num = list.Count - 1; num >= 0; num--)
+            for (int index = list.Count - 1; index >= 0; index--)
             {
-                if (predicate(list[num]))
+                if (predicate(list[index]))
                 {
-                    list.RemoveAt(num);
+                    list.RemoveAt(index);
                     result++;
                 }
             }
@@ -565,30 +565,30 @@ namespace MineSched.Util
         /// </summary>
         private static bool Iterate(int[] indexes, int listSize)
         {
-            int num = indexes.Length;
-            for (int num2 = indexes.Length - 1; num2 >= 0; num2--)
+            int advancedPosition = indexes.Length;
+            for (int position = indexes.Length - 1; position >= 0; position--)
             {
                 // The highest index allowed at this position leaves room for the positions after
                 // it. For n=4 and k=2, position 0 may reach 2 and position 1 may reach 3.
-                int num3 = listSize - (indexes.Length - num2);
-                indexes[num2]++;
-                if (indexes[num2] <= num3)
+                int highestAllowed = listSize - (indexes.Length - position);
+                indexes[position]++;
+                if (indexes[position] <= highestAllowed)
                 {
                     break;
                 }
 
                 // Records this position as exhausted, so a carry goes into the one to its left. If
-                // even position 0 overflows, num ends at -1.
-                num = num2 - 1;
+                // even position 0 overflows, advancedPosition ends at -1.
+                advancedPosition = position - 1;
             }
 
-            if (num >= 0)
+            if (advancedPosition >= 0)
             {
                 // Resets every position after the one that advanced to consecutive values, which
                 // is the smallest valid tail.
-                for (int num4 = num + 1; num4 < indexes.Length; num4++)
+                for (int tailPosition = advancedPosition + 1; tailPosition < indexes.Length; tailPosition++)
                 {
-                    indexes[num4] = indexes[num4 - 1] + 1;
+                    indexes[tailPosition] = indexes[tailPosition - 1] + 1;
                 }
 
                 return true;
