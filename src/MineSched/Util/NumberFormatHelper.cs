@@ -213,10 +213,10 @@ namespace MineSched.Util
 
                 return string.Empty;
             }
-            double num;
-            if (double.TryParse(objValue.ToString(), out num))
+            double number;
+            if (double.TryParse(objValue.ToString(), out number))
             {
-                return ToString(num,3);
+                return ToString(number,3);
             }
             return objValue.ToString();
         }

@@ -112,7 +112,7 @@ namespace MineSched.Util.RuntimeResources
                 targetCulture = Thread.CurrentThread.CurrentUICulture;
             }
 
-            CultureInfo temp = targetCulture;
+            CultureInfo culture = targetCulture;
 
             List<CultureInfo> heirarchy;
 
@@ -124,15 +124,15 @@ namespace MineSched.Util.RuntimeResources
             }
 
             heirarchy = new List<CultureInfo>();
-            heirarchy.Add(temp);
+            heirarchy.Add(culture);
 
             // The invariant culture is its own parent, so the walk stops once the parent of the
             // current culture equals the first entry; each parent is inserted at the front to keep
             // least-specific first.
-            while (temp.Parent != heirarchy[0])
+            while (culture.Parent != heirarchy[0])
             {
-                temp = temp.Parent;
-                heirarchy.Insert(0, temp);
+                culture = culture.Parent;
+                heirarchy.Insert(0, culture);
             }
 
             cachedHeirarchies[targetCulture] = heirarchy;
@@ -411,10 +411,10 @@ namespace MineSched.Util.RuntimeResources
         /// Only NoAutomaticLoading changes behaviour; with it, cultures get empty containers and
         /// nothing is read from disk.
         /// </summary>
-        public static RuntimeResourceManager Create(String temp, RuntimeResourceManagerOptions options)
+        public static RuntimeResourceManager Create(String name, RuntimeResourceManagerOptions options)
         {
             // placeholder in case we need to add more options
-            var retval = Create(temp);
+            var retval = Create(name);
 
             if (options == RuntimeResourceManagerOptions.NoAutomaticLoading)
             {

@@ -150,20 +150,20 @@ namespace MineSched.Util.RuntimeResources
         /// </summary>
         internal static void SubtractIdentical(XDocument a, XDocument b)
         {
-            bool flag;
+            bool removed;
             foreach (var e in a.Root.Elements().ToArray())
             {
-                flag = false;
+                removed = false;
                 foreach (var f in b.Root.Elements().ToArray())
                 {
                     if (XNode.DeepEquals(e, f))
                     {
                         e.Remove();
-                        flag = true;
+                        removed = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!removed)
                 {
                     foreach (var f in b.Root.Elements().ToArray())
                     {
