@@ -58,13 +58,13 @@ namespace MineSched.Graphics
             // Any change to the priority list invalidates the cache; it is rebuilt lazily in
             // BeforeDraw.
             this.startingPriorities = null;
-            var list1 = sender as BindingList<PriorityDefinition>;
+            var priorities = sender as BindingList<PriorityDefinition>;
             // Only edits and additions name a single item at NewIndex; removals and resets just
             // clear the cache and rely on the next draw.
-            if (list1 != null && e.ListChangedType == ListChangedType.ItemChanged ||
-                e.ListChangedType == ListChangedType.ItemAdded && list1 != null)
+            if (priorities != null && e.ListChangedType == ListChangedType.ItemChanged ||
+                e.ListChangedType == ListChangedType.ItemAdded && priorities != null)
             {
-                var prio = list1[e.NewIndex];
+                var prio = priorities[e.NewIndex];
                 var lw = prio.LocationWildcard;
                 Heading heading;
                 // The wildcard is looked up as an exact heading name, so a pattern matching

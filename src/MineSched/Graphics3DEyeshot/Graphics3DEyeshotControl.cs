@@ -396,11 +396,11 @@ namespace MineSched.Graphics3DEyeshot
 
 		public Vector3 GetEntityCentre ( IGraphicsEntity entity )
 		{
-			var entity2 = entity as EyeshotEntityWrapper;
+			var wrapper = entity as EyeshotEntityWrapper;
 			// Any other entity type is treated as centred at the local origin, so Datum itself is
 			// returned.
-			Vector3 wrap = (entity2 == null) ? new Vector3() : entity2.Centre;
-			return wrap + Datum;
+			Vector3 centre = (wrapper == null) ? new Vector3() : wrapper.Centre;
+			return centre + Datum;
 		}
 
 		/// <summary>
@@ -571,14 +571,14 @@ namespace MineSched.Graphics3DEyeshot
 			// A near-zero extrusion yields only the single cap, with no far cap and no sides.
 			if (!Smidgen.Within0005.Equals(delta.Length, 0))
 			{
-				var surface2 = new MineSchedMesh(UseFastTransparency);
-				surface2.MakeFace(vertexPoints, true);
-				surface2.Translate(delta.X, delta.Y, delta.Z + vertexPoints[0].Z);
+				var farCap = new MineSchedMesh(UseFastTransparency);
+				farCap.MakeFace(vertexPoints, true);
+				farCap.Translate(delta.X, delta.Y, delta.Z + vertexPoints[0].Z);
 
 				// An empty far cap returns with mesh null. With createEntity true the result is an
 				// empty mesh entity, since CreateMeshEntityCore builds empty geometry for a null
 				// mesh.
-				if (surface2.Triangles.Length == 0)
+				if (farCap.Triangles.Length == 0)
 				{
 					mesh = null;
 					return createEntity ? CreateMeshEntity("polySequencing", mesh, layerName, options) : null;
@@ -586,8 +586,8 @@ namespace MineSched.Graphics3DEyeshot
 
 				// The far cap is a copy of the near one, so its normals are flipped to face the
 				// opposite way.
-				surface2.FlipNormal();
-				entities.Add(surface2);
+				farCap.FlipNormal();
+				entities.Add(farCap);
 
 				var side = path.Extrude(delta.X, delta.Y, delta.Z, 0.01, meshNatureType.Wireframe);
 				entities.Add(side); // Not actually drawn
@@ -645,18 +645,18 @@ namespace MineSched.Graphics3DEyeshot
 				var vertexList = new List<Point3D>(mesh.Points.Count);
 				// Transformable meshes pass false. Their block keeps raw coordinates and the block
 				// reference is given Datum instead, so the shift is not applied twice.
-				var datum2 = applyDatumShift ? Datum : new Vector3();
+				var datumShift = applyDatumShift ? Datum : new Vector3();
 				foreach (var p in mesh.Points)
 				{
 					// With vertex colors, every vertex starts black. SetMeshAppearance runs after
 					// the geometry is set.
 					if ((options.Style & MeshAppearanceOptions.MeshStyle.VerticalGradient) != 0)
 					{
-						vertexList.Add(((p - datum2).ToEyeshotRGBPoint(Color.Black)));
+						vertexList.Add(((p - datumShift).ToEyeshotRGBPoint(Color.Black)));
 					}
 					else
 					{
-						vertexList.Add(((p - datum2).ToEyeshotPoint()));
+						vertexList.Add(((p - datumShift).ToEyeshotPoint()));
 					}
 				}
 				var trianglesList = new List<SmoothTriangle>(mesh.Triangles.Count);
@@ -1456,28 +1456,28 @@ namespace MineSched.Graphics3DEyeshot
 		{
 			// Checks run in order, and a later match replaces an earlier one. A new wrapper is
 			// made on every call, so two wrappers of the same entity are distinct objects.
-			IGraphicsEntity entity2 = null;
+			IGraphicsEntity wrapper = null;
 
 			var line = entity as MineSchedLine;
 			if (line != null)
-				entity2 = new EyeshotLineEntityWrapper(line);
+				wrapper = new EyeshotLineEntityWrapper(line);
 
 			var point = entity as SmoothPoint;
 			if (point != null)
-				entity2 = new EyeshotPointWrapper(point);
+				wrapper = new EyeshotPointWrapper(point);
 
 			var sMesh = entity as MineSchedMesh;
 			if (sMesh != null)
-				entity2 = new EyeshotMeshEntityWrapper(sMesh);
+				wrapper = new EyeshotMeshEntityWrapper(sMesh);
 
 			var reference = entity as MineSchedBlockReference;
 			if (reference != null)
-				entity2 = new EyeshotBlockReferenceWrapper(reference);
+				wrapper = new EyeshotBlockReferenceWrapper(reference);
 
-			if (entity2 == null)
-				entity2 = new EyeshotEntityWrapper(entity);
+			if (wrapper == null)
+				wrapper = new EyeshotEntityWrapper(entity);
 
-			return entity2;
+			return wrapper;
 		}
 
 		/// <summary>
