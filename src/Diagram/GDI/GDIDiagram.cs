@@ -843,8 +843,7 @@ namespace Diagram.GDI
             location.X += Width / 2;
             location.Y += Height / 2;
             // The cast truncates toward zero, so -0.5 becomes 0 rather than -1.
-            Point res = new Point((int)location.X, (int)location.Y);
-            return res;
+            return new Point((int)location.X, (int)location.Y);
         }
         
         protected override void OnMouseWheel(MouseEventArgs e)
@@ -1756,8 +1755,7 @@ namespace Diagram.GDI
         /// <returns>True if <paramref name="element"/> is selected, false otherwise.</returns>
         public bool IsElementSelected(IDiagramElement element)
         {
-            var res = SelectedElements.Contains(element);
-            return res;
+            return SelectedElements.Contains(element);
         }
 
         /// <summary>

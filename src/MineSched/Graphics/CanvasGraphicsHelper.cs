@@ -208,8 +208,7 @@ namespace MineSched.Graphics
             i = Math.Max(i, 0);
             i = Math.Min(i, points.Length - 1);
 
-            PointOnPath pz = new PointOnPath() { Position = DistanceHelpers.GetPointAlong(heading, distance), Up = points[i].Up, Forward = points[i].Forward, Right = points[i].Right };
-            return pz;
+            return new PointOnPath() { Position = DistanceHelpers.GetPointAlong(heading, distance), Up = points[i].Up, Forward = points[i].Forward, Right = points[i].Right };
         }
 
         public static Color ParametersColor

@@ -630,8 +630,7 @@ namespace MineSched.Graphics3DEyeshot
 		{
 			var surface = CreateMeshEntityCore(mesh, options);
 
-			var reference = AddEntity(surface, layerName);
-			return reference;
+			return AddEntity(surface, layerName);
 		}
 
 		private MineSchedMesh CreateMeshEntityCore ( TriangleMesh mesh, MeshAppearanceOptions options, bool applyDatumShift = true )
@@ -1424,8 +1423,7 @@ namespace MineSched.Graphics3DEyeshot
 			{
 				Viewport.Entities.Add(entity, Layers.IndexOf(layerName));
 			}
-			var e2 = WrapEntity(entity);
-			return e2;
+			return WrapEntity(entity);
 		}
 
 		int UncollectedCount

@@ -80,8 +80,7 @@ namespace MineSched.Graphics3DEyeshot
         private static Maths.Vector3 GetBestVector(Maths.Vector3 v, Maths.Vector3[] others)
         {
             // Picks the axis with the greatest dot product, the closest match to v.
-            var actualVector = others.Max(other => Maths.Vector3.Dot(other, v), other => other);
-            return actualVector;
+            return others.Max(other => Maths.Vector3.Dot(other, v), other => other);
         }
         #endregion
 
@@ -157,8 +156,7 @@ namespace MineSched.Graphics3DEyeshot
             var bottom = LinePlane.Intersect(vertical, frustum.Bottom).Value;
             var step0 = CalcStep(l * right, r * right);
             var step1 = CalcStep(bottom * up, top * up);
-            var step = Math.Max(step0, step1);
-            return step;
+            return Math.Max(step0, step1);
         }
 
         private static void DrawLinesAndLabels(Maths.Vector3 datum, IEnumerable<PlaneAndLabel> planes, Plane near, Plane far, Plane labelPlane, Plane viewPlane, int viewWidth, int viewHeight)

@@ -73,9 +73,7 @@ namespace MineSched.Maths
 
             // Unlike the point and box queries, this one removes items found in more than one
             // leaf.
-            var results = nodes.SelectMany(n => n.Objects).Distinct().ToArray();
-
-            return results;
+            return nodes.SelectMany(n => n.Objects).Distinct().ToArray();
         }
 
         public T[] GetItemsNear(AABox box, double distance)

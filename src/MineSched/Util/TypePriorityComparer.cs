@@ -38,9 +38,7 @@ namespace MineSched.Util
             int p2 = GetPriority(y);
             // Subtracting is safe because priorities lie between -1 and types.Length. A higher
             // priority gives a negative result, so that object sorts first.
-            int result = p2 - p1;
-
-            return result;
+            return p2 - p1;
         }
 
         private int GetPriority(T typedObject)

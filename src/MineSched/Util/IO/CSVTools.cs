@@ -90,8 +90,7 @@ namespace MineSched.Util.IO
 
         public static DataTable LoadCSV(string pathToCSV, Encoding encoding, ColumnCreationMethod extractMethod = ColumnCreationMethod.UseHeader)
         {
-            var result = LoadCSV(pathToCSV, encoding, null, extractMethod);
-            return result;
+            return LoadCSV(pathToCSV, encoding, null, extractMethod);
         }
 
         /// <summary>
@@ -601,9 +600,7 @@ namespace MineSched.Util.IO
                 var arrayTable = DataTableToArray(dataTable, includeHeader: true);
                 // Goes through text and back so every column becomes string. Duplicate captions
                 // are suffixed again on the way in.
-                var stringTable = CSVToDataTable(arrayTable, ColumnTypeDetectMethod.ForceString, null);
-
-                return stringTable;
+                return CSVToDataTable(arrayTable, ColumnTypeDetectMethod.ForceString, null);
             }
 
             return new DataTable();

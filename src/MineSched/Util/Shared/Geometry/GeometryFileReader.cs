@@ -354,8 +354,7 @@ namespace MineSched.Util.Shared.Geometry
             }
 
             var validationDataSetHelper = GetDataSetHelperFromValidationResults(isSolid);
-            var ret = validationDataSetHelper.Save(fileName, targetFormat);
-            return ret;
+            return validationDataSetHelper.Save(fileName, targetFormat);
         }
 
         /// <summary>

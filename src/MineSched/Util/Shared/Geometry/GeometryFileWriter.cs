@@ -208,8 +208,7 @@ namespace MineSched.Util.Shared.Geometry
                 filename = Path.ChangeExtension(filename, ((GeometryFileTypeInfo)targetFormat).Extension);
             }
 
-            var ret = _dataSetHelper.Save(filename, targetFormat);
-            return ret;
+            return _dataSetHelper.Save(filename, targetFormat);
         }
 
         /// <summary>
