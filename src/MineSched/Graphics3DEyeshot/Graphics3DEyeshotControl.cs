@@ -879,7 +879,7 @@ namespace MineSched.Graphics3DEyeshot
 		{
 			// Every item must be an EyeshotEntityWrapper; other types throw when the list is
 			// built.
-			var entities = from w in entityWrappers select ((EyeshotEntityWrapper)(IGraphicsEntity)w).BaseEntity;
+			var entities = from w in entityWrappers select ((EyeshotEntityWrapper)w).BaseEntity;
 
 			ZoomToEntities(entities.ToList());
 		}

@@ -20,8 +20,8 @@ namespace MineSched.Graphics3DEyeshot
         public override void Draw(float screenToWorld, float[] pattern, Dictionary<char, CharData> charDefs)
         {
             gl.PushAttrib(8192);
-            gl.Enable((uint)2832);
-            gl.Enable((uint)3042);
+            gl.Enable(2832);
+            gl.Enable(3042);
             base.Draw(screenToWorld, pattern, charDefs);
             gl.PopAttrib();
         }

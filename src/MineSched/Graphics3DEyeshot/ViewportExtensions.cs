@@ -192,10 +192,10 @@ namespace MineSched.Graphics3DEyeshot
             SetupScreenSpace(viewport);
             // The outline uses a logic op instead of a fixed colour, so it stays visible over any
             // background. Logic op is turned off again before the fill.
-            gl.Enable((uint)3058);
+            gl.Enable(3058);
             gl.LogicOp(5382);
             gl.LineStipple(5, 43690);
-            gl.Enable((uint)2852);
+            gl.Enable(2852);
             gl.Color3ub(255, 255, 255);
             gl.Begin(2);
             gl.Vertex2f(x1, y1);
@@ -229,10 +229,10 @@ namespace MineSched.Graphics3DEyeshot
             y = viewport.Height - y;
 
             SetupScreenSpace(viewport);
-            gl.Enable((uint)2848);
+            gl.Enable(2848);
             gl.Enable(3042);
             gl.BlendFunc(770, 771);
-            gl.Disable((uint)2929);
+            gl.Disable(2929);
             gl.Color3ub(90, 0, 0);
             gl.Begin(2);
             // Uses 30 degree steps, so 13 vertices with the last one closing the circle.
@@ -255,12 +255,12 @@ namespace MineSched.Graphics3DEyeshot
             b.Y = viewport.Height - b.Y;
 
             SetupScreenSpace(viewport);
-            gl.Disable((uint)2848);
+            gl.Disable(2848);
             gl.Enable(3042);
             gl.BlendFunc(770, 771);
-            gl.Disable((uint)2929);
+            gl.Disable(2929);
             gl.Color4ub(color.R, color.G, color.B, color.A);
-            gl.Begin((uint)1);
+            gl.Begin(1);
             gl.Vertex2f(a.X, a.Y);
             gl.Vertex2f(b.X, b.Y);
             gl.End();
@@ -272,20 +272,20 @@ namespace MineSched.Graphics3DEyeshot
         {
             // Both matrices are pushed and set to identity, giving pixel coordinates. Every call
             // must be paired with UnsetupScreenSpace, which pops them.
-            gl.MatrixMode((uint)5889);
+            gl.MatrixMode(5889);
             gl.PushMatrix();
             gl.LoadIdentity();
             gl.Ortho(1, viewport.Width - 1, 1, viewport.Height - 1, 0, 1);
-            gl.MatrixMode((uint)5888);
+            gl.MatrixMode(5888);
             gl.PushMatrix();
             gl.LoadIdentity();
         }
 
         internal static void UnsetupScreenSpace()
         {
-            gl.MatrixMode((uint)5889);
+            gl.MatrixMode(5889);
             gl.PopMatrix();
-            gl.MatrixMode((uint)5888);
+            gl.MatrixMode(5888);
             gl.PopMatrix();
         }
 
