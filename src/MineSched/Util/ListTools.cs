@@ -347,7 +347,7 @@ namespace MineSched.Util
                 foreach (TValueS item in source)
                 {
                     T key = keyExtractor(item);
-                    if (!ReferenceEquals((object)key, null))
+                    if (!ReferenceEquals(key, null))
                     {
                         var value = valueExtractor(item);
                         destination[key] = value;

@@ -210,7 +210,7 @@ namespace MineSched.Util.RuntimeResources
                         var type = resourceTypesByFriendlyName[resName];
                         var res = (RuntimeResource) Activator.CreateInstance(type);
                         res.ReadFromXML(entry);
-                        yield return new ResourceEntry(container, entryName, (RuntimeResource)res);
+                        yield return new ResourceEntry(container, entryName, res);
                     }
                     else
                     {

@@ -475,7 +475,7 @@ namespace MineSched.WinForms.RunTimeCustomisation
                             // Bounds are remembered only when the dialog is accepted. The next
                             // editor then reopens at the same size and place.
                             lastResourceFormBounds = f.Bounds;
-                            RuntimeResource newResource = f.RuntimeResource as RuntimeResource;
+                            RuntimeResource newResource = f.RuntimeResource;
                             if (newResource != null)
                             {
                                 rtc.ResourceManager.SetResource(

@@ -10,7 +10,7 @@ namespace MineSched.Util.Shared.Geometry
         /// </summary>
         public static void Save(this Layer layer, string filename)
         {
-            StringFileWriter.Save(layer, filename, (GeometrySourceTypeInfo)null);
+            StringFileWriter.Save(layer, filename, null);
         }
     }
 }

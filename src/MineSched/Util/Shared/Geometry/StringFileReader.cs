@@ -194,7 +194,7 @@ namespace MineSched.Util.Shared.Geometry
 
                                     if (readHeaderInfo)
                                     {
-                                        var headerInfoTable = ((TagDataObject)segment).DataSet.Tables[gemsHeaderTableName];
+                                        var headerInfoTable = segment.DataSet.Tables[gemsHeaderTableName];
                                         if (headerInfoTable != null && headerInfoTable.Rows.Count > 0)
                                         {
                                             // The header IO sheet can define multiple rows that share
