@@ -19,9 +19,9 @@ namespace MineSched.Graphics3DEyeshot
         /// </summary>
         public override void Draw(float screenToWorld, float[] pattern, Dictionary<char, CharData> charDefs)
         {
-            gl.PushAttrib(8192);
+            gl.PushAttrib(OpenGL.Enum.GL_ENABLE_BIT);
             gl.Enable(2832);
-            gl.Enable(3042);
+            gl.Enable(OpenGL.Enum.GL_BLEND);
             base.Draw(screenToWorld, pattern, charDefs);
             gl.PopAttrib();
         }

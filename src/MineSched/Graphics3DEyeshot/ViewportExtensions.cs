@@ -172,7 +172,7 @@ namespace MineSched.Graphics3DEyeshot
 
         public static void DrawScreenBox(this ViewportStandard viewport, float x1, float y1, float x2, float y2)
         {
-            gl.PushAttrib(8192);
+            gl.PushAttrib(OpenGL.Enum.GL_ENABLE_BIT);
             gl.LineWidth(1f);
 
             // Corners are sorted so the box draws the same whatever direction it is dragged in.
@@ -205,34 +205,34 @@ namespace MineSched.Graphics3DEyeshot
             gl.End();
             gl.Disable(3058);
             gl.Color4f(0.1f, 0.1f, 0.6f, 0.15f);
-            gl.Enable(3042);
-            gl.BlendFunc(770, 771);
+            gl.Enable(OpenGL.Enum.GL_BLEND);
+            gl.BlendFunc(OpenGL.Enum.GL_SRC_ALPHA, OpenGL.Enum.GL_ONE_MINUS_SRC_ALPHA);
             gl.PolygonMode(1032, 6914);
             // Depth testing is off so the fill draws over the scene. It is turned back on
             // afterwards because this attribute push does not cover depth state.
-            gl.Disable(2929);
+            gl.Disable(OpenGL.Enum.GL_DEPTH_TEST);
             gl.Begin(7);
             gl.Vertex2f(x1, y1);
             gl.Vertex2f(x2, y1);
             gl.Vertex2f(x2, y2);
             gl.Vertex2f(x1, y2);
             gl.End();
-            gl.Enable(2929);
+            gl.Enable(OpenGL.Enum.GL_DEPTH_TEST);
             UnsetupScreenSpace();
             gl.PopAttrib();
         }
         public static void DrawScreenCircle(this ViewportStandard viewport, float x, float y, float radius)
         {
-            gl.PushAttrib(8192);
+            gl.PushAttrib(OpenGL.Enum.GL_ENABLE_BIT);
             gl.LineWidth(1.5f);
 
             y = viewport.Height - y;
 
             SetupScreenSpace(viewport);
             gl.Enable(2848);
-            gl.Enable(3042);
-            gl.BlendFunc(770, 771);
-            gl.Disable(2929);
+            gl.Enable(OpenGL.Enum.GL_BLEND);
+            gl.BlendFunc(OpenGL.Enum.GL_SRC_ALPHA, OpenGL.Enum.GL_ONE_MINUS_SRC_ALPHA);
+            gl.Disable(OpenGL.Enum.GL_DEPTH_TEST);
             gl.Color3ub(90, 0, 0);
             gl.Begin(2);
             // Uses 30 degree steps, so 13 vertices with the last one closing the circle.
@@ -248,7 +248,7 @@ namespace MineSched.Graphics3DEyeshot
 
         public static void DrawLine(this ViewportStandard viewport, System.Drawing.PointF a, System.Drawing.PointF b, System.Drawing.Color color)
         {
-            gl.PushAttrib(8192);
+            gl.PushAttrib(OpenGL.Enum.GL_ENABLE_BIT);
             gl.LineWidth(1f);
 
             a.Y = viewport.Height - a.Y;
@@ -256,11 +256,11 @@ namespace MineSched.Graphics3DEyeshot
 
             SetupScreenSpace(viewport);
             gl.Disable(2848);
-            gl.Enable(3042);
-            gl.BlendFunc(770, 771);
-            gl.Disable(2929);
+            gl.Enable(OpenGL.Enum.GL_BLEND);
+            gl.BlendFunc(OpenGL.Enum.GL_SRC_ALPHA, OpenGL.Enum.GL_ONE_MINUS_SRC_ALPHA);
+            gl.Disable(OpenGL.Enum.GL_DEPTH_TEST);
             gl.Color4ub(color.R, color.G, color.B, color.A);
-            gl.Begin(1);
+            gl.Begin(OpenGL.Enum.GL_LINES);
             gl.Vertex2f(a.X, a.Y);
             gl.Vertex2f(b.X, b.Y);
             gl.End();
@@ -272,20 +272,20 @@ namespace MineSched.Graphics3DEyeshot
         {
             // Both matrices are pushed and set to identity, giving pixel coordinates. Every call
             // must be paired with UnsetupScreenSpace, which pops them.
-            gl.MatrixMode(5889);
+            gl.MatrixMode(OpenGL.Enum.GL_PROJECTION);
             gl.PushMatrix();
             gl.LoadIdentity();
             gl.Ortho(1, viewport.Width - 1, 1, viewport.Height - 1, 0, 1);
-            gl.MatrixMode(5888);
+            gl.MatrixMode(OpenGL.Enum.GL_MODELVIEW);
             gl.PushMatrix();
             gl.LoadIdentity();
         }
 
         internal static void UnsetupScreenSpace()
         {
-            gl.MatrixMode(5889);
+            gl.MatrixMode(OpenGL.Enum.GL_PROJECTION);
             gl.PopMatrix();
-            gl.MatrixMode(5888);
+            gl.MatrixMode(OpenGL.Enum.GL_MODELVIEW);
             gl.PopMatrix();
         }
 
