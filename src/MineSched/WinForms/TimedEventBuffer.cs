@@ -16,7 +16,7 @@ namespace MineSched.WinForms
         private object lastSender;
         private TArgs lastArgs;
         private Timer timer;
-        private TEventHandler ah;
+        private TEventHandler fireHandlers;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TimedEventBuffer{TArgs}"/> class.
@@ -46,27 +46,27 @@ namespace MineSched.WinForms
             // reading it and swapping in the combined delegate.
             add
             {
-                TEventHandler h;
-                TEventHandler h2;
+                TEventHandler current;
+                TEventHandler updated;
                 do
                 {
-                    h = ah;
-                    h2 = (TEventHandler)Delegate.Combine(h, value);
+                    current = fireHandlers;
+                    updated = (TEventHandler)Delegate.Combine(current, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange(ref ah, h2, h) != h);
+                while (System.Threading.Interlocked.CompareExchange(ref fireHandlers, updated, current) != current);
             }
             // Same compare-and-swap retry as add, so concurrent removes and adds never lose a
             // handler.
             remove
             {
-                TEventHandler h;
-                TEventHandler h2;
+                TEventHandler current;
+                TEventHandler updated;
                 do
                 {
-                    h = ah;
-                    h2 = (TEventHandler)Delegate.Remove(h, value);
+                    current = fireHandlers;
+                    updated = (TEventHandler)Delegate.Remove(current, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange(ref ah, h2, h) != h);
+                while (System.Threading.Interlocked.CompareExchange(ref fireHandlers, updated, current) != current);
             }
         }
 
@@ -100,7 +100,7 @@ namespace MineSched.WinForms
             {
                 this.FireLastEvent();
             }
-            this.ah = null;
+            this.fireHandlers = null;
         }
 
         /// <summary>
@@ -136,9 +136,9 @@ namespace MineSched.WinForms
             // The finally releases the stored sender and args even if a handler throws.
             try
             {
-                if (this.ah != null)
+                if (this.fireHandlers != null)
                 {
-                    this.ah(this.lastSender, this.lastArgs);
+                    this.fireHandlers(this.lastSender, this.lastArgs);
                 }
             }
             finally

@@ -8,7 +8,7 @@ namespace MineSched.Util.Tasks {
         public static readonly int MAX_TASKS = 1;
         private static TaskManager _Instance;
         public static TaskManager Instance => _Instance == null ? _Instance = new TaskManager() : _Instance;
-        private TaskManager.ProgressDelegate pp;
+        private TaskManager.ProgressDelegate progressChangedHandlers;
         private bool _AutoStartTasks = true;
         public bool AutoStartTasks {
             get => _AutoStartTasks;
@@ -28,22 +28,22 @@ namespace MineSched.Util.Tasks {
         private List<Task> _Tasks = new List<Task>();
         public event ProgressDelegate OnProgressChanged {
             add {
-                ProgressDelegate pd;
-                ProgressDelegate new_pd;
+                ProgressDelegate current;
+                ProgressDelegate updated;
 
                 do {
-                    pd = this.pp;
-                    new_pd = (ProgressDelegate)Delegate.Combine(pd, value);
-                } while(System.Threading.Interlocked.CompareExchange<ProgressDelegate>(ref this.pp, new_pd, pd) != pd);
+                    current = this.progressChangedHandlers;
+                    updated = (ProgressDelegate)Delegate.Combine(current, value);
+                } while(System.Threading.Interlocked.CompareExchange<ProgressDelegate>(ref this.progressChangedHandlers, updated, current) != current);
             }
             remove {
-                ProgressDelegate pd;
-                ProgressDelegate new_pd;
+                ProgressDelegate current;
+                ProgressDelegate updated;
 
                 do {
-                    pd = this.pp;
-                    new_pd = (ProgressDelegate)Delegate.Remove(pd, value);
-                } while(System.Threading.Interlocked.CompareExchange<ProgressDelegate>(ref this.pp, new_pd, pd) != pd);
+                    current = this.progressChangedHandlers;
+                    updated = (ProgressDelegate)Delegate.Remove(current, value);
+                } while(System.Threading.Interlocked.CompareExchange<ProgressDelegate>(ref this.progressChangedHandlers, updated, current) != current);
             }
         }
         public void StartTask(Task t) {
@@ -72,7 +72,7 @@ namespace MineSched.Util.Tasks {
             }
         }
         private void t_OnProgressChanged(Task t,int percent, object state) {
-            if(pp != null) pp(t, percent, state);
+            if(progressChangedHandlers != null) progressChangedHandlers(t, percent, state);
         }
         private void FinishTask(Task t) {
             lock(_ListLock) {
