@@ -2239,7 +2239,7 @@ namespace Diagram.GDI
                 var xscale = 100 * (this.Width / (u.X - l.X));
                 var yscale = 100 * (this.Height / (u.Y - l.Y));
                 // The zoom is floored to a whole percent and kept at 5 or above.
-                return (float)Math.Max(5, Math.Floor(Math.Min(xscale, yscale)));
+                return (float)Math.Max(LowestAllowedZoom, Math.Floor(Math.Min(xscale, yscale)));
             }, options);
         }
 

@@ -34,9 +34,9 @@ namespace MineSched.Graphics3DEyeshot
                     case WM_KEYUP:
                     case WM_SYSKEYUP:
                         int key = m.WParam.ToInt32();
-                        // 164 and 18 are the virtual-key codes the filter treats as the orbit key;
+                        // LMenu and Menu are the virtual-key codes the filter treats as the orbit key;
                         // the release is cancelled only when an orbit used it or a tool is active.
-                        if ((KeyUsedForOrbit || view.ActiveTool != null) && (key == 164 || key == 18))
+                        if ((KeyUsedForOrbit || view.ActiveTool != null) && (key == (int)Keys.LMenu || key == (int)Keys.Menu))
                             {
                                 // Reset so the next plain press and release of the key still
                                 // reaches menus.

@@ -168,20 +168,20 @@ namespace MineSched.Util.GEMS
                 tmpKey = "SOFTWARE\\Classes\\Microsoft.ACE.OLEDB.12.0\\CLSID";  // {3BE786A0-0366-4F5C-9434-25CF162E475E}
                 // The ProgID's CLSID value gives the COM class ID; if the lookup fails both flags
                 // stay false and AccessDb_None is returned.
-                if (GetRegistryKeyValue(tmpKey, null, out tmpValue) == 0)
+                if (GetRegistryKeyValue(tmpKey, null, out tmpValue) == ERROR_SUCCESS)
                 {
                     tmpKey = "SOFTWARE\\Classes\\CLSID\\" + tmpValue + "\\InprocServer";
                     // A driver counts as installed for a bitness when its server key exists in
                     // that registry view; only the key's existence is tested, not what it points
                     // to.
-                    SupportsX86 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_32KEY) == 0;
-                    SupportsX64 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_64KEY) == 0;
+                    SupportsX86 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_32KEY) == ERROR_SUCCESS;
+                    SupportsX64 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_64KEY) == ERROR_SUCCESS;
 
                     // InprocServer32 is checked as well as InprocServer, and a hit under either
                     // key sets the flag.
                     tmpKey = "SOFTWARE\\Classes\\CLSID\\" + tmpValue + "\\InprocServer32";
-                    SupportsX86 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_32KEY) == 0;
-                    SupportsX64 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_64KEY) == 0;
+                    SupportsX86 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_32KEY) == ERROR_SUCCESS;
+                    SupportsX64 |= GetRegistryKeyValue(tmpKey, null, out tmpData, KEY_WOW64_64KEY) == ERROR_SUCCESS;
                 }
 
             if (SupportsX86 && !SupportsX64) return AccessDbVariant.AccessDb_32Bit;
@@ -196,7 +196,7 @@ namespace MineSched.Util.GEMS
             var exePath = "";
             // The 32-bit or 64-bit registry view is read to match the bitness being tested.
             int hiveOverride = bitness == Bitness.Bitness_32Bit ? KEY_WOW64_32KEY : KEY_WOW64_64KEY;
-            if (GetRegistryKeyValue(keyPath, null, out exePath, hiveOverride) == 0)
+            if (GetRegistryKeyValue(keyPath, null, out exePath, hiveOverride) == ERROR_SUCCESS)
             {
                 // The registered executable itself must be of the requested type; a key alone is
                 // not enough, because one view may point at a binary of the other bitness.
@@ -227,7 +227,7 @@ namespace MineSched.Util.GEMS
                     keyPath = "SOFTWARE\\Classes\\" + app + ".Application";
                     lookupKey = keyPath + "\\CLSID";
                     clsId = "";
-                    if (GetRegistryKeyValue(lookupKey, null, out clsId) == 0)
+                    if (GetRegistryKeyValue(lookupKey, null, out clsId) == ERROR_SUCCESS)
                     {
                         keyPath = "SOFTWARE\\Classes\\CLSID\\" + clsId + "\\LocalServer";
                         SupportsX86 |= IsBitnessSet(keyPath, Bitness.Bitness_32Bit);
