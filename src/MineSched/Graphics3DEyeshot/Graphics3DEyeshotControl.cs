@@ -516,9 +516,9 @@ namespace MineSched.Graphics3DEyeshot
 			// apart (squared length 0.0001), so an input that is already closed is not doubled.
 			// Example: ends 0.005 apart give 0.000025, so no extra vertex is added. With closed
 			// true, the array must hold at least one point.
-			bool currentlyClosed = closed && (points[0] - points[points.Length - 1]).LengthSquared > 0.0001;
+			bool appendClosingVertex = closed && (points[0] - points[points.Length - 1]).LengthSquared > 0.0001;
 
-			var entity = new MineSchedLine(points.Length + (currentlyClosed ? 1 : 0));
+			var entity = new MineSchedLine(points.Length + (appendClosingVertex ? 1 : 0));
 			for (int i = 0; i < points.Length; i++)
 			{
 				var point = points[i];
@@ -526,7 +526,7 @@ namespace MineSched.Graphics3DEyeshot
 				entity.Vertices[i] = (point - Datum).ToEyeshotPoint();
 			}
 
-			if (currentlyClosed)
+			if (appendClosingVertex)
 			{
 				var firstPoint = points[0];
 				entity.Vertices[points.Length] = (firstPoint - Datum).ToEyeshotPoint();
