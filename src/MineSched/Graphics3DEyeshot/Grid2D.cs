@@ -24,24 +24,24 @@ namespace MineSched.Graphics3DEyeshot
                 viewport.GetViewportExtents(CoordinateSpace.World, out topLeft, out topRight, out bottomLeft, out bottomRight);
                 var extents = Maths.Box.ThatEnclosesPointsAndAxisAligned(new[] { topLeft, topRight, bottomLeft, bottomRight });
 
-                // Corners are ordered as the extents call returns them: the first pair gives the
-                // right direction and the second the up direction.
-                var right = (topLeft - bottomLeft).Normalised();
-                var up = (bottomRight - bottomLeft).Normalised();
+                // The left edge, bottom to top, gives the up direction and the bottom edge, left to
+                // right, the right direction.
+                var up = (topLeft - bottomLeft).Normalised();
+                var right = (bottomRight - bottomLeft).Normalised();
 
                 var majorAxes = GetMajorAxes();
-                var actualRight = GetBestVector(right, majorAxes);
                 var actualUp = GetBestVector(up, majorAxes);
+                var actualRight = GetBestVector(right, majorAxes);
 
                 // Axis vectors are made non-negative so label values and grid planes use the same
                 // sign on either side of the view.
-                actualRight = new Maths.Vector3(Math.Abs(actualRight.X), Math.Abs(actualRight.Y), Math.Abs(actualRight.Z));
                 actualUp = new Maths.Vector3(Math.Abs(actualUp.X), Math.Abs(actualUp.Y), Math.Abs(actualUp.Z));
+                actualRight = new Maths.Vector3(Math.Abs(actualRight.X), Math.Abs(actualRight.Y), Math.Abs(actualRight.Z));
 
                 // Grid is drawn only when both screen directions lie exactly along a world axis;
                 // any tilt beyond 1e-8 in the dot product skips it.
                 var smidgen = new Smidgen(1e-8);
-                if (!smidgen.Equals(1, Math.Abs(Maths.Vector3.Dot(actualRight, right))) || !smidgen.Equals(1, Math.Abs(Maths.Vector3.Dot(actualUp, up))))
+                if (!smidgen.Equals(1, Math.Abs(Maths.Vector3.Dot(actualUp, up))) || !smidgen.Equals(1, Math.Abs(Maths.Vector3.Dot(actualRight, right))))
                 {
                     return;
                 }
@@ -49,8 +49,8 @@ namespace MineSched.Graphics3DEyeshot
                 DrawGrid(
                     viewport.Datum,
                     extents.Centre,
-                    actualUp,
                     actualRight,
+                    actualUp,
                     viewport.ScreenToFrustum(CoordinateSpace.World),
                     viewport.ScreenLineToPlane(0, viewport.Height - viewport.GridAxisOffset.Y, viewport.Width, viewport.Height - viewport.GridAxisOffset.Y),
                     viewport.ScreenLineToPlane(viewport.GridAxisOffset.X, 0, viewport.GridAxisOffset.X, viewport.Height),
