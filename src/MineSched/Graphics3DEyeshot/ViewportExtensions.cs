@@ -48,14 +48,14 @@ namespace MineSched.Graphics3DEyeshot
             Plane plane = viewport.GetViewPlaneOnPoint(viewport.Camera.Target);
 
             Point3D tl, tr, br, bl;
-            // k collects the success of each projection, but a failed corner is still returned.
-            bool k = true;
-            k &= viewport.ScreenToWorld(new System.Drawing.Point(0, 0), plane, out tl);
+            // allProjected gathers each projection's success; a failed corner is still returned.
+            bool allProjected = true;
+            allProjected &= viewport.ScreenToWorld(new System.Drawing.Point(0, 0), plane, out tl);
             // Width minus one and Height minus one are the last pixel row and column, so the
             // corners stay inside the client area.
-            k &= viewport.ScreenToWorld(new System.Drawing.Point(viewport.Width - 1, 0), plane, out tr);
-            k &= viewport.ScreenToWorld(new System.Drawing.Point(viewport.Width - 1, viewport.Height - 1), plane, out br);
-            k &= viewport.ScreenToWorld(new System.Drawing.Point(0, viewport.Height - 1), plane, out bl);
+            allProjected &= viewport.ScreenToWorld(new System.Drawing.Point(viewport.Width - 1, 0), plane, out tr);
+            allProjected &= viewport.ScreenToWorld(new System.Drawing.Point(viewport.Width - 1, viewport.Height - 1), plane, out br);
+            allProjected &= viewport.ScreenToWorld(new System.Drawing.Point(0, viewport.Height - 1), plane, out bl);
 
             Vector3 topLeftPoint = tl.ToMineSchedVector();
             Vector3 topRightPoint = tr.ToMineSchedVector();
