@@ -36,10 +36,10 @@ namespace MineSched.Util
 			}
 			catch (ReflectionTypeLoadException re)
 			{
-				IEnumerable<string> i = re.LoaderExceptions.Select(l => l.Message);
+				IEnumerable<string> loaderMessages = re.LoaderExceptions.Select(l => l.Message);
 				// Loader messages are joined one per line into a plain Exception, replacing the
 				// ReflectionTypeLoadException.
-				string message = string.Format("Failed to load types for assembly {0} for the following reasons: {1}", a.FullName, string.Join("\n", i));
+				string message = string.Format("Failed to load types for assembly {0} for the following reasons: {1}", a.FullName, string.Join("\n", loaderMessages));
 				throw new Exception(message);
 			}
 			return types;
