@@ -34,12 +34,12 @@ namespace MineSched.WinForms.TimeSlider
             this.periodBoundaryTooltip.AvoidCursor = false;
             // Polls every 500 ms, so a keyboard-driven tooltip hides between 3 and 3.5 seconds
             // after the last keyboard change.
-            var xx = new Timer { Interval = 500, Enabled = true };
-            xx.Tick += (sender, args) =>
+            var pollTimer = new Timer { Interval = 500, Enabled = true };
+            pollTimer.Tick += (sender, args) =>
                 {
                     this.RemoveKeyboardTooltipIfNeeded();
                 };
-            this.sliderControl.Disposed += (sender, args) => xx.Dispose();
+            this.sliderControl.Disposed += (sender, args) => pollTimer.Dispose();
         }
 
         private void RemoveKeyboardTooltipIfNeeded()
