@@ -126,9 +126,8 @@ namespace MineSched.Maths
             }
 
             var c = 0.5 * (maximum + minimum);
-            var b = new Box(c, new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1),
+            return new Box(c, new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1),
                 0.5 * (maximum.X - minimum.X), 0.5 * (maximum.Y - minimum.Y), 0.5 * (maximum.Z - minimum.Z));
-            return b;
         }
 
         internal bool Intersects(Segment segment)

@@ -81,21 +81,19 @@ namespace MineSched.Maths
             SpatialTreeNode<T>[] nodes = this.GetLeafNodesContaining(pos, distance);
             // An item crossing several leaves is found in each of them, so Distinct keeps one copy
             // of each.
-            T[] things = nodes
+            return nodes
             .SelectMany(n => n.Objects)
             .Distinct()
             .ToArray();
-            return things;
         }
 
         public T[] GetItemsNear(Segment pos, double distance)
         {
             SpatialTreeNode<T>[] nodes = this.GetLeafNodesContaining(pos, distance);
-            T[] things = nodes
+            return nodes
             .SelectMany(n => n.Objects)
             .Distinct()
             .ToArray();
-            return things;
         }
 
         public KeyValuePair<T, LineSegmentList>[] GetItemsAndSegmentsNear(Vector3 pos, double distance)

@@ -231,11 +231,10 @@ namespace MineSched.Util.Shared.Geometry
                                          { "styles_filename", "SSI_STYLES:styles.ssi" }
                                      };
 
-            var ret = _dataSetHelper.SaveDataSet(
+            return _dataSetHelper.SaveDataSet(
                 workspaceUrl,
                 saveParameters,
                 SharedGeometryModelWrapper.GeometryDataType.SurfaceType);
-            return ret;
         }
     }
 }
