@@ -15,7 +15,7 @@ namespace MineSched.Util.IO
         /// </summary>
         public Dictionary<object, ObjectID> ObjectIDMap;
 
-        private int LastObjectID;
+        private int NextObjectID;
 
 
         protected EngineSerializerBase( TextWriter writer )
@@ -42,7 +42,7 @@ namespace MineSched.Util.IO
 
         private ObjectID AssignObjectID(object obj)
         {
-            var result = new ObjectID(id: LastObjectID++, obj: obj);
+            var result = new ObjectID(id: NextObjectID++, obj: obj);
             ObjectIDMap[obj] = result;
 
             return result;
