@@ -42,8 +42,8 @@ namespace MineSched.Util.IO
 
 			try
 			{
-				var driveInfo = System.IO.Path.GetPathRoot(Path);
-				this.PathDriveExists = Directory.Exists(driveInfo);
+				var driveRoot = System.IO.Path.GetPathRoot(Path);
+				this.PathDriveExists = Directory.Exists(driveRoot);
 				this.PathDirectoryExists = Directory.Exists(System.IO.Path.GetDirectoryName(Path));
 				// UNC paths are settled here, because DriveInfo does not accept a server-and-share
 				// root.
@@ -56,7 +56,7 @@ namespace MineSched.Util.IO
 				{
 					// Only fixed drives count as local; mapped network, removable and optical
 					// drives give false.
-					this.IsLocalDrive = new DriveInfo(driveInfo).DriveType == DriveType.Fixed;
+					this.IsLocalDrive = new DriveInfo(driveRoot).DriveType == DriveType.Fixed;
 				}
 			}
 			catch (Exception)
