@@ -182,12 +182,12 @@ namespace MineSched.Graphics
                     {
                         labelText.Add(rule.Value);
                     }
-                    PriorityDefinition rule2;
-                    if (this.startingPriorities.TryGetValue(heading, out rule2) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HeadingPriorities])
+                    PriorityDefinition priorityDefinition;
+                    if (this.startingPriorities.TryGetValue(heading, out priorityDefinition) && this.DevelopmentSetup.DisplayOptions[DisplayOptions.Option.HeadingPriorities])
                     {
                         // Invariant culture keeps the priority from picking up locale-specific
                         // formatting.
-                        labelText.Add(rule2.Priority.ToString(CultureInfo.InvariantCulture));
+                        labelText.Add(priorityDefinition.Priority.ToString(CultureInfo.InvariantCulture));
                     }
                     
                     // Avoids creating empty labels when no option produced any text.
