@@ -2322,9 +2322,9 @@ namespace Diagram.GDI
                 d.Dispose();
                 metaFile.Dispose();
                 
-                System.Drawing.Imaging.Metafile metaFile2 = new System.Drawing.Imaging.Metafile(f.Filename);
+                System.Drawing.Imaging.Metafile reloadedMetaFile = new System.Drawing.Imaging.Metafile(f.Filename);
                 
-                ClipboardMetafileHelper.PutEnhMetafileOnClipboard(Handle, metaFile2);
+                ClipboardMetafileHelper.PutEnhMetafileOnClipboard(Handle, reloadedMetaFile);
             } finally {
                     // The on-screen zoom is restored even if recording or the clipboard call
                     // throws.
