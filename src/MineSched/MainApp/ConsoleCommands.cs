@@ -263,10 +263,10 @@ namespace MineSched.MainApp
 
         public static ResourceMerging CreateFromCommandLine(string[] args)
         {
-            var resourceFinder = new ResourceMerging();
+            var resourceMerger = new ResourceMerging();
 
-            if (resourceFinder.ParseCommandline(args))
-                return resourceFinder;
+            if (resourceMerger.ParseCommandline(args))
+                return resourceMerger;
 
             return null;
         }

@@ -22,10 +22,10 @@ namespace MineSched.MainApp
 
         public static ResourceExporting CreateFromCommandLine(string[] args)
         {
-            var ri = new ResourceExporting();
+            var resourceExporter = new ResourceExporting();
 
-            if (ri.ParseCommandline(args))
-                return ri;
+            if (resourceExporter.ParseCommandline(args))
+                return resourceExporter;
 
             return null;
         }
