@@ -138,7 +138,7 @@ namespace MineSched.MainApp
                 throw new InvalidOperationException("Need a place to look for tcl files.");
 
             // Maximum level so every block and message reaches the console handler.
-            Util.MSLog.LoggingLevel = int.MaxValue;
+            Util.MSLog.LoggingLevel = Util.MSLog.LevelAll;
 
             using (Util.MSLog.Block("Loading translationmaster...", this.translationMasterFile))
             {
@@ -278,7 +278,7 @@ namespace MineSched.MainApp
             if (inputFiles.Count == 0)
                 throw new InvalidOperationException("We need one or more than one input file");
 
-            Util.MSLog.LoggingLevel = int.MaxValue;
+            Util.MSLog.LoggingLevel = Util.MSLog.LevelAll;
 
             var result = new Util.RuntimeResources.RuntimeResourcesContainer();
 

@@ -37,7 +37,7 @@ namespace MineSched.MainApp
             if (string.IsNullOrEmpty(exportPath))
                 throw new InvalidOperationException("Export path can't be empty");
 
-            Util.MSLog.LoggingLevel = int.MaxValue;
+            Util.MSLog.LoggingLevel = Util.MSLog.LevelAll;
 
             // The last part of the export path is the file name prefix; the rest is the target
             // directory, relative to the working directory.
