@@ -214,19 +214,18 @@ namespace MineSched.Logic.Development
                 this.tag = row;
                 if (row is IHeadingParameter)
                 {
-                    var parameters = row;
                     // Only a concrete HeadingParameter carries a position; other rows, such as
                     // heading initial parameters, leave the length where it was.
-                    if (parameters is HeadingParameter)
-                        lengthAlong = ((HeadingParameter)parameters).LengthAlong;
-                    var density = parameters.Density;
+                    if (row is HeadingParameter)
+                        lengthAlong = ((HeadingParameter)row).LengthAlong;
+                    var density = row.Density;
                     // A null density means "unchanged", not zero, so density is carried forward
                     // from earlier rows.
                     if (density != null)
-                        this.density = parameters.Density.Value;
+                        this.density = row.Density.Value;
 
-                    if (parameters.Profile != null)
-                        this.profile = parameters.Profile;
+                    if (row.Profile != null)
+                        this.profile = row.Profile;
                 }
 
                 if (row.Model != null)
