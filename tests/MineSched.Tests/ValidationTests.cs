@@ -90,6 +90,28 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void CsvModelWithAColumnPrefixAndItsPrefixedColumnsHasNoProblems()
+        {
+            var scenario = MakeScenario();
+            var schedule = scenario.ScheduleDefinition;
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            File.WriteAllText(file, "MAT,P_VOL,P_MASS\nORE,100,250\n");
+            try
+            {
+                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS", UseColumnPrefix = true, ColumnPrefix = "P_" };
+                model.Model.File = file;
+                schedule.GeologicalModels.Add(model);
+                schedule.Locations.Single().GeologicalSource = model;
+
+                Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void RateForAMissingLocationAndResourceWithoutCapacityAreReportedWithTheirContext()
         {
             var scenario = MakeScenario();

@@ -54,7 +54,7 @@ namespace MineSched.Model.Validation.ValidatorTypes
 
 	        foreach (var column in group.Where(kvp =>
 	        {
-				var rawColumn = prefix + kvp.Value(csvModel);
+				var rawColumn = kvp.Value(csvModel)?.ColumnName;
 		        return string.IsNullOrWhiteSpace(rawColumn) || !table.Columns.Contains(rawColumn);
 	        }))
 	        {
