@@ -221,6 +221,20 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AnActivityQuantityCSVsPatternTakesALocationThatAnotherCSVNamesExactly()
+        {
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "exact.csv"), "ACTIVITY,LOCATION,QUANTITY,GROUP\nDrill,Pit1,5,\n");
+            File.WriteAllText(Path.Combine(folder, "pattern.csv"), "ACTIVITY,LOCATION,QUANTITY,GROUP\nDrill,Pit*,7,\n");
+            var cacheType = typeof(Scenario).Assembly.GetType("MineSched.Logic.ScheduleEngineConverter.CSVActivityQuantityCache");
+            var cache = Activator.CreateInstance(cacheType, folder);
+            Func<string, object> quantity = file => cacheType.GetProperty("Item").GetValue(cache, new object[] { file, "Drill", "Pit1", null });
+
+            Assert.Equal(5.0, quantity("exact.csv"));
+            Assert.Equal(7.0, quantity("pattern.csv"));
+        }
+
+        [Fact]
         public void AMonthlyHolidayPastTheMonthsEndFallsOnItsLastDay()
         {
             var scenario = MakeScenario(false);

@@ -11,8 +11,8 @@ namespace MineSched.Logic.ScheduleEngineConverter
 {
     /// <summary>
     /// Lazily loads activity quantity CSV files, one per filename, and answers lookups by file,
-    /// activity, location and group. A location not listed by name is mapped through the first
-    /// wildcard pattern that accepts it.
+    /// activity, location and group. A location not listed by name for that file, activity and
+    /// group is mapped through the first of their wildcard patterns that accepts it.
     /// </summary>
     class CSVActivityQuantityCache
     {
@@ -55,7 +55,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                 EnsureCSVLoaded(csvFilename);
                 double value;
 
-                string csvName = GetLocationNameInCSV(location);
+                string csvName = GetLocationNameInCSV(csvFilename, activity, location, groupName);
 
                 values.TryGetValue(GetKey(
                     csvFilename,
@@ -68,16 +68,16 @@ namespace MineSched.Logic.ScheduleEngineConverter
             }
         }
 
-        string GetLocationNameInCSV(string location)
+        string GetLocationNameInCSV(string csvFilename, string activity, string location, string groupName)
         {
             string csvName = location;
 
             // An exact name takes priority over any wildcard, even one that would also match.
-            if (!exactNames.Contains(location))
+            if (!exactNames.Contains(GetKey(csvFilename, activity, location, groupName)))
             {
                 foreach (Tuple<WildcardFilter, string> te in wildcards)
                 {
-                    if (te.Item1.AcceptItem(location))
+                    if (te.Item1.AcceptItem(location) && exactNames.Contains(GetKey(csvFilename, activity, te.Item2, groupName)))
                     {
                         csvName = te.Item2;
                         break;
@@ -151,7 +151,7 @@ namespace MineSched.Logic.ScheduleEngineConverter
                                         ));
                                 }
 
-                                exactNames.Add(csvName);
+                                exactNames.Add(GetKey(csvFilename, activity, csvName, groupName));
 
                                 // A later row with the same key overwrites the earlier value.
                                 this.values[GetKey(
