@@ -4,6 +4,7 @@ using System.Linq;
 using MineSched.Model;
 using MineSched.Model.Activities;
 using MineSched.Model.GeoData;
+using MineSched.Model.Results;
 using MineSched.Model.Results.Material;
 using Xunit;
 
@@ -110,6 +111,24 @@ namespace MineSched.Tests
             Assert.Equal(0, total.Length);
             Assert.Equal(600, total[iron].Value);
             Assert.Equal(new[] { "Fe" }, total.Qualities.Select(q => q.Name));
+        }
+
+        [Fact]
+        public void CachedResultsKeepTheirReportedValuesThroughBinarySerialization()
+        {
+            var column = CachedReportingColumn.FromString("'Fe' 'Pit' '' '' '*' 'None' ''");
+            var results = new CachedScheduleResults();
+            results.SetReportedValues(new System.Collections.Generic.Dictionary<CachedReportingColumn, string[]> { { column, new[] { "1.5" } } });
+
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (var stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, results);
+                stream.Position = 0;
+                var copy = (CachedScheduleResults)formatter.Deserialize(stream);
+
+                Assert.Equal(new[] { "1.5" }, copy.ReportedValues[column]);
+            }
         }
 
         [Fact]

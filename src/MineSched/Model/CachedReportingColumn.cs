@@ -10,6 +10,7 @@ namespace MineSched.Model
 	/// the Custom Report Column (Definition) that is editable
 	/// via the UI.
 	/// </remarks>
+	[Serializable]
 	public class CachedReportingColumn : IEquatable<CachedReportingColumn>, IComparable<CachedReportingColumn>
 	{
 		/// <summary>

@@ -42,6 +42,7 @@ namespace MineSched.Model.Results
     /// Read-only column-to-strings map. With duplicate keys across the source sequences, the last
     /// one wins.
     /// </summary>
+    [Serializable]
     public class CachedResultValues : IEnumerable<KeyValuePair<CachedReportingColumn, string[]>>
     {
         Dictionary<CachedReportingColumn, string[]> values = new Dictionary<CachedReportingColumn, string[]>();
