@@ -620,6 +620,17 @@ namespace MineSched.Tests
         }
 
         /// <summary>
+        /// Randomise colours gives a location with no colour of its own, as one read in from the workbook, a colour.
+        /// </summary>
+        [Fact]
+        public void RandomisedColoursReachALocationWithoutItsOwnColour()
+        {
+            var location = new LocationDefinition { Name = "Pit" };
+            LocationEditorHelper.RandomiseLocationsColor(new IHasImage[] { location }, new SchemaItemDefault());
+            Assert.NotNull(location.ImageColor);
+        }
+
+        /// <summary>
         /// A file dropped on the locations diagram while a create tool is chosen is ignored, as any other drop
         /// that names no item.
         /// </summary>

@@ -154,12 +154,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
             {
                 if (!loc.UseCustomImage) //only change colour for default icons
                 {
-                    // Locations without a colour of their own keep following the default and are
-                    // not given a random one.
-                    if (loc.ImageColor != null)
-                    {
-                        SetLocationColour(loc, schemaItemDefault, ColorHelper.GetRandomColor(loc.ColorsList()), false);
-                    }
+                    SetLocationColour(loc, schemaItemDefault, ColorHelper.GetRandomColor(loc.ColorsList()), false);
                 }
             }
         }
