@@ -178,6 +178,36 @@ namespace MineSched.Tests
             }
         }
 
+        class RowSelectionSyncronizer : GridSelectionSyncronizer
+        {
+            public RowSelectionSyncronizer(DevExpress.XtraGrid.Views.Grid.GridView grid) : base(grid) { AddSelectedRowsToGridSelection = true; }
+            public void Select(params int[] rows) { SetRowHighlights(rows, null); }
+            protected override void HighlightObjectsForRow(int hoverRowHandleHandle, int[] selectedRowHandleHandles) { }
+            protected override void UpdateFocusedRows() { }
+            protected override void UpdateSelectedRows(bool updateFromSource) { }
+        }
+
+        /// <summary>
+        /// A row already selected in the grid stays selected when the highlighted objects' rows, which hold it, are added.
+        /// </summary>
+        [Fact]
+        public void HighlightedRowsAlreadySelectedInTheGridStaySelected()
+        {
+            using (var form = new Form())
+            {
+                var grid = new DevExpress.XtraGrid.GridControl { Dock = DockStyle.Fill };
+                var view = new DevExpress.XtraGrid.Views.Grid.GridView(grid) { OptionsSelection = { MultiSelect = true } };
+                grid.MainView = view;
+                form.Controls.Add(grid);
+                grid.DataSource = new BindingList<UiCoreTests.Row> { new UiCoreTests.Row { Name = "A" }, new UiCoreTests.Row { Name = "B" }, new UiCoreTests.Row { Name = "C" } };
+                form.Show();
+                var syncronizer = new RowSelectionSyncronizer(view);
+                syncronizer.Select(0);
+                syncronizer.Select(0, 1);
+                Assert.Equal(new[] { 0, 1 }, view.GetSelectedRows());
+            }
+        }
+
         [Fact]
         public void EscapeInAnActivitysNameBoxPutsTheNameBack()
         {

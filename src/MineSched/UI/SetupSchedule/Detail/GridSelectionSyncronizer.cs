@@ -137,11 +137,10 @@ namespace MineSched.UI.SetupSchedule.Detail
             // Highlight selected rows in grid
             if (AddSelectedRowsToGridSelection && selectedRows.Any())
             {
-                // Rows that were already selected are skipped before the selection is cleared,
-                // because inverting them a second time would deselect them.
+                // Rows that were already selected are skipped, because inverting them would
+                // deselect them.
                 var gridSelection = grid.GetSelectedRows().ToDictionary(row => row, row => true);
                 grid.BeginSelection();
-                grid.ClearSelection();
                 Func<int, bool> shouldHighlightRow =
                     r => grid.IsValidRowHandle(r) && !gridSelection.ContainsKey(r);
                 foreach (int r in selectedRows.Keys.Where(shouldHighlightRow))
