@@ -154,6 +154,28 @@ namespace MineSched.Tests
             Assert.True(options[DisplayOptions.Option.Precedences]);
         }
 
+        /// <summary>
+        /// A precedence row reset as a whole, which names no property, queues the loop and duplicate recheck.
+        /// </summary>
+        [Fact]
+        public void PrecedenceRowResetAsAWholeIsRechecked()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "manualprecedences.msx"), ScenarioConfigurations.Underground, true);
+            var precedences = scenario.ScheduleDefinition.DevelopmentSetup.ManualPrecedences;
+            precedences.Add(new Model.Development.ManualPrecedence());
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { FilteredScheduleSetup = model.FilteredScheduleSetup, Selection = model.FilteredSelection })
+            using (var list = new ManualSequenceList { Canvas = canvas, ScenarioReference = reference })
+            {
+                precedences[0].IsDuplicate = true;
+                precedences.ResetItem(0);
+                IdleActionQueue.Flush();
+                Assert.False(precedences[0].IsDuplicate);
+            }
+        }
+
         [Fact]
         public void LocationSelectedInTheViewLeavesTheViewTheFocus()
         {

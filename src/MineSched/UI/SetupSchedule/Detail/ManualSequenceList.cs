@@ -128,10 +128,12 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             // New rows, and edits to the Primary or Secondary ends, recheck only once both ends
             // are set, so a row still being filled in is not checked. Any other change, including
-            // a delete or a reset, always queues a recheck. For a reset, PropertyDescriptor is not
-            // read, because the ItemAdded test comes first and the other branch is never reached.
+            // a delete, a reset or a whole-row change, which names no property, always queues a
+            // recheck. For a reset, PropertyDescriptor is not read, because the ItemAdded test comes
+            // first and the other branch is never reached.
             if (e.ListChangedType == ListChangedType.ItemAdded
                 || ((e.ListChangedType == ListChangedType.ItemChanged || e.ListChangedType == ListChangedType.ItemAdded)
+                    && e.PropertyDescriptor != null
                     && (e.PropertyDescriptor.Name == "Primary" || e.PropertyDescriptor.Name == "Secondary")))
             {
                 var precedence = CurrentDevelopment.ManualPrecedences[e.NewIndex];
