@@ -1077,9 +1077,8 @@ namespace MineSched.UI.App
                     opts |= ScenarioWriter.Options.AdjustRelativePaths;
                 }
 
-                // The writer is always given Current here, whatever version was set on the
-                // scenario above.
-                ScenarioVersion version = ScenarioVersion.Current;
+                // The writer is given the version set on the scenario above.
+                ScenarioVersion version = CurrentScenario.Version;
 
                 // This first task only pumps the UI message loop, so that the progress display can
                 // be drawn before the long write starts.
