@@ -131,6 +131,21 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AResourceAnimationsTextToDisplayGoesThroughTheEnginesWorkbook()
+        {
+            var scenario = NewScenario();
+            var sd = scenario.ScheduleDefinition;
+            sd.ResourceAnimationDefinitions.Add(new ResourceAnimationDefinition { ResourceName = new SpecificItemFilter(sd.MiningResources[0]), DataType = ResourceAnimationDefinition.ResourceDataType.Text, DataDetails = "loading" });
+            SchedulingHelper.PrepareParameters(scenario);
+
+            var imported = new Scenario();
+            using (var importer = new WorkbookV51Importer(imported, Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls"), new NoProgressFeedback()))
+                importer.Import(false, new ImportLogger(true));
+
+            Assert.Equal("loading", Assert.Single(imported.ScheduleDefinition.ResourceAnimationDefinitions).DataDetails);
+        }
+
+        [Fact]
         public void AnOlderSheetIsUpgradedToTheCurrentLayoutBeforeItIsRead()
         {
             var scenario = NewScenario();

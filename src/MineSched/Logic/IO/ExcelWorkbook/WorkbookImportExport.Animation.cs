@@ -722,6 +722,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                         // if the details are blank, then it is a resource name, otherwise it is a string
                         // to display
                         anim.DataType = displayDetails == "" ? ResourceAnimationDefinition.ResourceDataType.Text : ResourceAnimationDefinition.ResourceDataType.Text;
+                        anim.DataDetails = displayDetails;
                         break;
                     // Any type other than "file" and "text", including "marker" and an empty cell,
                     // is read as a marker.
@@ -793,7 +794,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 values[3] = SetStringValue("marker");
                 values[4] = SetStringValue(d.DataDetails);
             }
-            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Text)
+            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Text && string.IsNullOrEmpty(d.DataDetails))
             {
                 values[3] = SetStringValue("text");
                 values[4] = SetStringValue("");
