@@ -146,6 +146,27 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void AModelColumnOfAnUnknownFormatKeepsItsPlaceForTheAttributeNames()
+        {
+            var scenario = NewScenario();
+            SchedulingHelper.PrepareParameters(scenario);
+            string file = Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls");
+            var book = SpreadsheetGear.Factory.GetWorkbookSet().Workbooks.Open(file);
+            var sheet = book.Worksheets["ms_blkmdl"];
+            sheet.Cells["O20:P21"].Value = new object[,] { { "old", "pit" }, { "old.xyz", "pit.mdl" } };
+            sheet.Cells["H30"].Value = "AU";
+            sheet.Cells["O30:P30"].Value = new object[,] { { "au_old", "au_pit" } };
+            book.SaveAs(file, SpreadsheetGear.FileFormat.Excel8);
+
+            var imported = new Scenario();
+            using (var importer = new WorkbookV51Importer(imported, file, new NoProgressFeedback()))
+                importer.Import(false, new ImportLogger(true));
+
+            var pit = Assert.Single(imported.ScheduleDefinition.GeologicalModels);
+            Assert.Equal("au_pit", imported.ScheduleDefinition.MaterialQualityDefinitions.Single(q => q.Code == "AU").ModelAttributes[pit]);
+        }
+
+        [Fact]
         public void AnOlderSheetIsUpgradedToTheCurrentLayoutBeforeItIsRead()
         {
             var scenario = NewScenario();

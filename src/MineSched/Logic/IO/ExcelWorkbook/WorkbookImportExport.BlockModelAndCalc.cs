@@ -54,6 +54,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 			{
 				Progress.SubTask = Localizer.Format(() => Properties.Resources.ScriptProgress_ImportingWorksheet_Format, "ms_blkmdl");
 				modelAttrMap = new Dictionary<GeologicalModelSource, IList<string>>();
+				modelColumns = new List<GeologicalModelSource>();
 
 				ReadColumns(ScheduleDefinition, worksheet.Cells["I20:CZ26"], ReadModel);
 				ReadRows(ScheduleDefinition, worksheet.Cells["B30:D1048575"], ReadMaterial_6_1);
@@ -71,6 +72,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 		void ReadWorksheet_ms_blkmdl_5_1(ScheduleDefinition schedule, SpreadsheetGear.IWorksheet worksheet)
 		{
 			modelAttrMap = new Dictionary<GeologicalModelSource, IList<string>>();
+			modelColumns = new List<GeologicalModelSource>();
 
 			ReadColumns(schedule, worksheet.Cells["O20:CZ26"], ReadModel);
 			ReadRows(schedule, worksheet.Cells["B30:G1048575"], ReadMaterial_5_1);
@@ -101,6 +103,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 		void ReadWorksheet_ms_blkmdl_5_0(ScheduleDefinition schedule, SpreadsheetGear.IWorksheet worksheet)
 		{
 			modelAttrMap = new Dictionary<GeologicalModelSource, IList<string>>();
+			modelColumns = new List<GeologicalModelSource>();
 
 			ReadColumns(schedule, worksheet.Cells["N20:CZ26"], ReadModel);
 			ReadRows(schedule, worksheet.Cells["B30:F1048575"], ReadMaterial_5_0);
@@ -178,8 +181,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 				{
 					var source = schedule.GeologicalModels[j];
 					// In the 6.1 layout the per-model attribute columns start right after code,
-					// weighting and reporting, so model j is at index 3 + j.
-					var value = GetStringValue(values[3 + j]);
+					// weighting and reporting, so a model whose header took column c is at index
+					// 3 + c.
+					var value = GetStringValue(values[3 + modelColumns.IndexOf(source)]);
 					attr.ModelAttributes[source] = value;
 
 					// The map only holds models created by ReadModel in this import, so attribute
@@ -212,9 +216,9 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 				{
 					var source = schedule.GeologicalModels[j];
 					// Model attribute names start at the eighth cell of the row, one column per
-					// geological model in the order they were read from the header block, so index
-					// 7 + j must match that order.
-					var value = GetStringValue(values[7 + j]);
+					// column of the header block, so a model whose header took column c is at
+					// index 7 + c.
+					var value = GetStringValue(values[7 + modelColumns.IndexOf(source)]);
 					attr.ModelAttributes[source] = value;
 
 					if (modelAttrMap.ContainsKey(source))
@@ -429,8 +433,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 					}
 
 					// Only formats whose extension is recognised reach this point; any other
-					// source leaves geoModel null, so the row is consumed (returns true) but no
-					// model is added and later attribute columns shift relative to the sheet.
+					// source leaves geoModel null, so the row is consumed (returns true) and keeps
+					// its column but no model is added.
 					geoModel = model;
 				}
 				else if (ScheduleDefinitionHelpers.GeologicalSourceHelper.HasValidStringModelExtension(geometrySource))
@@ -487,7 +491,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 					schedule.GeologicalModels.Add(geoModel);
 					modelAttrMap[geoModel] = new List<string>();
 				}
-
+				modelColumns.Add(geoModel);
 
 				return true;
 			}

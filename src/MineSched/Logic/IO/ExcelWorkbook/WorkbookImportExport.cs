@@ -38,6 +38,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
 
         private Dictionary<MineSched.Model.GeologicalModelSource, IList<string>> modelAttrMap;
 
+        private List<MineSched.Model.GeologicalModelSource> modelColumns;
+
         private WorkbookVersion developmentRatesSheetVersion;
 
         private WorkbookVersion productionRatesSheetVersion;
