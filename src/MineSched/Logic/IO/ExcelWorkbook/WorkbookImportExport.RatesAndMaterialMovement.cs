@@ -267,7 +267,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 // The unit and materials are copied from the first capacity rule whose resource
                 // filter accepts the first matching resource and whose date or event is equal.
                 // Without such a rule they stay unset.
-                ItemFilter resourceFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MaterialHoldersLookup, true);
+                ItemFilter resourceFilter = FilterHelper.WildcardToFilter<INamedObject>(GetStringValue(values[2]), FilterHelper.EmptyWildcardBehaviour.EmptyMeansAll, schedule.MiningResourcesLookup, true);
                 MiningResource resource = FilterHelper.Filter(schedule.MiningResources, resourceFilter).FirstOrDefault();
                 if (resource != null)
                 {
