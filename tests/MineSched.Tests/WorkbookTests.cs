@@ -131,18 +131,22 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void AResourceAnimationsTextToDisplayGoesThroughTheEnginesWorkbook()
+        public void AResourceAnimationsTextOrResourceNameGoesThroughTheEnginesWorkbook()
         {
             var scenario = NewScenario();
             var sd = scenario.ScheduleDefinition;
             sd.ResourceAnimationDefinitions.Add(new ResourceAnimationDefinition { ResourceName = new SpecificItemFilter(sd.MiningResources[0]), DataType = ResourceAnimationDefinition.ResourceDataType.Text, DataDetails = "loading" });
+            sd.ResourceAnimationDefinitions.Add(new ResourceAnimationDefinition { ResourceName = new SpecificItemFilter(sd.MiningResources[0]) });
             SchedulingHelper.PrepareParameters(scenario);
 
             var imported = new Scenario();
             using (var importer = new WorkbookV51Importer(imported, Path.Combine(scenario.EnsureTrashPath(), "Parameters.xls"), new NoProgressFeedback()))
                 importer.Import(false, new ImportLogger(true));
 
-            Assert.Equal("loading", Assert.Single(imported.ScheduleDefinition.ResourceAnimationDefinitions).DataDetails);
+            var animations = imported.ScheduleDefinition.ResourceAnimationDefinitions;
+            Assert.Equal(ResourceAnimationDefinition.ResourceDataType.Text, animations[0].DataType);
+            Assert.Equal("loading", animations[0].DataDetails);
+            Assert.Equal(ResourceAnimationDefinition.ResourceDataType.ResourceNameAndLocation, animations[1].DataType);
         }
 
         [Fact]

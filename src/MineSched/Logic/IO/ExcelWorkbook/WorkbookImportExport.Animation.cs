@@ -721,7 +721,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     case "text":
                         // if the details are blank, then it is a resource name, otherwise it is a string
                         // to display
-                        anim.DataType = displayDetails == "" ? ResourceAnimationDefinition.ResourceDataType.Text : ResourceAnimationDefinition.ResourceDataType.Text;
+                        anim.DataType = displayDetails == "" ? ResourceAnimationDefinition.ResourceDataType.ResourceNameAndLocation : ResourceAnimationDefinition.ResourceDataType.Text;
                         anim.DataDetails = displayDetails;
                         break;
                     // Any type other than "file" and "text", including "marker" and an empty cell,
@@ -794,7 +794,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 values[3] = SetStringValue("marker");
                 values[4] = SetStringValue(d.DataDetails);
             }
-            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.Text && string.IsNullOrEmpty(d.DataDetails))
+            else if (d.DataType == ResourceAnimationDefinition.ResourceDataType.ResourceNameAndLocation)
             {
                 values[3] = SetStringValue("text");
                 values[4] = SetStringValue("");
