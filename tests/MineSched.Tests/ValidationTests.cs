@@ -62,7 +62,7 @@ namespace MineSched.Tests
         }
 
         [Fact]
-        public void CsvModelWithItsColumnsHasNoProblemsAndAMissingOneIsNamed()
+        public void CsvModelWithItsColumnsOrItsPrefixedColumnsHasNoProblemsAndAMissingOneIsNamed()
         {
             var scenario = MakeScenario();
             var schedule = scenario.ScheduleDefinition;
@@ -82,27 +82,12 @@ namespace MineSched.Tests
                 model.VolumeColumn = "V";
                 var error = Assert.Throws<UserHandleableException>(() => ScheduleValidator.ValidateScenario(scenario, AllElements));
                 Assert.Contains("CSV_MODEL_PLEASE_SELECT V", error.Message);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
 
-        [Fact]
-        public void CsvModelWithAColumnPrefixAndItsPrefixedColumnsHasNoProblems()
-        {
-            var scenario = MakeScenario();
-            var schedule = scenario.ScheduleDefinition;
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
-            File.WriteAllText(file, "MAT,P_VOL,P_MASS\nORE,100,250\n");
-            try
-            {
-                var model = new CSVModelSource(schedule) { Name = "Csv", MaterialColumn = "MAT", VolumeColumn = "VOL", MassColumn = "MASS", UseColumnPrefix = true, ColumnPrefix = "P_" };
-                model.Model.File = file;
-                schedule.GeologicalModels.Add(model);
-                schedule.Locations.Single().GeologicalSource = model;
-
+                // With a column prefix, the prefixed columns are the model's own.
+                File.WriteAllText(file, "MAT,P_VOL,P_MASS\nORE,100,250\n");
+                model.VolumeColumn = "VOL";
+                model.UseColumnPrefix = true;
+                model.ColumnPrefix = "P_";
                 Assert.Empty(new ScheduleValidator(scenario).Validate(AllElements).Select(Key));
             }
             finally
