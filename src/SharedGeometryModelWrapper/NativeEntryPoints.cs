@@ -1,5 +1,5 @@
 // The native entry points the managed wrapper calls, handed on to the geometry model stand-in
-// (stubs/GeometryModel). Module1.cs holds the rest of the decompiled native module and is not built.
+// (stubs/GeometryModel). Module1.cs holds the rest of the native module and is not built.
 using System.Windows.Media.Media3D;
 using GEMSDataAccess;
 using SADM;
