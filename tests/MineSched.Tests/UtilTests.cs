@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Resources;
 using System.Text;
 using System.Threading;
 using Ionic.Zip;
@@ -14,6 +15,7 @@ using MineSched.UI.DX.RunTimeCustomisation;
 using MineSched.Util;
 using MineSched.Util.Geometry;
 using MineSched.Util.IO;
+using MineSched.Util.Localization;
 using MineSched.Util.RuntimeResources;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.UsageLogging;
@@ -178,6 +180,27 @@ namespace MineSched.Tests
             finally
             {
                 Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void EnumTextComesInTheCultureAskedFor()
+        {
+            string folder = NewFolder(), name = EnumLocalizer.GetEnumResourceName(DayOfWeek.Monday);
+            using (var writer = new ResourceWriter(Path.Combine(folder, "Days.resources")))
+                writer.AddResource(name, "Monday");
+            using (var writer = new ResourceWriter(Path.Combine(folder, "Days.de.resources")))
+                writer.AddResource(name, "Montag");
+            var manager = ResourceManager.CreateFileBasedResourceManager("Days", folder, null);
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Assert.Equal("Montag", EnumLocalizer.GetEnumDisplayValue(DayOfWeek.Monday, CultureInfo.GetCultureInfo("de"), manager, null));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
             }
         }
 

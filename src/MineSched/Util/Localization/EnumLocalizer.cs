@@ -131,9 +131,9 @@ namespace MineSched.Util.Localization
             }
             string stringValueName = Enum.GetName(EnumType, EnumVal);
             string name = GetEnumResourceName(EnumType, stringValueName, variation);
-            // The runtime resource, when found for this culture, replaces the built-in string; the
-            // built-in lookup uses the manager's own culture handling.
-            string localized = manager.GetString(name);
+            // The runtime resource, when found for this culture, replaces the built-in string; both
+            // are looked up for the given culture.
+            string localized = manager.GetString(name, culture);
             if (runtimeManager != null)
             {
                 var runtimeResource = runtimeManager.GetResource(RuntimeResourcesContainer.ENUM,
