@@ -16,9 +16,10 @@ namespace MineSched.Util.Localization
     public static class Localizer
     {
         /// <summary>
-        /// This cache has no lock, so concurrent first lookups for a type may both add it.
+        /// Read and filled under its own lock, as Format may run on several threads at once.
         /// </summary>
         private static Dictionary<Type, ResourceManager> resourceManagers = new Dictionary<Type, ResourceManager>();
+        private static object resourceManagersLock = new object();
 
         public static string Format (Expression<Func<string>> e, params object[] args)
         {
@@ -116,19 +117,22 @@ namespace MineSched.Util.Localization
                 return null;
             }
             ResourceManager mgr;
-            if (!resourceManagers.TryGetValue (t, out mgr))
+            lock (resourceManagersLock)
             {
-                // Types without a static ResourceManager property are not cached and are looked up
-                // by reflection again on each call.
-                PropertyInfo prop = t.GetProperty ("ResourceManager", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
-                if (prop != null)
+                if (!resourceManagers.TryGetValue (t, out mgr))
                 {
-                    mgr = prop.GetValue (null, null) as ResourceManager;
-                    resourceManagers[t] = mgr;
-                }
-                else
-                {
-                    mgr = null;
+                    // Types without a static ResourceManager property are not cached and are looked up
+                    // by reflection again on each call.
+                    PropertyInfo prop = t.GetProperty ("ResourceManager", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+                    if (prop != null)
+                    {
+                        mgr = prop.GetValue (null, null) as ResourceManager;
+                        resourceManagers[t] = mgr;
+                    }
+                    else
+                    {
+                        mgr = null;
+                    }
                 }
             }
             return mgr;
