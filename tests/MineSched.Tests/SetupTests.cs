@@ -105,7 +105,7 @@ namespace MineSched.Tests
 
         /// <summary>
         /// The import dialog switched to haul routes for a string file, then given a file that is no string file,
-        /// imports haul lines into a collection again.
+        /// imports haul lines into a new collection again; that file gone before the import, the collection is not left behind.
         /// </summary>
         [Fact]
         public void ImportOfAFileThatIsNoStringFileAsksForNoHaulRoutes()
@@ -119,8 +119,19 @@ namespace MineSched.Tests
                 control.SetSelectedGeometrySourcePath(Path.Combine(Path.GetTempPath(), "ramps.str"));
                 ((DevExpress.XtraEditors.RadioGroup)typeof(ImportGeometryUserControl).GetField("radioImportContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control)).SelectedIndex = 1;
                 Assert.True(control.IsHaulageRouteImportRequired);
-                control.SetSelectedGeometrySourcePath(Path.Combine(Path.GetTempPath(), "ramps.dxf"));
+                var dxf = Path.Combine(Path.GetTempPath(), "ramps.dxf");
+                File.WriteAllText(dxf, "");
+                control.SetSelectedGeometrySourcePath(dxf);
                 Assert.False(control.IsHaulageRouteImportRequired);
+                File.Delete(dxf);
+                MineSched.UI.DX.VistaDialog.SetDefaultTitle("MineSched");
+                var collections = scenario.ScheduleDefinition.HaulLineCollections.ToArray();
+                using (var answer = new Timer { Interval = 100, Enabled = true })
+                {
+                    answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                    Assert.Null(control.ImportHaulageGeometryFromStringFile());
+                }
+                Assert.Equal(collections, scenario.ScheduleDefinition.HaulLineCollections);
             }
         }
 

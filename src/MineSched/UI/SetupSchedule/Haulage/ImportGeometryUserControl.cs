@@ -253,9 +253,11 @@ namespace MineSched.UI.SetupSchedule.Haulage {
         }
 
         public IList<HaulLine> ImportHaulageGeometryFromStringFile() {
+            HaulLineCollection targetCollection = null;
             try {
-                // A new collection is added to the scenario before the file is converted into it.
-                var targetCollection = IsNewCollection ? collectionsViewModel.AddHaulCollection(newCollectionNameEdit.Text, NewCollectionType) : collectionLookup.EditValue as HaulLineCollection;
+                // A new collection is added to the scenario before the file is converted into it,
+                // and removed again below when the import fails.
+                targetCollection = IsNewCollection ? collectionsViewModel.AddHaulCollection(newCollectionNameEdit.Text, NewCollectionType) : collectionLookup.EditValue as HaulLineCollection;
 
                 return importViewModel.ConvertStringFileToLine(CurrentScenario, stringFileEdit.Text, string.Empty, targetCollection);
             } catch (System.IO.FileNotFoundException fileNotFoundException) {
@@ -263,6 +265,9 @@ namespace MineSched.UI.SetupSchedule.Haulage {
             } catch (LayerConversionException layerConversionException) {
                 VistaDialog.ShowError(Localizer.Format(() => Resources.Import_Geometry_Error_Dialog_Summary_Text), layerConversionException.Message);
             }
+
+            if (IsNewCollection)
+                collectionsViewModel.HaulLineCollections.Remove(targetCollection);
 
             // Null is returned only after a file-not-found or layer-conversion error has been
             // shown to the user. Other exceptions propagate to the caller.
