@@ -7,6 +7,7 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
+using MineSched.Util.Shared.Geometry;
 using MineSched.Util.MineSchedTasks;
 using Xunit;
 using Category = MineSched.Model.AdvancedSettings.Category;
@@ -86,6 +87,9 @@ namespace MineSched.Tests
             var pit = sd.Locations.Single();
             pit.GeologicalSource = sd.AddBlockModel("pit.mdl");
             pit.BlockSizeY = 30;
+            // A dipping location's one legacy geometry column names its solids file.
+            pit.MiningMethod = LocationDefinition.MiningMethods.Dipping;
+            pit.SolidsGeometrySource = new FileGeometrySource(Path.GetTempPath(), "pit.dtm");
             sd.ProductionRateRules.Single().DateOrEventLag = 3;
             sd.Stockpiles.Add(new StockpileDefinition { Name = "ROM" });
             sd.MaterialMovementRules.Add(new MaterialMovementRule { SourceLocationWildcard = new SpecificItemFilter(pit), DestinationLocation = sd.Stockpiles[0], Comments = "to rom" });
@@ -97,6 +101,7 @@ namespace MineSched.Tests
 
             var location = Assert.Single(imported.ScheduleDefinition.Locations);
             Assert.Equal(new[] { "Pit1", "pit", "30" }, new[] { location.Name, location.GeologicalSource?.Name, location.BlockSizeY.ToString() });
+            Assert.Equal(Path.Combine(Path.GetTempPath(), "pit.dtm"), location.SolidsGeometrySource?.FinalAddress);
             // The 5.1 production rates keep a priority column before the date and delay.
             Assert.Equal(3m, Assert.Single(imported.ScheduleDefinition.ProductionRateRules).DateOrEventLag);
             // Linked, as the first import option keeps it: the sheets the workbook was copied into drive the model.

@@ -111,12 +111,11 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                 LocationDefinition.MiningMethods mm = GetLocationDefinitionMiningMethodsValue(data[7]);
                 if (mm == LocationDefinition.MiningMethods.Dipping || mm == LocationDefinition.MiningMethods.Slicing)
                 {
-                    stringGeomSource = FixForExistingFilename((string)schedule.WorkingDirectory, (string)GetFilenameValue(data[17]), ".dtm");
+                    stringGeomSource = FixForExistingFilename((string)schedule.WorkingDirectory, (string)GetFilenameValue(data[16]), ".dtm");
+                    // The legacy sheet's one geometry column names the solids (.dtm) file of a
+                    // Dipping or Slicing location, so the repaired name becomes its solids geometry.
+                    locationsReadIn.Last().SolidsGeometrySource = GeometrySourceFactory.FromSerialized((string)schedule.WorkingDirectory, stringGeomSource);
                 }
-                // This writes the repaired file name back into the caller's row array, not into
-                // the location. Dipping and Slicing locations take the solids (.dtm) column
-                // instead of the string (.str) column.
-                values[14] = stringGeomSource;
             }
 
             return didImport;
