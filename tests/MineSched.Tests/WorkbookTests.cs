@@ -7,6 +7,7 @@ using MineSched.Logic.ScheduleDefinitionHelpers;
 using MineSched.Logic.IO.ExcelWorkbook;
 using MineSched.Logic.Scheduling;
 using MineSched.Model;
+using MineSched.Model.Constraints;
 using MineSched.Util.Shared.Geometry;
 using MineSched.Util.MineSchedTasks;
 using Xunit;
@@ -46,6 +47,7 @@ namespace MineSched.Tests
             scenario.AdvancedSettings.AdvancedMode = true;
             foreach (var category in AdvancedSettings.PersistentSheets)
                 scenario.AdvancedSettings.SetSpreadsheetDriven(true, category);
+            sd.Locations[0].Constraints.Add(new ConstraintReference(new StringConstraint(Path.GetTempPath()) { ExtendDirection = StringConstraint.Directions.X }));
 
             WorkbookSync.TransferAll(scenario, WorkbookSync.Source.Model);
             sd.ResourceCapacityRules.Clear();
@@ -56,6 +58,7 @@ namespace MineSched.Tests
             var location = Assert.Single(sd.Locations);
             Assert.Equal("north wall", location.Comments);
             Assert.Equal(LocationDefinition.LocationTypeAndConfig.SurfaceMining, location.TypeAndConfiguration);
+            Assert.Equal(StringConstraint.Directions.X, ((StringConstraint)Assert.Single(location.Constraints).Constraint).ExtendDirection);
             var capacity = Assert.Single(sd.ResourceCapacityRules);
             Assert.Equal("Truck1", capacity.ResourcesWildcard.ToString());
             Assert.Equal(new[] { "1250", "t", "3", "fleet" }, new[] { capacity.Capacity.ToString(), capacity.ProductionUnit, capacity.UserOrder.ToString(), capacity.Comments });

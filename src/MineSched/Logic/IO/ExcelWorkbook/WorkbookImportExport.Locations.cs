@@ -690,8 +690,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             values[1] = SetStringValue("ABOVE");
             values[2] = SetStringValue("DTM");
             values[3] = legacyExport ? GetGeomertrySourceFinalAddress(c.GeometrySource) : SetGeometrySourceValue(c.GeometrySource);
-            // Columns 4 and 7 are left unwritten for geometry constraints. Only Block and String
-            // read from them.
+            // Columns 4 and 7 are left unwritten for DTM and 3DM constraints. Only Block and
+            // String read from them.
             values[5] = SetIntValue(c.ObjectNumber);
             values[6] = SetIntValue(c.TrisolationNumber);
         }
@@ -714,6 +714,7 @@ namespace MineSched.Logic.IO.ExcelWorkbook
             values[3] = legacyExport ? GetGeomertrySourceFinalAddress(c.GeometrySource) : SetGeometrySourceValue(c.GeometrySource);
             values[5] = SetStringValue(c.StringRange);
             values[6] = SetStringValue(c.SegmentRange);
+            values[7] = SetStringValue(c.ExtendDirection.ToString());
         }
 
         #endregion
