@@ -224,13 +224,23 @@ namespace MineSched.Tests
         public void AnActivityQuantityCSVsPatternTakesALocationThatAnotherCSVNamesExactly()
         {
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "exact.csv"), "ACTIVITY,LOCATION,QUANTITY,GROUP\nDrill,Pit1,5,\n");
+            File.WriteAllText(Path.Combine(folder, "exact.csv"), "ACTIVITY,LOCATION,QUANTITY,GROUP\nDrill,Pit1,5.5,\n");
             File.WriteAllText(Path.Combine(folder, "pattern.csv"), "ACTIVITY,LOCATION,QUANTITY,GROUP\nDrill,Pit*,7,\n");
             var cacheType = typeof(Scenario).Assembly.GetType("MineSched.Logic.ScheduleEngineConverter.CSVActivityQuantityCache");
             var cache = Activator.CreateInstance(cacheType, folder);
             Func<string, object> quantity = file => cacheType.GetProperty("Item").GetValue(cache, new object[] { file, "Drill", "Pit1", null });
 
-            Assert.Equal(5.0, quantity("exact.csv"));
+            // Under a comma-decimal culture the file's 5.5 is still 5.5, not 55.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(5.5, quantity("exact.csv"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal(7.0, quantity("pattern.csv"));
         }
 

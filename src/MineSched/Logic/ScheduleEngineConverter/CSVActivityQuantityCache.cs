@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using MineSched.Util;
@@ -128,8 +129,9 @@ namespace MineSched.Logic.ScheduleEngineConverter
                         double quantityValue;
 
                         // An unparsable quantity leaves 0, so a malformed cell yields 0 rather
-                        // than an error.
-                        double.TryParse(strQuantityValue, out quantityValue);
+                        // than an error. The file is comma separated, so its numbers take a dot
+                        // whatever the culture.
+                        double.TryParse(strQuantityValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out quantityValue);
 
                         if (!string.IsNullOrEmpty(name))
                         {
