@@ -117,6 +117,21 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ProductionAttributesRateRejectsSummedQualitiesButNotWeightedOnes()
+        {
+            var scenario = MakeScenario();
+            var schedule = scenario.ScheduleDefinition;
+            schedule.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "CU" });
+            schedule.MaterialQualityDefinitions.Add(new MaterialQualityDefinition { Code = "METAL", ReportBy = ValueAggregation.Aggregate });
+            schedule.ProductionRateRules.Add(new ProductionRateRule { Parameter = "PRODFACT_ATTRIBUTES", LocationWildcard = new WildcardFilter("PitA"), ResourceWildcard = new WildcardFilter("Shovel"), Value = "*" });
+
+            var problem = Assert.Single(new ScheduleValidator(scenario).Validate(AllElements));
+
+            Assert.Equal("PRODFACT_ATTRIBUTES_AGGREGATE_QUALITIES_NOT_ALLOWED", Key(problem));
+            Assert.Equal(new object[] { "METAL" }, problem.ProblemDescription.Arguments);
+        }
+
+        [Fact]
         public void ValidateScenarioThrowsOnTheFirstError()
         {
             var scenario = MakeScenario();

@@ -154,9 +154,9 @@ namespace MineSched.Model.Validation.ValidatorTypes
             {
                 foreach (MaterialQualityDefinition q in FilterHelper.Filter(Schedule.MaterialQualityDefinitions, new WildcardFilter(rule.Value)))
                 {
-                    // Qualities reported as weighted are rejected here, and in the next loop user
+                    // Qualities reported as sums are rejected here, and in the next loop user
                     // parameters reported as sums are rejected.
-                    if (q.ReportBy == ValueAggregation.Average)
+                    if (q.ReportBy == ValueAggregation.Aggregate)
                         yield return new Problem(context, Severity.Error, () => ValidatorResources.PRODFACT_ATTRIBUTES_AGGREGATE_QUALITIES_NOT_ALLOWED, q.Name);
                 }
                 foreach (UserDefinedParameterDefinition q in FilterHelper.Filter(Schedule.UserDefinedParameters, new WildcardFilter(rule.Value)))
