@@ -85,6 +85,19 @@ namespace MineSched.Tests
                 Assert.Equal(4.0, result.Volume, 6);
                 Assert.Equal(new Vector3(1, 0, 0), result.BoundsMin);
                 Assert.Equal(new Vector3(2, 2, 2), result.BoundsMax);
+
+                // Without intersect-1.6.exe the tool is run as intersect.exe.
+                var tool = Path.Combine(Path.GetDirectoryName(typeof(Intersector).Assembly.Location), "intersect-1.6.exe");
+                var fallback = Path.Combine(Path.GetDirectoryName(tool), "intersect.exe");
+                File.Move(tool, fallback);
+                try
+                {
+                    Assert.Equal(4.0, carve.Intersect(mesh, slice).Volume, 6);
+                }
+                finally
+                {
+                    File.Move(fallback, tool);
+                }
             }
 
             Assert.Empty(Directory.GetFiles(folder));

@@ -165,9 +165,9 @@ namespace MineSched.Carve
                     }
                     catch (Exception)
                     {
-                        // Any exception ends the whole intersection with null, and the remaining
-                        // executables are not tried.
-                        return null;
+                        // An executable that throws, such as one that is missing or fails to
+                        // start, is skipped and the next one is tried.
+                        continue;
                     }
                 }
                 return null;
