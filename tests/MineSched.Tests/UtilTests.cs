@@ -212,6 +212,33 @@ namespace MineSched.Tests
         }
 
         [Fact]
+        public void ATaskWhoseWorkThrowsReportsTheErrorInsteadOfFinishing()
+        {
+            var context = new PostedWork();
+            SynchronizationContext.SetSynchronizationContext(context);
+            var finished = false;
+            new MineSched.Util.Tasks.DelegateTask(t => { throw new IOException("disk full"); }, t => finished = true).Start();
+
+            Assert.True(context.Done.WaitOne(5000));
+            Assert.False(finished);
+            Assert.Equal("disk full", context.Error.InnerException.Message);
+        }
+
+        /// <summary>Runs work posted to it at once, keeping what it throws, as a form's thread reports it.</summary>
+        private sealed class PostedWork : SynchronizationContext
+        {
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+            public Exception Error;
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try { d(state); }
+                catch (Exception e) { Error = e; }
+                Done.Set();
+            }
+        }
+
+        [Fact]
         public void AFailedSaveOfTranslationsIsReported()
         {
             var german = CultureInfo.GetCultureInfo("de");

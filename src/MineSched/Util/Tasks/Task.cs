@@ -37,8 +37,8 @@ namespace MineSched.Util.Tasks
         #region Constructors
 
         /// <summary>
-        /// Background job whose DoWork runs on a worker thread. WorkFinished and then OnFinished
-        /// run when the worker completes.
+        /// Background job whose DoWork runs on a worker thread. WorkFinished, unless DoWork threw,
+        /// and then OnFinished run when the worker completes.
         /// </summary>
         public Task()
         {
@@ -55,15 +55,18 @@ namespace MineSched.Util.Tasks
         #region Event Handling
 
         /// <summary>
-        /// An exception thrown in DoWork ends up in e.Error and is not rethrown here, so
-        /// WorkFinished still runs.
+        /// An exception thrown in DoWork ends up in e.Error; WorkFinished is then skipped, and the
+        /// exception is thrown again here once OnFinished has run.
         /// </summary>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Call the WorkFinished function
-            this.WorkFinished();
+            if (e.Error == null)
+                this.WorkFinished();
             if (this.OnFinished != null)
                 this.OnFinished(this);
+            if (e.Error != null)
+                throw new System.Reflection.TargetInvocationException(e.Error);
         }
 
         private void worker_DoWork(object sender, DoWorkEventArgs e)
