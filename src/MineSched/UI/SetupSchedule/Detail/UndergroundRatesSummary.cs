@@ -91,13 +91,12 @@ namespace MineSched.UI.SetupSchedule.Detail
                 bool existsInFilterSchedule;
                 bool hidden;
                 bool visible = false;
-                // The cache may be filled on the background thread at the same time, so the update
-                // is done under the lock.
+                // The cache may be cleared and filled on the background thread at the same time,
+                // so the update and the reads are done under the lock.
                 lock (cacheLock)
                 {
                     // Update cache if required
                     UpdateRateRuleCache(r);
-                }
 
                 // Use cache to see if matching location exists in schedule
                 existsInSchedule = r.LocationWildcard != null && allLocationsMatchingRules[r.LocationWildcard].Any();
@@ -105,6 +104,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 
                 // Use cache to see if the matching location should be hidden
                 hidden = r.LocationWildcard != null && hiddenRules.ContainsKey(r.LocationWildcard);
+                }
 
                 //Check if it is visible
                 if (!hidden)
