@@ -187,6 +187,24 @@ namespace MineSched.Tests
             }
         }
 
+        /// <summary>
+        /// A name typed into a precedence end is looked up among the connected scenario's underground locations.
+        /// </summary>
+        [Fact]
+        public void PrecedenceEndsLookUpTheScenariosUndergroundLocations()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "lookup.msx"), ScenarioConfigurations.Underground, true);
+            scenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "StopeA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { FilteredScheduleSetup = model.FilteredScheduleSetup, Selection = model.FilteredSelection })
+            using (var list = new ManualSequenceList { Canvas = canvas, ScenarioReference = reference })
+            {
+                Assert.Equal(new[] { "StopeA" }, list.LocationDefinitionsLookup.Keys);
+            }
+        }
+
         [Fact]
         public void LocationSelectedInTheViewLeavesTheViewTheFocus()
         {

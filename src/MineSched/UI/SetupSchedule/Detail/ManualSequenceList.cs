@@ -53,16 +53,15 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             get
             {
-                // Built once on first use and never rebuilt. It holds only locations in heading
-                // configuration, keyed by name, and a later entry with the same name replaces an
-                // earlier one.
+                // Built once on first use and never rebuilt. It holds only underground locations,
+                // keyed by name, and a later entry with the same name replaces an earlier one.
                 if (locationDefinitionsLookup == null)
                 {
                     locationDefinitionsLookup = new Dictionary<string, LocationDefinition>();
 
                     foreach (var location in CurrentScenario.ScheduleDefinition.Locations)
                     {
-                        if (location.Configuration == LocationDefinition.LocationConfiguration.HeadingConfiguration)
+                        if (location.Configuration == LocationDefinition.LocationConfiguration.Underground)
                         {
                             locationDefinitionsLookup[location.Name] = location;
                         }
