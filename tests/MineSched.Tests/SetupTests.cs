@@ -188,13 +188,16 @@ namespace MineSched.Tests
         }
 
         /// <summary>
-        /// A name typed into a precedence end is looked up among the connected scenario's underground locations.
+        /// A name typed into a precedence end is looked up among the connected scenario's underground locations,
+        /// also after another scenario is connected.
         /// </summary>
         [Fact]
         public void PrecedenceEndsLookUpTheScenariosUndergroundLocations()
         {
             var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "lookup.msx"), ScenarioConfigurations.Underground, true);
             scenario.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "StopeA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
+            var other = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "lookup2.msx"), ScenarioConfigurations.Underground, true);
+            other.ScheduleDefinition.Locations.Add(new LocationDefinition { Name = "StopeB", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining });
             var reference = new ScenarioReference(null, new Workflow());
             var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
             reference.CurrentScenario = scenario;
@@ -202,6 +205,8 @@ namespace MineSched.Tests
             using (var list = new ManualSequenceList { Canvas = canvas, ScenarioReference = reference })
             {
                 Assert.Equal(new[] { "StopeA" }, list.LocationDefinitionsLookup.Keys);
+                reference.CurrentScenario = other;
+                Assert.Equal(new[] { "StopeB" }, list.LocationDefinitionsLookup.Keys);
             }
         }
 

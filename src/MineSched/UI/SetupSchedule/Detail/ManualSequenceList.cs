@@ -53,8 +53,8 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             get
             {
-                // Built once on first use and never rebuilt. It holds only underground locations,
-                // keyed by name, and a later entry with the same name replaces an earlier one.
+                // Built on first use after each scenario is connected. It holds only underground
+                // locations, keyed by name, and a later entry with the same name replaces an earlier one.
                 if (locationDefinitionsLookup == null)
                 {
                     locationDefinitionsLookup = new Dictionary<string, LocationDefinition>();
@@ -76,6 +76,7 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             mineSchedSpreadsheet1.ScenarioReference = ScenarioReference;
             mineSchedSpreadsheet1.Category = Category.Precedences;
+            locationDefinitionsLookup = null;
 
             bindingSourceManualSequences.DataSource = CurrentDevelopment.ManualPrecedences;
 
