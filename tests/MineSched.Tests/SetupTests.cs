@@ -210,6 +210,29 @@ namespace MineSched.Tests
             }
         }
 
+        /// <summary>
+        /// A production rate for one underground stope is listed in the underground rates grid.
+        /// </summary>
+        [Fact]
+        public void UndergroundRateForOneStopeIsListed()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "rates.msx"), ScenarioConfigurations.Underground, true);
+            var stope = new LocationDefinition { Name = "StopeA", TypeAndConfiguration = LocationDefinition.LocationTypeAndConfig.UndergroundMining };
+            scenario.ScheduleDefinition.Locations.Add(stope);
+            scenario.ScheduleDefinition.ProductionRateRules.Add(new ProductionRateRule { LocationWildcard = new SpecificItemFilter(stope) });
+            var reference = new ScenarioReference(null, new Workflow());
+            var model = new ScheduleSetupViewModel { ActionQueue = new NonDuplicatingPrioritisedActionQueue(), ScenarioReference = reference };
+            reference.CurrentScenario = scenario;
+            using (var canvas = new DevelopmentCanvas { FilteredScheduleSetup = model.FilteredScheduleSetup, Selection = model.FilteredSelection })
+            using (var summary = new UndergroundRatesSummary { Canvas = canvas, ScenarioReference = reference })
+            {
+                summary.SetInitialized();
+                IdleActionQueue.Flush();
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(BaseMiningRatesSummary).GetProperty("GridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(summary);
+                Assert.Equal(1, view.RowCount);
+            }
+        }
+
         [Fact]
         public void LocationSelectedInTheViewLeavesTheViewTheFocus()
         {

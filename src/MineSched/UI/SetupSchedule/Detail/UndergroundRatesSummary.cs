@@ -70,9 +70,9 @@ namespace MineSched.UI.SetupSchedule.Detail
                     IList<object> locations, rules, rest;
                     FilteredObjects.SplitByCondition(o => o is LocationDefinition, out locations, out rest);
                     rest.SplitByCondition(o => o is MiningRateRule, out rules, out rest);
-                    // Only ore bin locations with a name can be keyed by name, so others are
+                    // Only underground locations with a name can be keyed by name, so others are
                     // dropped before building the map.
-                    var locationDefs = locations.Cast<LocationDefinition>().Where(l => l.Configuration == LocationDefinition.LocationConfiguration.OreBin && !string.IsNullOrEmpty(l.Name));
+                    var locationDefs = locations.Cast<LocationDefinition>().Where(l => l.Configuration == LocationDefinition.LocationConfiguration.Underground && !string.IsNullOrEmpty(l.Name));
                     selectedLocations = locationDefs.SafeToDictionary(h => h.Name);
                 }
             }
@@ -190,9 +190,9 @@ namespace MineSched.UI.SetupSchedule.Detail
                         LocationDefinition loc = specificFilter.Item as LocationDefinition;
                         if (loc != null)
                         {
-                            // A specific location counts as filtered only when it is an ore bin
+                            // A specific location counts as filtered only when it is underground
                             // and accepted by the canvas filter.
-                            bool isFilteredLocation = (loc.Configuration == LocationDefinition.LocationConfiguration.OreBin &&
+                            bool isFilteredLocation = (loc.Configuration == LocationDefinition.LocationConfiguration.Underground &&
                                 Canvas.FilteredScheduleSetup.CurrentFilter.AcceptItem(loc));
                             all = new[] { loc };
                             filtered = isFilteredLocation ? all : new LocationDefinition[0];
@@ -245,8 +245,8 @@ namespace MineSched.UI.SetupSchedule.Detail
                 {
                     // Location filters only apply to 'underground' locations
                     var undergroundLocations = Canvas.FilteredScheduleSetup.Locations.Where(l => MaterialMovementHelper.IsMiningLocation(l) &&
-                        l.Configuration == LocationDefinition.LocationConfiguration.OreBin);
-                    // Only the hovered rate is highlighted, limited to underground ore bin
+                        l.Configuration == LocationDefinition.LocationConfiguration.Underground);
+                    // Only the hovered rate is highlighted, limited to underground
                     // locations that pass the canvas filter.
                     foreach (var loc in undergroundLocations.Filter(rate.LocationWildcard))
                     {
@@ -262,7 +262,7 @@ namespace MineSched.UI.SetupSchedule.Detail
                 {
                     // Location filters only apply to 'underground' locations
                     var undergroundLocations = Canvas.FilteredScheduleSetup.Locations.Where(l => MaterialMovementHelper.IsMiningLocation(l) &&
-                        l.Configuration == LocationDefinition.LocationConfiguration.OreBin);
+                        l.Configuration == LocationDefinition.LocationConfiguration.Underground);
                     var locationNameMap = undergroundLocations.SafeToDictionary(l => l.Name);
                     foreach (var kvp in GetVisibleRows<MiningRateRule>())
                     {
@@ -332,11 +332,11 @@ namespace MineSched.UI.SetupSchedule.Detail
         {
             get
             {
-                // The wildcard editor offers only named underground ore bin locations; an empty
+                // The wildcard editor offers only named underground locations; an empty
                 // list is used when there is no filtered setup.
                 return (from l in (FilteredScheduleSetup != null ? FilteredScheduleSetup.Locations : new LocationDefinition[0])
                         where !string.IsNullOrEmpty(l.Name) && MaterialMovementHelper.IsMiningLocation(l) &&
-                            l.Configuration == LocationDefinition.LocationConfiguration.OreBin
+                            l.Configuration == LocationDefinition.LocationConfiguration.Underground
                         select l).Cast<INamedObject>().ToArray();
             }
         }
