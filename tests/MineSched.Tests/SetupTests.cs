@@ -233,6 +233,34 @@ namespace MineSched.Tests
             }
         }
 
+        /// <summary>
+        /// Once a material class makes charts possible, the review step shows the focused model's charts, not those
+        /// built before.
+        /// </summary>
+        [Fact]
+        public void ReviewChartsAreRebuiltWhenTheyBecomePossible()
+        {
+            var scenario = SchedulingHelper.CreateNewScenario(Path.Combine(Path.GetTempPath(), "review.msx"), ScenarioConfigurations.Surface, true);
+            var model = new CSVModelSource(scenario.ScheduleDefinition) { Name = "A" };
+            scenario.ScheduleDefinition.GeologicalModels.Add(model);
+            scenario.ScheduleDefinition.GeologicalModels.Add(new CSVModelSource(scenario.ScheduleDefinition) { Name = "B" });
+            using (var form = new Form())
+            {
+                var step = new DataResultsReviewStep { Dock = DockStyle.Fill, ScenarioReference = new ScenarioReference(null, new Workflow()) { CurrentScenario = scenario } };
+                form.Controls.Add(step);
+                form.Show();
+                var fe = new MaterialQualityDefinition { Code = "FE" };
+                fe.ModelAttributes[model] = "FE";
+                scenario.ScheduleDefinition.MaterialQualityDefinitions.Add(fe);
+                var grid = (DevExpress.XtraGrid.Views.Grid.GridView)typeof(DataResultsReviewStep).GetField("gridViewDataSources", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(step);
+                grid.FocusedRowHandle = 1;
+                scenario.ScheduleDefinition.MaterialClasses.Add(new MaterialClassDefinition { Code = "ORE" });
+                grid.FocusedRowHandle = 0;
+                var view = typeof(DataResultsReviewStep).GetField("chartDefinitionView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(step);
+                Assert.Equal(3, ((Array)view.GetType().GetField("lastDefinitions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Length);
+            }
+        }
+
         [Fact]
         public void LocationSelectedInTheViewLeavesTheViewTheFocus()
         {

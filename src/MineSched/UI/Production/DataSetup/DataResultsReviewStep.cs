@@ -152,8 +152,8 @@ namespace MineSched.UI.Production.DataSetup
         }
 
         /// <summary>
-        /// A null model gives a null provider. Chart definitions are rebuilt only while the charts
-        /// tab is selected, but the choice of visible tab is always updated.
+        /// A null model gives a null provider. The visible tab is chosen first, and chart
+        /// definitions are then rebuilt only when the charts tab is selected.
         /// </summary>
         private void ShowChartsFor(GeologicalModelSource model)
         {
@@ -161,11 +161,11 @@ namespace MineSched.UI.Production.DataSetup
                 ? null 
                 : GeologicalSourceHelper.GetChartDataProvider(model);
 
+            this.UpdateVisibleComponents(dataProvider, GeologicalSourceHelper.CanChartDataRefresh(model));
             if (this.xtraTabControl1.SelectedTabPage == this.xtraTabPageCharts)
             {
                 this.RebuildChartDefinitions(dataProvider);
             }
-            this.UpdateVisibleComponents(dataProvider, GeologicalSourceHelper.CanChartDataRefresh(model));
         }
 
         private void RebuildChartDefinitions(SummaryDataProvider provider)
