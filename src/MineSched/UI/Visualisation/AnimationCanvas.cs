@@ -21,6 +21,7 @@ using MineSched.Maths;
 using MineSched.Reflection;
 using MineSched.Results3D;
 using MineSched.Results3D.IO;
+using MineSched.UI.ErrorHandling;
 using MineSched.UI.Visualisation.Tools;
 using MineSched.UI.Visualisation.Tooltips;
 using MineSched.Util.Localization;
@@ -814,13 +815,18 @@ namespace MineSched.UI.Visualisation
     
     private void OnError(Exception ex)
     {
+      using (var builder = new ErrorLogBuilder(null, ex))
+      {
+        ErrorHandler.HandleException(builder, ex);
+      }
+      CreationCompleted();
     }
 
     public void Observe(IObservable<AnimationObject> source)
     {
       // Items are handled on the context captured in the constructor, so the control must be
-      // created on the UI thread. CreationCompleted runs only on normal completion; after an error
-      // the animation manager stays disabled.
+      // created on the UI thread. CreationCompleted runs on completion, and after an error once
+      // the error is reported, so what was loaded is still shown.
       source.ObserveOn(UISyncContext).Subscribe(LoadFromAnimationObject, OnError, CreationCompleted);
     }
 
