@@ -116,6 +116,8 @@ namespace MineSched.Logic.IO.ExcelWorkbook
                     // Dipping or Slicing location, so the repaired name becomes its solids geometry.
                     locationsReadIn.Last().SolidsGeometrySource = GeometrySourceFactory.FromSerialized((string)schedule.WorkingDirectory, stringGeomSource);
                 }
+                // This also writes the repaired file name back into the caller's row array.
+                values[14] = stringGeomSource;
             }
 
             return didImport;

@@ -98,12 +98,12 @@ namespace MineSched.UI.SetupSchedule.Detail
                     // Update cache if required
                     UpdateRateRuleCache(r);
 
-                // Use cache to see if matching location exists in schedule
-                existsInSchedule = r.LocationWildcard != null && allLocationsMatchingRules[r.LocationWildcard].Any();
-                existsInFilterSchedule = r.LocationWildcard != null && filteredLocationsMatchingRules[r.LocationWildcard].Any();
+                    // Use cache to see if matching location exists in schedule
+                    existsInSchedule = r.LocationWildcard != null && allLocationsMatchingRules[r.LocationWildcard].Any();
+                    existsInFilterSchedule = r.LocationWildcard != null && filteredLocationsMatchingRules[r.LocationWildcard].Any();
                 
-                // Use cache to see if the matching location should be hidden
-                hidden = r.LocationWildcard != null && hiddenRules.ContainsKey(r.LocationWildcard);
+                    // Use cache to see if the matching location should be hidden
+                    hidden = r.LocationWildcard != null && hiddenRules.ContainsKey(r.LocationWildcard);
                 }
 
                 //Check if it is visible

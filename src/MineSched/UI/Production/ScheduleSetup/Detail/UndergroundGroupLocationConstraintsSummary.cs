@@ -52,7 +52,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                     {
                         // Location filters only apply to 'underground' locations
                         var undergroundLocations = Canvas.FilteredScheduleSetup.Locations.Where(l => MaterialMovementHelper.IsMiningLocation(l) &&
-                            l.Configuration == LocationDefinition.LocationConfiguration.OreBin);
+                            l.Configuration == LocationDefinition.LocationConfiguration.Underground);
                         foreach (var loc in undergroundLocations.Filter(locationRule.Locations))
                         {
                             objects[loc] = true;
@@ -68,7 +68,7 @@ namespace MineSched.UI.Production.ScheduleSetup.Detail
                 {
                     // Location filters only apply to 'underground' locations
                     var undergroundLocations = Canvas.FilteredScheduleSetup.Locations.Where(l => MaterialMovementHelper.IsMiningLocation(l) &&
-                        l.Configuration == LocationDefinition.LocationConfiguration.OreBin);
+                        l.Configuration == LocationDefinition.LocationConfiguration.Underground);
                     // Rule location filters are matched by name, so the filtered underground
                     // locations are keyed by their names first.
                     var locationNameMap = undergroundLocations.SafeToDictionary(l => l.Name);
