@@ -105,7 +105,7 @@ namespace MineSched.Tests
 
         /// <summary>
         /// The import dialog switched to haul routes for a string file, then given a file that is no string file,
-        /// imports haul lines into a new collection again; that file gone before the import, the collection is not left behind.
+        /// imports haul lines into a new collection again; that file unreadable or gone before the import, the collection is not left behind.
         /// </summary>
         [Fact]
         public void ImportOfAFileThatIsNoStringFileAsksForNoHaulRoutes()
@@ -120,12 +120,14 @@ namespace MineSched.Tests
                 ((DevExpress.XtraEditors.RadioGroup)typeof(ImportGeometryUserControl).GetField("radioImportContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control)).SelectedIndex = 1;
                 Assert.True(control.IsHaulageRouteImportRequired);
                 var dxf = Path.Combine(Path.GetTempPath(), "ramps.dxf");
-                File.WriteAllText(dxf, "");
+                File.WriteAllText(dxf, "no geometry");
                 control.SetSelectedGeometrySourcePath(dxf);
                 Assert.False(control.IsHaulageRouteImportRequired);
-                File.Delete(dxf);
                 MineSched.UI.DX.VistaDialog.SetDefaultTitle("MineSched");
                 var collections = scenario.ScheduleDefinition.HaulLineCollections.ToArray();
+                Assert.Throws<MineSched.Util.GeometryReaderException>(() => control.ImportHaulageGeometryFromStringFile());
+                Assert.Equal(collections, scenario.ScheduleDefinition.HaulLineCollections);
+                File.Delete(dxf);
                 using (var answer = new Timer { Interval = 100, Enabled = true })
                 {
                     answer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());

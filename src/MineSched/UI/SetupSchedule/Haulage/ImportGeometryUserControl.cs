@@ -264,6 +264,11 @@ namespace MineSched.UI.SetupSchedule.Haulage {
                 VistaDialog.ShowError(Localizer.Format(() => Resources.Import_Geometry_Error_Dialog_Summary_Text), fileNotFoundException.Message);
             } catch (LayerConversionException layerConversionException) {
                 VistaDialog.ShowError(Localizer.Format(() => Resources.Import_Geometry_Error_Dialog_Summary_Text), layerConversionException.Message);
+            } catch (Util.GeometryReaderException) {
+                // The caller shows a reader error; the new collection is removed first.
+                if (IsNewCollection)
+                    collectionsViewModel.HaulLineCollections.Remove(targetCollection);
+                throw;
             }
 
             if (IsNewCollection)
